@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace FineUIPro.Web.BaseInfo
+{
+    public partial class Depart : PageBase
+    {
+        /// <summary>
+        /// 加载页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.BindGrid();
+            }
+        }
+
+        #region  开始绑定数据 +  private void BindGrid()
+        private void BindGrid()
+        {
+            List<Model.Base_Depart> lists = BLL.DepartService.GetDepartListBySupCheckItem("0");
+            this.Grid1.DataSource = lists;
+            this.Grid1.DataBind();
+
+            IniGrid(lists);
+        }
+
+        private static void IniGrid(List<Model.Base_Depart> lists)
+        {
+            DataTable myDataTable = new DataTable();
+            DataColumn dc0 = new DataColumn("DepartId", Type.GetType("System.String"));
+            DataColumn dc1 = new DataColumn("DepartCode", Type.GetType("System.String"));
+            DataColumn dc2 = new DataColumn("DepartName", Type.GetType("System.String"));
+            DataColumn dc3 = new DataColumn("Remark", Type.GetType("System.String"));
+            DataColumn dc4 = new DataColumn("SupCheckItem", Type.GetType("System.String"));
+            myDataTable.Columns.Add(dc0);
+            myDataTable.Columns.Add(dc1);
+            myDataTable.Columns.Add(dc2);
+            myDataTable.Columns.Add(dc3);
+            myDataTable.Columns.Add(dc4);
+            foreach (Model.Base_Depart item in lists)
+            {
+                List<Model.Base_Depart> departLists = BLL.DepartService.GetDepartListBySupCheckItem(item.SupCheckItem);
+                DataRow newRow = myDataTable.NewRow();
+                newRow[0] = departLists[0];
+                newRow[1] = departLists[1];
+                newRow[2] = departLists[2];
+                newRow[3] = departLists[3];
+                newRow[4] = departLists[4];
+                myDataTable.Rows.Add(newRow);
+            }
+        }
+        #endregion
+    }
+}

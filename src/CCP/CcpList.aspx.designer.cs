@@ -1,0 +1,53 @@
+namespace FineUIPro.Web.CCP
+{
+    public partial class CcpList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel2;
+
+        protected global::FineUIPro.Panel panelTopRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.TextBox txtCCP_No;
+
+        protected global::FineUIPro.TextBox txtContract_No;
+
+        protected global::FineUIPro.TextBox txtSES_No;
+
+        protected global::FineUIPro.Button btnSearch;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnAdd;
+
+        protected global::FineUIPro.Button btnEdit;
+
+        protected global::FineUIPro.Button btnExportCcp;
+
+        protected global::FineUIPro.Button btnExport;
+
+        protected global::System.Web.UI.WebControls.Label Label1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Panel panelBottomRegion;
+
+        protected global::FineUIPro.Grid Grid2;
+
+        protected global::System.Web.UI.WebControls.Label Label2;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+    }
+}

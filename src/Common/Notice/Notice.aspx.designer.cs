@@ -1,0 +1,45 @@
+namespace FineUIPro.Web.common.Notice
+{
+    public partial class Notice
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.RadioButtonList rblType;
+
+        protected global::FineUIPro.Button btnNew;
+
+        protected global::FineUIPro.Button btnFinalFile;
+
+        protected global::FineUIPro.Toolbar Toolbar4;
+
+        protected global::FineUIPro.TextBox txtNoticeCode;
+
+        protected global::FineUIPro.DatePicker txtSartTime;
+
+        protected global::FineUIPro.DatePicker txtEndTime;
+
+        protected global::System.Web.UI.WebControls.Label Label1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+
+        protected global::FineUIPro.Menu Menu1;
+
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

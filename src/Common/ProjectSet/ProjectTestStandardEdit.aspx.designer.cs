@@ -1,0 +1,17 @@
+namespace FineUIPro.Web.common.ProjectSet
+{
+    public partial class ProjectTestStandardEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Form SimpleForm1;
+        protected global::FineUIPro.TextBox txtProject;
+        protected global::FineUIPro.DropDownList drpDetectionType;
+        protected global::FineUIPro.DropDownList drpTestStandard;
+        protected global::FineUIPro.HiddenField txtTestStandardIds;
+        protected global::FineUIPro.TextBox txtTestStandardNames;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.Button btnSave;
+        protected global::FineUIPro.Button btnClose;
+    }
+}

@@ -1,0 +1,47 @@
+namespace FineUIPro.Web.ContinuousPrint
+{
+    public partial class CommissionRepairPrint
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel2;
+
+        protected global::FineUIPro.Panel panelTopRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.TextBox txtProjectCode;
+
+        protected global::FineUIPro.Button btnSubmit;
+
+        protected global::System.Web.UI.WebControls.Label Label1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Panel panelBottomRegion;
+
+        protected global::FineUIPro.Grid Grid2;
+
+        protected global::FineUIPro.Toolbar Toolbar3;
+
+        protected global::FineUIPro.DropDownList drpIsPrint;
+
+        protected global::FineUIPro.Button btnPrint;
+
+        protected global::System.Web.UI.WebControls.Label lblContractor;
+
+        protected global::System.Web.UI.WebControls.HiddenField hidCH_RepairID;
+
+        protected global::System.Web.UI.WebControls.HiddenField hidProjectName;
+
+        protected global::FineUIPro.Window Window1;
+    }
+}

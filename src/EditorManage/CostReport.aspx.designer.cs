@@ -1,0 +1,39 @@
+namespace FineUIPro.Web.EditorManage
+{
+    public partial class CostReport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.DatePicker txtMonthlyS;
+
+        protected global::FineUIPro.TextBox txtJobNO;
+
+        protected global::FineUIPro.Button btnSearch;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnImport;
+
+        protected global::System.Web.UI.WebControls.Label Label1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+
+        protected global::FineUIPro.Menu Menu1;
+    }
+}

@@ -1,0 +1,6 @@
+namespace FineUIPro.Web.Evaluation
+{
+    public partial class EvaluationReport : PageBase
+    {
+    }
+}

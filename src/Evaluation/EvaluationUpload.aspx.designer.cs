@@ -1,0 +1,31 @@
+namespace FineUIPro.Web.Evaluation
+{
+    public partial class EvaluationUpload
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Form Form2;
+
+        protected global::FineUIPro.FileUpload foFile;
+
+        protected global::FineUIPro.DropDownList ddlType;
+
+        protected global::FineUIPro.TextBox txtRemark;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnSubmit;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.HiddenField hidFo;
+
+        protected global::FineUIPro.HiddenField hidIsEvaluateType;
+    }
+}

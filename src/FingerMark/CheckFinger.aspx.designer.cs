@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.FingerMark
+{
+    public partial class CheckFinger
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+    }
+}

@@ -1,0 +1,11 @@
+namespace FineUIPro.Web.HJGL.CheckManage
+{
+    public partial class QualityRatingView
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Grid Grid1;
+    }
+}

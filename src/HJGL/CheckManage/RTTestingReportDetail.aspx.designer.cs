@@ -1,0 +1,37 @@
+namespace FineUIPro.Web.HJGL.CheckManage
+{
+    public partial class RTTestingReportDetail
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelLeftRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar4;
+
+        protected global::FineUIPro.DropDownList drpProjectId;
+
+        protected global::FineUIPro.Tree tvControlItem;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.TextBox txtIsoNo;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnOut;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+    }
+}

@@ -1,0 +1,35 @@
+namespace FineUIPro.Web.HJGL.CheckManage
+{
+    public partial class ReCheckRecordPrint
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelLeftRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.DropDownList drpProjectId;
+
+        protected global::FineUIPro.Tree tvControlItem;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+
+        protected global::FineUIPro.Window Window3;
+    }
+}

@@ -1,0 +1,47 @@
+namespace FineUIPro.Web.HJGL.Match
+{
+    public partial class PipeMaterial
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelLeftRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.TextBox txtIsono;
+
+        protected global::FineUIPro.Tree tvControlItem;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar3;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnNew;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::System.Web.UI.WebControls.Label lblNumber;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Menu Menu1;
+
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

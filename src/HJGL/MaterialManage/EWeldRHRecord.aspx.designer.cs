@@ -1,0 +1,45 @@
+namespace FineUIPro.Web.HJGL.MaterialManage
+{
+    public partial class EWeldRHRecord
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnNew;
+
+        protected global::FineUIPro.Button btnEdit;
+
+        protected global::FineUIPro.Button btnDelete;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.TextBox txtEWeldRHRecordCode;
+
+        protected global::FineUIPro.DatePicker txtStartTime;
+
+        protected global::FineUIPro.DatePicker txtEndTime;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window WindowEdit;
+
+        protected global::FineUIPro.Menu Menu1;
+
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,27 @@
+namespace FineUIPro.Web.HJGL.PersonManage
+{
+    public partial class PersonQualifiedProjectView
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Form SimpleForm1;
+
+        protected global::FineUIPro.Label lbWedlerName;
+
+        protected global::FineUIPro.Label lbWedlerCode;
+
+        protected global::FineUIPro.TextBox txtQualifiedProjectCode;
+
+        protected global::FineUIPro.DatePicker txtLimitDate;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.Label lbTemp;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnClose;
+    }
+}

@@ -1,0 +1,25 @@
+namespace FineUIPro.Web.HJGL.WeldingManage
+{
+    public partial class DetectionPoint
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnSave;
+
+        protected global::FineUIPro.Form SimpleForm1;
+
+        protected global::FineUIPro.Label lblJot_JointNo;
+
+        protected global::FineUIPro.CheckBoxList ckbNDTType;
+    }
+}

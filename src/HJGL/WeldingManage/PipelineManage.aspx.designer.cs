@@ -1,0 +1,51 @@
+namespace FineUIPro.Web.HJGL.WeldingManage
+{
+    public partial class PipelineManage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.TextBox txtISO_IsoNo;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.DropDownList drpOut;
+
+        protected global::FineUIPro.Button btnOut;
+
+        protected global::FineUIPro.Button btnNew;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+
+        protected global::FineUIPro.Window Window3;
+
+        protected global::FineUIPro.Window Window4;
+
+        protected global::FineUIPro.Window Window5;
+
+        protected global::FineUIPro.Menu Menu1;
+
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,39 @@
+namespace FineUIPro.Web.HJGL.WeldingManage
+{
+    public partial class WeldRepairCard
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnAddFinalFile;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::System.Web.UI.WebControls.Label lblNumber;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
+
+        protected global::FineUIPro.Window WindowAtt;
+
+        protected global::FineUIPro.Menu Menu1;
+
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,26 @@
+namespace FineUIPro.Web.HJGLServer.BaseInfo
+{
+    public partial class JointImage
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar2;
+        protected global::FineUIPro.TextBox txtJointImageName;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnNew;
+        protected global::System.Web.UI.WebControls.Label lblNumber;
+        protected global::FineUIPro.LinkButton UploadAttach;
+        protected global::System.Web.UI.WebControls.LinkButton lbtnItem;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.Window Window1;
+        protected global::FineUIPro.Window Window2;
+        protected global::FineUIPro.Window Window3;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,27 @@
+namespace FineUIPro.Web.ManHours
+{
+    public partial class SelectPlan
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar4;
+
+        protected global::FineUIPro.TextBox txtJobNo;
+
+        protected global::System.Web.UI.WebControls.Label Label1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.Button btnSave;
+
+        protected global::FineUIPro.Button btnClose;
+    }
+}

@@ -1,0 +1,35 @@
+namespace FineUIPro.Web.PublicInfo.ProcessControl
+{
+    public partial class StatisticsByUnit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.DropDownList drpProjectTypeId;
+
+        protected global::FineUIPro.DatePicker txtStartDate;
+
+        protected global::FineUIPro.Label lblTo;
+
+        protected global::FineUIPro.DatePicker txtEndDate;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button BtnAnalyse;
+
+        protected global::FineUIPro.Button btnOut;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+    }
+}

@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.RLSB
+{
+    public partial class CheckConfirm
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.RLSB
+{
+    public partial class FaceConfirm
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl idet;
+    }
+}

@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.RLSB
+{
+    public partial class WelderTrain
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlInputText xunlianlabel;
+    }
+}

@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.RNSB
+{
+    public partial class UploadImageCheck
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

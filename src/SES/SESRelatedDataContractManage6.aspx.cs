@@ -1,0 +1,217 @@
+using BLL;
+using Model;
+using System;
+using System.Linq;
+using System.Web.UI.WebControls;
+
+namespace FineUIPro.Web.SES
+{
+    public partial class SESRelatedDataContractManage6 : PageBase
+    {
+        /// <summary>
+        /// 父ID
+        /// </summary>
+        public string FC_ID
+        {
+            get
+            {
+                return (string)ViewState["FC_ID"];
+            }
+            set
+            {
+                ViewState["FC_ID"] = value;
+            }
+        }
+
+        /// <summary>
+        /// 加载页面
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.btnClose.OnClientClick = ActiveWindow.GetHideReference();
+
+                ////绑定下拉框选项
+                Sys_UserService.InitUserDropDownList(this.drpUploadMan, true);
+                if (this.CurrUser.Account == "gly")
+                {
+                    this.drpUploadMan.Enabled = true;
+                }
+                else
+                {
+                    this.drpUploadMan.SelectedValue = this.CurrUser.UserId;
+                    this.drpUploadMan.Enabled = false;
+                }
+                DepartService.InitDropDownList(this.drpRenvetraDept, true);
+                string fileId = Request.Params["fileId"];
+                if (!string.IsNullOrEmpty(fileId))
+                {
+                    var contractManagement = ContractManagementService.GetContractManagementById(fileId);
+                    if (contractManagement != null)
+                    {
+                        this.FC_ID = contractManagement.FC_ID.ToString();
+                        this.hdId.Text = contractManagement.FileId;
+                        this.txtOccurDate.Text = contractManagement.OccurDate == null ? "" : string.Format("{0:yyyy-MM-dd}", contractManagement.OccurDate);
+                        this.txtFileName.Text = contractManagement.FileName;
+                        if (!string.IsNullOrEmpty(contractManagement.RenvetraDept))
+                        {
+                            this.drpRenvetraDept.SelectedValue = contractManagement.RenvetraDept;
+                        }
+                        if (!string.IsNullOrEmpty(contractManagement.UploadMan))
+                        {
+                            this.drpUploadMan.SelectedValue = contractManagement.UploadMan;
+                        }
+                        this.txtUploadDate.Text = contractManagement.UploadDate == null ? "" : string.Format("{0:yyyy-MM-dd}", contractManagement.UploadDate);
+                        this.txtRemark.Text = contractManagement.Remark;
+                        if (!string.IsNullOrEmpty(contractManagement.FC_ID.ToString()))
+                        {
+                            Model.FC_SESRelatedData sesRelatedData = SESRelatedDataService.GetSESRelatedDataById(contractManagement.FC_ID.ToString());
+                            if (sesRelatedData != null && !string.IsNullOrEmpty(sesRelatedData.Contractor))
+                            {
+                                var contractor = ContractorService.GetContractorById(sesRelatedData.Contractor);
+                                if (contractor != null)
+                                {
+                                    var name = string.Empty;
+                                    if (string.IsNullOrEmpty(contractor.Contractor) && !string.IsNullOrEmpty(contractor.ContractorCN))
+                                    {
+                                        name = contractor.ContractorCN;
+                                    }
+                                    else if (string.IsNullOrEmpty(contractor.ContractorCN) && !string.IsNullOrEmpty(contractor.Contractor))
+                                    {
+                                        name = contractor.Contractor;
+                                    }
+                                    else
+                                    {
+                                        name = contractor.Contractor + " " + contractor.ContractorCN;
+                                    }
+                                    this.txtContractor.Text = name;
+                                }
+                                this.txtFO.Text = sesRelatedData.FO_NO;
+                                return;
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    string id = Request.Params["id"];
+                    if (!string.IsNullOrEmpty(id))
+                    {
+                        this.FC_ID = id;
+                        var sesRelatedData = SESRelatedDataService.GetSESRelatedDataById(id);
+                        if (sesRelatedData != null)
+                        {
+                            var contractor = ContractorService.GetContractorById(sesRelatedData.Contractor);
+                            if (contractor != null)
+                            {
+                                var name = string.Empty;
+                                if (string.IsNullOrEmpty(contractor.Contractor) && !string.IsNullOrEmpty(contractor.ContractorCN))
+                                {
+                                    name = contractor.ContractorCN;
+                                }
+                                else if (string.IsNullOrEmpty(contractor.ContractorCN) && !string.IsNullOrEmpty(contractor.Contractor))
+                                {
+                                    name = contractor.Contractor;
+                                }
+                                else
+                                {
+                                    name = contractor.Contractor + " " + contractor.ContractorCN;
+                                }
+                                this.txtContractor.Text = name;
+                            }
+                            this.txtFO.Text = sesRelatedData.FO_NO;
+                        }
+                    }
+                    this.drpUploadMan.SelectedValue = this.CurrUser.UserId;
+                    this.txtUploadDate.Text= string.Format("{0:yyyy-MM-dd}", DateTime.Now);
+                    string fileName = BLL.SQLHelper.RunProcNewId("SpGetNewCode3", "dbo.FC_ContractManagement", "FileName", "NCR-" + this.txtFO.Text.Trim() + "-");
+                    this.txtFileName.Text = fileName;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 保存数据
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            if (this.drpRenvetraDept.SelectedValue == "null")
+            {
+                Alert.ShowInTop("请选择BYC负责部门！", MessageBoxIcon.Warning);
+                return;
+            }
+            string fileId = Request.Params["fileId"];
+            Model.FC_ContractManagement newContract = new Model.FC_ContractManagement();
+            newContract.FileTypeId = "6";  //文件类型 1:合同续签表;2:费用增补表;3:变更单;资质证书;4:分包商施工人员信息;5:BYC人员入场通知单;6:NCR 
+            newContract.FileName = this.txtFileName.Text.Trim();
+            if (drpUploadMan.SelectedValue!= "null")
+            {
+                newContract.UploadMan = drpUploadMan.SelectedValue;
+            }
+            newContract.UploadDate = DateTime.Now;
+            if (drpRenvetraDept.SelectedValue!= "null")
+            {
+                newContract.RenvetraDept = drpRenvetraDept.SelectedValue;
+            }
+            newContract.OccurDate = Funs.GetNewDateTime(this.txtOccurDate.Text);
+            newContract.Remark = this.txtRemark.Text.Trim();
+
+            if (!string.IsNullOrEmpty(fileId))
+            {
+                newContract.FileId = fileId;
+                var getContractInfo = from x in Funs.DB.AttachFile where x.ToKeyId == fileId select x;
+                if (getContractInfo.Count() > 0)
+                {
+                    newContract.AttachUrl = getContractInfo.FirstOrDefault().AttachUrl;
+                }
+                ContractManagementService.UpdateContractManagement(newContract);
+                BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "修改NCR合同!"); 
+                ShowNotify("Save successfully!", MessageBoxIcon.Success);
+            }
+            else
+            {
+                string id = Request.Params["id"];
+                newContract.FC_ID = Convert.ToInt32(id);
+                if (!string.IsNullOrEmpty(this.hdId.Text))
+                {
+                    newContract.FileId = this.hdId.Text.Trim();
+                }
+                else
+                {
+                    newContract.FileId = BLL.SQLHelper.GetNewID(typeof(Model.FC_ContractManagement));
+                    this.hdId.Text = newContract.FileId;
+                }
+                var getContractInfo = from x in Funs.DB.AttachFile where x.ToKeyId == newContract.FileId select x;
+                if (getContractInfo.Count() > 0)
+                {
+                    newContract.AttachUrl = getContractInfo.FirstOrDefault().AttachUrl;
+                }
+                ContractManagementService.AddContractManagement(newContract);
+                BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "增加NCR合同！"); 
+                ShowNotify("Save successfully!", MessageBoxIcon.Success);
+            }
+            PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
+        }
+
+        /// <summary>
+        /// 附件上传
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        protected void btnAttach_Click(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(this.hdId.Text))
+            {
+                this.hdId.Text = BLL.SQLHelper.GetNewID(typeof(Model.FC_ContractManagement));
+            }
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={1}&fcid={2}&fileTypeId={3}",
+                                        this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744", this.FC_ID, "6")));
+              
+        }
+    }
+}

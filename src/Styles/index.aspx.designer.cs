@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.Styles
+{
+    public partial class index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,28 @@
+namespace FineUIPro.Web.WeldMat.Stock
+{
+    public partial class StockIn
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar2;
+        protected global::FineUIPro.TextBox txtWeldName;
+        protected global::FineUIPro.DropDownList drpWeldType;
+        protected global::FineUIPro.TextBox txtWarrantybook;
+        protected global::FineUIPro.Button btnSearch;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnNew;
+        protected global::FineUIPro.Button btnMoveStore;
+        protected global::System.Web.UI.WebControls.Label lblNumber;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.Window Window1;
+        protected global::FineUIPro.Window Window2;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuSure;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

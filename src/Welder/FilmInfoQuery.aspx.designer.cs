@@ -1,0 +1,33 @@
+namespace FineUIPro.Web.Welder
+{
+    public partial class FilmInfoQuery
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.DropDownList drpUnit;
+
+        protected global::FineUIPro.DatePicker txtStartDate;
+
+        protected global::FineUIPro.DatePicker txtEndDate;
+
+        protected global::FineUIPro.Button BtnQuery;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnExport;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+    }
+}

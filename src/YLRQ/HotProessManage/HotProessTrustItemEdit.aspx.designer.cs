@@ -1,0 +1,39 @@
+namespace FineUIPro.Web.YLRQ.HotProessManage
+{
+    public partial class HotProessTrustItemEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Panel panelLeftRegion;
+
+        protected global::FineUIPro.Toolbar Toolbar2;
+
+        protected global::FineUIPro.TextBox txtWeldingCode;
+
+        protected global::FineUIPro.Tree tvControlItem;
+
+        protected global::FineUIPro.Panel panelCenterRegion;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.TextBox txtJointNo;
+
+        protected global::FineUIPro.Label ww;
+
+        protected global::FineUIPro.RadioButtonList rblIsWeld;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnAccept;
+
+        protected global::System.Web.UI.WebControls.Label Label8;
+
+        protected global::System.Web.UI.WebControls.Label Label3;
+    }
+}
