@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="FineUIPro.Web.Global" Language="C#" %>
