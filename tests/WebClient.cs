@@ -13,8 +13,8 @@ public sealed class WebClient : IDisposable
     public static readonly string BaseUrl =
         Environment.GetEnvironmentVariable("SGGL_URL") ?? "http://127.0.0.1:8080/";
 
-    public const string AdminAccount = "admin";
-    public static readonly string AdminPassword = Environment.GetEnvironmentVariable("SGGL_ADMIN_PASSWORD") ?? "admin";
+    public const string AdminAccount = "gly";
+    public static readonly string AdminPassword = Environment.GetEnvironmentVariable("SGGL_ADMIN_PASSWORD") ?? "gly123";
 
     readonly HttpClient http;
 
