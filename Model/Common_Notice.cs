@@ -1,0 +1,28 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Model
+{
+    /// <summary>
+    /// Notices (only what the user list's delete check reads is used here).
+    /// </summary>
+    [Table(Name = "dbo.Common_Notice")]
+    public partial class Common_Notice
+    {
+        [Column(IsPrimaryKey = true)] public string NoticeId { get; set; }
+        [Column] public string NoticeCode { get; set; }
+        [Column] public string NoticeTitle { get; set; }
+        [Column] public string MainContent { get; set; }
+        [Column] public DateTime? CompileDate { get; set; }
+        [Column] public string ClearUpMan { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string SystemId { get; set; }
+        [Column] public string AccessProjectId { get; set; }
+        [Column] public string AccessProjectText { get; set; }
+        [Column] public string AccessSystemId { get; set; }
+        [Column] public string AccessSystemText { get; set; }
+        [Column] public bool? IsRelease { get; set; }
+        [Column] public string State { get; set; }
+        [Column] public string Flag { get; set; }
+    }
+}
