@@ -67,7 +67,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             if (judgementDelete(this.hfFormID.Text))
             {
-                DepartService.DeleteDepartById(this.hfFormID.Text);
+                ContractorService.DeleteContractorById(this.hfFormID.Text);
                 BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Contractor");
                 this.BindGrid();
             }
@@ -90,7 +90,7 @@ namespace FineUIPro.Web.BaseInfo
                     string ContractorId = Grid1.DataKeys[rowIndex][0].ToString();
                     if (judgementDelete(ContractorId))
                     {
-                        DepartService.DeleteDepartById(ContractorId);
+                        ContractorService.DeleteContractorById(ContractorId);
                         BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Contractor");
                     }
                 }

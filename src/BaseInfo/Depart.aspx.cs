@@ -35,11 +35,11 @@ namespace FineUIPro.Web.BaseInfo
         private static void IniGrid(List<Model.Base_Depart> lists)
         {
             DataTable myDataTable = new DataTable();
-            DataColumn dc0 = new DataColumn("DepartId", Type.GetType("System.String"));
-            DataColumn dc1 = new DataColumn("DepartCode", Type.GetType("System.String"));
-            DataColumn dc2 = new DataColumn("DepartName", Type.GetType("System.String"));
-            DataColumn dc3 = new DataColumn("Remark", Type.GetType("System.String"));
-            DataColumn dc4 = new DataColumn("SupCheckItem", Type.GetType("System.String"));
+            DataColumn dc0 = new DataColumn("DepartId", System.Type.GetType("System.String"));
+            DataColumn dc1 = new DataColumn("DepartCode", System.Type.GetType("System.String"));
+            DataColumn dc2 = new DataColumn("DepartName", System.Type.GetType("System.String"));
+            DataColumn dc3 = new DataColumn("Remark", System.Type.GetType("System.String"));
+            DataColumn dc4 = new DataColumn("SupCheckItem", System.Type.GetType("System.String"));
             myDataTable.Columns.Add(dc0);
             myDataTable.Columns.Add(dc1);
             myDataTable.Columns.Add(dc2);

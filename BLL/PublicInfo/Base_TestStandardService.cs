@@ -1,0 +1,30 @@
+using System.Linq;
+
+namespace BLL
+{
+    /// <summary>
+    /// Test standards (Base_TestStandard).
+    /// </summary>
+    public static class Base_TestStandardService
+    {
+        public static Model.Base_TestStandard GetTestStandardById(string testStandardId)
+        {
+            return Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardId == testStandardId);
+        }
+
+        /// <summary>
+        /// The test standards (text TestStandardName, value TestStandardId).
+        /// </summary>
+        public static void InitTestStandardDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string pleaseText)
+        {
+            dropName.DataValueField = "TestStandardId";
+            dropName.DataTextField = "TestStandardName";
+            dropName.DataSource = (from x in Funs.DB.Base_TestStandard orderby x.TestStandardName select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName, pleaseText);
+            }
+        }
+    }
+}

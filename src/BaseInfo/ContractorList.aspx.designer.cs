@@ -1,0 +1,32 @@
+namespace FineUIPro.Web.BaseInfo
+{
+    public partial class ContractorList
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar2;
+        protected global::FineUIPro.TextBox txtContractorCode;
+        protected global::FineUIPro.TextBox txtVendorNum;
+        protected global::FineUIPro.Button btnSelect;
+        protected global::FineUIPro.Button btnExport;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.SimpleForm SimpleForm1;
+        protected global::FineUIPro.HiddenField hfFormID;
+        protected global::FineUIPro.TextBox txtVendorNumber;
+        protected global::FineUIPro.TextBox txtContractor;
+        protected global::FineUIPro.TextBox txtContractorCN;
+        protected global::FineUIPro.TextBox txtContractorShortName;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.Button btnNew;
+        protected global::FineUIPro.Button btnDelete;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnSave;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

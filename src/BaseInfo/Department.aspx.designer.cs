@@ -1,0 +1,35 @@
+namespace FineUIPro.Web.BaseInfo
+{
+    public partial class Department
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar2;
+        protected global::FineUIPro.TextBox txtDepCode;
+        protected global::FineUIPro.ToolbarFill ToolbarFill2;
+        protected global::FineUIPro.FileUpload fuAttachUrl;
+        protected global::FineUIPro.Button btnImport;
+        protected global::FineUIPro.Button btnDownLoad;
+        protected global::FineUIPro.HiddenField hdFileName;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.SimpleForm SimpleForm1;
+        protected global::FineUIPro.HiddenField hfFormID;
+        protected global::FineUIPro.TextBox txtDepartCode;
+        protected global::FineUIPro.TextBox txtDepartName;
+        protected global::FineUIPro.DropDownList drpDepartLeader;
+        protected global::FineUIPro.DropDownList drpDelegatedRepresentative;
+        protected global::FineUIPro.TextArea txtRemark;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.Button btnNew;
+        protected global::FineUIPro.Button btnDelete;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnSave;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,31 @@
+namespace FineUIPro.Web.BaseInfo
+{
+    public partial class QuantityDesctiption
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar2;
+        protected global::FineUIPro.DropDownList drpTypes;
+        protected global::FineUIPro.DropDownList drpDescipline;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.SimpleForm SimpleForm1;
+        protected global::FineUIPro.HiddenField hfFormID;
+        protected global::FineUIPro.DropDownList drpType;
+        protected global::FineUIPro.DropDownList drpDisciplinesWBSId;
+        protected global::FineUIPro.TextBox txtDisciplinesWBSCode;
+        protected global::FineUIPro.TextBox txtQuantityDesctiption;
+        protected global::FineUIPro.NumberBox txtPlanMHRsUnit;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.Button btnAdd;
+        protected global::FineUIPro.Button btnDelete;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnSave;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

@@ -1,0 +1,25 @@
+namespace FineUIPro.Web.BaseInfo
+{
+    public partial class ResoursesClass
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.SimpleForm SimpleForm1;
+        protected global::FineUIPro.HiddenField hfFormID;
+        protected global::FineUIPro.TextBox txtConstValue;
+        protected global::FineUIPro.TextBox txtConstText;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.Button btnNew;
+        protected global::FineUIPro.Button btnDelete;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnSave;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuDelete;
+    }
+}

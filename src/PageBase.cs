@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Web;
+using Newtonsoft.Json.Linq;
+
+namespace FineUIPro.Web
+{
+    /// <summary>
+    /// Base class of the pages: the logged-in user, paging and filtering of grid data in memory,
+    /// short messages, and sending the whole browser window to another address.
+    /// </summary>
+    public class PageBase : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Decides whether a row stays in the table for one column filter of a grid:
+        /// the cell value, the filter's operator, the filter's value and the column name.
+        /// </summary>
+        public delegate bool FilterDataRowItemDelegate(object sourceObj, string fillteredOperator, object fillteredObj, string column);
+
+        /// <summary>
+        /// The row matcher that GetFilteredTable calls; pages assign it on every request.
+        /// </summary>
+        public FilterDataRowItemDelegate FilterDataRowItem { get; set; }
+
+        #region 当前用户
+        /// <summary>
+        /// The user logged in on this session (set by Sys_UserService.UserLogOn).
+        /// </summary>
+        public Model.Sys_User CurrUser
+        {
+            get
+            {
+                return Session["CurrUser"] as Model.Sys_User;
+            }
+        }
+
+        /// <summary>
+        /// A page opened without a logged-in user sends the browser to the login page.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            if (CurrUser == null && !(this is Login))
+            {
+                ZXRefresh(ResolveUrl("~/Login.aspx"));
+            }
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// The project last chosen in a project tree, kept in the cookie "SelectedProject" (empty when none).
+        /// </summary>
+        public string GetCookiesProjectId
+        {
+            get
+            {
+                HttpCookie cookie = Request.Cookies["SelectedProject"];
+                if (cookie != null && !string.IsNullOrEmpty(cookie.Values["projectId"]))
+                {
+                    return cookie.Values["projectId"];
+                }
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Whether the current user has the button right on the menu whose Url is this page.
+        /// </summary>
+        protected bool GetButtonPower(string button)
+        {
+            string path = Request.AppRelativeCurrentExecutionFilePath.TrimStart('~', '/');
+            var menu = BLL.Funs.DB.Sys_Menu.FirstOrDefault(x => x.Url == path);
+            return menu != null && BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, CurrUser.UserId, menu.MenuId, button);
+        }
+        #endregion
+
+        #region 窗口
+        /// <summary>
+        /// The dialog window this page runs in (closing it, writing values back to the page under it).
+        /// </summary>
+        protected PageWindow ActiveWindow
+        {
+            get { return new PageWindow(); }
+        }
+
+        /// <summary>
+        /// Script references of FineUIPro.ActiveWindow, reached through the page's ActiveWindow property.
+        /// </summary>
+        public class PageWindow
+        {
+            public string GetHideReference()
+            {
+                return FineUIPro.ActiveWindow.GetHideReference();
+            }
+
+            public string GetHidePostBackReference()
+            {
+                return FineUIPro.ActiveWindow.GetHidePostBackReference();
+            }
+
+            public string GetHidePostBackReference(string argument)
+            {
+                return FineUIPro.ActiveWindow.GetHidePostBackReference(argument);
+            }
+
+            public string GetHideRefreshReference()
+            {
+                return FineUIPro.ActiveWindow.GetHideRefreshReference();
+            }
+
+            public string GetWriteBackValueReference(params string[] values)
+            {
+                return FineUIPro.ActiveWindow.GetWriteBackValueReference(values);
+            }
+
+            public string GetWriteBackValueReference(List<string> values)
+            {
+                return FineUIPro.ActiveWindow.GetWriteBackValueReference(values);
+            }
+        }
+        #endregion
+
+        #region 提示
+        /// <summary>
+        /// Shows a short message that disappears by itself.
+        /// </summary>
+        public void ShowNotify(string message)
+        {
+            ShowNotify(message, MessageBoxIcon.Information);
+        }
+
+        public void ShowNotify(string message, MessageBoxIcon icon)
+        {
+            ShowNotify(message, icon, 3000);
+        }
+
+        public void ShowNotify(string message, MessageBoxIcon icon, int displayMilliseconds)
+        {
+            Notify n = new Notify();
+            n.Message = message;
+            n.MessageBoxIcon = icon;
+            n.Target = Target.Top;
+            n.DisplayMilliseconds = displayMilliseconds;
+            n.Show();
+        }
+
+        /// <summary>
+        /// Shows a message box.
+        /// </summary>
+        public void ShowAlert(string message, MessageBoxIcon icon)
+        {
+            Alert.Show(message, icon);
+        }
+
+        /// <summary>
+        /// Sends the whole browser window (the top window, not only the tab or dialog) to url.
+        /// </summary>
+        public static void ZXRefresh(string url)
+        {
+            if (url != null && url.StartsWith("//"))
+            {
+                // Request.ApplicationPath + "/x.aspx" at the site root.
+                url = url.Substring(1);
+            }
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentType = "text/html";
+            response.Write("<html><head><script type=\"text/javascript\">top.location.href="
+                + HttpUtility.JavaScriptStringEncode(url, true) + ";</script></head><body></body></html>");
+            response.End();
+        }
+
+        /// <summary>
+        /// The argument of the current postback (__EVENTARGUMENT), e.g. the one that a closing window posts back.
+        /// </summary>
+        public string GetRequestEventArgument()
+        {
+            return Request.Form["__EVENTARGUMENT"] ?? string.Empty;
+        }
+        #endregion
+
+        #region 文件类型
+        private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".gif", ".png", ".bmp" };
+
+        private static readonly string[] ForbiddenTypes = { ".exe", ".bat", ".cmd", ".com", ".msi", ".dll", ".js", ".vbs",
+            ".asp", ".aspx", ".ascx", ".ashx", ".asmx", ".asax", ".config", ".cs", ".php", ".jsp", ".sh" };
+
+        /// <summary>
+        /// Whether the file is a picture that may be uploaded (photos, signatures).
+        /// </summary>
+        public static bool ValidateFileType(string fileName)
+        {
+            string ext = Path.GetExtension(fileName ?? "").ToLowerInvariant();
+            return ImageTypes.Contains(ext);
+        }
+
+        /// <summary>
+        /// Whether the file is of a type that must not be uploaded as an attachment (true = rejected).
+        /// </summary>
+        public static bool ValidateFileTypes(string fileName)
+        {
+            string ext = Path.GetExtension(fileName ?? "").ToLowerInvariant();
+            return ForbiddenTypes.Contains(ext);
+        }
+        #endregion
+
+        #region 表格数据
+        /// <summary>
+        /// Sorts the table by the grid's SortField/SortDirection and cuts out the grid's current page.
+        /// Callers set Grid.RecordCount to the full count themselves.
+        /// </summary>
+        public DataTable GetPagedDataTable(Grid grid, DataTable source)
+        {
+            if (source == null)
+            {
+                return null;
+            }
+            DataTable table = source;
+            if (!string.IsNullOrEmpty(grid.SortField) && table.Columns.Contains(grid.SortField))
+            {
+                DataView view = table.DefaultView;
+                view.Sort = "[" + grid.SortField + "] " + (string.Equals(grid.SortDirection, "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC");
+                table = view.ToTable();
+            }
+            if (!grid.AllowPaging || grid.PageSize <= 0)
+            {
+                return table;
+            }
+            int pageSize = grid.PageSize;
+            int pageIndex = grid.PageIndex;
+            if (pageIndex * pageSize >= table.Rows.Count && pageIndex > 0)
+            {
+                // A page beyond the end (e.g. after a filter) shows the last page.
+                pageIndex = Math.Max(0, (table.Rows.Count - 1) / pageSize);
+                grid.PageIndex = pageIndex;
+            }
+            DataTable paged = table.Clone();
+            int end = Math.Min(table.Rows.Count, (pageIndex + 1) * pageSize);
+            for (int i = pageIndex * pageSize; i < end; i++)
+            {
+                paged.ImportRow(table.Rows[i]);
+            }
+            return paged;
+        }
+
+        /// <summary>
+        /// The same for a list: it is turned into a table first.
+        /// </summary>
+        public DataTable GetPagedDataTable<T>(Grid grid, IEnumerable<T> source)
+        {
+            return GetPagedDataTable(grid, LINQToDataTable(source));
+        }
+
+        /// <summary>
+        /// Keeps the rows that pass every column filter of the grid (FilteredData), asking FilterDataRowItem
+        /// about each cell. Without filters or without a row matcher the table comes back unchanged.
+        /// </summary>
+        public DataTable GetFilteredTable(JArray filteredData, DataTable source)
+        {
+            if (source == null || filteredData == null || filteredData.Count == 0 || FilterDataRowItem == null)
+            {
+                return source;
+            }
+            DataTable result = source.Clone();
+            foreach (DataRow row in source.Rows)
+            {
+                bool keep = true;
+                foreach (JObject filteredItem in filteredData.OfType<JObject>())
+                {
+                    string column = (string)filteredItem["column"];
+                    if (string.IsNullOrEmpty(column) || !source.Columns.Contains(column))
+                    {
+                        continue;
+                    }
+                    JArray filters = filteredItem["filters"] as JArray;
+                    bool multi = filteredItem["multi"] != null && (bool)filteredItem["multi"];
+                    bool matchAll = filteredItem["matchType"] == null || (string)filteredItem["matchType"] != "any";
+                    if (filters == null)
+                    {
+                        filters = new JArray(filteredItem);
+                    }
+                    bool? itemResult = null;
+                    foreach (JObject filter in filters.OfType<JObject>())
+                    {
+                        string op = (string)filter["op"] ?? (string)filter["operator"];
+                        object value = filter["value"] == null ? null : ((JValue)filter["value"]).Value;
+                        bool ok = FilterDataRowItem(row[column], op, value ?? string.Empty, column);
+                        if (itemResult == null)
+                        {
+                            itemResult = ok;
+                        }
+                        else
+                        {
+                            itemResult = (multi && !matchAll) ? (itemResult.Value || ok) : (itemResult.Value && ok);
+                        }
+                    }
+                    if (itemResult == false)
+                    {
+                        keep = false;
+                        break;
+                    }
+                }
+                if (keep)
+                {
+                    result.ImportRow(row);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Turns a list of objects into a table with one column per public property.
+        /// </summary>
+        public DataTable LINQToDataTable<T>(IEnumerable<T> varlist)
+        {
+            DataTable table = new DataTable();
+            if (varlist == null)
+            {
+                return table;
+            }
+            PropertyDescriptorCollection props = TypeDescriptor.GetProperties(typeof(T));
+            foreach (PropertyDescriptor prop in props)
+            {
+                table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
+            }
+            foreach (T item in varlist)
+            {
+                DataRow row = table.NewRow();
+                foreach (PropertyDescriptor prop in props)
+                {
+                    row[prop.Name] = prop.GetValue(item) ?? DBNull.Value;
+                }
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+        #endregion
+    }
+}
