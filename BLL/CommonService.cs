@@ -47,6 +47,14 @@ namespace BLL
         }
 
         /// <summary>
+        /// Whether the user may use the named button of the menu (outside any project).
+        /// </summary>
+        public static bool GetAllButtonPowerList(string userId, string menuId, string buttonName)
+        {
+            return GetAllButtonPowerList(null, userId, menuId, buttonName);
+        }
+
+        /// <summary>
         /// Whether the user may use the named button of the menu (in the project, when given).
         /// </summary>
         public static bool GetAllButtonPowerList(string projectId, string userId, string menuId, string buttonName)

@@ -121,6 +121,27 @@ namespace FineUIPro.Web
                 return FineUIPro.ActiveWindow.GetWriteBackValueReference(values);
             }
         }
+
+        /// <summary>
+        /// FineUIPro.PageContext, also reachable as this.PageContext.
+        /// </summary>
+        protected PageScript PageContext
+        {
+            get { return new PageScript(); }
+        }
+
+        public class PageScript
+        {
+            public void RegisterStartupScript(string script)
+            {
+                FineUIPro.PageContext.RegisterStartupScript(script);
+            }
+
+            public void Redirect(string url)
+            {
+                FineUIPro.PageContext.Redirect(url);
+            }
+        }
         #endregion
 
         #region 提示
@@ -182,6 +203,56 @@ namespace FineUIPro.Web
         }
         #endregion
 
+        /// <summary>
+        /// Sends a file of the site (path from the site root, either slash) to the browser as an attachment,
+        /// or tells that it is not there.
+        /// </summary>
+        protected void ShowFile(string filePath)
+        {
+            string relative = (filePath ?? string.Empty).Replace('\\', '/').TrimStart('~', '/');
+            string path = Server.MapPath("~/" + relative);
+            if (string.IsNullOrEmpty(relative) || !File.Exists(path))
+            {
+                ShowNotify("文件不存在！", MessageBoxIcon.Warning);
+                return;
+            }
+            Response.Clear();
+            Response.ContentType = "application/octet-stream";
+            Response.AddHeader("Content-Disposition", "attachment; filename=" + HttpUtility.UrlEncode(Path.GetFileName(path), System.Text.Encoding.UTF8));
+            Response.TransmitFile(path);
+            Response.End();
+        }
+
+        /// <summary>
+        /// The interface language ("zh-CN" unless the "SelectLan" cookie names another).
+        /// </summary>
+        public string GetLanguage
+        {
+            get
+            {
+                HttpCookie cookie = Request.Cookies["SelectLan"];
+                return cookie != null && !string.IsNullOrEmpty(cookie["lan"]) ? cookie["lan"] : "zh-CN";
+            }
+        }
+
+        /// <summary>
+        /// Keeps a value in the application cache for the given number of seconds.
+        /// </summary>
+        public void CacheSet(string key, object value, int seconds)
+        {
+            if (value == null)
+            {
+                HttpRuntime.Cache.Remove(key);
+                return;
+            }
+            HttpRuntime.Cache.Insert(key, value, null, DateTime.Now.AddSeconds(seconds), System.Web.Caching.Cache.NoSlidingExpiration);
+        }
+
+        public object CacheGet(string key)
+        {
+            return HttpRuntime.Cache[key];
+        }
+
         #region 文件类型
         private static readonly string[] ImageTypes = { ".jpg", ".jpeg", ".gif", ".png", ".bmp" };
 
@@ -218,13 +289,7 @@ namespace FineUIPro.Web
             {
                 return null;
             }
-            DataTable table = source;
-            if (!string.IsNullOrEmpty(grid.SortField) && table.Columns.Contains(grid.SortField))
-            {
-                DataView view = table.DefaultView;
-                view.Sort = "[" + grid.SortField + "] " + (string.Equals(grid.SortDirection, "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC");
-                table = view.ToTable();
-            }
+            DataTable table = GetSortTable(grid, source);
             if (!grid.AllowPaging || grid.PageSize <= 0)
             {
                 return table;
@@ -244,6 +309,20 @@ namespace FineUIPro.Web
                 paged.ImportRow(table.Rows[i]);
             }
             return paged;
+        }
+
+        /// <summary>
+        /// Sorts the table by the grid's SortField/SortDirection (no paging).
+        /// </summary>
+        public DataTable GetSortTable(Grid grid, DataTable source)
+        {
+            if (source == null || string.IsNullOrEmpty(grid.SortField) || !source.Columns.Contains(grid.SortField))
+            {
+                return source;
+            }
+            DataView view = source.DefaultView;
+            view.Sort = "[" + grid.SortField + "] " + (string.Equals(grid.SortDirection, "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC");
+            return view.ToTable();
         }
 
         /// <summary>

@@ -51,6 +51,21 @@ public sealed class WebClient : IDisposable
         return Current = await Read(response);
     }
 
+    /// <summary>The same with fields that may repeat a name (e.g. the check boxes of a tree, all named
+    /// UniqueID$chk): every name given replaces all of the page's values of that name.</summary>
+    public async Task<Page> PostBack(Page page, string eventTarget, string eventArgument,
+        IEnumerable<KeyValuePair<string, string>> fields)
+    {
+        var set = fields.ToList();
+        var names = set.Select(kv => kv.Key).ToHashSet();
+        var values = page.Fields.Where(kv => kv.Key is not ("__EVENTTARGET" or "__EVENTARGUMENT") && !names.Contains(kv.Key)).ToList();
+        values.AddRange(set);
+        values.Add(new("__EVENTTARGET", eventTarget));
+        values.Add(new("__EVENTARGUMENT", eventArgument));
+        using var response = await http.PostAsync(page.Url, new FormUrlEncodedContent(values));
+        return Current = await Read(response);
+    }
+
     /// <summary>Logs in through Login.aspx and returns the page that follows.</summary>
     public async Task<Page> LogIn(string account, string password)
     {

@@ -18,6 +18,14 @@ namespace BLL
             return (from x in Funs.DB.Base_Depart orderby x.DepartCode select x).ToList();
         }
 
+        /// <summary>
+        /// The departments whose actual man-hours are set per month (SysManage/ActualManHourMonthSet): all of them.
+        /// </summary>
+        public static List<Model.Base_Depart> GetDepartManMonthHourList()
+        {
+            return GetDepartList();
+        }
+
         public static List<Model.Base_Depart> GetDepartListBySupCheckItem(string supCheckItem)
         {
             return (from x in Funs.DB.Base_Depart where x.SupCheckItem == supCheckItem orderby x.DepartCode select x).ToList();

@@ -23,7 +23,7 @@
                                 <f:Form ID="formRight1" runat="server" ShowBorder="false" ShowHeader="false">
                                     <Items>
                                         <f:ContentPanel ID="picContent" runat="server" ShowBorder="false" ShowHeader="false">
-                                            <div class="swiper-container"><div class="swiper-wrapper"><%= swiperHtml %></div></div>
+                                            <div class="swiper-container"><div id="swiperWrapper" class="swiper-wrapper"></div></div>
                                         </f:ContentPanel>
                                     </Items>
                                 </f:Form>
@@ -126,10 +126,15 @@
             </Items>
         </f:Panel>
         <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" EnableIFrame="true" Width="1000px" Height="560px" Title="查看" />
+        <div id="swiperSlides" style="display: none;"><%= swiperHtml %></div>
     </form>
     <script type="text/javascript">
-        // The slides name their pictures in data-src; load them at once (no slideshow script here).
-        // A picture that is missing stays a blank box.
+        // The slides are written at the end of the form and moved into the picture panel. They name their
+        // pictures in data-src; load them at once (no slideshow script here). A missing picture stays a blank box.
+        var slides = document.getElementById('swiperSlides'), wrapper = document.getElementById('swiperWrapper');
+        while (slides.firstChild) {
+            wrapper.appendChild(slides.firstChild);
+        }
         var imgs = document.querySelectorAll('img.swiper-lazy');
         for (var i = 0; i < imgs.length; i++) {
             imgs[i].onerror = function () { this.onerror = null; this.src = 'data:image/gif;base64,R0lGODlhAQABAAAAACH5BAEKAAEALAAAAAABAAEAAAICTAEAOw=='; };

@@ -155,7 +155,7 @@ namespace FineUIPro.Web.Common.ProjectSet
         {
             if (CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "增加"))
             {
-                PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("WorkAreaEdit.aspx?InstallationId={0}", this.InstallationId, "新增 - ")));
+                PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("WorkAreaEdit.2.aspx?InstallationId={0}", this.InstallationId, "新增 - ")));
             }
             else
             {
@@ -185,7 +185,7 @@ namespace FineUIPro.Web.Common.ProjectSet
             }
             if (CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "修改"))
             {
-                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WorkAreaEdit.aspx?WorkAreaId={0}", Grid1.SelectedRowID, "编辑 - ")));
+                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WorkAreaEdit.2.aspx?WorkAreaId={0}", Grid1.SelectedRowID, "编辑 - ")));
             }
             else
             {
