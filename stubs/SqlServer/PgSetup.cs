@@ -210,6 +210,22 @@ CREATE OR REPLACE FUNCTION tsql_datetime(x timestamp) RETURNS timestamp LANGUAGE
 CREATE OR REPLACE FUNCTION tsql_datetime(x date) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT x::timestamp';
 CREATE OR REPLACE FUNCTION tsql_datetime(x integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT ''1900-01-01''::timestamp + make_interval(days => x)';
 
+-- datecol = CONVERT(char(10), GETDATE(), 120): SQL Server converts the string to datetime
+-- (date, varchar and char reach these through PostgreSQL's implicit casts to timestamp and text)
+DO $$
+DECLARE op text; n text;
+BEGIN
+  FOREACH op IN ARRAY ARRAY['=', '<>', '<', '<=', '>', '>='] LOOP
+    n := CASE op WHEN '=' THEN 'eq' WHEN '<>' THEN 'ne' WHEN '<' THEN 'lt' WHEN '<=' THEN 'le' WHEN '>' THEN 'gt' ELSE 'ge' END;
+    EXECUTE format('CREATE OR REPLACE FUNCTION tsql_ts%stext(a timestamp, b text) RETURNS boolean LANGUAGE sql IMMUTABLE AS %L', n, 'SELECT a ' || op || ' tsql_datetime(b)');
+    EXECUTE format('CREATE OR REPLACE FUNCTION tsql_text%sts(a text, b timestamp) RETURNS boolean LANGUAGE sql IMMUTABLE AS %L', n, 'SELECT tsql_datetime(a) ' || op || ' b');
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = op AND oprleft = 'timestamp'::regtype AND oprright = 'text'::regtype) THEN
+      EXECUTE format('CREATE OPERATOR %s (LEFTARG = timestamp, RIGHTARG = text, FUNCTION = tsql_ts%stext)', op, n);
+      EXECUTE format('CREATE OPERATOR %s (LEFTARG = text, RIGHTARG = timestamp, FUNCTION = tsql_text%sts)', op, n);
+    END IF;
+  END LOOP;
+END $$;
+
 CREATE OR REPLACE FUNCTION tsql_isnull(a boolean, b integer) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, b <> 0)';
 CREATE OR REPLACE FUNCTION tsql_isnull(a integer, b integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, b)';
 CREATE OR REPLACE FUNCTION tsql_isnull(a bigint, b integer) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, b)';

@@ -36,6 +36,7 @@ GO
 CREATE TABLE HJGL_BS_NDTType (NDT_ID nvarchar(50) NOT NULL PRIMARY KEY, NDT_Code nvarchar(50))
 CREATE TABLE HJGL_BO_BatchDetail (BatchDetailId nvarchar(50) NOT NULL PRIMARY KEY, NDT nvarchar(200), JOT_JointNo nvarchar(50))
 CREATE TABLE Sys_Log (LogId int IDENTITY(1,1) NOT NULL PRIMARY KEY, Msg nvarchar(max), LogTime datetime DEFAULT (getdate()))
+CREATE TABLE Weld_UsingPlan (UsingPlanId nvarchar(50) NOT NULL PRIMARY KEY, WeldId nvarchar(50), Amount decimal(18, 2), OrderDate datetime, IsCancel bit)
 GO
 INSERT INTO Sys_User (UserId, UserName, IsPost, Salary, CreateDate) VALUES ('u1', N'张三', 1, 1200.50, '2024-03-05 08:30:00')
 INSERT INTO Sys_User (UserId, UserName, IsPost, Salary, CreateDate) VALUES ('u2', N'李四', 0, 900, '2024-03-06 09:00:00')
@@ -350,5 +351,33 @@ ORDER BY [t1].[ROW_NUMBER]", new SqlParameter("@p0", "%"), new SqlParameter("@p1
                                  WHERE ssr.Op IS NULL", c).ExecuteNonQuery();
         Assert.Equal(1, n);
         Assert.Equal("李四", new SqlCommand("SELECT Op FROM SSR WHERE SSRId = 's2'", c).ExecuteScalar());
+    }
+
+    [Fact]
+    public void DateColumnsCompareWithStrings()
+    {
+        // shapes of src/Common/MainWeldMat.aspx.cs and src/WeldMat/UsingPlan/UsingPlan.aspx.cs: the string converts to datetime
+        using var c = new SqlConnection(cs);
+        c.Open();
+        var ins = new SqlCommand("INSERT INTO Weld_UsingPlan VALUES (@id, 'w1', @amount, @date, 0)", c);
+        foreach (var (id, amount, date) in new[] { ("p1", 2m, DateTime.Today), ("p2", 3m, DateTime.Today), ("p3", 5m, DateTime.Today.AddDays(-1)) })
+        {
+            ins.Parameters.Clear();
+            ins.Parameters.AddWithValue("@id", id);
+            ins.Parameters.AddWithValue("@amount", amount);
+            ins.Parameters.AddWithValue("@date", date);
+            ins.ExecuteNonQuery();
+        }
+        var today = Fill(@"SELECT v.WeldId, v.PlanAmount FROM
+                (SELECT WeldId, SUM(Amount) AS PlanAmount FROM dbo.Weld_UsingPlan
+                 WHERE  OrderDate=convert(char(10),GetDate(),120) AND IsCancel=0 GROUP BY WeldId) v");
+        Assert.Equal(new[] { 5m }, today.Rows.Cast<DataRow>().Select(r => (decimal)r["PlanAmount"]));
+        var overdue = Fill("SELECT p.UsingPlanId FROM dbo.Weld_UsingPlan p WHERE p.OrderDate<CONVERT(char(10),GetDate(),120) AND p.IsCancel=0");
+        Assert.Equal(new[] { "p3" }, overdue.Rows.Cast<DataRow>().Select(r => (string)r[0]));
+        // a datetime parameter against a string expression, and BETWEEN with strings
+        var byDate = Fill("SELECT UsingPlanId FROM Weld_UsingPlan WHERE CONVERT(nvarchar(10), OrderDate, 23) = @d ORDER BY UsingPlanId",
+            new SqlParameter("@d", DateTime.Today.AddDays(-1)));
+        Assert.Equal(new[] { "p3" }, byDate.Rows.Cast<DataRow>().Select(r => (string)r[0]));
+        Assert.Equal(3, new SqlCommand("SELECT COUNT(*) FROM Weld_UsingPlan WHERE OrderDate BETWEEN CONVERT(varchar(10), DATEADD(day, -1, GETDATE()), 23) AND CONVERT(varchar(10), GETDATE(), 23)", c).ExecuteScalar());
     }
 }
