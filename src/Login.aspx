@@ -43,7 +43,7 @@
                     </f:Panel>
                     <f:Panel ID="Panel6" runat="server" ShowHeader="false" ShowBorder="false">
                         <Items>
-                            <f:HyperLink ID="HyperLink1" runat="server" Text="操作手册" NavigateUrl="~/Doc/" Target="_blank" />
+                            <f:HyperLink ID="HyperLink1" runat="server" Hidden="true" />
                         </Items>
                     </f:Panel>
                     <f:Panel ID="Panel3" runat="server" ShowHeader="false" ShowBorder="false">

@@ -67,10 +67,15 @@ namespace FineUIPro.Web
         }
 
         /// <summary>
-        /// Whether the current user has the button right on the menu whose Url is this page.
+        /// Whether the current user has the button right on the menu whose Url is this page
+        /// (the administrator has every button).
         /// </summary>
         protected bool GetButtonPower(string button)
         {
+            if (BLL.CommonService.IsSysAdmin(CurrUser.UserId))
+            {
+                return true;
+            }
             string path = Request.AppRelativeCurrentExecutionFilePath.TrimStart('~', '/');
             var menu = BLL.Funs.DB.Sys_Menu.FirstOrDefault(x => x.Url == path);
             return menu != null && BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, CurrUser.UserId, menu.MenuId, button);
@@ -211,7 +216,7 @@ namespace FineUIPro.Web
         {
             string relative = (filePath ?? string.Empty).Replace('\\', '/').TrimStart('~', '/');
             string path = Server.MapPath("~/" + relative);
-            if (string.IsNullOrEmpty(relative) || !File.Exists(path))
+            if (string.IsNullOrEmpty(relative) || !System.IO.File.Exists(path))
             {
                 ShowNotify("文件不存在！", MessageBoxIcon.Warning);
                 return;
