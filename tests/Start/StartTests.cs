@@ -1,0 +1,49 @@
+using Xunit;
+
+namespace Sggl.Tests.Start;
+
+/// <summary>The start of the program: the login page, the shell with each module's menu, a page opened from
+/// the menu, log off; a wrong password.</summary>
+public class StartTests
+{
+    [Fact]
+    public async Task AdministratorLogsInSeesEachModulesMenuOpensAPageAndLogsOff()
+    {
+        using var web = new WebClient();
+        var first = await web.Open("");
+        Assert.EndsWith("/Login.aspx", first.Url.AbsolutePath);
+        Assert.NotNull(first.Document.QuerySelector("#tbxUserName"));
+
+        var shell = await web.LogInAsAdmin();
+        Assert.EndsWith("/default.aspx", shell.Url.AbsolutePath);
+        Assert.Contains("系统管理员", shell.Text);
+
+        for (int module = 1; module <= 8; module++)
+        {
+            var menu = await web.Open($"default.aspx?menuModule={module}");
+            Assert.True(menu.Document.QuerySelectorAll("#menu a").Length > 0, $"module {module} has no menu:\n{menu.Text}");
+        }
+
+        var contractors = await web.Open("default.aspx?menuModule=8");
+        var link = contractors.Document.QuerySelectorAll("#menu a").Select(a => a.GetAttribute("href"))
+            .First(href => href != null && href.Contains("BaseInfo/ActType.aspx"))!;
+        var page = await web.Open(link.TrimStart('~', '/'));
+        Assert.Equal(200, page.Status);
+        Assert.NotNull(page.Document.QuerySelector("[id$='Grid1_t']"));
+
+        var off = await web.PostBack(contractors, contractors.NameOf("btnLogOff"));
+        Assert.EndsWith("/LogOff.aspx", off.Url.AbsolutePath);
+        var after = await web.Open("default.aspx");
+        Assert.Contains("top.location.href=\"/Login.aspx\"", after.Html);
+        Assert.Null(after.Document.QuerySelector("#menu"));
+    }
+
+    [Fact]
+    public async Task WrongPasswordStaysOnTheLoginPage()
+    {
+        using var web = new WebClient();
+        var page = await web.LogIn(WebClient.AdminAccount, "wrong");
+        Assert.EndsWith("/Login.aspx", page.Url.AbsolutePath);
+        Assert.Contains("账户与密码不匹配", page.Html);
+    }
+}
