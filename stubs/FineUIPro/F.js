@@ -19,7 +19,7 @@
         '.f-tree,.f-tree ul{list-style:none;margin:0;padding-left:14px}.f-node.f-selected>.f-nodetext{background:#dbe9fa}.f-expander{display:inline-block;width:14px;text-decoration:none}' +
         '.f-tabheads{border-bottom:1px solid #bcd}.f-tabhead{display:inline-block;padding:4px 10px;text-decoration:none}.f-tabhead.f-active{background:#dbe9fa;font-weight:bold}' +
         '.f-menu{position:absolute;background:#fff;border:1px solid #bcd;z-index:800;padding:2px}.f-pop{position:absolute;background:#fff;border:1px solid #bcd;z-index:800}' +
-        '.f-regionrow{display:flex;flex:1;min-height:0}.f-regioncenter{flex:1;min-width:0;display:flex;flex-direction:column}.f-regioncenter>*{flex:1}.f-celledit{width:100%;box-sizing:border-box}';
+        '.f-regionrow{display:flex;flex:1;min-height:0}.f-regionrow>.f-panel,.f-regioncenter>.f-panel{margin:0}.f-regioncenter{flex:1;min-width:0;display:flex;flex-direction:column}.f-regioncenter>*{flex:1}.f-celledit{width:100%;box-sizing:border-box}';
     var st = document.createElement('style');
     st.appendChild(document.createTextNode(css));
     (document.head || document.documentElement).appendChild(st);
@@ -85,7 +85,13 @@
     F.autoSize = function (id) {
         var e = $(id);
         if (!e) { return; }
-        var fit = function () { e.style.height = (window.innerHeight - e.getBoundingClientRect().top - 4) + 'px'; e.style.overflow = 'auto'; };
+        var fit = function () {
+            e.style.height = (window.innerHeight - e.getBoundingClientRect().top - 4) + 'px';
+            e.style.overflow = 'auto';
+            /* margins below the panel (body, form) would make the page scroll as well */
+            var over = document.documentElement.scrollHeight - window.innerHeight;
+            if (over > 0) { e.style.height = Math.max(100, e.offsetHeight - over) + 'px'; }
+        };
         fit();
         window.addEventListener('resize', fit);
     };
@@ -258,13 +264,23 @@
             __doPostBack(t.getAttribute('data-uid'), 'RowDoubleClick$' + tr.getAttribute('data-index'));
         }
     });
+    /* The page's context menu for a grid: the only one, else the one numbered like the grid (Grid2 - Menu2). */
+    function ctxMenu(t) {
+        var menus = document.querySelectorAll('.f-ctxmenu');
+        if (menus.length < 2) { return menus[0]; }
+        var n = (/(\d+)$/.exec(t.getAttribute('data-uid') || '') || [])[1];
+        for (var i = 0; i < menus.length; i++) {
+            if (n && (/(\d+)$/.exec(menus[i].id) || [])[1] === n) { return menus[i]; }
+        }
+        return menus[0];
+    }
     document.addEventListener('contextmenu', function (e) {
         /* a right click on a grid row selects it and shows the page's context menu (a Menu outside a button) */
         var tr = e.target.closest && e.target.closest('table.f-grid > tbody > tr.f-row');
-        var menu = document.querySelector('.f-ctxmenu');
-        if (!tr || !menu) { return; }
+        if (!tr) { return; }
+        var t = tr.closest('table'), menu = ctxMenu(t);
+        if (!menu || !menu.querySelector('.f-menuitem:not([style*="none"])')) { return; }
         e.preventDefault();
-        var t = tr.closest('table');
         if (!tr.classList.contains('f-selected')) { rowsOf(t).forEach(function (r) { mark(r, r === tr); }); }
         menu.style.left = e.pageX + 'px';
         menu.style.top = e.pageY + 'px';

@@ -587,6 +587,26 @@ namespace FineUIPro
             }
         }
 
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            Page.InitComplete += AddScriptManager;
+        }
+
+        /// <summary>Mono's ScriptManager.RegisterStartupScript drops the script when the page has no
+        /// ScriptManager (the .NET one falls back to ClientScript), so the pages' alerts registered that way
+        /// would never run. A ScriptManager in an invisible holder (it only needs its Init, which registers it
+        /// with the page) makes it pass them on to ClientScript; it neither pre-renders nor renders.</summary>
+        private void AddScriptManager(object sender, EventArgs e)
+        {
+            if (ScriptManager.GetCurrent(Page) == null)
+            {
+                var holder = new Control { ID = "FScripts", Visible = false };
+                Controls.Add(holder);
+                holder.Controls.Add(new ScriptManager { ID = "FScriptManager" });
+            }
+        }
+
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
@@ -641,8 +661,11 @@ namespace FineUIPro
                 HttpContext.Current.Items["FineUIPro.Scripts"] = list;
             }
             list.Add(script);
+            // Each in a script element of its own: Mono joins the startup scripts registered with script tags
+            // into one element without separators, so a page's own script (through ScriptManager) without a
+            // closing semicolon, or with a syntax error, would stop these as well.
             page.ClientScript.RegisterStartupScript(typeof(PageContext), "s" + list.Count,
-                "F.ready(function(){" + script + "\n});", true);
+                "<script type=\"text/javascript\">F.ready(function(){" + script + "\n});</script>", false);
         }
 
         public static void Redirect(string url)

@@ -305,7 +305,10 @@ namespace FineUIPro
     {
     }
 
-    /// <summary>A menu (context menu of a grid or the drop-down of a button): a hidden list of its Items.</summary>
+    /// <summary>A menu (context menu of a grid or the drop-down of a button): a hidden list of its Items.
+    /// The markup's rowcontextmenu Listener is not read: a right click on a grid row selects the row and shows
+    /// the page's context menu (of several, the one numbered like the grid: Grid2 - Menu2); a MenuButton click
+    /// then posts back with that row in the grid's selection.</summary>
     public class Menu : ControlBase
     {
         private ControlBaseCollection items;
@@ -587,13 +590,11 @@ namespace FineUIPro
             {
                 sb.Append("display:flex;flex-direction:row;");
             }
-            else if (Layout == Layout.VBox || Layout == Layout.Fit || Layout == Layout.Region)
+            else if (FillsHeight)
             {
-                sb.Append("display:flex;flex-direction:column;");
-                if (Layout != Layout.VBox)
-                {
-                    sb.Append("height:100%;");
-                }
+                // The panel is a flex column too (see GetStyle): the body takes the height left under the
+                // title bar and toolbars.
+                sb.Append("display:flex;flex-direction:column;flex:1;min-height:0;");
             }
             if (AutoScroll)
             {
@@ -608,6 +609,17 @@ namespace FineUIPro
                 sb.Append(BodyStyle);
             }
             return sb.ToString();
+        }
+
+        private bool FillsHeight
+        {
+            get { return Layout == Layout.VBox || Layout == Layout.Fit || Layout == Layout.Region || this is RegionPanel; }
+        }
+
+        protected override string GetStyle()
+        {
+            string style = base.GetStyle();
+            return FillsHeight && !Hidden ? "display:flex;flex-direction:column;" + style : style;
         }
 
         protected virtual void RenderHeader(HtmlTextWriter w)
