@@ -39,6 +39,23 @@ public class StartTests
     }
 
     [Fact]
+    public async Task EachModulesStartPageOpensWithoutTheErrorPage()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        // A login project, so that the project start pages run their queries too.
+        await web.Open("default.aspx?ispop=1&menuModule=3&projectId=StartTestsProject");
+        foreach (var name in new[] { "Main", "mainGarlanor", "MainGarlanorServer", "mainYlrqServer", "mainYlrq",
+            "MainWelder", "MainWeldMat", "MainSupervision", "mainFullViews" })
+        {
+            var page = await web.Open($"Common/{name}.aspx");
+            Assert.Equal(200, page.Status);
+            Assert.True(!page.Html.Contains("OperationError.aspx") && page.Document.QuerySelector("form") != null,
+                $"{name}:\n{page.Html}");
+        }
+    }
+
+    [Fact]
     public async Task WrongPasswordStaysOnTheLoginPage()
     {
         using var web = new WebClient();
