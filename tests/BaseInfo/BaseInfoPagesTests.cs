@@ -65,7 +65,7 @@ public class BaseInfoPagesTests
     [Fact]
     public async Task SimpleTablePagesAddRefuseDuplicateAndDelete()
     {
-        var rate = (Random.Shared.Next(100000, 999999) / 10000m).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        var rate = (Random.Shared.Next(100000, 999999) / 10000m).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture);
         var cases = new (string Page, string Field, string Value, string Message, Dictionary<string, string> More)[]
         {
             ("Currency", "txtCurrency", Unique("Cur"), "The currency entered already exists", new()),
