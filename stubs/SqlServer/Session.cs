@@ -647,6 +647,9 @@ class Session : IDisposable
             case DeallocateCursorStatement dcs:
                 frame.Cursors.Remove(dcs.Cursor.Name.Value);
                 return;
+            case BackupDatabaseStatement bd:
+                BackupDatabase(bd, frame);
+                return;
             case UseStatement:
             case SetTransactionIsolationLevelStatement:
             case SetCommandStatement:
@@ -658,6 +661,22 @@ class Session : IDisposable
                 return;
         }
         throw new SqlError(40000, "Not supported by the SQL Server stand-in: " + s.GetType().Name + " '" + Translator.Text(s) + "'");
+    }
+
+    // BACKUP DATABASE [name] TO DISK = 'path': the PostgreSQL database behind the stand-in, written to that file by pg_dump.
+    void BackupDatabase(BackupDatabaseStatement bd, Frame frame)
+    {
+        var b = new NpgsqlConnectionStringBuilder(connString);
+        string path = TypeInfo.ToText(Eval(bd.Devices[0].PhysicalDevice, frame));
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        var psi = new System.Diagnostics.ProcessStartInfo("pg_dump") { RedirectStandardError = true };
+        foreach (var a in new[] { "-h", b.Host, "-p", b.Port.ToString(), "-U", b.Username, "-f", path, b.Database })
+            psi.ArgumentList.Add(a);
+        if (!string.IsNullOrEmpty(b.Password)) psi.Environment["PGPASSWORD"] = b.Password;
+        using var p = System.Diagnostics.Process.Start(psi);
+        string err = p.StandardError.ReadToEnd();
+        p.WaitForExit();
+        if (p.ExitCode != 0) throw new SqlError(3201, "Cannot open backup device '" + path + "': " + err.Trim());
     }
 
     static object Combine(AssignmentKind k, object old, object val)

@@ -112,4 +112,18 @@ public class SysManageTests
         var log2 = await admin.Open("SysManage/LogList.aspx");
         Assert.Contains("添加角色信息", log2.Text);
     }
+
+    [Fact]
+    public async Task DataBackupWritesTheDatabaseToAFileThatDownloads()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        var page = await admin.Open("Common/SysManage/DataBackup.aspx");
+        page = await admin.PostBack(page, page.NameOf("btnSave"));
+        Assert.DoesNotContain("Backup Fail", page.Html);
+        Assert.Contains("backuped to server successfully", page.Html);
+        var file = await admin.PostBack(page, page.NameOf("LbtnDownLoad"));
+        Assert.Contains("CREATE TABLE", file.Html);
+    }
+
 }

@@ -83,7 +83,7 @@ namespace FineUIPro.Web.common.SysManage
                 // The date parts are joined without padding. For example, month 3, day 5 and hour
                 // 9 give "<name>359.bak", so there is one file name per hour.
                 string fileName = this.DataName + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + ".bak";      // 备份.bak文件名称
-                string path = Server.MapPath("../App_Data/") + fileName;          // 备份文件在服务器上储存的路径
+                string path = Server.MapPath("~/App_Data/") + fileName;          // 备份文件在服务器上储存的路径
                 // The relative path is kept so that a later postback on the download link can pass
                 // it to ShowFile.
                 this.FilePath = "App_Data\\" + fileName;
