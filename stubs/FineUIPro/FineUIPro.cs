@@ -382,123 +382,34 @@ namespace FineUIPro
 
     /// <summary>Collection of child controls (Items, Toolbars, Rows, Tabs, Panes, Regions): adding an item
     /// also adds it to the owner's Controls so it takes part in the page life cycle.</summary>
-    public class OwnedList<T> : IList, IEnumerable<T> where T : Control
+    public class OwnedList<T> : System.Collections.ObjectModel.Collection<T> where T : Control
     {
         private readonly Control owner;
-        private readonly List<T> list = new List<T>();
 
         public OwnedList(Control owner)
         {
             this.owner = owner;
         }
 
-        public T this[int index]
+        protected override void InsertItem(int index, T item)
         {
-            get { return list[index]; }
-            set { list[index] = value; }
-        }
-
-        object IList.this[int index]
-        {
-            get { return list[index]; }
-            set { list[index] = (T)value; }
-        }
-
-        public int Count
-        {
-            get { return list.Count; }
-        }
-
-        public void Add(T item)
-        {
-            list.Add(item);
+            base.InsertItem(index, item);
             owner.Controls.Add(item);
         }
 
-        int IList.Add(object value)
+        protected override void RemoveItem(int index)
         {
-            Add((T)value);
-            return list.Count - 1;
+            owner.Controls.Remove(this[index]);
+            base.RemoveItem(index);
         }
 
-        public void Insert(int index, T item)
+        protected override void ClearItems()
         {
-            list.Insert(index, item);
-            owner.Controls.Add(item);
-        }
-
-        void IList.Insert(int index, object value)
-        {
-            Insert(index, (T)value);
-        }
-
-        public void Remove(T item)
-        {
-            list.Remove(item);
-            owner.Controls.Remove(item);
-        }
-
-        void IList.Remove(object value)
-        {
-            Remove((T)value);
-        }
-
-        public void RemoveAt(int index)
-        {
-            Remove(list[index]);
-        }
-
-        public void Clear()
-        {
-            foreach (T c in list.ToArray())
+            foreach (T c in this)
             {
-                Remove(c);
+                owner.Controls.Remove(c);
             }
-        }
-
-        public bool Contains(object value)
-        {
-            return list.Contains(value as T);
-        }
-
-        public int IndexOf(object value)
-        {
-            return list.IndexOf(value as T);
-        }
-
-        public bool IsReadOnly
-        {
-            get { return false; }
-        }
-
-        public bool IsFixedSize
-        {
-            get { return false; }
-        }
-
-        public void CopyTo(Array array, int index)
-        {
-            ((ICollection)list).CopyTo(array, index);
-        }
-
-        public object SyncRoot
-        {
-            get { return this; }
-        }
-
-        public bool IsSynchronized
-        {
-            get { return false; }
-        }
-
-        public IEnumerator<T> GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return list.GetEnumerator();
+            base.ClearItems();
         }
     }
 

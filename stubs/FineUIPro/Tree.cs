@@ -85,119 +85,19 @@ namespace FineUIPro
         }
     }
 
-    public class TreeNodeCollection : IList, IEnumerable<TreeNode>
+    public class TreeNodeCollection : System.Collections.ObjectModel.Collection<TreeNode>
     {
         private readonly TreeNode parent;
-        private readonly List<TreeNode> list = new List<TreeNode>();
 
         public TreeNodeCollection(TreeNode parent)
         {
             this.parent = parent;
         }
 
-        public TreeNode this[int index]
-        {
-            get { return list[index]; }
-            set { list[index] = value; }
-        }
-
-        object IList.this[int index]
-        {
-            get { return list[index]; }
-            set { list[index] = (TreeNode)value; }
-        }
-
-        public int Count
-        {
-            get { return list.Count; }
-        }
-
-        public void Add(TreeNode node)
+        protected override void InsertItem(int index, TreeNode node)
         {
             node.ParentNode = parent;
-            list.Add(node);
-        }
-
-        int IList.Add(object value)
-        {
-            Add((TreeNode)value);
-            return list.Count - 1;
-        }
-
-        public void Insert(int index, TreeNode node)
-        {
-            node.ParentNode = parent;
-            list.Insert(index, node);
-        }
-
-        void IList.Insert(int index, object value)
-        {
-            Insert(index, (TreeNode)value);
-        }
-
-        public void Remove(TreeNode node)
-        {
-            list.Remove(node);
-        }
-
-        void IList.Remove(object value)
-        {
-            list.Remove(value as TreeNode);
-        }
-
-        public void RemoveAt(int index)
-        {
-            list.RemoveAt(index);
-        }
-
-        public void Clear()
-        {
-            list.Clear();
-        }
-
-        public bool Contains(object value)
-        {
-            return list.Contains(value as TreeNode);
-        }
-
-        public int IndexOf(object value)
-        {
-            return list.IndexOf(value as TreeNode);
-        }
-
-        public bool IsReadOnly
-        {
-            get { return false; }
-        }
-
-        public bool IsFixedSize
-        {
-            get { return false; }
-        }
-
-        public void CopyTo(Array array, int index)
-        {
-            ((ICollection)list).CopyTo(array, index);
-        }
-
-        public object SyncRoot
-        {
-            get { return this; }
-        }
-
-        public bool IsSynchronized
-        {
-            get { return false; }
-        }
-
-        public IEnumerator<TreeNode> GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return list.GetEnumerator();
+            base.InsertItem(index, node);
         }
     }
 
