@@ -512,7 +512,7 @@ namespace FineUIPro.Web
         protected void Application_End(object sender, EventArgs e)
         {
             System.Threading.Thread.Sleep(1000);
-            string webUrl = "http://welding.example:88/";
+            string webUrl = System.Configuration.ConfigurationManager.AppSettings["RootUrl"];
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(webUrl);
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             Stream receiveStream = webResponse.GetResponseStream();
