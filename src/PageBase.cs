@@ -176,7 +176,7 @@ namespace FineUIPro.Web
         /// <summary>
         /// Shows a message box.
         /// </summary>
-        public void ShowAlert(string message, MessageBoxIcon icon)
+        public void ShowAlert(string message, MessageBoxIcon icon = MessageBoxIcon.Information)
         {
             Alert.Show(message, icon);
         }
