@@ -42,13 +42,7 @@ internal sealed class BaseInfoCrud
             .ToList();
 
     /// <summary>Index on the page of the first grid row with a cell equal to text, or -1.</summary>
-    public int RowIndexOf(string text, string grid = "Grid1")
-    {
-        foreach (var tr in Page.Document.QuerySelectorAll($"[id$='{grid}_t'] tr.f-row"))
-            if (tr.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == text))
-                return int.Parse(tr.GetAttribute("data-index")!);
-        return -1;
-    }
+    public int RowIndexOf(string text, string grid = "Grid1") => SysManage.Admin.RowIndexOf(Page, text, grid);
 
     /// <summary>Selects the row with this cell text (a row click with select event): the page loads it into the form.</summary>
     public async Task<Page> SelectRow(string text, string grid = "Grid1", string eventName = "RowSelect")
@@ -65,11 +59,7 @@ internal sealed class BaseInfoCrud
         Page.Document.QuerySelector($"[id$='{grid}_t']")?.GetAttribute("data-uid") ?? throw new InvalidOperationException($"no grid {grid}");
 
     /// <summary>Selects a DropDownList item by its text (the page must offer it).</summary>
-    public string OptionValue(string id, string text)
-    {
-        var option = Page.Document.QuerySelectorAll($"select[name='{Page.NameOf(id)}'] option").FirstOrDefault(o => o.TextContent.Trim() == text);
-        return option?.GetAttribute("value") ?? throw new InvalidOperationException($"{id} has no item {text}");
-    }
+    public string OptionValue(string id, string text) => SysManage.Admin.Option(Page, id, text);
 
     /// <summary>Posts the page as multipart/form-data (as a browser does for a page with a file chooser), with one
     /// file in the chooser fileId, and a click of the control target. The session is a separate log-in.</summary>

@@ -1,4 +1,3 @@
-using System.Data.SqlClient;
 using Xunit;
 
 namespace Sggl.Tests.BaseInfo;
@@ -14,13 +13,7 @@ public class GridStateTests
         for (int i = 0; i < 16; i++)
             SysManage.Admin.Sql("INSERT INTO Base_ActType (ActTypeId, ActType, Remark) VALUES (@id, @name, @remark)",
                 ("@id", Guid.NewGuid().ToString()), ("@name", $"{tag}-{i:00}"), ("@remark", "row " + i));
-        int count;
-        using (var c = new SqlConnection(Environment.GetEnvironmentVariable("SGGL_SQL")
-            ?? "Data Source=127.0.0.1,1433;Initial Catalog=SGGL;User ID=sa;Password=sa;Encrypt=false"))
-        {
-            c.Open();
-            count = (int)new SqlCommand("SELECT COUNT(*) FROM Base_ActType", c).ExecuteScalar();
-        }
+        int count = (int)SysManage.Admin.Sql("SELECT COUNT(*) FROM Base_ActType")!;
         int last = (count - 1) / 15;
 
         var crud = await BaseInfoCrud.Open("ActType");

@@ -17,14 +17,15 @@ internal static class Admin
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>Runs a statement through the SQL Server stand-in (units and projects have their own pages elsewhere).</summary>
-    public static void Sql(string sql, params (string Name, object Value)[] ps)
+    /// <summary>Runs a statement through the SQL Server stand-in (units and projects have their own pages elsewhere);
+    /// returns the first value it selects, if any.</summary>
+    public static object? Sql(string sql, params (string Name, object Value)[] ps)
     {
         using var c = new SqlConnection(SqlConn);
         c.Open();
         using var cmd = new SqlCommand(sql, c);
         foreach (var (name, value) in ps) cmd.Parameters.AddWithValue(name, value);
-        cmd.ExecuteNonQuery();
+        return cmd.ExecuteScalar();
     }
 
     /// <summary>A new unit; returns its id and code.</summary>
