@@ -172,8 +172,6 @@ namespace BLL
         // build their SQL from table and column names; here the same numbering is done in code:
         // the prefix followed by the next free sequence number.
 
-        private static readonly Regex SqlName = new Regex(@"^[A-Za-z_][A-Za-z0-9_]*(\.[A-Za-z_][A-Za-z0-9_]*)?$");
-
         /// <summary>
         /// Number of digits of the sequence part that the named procedure writes.
         /// </summary>
@@ -192,10 +190,6 @@ namespace BLL
 
         private static string NextCode(string tableName, string columnName, string projectId, string prefix, int digits)
         {
-            if (!SqlName.IsMatch(tableName) || !SqlName.IsMatch(columnName))
-            {
-                throw new ArgumentException("invalid table or column name");
-            }
             prefix = prefix ?? string.Empty;
             string sql = "SELECT " + columnName + " FROM " + tableName + " WHERE " + columnName + " LIKE @Prefix";
             SqlParameter[] parameters;

@@ -34,3 +34,19 @@ GO
 INSERT INTO dbo.Sys_User (UserId, Account, UserCode, UserName, Password, RoleId, IsPost, AllowLoginSystem, LoginSystemId) VALUES
     (N'AF17168B-87BD-466E-1111-F0A0A1158F9B', N'gly', N'000', N'系统管理员', N'35E947EA166E7E28BDE3520B80564DD984D4DFA2F1211F89DB861209F642C630', N'0A0B5B3E-0000-4000-8000-000000000001', 1, N'1|2|3|4|5|6|7|8', N'1');
 GO
+-- Unit types (Base_Unit.UnitTypeId; the same codes as a unit's role in a project, Project_Unit.UnitType) and one unit
+-- of each, so that users can be added and projects given their units from the pages (no page of the program adds units).
+-- The construction unit is a sub unit (IsSubUnit: a construction contractor).
+INSERT INTO dbo.Base_UnitType (UnitTypeId, UnitTypeCode, UnitTypeName) VALUES
+    (N'1', N'1', N'建设单位'),
+    (N'2', N'2', N'总包单位'),
+    (N'3', N'3', N'监理单位'),
+    (N'4', N'4', N'检测单位'),
+    (N'5', N'5', N'施工单位');
+INSERT INTO dbo.Base_Unit (UnitId, UnitCode, UnitName, IsSubUnit, UnitTypeId) VALUES
+    (N'6B1D3C2A-0000-4000-8000-000000000001', N'U01', N'建设单位', 0, N'1'),
+    (N'6B1D3C2A-0000-4000-8000-000000000002', N'U02', N'总包单位', 0, N'2'),
+    (N'6B1D3C2A-0000-4000-8000-000000000003', N'U03', N'监理单位', 0, N'3'),
+    (N'6B1D3C2A-0000-4000-8000-000000000004', N'U04', N'检测单位', 0, N'4'),
+    (N'6B1D3C2A-0000-4000-8000-000000000005', N'U05', N'施工单位', 1, N'5');
+GO

@@ -950,7 +950,6 @@ class Session : IDisposable
     (int ret, Dictionary<string, object> outputs) CallProc(string name, List<(string name, object value, bool output)> args, List<Ev> evs)
     {
         var st = LoadModule(name, out var kind) as ProcedureStatementBody;
-        if (st == null && name.StartsWith("sp_") && name.Contains("extendedproperty")) return (0, new Dictionary<string, object>());
         if (st == null) throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
         var frame = new Frame();
         int pos = 0;

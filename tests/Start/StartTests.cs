@@ -56,6 +56,19 @@ public class StartTests
     }
 
     [Fact]
+    public async Task AdministratorAddsAUserOfASeedUnitFromThePages()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var account = SysManage.Admin.Unique("s");
+        var edit = await web.Open("Common/SysManage/UserListEdit.aspx");
+        var unit = SysManage.Admin.Option(edit, "drpUnit", "施工单位");
+        await SysManage.Admin.NewUser(web, account, "新用户" + account, SysManage.Admin.AdminRoleId, unit, "13700002222");
+        var list = await web.Open("Common/SysManage/UserList.aspx");
+        Assert.True(SysManage.Admin.RowIndexOf(list, account) >= 0, list.Text);
+    }
+
+    [Fact]
     public async Task WrongPasswordStaysOnTheLoginPage()
     {
         using var web = new WebClient();

@@ -5,7 +5,7 @@ using Xunit;
 namespace Sggl.Tests.SysManage;
 
 /// <summary>Steps the administration tests share: rows the tests need but no page of theirs makes
-/// (a unit, a project), a role with its powers, a user, grid rows and tree nodes, the script a page answers with.</summary>
+/// (a project), a role with its powers, a user, grid rows and tree nodes, the script a page answers with.</summary>
 internal static class Admin
 {
     public const string AdminRoleId = "0A0B5B3E-0000-4000-8000-000000000001";
@@ -17,7 +17,7 @@ internal static class Admin
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>Runs a statement through the SQL Server stand-in (units and projects have their own pages elsewhere);
+    /// <summary>Runs a statement through the SQL Server stand-in (projects have their own pages elsewhere);
     /// returns the first value it selects, if any.</summary>
     public static object? Sql(string sql, params (string Name, object Value)[] ps)
     {
@@ -28,14 +28,9 @@ internal static class Admin
         return cmd.ExecuteScalar();
     }
 
-    /// <summary>A new unit; returns its id and code.</summary>
-    public static (string Id, string Code) NewUnit(bool sub)
-    {
-        string id = Guid.NewGuid().ToString(), code = Unique("U");
-        Sql("INSERT INTO Base_Unit (UnitId, UnitCode, UnitName, IsSubUnit) VALUES (@id, @code, @name, @sub)",
-            ("@id", id), ("@code", code), ("@name", "单位" + code), ("@sub", sub));
-        return (id, code);
-    }
+    /// <summary>Units of the seed (db/90_seed_core.sql): the construction unit (a sub unit) and the owner.</summary>
+    public static readonly (string Id, string Code) Builder = ("6B1D3C2A-0000-4000-8000-000000000005", "U05");
+    public static readonly (string Id, string Code) Owner = ("6B1D3C2A-0000-4000-8000-000000000001", "U01");
 
     /// <summary>A new pipe-installation project (ProjectSoft 1, open); returns its id and code.</summary>
     public static (string Id, string Code) NewProject()

@@ -11,7 +11,7 @@ public class ProjectSetTests
         using var web = new WebClient();
         await web.LogInAsAdmin();
         var project = Admin.NewProject();
-        var builder = Admin.NewUnit(true);
+        var builder = Admin.Builder;
         var account = Admin.Unique("m");
         await Admin.NewUser(web, account, "成员" + account, "0A0B5B3E-0000-4000-8000-000000000002", builder.Id, "13700001111");
 

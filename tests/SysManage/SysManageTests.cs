@@ -49,7 +49,7 @@ public class SysManageTests
         string edit = Admin.ButtonNodeId(roleList, Admin.RoleListMenu, "修改"), submit = Admin.ButtonNodeId(roleList, Admin.RoleListMenu, "提交");
         await Admin.GrantMenus(admin, roleId, Admin.SysManageFolder, Admin.RoleListMenu, edit, submit);
 
-        var unit = Admin.NewUnit(true);
+        var unit = Admin.Builder;
         var account = Admin.Unique("u");
         await Admin.NewUser(admin, account, "用户" + account, roleId, unit.Id, "13800001234");
 
@@ -77,7 +77,7 @@ public class SysManageTests
     {
         using var admin = new WebClient();
         await admin.LogInAsAdmin();
-        var unit = Admin.NewUnit(false);
+        var unit = Admin.Owner;
         var account = Admin.Unique("p");
         await Admin.NewUser(admin, account, "用户" + account, "0A0B5B3E-0000-4000-8000-000000000002", unit.Id, "13900005678");
         string oldPassword = unit.Code + "5678";

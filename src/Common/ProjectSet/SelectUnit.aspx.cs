@@ -10,12 +10,23 @@ namespace FineUIPro.Web.common.ProjectSet
     /// </summary>
     public partial class SelectUnit : PageBase
     {
+        #region 定义项
+        /// <summary>
+        /// 项目主键
+        /// </summary>
         public string ProjectId
         {
             get { return (string)ViewState["ProjectId"]; }
             set { ViewState["ProjectId"] = value; }
         }
+        #endregion
 
+        #region 页面加载
+        /// <summary>
+        /// 页面加载
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -26,11 +37,13 @@ namespace FineUIPro.Web.common.ProjectSet
                 this.drpUnitType.DataValueField = "Value";
                 this.drpUnitType.DataSource = DropListService.UnitTypeNotSubSearchList();
                 this.drpUnitType.DataBind();
-                this.drpUnitType.Items.Insert(0, new ListItem("施工单位", "5"));
+                this.drpUnitType.Items.Insert(0, DropListService.UnitTypeSubSearchList()[0]);
                 this.BindGrid();
             }
         }
+        #endregion
 
+        #region 绑定数据
         /// <summary>
         /// The units that are not yet in the project.
         /// </summary>
@@ -43,12 +56,19 @@ namespace FineUIPro.Web.common.ProjectSet
             Grid1.DataSource = tb;
             Grid1.DataBind();
         }
+        #endregion
 
+        #region 保存
+        /// <summary>
+        /// 保存
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
             if (Grid1.SelectedRowIndexArray.Length == 0)
             {
-                Alert.ShowInTop("请至少选择一个单位！", MessageBoxIcon.Warning);
+                Alert.ShowInTop(Resources.Lan.SelectLeastOneRecord, MessageBoxIcon.Warning);
                 return;
             }
             foreach (int rowIndex in Grid1.SelectedRowIndexArray)
@@ -68,5 +88,6 @@ namespace FineUIPro.Web.common.ProjectSet
             Sys_LogService.AddLog(Const.System_1, this.ProjectId, this.CurrUser.UserId, "添加项目单位");
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
         }
+        #endregion
     }
 }

@@ -10,12 +10,23 @@ namespace FineUIPro.Web.common.ProjectSet
     /// </summary>
     public partial class SelectUser : PageBase
     {
+        #region 定义项
+        /// <summary>
+        /// 项目主键
+        /// </summary>
         public string ProjectId
         {
             get { return (string)ViewState["ProjectId"]; }
             set { ViewState["ProjectId"] = value; }
         }
+        #endregion
 
+        #region 页面加载
+        /// <summary>
+        /// 页面加载
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -26,11 +37,13 @@ namespace FineUIPro.Web.common.ProjectSet
                 this.drpRole.DataValueField = "RoleId";
                 this.drpRole.DataSource = Sys_RoleService.GetRoleList();
                 this.drpRole.DataBind();
-                Funs.FineUIPleaseSelect(this.drpRole, "- 用户的角色 -");
+                Funs.FineUIPleaseSelect(this.drpRole);
                 this.BindGrid();
             }
         }
+        #endregion
 
+        #region 绑定数据
         /// <summary>
         /// The users on post that are not yet in the project (the administrator is in every project).
         /// </summary>
@@ -48,12 +61,19 @@ namespace FineUIPro.Web.common.ProjectSet
             Grid1.DataSource = tb;
             Grid1.DataBind();
         }
+        #endregion
 
+        #region 保存
+        /// <summary>
+        /// 保存
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
             if (Grid1.SelectedRowIndexArray.Length == 0)
             {
-                Alert.ShowInTop("请至少选择一个用户！", MessageBoxIcon.Warning);
+                Alert.ShowInTop(Resources.Lan.SelectLeastOneRecord, MessageBoxIcon.Warning);
                 return;
             }
             foreach (int rowIndex in Grid1.SelectedRowIndexArray)
@@ -75,5 +95,6 @@ namespace FineUIPro.Web.common.ProjectSet
             Sys_LogService.AddLog(Const.System_1, this.ProjectId, this.CurrUser.UserId, "添加项目用户");
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
         }
+        #endregion
     }
 }
