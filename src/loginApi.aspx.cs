@@ -37,7 +37,7 @@ namespace FineUIPro.Web
 
             string ldapUserName = "<LDAP_PROXY_USER>";
             string ldapPassword = "<LDAP_PROXY_PASSWORD>";
-            string ldapDomain = "ldap-proxy.example";
+            string ldapDomain = System.Configuration.ConfigurationManager.AppSettings["LdapDomain"];
 
             string ldapPath = "o=AUTH";
             string ldapSslSerialKey = "<LDAP_CERTIFICATE_SERIAL>";

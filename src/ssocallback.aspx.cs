@@ -24,7 +24,7 @@ namespace FineUIPro.Web
             code = Request.Params["code"];
             if (string.IsNullOrEmpty(code))
             {
-                Response.Redirect("~/login.aspx");
+                Response.Redirect("~/Login.aspx");
                 return;
             }
 
@@ -32,11 +32,11 @@ namespace FineUIPro.Web
             Model.Sys_User user = getUserInfo(res);
             if (user == null)
             {
-                Response.Redirect("~/login.aspx");
+                Response.Redirect("~/Login.aspx");
                 return;
             }
 
-            Response.Redirect("~/index.aspx");
+            Response.Redirect("~/default.aspx");
         }
 
         private AccessTokenModel GetAccessToken(string _code)
@@ -48,7 +48,7 @@ namespace FineUIPro.Web
             string scope = "profile openid";
             //获得授权码之后请求AccessToken的api是：
 
-            string tokenUrl = "https://login.microsoftonline.com/<TENANT_ID>/oauth2/v2.0/token";
+            string tokenUrl = System.Configuration.ConfigurationManager.AppSettings["SSOTokenUrl"];
 
             try
             {

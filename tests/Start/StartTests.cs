@@ -3,7 +3,7 @@ using Xunit;
 namespace Sggl.Tests.Start;
 
 /// <summary>The start of the program: the login page, the shell with each module's menu, a page opened from
-/// the menu, log off; a wrong password.</summary>
+/// the menu, log off; a wrong password; single sign-on through the sign-in stand-in and the login API.</summary>
 public class StartTests
 {
     [Fact]
@@ -62,5 +62,32 @@ public class StartTests
         var page = await web.LogIn(WebClient.AdminAccount, "wrong");
         Assert.EndsWith("/Login.aspx", page.Url.AbsolutePath);
         Assert.Contains("账户与密码不匹配", page.Html);
+    }
+
+    [Fact]
+    public async Task SingleSignOnCallbackLogsTheSignedInUserInAndSendsAnUnknownOneToTheLoginPage()
+    {
+        // The sign-in stand-in issues a code for the account and sends the browser to ssocallback.aspx?code=...
+        static string SignIn(string account) => $"SignIn.ashx?account={account}&redirect_uri="
+            + Uri.EscapeDataString(WebClient.BaseUrl + "ssocallback.aspx");
+        using var web = new WebClient();
+        var shell = await web.Open(SignIn(WebClient.AdminAccount));
+        Assert.EndsWith("/default.aspx", shell.Url.AbsolutePath);
+        Assert.Contains("系统管理员", shell.Text);
+        Assert.True(shell.Document.QuerySelectorAll("#menu a").Length > 0);
+
+        using var stranger = new WebClient();
+        Assert.EndsWith("/Login.aspx", (await stranger.Open(SignIn("nobody"))).Url.AbsolutePath);
+        Assert.EndsWith("/Login.aspx", (await stranger.Open("ssocallback.aspx?code=unknown")).Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task LoginApiAnswersTheStartPageForTheRightPasswordOnly()
+    {
+        using var web = new WebClient();
+        var right = await web.Open($"loginApi.aspx?action=login&account={WebClient.AdminAccount}&pwd={WebClient.AdminPassword}");
+        Assert.Equal("default.htm", right.Html);
+        var wrong = await web.Open($"loginApi.aspx?action=login&account={WebClient.AdminAccount}&pwd=wrong");
+        Assert.DoesNotContain("default.htm", wrong.Html);
     }
 }

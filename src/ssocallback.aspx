@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ssocallback.aspx.cs" Inherits="FineUIPro.Web.ssocallback" %>
