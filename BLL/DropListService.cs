@@ -30,5 +30,72 @@ namespace BLL
                 new FineUIPro.ListItem("检测单位", "4"),
             };
         }
+
+        /// <summary>
+        /// Steel types (HJGL_BS_Steel.STE_SteelType); welder qualifications name them in their material types.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_GetSteTypeList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("碳钢", "碳钢"),
+                new FineUIPro.ListItem("低合金钢", "低合金钢"),
+                new FineUIPro.ListItem("不锈钢", "不锈钢"),
+                new FineUIPro.ListItem("铬钼钢", "铬钼钢"),
+                new FineUIPro.ListItem("其他", "其他"),
+            };
+        }
+
+        /// <summary>
+        /// Weld groups of a joint type (HJGL_BS_JointType.JOTY_Group), as the joint type list names them.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_DrpJOTY_GroupItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("对接焊缝", "1"),
+                new FineUIPro.ListItem("角焊缝", "2"),
+                new FineUIPro.ListItem("支管连接焊缝", "3"),
+            };
+        }
+
+        /// <summary>
+        /// Acceptance levels of welds (HJGL_BS_WeldControl.Joty_Level ...), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_Joty_LevelItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("Ⅰ", "Ⅰ"),
+                new FineUIPro.ListItem("Ⅱ", "Ⅱ"),
+                new FineUIPro.ListItem("Ⅲ", "Ⅲ"),
+                new FineUIPro.ListItem("Ⅳ", "Ⅳ"),
+            };
+        }
+
+        /// <summary>
+        /// Yes / no, with the values bool.Parse reads.
+        /// </summary>
+        public static FineUIPro.ListItem[] IsTrueOrFalseDrpList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("是", "True"),
+                new FineUIPro.ListItem("否", "False"),
+            };
+        }
+
+        /// <summary>
+        /// Radiographic testing equipment (HJGL_WeldingManage_TestingParameters.TestingEquipment), as its list names them.
+        /// </summary>
+        public static FineUIPro.ListItem[] TestingEquipmentListItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("分Se75", "1"),
+                new FineUIPro.ListItem("lr192", "2"),
+                new FineUIPro.ListItem("射线机", "3"),
+            };
+        }
     }
 }

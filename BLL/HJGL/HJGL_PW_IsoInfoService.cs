@@ -14,5 +14,13 @@ namespace BLL
         {
             return Funs.DB.HJGL_PW_IsoInfo.Count(x => x.BAW_ID == workAreaId);
         }
+
+        /// <summary>
+        /// How many pipelines are of this steel (STE_ID).
+        /// </summary>
+        public static int GetIsoInfoBySteId(string steId)
+        {
+            return Funs.DB.HJGL_PW_IsoInfo.Count(x => x.STE_ID == steId);
+        }
     }
 }
