@@ -8,7 +8,7 @@ namespace Model
         [Column(IsPrimaryKey = true)] public string NDTR_ID { get; set; }
         [Column] public string NDTR_Code { get; set; }
         [Column] public string NDTR_Name { get; set; }
-        [Column] public decimal? NDTR_Rate { get; set; }
+        [Column] public int? NDTR_Rate { get; set; }
         [Column] public string NDTR_Remark { get; set; }
     }
 }
