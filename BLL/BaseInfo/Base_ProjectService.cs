@@ -226,5 +226,13 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Whether another project (not projectId) of the same kind (ProjectSoft) has the code.
+        /// </summary>
+        public static bool IsExistProjectCode(string projectId, string projectCode, string projectSoft)
+        {
+            return Funs.DB.Base_Project.Any(x => x.ProjectCode == projectCode && x.ProjectSoft == projectSoft && (projectId == null || x.ProjectId != projectId));
+        }
     }
 }
