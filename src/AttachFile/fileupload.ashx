@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="fileupload.ashx.cs" Class="FineUIPro.Web.AttachFile.fileupload" %>
