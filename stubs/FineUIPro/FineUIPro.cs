@@ -206,6 +206,14 @@ namespace FineUIPro
             try
             {
                 object v = DataBinder.GetPropertyValue(item, field);
+                // The fields of JSON rows (a JArray data source) are JValue objects: keep their plain value,
+                // which the view state can hold.
+                IConvertible c = v as IConvertible;
+                if (c != null && !v.GetType().IsSerializable)
+                {
+                    TypeCode code = c.GetTypeCode();
+                    v = code == TypeCode.Empty || code == TypeCode.DBNull ? null : Convert.ChangeType(v, code, System.Globalization.CultureInfo.InvariantCulture);
+                }
                 return v is DBNull ? null : v;
             }
             catch (HttpException)

@@ -23,7 +23,7 @@
                                 </f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnNew" Text="新增" Icon="Add" OnClick="btnNew_Click" runat="server" />
-                                <f:Button ID="btnFinalFile" Text="定稿文件" Icon="PageWhiteEdit" runat="server" />
+                                <f:Button ID="btnFinalFile" Text="定稿文件" Icon="Pencil" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
