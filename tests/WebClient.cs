@@ -88,6 +88,15 @@ public sealed class WebClient : IDisposable
         return new Page(response.RequestMessage!.RequestUri!, (int)response.StatusCode, html);
     }
 
+    /// <summary>Posts one file as multipart/form-data to url (an upload handler) in this client's session;
+    /// returns the status code.</summary>
+    public async Task<int> PostFile(string url, string field, string fileName, byte[] content)
+    {
+        using var form = new MultipartFormDataContent { { new ByteArrayContent(content), field, fileName } };
+        using var response = await http.PostAsync(url, form);
+        return (int)response.StatusCode;
+    }
+
     public void Dispose() => http.Dispose();
 }
 

@@ -115,4 +115,34 @@ public class HJGLServerTests
         list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) });
         Assert.True(Admin.RowIndexOf(list, code + "E") < 0, list.Text);
     }
+
+    [Fact]
+    public async Task JointImageIsUploadedAndShown()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string name = Admin.Unique("接头");
+        var list = await web.Open("HJGLServer/BaseInfo/JointImage.aspx");
+        var edit = await web.Open("HJGLServer/BaseInfo/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Save(web, edit, new() { ["txtJointImageName"] = name })));
+        list = await web.PostBack(list, "Window1", "Close$");
+        int row = Admin.RowIndexOf(list, name);
+
+        // The sketch is uploaded from its edit window into the attachment window (AttachFile/webuploader).
+        edit = await web.Open("HJGLServer/BaseInfo/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "",
+            new List<KeyValuePair<string, string>> { Admin.Select(list, row) })));
+        var uploader = await web.Open("HJGLServer/BaseInfo/" + Admin.WindowUrl(await Admin.Click(web, edit, "UploadAttach")));
+        string handler = System.Text.RegularExpressions.Regex.Match(uploader.Html, @"'(fileupload\.ashx\?param=[^']+)'").Groups[1].Value;
+        byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
+        Assert.Equal(200, await web.PostFile(new Uri(uploader.Url, handler).ToString(), "file", "sketch.png", png));
+        uploader = await web.PostBack(uploader, "", "RebindGrid");
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, uploader, "btnSave")));
+
+        // The list's link shows it (read-only window) and the file downloads.
+        var rowLink = list.Document.QuerySelectorAll($"tr[data-index='{row}'] a").First(a => a.TextContent.Trim() == "查看");
+        string target = System.Text.RegularExpressions.Regex.Match(rowLink.GetAttribute("onclick") ?? rowLink.GetAttribute("href")!, "__doPostBack\\(['\"]([^'\"]+)").Groups[1].Value;
+        var view = await web.PostBack(list, target, "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) });
+        var shown = await web.Open("HJGLServer/BaseInfo/" + Admin.WindowUrl(view));
+        Assert.True(Admin.RowIndexOf(shown, "sketch.png") >= 0, shown.Text);
+    }
 }
