@@ -30,5 +30,38 @@ namespace BLL
                 new FineUIPro.ListItem("检测单位", "4"),
             };
         }
+
+        /// <summary>
+        /// What may follow a welder violation of the kind (WelderViolationType.Flag: "1" ordinary, "2" serious).
+        /// </summary>
+        public static FineUIPro.ListItem[] GetResultsList(string flag)
+        {
+            if (flag == "2")
+            {
+                return new FineUIPro.ListItem[]
+                {
+                    new FineUIPro.ListItem("停焊学习", "停焊学习"),
+                    new FineUIPro.ListItem("清退出场", "清退出场"),
+                };
+            }
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("口头警告", "口头警告"),
+                new FineUIPro.ListItem("书面警告", "书面警告"),
+                new FineUIPro.ListItem("罚款", "罚款"),
+            };
+        }
+
+        /// <summary>
+        /// The welder cards that the qualified-project page prints ("1": WelderCardPrint1, "2": WelderCardPrint2).
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_Welder_PrintTypeItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("焊工卡（一）", "1"),
+                new FineUIPro.ListItem("焊工卡（二）", "2"),
+            };
+        }
     }
 }

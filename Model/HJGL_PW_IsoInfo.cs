@@ -12,5 +12,6 @@ namespace Model
         [Column] public string ISO_IsoNo { get; set; }
         [Column] public string ProjectId { get; set; }
         [Column] public string BAW_ID { get; set; }
+        [Column] public string BSU_ID { get; set; }
     }
 }

@@ -35,6 +35,8 @@ namespace Model
         [Column] public string SignatureUrl { get; set; }
         [Column] public DateTime? WED_Birthday { get; set; }
         [Column] public string WED_Class { get; set; }
+        [Column] public string EDU_ID { get; set; }
+        [Column] public bool? IsFaceTrain { get; set; }
     }
 
     [Table(Name = "dbo.HJGL_BS_WelderQualifiedProject")]

@@ -14,5 +14,7 @@ namespace Model
         [Column] public string StoreName { get; set; }
         [Column] public string IdentityCard { get; set; }
         [Column] public string SignatureUrl { get; set; }
+        [Column] public string MyFinger { get; set; }
+        [Column] public bool? IsFaceTrain { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL
@@ -41,6 +42,79 @@ namespace BLL
                 newWelder.MaxHanTiao = welder.MaxHanTiao;
                 newWelder.MaxWeldingWire = welder.MaxWeldingWire;
                 newWelder.IsOAM = welder.IsOAM;
+                db.SubmitChanges();
+            }
+        }
+
+        public static Model.HJGL_BS_Welder GetWelderByWenId(string welderId)
+        {
+            return Funs.DB.HJGL_BS_Welder.FirstOrDefault(x => x.WED_ID == welderId);
+        }
+
+        public static Model.HJGL_BS_Welder GetWelderByIdentityCard(string identityCard)
+        {
+            return Funs.DB.HJGL_BS_Welder.FirstOrDefault(x => x.IdentityCard == identityCard);
+        }
+
+        /// <summary>
+        /// True when another welder (not welderId) has the welder code.
+        /// </summary>
+        public static bool IsExistWEDCode(string code, string welderId)
+        {
+            return Funs.DB.HJGL_BS_Welder.Any(x => x.WED_Code == code && (welderId == null || x.WED_ID != welderId));
+        }
+
+        /// <summary>
+        /// True when another welder (not welderId) has the identity card number.
+        /// </summary>
+        public static bool IsExistIdentityCard(string identityCard, string welderId)
+        {
+            return Funs.DB.HJGL_BS_Welder.Any(x => x.IdentityCard == identityCard && (welderId == null || x.WED_ID != welderId));
+        }
+
+        public static void DeleteBSWelder(string welderId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.HJGL_BS_Welder welder = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_ID == welderId);
+            if (welder != null)
+            {
+                db.HJGL_BS_Welder.DeleteOnSubmit(welder);
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// Stores the welder's fingerprint templates (template#finger, joined by @).
+        /// </summary>
+        public static void WelderFinger(string welderId, string myFinger)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.HJGL_BS_Welder welder = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_ID == welderId);
+            if (welder != null)
+            {
+                welder.MyFinger = myFinger;
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// The welders with a registered fingerprint (the project argument is the one the caller passes; welders are not kept per project).
+        /// </summary>
+        public static List<Model.HJGL_BS_Welder> GetFingerWelderList(string projectId)
+        {
+            return Funs.DB.HJGL_BS_Welder.Where(x => x.MyFinger != null && x.MyFinger != "").ToList();
+        }
+
+        /// <summary>
+        /// Saves whether the welder's face pictures have been taken.
+        /// </summary>
+        public static void UpdateBSWelderIsFaceTrain(Model.HJGL_BS_Welder welder)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.HJGL_BS_Welder newWelder = db.HJGL_BS_Welder.FirstOrDefault(x => x.WED_ID == welder.WED_ID);
+            if (newWelder != null)
+            {
+                newWelder.IsFaceTrain = welder.IsFaceTrain;
                 db.SubmitChanges();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL
@@ -84,6 +85,41 @@ namespace BLL
             if (item != null)
             {
                 item.IsSync = isSync;
+                db.SubmitChanges();
+            }
+        }
+
+        public static Model.HJGL_BS_WelderQualifiedProject GetWelderQualifiedProjectById(string welderQualifiedProjectId)
+        {
+            return Funs.DB.HJGL_BS_WelderQualifiedProject.FirstOrDefault(x => x.WelderQualifiedProjectId == welderQualifiedProjectId);
+        }
+
+        /// <summary>
+        /// The welder's qualified items, by code.
+        /// </summary>
+        public static List<Model.HJGL_BS_WelderQualifiedProject> GetWelderQualifiedProjectByWedId(string welderId)
+        {
+            return Funs.DB.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId).OrderBy(x => x.QualifiedProjectCode).ToList();
+        }
+
+        public static void DeleteWelderQualifiedProjectByWelderQualifiedProjectId(string welderQualifiedProjectId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.HJGL_BS_WelderQualifiedProject item = db.HJGL_BS_WelderQualifiedProject.FirstOrDefault(x => x.WelderQualifiedProjectId == welderQualifiedProjectId);
+            if (item != null)
+            {
+                db.HJGL_BS_WelderQualifiedProject.DeleteOnSubmit(item);
+                db.SubmitChanges();
+            }
+        }
+
+        public static void DeleteWelderQualifiedProjectByWED_ID(string welderId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var items = db.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId).ToList();
+            if (items.Count > 0)
+            {
+                db.HJGL_BS_WelderQualifiedProject.DeleteAllOnSubmit(items);
                 db.SubmitChanges();
             }
         }
