@@ -30,5 +30,20 @@ namespace BLL
                 new FineUIPro.ListItem("检测单位", "4"),
             };
         }
+
+        /// <summary>
+        /// Acceptance levels of a piping class detail (Base_PipingClassDetail.AcceptLevel).
+        /// </summary>
+        public static FineUIPro.ListItem[] AcceptLevelList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("Ⅰ", "Ⅰ"),
+                new FineUIPro.ListItem("Ⅱ", "Ⅱ"),
+                new FineUIPro.ListItem("Ⅲ", "Ⅲ"),
+                new FineUIPro.ListItem("Ⅳ", "Ⅳ"),
+                new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
+            };
+        }
     }
 }

@@ -12,5 +12,6 @@ namespace Model
         [Column] public string ProjectId { get; set; }
         [Column] public string WorkAreaId { get; set; }
         [Column] public string PipelineCode { get; set; }
+        [Column] public string PipingClassId { get; set; }
     }
 }

@@ -26,5 +26,32 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName, pleaseText);
             }
         }
+
+        public static void AddTestStandard(Model.Base_TestStandard testStandard)
+        {
+            Funs.DB.Base_TestStandard.InsertOnSubmit(testStandard);
+            Funs.DB.SubmitChanges();
+        }
+
+        public static void UpdateTestStandard(Model.Base_TestStandard testStandard)
+        {
+            var old = Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardId == testStandard.TestStandardId);
+            if (old != null)
+            {
+                old.TestStandardName = testStandard.TestStandardName;
+                old.Remark = testStandard.Remark;
+                Funs.DB.SubmitChanges();
+            }
+        }
+
+        public static void DeleteTestStandardById(string testStandardId)
+        {
+            var old = Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardId == testStandardId);
+            if (old != null)
+            {
+                Funs.DB.Base_TestStandard.DeleteOnSubmit(old);
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

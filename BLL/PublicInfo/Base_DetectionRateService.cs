@@ -1,0 +1,40 @@
+using System.Linq;
+
+namespace BLL
+{
+    /// <summary>
+    /// Detection rates (Base_DetectionRate).
+    /// </summary>
+    public static class Base_DetectionRateService
+    {
+        public static Model.Base_DetectionRate GetDetectionRateByDetectionRateId(string id)
+        {
+            return Funs.DB.Base_DetectionRate.FirstOrDefault(x => x.DetectionRateId == id);
+        }
+
+        public static void DeleteDetectionRateByDetectionRateId(string id)
+        {
+            var old = Funs.DB.Base_DetectionRate.FirstOrDefault(x => x.DetectionRateId == id);
+            if (old != null)
+            {
+                Funs.DB.Base_DetectionRate.DeleteOnSubmit(old);
+                Funs.DB.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// The detection rates (text DetectionRateCode, value DetectionRateId).
+        /// </summary>
+        public static void InitDetectionRateDropDownList(FineUIPro.DropDownList dropName, string pleaseText, bool isShowPlease)
+        {
+            dropName.DataValueField = "DetectionRateId";
+            dropName.DataTextField = "DetectionRateCode";
+            dropName.DataSource = (from x in Funs.DB.Base_DetectionRate orderby x.DetectionRateCode select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName, pleaseText);
+            }
+        }
+    }
+}

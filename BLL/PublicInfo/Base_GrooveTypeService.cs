@@ -1,0 +1,40 @@
+using System.Linq;
+
+namespace BLL
+{
+    /// <summary>
+    /// Groove types (Base_GrooveType).
+    /// </summary>
+    public static class Base_GrooveTypeService
+    {
+        public static Model.Base_GrooveType GetGrooveTypeByGrooveTypeId(string id)
+        {
+            return Funs.DB.Base_GrooveType.FirstOrDefault(x => x.GrooveTypeId == id);
+        }
+
+        public static void DeleteGrooveTypeByGrooveTypeId(string id)
+        {
+            var old = Funs.DB.Base_GrooveType.FirstOrDefault(x => x.GrooveTypeId == id);
+            if (old != null)
+            {
+                Funs.DB.Base_GrooveType.DeleteOnSubmit(old);
+                Funs.DB.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// The groove types (text GrooveTypeCode, value GrooveTypeId).
+        /// </summary>
+        public static void InitGrooveTypeDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string pleaseText)
+        {
+            dropName.DataValueField = "GrooveTypeId";
+            dropName.DataTextField = "GrooveTypeCode";
+            dropName.DataSource = (from x in Funs.DB.Base_GrooveType orderby x.GrooveTypeCode select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName, pleaseText);
+            }
+        }
+    }
+}
