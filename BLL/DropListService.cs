@@ -32,10 +32,17 @@ namespace BLL
         }
 
         /// <summary>
-        /// What may follow a welder violation of the kind (WelderViolationType.Flag: "1" ordinary, "2" serious).
+        /// What may follow a welder violation of the kind (Base_WelderViolationType.Flag: "1" general, "2" serious, "3" zero tolerance).
         /// </summary>
         public static FineUIPro.ListItem[] GetResultsList(string flag)
         {
+            if (flag == "3")
+            {
+                return new FineUIPro.ListItem[]
+                {
+                    new FineUIPro.ListItem("清退出场", "清退出场"),
+                };
+            }
             if (flag == "2")
             {
                 return new FineUIPro.ListItem[]
@@ -61,6 +68,21 @@ namespace BLL
             {
                 new FineUIPro.ListItem("焊工卡（一）", "1"),
                 new FineUIPro.ListItem("焊工卡（二）", "2"),
+            };
+        }
+
+        /// <summary>
+        /// Acceptance levels of a piping class detail (Base_PipingClassDetail.AcceptLevel).
+        /// </summary>
+        public static FineUIPro.ListItem[] AcceptLevelList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("Ⅰ", "Ⅰ"),
+                new FineUIPro.ListItem("Ⅱ", "Ⅱ"),
+                new FineUIPro.ListItem("Ⅲ", "Ⅲ"),
+                new FineUIPro.ListItem("Ⅳ", "Ⅳ"),
+                new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
     }

@@ -4,7 +4,7 @@ using System.Data.Linq.Mapping;
 namespace Model
 {
     /// <summary>
-    /// Violations recorded against a welder (WelderViolationEdit).
+    /// Violations recorded against a welder.
     /// </summary>
     [Table(Name = "dbo.Welder_Violation")]
     public partial class Welder_Violation
