@@ -1,0 +1,205 @@
+-- Welders: welder records of both generations, qualified items, QR codes, fingerprints and faces, welder cards,
+-- the confirmations the fingerprint reader and the camera make, chosen grid columns, welding records, pass rates.
+ALTER TABLE dbo.HJGL_BS_Welder ADD EDU_ID NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.HJGL_BS_Welder ADD IsFaceTrain BIT NULL
+GO
+ALTER TABLE dbo.Weld_Storeman ADD MyFinger NVARCHAR(MAX) NULL
+GO
+ALTER TABLE dbo.Weld_Storeman ADD IsFaceTrain BIT NULL
+GO
+ALTER TABLE dbo.HJGL_PW_IsoInfo ADD BSU_ID NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD UnitId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD ProjectTypeId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD Sex NVARCHAR(10) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD Birthday DATETIME NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD IdentityCard NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD CertificateNum NVARCHAR(100) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD WelderLevel NVARCHAR(100) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD Remark NVARCHAR(MAX) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD PhotoUrl NVARCHAR(MAX) NULL
+GO
+ALTER TABLE dbo.Welder_Welder ADD QRCodeAttachUrl NVARCHAR(MAX) NULL
+GO
+CREATE TABLE dbo.Welder_WelderQualify (
+    WelderQualifyId NVARCHAR(50) NOT NULL,
+    WelderId NVARCHAR(50) NULL,
+    CheckDate DATETIME NULL,
+    QualificationItem NVARCHAR(500) NULL,
+    WeldingMethod NVARCHAR(100) NULL,
+    MaterialType NVARCHAR(100) NULL,
+    ThicknessMax DECIMAL(18,4) NULL,
+    SizesMin DECIMAL(18,4) NULL,
+    WeldingLocation NVARCHAR(100) NULL,
+    Remark NVARCHAR(500) NULL,
+    IsPrintShow BIT NULL,
+    CONSTRAINT PK_Welder_WelderQualify PRIMARY KEY (WelderQualifyId)
+)
+GO
+CREATE TABLE dbo.Base_ProjectType (
+    ProjectTypeId NVARCHAR(50) NOT NULL,
+    ProjectTypeCode NVARCHAR(50) NULL,
+    ProjectTypeName NVARCHAR(200) NULL,
+    CONSTRAINT PK_Base_ProjectType PRIMARY KEY (ProjectTypeId)
+)
+GO
+CREATE TABLE dbo.Weld_UsingMat (
+    UsingMatId NVARCHAR(50) NOT NULL,
+    UsingPlanId NVARCHAR(50) NULL,
+    StockInId NVARCHAR(50) NULL,
+    UsingMan NVARCHAR(50) NULL,
+    StoreMan NVARCHAR(50) NULL,
+    Amount DECIMAL(18,4) NULL,
+    UsingDate DATETIME NULL,
+    IsWelderConfirm BIT NULL,
+    IsStoreManConfirm BIT NULL,
+    CONSTRAINT PK_Weld_UsingMat PRIMARY KEY (UsingMatId)
+)
+GO
+CREATE TABLE dbo.Weld_RecycleMat (
+    RecycleMatId NVARCHAR(50) NOT NULL,
+    UsingMatId NVARCHAR(50) NULL,
+    RecycleMan NVARCHAR(50) NULL,
+    StockMan NVARCHAR(50) NULL,
+    RecycleAmount DECIMAL(18,4) NULL,
+    RecycleDate DATETIME NULL,
+    IsWelderConfirm BIT NULL,
+    IsStoreManConfirm BIT NULL,
+    CONSTRAINT PK_Weld_RecycleMat PRIMARY KEY (RecycleMatId)
+)
+GO
+CREATE TABLE dbo.Weld_RecycleMatTop (
+    RecycleMatId NVARCHAR(50) NOT NULL,
+    UsingMatId NVARCHAR(50) NULL,
+    RecycleMan NVARCHAR(50) NULL,
+    StockMan NVARCHAR(50) NULL,
+    RecycleAmount DECIMAL(18,4) NULL,
+    RecycleDate DATETIME NULL,
+    IsWelderConfirm BIT NULL,
+    IsStoreManConfirm BIT NULL,
+    CONSTRAINT PK_Weld_RecycleMatTop PRIMARY KEY (RecycleMatId)
+)
+GO
+CREATE TABLE dbo.Weld_StockIn (
+    StockInId NVARCHAR(50) NOT NULL,
+    WeldId NVARCHAR(50) NULL,
+    Amount DECIMAL(18,4) NULL,
+    RecycleAmount DECIMAL(18,4) NULL,
+    CONSTRAINT PK_Weld_StockIn PRIMARY KEY (StockInId)
+)
+GO
+CREATE TABLE dbo.Weld_UsingPlan (
+    UsingPlanId NVARCHAR(50) NOT NULL,
+    UsingManOne NVARCHAR(50) NULL,
+    IsFinish BIT NULL,
+    FinishMan NVARCHAR(50) NULL,
+    FinishDate DATETIME NULL,
+    CONSTRAINT PK_Weld_UsingPlan PRIMARY KEY (UsingPlanId)
+)
+GO
+CREATE TABLE dbo.Sys_UserShowColumns (
+    ShowColumnId NVARCHAR(50) NOT NULL,
+    UserId NVARCHAR(50) NULL,
+    Columns NVARCHAR(MAX) NULL,
+    ShowType NVARCHAR(50) NULL,
+    CONSTRAINT PK_Sys_UserShowColumns PRIMARY KEY (ShowColumnId)
+)
+GO
+CREATE TABLE dbo.WeldRecordIn (
+    WeldRecordInId NVARCHAR(50) NOT NULL,
+    WelderId NVARCHAR(50) NULL,
+    WeldMothed NVARCHAR(100) NULL,
+    QualifiedProjectCode NVARCHAR(500) NULL,
+    WeldingDate DATETIME NULL,
+    ProjectCode NVARCHAR(100) NULL,
+    WeldJoint NVARCHAR(500) NULL,
+    CONSTRAINT PK_WeldRecordIn PRIMARY KEY (WeldRecordInId)
+)
+GO
+CREATE TABLE dbo.Sys_ExcelOutput (
+    ExcelOutputId NVARCHAR(50) NOT NULL,
+    UnitId NVARCHAR(50) NULL,
+    MenuId NVARCHAR(50) NULL,
+    PrintId NVARCHAR(50) NULL,
+    CONSTRAINT PK_Sys_ExcelOutput PRIMARY KEY (ExcelOutputId)
+)
+GO
+CREATE TABLE dbo.Sp_WelderOKRateStatistics (
+    RateId NVARCHAR(50) NOT NULL,
+    WED_ID NVARCHAR(50) NULL,
+    Months DATETIME NULL,
+    TotalFilmNum INT NULL,
+    OneToatalFilmNum INT NULL,
+    OneRepairFilmNum INT NULL,
+    OnePassFilmNum INT NULL,
+    TwoRepairFilmNum INT NULL,
+    ThreeRepairFilmNum INT NULL,
+    CRepairFilmNum INT NULL,
+    NoRepairFilmNum INT NULL,
+    KPassFilmNum INT NULL,
+    RMaterialFilmNum INT NULL,
+    OKRate DECIMAL(18,2) NULL,
+    Remark NVARCHAR(MAX) NULL,
+    CONSTRAINT PK_Sp_WelderOKRateStatistics PRIMARY KEY (RateId)
+)
+GO
+
+-- Film information: the joints welded in the period by the unit's welders (cover or root pass).
+CREATE PROCEDURE dbo.HJGL_sp_FilmInfo
+    @unitId NVARCHAR(50) = NULL,
+    @date1 DATETIME = NULL,
+    @date2 DATETIME = NULL
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT j.JOT_ID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_WeldDate,
+           cell.WED_Code AS CellWelderCode, cell.WED_Name AS CellWelderName,
+           floor1.WED_Code AS FloorWelderCode, floor1.WED_Name AS FloorWelderName,
+           unit.UnitName
+    FROM HJGL_PW_JointInfo AS j
+    LEFT JOIN HJGL_PW_IsoInfo AS iso ON iso.ISO_ID = j.ISO_ID
+    LEFT JOIN HJGL_BS_Welder AS cell ON cell.WED_ID = j.JOT_CellWelder
+    LEFT JOIN HJGL_BS_Welder AS floor1 ON floor1.WED_ID = j.JOT_FloorWelder
+    LEFT JOIN Base_Unit AS unit ON unit.UnitId = ISNULL(cell.WED_Unit, floor1.WED_Unit)
+    WHERE (@unitId IS NULL OR cell.WED_Unit = @unitId OR floor1.WED_Unit = @unitId)
+      AND (@date1 IS NULL OR j.JOT_WeldDate >= @date1)
+      AND (@date2 IS NULL OR j.JOT_WeldDate <= @date2)
+    ORDER BY iso.ISO_IsoNo, j.JOT_JointNo
+END
+GO
+
+-- Welder performance: per welder, the joints welded (cover or root pass) in the period, the projects (a comma-ended list
+-- of ids) and the unit given; @steel and @installationId are taken and not used.
+CREATE PROCEDURE dbo.HJGL_sp_rpt_welderPerformance
+    @unitcode NVARCHAR(50) = NULL,
+    @steel NVARCHAR(50) = NULL,
+    @WED_ID NVARCHAR(50) = NULL,
+    @date1 DATETIME = NULL,
+    @date2 DATETIME = NULL,
+    @projectId NVARCHAR(MAX) = NULL,
+    @installationId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName, COUNT(j.JOT_ID) AS JointNum
+    FROM HJGL_BS_Welder AS w
+    JOIN HJGL_PW_JointInfo AS j ON j.JOT_CellWelder = w.WED_ID OR j.JOT_FloorWelder = w.WED_ID
+    LEFT JOIN Base_Unit AS unit ON unit.UnitId = w.WED_Unit
+    WHERE (@unitcode IS NULL OR w.WED_Unit = @unitcode)
+      AND (@WED_ID IS NULL OR w.WED_ID = @WED_ID)
+      AND (@date1 IS NULL OR j.JOT_WeldDate >= @date1)
+      AND (@date2 IS NULL OR j.JOT_WeldDate <= @date2)
+      AND (@projectId IS NULL OR CHARINDEX(j.ProjectId + ',', @projectId) > 0)
+    GROUP BY w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName
+    ORDER BY w.WED_Code
+END
+GO

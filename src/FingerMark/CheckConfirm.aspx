@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CheckConfirm.aspx.cs" Inherits="FineUIPro.Web.FingerMark.CheckConfirm" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>指纹确认</title>
+</head>
+<body>
+    <p id="msg"><%= msg %></p>
+</body>
+</html>
