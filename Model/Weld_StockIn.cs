@@ -12,6 +12,6 @@ namespace Model
         [Column(IsPrimaryKey = true)] public string StockInId { get; set; }
         [Column] public string WeldId { get; set; }
         [Column] public decimal? Amount { get; set; }
-        [Column] public decimal? RecycleAmount { get; set; }
+        [Column] public decimal? UsingAmount { get; set; }
     }
 }

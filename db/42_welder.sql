@@ -30,6 +30,26 @@ ALTER TABLE dbo.Welder_Welder ADD PhotoUrl NVARCHAR(MAX) NULL
 GO
 ALTER TABLE dbo.Welder_Welder ADD QRCodeAttachUrl NVARCHAR(MAX) NULL
 GO
+ALTER TABLE dbo.Weld_UsingMat ADD StockInId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD UsingMan NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD StoreMan NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD Amount DECIMAL(18,4) NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD UsingDate DATETIME NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD IsWelderConfirm BIT NULL
+GO
+ALTER TABLE dbo.Weld_UsingMat ADD IsStoreManConfirm BIT NULL
+GO
+ALTER TABLE dbo.Weld_UsingPlan ADD IsFinish BIT NULL
+GO
+ALTER TABLE dbo.Weld_UsingPlan ADD FinishMan NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Weld_UsingPlan ADD FinishDate DATETIME NULL
+GO
 CREATE TABLE dbo.Welder_WelderQualify (
     WelderQualifyId NVARCHAR(50) NOT NULL,
     WelderId NVARCHAR(50) NULL,
@@ -50,19 +70,6 @@ CREATE TABLE dbo.Base_ProjectType (
     ProjectTypeCode NVARCHAR(50) NULL,
     ProjectTypeName NVARCHAR(200) NULL,
     CONSTRAINT PK_Base_ProjectType PRIMARY KEY (ProjectTypeId)
-)
-GO
-CREATE TABLE dbo.Weld_UsingMat (
-    UsingMatId NVARCHAR(50) NOT NULL,
-    UsingPlanId NVARCHAR(50) NULL,
-    StockInId NVARCHAR(50) NULL,
-    UsingMan NVARCHAR(50) NULL,
-    StoreMan NVARCHAR(50) NULL,
-    Amount DECIMAL(18,4) NULL,
-    UsingDate DATETIME NULL,
-    IsWelderConfirm BIT NULL,
-    IsStoreManConfirm BIT NULL,
-    CONSTRAINT PK_Weld_UsingMat PRIMARY KEY (UsingMatId)
 )
 GO
 CREATE TABLE dbo.Weld_RecycleMat (
@@ -87,23 +94,6 @@ CREATE TABLE dbo.Weld_RecycleMatTop (
     IsWelderConfirm BIT NULL,
     IsStoreManConfirm BIT NULL,
     CONSTRAINT PK_Weld_RecycleMatTop PRIMARY KEY (RecycleMatId)
-)
-GO
-CREATE TABLE dbo.Weld_StockIn (
-    StockInId NVARCHAR(50) NOT NULL,
-    WeldId NVARCHAR(50) NULL,
-    Amount DECIMAL(18,4) NULL,
-    RecycleAmount DECIMAL(18,4) NULL,
-    CONSTRAINT PK_Weld_StockIn PRIMARY KEY (StockInId)
-)
-GO
-CREATE TABLE dbo.Weld_UsingPlan (
-    UsingPlanId NVARCHAR(50) NOT NULL,
-    UsingManOne NVARCHAR(50) NULL,
-    IsFinish BIT NULL,
-    FinishMan NVARCHAR(50) NULL,
-    FinishDate DATETIME NULL,
-    CONSTRAINT PK_Weld_UsingPlan PRIMARY KEY (UsingPlanId)
 )
 GO
 CREATE TABLE dbo.Sys_UserShowColumns (

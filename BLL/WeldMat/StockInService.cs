@@ -8,7 +8,7 @@ namespace BLL
     public static class StockInService
     {
         /// <summary>
-        /// Adds material given back to the stock record: its amount and its given-back total grow by the amount.
+        /// Material given back returns to the stock record: the amount in use shrinks by it.
         /// </summary>
         public static void UpdateStockInAmount(string stockInId, decimal amount)
         {
@@ -16,8 +16,7 @@ namespace BLL
             Model.Weld_StockIn stockIn = db.Weld_StockIn.FirstOrDefault(x => x.StockInId == stockInId);
             if (stockIn != null)
             {
-                stockIn.Amount = (stockIn.Amount ?? 0) + amount;
-                stockIn.RecycleAmount = (stockIn.RecycleAmount ?? 0) + amount;
+                stockIn.UsingAmount = (stockIn.UsingAmount ?? 0) - amount;
                 db.SubmitChanges();
             }
         }

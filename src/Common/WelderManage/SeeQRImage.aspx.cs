@@ -18,6 +18,15 @@ namespace FineUIPro.Web.common.WelderManage
                         // welder or no path, no image is set.
                         Image1.ImageUrl = "~/" + welder.QRCodeAttachUrl;
                     }
+                    else
+                    {
+                        // WelderSave opens this window with the id of an HJGL_BS_Welder, whose QR image path is AttachUrl.
+                        Model.HJGL_BS_Welder person = BLL.HJGL_PersonManageService.GetWelderByWenId(WelderId);
+                        if (person != null && !string.IsNullOrEmpty(person.AttachUrl))
+                        {
+                            Image1.ImageUrl = "~/" + person.AttachUrl;
+                        }
+                    }
                 }
             }
         }

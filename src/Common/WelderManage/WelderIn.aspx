@@ -14,7 +14,7 @@
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
                         <f:Button ID="btnAudit" Text="审核" Icon="ApplicationEdit" OnClick="btnAudit_Click" runat="server" />
-                        <f:Button ID="btnImport" Text="导入" Icon="ApplicationGet" OnClick="btnImport_Click" runat="server" />
+                        <f:Button ID="btnImport" Text="导入" Icon="PageExcel" OnClick="btnImport_Click" runat="server" />
                         <f:Button ID="btnSave" Text="保存" Icon="SystemSave" OnClick="btnSave_Click" runat="server" />
                         <f:Button ID="btnDownLoad" Text="模板下载" Icon="ApplicationGo" OnClick="btnDownLoad_Click" runat="server" />
                     </Items>

@@ -56,7 +56,7 @@
                             <Items>
                                 <f:LinkButton ID="UploadAttach" Text="附件" OnClick="btnAttachUrl_Click" runat="server" />
                                 <f:Button ID="btnQR" Text="二维码生成" Icon="TableRefresh" OnClick="btnQR_Click" runat="server" />
-                                <f:Button ID="btnSee" Text="查看二维码" Icon="ZoomIn" Hidden="true" OnClick="btnSee_Click" runat="server" />
+                                <f:Button ID="btnSee" Text="查看二维码" Icon="Zoom" Hidden="true" OnClick="btnSee_Click" runat="server" />
                                 <f:Button ID="btnSave" Text="保存" Icon="SystemSave" ValidateForms="SimpleForm1" OnClick="btnSave_Click" runat="server" />
                                 <f:Button ID="btnClose" Text="关闭" Icon="SystemClose" EnablePostBack="false" runat="server" />
                             </Items>

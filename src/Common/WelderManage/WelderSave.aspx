@@ -26,7 +26,7 @@
                 <f:CheckBox ID="drpIfOnGuard" Label="是否在岗" Checked="true" runat="server" />
                 <f:TextBox ID="txtIdentityCard" Label="身份证号" ShowRedStar="true" MaxLength="50" runat="server" />
                 <f:Button ID="btnQR" Text="二维码生成" Icon="TableRefresh" OnClick="btnQR_Click" runat="server" />
-                <f:Button ID="btnSee" Text="查看二维码" Icon="ZoomIn" Hidden="true" OnClick="btnSee_Click" runat="server" />
+                <f:Button ID="btnSee" Text="查看二维码" Icon="Zoom" Hidden="true" OnClick="btnSee_Click" runat="server" />
                 <f:TextArea ID="txtRemark" Label="备注" Height="60px" runat="server" />
                 <f:FileUpload ID="filePhoto" Label="照片" ButtonText="上传照片" ButtonOnly="true" AutoPostBack="true" OnFileSelected="filePhoto_FileSelected" runat="server" />
                 <f:Image ID="imgPhoto" ImageWidth="120px" ImageHeight="150px" runat="server" />

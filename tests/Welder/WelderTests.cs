@@ -1,0 +1,134 @@
+using BitMiracle.LibJpeg.Classic;
+using Xunit;
+using Sggl.Tests.SysManage;
+
+namespace Sggl.Tests.Welder;
+
+/// <summary>Welders: records with their checks, QR codes, qualified projects, fingerprints, and every page of the issue.</summary>
+public class WelderTests
+{
+    const string List = "Common/WelderManage/WelderManage.aspx";
+
+    /// <summary>Adds a welder through 焊工信息's "增加" window; returns its id.</summary>
+    static async Task<(string Id, string Code)> NewWelder(WebClient web, string unitId, string card)
+    {
+        var list = await web.Open(List);
+        var form = await web.Open("Common/WelderManage/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
+        string code = Admin.Unique("W");
+        var saved = await Admin.Click(web, form, "btnSave", new Dictionary<string, string>
+            { ["drpUnit"] = unitId, ["txtCode"] = code, ["txtName"] = "焊工" + code, ["txtIdentityCard"] = card });
+        Assert.Contains("提交成功", Admin.Script(saved));
+        return ((string)Admin.Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_Code = @c", ("@c", code))!, code);
+    }
+
+    [Fact]
+    public async Task WelderIsAddedEditedAndDeletedWithItsChecks()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var unit = Admin.NewUnit(true);
+        string card = Admin.Unique("ID");
+        var (id, code) = await NewWelder(web, unit.Id, card);
+        var list = await web.Open(List);
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+
+        // Empty fields and a second welder with the same code or identity card are refused.
+        var form = await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=");
+        Assert.Contains("不能为空", Admin.Script(await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtName"] = "某" })));
+        var dup = new Dictionary<string, string> { ["drpUnit"] = unit.Id, ["txtCode"] = code, ["txtName"] = "重复", ["txtIdentityCard"] = Admin.Unique("ID") };
+        Assert.Contains("此焊工代号已存在", Admin.Script(await Admin.Click(web, form, "btnSave", dup)));
+        dup["txtCode"] = Admin.Unique("W"); dup["txtIdentityCard"] = card;
+        Assert.Contains("此身份证号已存在", Admin.Script(await Admin.Click(web, form, "btnSave", dup)));
+
+        // Edit: the welder keeps its own code and takes the new name.
+        form = await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=" + id);
+        Assert.Equal(code, form.Value("txtCode"));
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtName"] = "改名" + code })));
+        list = await web.Open(List);
+        Assert.True(Admin.RowIndexOf(list, "改名" + code) >= 0, list.Text);
+
+        // Delete from the row menu.
+        var deleted = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, code)) });
+        Assert.Equal(-1, Admin.RowIndexOf(deleted, code));
+        Assert.Null(Admin.Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_ID = @id", ("@id", id)));
+    }
+
+    [Fact]
+    public async Task QrCodeOfAWelderDecodesToItsCode()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (id, code) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        var form = await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=" + id);
+        var made = await Admin.Click(web, form, "btnQR");
+        var see = await web.Open("Common/WelderManage/" + Admin.WindowUrl(made));
+        string src = see.Document.QuerySelector("img")!.GetAttribute("src")!;
+        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
+        var bytes = await http.GetByteArrayAsync(src.TrimStart('/').Replace('\\', '/'));
+
+        var jpeg = new jpeg_decompress_struct();
+        jpeg.jpeg_stdio_src(new MemoryStream(bytes));
+        jpeg.jpeg_read_header(true);
+        jpeg.Out_color_space = J_COLOR_SPACE.JCS_GRAYSCALE;
+        jpeg.jpeg_start_decompress();
+        int w = jpeg.Output_width, h = jpeg.Output_height;
+        var luminance = new byte[w * h];
+        var row = new[] { new byte[w] };
+        while (jpeg.Output_scanline < h)
+        {
+            int y = jpeg.Output_scanline;
+            jpeg.jpeg_read_scanlines(row, 1);
+            Buffer.BlockCopy(row[0], 0, luminance, y * w, w);
+        }
+        var source = new ZXing.RGBLuminanceSource(luminance, w, h, ZXing.RGBLuminanceSource.BitmapFormat.Gray8);
+        var result = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(source)));
+        Assert.Equal(code, result?.Text);
+    }
+
+    [Fact]
+    public async Task QualifiedProjectAddedToAWelderShowsInItsList()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (id, code) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        Admin.Sql("UPDATE HJGL_BS_Welder SET IsOAM = 1 WHERE WED_ID = @id", ("@id", id));
+
+        var page = await web.Open("Welder/QualifiedProject.aspx");
+        page = await web.PostBack(page, "tvControlItem", "Command$" + id);
+        var form = await web.Open("Welder/" + Admin.WindowUrl(await Admin.Click(web, page, "btnAdd")));
+        Assert.Contains(code, form.Text);
+        var saved = await Admin.Click(web, form, "btnSave", new Dictionary<string, string>
+            { ["txtQualifiedProjectCode"] = "GTAW-FeII-6G-3/60", ["txtLimitDate"] = DateTime.Today.AddYears(2).ToString("yyyy-MM-dd") });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(saved));
+        page = await web.PostBack(page, "Window1", "Close$");
+        Assert.True(Admin.RowIndexOf(page, "GTAW-FeII-6G-3/60") >= 0, page.Text);
+    }
+
+    [Fact]
+    public async Task FingerprintRegisteredThenConfirmsTheMaterialRecord()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (id, _) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        string usingMat = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Weld_UsingMat (UsingMatId, UsingMan) VALUES (@id, @w)", ("@id", usingMat), ("@w", id));
+        // The reader's pages post plain forms (no view state) to the address they name.
+        async Task<string> Post(string url, Dictionary<string, string> fields) =>
+            (await web.PostBack(new Page(new Uri(new Uri(WebClient.BaseUrl), url), 200, "<html></html>"), "", "", fields)).Text;
+
+        var register = await web.Open("FingerMark/RegisterFinger.aspx?userId=" + id + "&flag=1");
+        Assert.Contains("焊工", register.Html);
+        var add = new Dictionary<string, string> { ["userId"] = id, ["flag"] = "1", ["hiddenObj"] = "TPL-A1", ["finghidden"] = "2" };
+        Assert.Contains("指纹已成功保存到服务器", await Post("FingerMark/AddFinger.aspx", add));
+        Assert.Contains("该用户名的该指纹已经存在", await Post("FingerMark/AddFinger.aspx", add));
+
+        // A different finger does not match; the registered one confirms the welder in the material record (grid 1).
+        var confirm = await web.Open("FingerMark/FingerConfirm.aspx?keyId=" + usingMat + "&flag=1&grid=1");
+        Assert.Contains(usingMat, confirm.Html);
+        var check = new Dictionary<string, string> { ["keyId"] = usingMat, ["flag"] = "1", ["grid"] = "1", ["VerifyTemplate"] = "OTHER" };
+        Assert.Contains("指纹不匹配", await Post("FingerMark/CheckConfirm.aspx", check));
+        check["VerifyTemplate"] = "TPL-A1";
+        Assert.Contains("焊工已确认", await Post("FingerMark/CheckConfirm.aspx", check));
+        Assert.Equal(true, Admin.Sql("SELECT IsWelderConfirm FROM Weld_UsingMat WHERE UsingMatId = @id", ("@id", usingMat)));
+    }
+}
