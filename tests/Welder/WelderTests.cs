@@ -131,4 +131,26 @@ public class WelderTests
         Assert.Contains("焊工已确认", await Post("FingerMark/CheckConfirm.aspx", check));
         Assert.Equal(true, Admin.Sql("SELECT IsWelderConfirm FROM Weld_UsingMat WHERE UsingMatId = @id", ("@id", usingMat)));
     }
+
+    [Fact]
+    public async Task EveryPageOfTheIssueOpens()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (id, _) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        foreach (var url in new[]
+        {
+            List, "Common/WelderManage/WelderManageEdit.aspx", "Common/WelderManage/WelderViolationEdit.aspx?welderId=" + id,
+            "Common/WelderManage/WelderPrint.aspx?WelderId=" + id, "Common/WelderManage/SeeQRImage.aspx?WelderId=" + id,
+            "Welder/WelderManage.aspx", "Welder/QualifiedProject.aspx", "Welder/QualifiedProjectEdit.aspx?WED_ID=" + id,
+            "Welder/FilmInfoQuery.aspx", "Welder/PerformanceInquiry.aspx", "Welder/QualificationAnalysis.aspx",
+            "Welder/WelderOKRateStatisticsEdit.aspx", "Welder/WelderCardPrint1.aspx?WED_ID=" + id, "Welder/WelderCardPrint2.aspx?WED_ID=" + id,
+            "WeldingManage/PipelineShowColumn.aspx", "FingerMark/UsingCheck.aspx", "RLSB/FaceConfirm.aspx?keyId=1&flag=1&grid=1",
+            "RLSB/WelderRead.aspx", "RLSB/WelderTrain.aspx?identityCard=1", "RNSB/UploadImageTrain.aspx",
+        })
+        {
+            var page = await web.Open(url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("OperationError"), url + "\n" + page.Text);
+        }
+    }
 }
