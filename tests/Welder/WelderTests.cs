@@ -102,6 +102,60 @@ public class WelderTests
         Assert.Contains("F.activeHide('postback'", Admin.Script(saved));
         page = await web.PostBack(page, "Window1", "Close$");
         Assert.True(Admin.RowIndexOf(page, "GTAW-FeII-6G-3/60") >= 0, page.Text);
+
+        // Edit the item from the row menu, then delete it.
+        var edit = await web.PostBack(page, page.NameOf("btnMenuEdit"), "", new List<KeyValuePair<string, string>> { Admin.Select(page, Admin.RowIndexOf(page, "GTAW-FeII-6G-3/60")) });
+        form = await web.Open("Welder/" + Admin.WindowUrl(edit));
+        Assert.Equal("GTAW-FeII-6G-3/60", form.Value("txtQualifiedProjectCode"));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtQualifiedProjectCode"] = "SMAW-FeIII-2G-12/76" })));
+        page = await web.PostBack(page, "Window1", "Close$");
+        int row = Admin.RowIndexOf(page, "SMAW-FeIII-2G-12/76");
+        Assert.True(row >= 0, page.Text);
+        page = await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(page, row) });
+        Assert.Equal(-1, Admin.RowIndexOf(page, "SMAW-FeIII-2G-12/76"));
+    }
+
+    [Fact]
+    public async Task SyncTakesOverWeldersAndTheirQualifiedItems()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var unit = Admin.NewUnit(true);
+        string code = Admin.Unique("S");
+        long id = Random.Shared.NextInt64(1, long.MaxValue);
+        Admin.Sql("INSERT INTO OAM_User (MID_ID, MID_Code, MID_Name, MID_Unit, MID_IdentityCard) VALUES (@i, @c, @n, @u, @c)", ("@i", id), ("@c", code), ("@n", "同步" + code), ("@u", unit.Id));
+        Admin.Sql("INSERT INTO OAM_UesrQualified (MIDWelder_ID, MIDWelder_Code, MIDWelder_QualifiedProjectCode, MIDWelder_LimitDate) VALUES (@i, @c, 'SMAW-FeII-5G-6/60+GTAW-FeI-6G', '2030-01-01')", ("@i", id), ("@c", code));
+
+        var page = await web.Open("Welder/WelderManage.aspx");
+        Assert.Contains("插入焊工记录1条", Admin.Script(await Admin.Click(web, page, "btnSync")));
+        page = await web.Open("Welder/WelderManage.aspx");
+        page = await web.PostBack(page, "tvControlItem", "Command$" + unit.Id);
+        Assert.True(Admin.RowIndexOf(page, code) >= 0, page.Text);
+        Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM HJGL_BS_WelderQualifiedProject q JOIN HJGL_BS_Welder w ON q.WED_ID = w.WED_ID WHERE w.WED_Code = @c", ("@c", code)));
+        Assert.Equal(true, Admin.Sql("SELECT IsSync FROM OAM_UesrQualified WHERE MIDWelder_ID = @i", ("@i", id)));
+    }
+
+    [Fact]
+    public async Task ViolationIsRecordedAndPipelineColumnsAreKept()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string type = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_WelderViolationType (WelderViolationTypeId, WelderViolationType, Flag) VALUES (@i, @n, '1')", ("@i", type), ("@n", Admin.Unique("未戴面罩")));
+        Admin.Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName) VALUES (@i, @c, '老王')", ("@i", welder), ("@c", Admin.Unique("A")));
+
+        var form = await web.Open("Common/WelderManage/WelderViolationEdit.aspx?welderId=" + welder);
+        Assert.Contains("违章类型不能为空", Admin.Script(await Admin.Click(web, form, "btnSave")));
+        form = await web.PostBack(form, form.NameOf("drpViolationFlag"), "", new Dictionary<string, string> { [form.NameOf("drpViolationFlag")] = "1" });
+        var saved = await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["drpViolationType"] = type, ["drpResults"] = "罚款" });
+        Assert.Contains("保存成功", Admin.Script(saved));
+        Assert.Equal("罚款", Admin.Sql("SELECT Results FROM Welder_Violation WHERE WelderId = @w AND WelderViolationTypeId = @t", ("@w", welder), ("@t", type)));
+
+        // The pipeline grid's columns: the ticked ones are kept for the user and ticked again next time.
+        var columns = await web.Open("WeldingManage/PipelineShowColumn.aspx");
+        await web.PostBack(columns, columns.NameOf("btnSave"), "", new List<KeyValuePair<string, string>> { new(columns.NameOf("cblColumn"), "1"), new(columns.NameOf("cblColumn"), "3") });
+        columns = await web.Open("WeldingManage/PipelineShowColumn.aspx");
+        Assert.Equal(2, columns.Document.QuerySelectorAll("input[type=checkbox][checked]").Count(i => i.GetAttribute("name") == columns.NameOf("cblColumn")));
     }
 
     [Fact]
