@@ -6,7 +6,6 @@ namespace Model
     {
         public Table<Welder_Welder> Welder_Welder => GetTable<Welder_Welder>();
         public Table<Welder_WelderQualify> Welder_WelderQualify => GetTable<Welder_WelderQualify>();
-        public Table<Base_ProjectType> Base_ProjectType => GetTable<Base_ProjectType>();
         public Table<Weld_UsingMat> Weld_UsingMat => GetTable<Weld_UsingMat>();
         public Table<Weld_RecycleMat> Weld_RecycleMat => GetTable<Weld_RecycleMat>();
         public Table<Weld_RecycleMatTop> Weld_RecycleMatTop => GetTable<Weld_RecycleMatTop>();

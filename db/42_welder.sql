@@ -65,13 +65,6 @@ CREATE TABLE dbo.Welder_WelderQualify (
     CONSTRAINT PK_Welder_WelderQualify PRIMARY KEY (WelderQualifyId)
 )
 GO
-CREATE TABLE dbo.Base_ProjectType (
-    ProjectTypeId NVARCHAR(50) NOT NULL,
-    ProjectTypeCode NVARCHAR(50) NULL,
-    ProjectTypeName NVARCHAR(200) NULL,
-    CONSTRAINT PK_Base_ProjectType PRIMARY KEY (ProjectTypeId)
-)
-GO
 CREATE TABLE dbo.Weld_RecycleMat (
     RecycleMatId NVARCHAR(50) NOT NULL,
     UsingMatId NVARCHAR(50) NULL,
