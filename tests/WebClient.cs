@@ -88,6 +88,14 @@ public sealed class WebClient : IDisposable
         return new Page(response.RequestMessage!.RequestUri!, (int)response.StatusCode, html);
     }
 
+    /// <summary>Posts one file as multipart form data (field name "file"), as a page's upload script does.</summary>
+    public async Task<Page> PostFile(string url, string fileName, byte[] content)
+    {
+        using var form = new MultipartFormDataContent { { new ByteArrayContent(content), "file", fileName } };
+        using var response = await http.PostAsync(url, form);
+        return await Read(response);
+    }
+
     public void Dispose() => http.Dispose();
 }
 

@@ -1,0 +1,187 @@
+using System.Text.RegularExpressions;
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.Common;
+
+/// <summary>The common parts of module 1: projects, departments, approval flows, notices and attachments.</summary>
+public class CommonTests
+{
+    const string WeldingProcessCardMenu = "F9F110BD-C417-4B4C-B61B-14046644521F";
+    const string NoticeMenu = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
+
+    static async Task<WebClient> LogIn()
+    {
+        var web = new WebClient();
+        await web.LogInAsAdmin();
+        return web;
+    }
+
+    /// <summary>Opens the window the page's script shows, in the page's folder.</summary>
+    static Task<Page> OpenWindow(WebClient web, string folder, Page page) =>
+        web.Open(folder + System.Net.WebUtility.HtmlDecode(Admin.WindowUrl(page)));
+
+    static string Saved(Page page) => Admin.Script(page);
+
+    [Fact]
+    public async Task ProjectIsAddedEditedAndDeleted()
+    {
+        using var web = await LogIn();
+        var unit = Admin.NewUnit(false);
+        var account = Admin.Unique("c");
+        await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", unit.Id, "13700002222");
+        string userId = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+        string code = Admin.Unique("GD");
+
+        var list = await web.Open("Common/BaseInfo/Project.aspx");
+        var form = await OpenWindow(web, "Common/BaseInfo/", await Admin.Click(web, list, "btnNew"));
+        var fields = new Dictionary<string, string>
+        {
+            ["txtProjectCode"] = code, ["txtProjectName"] = "管道项目", ["drpCreateMan"] = userId, ["drpCheckUnit"] = unit.Id,
+        };
+        Assert.Contains("F.activeHide('postback'", Saved(await Admin.Click(web, form, "btnSave", fields)));
+        // The same construction number again is refused.
+        form = await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1");
+        Assert.Contains("此施工号已存在", Saved(await Admin.Click(web, form, "btnSave", fields)));
+
+        list = await web.PostBack(list, "Window1", "Close$");
+        int row = Admin.RowIndexOf(list, code);
+        Assert.True(row >= 0, list.Text);
+        var edit = await web.PostBack(list, list.NameOf("btnEdit"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) });
+        form = await OpenWindow(web, "Common/BaseInfo/", edit);
+        Assert.Equal(code, form.Value("txtProjectCode"));
+        Assert.Contains("F.activeHide('postback'", Saved(await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtProjectName"] = "管道项目改" })));
+        list = await web.PostBack(list, "Window1", "Close$");
+        Assert.True(Admin.RowIndexOf(list, "管道项目改") >= 0, list.Text);
+
+        row = Admin.RowIndexOf(list, code);
+        list = await web.PostBack(list, "Grid1", $"Command${row}$20");
+        Assert.Contains("删除数据成功", Admin.Script(list));
+        Assert.Equal(-1, Admin.RowIndexOf(list, code));
+    }
+
+    [Fact]
+    public async Task DepartmentWithTheSameCodeOrNameIsRefused()
+    {
+        using var web = await LogIn();
+        string code = Admin.Unique("D"), name = Admin.Unique("部门");
+        var form = await web.Open("Common/BaseInfo/DepartEdit.aspx");
+        var fields = new Dictionary<string, string> { ["txtDepartCode"] = code, ["txtDepartName"] = name };
+        Assert.Contains("增加部门数据成功", Saved(await Admin.Click(web, form, "btnSave", fields)));
+        form = await web.Open("Common/BaseInfo/DepartEdit.aspx");
+        fields["txtDepartCode"] = Admin.Unique("D");
+        Assert.Contains("部门编号或名称已存在", Saved(await Admin.Click(web, form, "btnSave", fields)));
+        Assert.True(Admin.RowIndexOf(await web.Open("Common/BaseInfo/DepartList.aspx"), name) >= 0);
+    }
+
+    [Fact]
+    public async Task ApprovalFlowEndsAtTheStepMarkedLast()
+    {
+        using var web = await LogIn();
+        var set = await web.Open("Common/BaseInfo/AudiFlowSet.aspx");
+        set = await web.PostBack(set, "tvAudiFlow", "Command$" + WeldingProcessCardMenu);
+
+        async Task<string> Step(string name, string roles, bool end)
+        {
+            var form = await OpenWindow(web, "Common/BaseInfo/", await Admin.Click(web, set, "btnNew"));
+            var fields = new Dictionary<string, string> { ["txtAuditFlowName"] = name, ["DropDownBox1$value"] = roles };
+            if (end) fields["IsFlowEnd"] = "on";
+            return Saved(await Admin.Click(web, form, "btnSave", fields));
+        }
+
+        Assert.Contains("F.activeHide('postback'", await Step("编制", Admin.AdminRoleId, false));
+        Assert.Contains("请选择角色", await Step("审核", "", false));
+        Assert.Contains("F.activeHide('postback'", await Step("审批完成", "", true));
+        // The flow has its last step: another end step is refused.
+        Assert.Contains("流程步骤设置已完成", await Step("再结束", "", true));
+
+        set = await web.PostBack(set, "Window1", "Close$");
+        Assert.True(Admin.RowIndexOf(set, "审批完成") >= 0, set.Text);
+        Assert.Equal(-1, Admin.RowIndexOf(set, "再结束"));
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM AudiFlow WHERE FlowModule = @m", ("@m", WeldingProcessCardMenu))));
+    }
+
+    [Fact]
+    public async Task NoticeIsSignedThroughItsStepsThenPublished()
+    {
+        using var web = await LogIn();
+        string code = Admin.Unique("TZ");
+        string admin = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = 'gly'")!;
+        var add = await web.Open("Common/Notice/AddNotice.aspx");
+        Assert.Contains("F.activeHide('postback'", Saved(await Admin.Click(web, add, "btnSave", new Dictionary<string, string>
+        {
+            ["txtNoticeCode"] = code, ["txtNoticeTitle"] = "安全通知", ["drpClearUpMan"] = admin, ["drpSignMan"] = admin, ["txtMainContent"] = "内容",
+        })));
+
+        var list = await web.Open("Common/Notice/Notice.aspx");
+        // Not finished yet: it can't be published.
+        Assert.Contains("未办理完成", Admin.Script(await web.PostBack(list, "Grid1", $"Command${Admin.RowIndexOf(list, code)}$9")));
+        foreach (var (next, state) in new[] { ("2", "签发"), ("3", "审批完成") })
+        {
+            var sign = await OpenWindow(web, "Common/Notice/", await web.PostBack(list, "Grid1", $"Command${Admin.RowIndexOf(list, code)}$8"));
+            Assert.Equal(next, sign.Value("drpSignStep"));
+            Assert.Contains("F.activeHide('postback'", Saved(await Admin.Click(web, sign, "btnSave", new Dictionary<string, string>
+                { ["txtSignIdea"] = "同意", ["drpSignMan"] = admin })));
+            list = await web.PostBack(list, "Window1", "Close$");
+            Assert.Contains(state, list.Text);
+        }
+
+        list = await web.PostBack(list, "Grid1", $"Command${Admin.RowIndexOf(list, code)}$9");
+        Assert.Equal(true, Admin.Sql("SELECT IsRelease FROM Common_Notice WHERE NoticeCode = @c", ("@c", code)));
+        // Who signed: the details list the signed step with its handler and opinion.
+        var detail = await OpenWindow(web, "Common/Notice/", await web.PostBack(list, "Grid1", $"Command${Admin.RowIndexOf(list, code)}$10"));
+        Assert.True(Admin.RowIndexOf(detail, "同意") >= 0, detail.Text);
+        Assert.True(Admin.RowIndexOf(detail, "系统管理员") >= 0, detail.Text);
+    }
+
+    [Fact]
+    public async Task AttachmentsAreUploadedListedDownloadedAndDeleted()
+    {
+        using var web = await LogIn();
+        string key = Guid.NewGuid().ToString();
+        string url = $"AttachFile/webuploader.aspx?toKeyId={key}&path=FileUpload/Notice&menuId={NoticeMenu}&edit=1";
+        var page = await web.Open(url);
+        string upload = System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, "xhr\\.open\\('POST', '([^']+)'").Groups[1].Value);
+        Assert.Equal("ok", (await web.PostFile("AttachFile/" + upload, "a.txt", "hello A"u8.ToArray())).Html);
+        Assert.Equal("ok", (await web.PostFile("AttachFile/" + upload, "b.txt", "hello B"u8.ToArray())).Html);
+        page = await web.PostBack(page, "", "RebindGrid");
+        Assert.True(Admin.RowIndexOf(page, "a.txt") >= 0 && Admin.RowIndexOf(page, "b.txt") >= 0, page.Text);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, page, "btnSave")));
+
+        // The saved paths are where the links read the files, and the window downloads them.
+        string attachUrl = (string)Admin.Sql("SELECT AttachUrl FROM AttachFile WHERE ToKeyId = @k", ("@k", key))!;
+        string first = attachUrl.Split(',').First(u => u.EndsWith("_a.txt")).Replace('\\', '/');
+        Assert.Equal("hello A", (await web.Open(first)).Html);
+        page = await web.Open(url);
+        Assert.Equal("hello A", (await web.PostBack(page, "Grid1", $"Command${Admin.RowIndexOf(page, "a.txt")}$4")).Html);
+
+        page = await web.PostBack(page, "Grid1", $"Command${Admin.RowIndexOf(page, "a.txt")}$5");
+        Assert.Equal(-1, Admin.RowIndexOf(page, "a.txt"));
+        await Admin.Click(web, page, "btnSave");
+        Assert.DoesNotContain("_a.txt", (string)Admin.Sql("SELECT AttachUrl FROM AttachFile WHERE ToKeyId = @k", ("@k", key))!);
+    }
+
+    [Fact]
+    public async Task EveryPageOfTheCommonPartsOpens()
+    {
+        using var web = await LogIn();
+        foreach (var url in new[]
+        {
+            "Common/BaseInfo/Project.aspx", "Common/BaseInfo/ProjectSave.aspx", "Common/BaseInfo/ProjectYlrqSave.aspx",
+            "Common/BaseInfo/ProjectEdit.aspx", "Common/BaseInfo/ProjectView.aspx", "Common/BaseInfo/TestEngineering.aspx",
+            "Common/BaseInfo/ProjectType.aspx", "Common/BaseInfo/ProjectTypeEdit.aspx", "Common/BaseInfo/ProjectTypeView.aspx",
+            "Common/BaseInfo/DepartList.aspx", "Common/BaseInfo/AudiFlowSet.aspx", "Common/BaseInfo/OrganizationChart.aspx",
+            "Common/BaseInfo/SelectProject.aspx", "Common/BaseInfo/UnitView.aspx", "Common/Notice/Notice.aspx",
+            "Common/Notice/NoticeFinalFile.aspx", "Common/Resource/LawRegulationList.aspx", "Common/Resource/EditLawRegulation.aspx?type=1",
+            "Common/ReportPrint/PrintDesigner.aspx", "Common/ReportPrint/ExReportPrint.aspx?reportId=4", "Common/FileManage/FileManageList.aspx",
+            "FileManage/FileManageList.aspx", "FileManage/EditOffice.aspx", "FileManage/editCAD.aspx",
+            "Doc/index.aspx", "Downloads/index.aspx", "File/index.aspx",
+            "FileUpload/index.aspx", "Images/index.aspx", "Styles/index.aspx",
+            "config/enable_gzip_iis6.aspx",
+        })
+        {
+            var page = await web.Open(url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("OperationError") && page.Html.Contains("<form"), url + "\n" + page.Text);
+        }
+    }
+}
