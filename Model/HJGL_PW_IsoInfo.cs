@@ -13,5 +13,6 @@ namespace Model
         [Column] public string ProjectId { get; set; }
         [Column] public string BAW_ID { get; set; }
         [Column] public string BSU_ID { get; set; }
+        [Column] public string STE_ID { get; set; }
     }
 }
