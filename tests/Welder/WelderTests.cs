@@ -26,7 +26,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var unit = Admin.NewUnit(true);
+        var unit = Admin.Builder;
         string card = Admin.Unique("ID");
         var (id, code) = await NewWelder(web, unit.Id, card);
         var list = await web.Open(List);
@@ -58,7 +58,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var (id, code) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        var (id, code) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
         var form = await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=" + id);
         var made = await Admin.Click(web, form, "btnQR");
         var see = await web.Open("Common/WelderManage/" + Admin.WindowUrl(made));
@@ -90,7 +90,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var (id, code) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        var (id, code) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
         Admin.Sql("UPDATE HJGL_BS_Welder SET IsOAM = 1 WHERE WED_ID = @id", ("@id", id));
 
         var page = await web.Open("Welder/QualifiedProject.aspx");
@@ -120,7 +120,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var unit = Admin.NewUnit(true);
+        var unit = Admin.Builder;
         string code = Admin.Unique("S");
         long id = Random.Shared.NextInt64(1, long.MaxValue);
         Admin.Sql("INSERT INTO OAM_User (MID_ID, MID_Code, MID_Name, MID_Unit, MID_IdentityCard) VALUES (@i, @c, @n, @u, @c)", ("@i", id), ("@c", code), ("@n", "同步" + code), ("@u", unit.Id));
@@ -163,7 +163,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var (id, _) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        var (id, _) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
         string usingMat = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO Weld_UsingMat (UsingMatId, UsingMan) VALUES (@id, @w)", ("@id", usingMat), ("@w", id));
         // The reader's pages post plain forms (no view state) to the address they name.
@@ -191,7 +191,7 @@ public class WelderTests
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var (id, _) = await NewWelder(web, Admin.NewUnit(true).Id, Admin.Unique("ID"));
+        var (id, _) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
         foreach (var url in new[]
         {
             List, "Common/WelderManage/WelderManageEdit.aspx", "Common/WelderManage/WelderViolationEdit.aspx?welderId=" + id,
