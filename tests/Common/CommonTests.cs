@@ -142,8 +142,8 @@ public class CommonTests
         string url = $"AttachFile/webuploader.aspx?toKeyId={key}&path=FileUpload/Notice&menuId={NoticeMenu}&edit=1";
         var page = await web.Open(url);
         string upload = System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, "xhr\\.open\\('POST', '([^']+)'").Groups[1].Value);
-        Assert.Equal("ok", (await web.PostFile("AttachFile/" + upload, "a.txt", "hello A"u8.ToArray())).Html);
-        Assert.Equal("ok", (await web.PostFile("AttachFile/" + upload, "b.txt", "hello B"u8.ToArray())).Html);
+        Assert.Equal(200, await web.PostFile("AttachFile/" + upload, "file", "a.txt", "hello A"u8.ToArray()));
+        Assert.Equal(200, await web.PostFile("AttachFile/" + upload, "file", "b.txt", "hello B"u8.ToArray()));
         page = await web.PostBack(page, "", "RebindGrid");
         Assert.True(Admin.RowIndexOf(page, "a.txt") >= 0 && Admin.RowIndexOf(page, "b.txt") >= 0, page.Text);
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, page, "btnSave")));
