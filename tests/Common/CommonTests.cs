@@ -27,7 +27,7 @@ public class CommonTests
     public async Task ProjectIsAddedEditedAndDeleted()
     {
         using var web = await LogIn();
-        var unit = Admin.NewUnit(false);
+        var unit = Admin.Owner;
         var account = Admin.Unique("c");
         await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", unit.Id, "13700002222");
         string userId = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
