@@ -36,7 +36,8 @@ namespace BLL
         }
 
         /// <summary>
-        /// Writes every field of the given notice over the stored one (the pages fill the whole record).
+        /// Writes the fields of the given notice over the stored one (the pages fill the whole record); the compile
+        /// date and the final-file flag stay when the page leaves them empty.
         /// </summary>
         public static void UpdateNotice(Model.Common_Notice notice)
         {
