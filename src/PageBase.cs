@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 using System.IO;
@@ -420,6 +421,81 @@ namespace FineUIPro.Web
                 table.Rows.Add(row);
             }
             return table;
+        }
+        #endregion
+            #region 邮件模板发送
+        /// <summary>
+        /// Sends the mail of the template of mail parameter emailParamsId to users (and the template's own
+        /// receivers), cc the addresses in ccAddress (split at ; or ,). sendType is the callers' flag, kept as given.
+        /// </summary>
+        public bool EmailSendMessage(string emailParamsId, NameValueCollection values, string sendType, List<Model.Sys_User> users, string ccAddress)
+        {
+            string[] to = users == null ? new string[0] : users.Where(x => x != null && !string.IsNullOrEmpty(x.Email)).Select(x => x.Email).ToArray();
+            string[] cc = (ccAddress ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            return SendTemplateMail(emailParamsId, values, to, cc);
+        }
+
+        /// <summary>
+        /// Sends the mail of the template of mail parameter emailParamsId about eProject to the template's receivers.
+        /// sendType and receiverType are the callers' flags, kept as given.
+        /// </summary>
+        public bool EmailSendMessage(Model.Editor_EProject eProject, string emailParamsId, NameValueCollection values, string sendType, string receiverType = "0")
+        {
+            return SendTemplateMail(emailParamsId, values, new string[0], new string[0]);
+        }
+
+        /// <summary>
+        /// Sends the mail of the template of mail parameter emailParamsId to toUsers, cc ccUsers (addresses).
+        /// </summary>
+        public bool EmailSendMessage(string emailParamsId, NameValueCollection values, string[] toUsers, string[] ccUsers)
+        {
+            return SendTemplateMail(emailParamsId, values, toUsers ?? new string[0], ccUsers ?? new string[0]);
+        }
+
+        /// <summary>
+        /// Sends the template mail of emailParamsId about a project whose account is to be closed (its number and title).
+        /// </summary>
+        public bool HCEmailSendMessage(Model.Editor_EProject eProject, string emailParamsId)
+        {
+            NameValueCollection values = new NameValueCollection();
+            values.Add("projectNo", eProject.ProjectControl_JobNo);
+            values.Add("projectName", eProject.ProjectControl_JobTitle);
+            return SendTemplateMail(emailParamsId, values, new string[0], new string[0]);
+        }
+
+        /// <summary>
+        /// The template of emailParamsId (Email_SendTemplate.EmailParamsID): its title and content with values
+        /// filled in, sent to "to" and its send list (EMPeopleType 0), cc "cc" and its copy list (1); receivers
+        /// are users (EmailUserYN 1) or the users of roles (2). False when there is no template or no receiver.
+        /// </summary>
+        private static bool SendTemplateMail(string emailParamsId, NameValueCollection values, string[] to, string[] cc)
+        {
+            var db = BLL.Funs.DB;
+            var template = db.Email_SendTemplate.FirstOrDefault(x => x.EmailParamsID == emailParamsId);
+            var pop = BLL.Common.MailHelper.getEmailPop("7EC5E991-B7A0-495A-90ED-2BE15370C959");
+            if (template == null || pop == null)
+            {
+                return false;
+            }
+            var people = db.Email_ToPeople.Where(x => x.EmtempID == template.EmailId).ToList();
+            Func<string, IEnumerable<string>> addresses = type =>
+            {
+                var ids = people.Where(x => x.EMPeopleType == type).Select(x => x.EmuserID).ToList();
+                if (template.EmailUserYN == 2)
+                {
+                    return db.Sys_User.Where(x => ids.Contains(x.RoleId) && x.Email != null && x.Email != "").Select(x => x.Email).ToList();
+                }
+                return people.Where(x => x.EMPeopleType == type && !string.IsNullOrEmpty(x.EmuaerEmailAddress)).Select(x => x.EmuaerEmailAddress);
+            };
+            string[] mailTo = to.Concat(addresses("0")).Distinct().ToArray();
+            string[] mailCC = cc.Concat(addresses("1")).Distinct().ToArray();
+            if (mailTo.Length == 0)
+            {
+                return false;
+            }
+            string message;
+            return BLL.Common.MailHelper.SendNetMail(pop, pop.EmailYx, mailTo, BLL.Common.MailHelper.Fill(template.EmailTitle, values),
+                BLL.Common.MailHelper.Fill(template.EmailContext, values), string.Empty, string.Empty, string.Empty, mailCC, out message);
         }
         #endregion
     }

@@ -90,5 +90,14 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName);
             }
         }
+
+        /// <summary>
+        /// The name of department departId, or "" when there is none.
+        /// </summary>
+        public static string GetDepartNameById(string departId)
+        {
+            var depart = GetDepartById(departId);
+            return depart != null ? depart.DepartName : string.Empty;
+        }
     }
 }

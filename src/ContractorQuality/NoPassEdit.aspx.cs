@@ -50,7 +50,7 @@ namespace FineUIPro.Web.ContractorQuality
                     resultTow.IsPass = false;
                     resultTow.AuditResult = this.txtContents.Text.Trim();
                     PunishmentAuditService.UpdatePunishmentAudit(resultTow);
-                    var eModel = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                    var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                     if (eModel == null)
                         return;
                     string[] toAddress = null;
@@ -110,7 +110,7 @@ namespace FineUIPro.Web.ContractorQuality
                         resultThree.IsPass = false;
                         resultThree.AuditResult = this.txtContents.Text.Trim();
                         PunishmentAuditService.UpdatePunishmentAudit(resultThree);
-                        var eModel = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                        var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                         if (eModel == null)
                             return;
                         string[] toAddress = null;

@@ -56,7 +56,7 @@ namespace FineUIPro.Web.ContractorQuality
                             PunishmentId = punishmentId,
                             AuditMan = "SSR"
                         });
-                        var eModel = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                        var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                         if (eModel == null)
                             return;
                         string[] toAddress = null;

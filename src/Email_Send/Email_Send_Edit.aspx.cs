@@ -150,7 +150,7 @@ namespace FineUIPro.Web.Email_Send
             Model.Email_Pop pop = new Model.Email_Pop();
             // Mail account settings come from the stored pop record, and its EmailYx is used as
             // the From address.
-            pop = FineUIPro.Web.common.MailHelper.getEmailPop("7EC5E991-B7A0-495A-90ED-2BE15370C959");
+            pop = BLL.Common.MailHelper.getEmailPop("7EC5E991-B7A0-495A-90ED-2BE15370C959");
             string from = pop.EmailYx;
             string[] to = null;
             string title = string.Empty;
@@ -178,7 +178,7 @@ namespace FineUIPro.Web.Email_Send
                     attach = null;
                     // Failure comes back either as false with the text in mess, or as an exception
                     // caught below. Both paths show a notification.
-                    if (FineUIPro.Web.common.MailHelper.SendNetMail(pop, from, to, title, content, cc, bcc, fileattach, attach, out mess) == true)
+                    if (BLL.Common.MailHelper.SendNetMail(pop, from, to, title, content, cc, bcc, fileattach, attach, out mess) == true)
                     {
                         ShowNotify("Send Successfully!", MessageBoxIcon.Success);
                     }

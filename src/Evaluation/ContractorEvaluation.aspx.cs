@@ -218,7 +218,7 @@ namespace FineUIPro.Web.Evaluation
                     //获取接收人
                     List<Sys_User> users = new List<Sys_User>();
 
-                    EmailPop popsw = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                    Email_Pop popsw = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                     if (popsw == null)
                     {
                         // A missing sender mailbox record ends the whole handler here, so no alert
@@ -287,7 +287,7 @@ namespace FineUIPro.Web.Evaluation
                     copyArry = coordinator6.Select(x => x.Email).ToArray();
 
                     // 邮件重复发送
-                    var sentEmailList = Funs.DB.SendEmail.Where(p => p.EmailStatus == "发送成功" && p.EmailTile.Contains("框架合同评估表") && p.EmailTile.Contains(discipline.Discipline.Replace("\r\n", "")) && p.EmailTile.Contains(fo.FO_NO) && mailTo.Contains(p.EmailURL)).ToList();
+                    var sentEmailList = Funs.DB.Email_SendLog.Where(p => p.EmailStatus == "发送成功" && p.EmailTile.Contains("框架合同评估表") && p.EmailTile.Contains(discipline.Discipline.Replace("\r\n", "")) && p.EmailTile.Contains(fo.FO_NO) && mailTo.Contains(p.EmailURL)).ToList();
                     if (sentEmailList.Count > 0)
                     {
                         List<string> emailurl = sentEmailList.Select(p => p.EmailURL).ToList();

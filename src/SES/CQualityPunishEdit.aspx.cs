@@ -350,7 +350,7 @@ namespace FineUIPro.Web.SES
 
                 if (itemInfo.EmailIsSend==null || itemInfo.EmailIsSend == false)
                 {
-                    Model.EmailPop popMail = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                    Model.Email_Pop popMail = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                     if (popMail != null)
                     {
                         string[] mailAddress = null;
@@ -404,7 +404,7 @@ namespace FineUIPro.Web.SES
                     ps.AuditResult = this.txtAuditResult.Text.Trim();
                     if (rbIsPass.SelectedValue != null)
                     {
-                        Model.EmailPop popMail = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                        Model.Email_Pop popMail = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                         if (popMail != null)
                         {
                             string[] mailAddress = null;
@@ -474,7 +474,7 @@ namespace FineUIPro.Web.SES
                     //判断BYC/RU单位是否有“NA”，有则不发送邮件
                     if (punishmentItems.Count() > 0)
                     {
-                        Model.EmailPop popMail = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                        Model.Email_Pop popMail = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                         if (popMail != null)
                         {
                             foreach (var punishItem in punishmentItems)

@@ -189,9 +189,9 @@ namespace FineUIPro.Web.SES
             List<Model.View_EMC_Punishment> punishments = getV.ToList();
             if (punishments.Count() > 0)
             {
-                // The sender settings come from one fixed EmailPop row. If that row is missing,
+                // The sender settings come from one fixed Email_Pop row. If that row is missing,
                 // the method returns without any message to the user.
-                Model.EmailPop emailPop = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                Model.Email_Pop emailPop = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                 if (emailPop == null)
                 {
                     return;

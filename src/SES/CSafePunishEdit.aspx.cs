@@ -270,7 +270,7 @@ namespace FineUIPro.Web.SES
                      select x).ToList();
             if (q.Count() > 0)
             {
-                var pop = Funs.DB.EmailPop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
+                var pop = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
                 if (pop == null)
                 {
                     return;

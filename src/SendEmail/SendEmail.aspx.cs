@@ -185,7 +185,7 @@ namespace FineUIPro.Web.SendEmail
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            EmailPop emailPop=BLL.Common.MailHelper.getEmailPop("7EC5E991-B7A0-495A-90ED-2BE15370C959");
+            Email_Pop emailPop=BLL.Common.MailHelper.getEmailPop("7EC5E991-B7A0-495A-90ED-2BE15370C959");
             if (emailPop == null)
             {
                 ShowNotify("Please configure mailbox sender!", MessageBoxIcon.Warning);

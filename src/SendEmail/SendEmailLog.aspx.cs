@@ -32,9 +32,9 @@ namespace FineUIPro.Web.SendEmail
         /// </summary>
         private void BindGrid()
         {
-            List<Model.SendEmail> SendEmailList = new List<Model.SendEmail>();
+            List<Model.Email_SendLog> SendEmailList = new List<Model.Email_SendLog>();
 
-            SendEmailList = Funs.DB.SendEmail.ToList();
+            SendEmailList = Funs.DB.Email_SendLog.ToList();
 
             // 设置数据表的数据量
             this.Grid1.RecordCount = SendEmailList.Count;

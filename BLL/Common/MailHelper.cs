@@ -3,10 +3,13 @@ using System.IO;
 using System.Net;
 using System.Net.Mail;
 using System.Text;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
 using System.Web;
 using BLL.Email_Send;
 
-namespace FineUIPro.Web.common
+namespace BLL.Common
 {
     public class MailHelper
     {
@@ -91,6 +94,12 @@ namespace FineUIPro.Web.common
             mail.IsBodyHtml = true;
 
             SmtpClient smtp = new SmtpClient(ps.EmailFwq);
+            // The port of the settings (EmailDk); the default 25 when it has none.
+            int port;
+            if (int.TryParse(ps.EmailDk, out port))
+            {
+                smtp.Port = port;
+            }
             smtp.UseDefaultCredentials = true;
             NetworkCredential Credentials = new NetworkCredential();
             Credentials.UserName = mailFrom;
@@ -175,6 +184,82 @@ namespace FineUIPro.Web.common
         {
             var q = Email_PopService.GetEmail_Pop(EmailID);
             return q;
+        }
+            /// <summary>
+        /// Sends as SendNetMail does (the To list, mailCC the copy list) and logs it; users are the receivers'
+        /// records of the pages that pick them (not needed for the sending).
+        /// </summary>
+        public static bool SendNetMail(Model.Email_Pop ps, string mailFrom, string[] mailTo, string mailSubject, string mailBody,
+                                       string mailAttch, string mailCode, string mailPriority, string[] mailCC,
+                                       List<Model.EmailUser> users, ref string resultMessage)
+        {
+            string message;
+            bool sent = SendNetMail(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, out message);
+            resultMessage = message;
+            return sent;
+        }
+
+        /// <summary>
+        /// Sends one mail (mailCC the copy list) and logs it, as SendNetMail does.
+        /// </summary>
+        public static bool SendNetMail1(Model.Email_Pop ps, string mailFrom, string[] mailTo, string mailSubject, string mailBody,
+                                        string mailAttch, string mailCode, string mailPriority, string[] mailCC,
+                                        List<Model.EmailUser> users, ref string resultMessage)
+        {
+            return SendNetMail(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, users, ref resultMessage);
+        }
+
+        /// <summary>
+        /// Sends the punishment notice (mailCC the copy list) for the punishments listed, and logs it.
+        /// </summary>
+        public static bool SendPunishMail<T>(Model.Email_Pop ps, string mailFrom, string[] mailTo, string mailSubject, string mailBody,
+                                             string mailAttch, string mailCode, string mailPriority, string[] mailCC,
+                                             List<T> punishments, ref string resultMessage)
+        {
+            string message;
+            bool sent = SendNetMail(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, out message);
+            resultMessage = message;
+            return sent;
+        }
+
+        /// <summary>
+        /// Sends the mail of the template whose name contains templateName: the name is the subject, the content
+        /// the body, each key of values in them replaced by its value. False (with the reason) when there is no
+        /// such template or the sending fails.
+        /// </summary>
+        public static bool SendPunishSesMail(Model.Email_Pop ps, NameValueCollection values, string templateName,
+                                             string[] mailTo, string[] mailCC, ref string resultMessage)
+        {
+            var template = Funs.DB.SendEmailTemplate.FirstOrDefault(x => x.EmailName.Contains(templateName));
+            if (template == null)
+            {
+                resultMessage = "No mail template " + templateName;
+                return false;
+            }
+            string message;
+            bool sent = SendNetMail(ps, ps.EmailYx, mailTo, Fill(template.EmailName, values), Fill(template.EmailContext, values),
+                                    string.Empty, string.Empty, string.Empty, mailCC, out message);
+            resultMessage = message;
+            return sent;
+        }
+
+        /// <summary>
+        /// The text with each key of values replaced by its value (as FineUIPro.Web.common.TemplateHelper does).
+        /// </summary>
+        public static string Fill(string text, NameValueCollection values)
+        {
+            string result = text ?? string.Empty;
+            if (values != null)
+            {
+                foreach (string key in values.AllKeys)
+                {
+                    if (!string.IsNullOrEmpty(key))
+                    {
+                        result = result.Replace(key, values[key] ?? string.Empty);
+                    }
+                }
+            }
+            return result;
         }
     }
 }
