@@ -100,7 +100,8 @@ namespace BLL.Common
             {
                 smtp.Port = port;
             }
-            smtp.UseDefaultCredentials = true;
+            // The account below replaces the default credentials (Mono's SmtpClient refuses
+            // UseDefaultCredentials = true with NotImplementedException, so it isn't set first).
             NetworkCredential Credentials = new NetworkCredential();
             Credentials.UserName = mailFrom;
             Credentials.Password = ps.EmailPass;

@@ -1,0 +1,152 @@
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.Mail;
+
+/// <summary>The mail pages (Email_Send, SendEmail), contractor quality incidents and support documents. Mail goes to
+/// the SMTP stand-in, which writes each message as a .eml file into SGGL_MAIL.</summary>
+public class MailTests
+{
+    const string PopId = "7EC5E991-B7A0-495A-90ED-2BE15370C959";
+    static readonly string MailDir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
+
+    static readonly string[] Pages =
+    {
+        "Email_Send/Email_Pop_Edit", "Email_Send/Email_Params_List", "Email_Send/Email_Params_Edit", "Email_Send/Email_SendLog_List",
+        "Email_Send/Email_SendTemplate_List", "Email_Send/Email_SendTemplate_Edit", "Email_Send/Email_Send_Edit",
+        "SendEmail/SendEmail", "SendEmail/SendEmailLog", "ContractorQuality/IncidentInvestigation",
+        "ContractorQuality/IncidentInvestigationReport", "ContractorQuality/NoPassEdit", "ContractorQuality/ReturnReason",
+        "SupportDocument/GuideManual", "SupportDocument/Template",
+    };
+
+    static async Task<WebClient> LogIn()
+    {
+        var web = new WebClient();
+        await web.LogInAsAdmin();
+        return web;
+    }
+
+    /// <summary>A user with this mail address; returns its id.</summary>
+    static string NewUser(string email)
+    {
+        string id = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId) VALUES (@id, @a, @n, @n, @e, 1, @r)",
+            ("@id", id), ("@a", Admin.Unique("m")), ("@n", Admin.Unique("Mail User ")), ("@e", email), ("@r", Admin.AdminRoleId));
+        return id;
+    }
+
+    /// <summary>The mails the stand-in got to this address since the test began.</summary>
+    static string[] MailsTo(string address) => Directory.Exists(MailDir)
+        ? Directory.GetFiles(MailDir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray()
+        : Array.Empty<string>();
+
+    /// <summary>The text of a mail's body (as sent: UTF-8 in base64).</summary>
+    static string Body(string mail)
+    {
+        string body = mail[(mail.IndexOf("\r\n\r\n") + 4)..].Trim();
+        return mail.Contains("Content-Transfer-Encoding: base64") ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(body)) : body;
+    }
+
+    [Fact]
+    public async Task EveryPageOpens()
+    {
+        using var web = await LogIn();
+        var failed = new List<string>();
+        foreach (var name in Pages)
+        {
+            var page = await web.Open(name + ".aspx");
+            if (page.Status != 200 || page.Html.Contains("OperationError.aspx") || page.Document.QuerySelector("form") == null)
+                failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
+        }
+        Assert.True(failed.Count == 0, string.Join("\n", failed));
+    }
+
+    [Fact]
+    public async Task MailServerSettingsAreSaved()
+    {
+        using var web = await LogIn();
+        var page = await web.Open("Email_Send/Email_Pop_Edit.aspx");
+        string server = page.Value("EmailFwq")!, port = page.Value("EmailDk")!;
+        Assert.Equal("127.0.0.1", server);
+        string account = Admin.Unique("acc");
+        page = await Admin.Click(web, page, "btnSubmit", new Dictionary<string, string>
+        {
+            ["EmailFwq"] = server, ["EmailDk"] = port, ["EmailYx"] = "sggl@localhost", ["EmailUsername"] = account, ["EmailPass"] = "pw",
+        });
+        Assert.Contains("Save Successfully", Admin.Script(page));
+        page = await web.Open("Email_Send/Email_Pop_Edit.aspx");
+        Assert.Equal(account, page.Value("EmailUsername"));
+        Assert.Equal(account, Admin.Sql("SELECT EmailUsername FROM Email_Pop WHERE EmailID = @id", ("@id", PopId)));
+    }
+
+    [Fact]
+    public async Task MailSentArrivesAtTheServerAndIsLogged()
+    {
+        using var web = await LogIn();
+        string address = Admin.Unique("to") + "@example.test", subject = Admin.Unique("Subject ");
+        string userId = NewUser(address);
+        var page = await web.Open("Email_Send/Email_Send_Edit.aspx");
+        page = await web.PostBack(page, page.NameOf("btnSave"), "", new List<KeyValuePair<string, string>>
+        {
+            new("tvMenu$chk", userId), new(page.NameOf("txtSendTitle"), subject), new(page.NameOf("txtSendContent"), "Hello from SGGL"),
+        });
+        Assert.Contains("Send Successfully", Admin.Script(page));
+        var mail = Assert.Single(MailsTo(address));
+        Assert.Contains("Subject: " + subject, mail);
+        Assert.Contains("Hello from SGGL", Body(mail));
+        Assert.Equal("发送成功", Admin.Sql("SELECT EmailStatus FROM Email_SendLog WHERE EmailTile = @s AND EmailURL = @a", ("@s", subject), ("@a", address)));
+        var log = await web.Open("Email_Send/Email_SendLog_List.aspx");
+        Assert.True(Admin.RowIndexOf(log, subject) >= 0, log.Text);
+    }
+
+    [Fact]
+    public async Task MailWithoutReceiverIsRefused()
+    {
+        using var web = await LogIn();
+        string subject = Admin.Unique("Nobody ");
+        var page = await web.Open("Email_Send/Email_Send_Edit.aspx");
+        page = await Admin.Click(web, page, "btnSave", new Dictionary<string, string> { ["txtSendTitle"] = subject, ["txtSendContent"] = "x" });
+        var script = Admin.Script(page);
+        Assert.DoesNotContain("Send Successfully", script);
+        Assert.Contains("F.notify", script);
+        Assert.Null(Admin.Sql("SELECT EmailId FROM Email_SendLog WHERE EmailTile = @s", ("@s", subject)));
+    }
+
+    [Fact]
+    public async Task ParametersAndTemplatesAreAddedEditedAndDeleted()
+    {
+        using var web = await LogIn();
+        string classId = Admin.Unique("P"), name = "Evaluation reminder " + classId;
+        var edit = await web.Open("Email_Send/Email_Params_Edit.aspx");
+        await Admin.Click(web, edit, "btnSubmit", new Dictionary<string, string> { ["txtMailClassName"] = "Param " + classId, ["txtMailClassID"] = classId });
+        var list = await web.Open("Email_Send/Email_Params_List.aspx");
+        int row = Admin.RowIndexOf(list, classId);
+        Assert.True(row >= 0, list.Text);
+        edit = await web.Open("Email_Send/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "", new[] { Admin.Select(list, row) })));
+        Assert.Equal(classId, edit.Value("txtMailClassID"));
+        await Admin.Click(web, edit, "btnSubmit", new Dictionary<string, string> { ["txtMailClassName"] = "Renamed " + classId });
+        Assert.Equal("Renamed " + classId, Admin.Sql("SELECT MailClassName FROM Email_Params WHERE MailClassID = @c", ("@c", classId)));
+
+        // A template of the parameter, sent to a user; a second one of the same parameter is refused.
+        string userId = NewUser(Admin.Unique("t") + "@example.test");
+        var template = await web.Open("Email_Send/Email_SendTemplate_Edit.aspx");
+        template = await Admin.Click(web, template, "rblAutoPostBack", new Dictionary<string, string> { ["rblAutoPostBack"] = "1" });
+        var fields = new Dictionary<string, string>
+        {
+            ["ddlEmailParamsID"] = classId, ["txtTemplateName"] = name, ["txtContent"] = "Please evaluate.", ["rblAutoPostBack"] = "1",
+            [template.NameOf("ddlSendUserName") + "$value"] = userId, ["ddlSendUserName"] = "u",
+        };
+        var saved = await Admin.Click(web, template, "btnSave", fields);
+        Assert.Contains("Save Successfully", Admin.Script(saved));
+        Assert.Equal(userId, Admin.Sql("SELECT p.EmuserID FROM Email_ToPeople p JOIN Email_SendTemplate t ON t.EmailId = p.EmtempID WHERE t.EmailTitle = @n", ("@n", name)));
+        var again = await Admin.Click(web, await web.Open("Email_Send/Email_SendTemplate_Edit.aspx"), "btnSave", fields);
+        Assert.Contains("Cannot Be Created Repeatedly", Admin.Script(again));
+        var templates = await web.Open("Email_Send/Email_SendTemplate_List.aspx");
+        templates = await web.PostBack(templates, templates.NameOf("btnDelete"), "", new[] { Admin.Select(templates, Admin.RowIndexOf(templates, name)) });
+        Assert.Equal(-1, Admin.RowIndexOf(templates, name));
+
+        list = await web.Open("Email_Send/Email_Params_List.aspx");
+        list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, classId)) });
+        Assert.Equal(-1, Admin.RowIndexOf(list, classId));
+    }
+}
