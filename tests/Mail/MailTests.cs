@@ -149,4 +149,76 @@ public class MailTests
         list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, classId)) });
         Assert.Equal(-1, Admin.RowIndexOf(list, classId));
     }
+    /// <summary>A template (name and content) as Email_SendTemplate_Edit saves one.</summary>
+    static void NewTemplate(string name, string content) =>
+        Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, @p, @n, @c, 0)",
+            ("@id", Guid.NewGuid().ToString()), ("@p", Admin.Unique("T")), ("@n", name), ("@c", content));
+
+    [Fact]
+    public async Task EvaluationReminderIsSentToTheChosenUsers()
+    {
+        using var web = await LogIn();
+        string address = Admin.Unique("ev") + "@example.test", userId = NewUser(address);
+        Admin.Sql("INSERT INTO Sys_UserToEMial (UserToEmailId, UserId, IsLeader) VALUES (@id, @u, 0)", ("@id", Guid.NewGuid().ToString()), ("@u", userId));
+        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE '%Evaluation%' AND EmailTitle NOT LIKE '%Safety%'") is 0)
+            NewTemplate("Contractor Evaluation", "Please fill in the contractor evaluation.");
+        var page = await web.Open("SendEmail/SendEmail.aspx");
+        Assert.Contains(address, page.Text);
+        page = await web.PostBack(page, page.NameOf("btnSave"), "", new List<KeyValuePair<string, string>> { new("tvMenu$chk", userId) });
+        Assert.Contains("Send Successfully", Admin.Script(page));
+        var mail = Assert.Single(MailsTo(address));
+        Assert.Contains("contractor evaluation", Body(mail));
+        Assert.Equal("发送成功", Admin.Sql("SELECT EmailStatus FROM Email_SendLog WHERE EmailTile = @s AND EmailURL = @a", ("@s", "［提醒］承包商绩效评估"), ("@a", address)));
+        var log = await web.Open("SendEmail/SendEmailLog.aspx");
+        Assert.True(Admin.RowIndexOf(log, address) >= 0, log.Text);
+    }
+
+    /// <summary>A quality incident (Flag 2) in state 2, recorded by a user with this address, waiting on the administrator.</summary>
+    static string NewIncident(string inspectorId, string description)
+    {
+        string id = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO EMC_Punishment (PunishmentId, PunishDate, Location, Description, Violation_Inspector, CreateDate, Flag, States, SeType, IsFrame) " +
+                  "VALUES (@id, GETDATE(), N'Unit 3', @d, @v, GETDATE(), '2', '2', '2', 0)", ("@id", id), ("@d", description), ("@v", inspectorId));
+        Admin.Sql("INSERT INTO EMC_PunishmentAudit (AuditId, PunishmentId, AuditMan) SELECT @a, @id, UserId FROM Sys_User WHERE Account = 'gly'",
+            ("@a", Guid.NewGuid().ToString()), ("@id", id));
+        return id;
+    }
+
+    [Fact]
+    public async Task QualityIncidentIsListedRefusedAndReturnedWithItsMails()
+    {
+        using var web = await LogIn();
+        string inspector = Admin.Unique("qi") + "@example.test", inspectorId = NewUser(inspector);
+        string refused = Admin.Unique("Weld crack "), returned = Admin.Unique("Wrong flange ");
+        string refusedId = NewIncident(inspectorId, refused), returnedId = NewIncident(inspectorId, returned);
+        var list = await web.Open("ContractorQuality/IncidentInvestigation.aspx");
+        Assert.True(Admin.RowIndexOf(list, refused) >= 0 && Admin.RowIndexOf(list, returned) >= 0, list.Text);
+        var report = await web.Open("ContractorQuality/IncidentInvestigationReport.aspx");
+        Assert.True(Admin.RowIndexOf(report, refused) >= 0, report.Text);
+
+        // Not passed: the incident is refused (state 7), the step is closed, and its people get the refusal.
+        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%填写完成后拒绝通知%'") is 0)
+            NewTemplate("填写完成后拒绝通知", "质量事件描述 was refused: 拒绝原因");
+        var noPass = await web.Open("ContractorQuality/NoPassEdit.aspx?punishmentId=" + refusedId);
+        noPass = await Admin.Click(web, noPass, "btnSure", new Dictionary<string, string> { ["txtContents"] = "No photos" });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(noPass));
+        Assert.Equal("7", Admin.Sql("SELECT States FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", refusedId)));
+        Assert.Equal("No photos", Admin.Sql("SELECT AuditResult FROM EMC_PunishmentAudit WHERE PunishmentId = @id AND AuditDate IS NOT NULL", ("@id", refusedId)));
+        Assert.Contains(MailsTo(inspector), m => Body(m).Contains(refused + " was refused: No photos"));
+
+        // Returned with a reason: back to the SSR step (state 1), the SSRC users get the notice, the recorder a copy.
+        string ssrc = Admin.Unique("ssrc") + "@example.test", ssrcId = NewUser(ssrc), roleId = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Sys_Role (RoleId, RoleName) VALUES (@r, 'SSRC')", ("@r", roleId));
+        Admin.Sql("UPDATE Sys_User SET RoleId = @r WHERE UserId = @u", ("@r", roleId), ("@u", ssrcId));
+        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%填写完成后退回上一流程通知%'") is 0)
+            NewTemplate("填写完成后退回上一流程通知", "质量事件描述 is returned: 拒绝原因");
+        var back = await web.Open("ContractorQuality/ReturnReason.aspx?punishmentId=" + returnedId);
+        back = await Admin.Click(web, back, "btnSure", new Dictionary<string, string> { ["txtContents"] = "Wrong contractor" });
+        Assert.Contains("操作成功", Admin.Script(back));
+        Assert.Equal("1", Admin.Sql("SELECT States FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", returnedId)));
+        Assert.NotNull(Admin.Sql("SELECT AuditId FROM EMC_PunishmentAudit WHERE PunishmentId = @id AND AuditMan = 'SSR'", ("@id", returnedId)));
+        var mail = Assert.Single(MailsTo(ssrc));
+        Assert.Contains(returned + " is returned: Wrong contractor", Body(mail));
+        Assert.Contains(inspector, mail);
+    }
 }
