@@ -241,7 +241,7 @@ namespace FineUIPro.Web.SupportDocument
             {
                 string[] rowList = Grid1.SelectedRowIDArray;
                 List<string> urlList = new List<string>();
-                var filerecord = from x in Funs.DB.SupportDocument_Template where rowList.Contains(x.TemplateId) && !string.IsNullOrEmpty(x.AttachUrl) select x.AttachUrl;
+                var filerecord = from x in Funs.DB.SupportDocument_Template where rowList.Contains(x.TemplateId) && x.AttachUrl != null && x.AttachUrl != "" select x.AttachUrl;  // Mono's LINQ to SQL has no translation of string.IsNullOrEmpty
                 if (filerecord != null)
                 {
                     urlList = filerecord.ToList();

@@ -221,4 +221,26 @@ public class MailTests
         Assert.Contains(returned + " is returned: Wrong contractor", Body(mail));
         Assert.Contains(inspector, mail);
     }
+    [Theory]
+    [InlineData("GuideManual"), InlineData("Template")]
+    public async Task SupportDocumentIsListedDownloadedAndZipped(string kind)
+    {
+        // The file as the upload window (AttachFile/webuploader3) stores it: under FileUpload of the web root, named time_name.
+        string name = Admin.Unique(kind.ToLower() + "-") + ".txt", url = $"FileUpload/SupportDocument/{kind}/20261213_{name}";
+        string src = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../src"));
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(src, url))!);
+        File.WriteAllText(Path.Combine(src, url), "content of " + name);
+        Admin.Sql($"INSERT INTO SupportDocument_{kind} ({kind}Id, {kind}, UploadBy, UploadDate, AttachUrl) SELECT @id, @n, UserId, GETDATE(), @u FROM Sys_User WHERE Account = 'gly'",
+            ("@id", Guid.NewGuid().ToString()), ("@n", name), ("@u", url));
+
+        using var web = await LogIn();
+        var page = await web.Open($"SupportDocument/{kind}.aspx");
+        int row = Admin.RowIndexOf(page, name);
+        Assert.True(row >= 0, page.Text);
+        var link = page.Document.QuerySelectorAll("a").First(a => a.GetAttribute("href")!.EndsWith(name)).GetAttribute("href")!;
+        Assert.Equal("content of " + name, (await web.Open("SupportDocument/" + link)).Html);
+        var zip = await web.PostBack(page, page.NameOf("btnBatchDownload"), "", new[] { Admin.Select(page, row) });
+        Assert.True(zip.Html.StartsWith("PK"), zip.Html);
+        Assert.Contains(name, zip.Html);
+    }
 }
