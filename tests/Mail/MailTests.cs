@@ -142,6 +142,8 @@ public class MailTests
         var again = await Admin.Click(web, await web.Open("Email_Send/Email_SendTemplate_Edit.aspx"), "btnSave", fields);
         Assert.Contains("Cannot Be Created Repeatedly", Admin.Script(again));
         var templates = await web.Open("Email_Send/Email_SendTemplate_List.aspx");
+        var reopened = await web.Open("Email_Send/" + Admin.WindowUrl(await web.PostBack(templates, templates.NameOf("btnEdit"), "", new[] { Admin.Select(templates, Admin.RowIndexOf(templates, name)) })));
+        Assert.Contains(reopened.Fields, kv => kv.Key == reopened.NameOf("ddlSendUserName") + "$value" && kv.Value == userId);
         templates = await web.PostBack(templates, templates.NameOf("btnDelete"), "", new[] { Admin.Select(templates, Admin.RowIndexOf(templates, name)) });
         Assert.Equal(-1, Admin.RowIndexOf(templates, name));
 
@@ -151,7 +153,7 @@ public class MailTests
     }
     /// <summary>A template (name and content) as Email_SendTemplate_Edit saves one.</summary>
     static void NewTemplate(string name, string content) =>
-        Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, @p, @n, @c, 0)",
+        Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EailTiaoJian, EmailContext, EmailUserYN) VALUES (@id, @p, @n, '', @c, 0)",
             ("@id", Guid.NewGuid().ToString()), ("@p", Admin.Unique("T")), ("@n", name), ("@c", content));
 
     [Fact]
