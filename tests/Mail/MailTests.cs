@@ -197,6 +197,7 @@ public class MailTests
         Assert.True(Admin.RowIndexOf(list, refused) >= 0 && Admin.RowIndexOf(list, returned) >= 0, list.Text);
         var report = await web.Open("ContractorQuality/IncidentInvestigationReport.aspx");
         Assert.True(Admin.RowIndexOf(report, refused) >= 0, report.Text);
+        Assert.StartsWith("PK", (await Admin.Click(web, report, "btnExport")).Html);
 
         // Not passed: the incident is refused (state 7), the step is closed, and its people get the refusal.
         if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%填写完成后拒绝通知%'") is 0)
