@@ -152,5 +152,16 @@ namespace BLL
                 new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
+
+        /// <summary>
+        /// The kinds of a signed contract file: "1" contract, "2" changed contract.
+        /// </summary>
+        public static FineUIPro.ListItem[] getFileTypeDropList()
+        {
+            FineUIPro.ListItem[] list = new FineUIPro.ListItem[2];
+            list[0] = new FineUIPro.ListItem("合同", "1");
+            list[1] = new FineUIPro.ListItem("变更的合同", "2");
+            return list;
+        }
     }
 }

@@ -67,5 +67,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The contractors (text Contractor, value ContractorId).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "ContractorId";
+            dropName.DataTextField = "Contractor";
+            dropName.DataSource = (from x in Funs.DB.Base_Contractor orderby x.Contractor select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -99,5 +99,35 @@ namespace BLL
             var depart = GetDepartById(departId);
             return depart != null ? depart.DepartName : string.Empty;
         }
+
+        /// <summary>
+        /// The departments (text DepartName, value DepartId), as InitDepartDropDownList.
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "DepartId";
+            dropName.DataTextField = "DepartName";
+            dropName.DataSource = GetDepartList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
+
+        /// <summary>
+        /// The departments a punishment can be sent to (the BYC/RU responsible department; a department named "NA" stands for none).
+        /// </summary>
+        public static void InitDepartToWhere(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "DepartId";
+            dropName.DataTextField = "DepartName";
+            dropName.DataSource = GetDepartList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -47,5 +47,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The disciplines (text Discipline, value DisciplineId).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "DisciplineId";
+            dropName.DataTextField = "Discipline";
+            dropName.DataSource = (from x in Funs.DB.Base_Discipline orderby x.Discipline select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -47,5 +47,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The file types (text FileType, value FileTypeId).
+        /// </summary>
+        public static void InitFileTypeDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "FileTypeId";
+            dropName.DataTextField = "FileType";
+            dropName.DataSource = (from x in Funs.DB.Base_FileType orderby x.FileType select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

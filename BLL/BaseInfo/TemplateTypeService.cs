@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL
@@ -45,6 +46,14 @@ namespace BLL
                 Funs.DB.Base_TemplateType.DeleteOnSubmit(old);
                 Funs.DB.SubmitChanges();
             }
+        }
+
+        /// <summary>
+        /// The template types by name.
+        /// </summary>
+        public static List<Model.Base_TemplateType> GetTemplateTypeList()
+        {
+            return (from x in Funs.DB.Base_TemplateType orderby x.TemplateType select x).ToList();
         }
     }
 }

@@ -55,5 +55,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The violation clauses under a heading (text ClauseDef, value ViolationClauseId).
+        /// </summary>
+        public static void InitViolationClause(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "ViolationClauseId";
+            dropName.DataTextField = "ClauseDef";
+            dropName.DataSource = (from x in Funs.DB.EMC_ViolationClause where x.SupViolationClause != null && x.SupViolationClause != "0" orderby x.SortIndex select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

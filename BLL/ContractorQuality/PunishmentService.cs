@@ -5,7 +5,7 @@ namespace BLL
     /// <summary>
     /// Contractor punishments and quality incidents (EMC_Punishment).
     /// </summary>
-    public static class PunishmentService
+    public static partial class PunishmentService
     {
         public static Model.EMC_Punishment GetPunishmentById(string punishmentId)
         {
@@ -13,11 +13,21 @@ namespace BLL
         }
 
         /// <summary>
-        /// Saves a punishment read through GetPunishmentById in this request.
+        /// Saves a punishment read through GetPunishmentById in this request, or the values a new object
+        /// carries (the SES edit pages) onto the punishment of its id.
         /// </summary>
         public static void UpdatePunishment(Model.EMC_Punishment punishment)
         {
-            Funs.DB.SubmitChanges();
+            Model.SGGLDB db = Funs.DB;
+            if (db.EMC_Punishment.GetOriginalEntityState(punishment) == null)
+            {
+                var old = db.EMC_Punishment.FirstOrDefault(x => x.PunishmentId == punishment.PunishmentId);
+                if (old != null)
+                {
+                    EntityCopy.SetValues(punishment, old);
+                }
+            }
+            db.SubmitChanges();
         }
 
         public static void DeletePunishmentById(string punishmentId)
@@ -69,7 +79,7 @@ namespace BLL
     /// <summary>
     /// The contracts (FC_SESRelatedData), as far as the quality incident pages read them.
     /// </summary>
-    public static class SESRelatedDataService
+    public static partial class SESRelatedDataService
     {
         public static Model.FC_SESRelatedData GetSESRelatedDataByFoNo(string foNo)
         {

@@ -75,17 +75,17 @@ namespace BLL.Email_Send
     {
         public static List<Model.Email_ToPeople> GetSenderTopeopleList(string templateId)
         {
-            return SendEmailTemplateService.GetSenderTopeopleList(templateId, "0");
+            return SendEmail.SendEmailTemplateService.GetSenderTopeopleList(templateId, "0");
         }
 
         public static List<Model.Email_ToPeople> GetCCTopeopleList(string templateId)
         {
-            return SendEmailTemplateService.GetSenderTopeopleList(templateId, "1");
+            return SendEmail.SendEmailTemplateService.GetSenderTopeopleList(templateId, "1");
         }
     }
 }
 
-namespace BLL
+namespace BLL.SendEmail
 {
     /// <summary>
     /// The mail templates as the SES pages name them.

@@ -201,7 +201,7 @@ namespace FineUIPro.Web.AttachFile
         }
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            Model.FCLDB db = Funs.DB;
+            Model.SGGLDB db = Funs.DB;
             JArray files = this.GetSourceData();
             string type = Request.QueryString["type"];
             string mainTableId = Request.QueryString["mainTableId"];

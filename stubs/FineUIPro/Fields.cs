@@ -177,8 +177,13 @@ namespace FineUIPro
         }
     }
 
+    /// <summary>The base the text inputs and the drop-down lists share (pages cast a list to it to set Required).</summary>
+    public abstract class TextField : Field
+    {
+    }
+
     /// <summary>Text input with Text kept in ViewState and read back from the post.</summary>
-    public abstract class TextFieldBase : Field, IPostBackDataHandler
+    public abstract class TextFieldBase : TextField, IPostBackDataHandler
     {
         public event EventHandler TextChanged;
 
@@ -837,7 +842,7 @@ namespace FineUIPro
     }
 
     /// <summary>Base of the list fields: Items (kept in ViewState), data binding and selection.</summary>
-    public abstract class ListControlBase<T> : Field, IPostBackDataHandler where T : ListItem, new()
+    public abstract class ListControlBase<T> : TextField, IPostBackDataHandler where T : ListItem, new()
     {
         public event EventHandler SelectedIndexChanged;
 
