@@ -30,5 +30,7 @@ namespace Model
         [Column] public string ContractAdmin { get; set; }
         [Column] public bool? IsRetruned { get; set; }
         [Column] public int? RetrunDuration { get; set; }
+        /// <summary>"Returned" once the sheet has a return date, else "Not Returned" (kept by SSRService; the list filters on it).</summary>
+        [Column] public string ReturnStatus { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace BLL
         public static void AddSSR(Model.SSR item)
         {
             Model.SGGLDB db = Funs.DB;
+            item.ReturnStatus = item.ReturnDate.HasValue ? "Returned" : "Not Returned";
             db.SSR.InsertOnSubmit(item);
             db.SubmitChanges();
         }
@@ -30,6 +31,7 @@ namespace BLL
             if (old != null)
             {
                 EntityCopy.SetValues(item, old);
+                old.ReturnStatus = old.ReturnDate.HasValue ? "Returned" : "Not Returned";
                 db.SubmitChanges();
             }
         }
@@ -55,6 +57,7 @@ namespace BLL
         /// </summary>
         public static void UpdateSSRRetrunDate(Model.SSR ssr)
         {
+            ssr.ReturnStatus = ssr.ReturnDate.HasValue ? "Returned" : "Not Returned";
             Funs.DB.SubmitChanges();
         }
     }
