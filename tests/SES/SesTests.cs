@@ -37,4 +37,91 @@ public class SesTests
         }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
+
+    static Dictionary<string, string> F(params (string Key, string Value)[] kv) => kv.ToDictionary(x => x.Key, x => x.Value);
+
+    /// <summary>A contractor, a framework contract (FC_SESRelatedData, written by SES part 2's pages) of it; returns the ID.</summary>
+    static int NewFc(string fo, string contractorId)
+    {
+        int id = Random.Shared.Next(100000, int.MaxValue);
+        Admin.Sql("INSERT INTO Base_Contractor (ContractorId, ContractorName, Contractor) VALUES (@c, @n, @n)", ("@c", contractorId), ("@n", "Contractor " + fo));
+        Admin.Sql("INSERT INTO FC_SESRelatedData (ID, FO_NO, Contractor, Contract_Title, FC_Status) VALUES (@id, @fo, @c, @t, 'Valid')",
+            ("@id", id), ("@fo", fo), ("@c", contractorId), ("@t", "Title " + fo));
+        return id;
+    }
+
+    static string NewUser(string email)
+    {
+        string id = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId) VALUES (@id, @a, @n, @n, @e, 1, @r)",
+            ("@id", id), ("@a", Admin.Unique("s")), ("@n", Admin.Unique("SES User ")), ("@e", email), ("@r", Admin.AdminRoleId));
+        return id;
+    }
+
+    /// <summary>Uploads one file through the webuploader3 window at url (relative to the site) and saves it.</summary>
+    static async Task<Page> Upload(WebClient web, string url, string fileName, string text)
+    {
+        var page = await web.Open(url);
+        string upload = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page.Html, "xhr\\.open\\('POST', '([^']+)'").Groups[1].Value);
+        Assert.Equal(200, await web.PostFile("AttachFile/" + upload, "file", fileName, System.Text.Encoding.UTF8.GetBytes(text)));
+        page = await web.PostBack(page, "", "RebindGrid");
+        return await Admin.Click(web, page, "btnSave");
+    }
+
+    [Fact]
+    public async Task FcContractIsFoundByFoNumberItsListEntrySavedAndQualificationsCopied()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FO"), other = Admin.Unique("FO");
+        int id = NewFc(fo, Guid.NewGuid().ToString()), otherId = NewFc(other, Guid.NewGuid().ToString());
+        var list = await web.Open("SES/FCList.aspx");
+        list = await Admin.Click(web, list, "txtFoNo", F(("txtFoNo", fo)));
+        int row = Admin.RowIndexOf(list, fo);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, other) < 0, list.Text);
+
+        // The FC list entry of the contract: added on the first save, edited on the next.
+        var edit = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnEdit"), "", new[] { Admin.Select(list, row) })));
+        Assert.Equal("Title " + fo, edit.Value("txtContract_Title"));
+        await Admin.Click(web, edit, "btnSave", F(("txtNo", "N-1"), ("txtFirst_Meeting", "2026-03-05")));
+        edit = await web.Open($"SES/FCListEdit.aspx?ID={id}");
+        Assert.Equal("N-1", edit.Value("txtNo"));
+        Assert.Equal("2026-03-05", edit.Value("txtFirst_Meeting"));
+        await Admin.Click(web, edit, "btnSave", F(("txtNo", "N-2")));
+        Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM FC_List WHERE FO_No = @fo", ("@fo", fo)));
+        Assert.Equal("N-2", Admin.Sql("SELECT No FROM FC_List WHERE FO_No = @fo", ("@fo", fo)));
+
+        // A qualification of the contractor, copied to the other contract; an unknown FO number is refused.
+        var que = await web.Open($"SES/ContractorQualificationEdit.aspx?foId={id}&quetype=1");
+        await Admin.Click(web, que, "btnSave", F(("txtQueName", "Welding licence"), ("txtLimitEndDate", "2027-01-31")));
+        var copy = await web.Open($"SES/ContractorQueCopy.aspx?Id={otherId}");
+        Assert.Contains("FoNO Error", Admin.Script(await Admin.Click(web, copy, "btnSave", F(("txtFoNo", "no such FO")))));
+        await Admin.Click(web, copy, "btnSave", F(("txtFoNo", fo)));
+        Assert.Equal("Welding licence", Admin.Sql("SELECT QueName FROM EMC_Contractor_Qualification WHERE FoId = @id", ("@id", otherId)));
+    }
+
+    [Fact]
+    public async Task OneTimeContractIsAddedEditedSignedAndExported()
+    {
+        using var web = await LogIn();
+        string item = Admin.Unique("OT");
+        var edit = await web.Open("SES/OneTimeContractsEdit.aspx");
+        await Admin.Click(web, edit, "btnSave", F(("txtItemNo", item), ("txtItemName", "Pump overhaul"), ("txtTotalBudget", "1200")));
+        string id = (string)Admin.Sql("SELECT OneTimeContractsId FROM EMC_OneTimeContracts WHERE ItemNumber = @i", ("@i", item))!;
+        edit = await web.Open($"SES/OneTimeContractsEdit.aspx?oneTimeContractsId={id}");
+        Assert.Equal("Pump overhaul", edit.Value("txtItemName"));
+        await Admin.Click(web, edit, "btnSave", F(("txtItemName", "Pump overhaul, phase 2")));
+        Assert.Equal("Pump overhaul, phase 2", Admin.Sql("SELECT ItemName FROM EMC_OneTimeContracts WHERE OneTimeContractsId = @id", ("@id", id)));
+
+        // Signed: the signed contract uploaded from the list's signed-contracts tab, then listed there.
+        var list = await web.Open("SES/OneTimeContracts.aspx");
+        list = await Admin.Click(web, list, "txtItemNumber", F(("txtItemNumber", item)));
+        int row = Admin.RowIndexOf(list, item);
+        Assert.True(row >= 0, list.Text);
+        var opened = await web.PostBack(list, list.NameOf("btnAddFile2"), "", new[] { Admin.Select(list, row), new(list.NameOf("drpFileType2Select"), "1") });
+        Assert.Contains("保存成功", Admin.Script(await Upload(web, "SES/" + Admin.WindowUrl(opened), "contract.pdf", "signed")));
+        Assert.Equal("1", Admin.Sql("SELECT FileType FROM EMC_OneTimeSignedContracts WHERE OneTimeContractsId = @id AND FileName = 'contract.pdf'", ("@id", id)));
+        list = await web.PostBack(list, "Grid1", $"RowSelect${row}");
+        Assert.True(Admin.RowIndexOf(list, "contract.pdf", "Grid2") >= 0, list.Text);
+        Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport")).Html);
+    }
 }
