@@ -124,4 +124,69 @@ public class SesTests
         Assert.True(Admin.RowIndexOf(list, "contract.pdf", "Grid2") >= 0, list.Text);
         Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport")).Html);
     }
+
+    [Fact]
+    public async Task CtSalesContractIsAddedAndItsContractManagementFileUploaded()
+    {
+        using var web = await LogIn();
+        string number = Admin.Unique("CT");
+        var edit = await web.Open("SES/CTSalesContractsEdit.aspx");
+        await Admin.Click(web, edit, "btnSave", F(("txtContractNumber", number), ("txtCustomer", "Harbour Co."), ("txtContracrTermStart", "2026-01-01"), ("txtContracrTermEnd", "2026-12-31")));
+        string id = (string)Admin.Sql("SELECT CTSalesContractsId FROM EMC_CTSalesContracts WHERE ContractNumber = @n", ("@n", number))!;
+        string fileType = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_FileType (FileTypeId, FileType) VALUES (@id, @t)", ("@id", fileType), ("@t", Admin.Unique("Invoice ")));
+        var list = await web.Open("SES/CTSalesContracts.aspx");
+        list = await Admin.Click(web, list, "txtContractNumber", F(("txtContractNumber", number)));
+        int row = Admin.RowIndexOf(list, number);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "2026-01-01~2026-12-31") == row, list.Text);
+        var opened = await web.PostBack(list, list.NameOf("btnAddFile3"), "", new[] { Admin.Select(list, row), new(list.NameOf("drpFileType3Select"), fileType) });
+        await Upload(web, "SES/" + Admin.WindowUrl(opened), "invoice.pdf", "paid");
+        Assert.Equal(fileType, Admin.Sql("SELECT FileTypeId FROM EMC_CTSalesContractManagement WHERE CTSalesContractsId = @id", ("@id", id)));
+        Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport")).Html);
+    }
+
+    [Fact]
+    public async Task StandardTemplateIsUploadedListedAndDownloaded()
+    {
+        using var web = await LogIn();
+        string type = Guid.NewGuid().ToString(), name = Admin.Unique("Template type ");
+        Admin.Sql("INSERT INTO Base_TemplateType (TemplateTypeId, TemplateType) VALUES (@id, @t)", ("@id", type), ("@t", name));
+        var page = await web.Open("SES/StandardTemplate.aspx");
+        page = await web.PostBack(page, "tvStandardTemp", "Command$" + Admin.NodeId(page, "tvStandardTemp", name));
+        Assert.Contains("Please Select", Admin.Script(await Admin.Click(web, await web.Open("SES/StandardTemplate.aspx"), "btnNew")));
+        await Upload(web, "SES/" + Admin.WindowUrl(await Admin.Click(web, page, "btnNew")), "permit.docx", "permit form");
+        string id = (string)Admin.Sql("SELECT TemplateId FROM StandardTemplate WHERE TemplateTypeId = @t", ("@t", type))!;
+        page = await web.PostBack(page, "tvStandardTemp", "Command$" + type);
+        int row = Admin.RowIndexOf(page, name);
+        Assert.True(row >= 0, page.Text);
+        var zip = await web.PostBack(page, page.NameOf("btnBatchDownload"), "", new[] { Admin.Select(page, row) });
+        Assert.StartsWith("PK", zip.Html);
+        Assert.Contains("permit.docx", zip.Html);
+        Assert.NotNull(id);
+    }
+
+    [Fact]
+    public async Task SsrIsAddedRefusedTwiceReturnedAndDeleted()
+    {
+        using var web = await LogIn();
+        string ses = Admin.Unique("S");
+        var fields = F(("txtSES_No", ses), ("txtWorkOrder", "4711"), ("txtOp", "10"));
+        // The SES number is typed first: its lookup (FC_SESReport) fills or clears the fields below it.
+        async Task<Page> Save() => await Admin.Click(web, await Admin.Click(web, await web.Open("SES/SSREdit.aspx"), "txtSES_No", F(("txtSES_No", ses))), "btnSave", fields);
+        await Save();
+        Assert.Contains("Already exists", Admin.Script(await Save()));
+        Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM SSR WHERE SES_No = @s", ("@s", ses)));
+        var list = await web.Open("SES/SSR.aspx");
+        list = await Admin.Click(web, list, "txtSES_NO", F(("txtSES_NO", ses)));
+        int row = Admin.RowIndexOf(list, ses);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "4711-10") == row, list.Text);
+        list = await web.PostBack(list, list.NameOf("btnReturn"), "", new[] { Admin.Select(list, row) });
+        Assert.Equal("Returned", Admin.Sql("SELECT ReturnStatus FROM SSR WHERE SES_No = @s", ("@s", ses)));
+        list = await Admin.Click(web, list, "drpStatus", F(("txtSES_NO", ses), ("drpStatus", "Not Returned")));
+        Assert.Equal(-1, Admin.RowIndexOf(list, ses));
+        list = await Admin.Click(web, list, "drpStatus", F(("txtSES_NO", ses), ("drpStatus", "Returned")));
+        Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport")).Html);
+        list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, ses)) });
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM SSR WHERE SES_No = @s", ("@s", ses)));
+    }
 }
