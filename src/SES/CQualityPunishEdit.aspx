@@ -127,7 +127,7 @@
                                     <f:RadioItem Text="Pass" Value="1" Selected="true" />
                                     <f:RadioItem Text="Not pass" Value="0" />
                                 </f:RadioButtonList>
-                                <f:TextArea ID="txtAuditResult" Label="Opinion" Height="60px" runat="server" />
+                                <f:TextBox ID="txtAuditResult" Label="Opinion" runat="server" />
                             </Items>
                         </f:GroupPanel>
                     </Items>

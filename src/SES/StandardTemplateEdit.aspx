@@ -14,7 +14,7 @@
                 <f:FormRow>
                     <Items>
                         <f:DropDownList ID="drpTemplateType" Label="Template Name" runat="server" />
-                        <f:TextBox ID="txtTemplateCode" Label="Template Code" runat="server" />
+                        <f:TextArea ID="txtTemplateCode" Label="Template Code" Height="60px" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow>
@@ -25,7 +25,7 @@
                 </f:FormRow>
                 <f:FormRow>
                     <Items>
-                        <f:TextArea ID="txtRemark" Label="Remark" Height="60px" runat="server" />
+                        <f:TextBox ID="txtRemark" Label="Remark" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow>

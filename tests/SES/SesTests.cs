@@ -202,34 +202,46 @@ public class SesTests
         NewFc(fo, contractor);
         string leaderMail = Admin.Unique("lead") + "@example.test", leader = NewUser(leaderMail);
         Admin.Sql("INSERT INTO Base_Depart (DepartId, DepartCode, DepartName, DepartLeader) VALUES (@d, @c, @c, @l)", ("@d", depart), ("@c", Admin.Unique("D")), ("@l", leader));
-        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%承包商EHSS违规关联SES号的填写通知%'") is 0)
-            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'SES', N'承包商EHSS违规关联SES号的填写通知', @c, 0)",
-                ("@id", Guid.NewGuid().ToString()), ("@c", "Fill in the SES of ContractNo: Violation Description"));
+        Template("承包商EHSS违规关联SES号的填写通知", "Fill in the SES of ContractNo: Violation Description");
         var page = await web.Open("SES/CSafePunishEdit.aspx");
         page = await Admin.Click(web, page, "drpContractor", F(("drpContractor", contractor)));
         string description = Admin.Unique("No harness ");
         page = await Admin.Click(web, page, "btnSave", F(("drpContractor", contractor), ("drpFO_No", fo), ("txtPunishDate", "2026-02-03"), ("txtPunishTime", "09:30"),
             ("txtDescription", description), ("txtCompany", "500"), ("drpBYC_RU", depart), ("drpViolationInspector", leader)));
-        Assert.True(Admin.Script(page).Contains("Save successfully"), Admin.Script(page));
+        Assert.Contains("Save successfully", Admin.Script(page));
         Assert.Equal(true, Admin.Sql("SELECT RelatedSesMailIsSend FROM EMC_Punishment WHERE Description = @d AND Flag = '1'", ("@d", description)));
-        var mail = Assert.Single(MailsTo(leaderMail));
-        string body = mail[(mail.IndexOf("\r\n\r\n") + 4)..].Trim();
-        Assert.Contains(fo + ": " + description, mail.Contains("base64") ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(body)) : body);
+        Assert.Contains(fo + ": " + description, BodyOf(Assert.Single(MailsTo(leaderMail))));
         var list = await web.Open("SES/CSafePunish.aspx");
         list = await Admin.Click(web, list, "btnSearch", F(("txtFO_NO", fo)));
         Assert.True(Admin.RowIndexOf(list, description) >= 0, list.Text);
         Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport", F(("txtFO_NO", fo)))).Html);
     }
 
+    static void Template(string name, string content)
+    {
+        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE @n", ("@n", "%" + name + "%")) is 0)
+            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'SES', @n, @c, 0)",
+                ("@id", Guid.NewGuid().ToString()), ("@n", name), ("@c", content));
+    }
+
+    static string BodyOf(string mail)
+    {
+        string body = mail[(mail.IndexOf("\r\n\r\n") + 4)..].Trim();
+        return mail.Contains("base64") ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(body)) : body;
+    }
+
     [Fact]
-    public async Task QualityPunishmentIsRecordedAgainstItsClauseAndListedAsAnIncident()
+    public async Task QualityPunishmentIsRecordedAuditedWithItsMailsAndListedAsAnIncident()
     {
         using var web = await LogIn();
         string top = Guid.NewGuid().ToString(), clause = Guid.NewGuid().ToString(), fo = Admin.Unique("Q");
         Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, SortIndex) VALUES (@t, '0', N'Quality', 1)", ("@t", top));
         Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, DeductionComPany1, DeductionIndividual1, DeductionComPany2, DeductionComPany3, SortIndex) " +
                   "VALUES (@c, @t, @d, 300, 100, 0, 0, 2)", ("@c", clause), ("@t", top), ("@d", Admin.Unique("Bad weld ")));
-        string requisitioner = NewUser(Admin.Unique("rq") + "@example.test");
+        Template("承包商质量违规审核通知", "Please audit ItemNo: Violation Description");
+        Template("承包商质量违规审核通过", "Passed: ItemNo");
+        string requisitionerMail = Admin.Unique("rq") + "@example.test", requisitioner = NewUser(requisitionerMail);
+        string inspectorMail = Admin.Unique("in") + "@example.test", inspector = NewUser(inspectorMail);
         var page = await web.Open("SES/CQualityPunishEdit.aspx");
         page = await Admin.Click(web, page, "txtFO_No", F(("txtFO_No", fo)));
         Assert.Equal("001", page.Value("txtItemNo"));
@@ -237,12 +249,20 @@ public class SesTests
         Assert.StartsWith("400", page.Value("txtBackcharge"));
         string description = Admin.Unique("Porosity ");
         var fields = F(("txtFO_No", fo), ("txtPunishDate", "2026-02-04"), ("txtPunishTime", "10:00"), ("txtContractor", "Subcontractor A"),
-            ("txtDescription", description), ("drpViolationClause", clause), ("drpRequisitioner", requisitioner));
+            ("txtDescription", description), ("drpViolationClause", clause), ("drpRequisitioner", requisitioner), ("drpViolationInspector", inspector));
         Assert.Contains("Violation Clause", Admin.Script(await Admin.Click(web, page, "btnSave", new Dictionary<string, string>(fields) { ["drpViolationClause"] = "null" })));
         await Admin.Click(web, page, "btnSave", fields);
         Assert.Equal(clause, Admin.Sql("SELECT ViolationClauseId FROM EMC_Punishment WHERE Description = @d AND Flag = '2' AND ItemNo = '001'", ("@d", description)));
-        var list = await web.Open("SES/CQualityPunish.aspx");
-        Assert.True(Admin.RowIndexOf(await Admin.Click(web, list, "btnSearch", F(("txtFO_NO", fo))), description) >= 0);
+        Assert.Contains(fo + "-001: " + description, BodyOf(Assert.Single(MailsTo(requisitionerMail))));
+
+        // The audit step (the administrator may audit any): passed, with its mail to the inspector.
+        var list = await Admin.Click(web, await web.Open("SES/CQualityPunish.aspx"), "btnSearch", F(("txtFO_NO", fo)));
+        int row = Admin.RowIndexOf(list, description);
+        Assert.True(row >= 0, list.Text);
+        var audit = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnAudit"), "", new[] { Admin.Select(list, row) })));
+        await Admin.Click(web, audit, "btnSave", F(("rbIsPass", "1"), ("txtAuditResult", "Agreed")));
+        Assert.Equal(true, Admin.Sql("SELECT IsPass FROM EMC_Punishment WHERE Description = @d", ("@d", description)));
+        Assert.Contains("Passed: " + fo + "-001", BodyOf(Assert.Single(MailsTo(inspectorMail))));
         var incidents = await web.Open("ContractorQuality/IncidentInvestigation.aspx");
         Assert.True(Admin.RowIndexOf(incidents, description) >= 0, incidents.Text);
     }
