@@ -31,7 +31,8 @@
             </Columns>
         </f:Grid>
         <%-- As in webuploader.aspx: the files picked go one by one to fileupload.ashx, which saves them under the attachment folder and
-             lists them in this window's session; the grid then rebinds from that list. --%>
+             lists them in this window's session; the grid then rebinds from that list. ParamStr is set on the first load
+             only (a field, not kept in ViewState): after a postback the same value is made from AttachPath. --%>
         <input type="file" id="uploadFiles" multiple="multiple" style="display: none" onchange="uploadFiles(this)" />
         <script type="text/javascript">
             function uploadFiles(input) {
@@ -41,7 +42,7 @@
                     var data = new FormData();
                     data.append('file', files[i]);
                     var xhr = new XMLHttpRequest();
-                    xhr.open('POST', 'fileupload.ashx?param=<%= HttpUtility.UrlEncode(ParamStr) %>');
+                    xhr.open('POST', 'fileupload.ashx?param=<%= HttpUtility.UrlEncode(ParamStr ?? "AttachFile.webuploader|" + AttachPath) %>');
                     xhr.onloadend = function () {
                         left--;
                         if (left === 0) { input.value = ''; __doPostBack('', 'RebindGrid'); }
