@@ -59,9 +59,10 @@ public class SesTests
     }
 
     /// <summary>Uploads one file through the webuploader3 window at url (relative to the site) and saves it.</summary>
-    static async Task<Page> Upload(WebClient web, string url, string fileName, string text)
+    static async Task<Page> Upload(WebClient web, string url, string fileName, string text) => await Upload(web, await web.Open(url), fileName, text);
+
+    static async Task<Page> Upload(WebClient web, Page page, string fileName, string text)
     {
-        var page = await web.Open(url);
         string upload = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page.Html, "xhr\\.open\\('POST', '([^']+)'").Groups[1].Value);
         Assert.Equal(200, await web.PostFile("AttachFile/" + upload, "file", fileName, System.Text.Encoding.UTF8.GetBytes(text)));
         page = await web.PostBack(page, "", "RebindGrid");
@@ -123,6 +124,14 @@ public class SesTests
         list = await web.PostBack(list, "Grid1", $"RowSelect${row}");
         Assert.True(Admin.RowIndexOf(list, "contract.pdf", "Grid2") >= 0, list.Text);
         Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport")).Html);
+
+        // The signed file replaced through the same window (its old file removed first), then the contract deleted with its files.
+        var window = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit2"), "", new[] { Admin.Select(list, 0, "Grid2") })));
+        await Upload(web, await web.PostBack(window, "Grid1", "Command$0$5"), "contract-v2.pdf", "signed again");
+        Assert.Equal("contract-v2.pdf", Admin.Sql("SELECT FileName FROM EMC_OneTimeSignedContracts WHERE OneTimeContractsId = @id", ("@id", id)));
+        list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, row) });
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM EMC_OneTimeSignedContracts WHERE OneTimeContractsId = @id", ("@id", id)));
+        Assert.Equal(-1, Admin.RowIndexOf(list, item));
     }
 
     [Fact]
