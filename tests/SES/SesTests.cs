@@ -224,6 +224,15 @@ public class SesTests
         list = await Admin.Click(web, list, "btnSearch", F(("txtFO_NO", fo)));
         Assert.True(Admin.RowIndexOf(list, description) >= 0, list.Text);
         Assert.StartsWith("PK", (await Admin.Click(web, list, "btnExport", F(("txtFO_NO", fo)))).Html);
+
+        // The deduction notice (违规扣款通知) of the punishments not yet mailed goes to the template's receivers.
+        string financeMail = Admin.Unique("fin") + "@example.test";
+        Template("违规扣款通知", "Deduction notice");
+        Admin.Sql("INSERT INTO Email_ToPeople (EmID, EmtempID, EMPeopleType, EmuaerEmailAddress) SELECT @id, EmailId, '0', @m FROM Email_SendTemplate WHERE EmailTitle = N'违规扣款通知'",
+            ("@id", Guid.NewGuid().ToString()), ("@m", financeMail));
+        Assert.Contains("Email sent successfully", Admin.Script(await Admin.Click(web, list, "btnEmail")));
+        Assert.Contains("Deduction notice", BodyOf(Assert.Single(MailsTo(financeMail))));
+        Assert.Equal(true, Admin.Sql("SELECT EmailIsSend FROM EMC_Punishment WHERE Description = @d", ("@d", description)));
     }
 
     static void Template(string name, string content)
