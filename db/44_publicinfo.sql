@@ -167,3 +167,105 @@ ALTER TABLE dbo.Pipeline_Pipeline ADD PipingClassId NVARCHAR(50) NULL
 GO
 ALTER TABLE dbo.Pipeline_WeldJoint ADD PipeAssembly1Id NVARCHAR(50) NULL, GrooveTypeId NVARCHAR(50) NULL, WeldingMethodId NVARCHAR(50) NULL
 GO
+
+-- Columns of the welding and testing tables that the statistics read: the unit of a welding daily report, the
+-- welders of a joint (root and cover), the films of an inspection item and how many passed.
+ALTER TABLE dbo.Pipeline_WeldingDaily ADD UnitId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Pipeline_WeldJoint ADD BackingWelderId NVARCHAR(50) NULL, CoverWelderId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.Batch_NDEItem ADD TotalFilm INT NULL, PassFilm INT NULL
+GO
+
+-- Welding quality per project and month (StatisticsByMonthly): joints and dyne (size) welded in the month of their
+-- daily report, films inspected on those joints and how many passed, first-pass rate in percent. Filters: project
+-- type, project short name (contains), project, year (yyyy); NULL = all.
+CREATE PROCEDURE dbo.WeldingQualityMonthStatisticReport
+    @projectType NVARCHAR(50) = NULL,
+    @projectShort NVARCHAR(500) = NULL,
+    @projectId NVARCHAR(50) = NULL,
+    @Year NVARCHAR(10) = NULL
+AS
+BEGIN
+    SELECT w.ProjectId + w.Months AS Id, p.ProjectCode, p.ProjectName, w.Months, w.WeldJointNum, w.TotalSize,
+           ISNULL(f.TotalFilm, 0) AS TotalFilm, ISNULL(f.PassFilm, 0) AS PassFilm,
+           CASE WHEN ISNULL(f.TotalFilm, 0) = 0 THEN 0 ELSE CAST(ROUND(f.PassFilm * 100.0 / f.TotalFilm, 2) AS DECIMAL(18,2)) END AS PassRate
+    FROM (SELECT j.ProjectId, CONVERT(VARCHAR(7), d.WeldingDate, 120) AS Months, COUNT(*) AS WeldJointNum, SUM(ISNULL(j.Size, 0)) AS TotalSize
+          FROM dbo.Pipeline_WeldJoint AS j
+          INNER JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+          GROUP BY j.ProjectId, CONVERT(VARCHAR(7), d.WeldingDate, 120)) AS w
+    INNER JOIN dbo.Base_Project AS p ON p.ProjectId = w.ProjectId
+    LEFT JOIN (SELECT j.ProjectId, CONVERT(VARCHAR(7), d.WeldingDate, 120) AS Months, SUM(ISNULL(n.TotalFilm, 0)) AS TotalFilm, SUM(ISNULL(n.PassFilm, 0)) AS PassFilm
+               FROM dbo.Batch_NDEItem AS n
+               INNER JOIN dbo.Batch_BatchTrustItem AS t ON t.TrustBatchItemId = n.TrustBatchItemId
+               INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = t.WeldJointId
+               INNER JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+               GROUP BY j.ProjectId, CONVERT(VARCHAR(7), d.WeldingDate, 120)) AS f ON f.ProjectId = w.ProjectId AND f.Months = w.Months
+    WHERE (@projectType IS NULL OR p.ProjectTypeId = @projectType)
+      AND (@projectShort IS NULL OR p.ShortName LIKE '%' + @projectShort + '%')
+      AND (@projectId IS NULL OR p.ProjectId = @projectId)
+      AND (@Year IS NULL OR LEFT(w.Months, 4) = @Year)
+    ORDER BY p.ProjectCode, w.Months
+END
+GO
+
+-- Welding per unit (StatisticsByUnit): the dyne (size) each unit has welded up to the start date and up to the end
+-- date, and its first-pass rate (passed films / inspected films, percent) over the same two spans. Filter: project type.
+CREATE PROCEDURE dbo.UnitReport
+    @projectTypeId NVARCHAR(50) = NULL,
+    @startDate NVARCHAR(50) = NULL,
+    @endDate NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT u.UnitId, u.UnitName,
+           SUM(CASE WHEN @startDate IS NULL OR d.WeldingDate <= @startDate THEN ISNULL(j.Size, 0) ELSE 0 END) AS SizeToStart,
+           SUM(CASE WHEN @endDate IS NULL OR d.WeldingDate <= @endDate THEN ISNULL(j.Size, 0) ELSE 0 END) AS SizeToEnd,
+           CASE WHEN SUM(CASE WHEN @startDate IS NULL OR d.WeldingDate <= @startDate THEN ISNULL(n.TotalFilm, 0) ELSE 0 END) = 0 THEN 0
+                ELSE CAST(ROUND(SUM(CASE WHEN @startDate IS NULL OR d.WeldingDate <= @startDate THEN ISNULL(n.PassFilm, 0) ELSE 0 END) * 100.0
+                     / SUM(CASE WHEN @startDate IS NULL OR d.WeldingDate <= @startDate THEN ISNULL(n.TotalFilm, 0) ELSE 0 END), 2) AS DECIMAL(18,2)) END AS PassRateToStart,
+           CASE WHEN SUM(CASE WHEN @endDate IS NULL OR d.WeldingDate <= @endDate THEN ISNULL(n.TotalFilm, 0) ELSE 0 END) = 0 THEN 0
+                ELSE CAST(ROUND(SUM(CASE WHEN @endDate IS NULL OR d.WeldingDate <= @endDate THEN ISNULL(n.PassFilm, 0) ELSE 0 END) * 100.0
+                     / SUM(CASE WHEN @endDate IS NULL OR d.WeldingDate <= @endDate THEN ISNULL(n.TotalFilm, 0) ELSE 0 END), 2) AS DECIMAL(18,2)) END AS PassRateToEnd
+    FROM dbo.Pipeline_WeldJoint AS j
+    INNER JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+    INNER JOIN dbo.Base_Unit AS u ON u.UnitId = d.UnitId
+    INNER JOIN dbo.Base_Project AS p ON p.ProjectId = j.ProjectId
+    LEFT JOIN (SELECT t.WeldJointId, SUM(ISNULL(i.TotalFilm, 0)) AS TotalFilm, SUM(ISNULL(i.PassFilm, 0)) AS PassFilm
+               FROM dbo.Batch_NDEItem AS i
+               INNER JOIN dbo.Batch_BatchTrustItem AS t ON t.TrustBatchItemId = i.TrustBatchItemId
+               GROUP BY t.WeldJointId) AS n ON n.WeldJointId = j.WeldJointId
+    WHERE (@projectTypeId IS NULL OR p.ProjectTypeId = @projectTypeId)
+    GROUP BY u.UnitId, u.UnitName
+    ORDER BY u.UnitName
+END
+GO
+
+-- Welder ranking (WelderRank): per welder (root or cover welder of a joint welded in the date span) the joints, dyne,
+-- inspected and passed films and the first-pass rate in percent, best rate first. Filters: project type, project, dates.
+CREATE PROCEDURE dbo.WelderRanking
+    @projectTypeId NVARCHAR(50) = NULL,
+    @startDate NVARCHAR(50) = NULL,
+    @endDate NVARCHAR(50) = NULL,
+    @projectId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT w.WelderId, w.WelderCode, w.WelderName, COUNT(*) AS WeldJointNum, SUM(ISNULL(j.Size, 0)) AS TotalSize,
+           SUM(ISNULL(n.TotalFilm, 0)) AS TotalFilm, SUM(ISNULL(n.PassFilm, 0)) AS PassFilm,
+           CASE WHEN SUM(ISNULL(n.TotalFilm, 0)) = 0 THEN 0
+                ELSE CAST(ROUND(SUM(ISNULL(n.PassFilm, 0)) * 100.0 / SUM(ISNULL(n.TotalFilm, 0)), 2) AS DECIMAL(18,2)) END AS PassRate
+    FROM dbo.Pipeline_WeldJoint AS j
+    INNER JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+    INNER JOIN dbo.Welder_Welder AS w ON w.WelderId = j.BackingWelderId OR w.WelderId = j.CoverWelderId
+    INNER JOIN dbo.Base_Project AS p ON p.ProjectId = j.ProjectId
+    LEFT JOIN (SELECT t.WeldJointId, SUM(ISNULL(i.TotalFilm, 0)) AS TotalFilm, SUM(ISNULL(i.PassFilm, 0)) AS PassFilm
+               FROM dbo.Batch_NDEItem AS i
+               INNER JOIN dbo.Batch_BatchTrustItem AS t ON t.TrustBatchItemId = i.TrustBatchItemId
+               GROUP BY t.WeldJointId) AS n ON n.WeldJointId = j.WeldJointId
+    WHERE (@projectTypeId IS NULL OR p.ProjectTypeId = @projectTypeId)
+      AND (@projectId IS NULL OR j.ProjectId = @projectId)
+      AND (@startDate IS NULL OR d.WeldingDate >= @startDate)
+      AND (@endDate IS NULL OR d.WeldingDate <= @endDate)
+    GROUP BY w.WelderId, w.WelderCode, w.WelderName
+    ORDER BY PassRate DESC, w.WelderCode
+END
+GO

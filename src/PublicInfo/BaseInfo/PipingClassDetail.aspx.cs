@@ -333,7 +333,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                 string fileFullName = initFullPath + this.hdFileName.Text;
                 fuAttachUrl.PostedFile.SaveAs(fileFullName);
                 string path = rootPath + initPath + this.hdFileName.Text;
-                DataSet ds = BLL.NPOIHelper.ExcelToDataSet(path, ref errorInfos, true);
+                DataSet ds = BLL.Common.NPOIHelper.ExcelToDataSet(path, ref errorInfos, true);
                 if (!string.IsNullOrEmpty(errorInfos))
                 {
                     ShowNotify(errorInfos, MessageBoxIcon.Warning);
