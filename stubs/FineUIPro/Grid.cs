@@ -1570,6 +1570,8 @@ namespace FineUIPro
                     int col2;
                     if (a.Length > 2 && int.TryParse(a[1], out n) && int.TryParse(a[2], out col2) && n < Rows.Count)
                     {
+                        // A click in a row selects that row first, as in the browser.
+                        SelectIfNot(n);
                         GridColumn c = FindColumn(col2);
                         string name = c is LinkButtonField ? ((LinkButtonField)c).CommandName : c is CheckBoxField ? ((CheckBoxField)c).CommandName : null;
                         string arg = c is LinkButtonField ? ((LinkButtonField)c).CommandArgument : c is CheckBoxField ? ((CheckBoxField)c).CommandArgument : null;

@@ -23,7 +23,7 @@
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:FileUpload ID="fuAttachUrl" runat="server" Label="导入文件" LabelWidth="80px" Width="300px" />
                                 <f:HiddenField ID="hdFileName" runat="server" />
-                                <f:Button ID="btnImport" Text="导入" Icon="ApplicationGet" OnClick="btnImport_Click" runat="server" />
+                                <f:Button ID="btnImport" Text="导入" Icon="Import" OnClick="btnImport_Click" runat="server" />
                                 <f:Button ID="btnDownLoad" Text="模板下载" Icon="ApplicationGo" OnClick="btnDownLoad_Click" EnableAjax="false" DisableControlBeforePostBack="false" runat="server" />
                                 <f:Button ID="btnNew" Text="新增" Icon="Add" OnClick="btnNew_Click" runat="server" />
                             </Items>

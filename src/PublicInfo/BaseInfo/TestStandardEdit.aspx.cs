@@ -34,7 +34,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string testStandardId = Request.Params["testStandardId"];
-            var qua = BLL.Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardName == this.txtTestStandardName.Text.Trim() && x.TestStandardId != testStandardId);
+            var qua = BLL.Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardName == this.txtTestStandardName.Text.Trim() && (testStandardId == null || x.TestStandardId != testStandardId));
             if (qua != null)
             {
                 Alert.ShowInTop("检测标准已存在！", MessageBoxIcon.Warning);

@@ -124,12 +124,12 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             }
             if (GetButtonPower("修改"))
             {
-                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WelderViolationTypeEdit.aspx?WeldingMethodId={0}", Grid1.SelectedRowID, "编辑 - ")));
+                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WelderViolationTypeEdit.aspx?WelderViolationTypeId={0}", Grid1.SelectedRowID, "编辑 - ")));
                 return;
             }
             if (GetButtonPower("查看"))
             {
-                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WelderViolationTypeEdit.aspx?WeldingMethodId={0}&flag=0", Grid1.SelectedRowID, "查看 - ")));
+                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("WelderViolationTypeEdit.aspx?WelderViolationTypeId={0}&flag=0", Grid1.SelectedRowID, "查看 - ")));
                 return;
             }
             Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);

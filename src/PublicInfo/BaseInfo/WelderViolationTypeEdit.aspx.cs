@@ -62,7 +62,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         #region 数据保存
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            var getModel = Funs.DB.Base_WelderViolationType.FirstOrDefault(x => x.WelderViolationType == this.txtWelderViolationType.Text.Trim() && x.Flag == this.drpFlag.SelectedValue && x.WelderViolationTypeId != this.WelderViolationTypeId);
+            var getModel = Funs.DB.Base_WelderViolationType.FirstOrDefault(x => x.WelderViolationType == this.txtWelderViolationType.Text.Trim() && x.Flag == this.drpFlag.SelectedValue && (this.WelderViolationTypeId == null || x.WelderViolationTypeId != this.WelderViolationTypeId));
             if (getModel != null)
             {
                 Alert.ShowInTop("违章类型已存在", MessageBoxIcon.Warning);

@@ -37,7 +37,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Bottom" ToolbarAlign="Right" runat="server">
                     <Items>
-                        <f:Button ID="btnAttachUrl" Text="附件" Icon="TableCell" OnClick="btnAttachUrl_Click" runat="server" />
+                        <f:Button ID="btnAttachUrl" Text="附件" Icon="Attach" OnClick="btnAttachUrl_Click" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnSave" Text="保存" Icon="SystemSave" ValidateForms="SimpleForm1" OnClick="btnSave_Click" runat="server" />
                         <f:Button ID="btnClose" Text="关闭" Icon="SystemClose" EnablePostBack="false" runat="server" />
