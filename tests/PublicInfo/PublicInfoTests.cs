@@ -91,7 +91,7 @@ public class PublicInfoBaseListTests
         Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = name })));
         Assert.Contains("检测标准已存在", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = name })));
         var empty = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = "" });
-        Assert.DoesNotContain("F.activeHide('postback'", Admin.Script(empty));
+        Assert.Contains("检测标准: this field is required", empty.Html);
 
         // Edit from the list: the window opens the record, a new name is saved; then it is deleted.
         var list = await web.Open("PublicInfo/BaseInfo/TestStandard.aspx");
