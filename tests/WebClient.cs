@@ -88,6 +88,15 @@ public sealed class WebClient : IDisposable
         return new Page(response.RequestMessage!.RequestUri!, (int)response.StatusCode, html);
     }
 
+    /// <summary>Posts one file as multipart/form-data (field name field) in this session, as a page's upload script
+    /// does; returns the answer's text.</summary>
+    public async Task<string> PostFile(string url, string field, string fileName, byte[] content)
+    {
+        using var form = new MultipartFormDataContent { { new ByteArrayContent(content), field, fileName } };
+        using var response = await http.PostAsync(url, form);
+        return await response.Content.ReadAsStringAsync();
+    }
+
     public void Dispose() => http.Dispose();
 }
 

@@ -206,6 +206,11 @@ namespace FineUIPro
             try
             {
                 object v = DataBinder.GetPropertyValue(item, field);
+                // A JSON row (JObject) gives its values as JValue: keep the plain value, which view state can hold.
+                if (v is Newtonsoft.Json.Linq.JValue)
+                {
+                    v = ((Newtonsoft.Json.Linq.JValue)v).Value;
+                }
                 return v is DBNull ? null : v;
             }
             catch (HttpException)

@@ -149,3 +149,69 @@ public class PublicInfoBaseListTests
         Assert.Equal(-1, Admin.RowIndexOf(list, free));
     }
 }
+
+public class PublicInfoDocumentTests
+{
+    static string Local(string url) => url.TrimStart('/').Replace("../", "");
+
+    [Fact]
+    public async Task StandardDocumentWithItsFileUploadedViewedDownloadedAndDeleted()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("QB-"), name = "焊接工艺规程" + code;
+        var fields = new Dictionary<string, string> { ["txtCompanyStandardsCode"] = code, ["txtCompanyStandardsName"] = name, ["txtAbstract"] = "管道焊接" };
+
+        // 附件 saves the new record first and opens the upload window on it; a file is sent and saved there.
+        var edit = await web.Open("PublicInfo/FileControl/CompanyStandardsEdit.aspx");
+        var win = await Admin.Click(web, edit, "btnAttachUrl", fields);
+        var upload = await web.Open(Local(Admin.WindowUrl(win)));
+        string param = System.Text.RegularExpressions.Regex.Match(upload.Html, "fileupload\\.ashx\\?param=([^']+)'").Groups[1].Value;
+        var content = System.Text.Encoding.UTF8.GetBytes("GB 50236 welding procedure " + code);
+        await web.PostFile("AttachFile/fileupload.ashx?param=" + param, "file", "wps.txt", content);
+        upload = await web.PostBack(upload, "", "RebindGrid");
+        Assert.True(Admin.RowIndexOf(upload, "wps.txt") >= 0, upload.Text);
+        Assert.Contains("成功", Admin.Script(await Admin.Click(web, upload, "btnSave")));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, win, "btnSave", fields)));
+
+        // A second record with the same code is refused.
+        edit = await web.Open("PublicInfo/FileControl/CompanyStandardsEdit.aspx");
+        Assert.Contains("公司标准编号已存在", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)));
+
+        // The list finds it; its view window shows it, and the file downloads from its attachment window.
+        var list = await web.Open("PublicInfo/FileControl/CompanyStandards.aspx");
+        list = await Admin.Click(web, list, "btnQuery", new Dictionary<string, string> { ["txtCompanyStandardsCode"] = code });
+        int row = Admin.RowIndexOf(list, code);
+        Assert.True(row >= 0, list.Text);
+        var view = await web.Open("PublicInfo/FileControl/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnView"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) })));
+        Assert.Equal(name, view.Value("txtCompanyStandardsName"));
+        var files = await web.Open(Local(Admin.WindowUrl(await Admin.Click(web, view, "btnAttachUrl"))));
+        int f = Admin.RowIndexOf(files, "wps.txt");
+        var link = files.Document.QuerySelectorAll($"[id$='Grid1_t'] tr.f-row[data-index='{f}'] a.f-link").First(a => a.TextContent.Trim() == "下载");
+        string arg = System.Text.RegularExpressions.Regex.Match(link.GetAttribute("onclick")!, "Command\\$\\d+\\$\\d+").Value;
+        var download = await web.PostBack(files, files.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!, arg);
+        Assert.Equal("GB 50236 welding procedure " + code, download.Html);
+
+        // Deleted from the list.
+        list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) });
+        Assert.Contains("删除成功", Admin.Script(list));
+        Assert.Equal(-1, Admin.RowIndexOf(list, code));
+    }
+
+    [Theory]
+    [InlineData("DomesticLawsRegulations")]
+    [InlineData("DomesticStandards")]
+    [InlineData("ForeignStandards")]
+    public async Task OtherRegistersAddAndListARecord(string register)
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("D-");
+        var edit = await web.Open($"PublicInfo/FileControl/{register}Edit.aspx");
+        var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { [$"txt{register}Code"] = code, [$"txt{register}Name"] = "名称" + code });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(saved));
+        var list = await web.Open($"PublicInfo/FileControl/{register}.aspx");
+        list = await Admin.Click(web, list, "btnQuery", new Dictionary<string, string> { [$"txt{register}Code"] = code });
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+    }
+}
