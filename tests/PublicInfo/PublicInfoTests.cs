@@ -215,3 +215,56 @@ public class PublicInfoDocumentTests
         Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
     }
 }
+
+public class PublicInfoStatisticsTests
+{
+    static List<string[]> Rows(Page page) =>
+        page.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Where(tr => tr.GetAttribute("data-index") != "-1")
+            .Select(tr => tr.QuerySelectorAll("td").Select(td => td.TextContent.Trim())
+                .Select(v => decimal.TryParse(v, out var d) ? (d / 1.000000000000000000000000000000000m).ToString() : v).ToArray()).ToList();
+
+    static async Task<Page> Analyse(WebClient web, string page, Dictionary<string, string> fields)
+    {
+        var p = await web.Open("PublicInfo/ProcessControl/" + page);
+        p = await Admin.Click(web, p, "BtnAnalyse", fields);
+        Assert.True(p.Status == 200 && p.Document.QuerySelector("[id$='Grid1_t']") != null, page + ": " + p.Html);
+        return p;
+    }
+
+    [Fact]
+    public async Task StatisticsAreEmptyWithoutWeldingDataAndCountJointsAndFilms()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string type = Admin.Unique("T");
+        Admin.Sql("INSERT INTO Base_ProjectType (ProjectTypeId, ProjectTypeName) VALUES (@id, @id)", ("@id", type));
+        string y = Random.Shared.Next(2100, 2900).ToString();
+        var year = new Dictionary<string, string> { ["txtYear"] = y };
+        var span = new Dictionary<string, string> { ["txtStartDate"] = y + "-01-01", ["txtEndDate"] = y + "-12-31" };
+        Assert.Empty(Rows(await Analyse(web, "StatisticsByMonthly.aspx", year)));
+        Assert.Empty(Rows(await Analyse(web, "StatisticsByUnit.aspx", new(span) { ["drpProjectTypeId"] = type })));
+        Assert.Empty(Rows(await Analyse(web, "WelderRank.aspx", new(span) { ["drpProjectTypeId"] = type })));
+
+        // One joint of 10 dyne welded in March of that year by a welder of the unit, 4 films inspected, 3 passed.
+        var project = Admin.NewProject();
+        var unit = Admin.NewUnit(true);
+        string welder = Admin.Unique("H"), daily = Guid.NewGuid().ToString(), joint = Guid.NewGuid().ToString(), trust = Guid.NewGuid().ToString();
+        Admin.Sql("UPDATE Base_Project SET ProjectTypeId = @t WHERE ProjectId = @p", ("@t", type), ("@p", project.Id));
+        Admin.Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName) VALUES (@id, @id, N'张三')", ("@id", welder));
+        Admin.Sql("INSERT INTO Pipeline_WeldingDaily (WeldingDailyId, WeldingDate, UnitId) VALUES (@id, @date, @u)", ("@id", daily), ("@date", y + "-03-05"), ("@u", unit.Id));
+        Admin.Sql("INSERT INTO Pipeline_WeldJoint (WeldJointId, ProjectId, WeldJointCode, Size, WeldingDailyId, BackingWelderId) VALUES (@id, @p, 'W1', 10, @d, @w)",
+            ("@id", joint), ("@p", project.Id), ("@d", daily), ("@w", welder));
+        Admin.Sql("INSERT INTO Batch_BatchTrustItem (TrustBatchItemId, WeldJointId) VALUES (@id, @j)", ("@id", trust), ("@j", joint));
+        Admin.Sql("INSERT INTO Batch_NDEItem (NDEItemID, TrustBatchItemId, TotalFilm, PassFilm) VALUES (@id, @t, 4, 3)", ("@id", Guid.NewGuid().ToString()), ("@t", trust));
+
+        var monthly = await Analyse(web, "StatisticsByMonthly.aspx", year);
+        Assert.Equal($"|1|{project.Code}|项目{project.Code}|{y}-03|1|10|4|3|75", string.Join("|", Rows(monthly).Single()));
+        var xls = await Admin.Click(web, monthly, "btnOut", year);
+        Assert.Contains("<th colspan=\"2\" style=\"text-align:center;\">焊接</th>", xls.Html);
+        Assert.Contains($"<td>{y}-03</td>", xls.Html);
+        var byUnit = Rows(await Analyse(web, "StatisticsByUnit.aspx", new(span) { ["drpProjectTypeId"] = type })).Single();
+        Assert.Equal($"|1|单位{unit.Code}|0|10|0|75", string.Join("|", byUnit));
+        var rank = Rows(await Analyse(web, "WelderRank.aspx", new(span) { ["drpProjectTypeId"] = type })).Single();
+        Assert.Equal($"|1|{welder}|张三|1|10|4|3|75", string.Join("|", rank));
+    }
+}
