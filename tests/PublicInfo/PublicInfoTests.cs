@@ -75,6 +75,16 @@ public class PublicInfoBaseListTests
         Assert.Contains("20%", cells);
         Assert.Contains("Ⅱ", cells);
 
+        // The import template downloads; an imported sheet replaces the class's details.
+        Assert.StartsWith("PK", (await Admin.Click(web, details, "btnDownLoad")).Html);
+        var sheet = BaseInfo.Xlsx.Sheet(
+            new[] { "PipingClassCode", "WeldTypeCode", "DetectionTypeCode", "DetectionRateCode", "DiaMin", "DiaMax", "ThicknessMin", "ThicknessMax", "AcceptLevel" },
+            new[] { code, "F", "UT", "100%", "10", "100", "2", "8", "Ⅰ" });
+        var imported = await BaseInfo.BaseInfoCrud.PostWithFile("PublicInfo/BaseInfo/PipingClassDetail.aspx?PipingClassId=" + id, "fuAttachUrl", "pc.xlsx", sheet, "btnImport");
+        Assert.Contains("导入成功", imported);
+        details = await web.Open("PublicInfo/BaseInfo/PipingClassDetail.aspx?PipingClassId=" + id);
+        Assert.True(Admin.RowIndexOf(details, "UT") >= 0 && Admin.RowIndexOf(details, "RT") < 0, details.Text);
+
         // A class whose pipelines use it is not deleted.
         Admin.Sql("INSERT INTO Pipeline_Pipeline (PipelineId, PipelineCode, PipingClassId) VALUES (@p, 'L1', @id)", ("@p", Guid.NewGuid().ToString()), ("@id", id));
         list = await Admin.Click(web, list, "btnMenuDelete", new Dictionary<string, string> { [uid + "$sel"] = row.ToString() });
