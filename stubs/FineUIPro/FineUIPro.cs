@@ -206,10 +206,13 @@ namespace FineUIPro
             try
             {
                 object v = DataBinder.GetPropertyValue(item, field);
-                // A JSON row (JObject) gives its values as JValue: keep the plain value, which view state can hold.
-                if (v is Newtonsoft.Json.Linq.JValue)
+                // The fields of JSON rows (a JArray data source) are JValue objects: keep their plain value,
+                // which the view state can hold.
+                IConvertible c = v as IConvertible;
+                if (c != null && !v.GetType().IsSerializable)
                 {
-                    v = ((Newtonsoft.Json.Linq.JValue)v).Value;
+                    TypeCode code = c.GetTypeCode();
+                    v = code == TypeCode.Empty || code == TypeCode.DBNull ? null : Convert.ChangeType(v, code, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 return v is DBNull ? null : v;
             }

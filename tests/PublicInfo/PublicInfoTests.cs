@@ -257,7 +257,7 @@ public class PublicInfoStatisticsTests
 
         // One joint of 10 dyne welded in March of that year by a welder of the unit, 4 films inspected, 3 passed.
         var project = Admin.NewProject();
-        var unit = Admin.NewUnit(true);
+        var unit = Admin.Builder;
         string welder = Admin.Unique("H"), daily = Guid.NewGuid().ToString(), joint = Guid.NewGuid().ToString(), trust = Guid.NewGuid().ToString();
         Admin.Sql("UPDATE Base_Project SET ProjectTypeId = @t WHERE ProjectId = @p", ("@t", type), ("@p", project.Id));
         Admin.Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName) VALUES (@id, @id, N'张三')", ("@id", welder));
@@ -273,7 +273,7 @@ public class PublicInfoStatisticsTests
         Assert.Contains("<th colspan=\"2\" style=\"text-align:center;\">焊接</th>", xls.Html);
         Assert.Contains($"<td>{y}-03</td>", xls.Html);
         var byUnit = Rows(await Analyse(web, "StatisticsByUnit.aspx", new(span) { ["drpProjectTypeId"] = type })).Single();
-        Assert.Equal($"|1|单位{unit.Code}|0|10|0|75", string.Join("|", byUnit));
+        Assert.Equal("|1|施工单位|0|10|0|75", string.Join("|", byUnit));
         var rank = Rows(await Analyse(web, "WelderRank.aspx", new(span) { ["drpProjectTypeId"] = type })).Single();
         Assert.Equal($"|1|{welder}|张三|1|10|4|3|75", string.Join("|", rank));
     }
