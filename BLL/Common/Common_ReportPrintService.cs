@@ -22,5 +22,15 @@ namespace BLL
             }
             return reports;
         }
+
+        /// <summary>
+        /// One print report of a project (ReportId, ReportName, TabContent, InitTabContent), or null.
+        /// </summary>
+        public static DataRow GetReport(string reportId, string projectId)
+        {
+            DataTable tb = SQLHelper.GetDataTableRunText("SELECT ReportId, ReportName, TabContent, InitTabContent FROM dbo.Common_ReportServer WHERE ReportId = @ReportId AND ProjectId = @ProjectId",
+                new[] { new System.Data.SqlClient.SqlParameter("@ReportId", reportId ?? ""), new System.Data.SqlClient.SqlParameter("@ProjectId", projectId ?? "") });
+            return tb.Rows.Count > 0 ? tb.Rows[0] : null;
+        }
     }
 }

@@ -162,6 +162,16 @@ public class CommonTests
     }
 
     [Fact]
+    public async Task PrintReportIsPickedAndOpenedInTheDesigner()
+    {
+        using var web = await LogIn();
+        var page = await web.Open("Common/ReportPrint/PrintDesigner.aspx");
+        page = await Admin.Click(web, page, "btnReportDesigner", new Dictionary<string, string> { ["drpPrintReport"] = Admin.Option(page, "drpPrintReport", "委托单") });
+        Assert.Contains("ExPrintSet.aspx", page.Url.ToString());
+        Assert.Equal("委托单", page.Document.GetElementById("reportName")?.TextContent);
+    }
+
+    [Fact]
     public async Task EveryPageOfTheCommonPartsOpens()
     {
         using var web = await LogIn();
@@ -173,7 +183,7 @@ public class CommonTests
             "Common/BaseInfo/DepartList.aspx", "Common/BaseInfo/AudiFlowSet.aspx", "Common/BaseInfo/OrganizationChart.aspx",
             "Common/BaseInfo/SelectProject.aspx", "Common/BaseInfo/UnitView.aspx", "Common/Notice/Notice.aspx",
             "Common/Notice/NoticeFinalFile.aspx", "Common/Resource/LawRegulationList.aspx", "Common/Resource/EditLawRegulation.aspx?type=1",
-            "Common/ReportPrint/PrintDesigner.aspx", "Common/ReportPrint/ExReportPrint.aspx?reportId=4", "Common/FileManage/FileManageList.aspx",
+            "Common/ReportPrint/PrintDesigner.aspx", "Common/ReportPrint/ExReportPrint.aspx?reportId=4", "Common/ReportPrint/ExPrintSet.aspx?reportId=4&projectId=0", "Common/FileManage/FileManageList.aspx",
             "FileManage/FileManageList.aspx", "FileManage/EditOffice.aspx", "FileManage/editCAD.aspx",
             "Doc/index.aspx", "Downloads/index.aspx", "File/index.aspx",
             "FileUpload/index.aspx", "Images/index.aspx", "Styles/index.aspx",

@@ -204,7 +204,7 @@ namespace FineUIPro.Web.common.FileManage
                 return;
             }
             string rowID = Grid1.SelectedRowID;
-            PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("EditOffice.aspx?ispop=1&oper=edit&url="+ rowID, "EditOffice")));
+            PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("../../FileManage/EditOffice.aspx?ispop=1&oper=edit&typeFlag=00&docId="+ rowID, "EditOffice")));
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace FineUIPro.Web.common.FileManage
             if (this.DrpTemplateType.SelectedValue != "0")
             {
                 string type = this.DrpTemplateType.SelectedValue.Trim();
-                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("EditOffice.aspx?ispop=1&newofficetype=" + type, "EditOffice")));
+                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("../../FileManage/EditOffice.aspx?ispop=1&newofficetype=" + type, "EditOffice")));
             }
         }
     }
