@@ -36,5 +36,31 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName, pleaseText);
             }
         }
+
+        /// <summary>
+        /// 组件代号是否已被其他记录使用（id 为当前记录，新增时为空）
+        /// </summary>
+        public static bool IsExistComponentsCode(string componentsCode, string id)
+        {
+            return Funs.DB.Base_Components.Any(x => x.ComponentsCode == componentsCode && (id == null || x.ComponentsId != id));
+        }
+
+        public static void AddComponents(Model.Base_Components components)
+        {
+            Funs.DB.Base_Components.InsertOnSubmit(components);
+            Funs.DB.SubmitChanges();
+        }
+
+        public static void UpdateComponents(Model.Base_Components components)
+        {
+            var old = Funs.DB.Base_Components.FirstOrDefault(x => x.ComponentsId == components.ComponentsId);
+            if (old != null)
+            {
+                old.ComponentsCode = components.ComponentsCode;
+                old.ComponentsName = components.ComponentsName;
+                old.Remark = components.Remark;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

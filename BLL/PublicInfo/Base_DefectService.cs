@@ -21,5 +21,30 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// 缺陷名称是否已被其他记录使用（id 为当前记录，新增时为空）
+        /// </summary>
+        public static bool IsExistDefectName(string defectName, string id)
+        {
+            return Funs.DB.Base_Defect.Any(x => x.DefectName == defectName && (id == null || x.DefectId != id));
+        }
+
+        public static void AddDefect(Model.Base_Defect defect)
+        {
+            Funs.DB.Base_Defect.InsertOnSubmit(defect);
+            Funs.DB.SubmitChanges();
+        }
+
+        public static void UpdateDefect(Model.Base_Defect defect)
+        {
+            var old = Funs.DB.Base_Defect.FirstOrDefault(x => x.DefectId == defect.DefectId);
+            if (old != null)
+            {
+                old.DefectName = defect.DefectName;
+                old.DefectEngName = defect.DefectEngName;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

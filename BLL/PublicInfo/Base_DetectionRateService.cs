@@ -36,5 +36,31 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName, pleaseText);
             }
         }
+
+        /// <summary>
+        /// 探伤比例代号是否已被其他记录使用（id 为当前记录，新增时为空）
+        /// </summary>
+        public static bool IsExistDetectionRateCode(string detectionRateCode, string id)
+        {
+            return Funs.DB.Base_DetectionRate.Any(x => x.DetectionRateCode == detectionRateCode && (id == null || x.DetectionRateId != id));
+        }
+
+        public static void AddDetectionRate(Model.Base_DetectionRate detectionRate)
+        {
+            Funs.DB.Base_DetectionRate.InsertOnSubmit(detectionRate);
+            Funs.DB.SubmitChanges();
+        }
+
+        public static void UpdateDetectionRate(Model.Base_DetectionRate detectionRate)
+        {
+            var old = Funs.DB.Base_DetectionRate.FirstOrDefault(x => x.DetectionRateId == detectionRate.DetectionRateId);
+            if (old != null)
+            {
+                old.DetectionRateCode = detectionRate.DetectionRateCode;
+                old.DetectionRateValue = detectionRate.DetectionRateValue;
+                old.Remark = detectionRate.Remark;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

@@ -36,5 +36,31 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName, pleaseText);
             }
         }
+
+        /// <summary>
+        /// 坡口代号是否已被其他记录使用（id 为当前记录，新增时为空）
+        /// </summary>
+        public static bool IsExistGrooveTypeCode(string grooveTypeCode, string id)
+        {
+            return Funs.DB.Base_GrooveType.Any(x => x.GrooveTypeCode == grooveTypeCode && (id == null || x.GrooveTypeId != id));
+        }
+
+        public static void AddGrooveType(Model.Base_GrooveType grooveType)
+        {
+            Funs.DB.Base_GrooveType.InsertOnSubmit(grooveType);
+            Funs.DB.SubmitChanges();
+        }
+
+        public static void UpdateGrooveType(Model.Base_GrooveType grooveType)
+        {
+            var old = Funs.DB.Base_GrooveType.FirstOrDefault(x => x.GrooveTypeId == grooveType.GrooveTypeId);
+            if (old != null)
+            {
+                old.GrooveTypeCode = grooveType.GrooveTypeCode;
+                old.GrooveTypeName = grooveType.GrooveTypeName;
+                old.Remark = grooveType.Remark;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

@@ -11,6 +11,10 @@ public class PublicInfoTests
         "BaseInfo/Components.aspx", "BaseInfo/Control.aspx", "BaseInfo/Defect.aspx", "BaseInfo/Detection.aspx",
         "BaseInfo/Groove.aspx", "BaseInfo/PipingClass.aspx", "BaseInfo/TestStandard.aspx", "BaseInfo/TestStandardEdit.aspx",
         "BaseInfo/WelderViolationType.aspx", "BaseInfo/WelderViolationTypeEdit.aspx", "BaseInfo/WeldingMethod.aspx",
+        "BaseInfo/ComponentsEdit.aspx", "BaseInfo/ComponentsView.aspx", "BaseInfo/ControlEdit.aspx", "BaseInfo/ControlView.aspx",
+        "BaseInfo/DefectEdit.aspx", "BaseInfo/DefectView.aspx", "BaseInfo/DetectionEdit.aspx", "BaseInfo/DetectionView.aspx",
+        "BaseInfo/GrooveEdit.aspx", "BaseInfo/GrooveView.aspx", "BaseInfo/PipingClassEdit.aspx", "BaseInfo/PipingClassView.aspx",
+        "BaseInfo/TestStandardView.aspx", "BaseInfo/WeldingMethodEdit.aspx", "BaseInfo/WeldingMethodView.aspx",
         "FileControl/CompanyStandards.aspx", "FileControl/CompanyStandardsEdit.aspx", "FileControl/CompanyStandardsView.aspx",
         "FileControl/DomesticLawsRegulations.aspx", "FileControl/DomesticLawsRegulationsEdit.aspx", "FileControl/DomesticLawsRegulationsView.aspx",
         "FileControl/DomesticStandards.aspx", "FileControl/DomesticStandardsEdit.aspx", "FileControl/DomesticStandardsView.aspx",
@@ -136,6 +140,34 @@ public class PublicInfoBaseListTests
         Assert.Equal(name, edit.Value("txtWelderViolationType"));
         Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpFlag"] = "3" })));
         Assert.Equal("3", Admin.Sql("SELECT Flag FROM Base_WelderViolationType WHERE WelderViolationType = @n", ("@n", name)));
+    }
+
+    [Fact]
+    public async Task GrooveAddedEditedViewedAndDeletedAndDuplicateOrEmptyRefused()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("V");
+        var list = await web.Open("PublicInfo/BaseInfo/Groove.aspx");
+        var edit = await OpenWindow(web, await Admin.Click(web, list, "btnNew"), "BaseInfo");
+        var fields = new Dictionary<string, string> { ["txtGrooveTypeCode"] = code, ["txtGrooveTypeName"] = "V型坡口" };
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)));
+        edit = await web.Open("PublicInfo/BaseInfo/GrooveEdit.aspx");
+        Assert.Contains("坡口代号已存在", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)));
+        fields["txtGrooveTypeName"] = "";
+        Assert.Contains("坡口名称: this field is required", (await Admin.Click(web, edit, "btnSave", fields)).Html);
+
+        // The list's 编辑 opens the row in the window; a new name is saved and 查看 shows it.
+        list = await Admin.Click(web, list, "btnQuery", new Dictionary<string, string> { ["txtGrooveTypeCode"] = code });
+        var sel = new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, code)) };
+        edit = await OpenWindow(web, await web.PostBack(list, list.NameOf("btnMenuEdit"), "", sel), "BaseInfo");
+        Assert.Equal("V型坡口", edit.Value("txtGrooveTypeName"));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtGrooveTypeName"] = "U型坡口" })));
+        var view = await OpenWindow(web, await web.PostBack(list, list.NameOf("btnView"), "", sel), "BaseInfo");
+        Assert.Equal("U型坡口", view.Value("txtGrooveTypeName"));
+        list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", sel);
+        Assert.Contains("删除成功", Admin.Script(list));
+        Assert.Equal(-1, Admin.RowIndexOf(list, code));
     }
 
     [Fact]
