@@ -152,5 +152,42 @@ namespace BLL
                 new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
+
+        /// <summary>
+        /// Test results of a joint (HJGL check lists), the text being what the lists show and search on.
+        /// </summary>
+        public static FineUIPro.ListItem[] CheckStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("合格", "1"),
+                new FineUIPro.ListItem("不合格", "2"),
+                new FineUIPro.ListItem("待检测", "3"),
+            };
+        }
+
+        /// <summary>
+        /// Welded or not.
+        /// </summary>
+        public static FineUIPro.ListItem[] WeldedStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("已焊", "1"),
+                new FineUIPro.ListItem("未焊", "0"),
+            };
+        }
+
+        /// <summary>
+        /// Test results of a pressure-vessel seam, as the feedback result columns (RTTestResult ...) write them.
+        /// </summary>
+        public static FineUIPro.ListItem[] PvCheckStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("合格", "1"),
+                new FineUIPro.ListItem("不合格", "2"),
+            };
+        }
     }
 }

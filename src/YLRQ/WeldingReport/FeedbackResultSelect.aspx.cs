@@ -53,7 +53,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
                 BLL.Funs.FineUIPleaseSelect(drpState);
                 // Show type "20" must match the key FeedbackResultShowColumn reads and writes, or
                 // the saved column choice is never applied here.
-                Model.Sys_UserShowColumns columns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
+                Model.Sys_UserShowColumns columns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
                 if (columns != null)
                 {
                     GetShowColumn(columns.Columns);
@@ -337,7 +337,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
         {
             BindGrid();
 
-            Model.Sys_UserShowColumns columns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
+            Model.Sys_UserShowColumns columns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
             if (columns != null)
             {
                 GetShowColumn(columns.Columns);

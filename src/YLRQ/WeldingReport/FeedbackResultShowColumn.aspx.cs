@@ -64,7 +64,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
                         new ListItem("硬度不合格","35"),
                 };
                 this.cblColumn.DataBind();
-                var column = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
+                var column = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
                 if (column != null)
                 {
                     if (!string.IsNullOrEmpty(column.Columns))
@@ -110,26 +110,26 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
                 // Removes the trailing comma, so "1,2," becomes "1,2".
                 str = str.Substring(0, str.LastIndexOf(","));
                 Model.Sys_UserShowColumns newModel = new Model.Sys_UserShowColumns();
-                var model = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
+                var model = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
                 if (model == null)
                 {
                     newModel.UserId = this.CurrUser.UserId;
                     newModel.Columns = str;
                     newModel.ShowType = "20";
-                    BLL.Sys_UserShowColumnsService.AddUserShowColumns(newModel);
+                    BLL.UserShowColumnsService.AddUserShowColumns(newModel);
                 }
                 else
                 {
                     model.Columns = str;
-                    BLL.Sys_UserShowColumnsService.UpdateUserShowColumns(model);
+                    BLL.UserShowColumnsService.UpdateUserShowColumns(model);
                 }
             }
             else
             {
-                var model = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
+                var model = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "20");
                 if (model != null)
                 {
-                    BLL.Sys_UserShowColumnsService.DeleteUserShowColumns(model.ShowColumnId);
+                    BLL.UserShowColumnsService.DeleteUserShowColumns(model.ShowColumnId);
                 }
             }
             // Closes the dialog with a postback, which fires Window1_Close on the parent page.

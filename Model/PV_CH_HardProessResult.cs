@@ -1,0 +1,20 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Model
+{
+    [Table(Name = "dbo.PV_CH_HardProessResult")]
+    public partial class PV_CH_HardProessResult
+    {
+        [Column(IsPrimaryKey = true)] public string HardProessResultId { get; set; }
+        [Column] public string HardProessItemId { get; set; }
+        [Column] public string HardProessTrustId { get; set; }
+        [Column] public string HotId { get; set; }
+        [Column] public string HotProessTrustId { get; set; }
+        [Column] public string HotProessTrustItemId { get; set; }
+        [Column] public int? IsOK { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string Remark { get; set; }
+        [Column] public DateTime? ResultDate { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace FineUIPro.Web.YLRQ.ConstructionManagement
+{
+    public partial class ReworkTestingMethod
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.DropDownBox drpProject;
+
+        protected global::FineUIPro.Grid GridProject;
+
+        protected global::FineUIPro.RadioButtonList rblIsEnter;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.DropDownBox ddlNDTCodes;
+
+        protected global::FineUIPro.Grid Grid2;
+
+        protected global::FineUIPro.Grid Grid3;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+    }
+}
