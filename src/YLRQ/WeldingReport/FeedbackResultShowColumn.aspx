@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FeedbackResultShowColumn.aspx.cs" Inherits="FineUIPro.Web.YLRQ.WeldingReport.FeedbackResultShowColumn" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>FeedbackResultShowColumn</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:Button ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+                <f:CheckBox ID="ckAll" runat="server" Label="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
+                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:CheckBoxList ID="cblColumn" runat="server" Label="cblColumn"></f:CheckBoxList>
+            </Items>
+        </f:Panel>
+        
+    </form>
+</body>
+</html>
