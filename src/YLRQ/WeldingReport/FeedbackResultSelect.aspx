@@ -11,7 +11,7 @@
         <f:PageManager ID="PageManager1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:DropDownBox ID="drpProject" runat="server" Label="项目" DataControlID="GridProject" EnableMultiSelect="false" AutoPostBack="true">
+                <f:DropDownBox ID="drpProject" runat="server" Label="项目" DataControlID="GridProject" EnableMultiSelect="true" AutoPostBack="true">
                     <PopPanel>
                         <f:Grid ID="GridProject" runat="server" DataKeyNames="ProjectId" DataIDField="ProjectId" DataTextField="ProjectCode" Hidden="true">
                             <Columns>
@@ -34,6 +34,35 @@
                 <f:Button ID="btnOut" runat="server" Text="btnOut" OnClick="btnOut_Click" />
                 <f:Grid ID="Grid1" runat="server" Title="FeedbackResultSelect" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" AllowPaging="true" PageSize="15" AllowSorting="true" >
                     <Columns>
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="序号" Width="55px"><ItemTemplate><asp:Label ID="labNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>'></asp:Label></ItemTemplate></f:TemplateField>
+                        <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" />
+                        <f:RenderField ColumnID="WeldingCode" DataField="WeldingCode" HeaderText="WeldingCode" />
+                        <f:RenderField ColumnID="JointDesc" DataField="JointDesc" HeaderText="JointDesc" />
+                        <f:RenderField ColumnID="STE_Code1" DataField="STE_Code1" HeaderText="STE_Code1" />
+                        <f:RenderField ColumnID="STE_Code2" DataField="STE_Code2" HeaderText="STE_Code2" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" HeaderText="Thickness" />
+                        <f:RenderField ColumnID="WeldLength" DataField="WeldLength" HeaderText="WeldLength" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" />
+                        <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" />
+                        <f:RenderField ColumnID="NdtCode" DataField="NdtCode" HeaderText="NdtCode" />
+                        <f:RenderField ColumnID="EntrustData" DataField="EntrustData" HeaderText="EntrustData" />
+                        <f:RenderField ColumnID="FeedbackData" DataField="FeedbackData" HeaderText="FeedbackData" />
+                        <f:RenderField ColumnID="RT_TrustCode" DataField="RT_TrustCode" HeaderText="RT_TrustCode" />
+                        <f:RenderField ColumnID="RTTestResult" DataField="RTTestResult" HeaderText="RTTestResult" />
+                        <f:RenderField ColumnID="PT_TrustCode" DataField="PT_TrustCode" HeaderText="PT_TrustCode" />
+                        <f:RenderField ColumnID="PTTestResult" DataField="PTTestResult" HeaderText="PTTestResult" />
+                        <f:RenderField ColumnID="MT_TrustCode" DataField="MT_TrustCode" HeaderText="MT_TrustCode" />
+                        <f:RenderField ColumnID="MTTestResult" DataField="MTTestResult" HeaderText="MTTestResult" />
+                        <f:RenderField ColumnID="UT_TrustCode" DataField="UT_TrustCode" HeaderText="UT_TrustCode" />
+                        <f:RenderField ColumnID="UTTestResult" DataField="UTTestResult" HeaderText="UTTestResult" />
+                        <f:RenderField ColumnID="PAUT_TrustCode" DataField="PAUT_TrustCode" HeaderText="PAUT_TrustCode" />
+                        <f:RenderField ColumnID="PAUTTestResult" DataField="PAUTTestResult" HeaderText="PAUTTestResult" />
+                        <f:RenderField ColumnID="TOFD_TrustCode" DataField="TOFD_TrustCode" HeaderText="TOFD_TrustCode" />
+                        <f:RenderField ColumnID="TOFDTestResult" DataField="TOFDTestResult" HeaderText="TOFDTestResult" />
+                        <f:RenderField ColumnID="HeatTreatmentType" DataField="HeatTreatmentType" HeaderText="HeatTreatmentType" />
+                        <f:RenderField ColumnID="HotProessResultOK" DataField="HotProessResultOK" HeaderText="HotProessResultOK" />
+                        <f:RenderField ColumnID="HardProessResultOK" DataField="HardProessResultOK" HeaderText="HardProessResultOK" />
+                        <f:RenderField ColumnID="ProjectName" DataField="ProjectName" HeaderText="ProjectName" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
