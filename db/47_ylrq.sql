@@ -657,3 +657,7 @@ BEGIN
     ORDER BY w.WeldingCode
 END
 GO
+
+-- The welders chosen and approved for a project (the rework pages read them).
+ALTER TABLE dbo.Project_Welder ADD IsSelected BIT NULL, SelectedMan NVARCHAR(50) NULL, IsApprove BIT NULL, ApproveMan NVARCHAR(50) NULL
+GO

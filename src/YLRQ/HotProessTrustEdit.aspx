@@ -13,6 +13,7 @@
             <Items>
                 <f:HiddenField ID="hdItemsString" runat="server" Label="hdItemsString" />
                 <f:Button ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
+                <f:Form ID="SimpleForm1" runat="server" ShowHeader="false" />
                 <f:TextBox ID="txtProjectName" runat="server" Label="txtProjectName" />
                 <f:TextBox ID="txtHotProessTrustCode" runat="server" Label="txtHotProessTrustCode" />
                 <f:DropDownList ID="drpUnit" runat="server" Label="drpUnit"></f:DropDownList>

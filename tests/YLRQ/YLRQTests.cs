@@ -18,9 +18,10 @@ public class YLRQTests
         using var web = new WebClient();
         await web.LogInAsAdmin();
         var failed = new List<string>();
+        string project = NewVesselProject().Project;
         foreach (var name in Pages)
         {
-            var page = await web.Open($"YLRQ/{name}.aspx");
+            var page = await web.Open($"YLRQ/{name}.aspx?ProjectId={project}");
             if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Url.AbsolutePath.Contains("OperationError"))
                 failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
         }

@@ -4,30 +4,32 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>WeldReportItemEdit</title>
+    <title>选择焊缝</title>
 </head>
 <body>
     <form id="form1" runat="server">
-        <f:PageManager ID="PageManager1" runat="server" />
-        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
-            <Items>
-                <f:Grid ID="Grid1" runat="server" Title="WeldReportItemEdit" DataKeyNames="ProjectWelderId" DataIDField="ProjectWelderId" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnSort="Grid1_Sort" AllowSorting="true" >
-                    <Columns>
-                        <f:RenderField ColumnID="ProjectWelderId" DataField="ProjectWelderId" SortField="ProjectWelderId" HeaderText="ProjectWelderId" />
-                        <f:RenderField ColumnID="WED_ID" DataField="WED_ID" SortField="WED_ID" HeaderText="WED_ID" />
-                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="WED_Code" />
-                        <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="WED_Name" />
-                        <f:RenderField ColumnID="IsSelected" DataField="IsSelected" SortField="IsSelected" HeaderText="IsSelected" />
-                        <f:RenderField ColumnID="SelectedMan" DataField="SelectedMan" SortField="SelectedMan" HeaderText="SelectedMan" />
-                        <f:RenderField ColumnID="IsApprove" DataField="IsApprove" SortField="IsApprove" HeaderText="IsApprove" />
-                        <f:RenderField ColumnID="ApproveMan" DataField="ApproveMan" SortField="ApproveMan" HeaderText="ApproveMan" />
-                    </Columns>
-                </f:Grid>
-                <f:DropDownList ID="drpFloorWelder" runat="server" Label="drpFloorWelder"></f:DropDownList>
-                <f:DropDownList ID="drpCellWelder" runat="server" Label="drpCellWelder" OnSelectedIndexChanged="drpCellWelder_OnSelectedIndexChanged" AutoPostBack="true"></f:DropDownList>
-            </Items>
-        </f:Panel>
-        
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Grid1" runat="server" />
+        <f:Grid ID="Grid1" runat="server" Title="焊缝" ShowHeader="false" DataKeyNames="WeldingId" DataIDField="WeldingId"
+            EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" OnSort="Grid1_Sort">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpCellWelder" runat="server" Label="盖面焊工" EnableMultiSelect="true" AutoPostBack="true" OnSelectedIndexChanged="drpCellWelder_OnSelectedIndexChanged" />
+                        <f:DropDownList ID="drpFloorWelder" runat="server" Label="打底焊工" EnableMultiSelect="true" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnAdd" Text="添加" Icon="Add" runat="server" OnClick="btnAdd_Click" />
+                        <f:Button ID="btnAccept" Text="确定" Icon="Accept" runat="server" OnClick="btnAccept_Click" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Columns>
+                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="项目号" Width="120px" />
+                <f:RenderField ColumnID="WeldingCode" DataField="WeldingCode" SortField="WeldingCode" HeaderText="焊缝编号" Width="160px" />
+                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="120px" />
+                <f:RenderField ColumnID="WeldDailyReportNo" DataField="WeldDailyReportNo" HeaderText="日报编号" Width="160px" />
+                <f:RenderField ColumnID="ConfirmationName" DataField="ConfirmationName" HeaderText="确认" Width="80px" />
+            </Columns>
+        </f:Grid>
     </form>
 </body>
 </html>
