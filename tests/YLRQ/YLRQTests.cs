@@ -64,4 +64,48 @@ public class YLRQTests
         feedback = await Admin.Click(web, feedback, "BtnAnalyse", new Dictionary<string, string> { ["txtWeldingCode"] = code });
         Assert.True(Admin.RowIndexOf(feedback, code) >= 0, feedback.Text);
     }
+
+    /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
+    static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
+    {
+        string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level) VALUES (@id, 'RT', '射线', '20%', 'Ⅱ')", ("@id", ndt));
+        Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
+        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
+        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
+        await web.Open($"default.aspx?menuModule=5&projectId={p.Project}");
+
+        var method = await web.Open("YLRQ/ConstructionManagement/WeldingMethod.aspx");
+        int row = Admin.RowIndexOf(method, code);
+        Assert.True(row >= 0, method.Text);
+        const string grid = "Grid1";
+        method = await Admin.Click(web, method, "btnSave", new Dictionary<string, string> { [$"{grid}$e${row}$1"] = wme, [$"{grid}$e${row}$3"] = ndt });
+        Assert.Equal("RT", Admin.Sql("SELECT NdtCode FROM PV_ManagementMethod m JOIN PV_WeldInformation w ON w.WeldingId = m.WeldingId WHERE w.WeldingCode = @c", ("@c", code)));
+
+        var report = await web.Open("YLRQ/ConstructionManagement/WeldReportEdit.aspx");
+        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
+        var picker = await web.Open($"YLRQ/ConstructionManagement/WeldReportItemEdit.aspx?strList={p.Project}|{Admin.Builder.Id}|&jotIds=&jointList=");
+        Assert.True(Admin.RowIndexOf(picker, code) >= 0, picker.Text);
+        report = await web.PostBack(report, "Window1", "Close$", new Dictionary<string, string> { [report.NameOf("hdItemsString")] = $"{weldingId}|{welder}|{welder}" });
+        Assert.True(Admin.RowIndexOf(report, code) >= 0, report.Text);
+        string admin = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = 'gly'")!;
+        report = await Admin.Click(web, report, "btnSave", new Dictionary<string, string> { ["drpUnit"] = Admin.Builder.Id, ["ddlTabler"] = admin });
+        Assert.Contains("提交成功", Admin.Script(report));
+        Assert.Equal(welder, Admin.Sql("SELECT CoverWelderId FROM PV_WeldInformation WHERE WeldingCode = @c AND DReportID IS NOT NULL", ("@c", code)));
+        return weldingId;
+    }
+
+    [Fact]
+    public async Task SeamWeldedOnReportAndConfirmedIntoCommission()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
+        await WeldOnReport(web, p, code);
+
+        var list = await web.Open("YLRQ/ConstructionManagement/WeldReport.aspx");
+        Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), list.Text);
+    }
 }

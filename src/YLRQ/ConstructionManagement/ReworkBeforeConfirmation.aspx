@@ -55,7 +55,7 @@
                 <f:ToolbarText ID="ToolbarText1" runat="server" Text="每页记录数：" />
                 <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
                     <f:ListItem Text="10" Value="10" />
-                    <f:ListItem Text="15" Value="15" />
+                    <f:ListItem Text="15" Value="15" Selected="true" />
                     <f:ListItem Text="20" Value="20" />
                 </f:DropDownList>
             </PageItems>

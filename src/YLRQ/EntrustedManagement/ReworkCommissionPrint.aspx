@@ -37,7 +37,7 @@
                         <f:RenderField ColumnID="ndt_TestStandardCode" DataField="ndt_TestStandardCode" SortField="ndt_TestStandardCode" HeaderText="ndt_TestStandardCode" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" Selected="true" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
                 <f:Grid ID="Grid2" runat="server" Title="ReworkCommissionPrint" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
                     <Columns>
                         <f:RenderField ColumnID="Id" DataField="Id" SortField="Id" HeaderText="Id" />

@@ -33,7 +33,7 @@
                         <f:RenderField ColumnID="pkidStr" DataField="pkidStr" SortField="pkidStr" HeaderText="pkidStr" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" Selected="true" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
                 <f:Grid ID="Grid2" runat="server" Title="WeldingConfirmation" DataKeyNames="WeldingId" DataIDField="WeldingId" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnRowDataBound="Grid2_RowDataBound" >
                     <Columns>
                         <f:RenderField ColumnID="WeldingId" DataField="WeldingId" SortField="WeldingId" HeaderText="WeldingId" />
