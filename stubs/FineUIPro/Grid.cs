@@ -1054,7 +1054,8 @@ namespace FineUIPro
             {
                 object item = items[i];
                 var row = new GridRow(this, i, leaves.Count) { DataItem = item };
-                row.DataKeys = keyNames.Select(k => Util.GetValue(item, k)).ToArray();
+                // A DataTable row keeps DBNull in its keys, as FineUIPro does (DataKeys[i][n].ToString() gives "").
+                row.DataKeys = keyNames.Select(k => item is System.Data.DataRowView && ((System.Data.DataRowView)item).Row.Table.Columns.Contains(k) && ((System.Data.DataRowView)item)[k] == DBNull.Value ? DBNull.Value : Util.GetValue(item, k)).ToArray();
                 rows.Add(row);
                 dataKeys.Add(row.DataKeys);
                 var extra = new string[leaves.Count];

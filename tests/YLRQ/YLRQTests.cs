@@ -69,7 +69,7 @@ public class YLRQTests
     static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
     {
         string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level) VALUES (@id, 'RT', '射线', '20%', 'Ⅱ')", ("@id", ndt));
+        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, 'RT', '射线', '20%', 'Ⅱ', '4')", ("@id", ndt));
         Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
         Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
         Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
@@ -107,5 +107,29 @@ public class YLRQTests
 
         var list = await web.Open("YLRQ/ConstructionManagement/WeldReport.aspx");
         Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), list.Text);
+
+        // Welding confirmation: the appearance check passed, then the seam's RT entrusted.
+        var confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
+        int row = Admin.RowIndexOf(confirm, code);
+        Assert.True(row >= 0, confirm.Text);
+        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
+        confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{weldingId}|1");
+        confirm = await web.PostBack(confirm, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(confirm, "RT", "Grid2") >= 0, confirm.Text);
+        confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
+        Assert.Contains("操作成功", Admin.Script(confirm));
+        string entrustCode = $"{DateTime.Today:yyyy-MM-dd}_RT_001";
+        Assert.Equal("待检测", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The inspection commission lists the seam and prints (an Excel file); the commission is marked printed.
+        var print = await web.Open("YLRQ/EntrustedManagement/InspectionCommissionPrint.aspx");
+        int commission = Admin.RowIndexOf(print, entrustCode);
+        Assert.True(commission >= 0, print.Text);
+        print = await web.PostBack(print, "Grid1", $"RowClick${commission}");
+        Assert.True(Admin.RowIndexOf(print, code, "Grid2") >= 0, print.Text);
+        var file = await Admin.Click(web, print, "btnExport", new Dictionary<string, string> { [Admin.Select(print, commission).Key] = commission.ToString() });
+        Assert.Equal(200, file.Status);
+        Assert.StartsWith("PK", file.Html);
+        Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", entrustCode), ("@p", p.Project)));
     }
 }
