@@ -588,8 +588,12 @@ GO
 
 -- Hardness results by seam (for the result page).
 CREATE VIEW dbo.PV_View_CH_HardResultItem AS
-SELECT r.HardProessResultId, r.HardProessTrustId, r.HotId, r.ProjectId, r.IsOK, h.WeldingCode, h.WeldingId
+SELECT r.HardProessResultId, r.HardProessTrustId, r.HotId, r.ProjectId, r.IsOK,
+       CASE WHEN r.IsOK = 1 THEN 1 ELSE 0 END AS IsOK1, CASE WHEN r.IsOK = 0 THEN 1 ELSE 0 END AS IsOK2,
+       CASE WHEN r.IsOK = 2 THEN 1 ELSE 0 END AS IsOK3, r.ResultDate, r.Remark, t.HardProessTrustCode,
+       h.WeldingCode, h.WeldingId, h.JointDesc, h.STE_Code
 FROM dbo.PV_CH_HardProessResult AS r
+LEFT JOIN dbo.PV_CH_HardProessTrust AS t ON t.HardProessTrustId = r.HardProessTrustId
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = r.HotId
 GO
 

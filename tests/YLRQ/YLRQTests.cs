@@ -132,4 +132,40 @@ public class YLRQTests
         Assert.StartsWith("PK", file.Html);
         Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", entrustCode), ("@p", p.Project)));
     }
+
+    [Fact]
+    public async Task HardnessRequestWithItsResult()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
+        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
+        // The seam's stress relief (step 4) done and needing a hardness test (heat treatment rows).
+        string trust = Guid.NewGuid().ToString(), item = Guid.NewGuid().ToString();
+        Admin.Sql("UPDATE PV_WeldInformation SET HeatTreatmentType = '4' WHERE WeldingId = @w", ("@w", weldingId));
+        Admin.Sql("INSERT INTO PV_CH_HotProessTrust (HotProessTrustId, ProjectId, HotProessTrustCode) VALUES (@t, @p, @c)", ("@t", trust), ("@p", p.Project), ("@c", "R" + code));
+        Admin.Sql("INSERT INTO PV_CH_HotProessTrustItem (HotProessTrustItemId, HotProessTrustId, HotId, ProjectId, ProessTypes, TrustDate) VALUES (@i, @t, @w, @p, '4', GETDATE())",
+            ("@i", item), ("@t", trust), ("@w", weldingId), ("@p", p.Project));
+        Admin.Sql("INSERT INTO PV_CH_HotProessResult (HotProessResultId, HotProessTrustId, HotProessTrustItemId, HotId, ProjectId, ProessTypes, IsOK, IsNeedHardTest, CompleteDate) VALUES (@r, @t, @i, @w, @p, '4', 1, 1, GETDATE())",
+            ("@r", Guid.NewGuid().ToString()), ("@t", trust), ("@i", item), ("@w", weldingId), ("@p", p.Project));
+
+        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId=&ProjectId={p.Project}");
+        edit = await web.PostBack(edit, "Window1", "Close$", new Dictionary<string, string> { [edit.NameOf("hdItemsString")] = $"{weldingId},{trust},{item}" });
+        Assert.True(Admin.RowIndexOf(edit, code) >= 0, edit.Text);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(1) FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))));
+
+        var result = await web.Open("YLRQ/HardProessManage/HardProessResult.aspx");
+        result = await web.PostBack(result, "tvControlItem", "Command$" + p.Project);
+        int row = Admin.RowIndexOf(result, code);
+        Assert.True(row >= 0, result.Text);
+        result = await Admin.Click(web, result, "btnSave", new Dictionary<string, string>
+        {
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$7"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Contains("提交成功", Admin.Script(result));
+        Assert.Equal(true, Admin.Sql("SELECT HardProessResultOK FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+    }
 }
