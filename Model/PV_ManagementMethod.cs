@@ -31,6 +31,8 @@ namespace Model
         [Column] public DateTime? ShootDate { get; set; }
         [Column] public string ShootMan { get; set; }
         [Column] public string TestStandardId { get; set; }
+        [Column] public bool? UnableCheck { get; set; }
+        [Column] public string UnableCheckReason { get; set; }
         [Column] public string WeldingId { get; set; }
         [Column] public string WmeId { get; set; }
     }

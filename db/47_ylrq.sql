@@ -338,6 +338,8 @@ CREATE TABLE dbo.PV_ManagementMethod (
     ShootDate DATETIME,
     ShootMan NVARCHAR(200),
     TestStandardId NVARCHAR(200),
+    UnableCheck BIT,
+    UnableCheckReason NVARCHAR(200),
     WeldingId NVARCHAR(200),
     WmeId NVARCHAR(200),
     CONSTRAINT PK_PV_ManagementMethod PRIMARY KEY (MethodId)
@@ -561,7 +563,8 @@ GO
 CREATE VIEW dbo.PV_View_CH_HotProessTrustItem AS
 SELECT i.HotProessTrustItemId, h.AgainId, h.DReportID, i.HardRepairMark, i.HardTestResultId, i.HotId, i.HotProessTrustId,
        CASE WHEN r.IsOK = 1 THEN 1 WHEN r.IsOK = 0 THEN 0 ELSE NULL END AS IsOK, h.JointDesc, h.JOT_JointNo, i.ProessTypes, i.ProjectId,
-       h.RepairFalg, h.RepairNum, m.ReportDate, h.STE_Code, i.TrustDate, i.TrustType, h.WeldingCode, h.WeldingId
+       h.RepairFalg, h.RepairNum, m.ReportDate, h.STE_Code, i.TrustDate, i.TrustType, h.WeldingCode, h.WeldingId,
+       r.HotProessResultId, r.IsNeedHardTest, r.CompleteDate, i.Remark
 FROM dbo.PV_CH_HotProessTrustItem AS i
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = i.HotId
 LEFT JOIN dbo.PV_BO_WeldReportMain AS m ON m.DReportID = h.DReportID
@@ -570,7 +573,7 @@ GO
 
 -- Hardness trust items: the heat treatment items (stress relief, step 4) with their hardness request.
 CREATE VIEW dbo.PV_View_CH_HardProessTrustItem AS
-SELECT i.HotProessTrustItemId, r.CompleteDate, hi.HardProessTrustId, i.HotId, i.HotProessTrustId, i.TrustDate AS HotTrustDate,
+SELECT i.HotProessTrustItemId, r.CompleteDate, hi.HardProessTrustId, hi.HardProessItemId, i.HotId, i.HotProessTrustId, i.TrustDate AS HotTrustDate,
        r.IsNeedHardTest, h.JointDesc, i.ProjectId, h.RepairFalg, h.STE_Code, hi.TrustDate, h.WeldingCode
 FROM dbo.PV_CH_HotProessTrustItem AS i
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = i.HotId
@@ -581,8 +584,10 @@ GO
 -- Heat treatment results by seam (for the result page).
 CREATE VIEW dbo.PV_View_CH_HotResultItem AS
 SELECT r.HotProessResultId, r.HotProessTrustId, r.HotProessTrustItemId, r.HotId, r.ProessTypes, r.ProjectId, r.IsOK AS HotIsOK,
-       r.CompleteDate, r.ResultDate, h.WeldingCode, h.WeldingId
+       r.CompleteDate, r.ResultDate, r.ResultDate AS HotResultDate, r.IsNeedHardTest, t.HotProessTrustCode,
+       h.WeldingCode, h.WeldingId, h.JointDesc, h.STE_Code
 FROM dbo.PV_CH_HotProessResult AS r
+LEFT JOIN dbo.PV_CH_HotProessTrust AS t ON t.HotProessTrustId = r.HotProessTrustId
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = r.HotId
 GO
 
@@ -597,7 +602,8 @@ LEFT JOIN dbo.PV_CH_HardProessTrust AS t ON t.HardProessTrustId = r.HardProessTr
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = r.HotId
 GO
 
--- Feedback results: each seam of the projects (@projectId a comma-ended id list), its testing methods and results.
+-- Feedback results: each seam of the projects (@projectId a comma-ended id list), its testing methods and results,
+-- heat treatment and hardness, in the columns the page's column choice names.
 CREATE PROCEDURE dbo.PV_sp_FeedbackResultSelect
     @weldingCode NVARCHAR(100) = NULL,
     @projectId NVARCHAR(MAX) = NULL,
@@ -609,18 +615,32 @@ CREATE PROCEDURE dbo.PV_sp_FeedbackResultSelect
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT w.WeldingId, p.ProjectCode, p.ProjectName, w.WeldingCode, w.JointDesc, s1.STE_Code AS STE_Code1, s2.STE_Code AS STE_Code2,
-           w.Thickness, w.WeldLength, wm.WME_Name, w.RepairMark, m.NdtCode, m.EntrustData, m.FeedbackData,
-           w.RT_TrustCode, w.RT_TrustDate, w.RT_States AS RTTestResult, w.PT_TrustCode, w.PT_TrustDate, w.PT_States AS PTTestResult,
-           w.MT_TrustCode, w.MT_TrustDate, w.MT_States AS MTTestResult, w.UT_TrustCode, w.UT_TrustDate, w.UT_States AS UTTestResult,
-           w.PAUT_TrustCode, w.PAUT_TrustDate, w.PAUT_States AS PAUTTestResult, w.TOFD_TrustCode, w.TOFD_TrustDate, w.TOFD_States AS TOFDTestResult,
-           w.HeatTreatmentType, w.HotProessResultOK, w.HardProessResultOK
+    SELECT w.WeldingId, p.ProjectCode, p.ProjectName, w.WeldingCode,
+           ISNULL(b.WED_Code, '') + CASE WHEN c.WED_Code IS NULL THEN '' ELSE ',' + c.WED_Code END AS WelderCode,
+           s1.STE_Code AS STE_Code1, t.Ndt_NdtrRate, r.ReportDate, r.WeldDailyReportNo AS Batch, w.WeldLength, w.Thickness,
+           m.FeedbackData, w.RT_TrustCode, w.RT_TrustDate, w.RT_States AS RTTestResult, w.UT_TrustCode, w.UT_States AS UTTestResult,
+           w.MT_TrustCode, w.MT_States AS MTTestResult, w.PT_TrustCode, w.PT_States AS PTTestResult,
+           w.PAUT_TrustCode, w.PAUT_TrustDate, w.PAUT_States AS PAUTTestResult,
+           CASE WHEN m.UnableCheck = 1 THEN '是' ELSE '' END AS UnableCheck, m.UnableCheckReason,
+           w.HeatTreatmentType, hot.HotProessTrustCode, w.HotProessTrustDate,
+           CASE WHEN w.HotProessResultOK = 1 THEN '是' ELSE '' END AS HotProessResultOK, w.HotResultDate,
+           CASE WHEN w.HotProessResultOK = 0 THEN '是' ELSE '' END AS HotProessResultNotOK,
+           hard.HardProessTrustCode, w.HardProessTrustDate,
+           CASE WHEN w.HardProessResultOK = 1 THEN '是' ELSE '' END AS HardProessResultOK, w.HardResultDate,
+           CASE WHEN w.HardProessResultOK = 0 THEN '是' ELSE '' END AS HardProessResultNotOK,
+           m.NdtCode, m.EntrustData
     FROM dbo.PV_WeldInformation AS w
     INNER JOIN dbo.Base_Project AS p ON p.ProjectId = w.ProjectId
+    LEFT JOIN dbo.PV_BO_WeldReportMain AS r ON r.DReportID = w.DReportID
+    LEFT JOIN dbo.HJGL_BS_Welder AS b ON b.WED_ID = w.BackingWelderId
+    LEFT JOIN dbo.HJGL_BS_Welder AS c ON c.WED_ID = w.CoverWelderId
     LEFT JOIN dbo.HJGL_BS_Steel AS s1 ON s1.STE_ID = w.TextureMaterial1
-    LEFT JOIN dbo.HJGL_BS_Steel AS s2 ON s2.STE_ID = w.TextureMaterial2
-    LEFT JOIN dbo.HJGL_BS_WeldMethod AS wm ON wm.WME_ID = w.WmeId
     LEFT JOIN dbo.PV_ManagementMethod AS m ON m.WeldingId = w.WeldingId
+    LEFT JOIN dbo.PV_TestMethod AS t ON t.Ndt_Id = m.NdtId
+    LEFT JOIN (SELECT i.HotId, MAX(h.HotProessTrustCode) AS HotProessTrustCode FROM dbo.PV_CH_HotProessTrustItem AS i
+               INNER JOIN dbo.PV_CH_HotProessTrust AS h ON h.HotProessTrustId = i.HotProessTrustId GROUP BY i.HotId) AS hot ON hot.HotId = w.WeldingId
+    LEFT JOIN (SELECT i.HotId, MAX(h.HardProessTrustCode) AS HardProessTrustCode FROM dbo.PV_HardProessItem AS i
+               INNER JOIN dbo.PV_CH_HardProessTrust AS h ON h.HardProessTrustId = i.HardProessTrustId GROUP BY i.HotId) AS hard ON hard.HotId = w.WeldingId
     WHERE (@weldingCode IS NULL OR w.WeldingCode LIKE '%' + @weldingCode + '%')
       AND (@projectId IS NULL OR CHARINDEX(w.ProjectId + ',', @projectId) > 0)
       AND (@trustStartDate IS NULL OR m.EntrustData >= @trustStartDate)

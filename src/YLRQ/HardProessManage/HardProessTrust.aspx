@@ -4,46 +4,118 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>HardProessTrust</title>
+    <title>硬度委托</title>
 </head>
 <body>
     <form id="form1" runat="server">
-        <f:PageManager ID="PageManager1" runat="server" />
-        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="Region">
             <Items>
-                <f:TextBox ID="txtSearchNo" runat="server" Label="txtSearchNo" />
-                <f:DropDownBox ID="drpProject" runat="server" Label="项目" DataControlID="GridProject" EnableMultiSelect="false" AutoPostBack="true" OnTextChanged="drpProject_TextChanged">
-                    <PopPanel>
-                        <f:Grid ID="GridProject" runat="server" DataKeyNames="ProjectId" DataIDField="ProjectId" DataTextField="ProjectCode" Hidden="true">
+                <f:Panel ID="panelLeftRegion" runat="server" RegionPosition="Left" Width="300px" ShowHeader="false">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtSearchNo" runat="server" Label="委托单号" LabelWidth="80px" AutoPostBack="true" OnTextChanged="Tree_TextChanged" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar5" Position="Top" runat="server">
+                            <Items>
+                                <f:DropDownBox ID="drpProject" runat="server" Label="项目" LabelWidth="80px" EnableMultiSelect="true" DataControlID="GridProject" AutoPostBack="true" OnTextChanged="drpProject_TextChanged">
+                                    <PopPanel>
+                                        <f:Grid ID="GridProject" runat="server" DataKeyNames="ProjectId" DataIDField="ProjectId" DataTextField="ProjectCode" Hidden="true">
+                                            <Columns>
+                                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="项目号" />
+                                                <f:RenderField ColumnID="ProjectName" DataField="ProjectName" HeaderText="项目名称" />
+                                            </Columns>
+                                        </f:Grid>
+                                    </PopPanel>
+                                </f:DropDownBox>
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
+                            <Items>
+                                <f:RadioButtonList ID="rblPrint" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged">
+                                    <f:RadioItem Text="全部" Value="0" Selected="true" />
+                                    <f:RadioItem Text="已打印" Value="1" />
+                                    <f:RadioItem Text="未打印" Value="2" />
+                                </f:RadioButtonList>
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Items>
+                        <f:Tree ID="tvControlItem" runat="server" ShowHeader="false" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" />
+                    </Items>
+                </f:Panel>
+                <f:Panel ID="panelCenterRegion" runat="server" RegionPosition="Center" ShowHeader="false">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:HiddenField ID="hdTrustID" runat="server" />
+                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                <f:Button ID="btnNew" Text="新增" Icon="Add" runat="server" OnClick="btnNew_Click" />
+                                <f:Button ID="btnEdit" Text="编辑" Icon="Pencil" runat="server" OnClick="btnEdit_Click" />
+                                <f:Button ID="btnDelete" Text="删除" Icon="Delete" ConfirmText="确定删除此委托单？" runat="server" OnClick="btnDelete_Click" />
+                                <f:Button ID="btnPrint" Text="打印" Icon="Printer" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Items>
+                        <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false">
+                            <Rows>
+                                <f:FormRow>
+                                    <Items>
+                                        <f:TextBox ID="txtProjectName" runat="server" Label="工程名称" Readonly="true" />
+                                        <f:CheckBox ID="cbIsPrint" runat="server" Label="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow>
+                                    <Items>
+                                        <f:TextBox ID="txtHardProessTrustCode" runat="server" Label="委托单号" Readonly="true" />
+                                        <f:TextBox ID="drpCH_TrustUnit" runat="server" Label="委托单位" Readonly="true" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow>
+                                    <Items>
+                                        <f:TextBox ID="txtConstructionNo" runat="server" Label="施工号" Readonly="true" />
+                                        <f:TextBox ID="drpCH_TrustMan" runat="server" Label="委托人" Readonly="true" />
+                                    </Items>
+                                </f:FormRow>
+                            </Rows>
+                        </f:Form>
+                        <f:Grid ID="Grid1" runat="server" Title="硬度委托明细" ShowHeader="false" DataKeyNames="HardProessItemId" DataIDField="HardProessItemId" EnableCheckBoxSelect="true"
+                            OnRowCommand="Grid1_RowCommand" AllowPaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                            <Toolbars>
+                                <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
+                                    <Items>
+                                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" LabelWidth="80px" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" />
+                                        <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                                    </Items>
+                                </f:Toolbar>
+                            </Toolbars>
                             <Columns>
-                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="项目号" />
-                                <f:RenderField ColumnID="ProjectName" DataField="ProjectName" HeaderText="项目名称" />
+                                <f:RenderField ColumnID="WeldingCode" DataField="WeldingCode" SortField="WeldingCode" HeaderText="焊缝编号" Width="140px" />
+                                <f:RenderField ColumnID="JointDesc" DataField="JointDesc" HeaderText="规格" Width="110px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="100px" />
+                                <f:RenderField ColumnID="HotTrustDate" DataField="HotTrustDate" HeaderText="热处理委托日期" Renderer="Date" Width="120px" />
+                                <f:RenderField ColumnID="CompleteDate" DataField="CompleteDate" HeaderText="热处理完成日期" Renderer="Date" Width="120px" />
+                                <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="委托日期" Renderer="Date" Width="110px" />
+                                <f:LinkButtonField ColumnID="Delete" CommandName="Delete" Text="删除" ConfirmText="确定删除此焊缝？" HeaderText="删除" Width="60px" />
                             </Columns>
+                            <PageItems>
+                                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                <f:ToolbarText ID="ToolbarText1" runat="server" Text="每页记录数：" />
+                                <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                                    <f:ListItem Text="10" Value="10" />
+                                    <f:ListItem Text="15" Value="15" Selected="true" />
+                                    <f:ListItem Text="20" Value="20" />
+                                </f:DropDownList>
+                            </PageItems>
                         </f:Grid>
-                    </PopPanel>
-                </f:DropDownBox>
-                <f:RadioButtonList ID="rblPrint" runat="server" Label="rblPrint" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="是" Value="True" /><f:RadioItem Text="否" Value="False" Selected="true" /></f:RadioButtonList>
-                <f:Tree ID="tvControlItem" runat="server" ShowHeader="false" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" EnableSingleClickExpand="false" />
-                <f:HiddenField ID="hdTrustID" runat="server" Label="hdTrustID" />
-                <f:Button ID="btnNew" runat="server" Text="btnNew" OnClick="btnNew_Click" />
-                <f:Button ID="btnEdit" runat="server" Text="btnEdit" OnClick="btnEdit_Click" />
-                <f:Button ID="btnDelete" runat="server" Text="btnDelete" OnClick="btnDelete_Click" />
-                <f:Button ID="btnPrint" runat="server" Text="btnPrint" />
-                <f:Label ID="txtProjectName" runat="server" Label="txtProjectName" />
-                <f:CheckBox ID="cbIsPrint" runat="server" Label="cbIsPrint" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" />
-                <f:Label ID="txtHardProessTrustCode" runat="server" Label="txtHardProessTrustCode" />
-                <f:Label ID="drpCH_TrustUnit" runat="server" Label="drpCH_TrustUnit" />
-                <f:Label ID="txtConstructionNo" runat="server" Label="txtConstructionNo" />
-                <f:Label ID="drpCH_TrustMan" runat="server" Label="drpCH_TrustMan" />
-                <f:Grid ID="Grid1" runat="server" Title="HardProessTrust" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" AllowPaging="true" PageSize="15" AllowSorting="true" >
-                    <Columns>
-                    </Columns>
-                </f:Grid>
-                <f:TextBox ID="txtWeldingCode" runat="server" Label="txtWeldingCode" />
-                <f:DropDownList ID="ddlPageSize" runat="server" Label="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" Selected="true" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                    </Items>
+                </f:Panel>
             </Items>
         </f:Panel>
-        <f:Window ID="Window1" Title="HardProessTrust" Hidden="true" EnableIFrame="true" Target="Parent" runat="server" IsModal="true" Width="1000px" Height="600px" CloseAction="HidePostBack" OnClose="Window1_Close"></f:Window>
+        <f:Window ID="Window1" Title="硬度委托" Hidden="true" EnableIFrame="true" Target="Parent" runat="server" IsModal="true" Width="1100px" Height="600px" OnClose="Window1_Close"></f:Window>
     </form>
 </body>
 </html>

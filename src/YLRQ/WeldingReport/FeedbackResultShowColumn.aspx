@@ -2,22 +2,36 @@
 
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">
-<head runat="server">
+<head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>FeedbackResultShowColumn</title>
+    <title>显示列</title>
 </head>
 <body>
     <form id="form1" runat="server">
-        <f:PageManager ID="PageManager1" runat="server" />
-        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
-            <Items>
-                <f:Button ID="btnSave" runat="server" Text="btnSave" OnClick="btnSave_Click" />
-                <f:CheckBox ID="ckAll" runat="server" Label="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
-                <f:Label ID="Label1" runat="server" Label="Label1" />
-                <f:CheckBoxList ID="cblColumn" runat="server" Label="cblColumn"></f:CheckBoxList>
-            </Items>
-        </f:Panel>
-        
+        <f:PageManager ID="PageManager1" AutoSizePanelID="SimpleForm1" runat="server" />
+        <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                    <Items>
+                        <f:CheckBox ID="ckAll" runat="server" Text="全选" AutoPostBack="true" OnCheckedChanged="ckAll_CheckedChanged" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" Icon="SystemSave" runat="server" OnClick="btnSave_Click" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+                <f:FormRow>
+                    <Items>
+                        <f:Label ID="Label1" runat="server" Text="请选择要显示的列：" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow>
+                    <Items>
+                        <f:CheckBoxList ID="cblColumn" runat="server" ColumnNumber="5" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
     </form>
 </body>
 </html>
