@@ -564,7 +564,8 @@ CREATE VIEW dbo.PV_View_CH_HotProessTrustItem AS
 SELECT i.HotProessTrustItemId, h.AgainId, h.DReportID, i.HardRepairMark, i.HardTestResultId, i.HotId, i.HotProessTrustId,
        CASE WHEN r.IsOK = 1 THEN 1 WHEN r.IsOK = 0 THEN 0 ELSE NULL END AS IsOK, h.JointDesc, h.JOT_JointNo, i.ProessTypes, i.ProjectId,
        h.RepairFalg, h.RepairNum, m.ReportDate, h.STE_Code, i.TrustDate, i.TrustType, h.WeldingCode, h.WeldingId,
-       r.HotProessResultId, r.IsNeedHardTest, r.CompleteDate, i.Remark
+       r.HotProessResultId, r.IsNeedHardTest, r.CompleteDate, i.Remark,
+       (SELECT MAX(hi.HardProessTrustId) FROM dbo.PV_HardProessItem AS hi WHERE hi.HotProessTrustItemId = i.HotProessTrustItemId) AS HardProessTrustId
 FROM dbo.PV_CH_HotProessTrustItem AS i
 LEFT JOIN dbo.PV_View_HotWeldInformation AS h ON h.HotId = i.HotId
 LEFT JOIN dbo.PV_BO_WeldReportMain AS m ON m.DReportID = h.DReportID

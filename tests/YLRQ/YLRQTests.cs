@@ -34,16 +34,18 @@ public class YLRQTests
         string id = Guid.NewGuid().ToString(), code = Admin.Unique("V"), steel = Guid.NewGuid().ToString(), groove = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO Base_Project (ProjectId, ProjectCode, ProjectName, ProjectSoft, IsClosed) VALUES (@id, @code, @code, '2', 0)", ("@id", id), ("@code", code));
         Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@pu, @id, @unit, '4')", ("@pu", Guid.NewGuid().ToString()), ("@id", id), ("@unit", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO Project_User (ProjectUserId, ProjectId, UserId, UnitId) SELECT @pu, @id, UserId, @unit FROM Sys_User WHERE Account = 'gly'",
+            ("@pu", Guid.NewGuid().ToString()), ("@id", id), ("@unit", Admin.Builder.Id));
         Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, @c)", ("@s", steel), ("@c", "S" + code));
         Admin.Sql("INSERT INTO HJGL_BS_SlopeType (JST_ID, JST_Code, JST_Name) VALUES (@g, @c, @c)", ("@g", groove), ("@c", "G" + code));
         return (id, steel, groove);
     }
 
-    static Task<Page> SaveSeam(WebClient web, Page edit, string code, (string Project, string Steel, string Groove) p) =>
+    static Task<Page> SaveSeam(WebClient web, Page edit, string code, (string Project, string Steel, string Groove) p, string heat = "") =>
         Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
         {
             ["txtWeldingCode"] = code, ["ddlUnit"] = Admin.Builder.Id, ["ddlTextureMaterial1"] = p.Steel, ["ddlTextureMaterial2"] = p.Steel,
-            ["txtWeldLength"] = "1200", ["ddlWeldUnit"] = "1", ["ddlGrooveType"] = p.Groove, ["txtThickness"] = "12",
+            ["txtWeldLength"] = "1200", ["ddlWeldUnit"] = "1", ["ddlGrooveType"] = p.Groove, ["txtThickness"] = "12", ["ddlHeatTreatmentType$value"] = heat,
         });
 
     [Fact]
@@ -140,26 +142,39 @@ public class YLRQTests
         await web.LogInAsAdmin();
         var p = NewVesselProject();
         string code = Admin.Unique("W");
-        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
-        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
-        // The seam's stress relief (step 4) done and needing a hardness test (heat treatment rows).
-        string trust = Guid.NewGuid().ToString(), item = Guid.NewGuid().ToString();
-        Admin.Sql("UPDATE PV_WeldInformation SET HeatTreatmentType = '4' WHERE WeldingId = @w", ("@w", weldingId));
-        Admin.Sql("INSERT INTO PV_CH_HotProessTrust (HotProessTrustId, ProjectId, HotProessTrustCode) VALUES (@t, @p, @c)", ("@t", trust), ("@p", p.Project), ("@c", "R" + code));
-        Admin.Sql("INSERT INTO PV_CH_HotProessTrustItem (HotProessTrustItemId, HotProessTrustId, HotId, ProjectId, ProessTypes, TrustDate) VALUES (@i, @t, @w, @p, '4', GETDATE())",
-            ("@i", item), ("@t", trust), ("@w", weldingId), ("@p", p.Project));
-        Admin.Sql("INSERT INTO PV_CH_HotProessResult (HotProessResultId, HotProessTrustId, HotProessTrustItemId, HotId, ProjectId, ProessTypes, IsOK, IsNeedHardTest, CompleteDate) VALUES (@r, @t, @i, @w, @p, '4', 1, 1, GETDATE())",
-            ("@r", Guid.NewGuid().ToString()), ("@t", trust), ("@i", item), ("@w", weldingId), ("@p", p.Project));
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p, "4");
+        string weldingId = await WeldOnReport(web, p, code);
 
-        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId=&ProjectId={p.Project}");
-        edit = await web.PostBack(edit, "Window1", "Close$", new Dictionary<string, string> { [edit.NameOf("hdItemsString")] = $"{weldingId},{trust},{item}" });
+        // The stress relief (step 4) requested and done.
+        var hot = await web.Open($"YLRQ/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId=&ProjectId={p.Project}");
+        hot = await web.PostBack(hot, "Window1", "Close$", new Dictionary<string, string> { [hot.NameOf("hdItemsString")] = weldingId + "," });
+        Assert.Contains("消应力热处理", hot.Text);
+        hot = await Admin.Click(web, hot, "btnSave", new Dictionary<string, string> { ["Grid1_r0$cblProessTypes$0"] = "消应力热处理", ["drpUnit"] = Admin.Builder.Id });
+        Assert.Contains("提交成功", Admin.Script(hot));
+        var hotResult = await web.PostBack(await web.Open("YLRQ/HotProessManage/HotProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
+        int row = Admin.RowIndexOf(hotResult, code);
+        Assert.True(row >= 0, hotResult.Text);
+        hotResult = await Admin.Click(web, hotResult, "btnSave", new Dictionary<string, string>
+        {
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Equal(true, Admin.Sql("SELECT HotProessResultOK FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The hardness request: the seam confirmed as needing a hardness test, which writes the request.
+        var confirm = await web.PostBack(await web.Open("YLRQ/HotProessManage/HardProessTrustConfirm.aspx"), "tvControlItem", "Command$" + p.Project);
+        row = Admin.RowIndexOf(confirm, code);
+        Assert.True(row >= 0, confirm.Text);
+        confirm = await Admin.Click(web, confirm, "btnSave", new Dictionary<string, string>
+        {
+            [Admin.Select(confirm, row).Key] = row.ToString(), ["drpUnit"] = Admin.Builder.Id,
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        string trust = (string)Admin.Sql("SELECT HardProessTrustId FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))!;
+        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={trust}&ProjectId={p.Project}");
         Assert.True(Admin.RowIndexOf(edit, code) >= 0, edit.Text);
-        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
-        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(1) FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))));
 
-        var result = await web.Open("YLRQ/HardProessManage/HardProessResult.aspx");
-        result = await web.PostBack(result, "tvControlItem", "Command$" + p.Project);
-        int row = Admin.RowIndexOf(result, code);
+        var result = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
+        row = Admin.RowIndexOf(result, code);
         Assert.True(row >= 0, result.Text);
         result = await Admin.Click(web, result, "btnSave", new Dictionary<string, string>
         {
@@ -167,5 +182,10 @@ public class YLRQTests
         });
         Assert.Contains("提交成功", Admin.Script(result));
         Assert.Equal(true, Admin.Sql("SELECT HardProessResultOK FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The feedback result lists the seam with its hardness request.
+        var feedback = await web.Open("YLRQ/WeldingReport/FeedbackResultSelect.aspx");
+        feedback = await Admin.Click(web, feedback, "BtnAnalyse", new Dictionary<string, string> { ["txtWeldingCode"] = code });
+        Assert.True(Admin.RowIndexOf(feedback, code) >= 0, feedback.Text);
     }
 }

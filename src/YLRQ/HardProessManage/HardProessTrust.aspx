@@ -64,20 +64,20 @@
                             <Rows>
                                 <f:FormRow>
                                     <Items>
-                                        <f:TextBox ID="txtProjectName" runat="server" Label="工程名称" Readonly="true" />
+                                        <f:Label ID="txtProjectName" runat="server" Label="工程名称" />
                                         <f:CheckBox ID="cbIsPrint" runat="server" Label="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow>
                                     <Items>
-                                        <f:TextBox ID="txtHardProessTrustCode" runat="server" Label="委托单号" Readonly="true" />
-                                        <f:TextBox ID="drpCH_TrustUnit" runat="server" Label="委托单位" Readonly="true" />
+                                        <f:Label ID="txtHardProessTrustCode" runat="server" Label="委托单号" />
+                                        <f:Label ID="drpCH_TrustUnit" runat="server" Label="委托单位" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow>
                                     <Items>
-                                        <f:TextBox ID="txtConstructionNo" runat="server" Label="施工号" Readonly="true" />
-                                        <f:TextBox ID="drpCH_TrustMan" runat="server" Label="委托人" Readonly="true" />
+                                        <f:Label ID="txtConstructionNo" runat="server" Label="施工号" />
+                                        <f:Label ID="drpCH_TrustMan" runat="server" Label="委托人" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>

@@ -60,7 +60,7 @@
                                 <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="100px" />
                                 <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="300px">
                                     <ItemTemplate>
-                                        <asp:CheckBoxList ID="cblProessTypes" runat="server" RepeatDirection="Horizontal"></asp:CheckBoxList>
+                                        <asp:CheckBoxList ID="cblProessTypes" runat="server" ClientIDMode="AutoID" RepeatDirection="Horizontal"></asp:CheckBoxList>
                                     </ItemTemplate>
                                 </f:TemplateField>
                                 <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="委托日期" Renderer="Date" Width="120px">
