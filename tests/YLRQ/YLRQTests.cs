@@ -1,0 +1,191 @@
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.YLRQ;
+
+/// <summary>Pressure vessels, construction and trusts (src/YLRQ): every page opens; a seam welded on a weld report,
+/// confirmed into an inspection commission that prints it; a hardness request with its result; the feedback lists the seam.</summary>
+public class YLRQTests
+{
+    static readonly string[] Pages =
+    {
+        "ConstructionManagement/ReworkBeforeConfirmation", "ConstructionManagement/ReworkTestingMethod", "ConstructionManagement/WeldReport", "ConstructionManagement/WeldReportEdit", "ConstructionManagement/WeldReportItemEdit", "ConstructionManagement/WeldingManagement", "ConstructionManagement/WeldingManagementBatchEdit", "ConstructionManagement/WeldingManagementEdit", "ConstructionManagement/WeldingMethod", "EntrustedManagement/InspectionCommissionPrint", "EntrustedManagement/ReworkCommissionPrint", "EntrustedManagement/ReworkConfirmation", "EntrustedManagement/WeldingConfirmation", "HardProessManage/HardProessResult", "HardProessManage/HardProessTrust", "HardProessManage/HardProessTrustEdit", "HardProessManage/HardProessTrustItemEdit", "HotProessManage/HardProessTrustConfirm", "HotProessManage/HotProessResult", "HotProessManage/HotProessTrust", "HotProessManage/HotProessTrustItemEdit", "WeldingReport/FeedbackResultSelect", "WeldingReport/FeedbackResultShowColumn", "WeldingReport/StatisticsSampleTable", "HotProessManage/HotProessTrustEdit",
+    };
+
+    [Fact]
+    public async Task EveryPageOpens()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var failed = new List<string>();
+        string project = NewVesselProject().Project;
+        foreach (var name in Pages)
+        {
+            var page = await web.Open($"YLRQ/{name}.aspx?ProjectId={project}");
+            if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Url.AbsolutePath.Contains("OperationError"))
+                failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
+        }
+        Assert.True(failed.Count == 0, string.Join("\n", failed));
+    }
+
+    /// <summary>A pressure-vessel project (ProjectSoft 2) with the seed's construction unit, a steel and a groove type.</summary>
+    static (string Project, string Steel, string Groove) NewVesselProject()
+    {
+        string id = Guid.NewGuid().ToString(), code = Admin.Unique("V"), steel = Guid.NewGuid().ToString(), groove = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_Project (ProjectId, ProjectCode, ProjectName, ProjectSoft, IsClosed) VALUES (@id, @code, @code, '2', 0)", ("@id", id), ("@code", code));
+        Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@pu, @id, @unit, '4')", ("@pu", Guid.NewGuid().ToString()), ("@id", id), ("@unit", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO Project_User (ProjectUserId, ProjectId, UserId, UnitId) SELECT @pu, @id, UserId, @unit FROM Sys_User WHERE Account = 'gly'",
+            ("@pu", Guid.NewGuid().ToString()), ("@id", id), ("@unit", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, @c)", ("@s", steel), ("@c", "S" + code));
+        Admin.Sql("INSERT INTO HJGL_BS_SlopeType (JST_ID, JST_Code, JST_Name) VALUES (@g, @c, @c)", ("@g", groove), ("@c", "G" + code));
+        return (id, steel, groove);
+    }
+
+    static Task<Page> SaveSeam(WebClient web, Page edit, string code, (string Project, string Steel, string Groove) p, string heat = "") =>
+        Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        {
+            ["txtWeldingCode"] = code, ["ddlUnit"] = Admin.Builder.Id, ["ddlTextureMaterial1"] = p.Steel, ["ddlTextureMaterial2"] = p.Steel,
+            ["txtWeldLength"] = "1200", ["ddlWeldUnit"] = "1", ["ddlGrooveType"] = p.Groove, ["txtThickness"] = "12", ["ddlHeatTreatmentType$value"] = heat,
+        });
+
+    [Fact]
+    public async Task SeamAddedAndDuplicateRefused()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W");
+        var edit = await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}");
+        Assert.Contains("提交成功", Admin.Script(await SaveSeam(web, edit, code, p)));
+        Assert.Equal("1200x12", Admin.Sql("SELECT JointDesc FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code)));
+        edit = await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}");
+        Assert.Contains("焊缝编号已存在", Admin.Script(await SaveSeam(web, edit, code, p)));
+
+        // The feedback result lists the seam of the project.
+        var feedback = await web.Open("YLRQ/WeldingReport/FeedbackResultSelect.aspx");
+        feedback = await Admin.Click(web, feedback, "BtnAnalyse", new Dictionary<string, string> { ["txtWeldingCode"] = code });
+        Assert.True(Admin.RowIndexOf(feedback, code) >= 0, feedback.Text);
+    }
+
+    /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
+    static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
+    {
+        string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, 'RT', '射线', '20%', 'Ⅱ', '4')", ("@id", ndt));
+        Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
+        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
+        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
+        await web.Open($"default.aspx?menuModule=5&projectId={p.Project}");
+
+        var method = await web.Open("YLRQ/ConstructionManagement/WeldingMethod.aspx");
+        int row = Admin.RowIndexOf(method, code);
+        Assert.True(row >= 0, method.Text);
+        const string grid = "Grid1";
+        method = await Admin.Click(web, method, "btnSave", new Dictionary<string, string> { [$"{grid}$e${row}$1"] = wme, [$"{grid}$e${row}$3"] = ndt });
+        Assert.Equal("RT", Admin.Sql("SELECT NdtCode FROM PV_ManagementMethod m JOIN PV_WeldInformation w ON w.WeldingId = m.WeldingId WHERE w.WeldingCode = @c", ("@c", code)));
+
+        var report = await web.Open("YLRQ/ConstructionManagement/WeldReportEdit.aspx");
+        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
+        var picker = await web.Open($"YLRQ/ConstructionManagement/WeldReportItemEdit.aspx?strList={p.Project}|{Admin.Builder.Id}|&jotIds=&jointList=");
+        Assert.True(Admin.RowIndexOf(picker, code) >= 0, picker.Text);
+        report = await web.PostBack(report, "Window1", "Close$", new Dictionary<string, string> { [report.NameOf("hdItemsString")] = $"{weldingId}|{welder}|{welder}" });
+        Assert.True(Admin.RowIndexOf(report, code) >= 0, report.Text);
+        string admin = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = 'gly'")!;
+        report = await Admin.Click(web, report, "btnSave", new Dictionary<string, string> { ["drpUnit"] = Admin.Builder.Id, ["ddlTabler"] = admin });
+        Assert.Contains("提交成功", Admin.Script(report));
+        Assert.Equal(welder, Admin.Sql("SELECT CoverWelderId FROM PV_WeldInformation WHERE WeldingCode = @c AND DReportID IS NOT NULL", ("@c", code)));
+        return weldingId;
+    }
+
+    [Fact]
+    public async Task SeamWeldedOnReportAndConfirmedIntoCommission()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
+        await WeldOnReport(web, p, code);
+
+        var list = await web.Open("YLRQ/ConstructionManagement/WeldReport.aspx");
+        Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), list.Text);
+
+        // Welding confirmation: the appearance check passed, then the seam's RT entrusted.
+        var confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
+        int row = Admin.RowIndexOf(confirm, code);
+        Assert.True(row >= 0, confirm.Text);
+        string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;
+        confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{weldingId}|1");
+        confirm = await web.PostBack(confirm, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(confirm, "RT", "Grid2") >= 0, confirm.Text);
+        confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
+        Assert.Contains("操作成功", Admin.Script(confirm));
+        string entrustCode = $"{DateTime.Today:yyyy-MM-dd}_RT_001";
+        Assert.Equal("待检测", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The inspection commission lists the seam and prints (an Excel file); the commission is marked printed.
+        var print = await web.Open("YLRQ/EntrustedManagement/InspectionCommissionPrint.aspx");
+        int commission = Admin.RowIndexOf(print, entrustCode);
+        Assert.True(commission >= 0, print.Text);
+        print = await web.PostBack(print, "Grid1", $"RowClick${commission}");
+        Assert.True(Admin.RowIndexOf(print, code, "Grid2") >= 0, print.Text);
+        var file = await Admin.Click(web, print, "btnExport", new Dictionary<string, string> { [Admin.Select(print, commission).Key] = commission.ToString() });
+        Assert.Equal(200, file.Status);
+        Assert.StartsWith("PK", file.Html);
+        Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", entrustCode), ("@p", p.Project)));
+    }
+
+    [Fact]
+    public async Task HardnessRequestWithItsResult()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p, "4");
+        string weldingId = await WeldOnReport(web, p, code);
+
+        // The stress relief (step 4) requested and done.
+        var hot = await web.Open($"YLRQ/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId=&ProjectId={p.Project}");
+        hot = await web.PostBack(hot, "Window1", "Close$", new Dictionary<string, string> { [hot.NameOf("hdItemsString")] = weldingId + "," });
+        Assert.Contains("消应力热处理", hot.Text);
+        hot = await Admin.Click(web, hot, "btnSave", new Dictionary<string, string> { ["Grid1_r0$cblProessTypes$0"] = "消应力热处理", ["drpUnit"] = Admin.Builder.Id });
+        Assert.Contains("提交成功", Admin.Script(hot));
+        var hotResult = await web.PostBack(await web.Open("YLRQ/HotProessManage/HotProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
+        int row = Admin.RowIndexOf(hotResult, code);
+        Assert.True(row >= 0, hotResult.Text);
+        hotResult = await Admin.Click(web, hotResult, "btnSave", new Dictionary<string, string>
+        {
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Equal(true, Admin.Sql("SELECT HotProessResultOK FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The hardness request: the seam confirmed as needing a hardness test, which writes the request.
+        var confirm = await web.PostBack(await web.Open("YLRQ/HotProessManage/HardProessTrustConfirm.aspx"), "tvControlItem", "Command$" + p.Project);
+        row = Admin.RowIndexOf(confirm, code);
+        Assert.True(row >= 0, confirm.Text);
+        confirm = await Admin.Click(web, confirm, "btnSave", new Dictionary<string, string>
+        {
+            [Admin.Select(confirm, row).Key] = row.ToString(), ["drpUnit"] = Admin.Builder.Id,
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        string trust = (string)Admin.Sql("SELECT HardProessTrustId FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))!;
+        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={trust}&ProjectId={p.Project}");
+        Assert.True(Admin.RowIndexOf(edit, code) >= 0, edit.Text);
+
+        var result = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
+        row = Admin.RowIndexOf(result, code);
+        Assert.True(row >= 0, result.Text);
+        result = await Admin.Click(web, result, "btnSave", new Dictionary<string, string>
+        {
+            [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$7"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Contains("提交成功", Admin.Script(result));
+        Assert.Equal(true, Admin.Sql("SELECT HardProessResultOK FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // The feedback result lists the seam with its hardness request.
+        var feedback = await web.Open("YLRQ/WeldingReport/FeedbackResultSelect.aspx");
+        feedback = await Admin.Click(web, feedback, "BtnAnalyse", new Dictionary<string, string> { ["txtWeldingCode"] = code });
+        Assert.True(Admin.RowIndexOf(feedback, code) >= 0, feedback.Text);
+    }
+}
