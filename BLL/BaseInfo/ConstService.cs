@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL
@@ -79,6 +80,48 @@ namespace BLL
             if (isShowPlease)
             {
                 Funs.FineUIPleaseSelect(dropName);
+            }
+        }
+    
+        /// <summary>
+        /// The group's rows in their order.
+        /// </summary>
+        public static List<Model.Base_Const> GetConstListByGroupId(string groupId)
+        {
+            return (from x in Funs.DB.Base_Const where x.GroupId == groupId orderby x.SortIndex, x.ConstText select x).ToList();
+        }
+
+        /// <summary>
+        /// The group's rows (text ConstText, value ConstValue).
+        /// </summary>
+        public static void InitConstValueDropDownList(FineUIPro.DropDownList dropName, string groupId, bool isShowPlease)
+        {
+            dropName.DataValueField = "ConstValue";
+            dropName.DataTextField = "ConstText";
+            dropName.DataSource = GetConstListByGroupId(groupId);
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
+
+        /// <summary>
+        /// The job statuses of a kind of job: GroupType 1 (all jobs) and the given one (2 other than
+        /// "Other", 3 "Other").
+        /// </summary>
+        public static void InitConstValueProjectStatus(FineUIPro.DropDownList dropName, string groupId, string groupType, bool isShowPlease)
+        {
+            dropName.DataValueField = "ConstValue";
+            dropName.DataTextField = "ConstText";
+            dropName.DataSource = (from x in Funs.DB.Base_Const
+                                   where x.GroupId == groupId && (x.GroupType == "1" || x.GroupType == groupType)
+                                   orderby x.SortIndex, x.ConstText
+                                   select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelectJobStatus(dropName);
             }
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -55,6 +56,21 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             db.Sys_ActualManHourMonthSet.InsertAllOnSubmit(list);
             db.SubmitChanges();
+        }
+    
+        /// <summary>
+        /// The month's target hours of the total row (no department) of its year; 0 when not set.
+        /// </summary>
+        public static decimal GetHoursByMonth(DateTime month)
+        {
+            string year = month.Year.ToString();
+            var set = Funs.DB.Sys_ActualManHourMonthSet.FirstOrDefault(x => x.Years == year && x.DepartId == null);
+            if (set == null)
+            {
+                return 0;
+            }
+            var value = typeof(Model.Sys_ActualManHourMonthSet).GetProperty("Month" + month.Month).GetValue(set, null) as decimal?;
+            return value ?? 0;
         }
     }
 }

@@ -316,5 +316,49 @@ namespace BLL
             }
         }
         #endregion
+    
+        #region CTE users (man hours, resource plans)
+        /// <summary>
+        /// The CTE department (root of the man-hour department tree).
+        /// </summary>
+        public const string CTEDepartId = "770DF268-7955-4E8E-9A47-95595B3E614C";
+
+        private static IQueryable<Model.View_Sys_Users> CTEUsers(Model.SGGLDB db)
+        {
+            var departs = from d in db.Base_Depart where d.DepartId == CTEDepartId || d.SupCheckItem == CTEDepartId select d.DepartId;
+            return from x in db.View_Sys_Users where departs.Contains(x.DepartId) select x;
+        }
+
+        /// <summary>
+        /// The user when he is one of the CTE departments.
+        /// </summary>
+        public static Model.View_Sys_Users GetCTEUserByUserId(string userId)
+        {
+            return CTEUsers(Funs.DB).FirstOrDefault(x => x.UserId == userId);
+        }
+
+        /// <summary>
+        /// Whether the user's hours count: on post in a CTE department.
+        /// </summary>
+        public static bool IsCTEAndCalculated(string userId)
+        {
+            return CTEUsers(Funs.DB).Any(x => x.UserId == userId && x.IsPost == true);
+        }
+
+        /// <summary>
+        /// The users on post of the CTE departments.
+        /// </summary>
+        public static void InitCTEUserDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "UserId";
+            dropName.DataTextField = "UserName";
+            dropName.DataSource = CTEUsers(Funs.DB).Where(x => x.IsPost == true).OrderBy(x => x.UserName).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
+        #endregion
     }
 }

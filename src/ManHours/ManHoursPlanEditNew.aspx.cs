@@ -344,7 +344,7 @@ namespace FineUIPro.Web.ManHours
 
             #region 保存
             JArray mergedData = Grid1.GetMergedData();
-            Model.EProjectDB db = Funs.DB;
+            Model.SGGLDB db = Funs.DB;
             var delList = new List<Model.ManHours_PlanDetail>();
             var model = new List<Model.ManHours_PlanDetail>();
             foreach (JObject mergedRow in mergedData)

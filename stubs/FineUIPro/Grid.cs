@@ -400,9 +400,32 @@ namespace FineUIPro
             return base.GetValue(dataItem, rowIndex);
         }
 
-        internal ControlBase EditorControl
+        internal virtual ControlBase EditorControl
         {
             get { return editor != null && editor.Count > 0 ? editor[0] : null; }
+        }
+    }
+
+    /// <summary>An editable check box column of a cell-editing grid (its values True/False).</summary>
+    public class RenderCheckField : RenderField
+    {
+        private readonly CheckBox box = new CheckBox();
+
+        public RenderCheckField()
+        {
+            FieldType = FieldType.Boolean;
+        }
+
+        internal override ControlBase EditorControl
+        {
+            get { return base.EditorControl ?? box; }
+        }
+
+        internal override string GetValue(object dataItem, int rowIndex)
+        {
+            object v = Util.GetValue(dataItem, DataField);
+            bool b = v is bool ? (bool)v : v != null && (v.ToString() == "1" || v.ToString().ToLower() == "true");
+            return b ? "True" : "False";
         }
     }
 
