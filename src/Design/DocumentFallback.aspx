@@ -1,0 +1,26 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DocumentFallback.aspx.cs" Inherits="FineUIPro.Web.Design.DocumentFallback" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>DocumentFallback</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
+            <Items>
+                <!-- Form2 -->
+                <f:TextBox ID="txtProject" Label="Project" runat="server" />
+                <f:DatePicker ID="txtFallbackDate" Label="FallbackDate" DateFormatString="yyyy-MM-dd" runat="server" />
+                <f:TextBox ID="txtFallbackMan" Label="FallbackMan" runat="server" />
+                <f:TextArea ID="txtFallbackReason" Label="FallbackReason" Height="60px" runat="server" />
+                <!-- Toolbar1 -->
+                <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
+            </Items>
+        </f:Panel>
+    </form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ManHoursHandler.ashx.cs" Class="FineUIPro.Web.ManHours.ManHoursHandler" %>

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ManHoursStatisticsHandler.ashx.cs" Class="FineUIPro.Web.ManHours.ManHoursStatisticsHandler" %>

@@ -1,0 +1,250 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ResourcePlanEdit.aspx.cs" Inherits="FineUIPro.Web.ResourcePlan.ResourcePlanEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>Resource Plan</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
+            <Items>
+                <f:Form ID="SimpleForm1" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
+                    <Items>
+                        <f:TextBox ID="txtJobNo" Label="Job No" runat="server" />
+                        <f:TextBox ID="txtJobTitle" Label="Job Title" runat="server" />
+                        <f:TextBox ID="txtMOCNo" Label="MOC No" runat="server" />
+                        <f:TextBox ID="txtWO" Label="WO" runat="server" />
+                        <f:CheckBoxList ID="checkJobType" Label="checkJobType" runat="server">
+                        </f:CheckBoxList>
+                        <f:CheckBoxList ID="checkPhase" Label="checkPhase" runat="server">
+                            <f:CheckItem Text="Study" Value="Study" />
+                            <f:CheckItem Text="Detail Design" Value="Detail Design" />
+                            <f:CheckItem Text="Construction" Value="Construction" />
+                        </f:CheckBoxList>
+                    </Items>
+                </f:Form>
+                <f:Form ID="Form2" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
+                    <Items>
+                        <f:Label ID="Label1" runat="server" />
+                        <f:Label ID="Label2" runat="server" />
+                        <f:Label ID="Label3" runat="server" />
+                        <f:Label ID="Label4" runat="server" />
+                        <f:Label ID="Label5" runat="server" />
+                        <f:DatePicker ID="txtSchStart1" Label="txtSchStart1" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart1_TextChanged" />
+                        <f:CheckBox ID="cbNotApplicable1" Text="cbNotApplicable1" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable1_CheckedChanged" />
+                        <f:Label ID="Label6" runat="server" />
+                        <f:DatePicker ID="txtSchStart2" Label="txtSchStart2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart2_TextChanged" />
+                        <f:DatePicker ID="txtSchEnd2" Label="txtSchEnd2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchEnd2_TextChanged" />
+                        <f:CheckBox ID="cbNotApplicable2" Text="cbNotApplicable2" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable2_CheckedChanged" />
+                        <f:Label ID="Label7" runat="server" />
+                        <f:DatePicker ID="DatePicker1" Label="DatePicker1" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker1_TextChanged" />
+                        <f:DatePicker ID="DatePicker2" Label="DatePicker2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker2_TextChanged" />
+                        <f:CheckBox ID="CheckBox1" Text="CheckBox1" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox1_CheckedChanged" />
+                        <f:Label ID="Label8" runat="server" />
+                        <f:DatePicker ID="DatePicker3" Label="DatePicker3" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker3_TextChanged" />
+                        <f:DatePicker ID="DatePicker4" Label="DatePicker4" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker4_TextChanged" />
+                        <f:CheckBox ID="CheckBox2" Text="CheckBox2" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox2_CheckedChanged" />
+                        <f:Label ID="Label9" runat="server" />
+                        <f:DatePicker ID="DatePicker5" Label="DatePicker5" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker5_TextChanged" />
+                        <f:DatePicker ID="DatePicker6" Label="DatePicker6" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker6_TextChanged" />
+                        <f:CheckBox ID="CheckBox3" Text="CheckBox3" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox3_CheckedChanged" />
+                        <f:Label ID="Label10" runat="server" />
+                        <f:DatePicker ID="DatePicker7" Label="DatePicker7" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker7_TextChanged" />
+                        <f:DatePicker ID="DatePicker8" Label="DatePicker8" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker8_TextChanged" />
+                        <f:CheckBox ID="CheckBox4" Text="CheckBox4" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox4_CheckedChanged" />
+                        <f:Label ID="Label11" runat="server" />
+                        <f:DatePicker ID="DatePicker9" Label="DatePicker9" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker9_TextChanged" />
+                        <f:CheckBox ID="CheckBox5" Text="CheckBox5" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox5_CheckedChanged" />
+                    </Items>
+                </f:Form>
+                <f:Form ID="Form3" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
+                    <Items>
+                        <f:Label ID="Label12" runat="server" />
+                        <f:Label ID="Label13" runat="server" />
+                        <f:Label ID="Label14" runat="server" />
+                        <f:Label ID="Label15" runat="server" />
+                        <f:Label ID="Label16" runat="server" />
+                        <f:Label ID="Label18" runat="server" />
+                        <f:CheckBox ID="cbDesign1" Text="cbDesign1" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign1_OnCheckedChanged" />
+                        <f:CheckBox ID="cbCDI" Text="cbCDI" runat="server" AutoPostBack="true" OnCheckedChanged="cbCDI_CheckedChanged" />
+                        <f:DropDownList ID="drpCDI" Label="drpCDI" runat="server" />
+                        <f:CheckBox ID="cbDesign2" Text="cbDesign2" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbDesign3" Text="cbDesign3" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign3_OnCheckedChanged" />
+                        <f:Label ID="Label17" runat="server" />
+                        <f:CheckBox ID="cbProcurement1" Text="cbProcurement1" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement1_OnCheckedChanged" />
+                        <f:Label ID="Label19" runat="server" />
+                        <f:CheckBox ID="cbProcurement2" Text="cbProcurement2" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbProcurement3" Text="cbProcurement3" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement3_OnCheckedChanged" />
+                        <f:Label ID="Label20" runat="server" />
+                        <f:CheckBox ID="cbConstruction1" Text="cbConstruction1" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction1_OnCheckedChanged" />
+                        <f:Label ID="Label21" runat="server" />
+                        <f:CheckBox ID="cbConstruction2" Text="cbConstruction2" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbConstruction3" Text="cbConstruction3" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction3_OnCheckedChanged" />
+                    </Items>
+                </f:Form>
+                <f:Form ID="Form4" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
+                    <Items>
+                        <f:Label ID="Label23" runat="server" />
+                        <f:DropDownList ID="DropDownList7" Label="Project Manager" runat="server" />
+                        <f:NumberBox ID="NumberBox15" Label="PM ManHours" NoNegative="true" runat="server" />
+                        <f:Label ID="Label26" runat="server" />
+                    </Items>
+                </f:Form>
+                <f:Grid ID="Grid3" runat="server" Title="Design" ShowHeader="true" ShowBorder="true" AllowCellEditing="true" ClicksToEdit="1" OnRowDataBound="Grid3_RowDataBound"
+                    DataKeyNames="DisciplinesWBSId,DisciplinesWBSCode,DisciplinesWBSName,WBS,DepartId,DepartName" DataIDField="DisciplinesWBSId">
+                    <Columns>
+                        <f:RenderField ColumnID="DisciplinesWBSCode" DataField="DisciplinesWBSCode" HeaderText="Code" Width="70px" />
+                        <f:RenderField ColumnID="DisciplinesWBSName" DataField="DisciplinesWBSName" HeaderText="Discipline" Width="150px" />
+                        <f:RenderField ColumnID="WBS" DataField="WBS" HeaderText="WBS" Width="90px" />
+                        <f:RenderField ColumnID="DepartName" DataField="DepartName" HeaderText="Department" Width="100px" />
+                        <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
+                        <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
+                        <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />
+                        <f:RenderField ColumnID="Sch_Start" DataField="Sch_Start" HeaderText="Sch_Start" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                            <Editor><f:DatePicker ID="DatePicker10" DateFormatString="yyyy-MM-dd" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Sch_End" DataField="Sch_End" HeaderText="Sch_End" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                            <Editor><f:DatePicker ID="DatePicker11" DateFormatString="yyyy-MM-dd" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Designer" DataField="Designer" HeaderText="Designer" Width="100px">
+                            <Editor><f:DropDownList ID="ddDesigner" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio1" DataField="Ratio1" HeaderText="Ratio1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtRatio1" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours1" DataField="ManHours1" HeaderText="ManHours1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtManHours1" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="Checker" Width="100px">
+                            <Editor><f:DropDownList ID="ddChecker" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio2" DataField="Ratio2" HeaderText="Ratio2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtRatio2" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours2" DataField="ManHours2" HeaderText="ManHours2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtManHours2" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Approver" DataField="Approver" HeaderText="Approver" Width="100px">
+                            <Editor><f:DropDownList ID="ddApprover" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio3" DataField="Ratio3" HeaderText="Ratio3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtRatio3" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours3" DataField="ManHours3" HeaderText="ManHours3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtManHours3" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Leader" DataField="Leader" HeaderText="Leader" Width="100px">
+                            <Editor><f:DropDownList ID="ddLeader" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio4" DataField="Ratio4" HeaderText="Ratio4" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtRatio4" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours4" DataField="ManHours4" HeaderText="ManHours4" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtManHours4" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="TotalManHours" DataField="TotalManHours" HeaderText="TotalManHours" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="txtTotalManHours" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                    </Columns>
+                </f:Grid>
+                <f:Grid ID="Grid4" runat="server" Title="Management" ShowHeader="true" ShowBorder="true" AllowCellEditing="true" ClicksToEdit="1" OnRowDataBound="Grid4_RowDataBound"
+                    DataKeyNames="DisciplinesWBSId,DisciplinesWBSCode,DisciplinesWBSName,WBS,DepartId,DepartName" DataIDField="DisciplinesWBSId">
+                    <Columns>
+                        <f:RenderField ColumnID="DisciplinesWBSCode" DataField="DisciplinesWBSCode" HeaderText="Code" Width="70px" />
+                        <f:RenderField ColumnID="DisciplinesWBSName" DataField="DisciplinesWBSName" HeaderText="Discipline" Width="150px" />
+                        <f:RenderField ColumnID="WBS" DataField="WBS" HeaderText="WBS" Width="90px" />
+                        <f:RenderField ColumnID="DepartName" DataField="DepartName" HeaderText="Department" Width="100px" />
+                        <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
+                        <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
+                        <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />
+                        <f:RenderField ColumnID="Designer" DataField="Designer" HeaderText="Designer" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList1" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio1" DataField="Ratio1" HeaderText="Ratio1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox1" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours1" DataField="ManHours1" HeaderText="ManHours1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox2" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="Checker" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList2" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio2" DataField="Ratio2" HeaderText="Ratio2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox3" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours2" DataField="ManHours2" HeaderText="ManHours2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox4" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Approver" DataField="Approver" HeaderText="Approver" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList3" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio3" DataField="Ratio3" HeaderText="Ratio3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox5" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours3" DataField="ManHours3" HeaderText="ManHours3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox6" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="TotalManHours" DataField="TotalManHours" HeaderText="TotalManHours" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox9" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                    </Columns>
+                </f:Grid>
+                <f:Grid ID="Grid5" runat="server" Title="Others" ShowHeader="true" ShowBorder="true" AllowCellEditing="true" ClicksToEdit="1" OnRowDataBound="Grid5_RowDataBound"
+                    DataKeyNames="DisciplinesWBSId,DisciplinesWBSCode,DisciplinesWBSName,WBS,DepartId,DepartName" DataIDField="DisciplinesWBSId">
+                    <Columns>
+                        <f:RenderField ColumnID="DisciplinesWBSCode" DataField="DisciplinesWBSCode" HeaderText="Code" Width="70px" />
+                        <f:RenderField ColumnID="DisciplinesWBSName" DataField="DisciplinesWBSName" HeaderText="Discipline" Width="150px" />
+                        <f:RenderField ColumnID="WBS" DataField="WBS" HeaderText="WBS" Width="90px" />
+                        <f:RenderField ColumnID="DepartName" DataField="DepartName" HeaderText="Department" Width="100px" />
+                        <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
+                        <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
+                        <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />
+                        <f:RenderField ColumnID="Designer" DataField="Designer" HeaderText="Designer" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList4" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio1" DataField="Ratio1" HeaderText="Ratio1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox7" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours1" DataField="ManHours1" HeaderText="ManHours1" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox8" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="Checker" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList5" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio2" DataField="Ratio2" HeaderText="Ratio2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox10" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours2" DataField="ManHours2" HeaderText="ManHours2" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox11" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Approver" DataField="Approver" HeaderText="Approver" Width="100px">
+                            <Editor><f:DropDownList ID="DropDownList6" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="Ratio3" DataField="Ratio3" HeaderText="Ratio3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox12" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ManHours3" DataField="ManHours3" HeaderText="ManHours3" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox13" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="TotalManHours" DataField="TotalManHours" HeaderText="TotalManHours" Width="100px" FieldType="Float">
+                            <Editor><f:NumberBox ID="NumberBox14" NoNegative="true" runat="server" /></Editor>
+                        </f:RenderField>
+                    </Columns>
+                </f:Grid>
+            </Items>
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:ToolbarFill runat="server" />
+                        <f:Button ID="btnSave" Text="Save" Icon="SystemSave" OnClick="btnSave_Click" runat="server" />
+                        <f:Button ID="btnClose" Text="Close" Icon="SystemClose" EnablePostBack="false" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+        </f:Panel>
+    </form>
+</body>
+</html>
