@@ -11,7 +11,6 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <!-- panelTopRegion -->
                 <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" EnableCheckBoxSelect="true" DataKeyNames="EProjectId" DataIDField="EProjectId" EnableRowSelectEvent="true" OnRowSelect="Grid1_RowSelect" EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" AllowPaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort" OnFilterChange="Grid1_FilterChange">
                 <Columns>
                 <f:RenderField ColumnID="ProjectControl_JobNo" DataField="ProjectControl_JobNo" HeaderText="Job No" Width="110px" />
@@ -22,7 +21,6 @@
                 <f:CheckBoxField ColumnID="DesignInputCompleted" DataField="DesignInputCompleted" HeaderText="Completed" RenderAsStaticField="true" Width="90px" />
                 </Columns>
                 </f:Grid>
-                <!-- Toolbar2 -->
                 <f:DropDownList ID="drpJobType" Label="JobType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="drpJobType_SelectedIndexChanged" />
                 <f:DropDownList ID="drpJobStatus" Label="JobStatus" runat="server" />
                 <f:TextBox ID="txtJobNO" Label="Job No" runat="server" />
@@ -31,7 +29,6 @@
                 <f:Button ID="btnMatrix" Text="Matrix" runat="server" OnClick="btnMatrix_Click" />
                 <f:Button ID="txnOther" Text="Other" runat="server" OnClick="btnOther_Click" />
                 <f:HiddenField ID="hdDesignInputId" runat="server" />
-                <asp:Label ID="Label3" runat="server" />
                 <f:DropDownList ID="DropDownList1" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList2" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList3" Hidden="true" runat="server" />
@@ -39,8 +36,6 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                 <f:DropDownList ID="ddlPageSize" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server"><f:ListItem Text="15" Value="15" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
-                <!-- panelBottomRegion -->
-                <!-- tab TabDesignInput -->
                 <f:Grid ID="Grid2" runat="server" ShowHeader="false" ShowBorder="true" EnableCheckBoxSelect="true" DataKeyNames="DesignInputId,DesignRectId" DataIDField="DesignInputId" OnFilterChange="Grid2_FilterChange">
                 <Columns>
                 <f:RenderField ColumnID="DesignInputName" DataField="DesignInputName" HeaderText="Design Input" Width="220px" />
@@ -56,7 +51,6 @@
                 <f:CheckBoxField ColumnID="IsComplete" DataField="IsComplete" HeaderText="Complete" RenderAsStaticField="true" Width="80px" />
                 </Columns>
                 </f:Grid>
-                <!-- Toolbar1 -->
                 <f:TextBox ID="txtDesignInputName" Label="DesignInputName" runat="server" />
                 <f:TextBox ID="txtIssuedDiscipline" Label="IssuedDiscipline" runat="server" />
                 <f:TextBox ID="txtReceivedDiscipline" Label="ReceivedDiscipline" runat="server" />
@@ -66,14 +60,12 @@
                 <f:Button ID="btnSubmitForFiling" Text="SubmitForFiling" runat="server" OnClick="btnSubmitForFiling_Click" />
                 <f:Button ID="btnDocumentConfirm" Text="DocumentConfirm" runat="server" OnClick="btnDocumentConfirm_Click" />
                 <f:Button ID="btnDocumentFallback" Text="DocumentFallback" runat="server" OnClick="btnDocumentFallback_Click" />
-                <asp:Label ID="Label1" runat="server" />
                 <f:DropDownList ID="DropDownList5" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList6" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList7" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList8" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList9" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList10" Hidden="true" runat="server" />
-                <!-- tab TabIssuedNotice -->
                 <f:Grid ID="Grid3" runat="server" ShowHeader="false" ShowBorder="true" EnableCheckBoxSelect="true" DataKeyNames="DesignNoticeId" DataIDField="DesignNoticeId" OnFilterChange="Grid3_FilterChange">
                 <Columns>
                 <f:RenderField ColumnID="MutualIssuedNo" DataField="MutualIssuedNo" HeaderText="Notice No" Width="130px" />
@@ -90,13 +82,11 @@
                 <f:RenderField ColumnID="ReceivedManDef" DataField="ReceivedManDef" HeaderText="Receiver Opinion" Width="150px" />
                 </Columns>
                 </f:Grid>
-                <!-- Toolbar3 -->
                 <f:TextBox ID="txtDesignInputName3" Label="DesignInputName3" runat="server" />
                 <f:TextBox ID="txtIssuedDiscipline3" Label="IssuedDiscipline3" runat="server" />
                 <f:TextBox ID="txtReceivedDiscipline3" Label="ReceivedDiscipline3" runat="server" />
                 <f:Button ID="btnFind3" Text="Find3" runat="server" OnClick="btnFind3_Click" />
                 <f:ToolbarFill ID="ToolbarFill3" runat="server" />
-                <asp:Label ID="Label2" runat="server" />
                 <f:DropDownList ID="DropDownList17" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList11" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList12" Hidden="true" runat="server" />
@@ -129,6 +119,9 @@
                 <f:MenuButton ID="btnMenuDeleteNotice" Text="DeleteNotice" EnablePostBack="true" OnClick="btnMenuDeleteNotice_Click" runat="server" />
             </Items>
         </f:Menu>
+        <asp:Label ID="Label3" runat="server" />
+        <asp:Label ID="Label1" runat="server" />
+        <asp:Label ID="Label2" runat="server" />
     </form>
 </body>
 </html>

@@ -35,15 +35,13 @@
                 <f:RenderCheckField ColumnID="AllDiscip" DataField="AllDiscip" HeaderText="AllDiscip" Width="70px" />
                 </Columns>
                 </f:Grid>
-                <!-- Toolbar2 -->
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
-                <asp:Label ID="Label1" runat="server" />
                 <f:DropDownBox ID="DropDownBox1" Hidden="true" runat="server" />
-                <!-- SimpleForm2 -->
                 <f:CheckBoxList ID="cblDiscipline" runat="server" />
             </Items>
         </f:Panel>
+        <asp:Label ID="Label1" runat="server" />
     </form>
 </body>
 </html>

@@ -11,7 +11,6 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <!-- Form2 -->
                 <f:TextBox ID="txtDesignInputName" Label="DesignInputName" runat="server" />
                 <f:TextBox ID="txtDesignInputNo" Label="DesignInputNo" runat="server" />
                 <f:TextBox ID="txtIssuedDiscipline" Label="IssuedDiscipline" runat="server" />
@@ -20,7 +19,6 @@
                 <f:DropDownList ID="drpReceivedMan" Label="ReceivedMan" runat="server" />
                 <f:DatePicker ID="txtPlanStartDate" Label="PlanStartDate" DateFormatString="yyyy-MM-dd" runat="server" />
                 <f:DatePicker ID="txtPlanEndDate" Label="PlanEndDate" DateFormatString="yyyy-MM-dd" runat="server" />
-                <!-- Toolbar1 -->
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>

@@ -11,12 +11,10 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <!-- Form2 -->
                 <f:TextBox ID="txtProject" Label="Project" runat="server" />
                 <f:DatePicker ID="txtFallbackDate" Label="FallbackDate" DateFormatString="yyyy-MM-dd" runat="server" />
                 <f:TextBox ID="txtFallbackMan" Label="FallbackMan" runat="server" />
                 <f:TextArea ID="txtFallbackReason" Label="FallbackReason" Height="60px" runat="server" />
-                <!-- Toolbar1 -->
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>

@@ -11,7 +11,6 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <!-- Form2 -->
                 <f:TextBox ID="txtJobTitle" Label="JobTitle" runat="server" />
                 <f:TextBox ID="txtJobNo" Label="JobNo" runat="server" />
                 <f:TextBox ID="txtDesignStage" Label="DesignStage" runat="server" />
@@ -25,21 +24,17 @@
                 <f:DropDownList ID="drpReceivedMan" Label="ReceivedMan" runat="server" />
                 <f:RadioButtonList ID="rdIsNeedConfirm" Label="Need Confirm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdIsNeedConfirm_OnSelectedIndexChanged"><f:RadioItem Text="Yes" Value="True" /><f:RadioItem Text="No" Value="False" Selected="true" /></f:RadioButtonList>
                 <f:DropDownList ID="drpProjectMan" Label="ProjectMan" runat="server" />
-                <!-- Panel2 -->
                 <f:TextArea ID="txtMutualIssuedDef" Label="MutualIssuedDef" Height="60px" runat="server" />
                 <f:Button ID="btnPause" Text="Pause" runat="server" OnClick="btnPause_Click" />
                 <f:Button ID="btnIssuedManSubmit" Text="IssuedManSubmit" runat="server" OnClick="btnIssuedManSubmit_Click" />
                 <f:GroupPanel ID="Pgroup" Title="Project manager and receiver" runat="server"><Items>
-                <!-- Panel3 -->
                 <f:TextArea ID="txtPMDef" Label="PMDef" Height="60px" runat="server" />
                 <f:Button ID="btnProjectManSubmit" Text="ProjectManSubmit" runat="server" OnClick="btnProjectManSubmit_Click" />
                 <f:Button ID="btnProjectManReturn" Text="ProjectManReturn" runat="server" OnClick="btnProjectManReturn_Click" />
-                <!-- Panel4 -->
                 <f:TextArea ID="txtReceivedManDef" Label="ReceivedManDef" Height="60px" runat="server" />
                 <f:Button ID="btnConfirm" Text="Confirm" runat="server" OnClick="btnConfirm_Click" />
                 <f:Button ID="btnReceivedManReturn" Text="ReceivedManReturn" runat="server" OnClick="btnReceivedManReturn_Click" />
                 </Items></f:GroupPanel>
-                <!-- Toolbar1 -->
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>
         </f:Panel>

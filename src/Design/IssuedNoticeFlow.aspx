@@ -20,7 +20,6 @@
                 <f:RenderField ColumnID="SubmitDate" DataField="SubmitDate" HeaderText="Date" Width="150px" />
                 </Columns>
                 </f:Grid>
-                <!-- Toolbar1 -->
                 <f:Label ID="lbMutualIssuedNo" runat="server" />
             </Items>
         </f:Panel>

@@ -11,13 +11,11 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <!-- Form2 -->
                 <f:TextBox ID="txtDesignInputChName" Label="DesignInputChName" runat="server" />
                 <f:TextBox ID="txtDesignInputEnName" Label="DesignInputEnName" runat="server" />
                 <f:TextBox ID="txtDesignInputNo" Label="DesignInputNo" runat="server" />
                 <f:DropDownList ID="drpIssuedDiscipline" Label="IssuedDiscipline" runat="server" />
                 <f:DropDownList ID="drpReceivedDiscipline" Label="ReceivedDiscipline" runat="server" />
-                <!-- Toolbar1 -->
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>

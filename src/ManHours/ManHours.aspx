@@ -71,7 +71,6 @@
                                 </f:DropDownList>
                             </PageItems>
                         </f:Grid>
-                        <asp:Label ID="Label1" runat="server" />
                     </Items>
                 </f:Panel>
             </Items>
@@ -91,6 +90,7 @@
                 <f:MenuButton ID="btnMenuDel" Text="Delete" Icon="Delete" Hidden="true" EnablePostBack="true" ConfirmText="Are you sure you want to delete the selected rows?" OnClick="btnMenuDel_Click" runat="server" />
             </Items>
         </f:Menu>
+        <asp:Label ID="Label1" runat="server" />
     </form>
 </body>
 </html>

@@ -19,7 +19,6 @@
                                 <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                                     <Items>
                                         <f:TextBox ID="txtJobNo" Label="Job No" AutoPostBack="true" OnTextChanged="drpJobNo_SelectedIndexChanged" runat="server" />
-                                        <asp:Label ID="Label1" runat="server" />
                                     </Items>
                                 </f:Toolbar>
                             </Toolbars>
@@ -46,6 +45,7 @@
                 </f:Toolbar>
             </Toolbars>
         </f:Panel>
+        <asp:Label ID="Label1" runat="server" />
     </form>
 </body>
 </html>

@@ -49,7 +49,6 @@
                         </f:DropDownList>
                     </PageItems>
                 </f:Grid>
-                <asp:Label ID="Label1" runat="server" />
                 <f:DropDownList ID="DropDowsnList1" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList1" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList2" Hidden="true" runat="server" />
@@ -69,7 +68,6 @@
                         <f:LinkButtonField ColumnID="close" HeaderText="Account" Text="Disable" CommandName="close" ConfirmText="Disable the man-hour accounts of this resource plan?" Width="90px" />
                     </Columns>
                 </f:Grid>
-                <asp:Label ID="Label2" runat="server" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" Title="Resource Plan" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent"
@@ -81,6 +79,8 @@
                 <f:MenuButton ID="btnMenuView" Text="View" Icon="Find" EnablePostBack="true" OnClick="btnMenuView_Click" runat="server" />
             </Items>
         </f:Menu>
+        <asp:Label ID="Label1" runat="server" />
+        <asp:Label ID="Label2" runat="server" />
     </form>
 </body>
 </html>
