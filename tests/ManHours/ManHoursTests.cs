@@ -68,4 +68,53 @@ public class ManHoursTests
         }
         Assert.Empty(failed);
     }
+
+    /// <summary>The unique id of a grid on the page (its editors post as id$e$row$column, its rows as id$rows).</summary>
+    static string GridUid(Page page, string grid = "Grid1") =>
+        page.Document.QuerySelector($"[id$='{grid}_t']")!.GetAttribute("data-uid")!;
+
+    [Fact]
+    public async Task TimeSheetHoursOfAPlanAreSummedByTheStatistics()
+    {
+        var (projectId, jobNo) = NewProject();
+        string engineer = NewEngineer(), plan = NewPlan(projectId, engineer, 120);
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='MyTimeSheet-Type'") is int n && n == 0)
+            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, 'T00_Normal Work', 'T00_Normal Work', 'MyTimeSheet-Type', 1)",
+                ("@id", Guid.NewGuid().ToString()));
+        using var web = await LogIn();
+
+        // The time sheet of the month: a new row booked on the plan, as the plan window fills it in.
+        var sheet = await web.Open("ManHours/ManHoursActual.aspx?UserId=" + engineer);
+        string g = GridUid(sheet);
+        var row = new Dictionary<string, string>
+        {
+            [g + "$rows"] = "n0s", [g + "$e$n0s$1"] = "T00_Normal Work", [g + "$e$n0s$2"] = "WO-1", [g + "$e$n0s$3"] = jobNo,
+            [g + "$e$n0s$4"] = DateTime.Now.ToString("yyyy-MM-dd"), [g + "$e$n0s$5"] = "7.5", [g + "$e$n0s$6"] = plan,
+            [g + "$e$n0s$8"] = projectId, [g + "$e$n0s$10"] = "Piping", [g + "$e$n0s$11"] = engineer, [g + "$e$n0s$13"] = "Designer",
+        };
+        var saved = await Admin.Click(web, sheet, "btnSave", row);
+        Assert.Contains("Save successfully", saved.Text);
+        Assert.Equal(7.5, Convert.ToDouble(Admin.Sql("SELECT SUM(Hours) FROM ManHours_Actual WHERE ManHoursPlanId=@p", ("@p", plan))));
+
+        // A row without hours is refused.
+        row[g + "$e$n0s$5"] = "";
+        Assert.Contains("Please fill in the Hours", (await Admin.Click(web, await web.Open("ManHours/ManHoursActual.aspx?UserId=" + engineer), "btnSave", row)).Text);
+
+        // The statistics of the engineer: the project with its planned and booked hours.
+        var stats = await web.Open("ManHours/ManHoursStatisticsNew.aspx");
+        stats = await web.PostBack(stats, stats.NameOf("tvControlItem"), "Command$UD@" + engineer + "@" + CteEngineering);
+        int i = Admin.RowIndexOf(stats, jobNo);
+        Assert.True(i >= 0, stats.Text);
+        var cells = stats.Document.QuerySelectorAll($"[id$='Grid1_t'] tr.f-row[data-index='{i}'] td").Select(td => td.TextContent.Trim()).ToList();
+        Assert.Contains("120", cells);
+        Assert.Contains("7.5", cells);
+
+        // The staffing plan window lists the plan; MainHandler answers with the project's months.
+        var staffing = await web.Open("ManHours/ManHoursPlanEditNew.aspx?UserId=" + engineer);
+        Assert.True(Admin.RowIndexOf(staffing, jobNo) >= 0, staffing.Text);
+        var json = await web.Open("Common/MainHandler.ashx?sId=" + projectId);
+        Assert.Contains("\"json1\":[{", json.Html);
+        Assert.Contains(DateTime.Now.ToString("yyyyMM"), json.Html);
+        Assert.Contains("7.5", json.Html);
+    }
 }
