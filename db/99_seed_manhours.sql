@@ -9,3 +9,19 @@ INSERT INTO dbo.Design_Rect_Init (DesignRectId, DesignInputChName, DesignInputEn
     (1, N'工艺流程图', N'Process Flow Diagram', N'DI-01', N'工艺 Process', N'01'),
     (2, N'设备布置图', N'Equipment Layout', N'DI-02', N'配管 Piping', N'50');
 GO
+-- The design disciplines/WBS of the resource plans (Base_DisciplinesWBS type 1): the resource plan pages read the design
+-- grid's rows by position (process, civil, equipment, electrical and instrument leads), so they need these twelve.
+INSERT INTO dbo.Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, DisciplinesWBSName, WBS, NetworkOper, WorkorderOper, Roles, Type) VALUES
+    (N'5D1A0000-0000-4000-8000-000000000001', N'D01', N'PID', N'E.01', N'0010', N'0010', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000002', N'D02', N'Process', N'E.02', N'0020', N'0020', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000003', N'D03', N'Civil', N'E.03', N'0030', N'0030', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000004', N'D04', N'Structure', N'E.04', N'0040', N'0040', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000005', N'D05', N'Architecture', N'E.05', N'0050', N'0050', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000006', N'D06', N'Plumbing', N'E.06', N'0060', N'0060', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000007', N'D07', N'Process Safety', N'E.07', N'0070', N'0070', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000008', N'D08', N'Equipment', N'E.08', N'0080', N'0080', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000009', N'D09', N'Piping', N'E.09', N'0090', N'0090', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000010', N'D10', N'Electrical', N'E.10', N'0100', N'0100', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000011', N'D11', N'Telecom', N'E.11', N'0110', N'0110', N'Designer', N'1'),
+    (N'5D1A0000-0000-4000-8000-000000000012', N'D12', N'Instrument', N'E.12', N'0120', N'0120', N'Designer', N'1');
+GO

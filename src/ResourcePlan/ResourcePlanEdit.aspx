@@ -156,7 +156,6 @@
                         <f:RenderField ColumnID="DisciplinesWBSCode" DataField="DisciplinesWBSCode" HeaderText="Code" Width="70px" />
                         <f:RenderField ColumnID="DisciplinesWBSName" DataField="DisciplinesWBSName" HeaderText="Discipline" Width="150px" />
                         <f:RenderField ColumnID="WBS" DataField="WBS" HeaderText="WBS" Width="90px" />
-                        <f:RenderField ColumnID="DepartName" DataField="DepartName" HeaderText="Department" Width="100px" />
                         <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
                         <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
                         <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />
@@ -198,7 +197,6 @@
                         <f:RenderField ColumnID="DisciplinesWBSCode" DataField="DisciplinesWBSCode" HeaderText="Code" Width="70px" />
                         <f:RenderField ColumnID="DisciplinesWBSName" DataField="DisciplinesWBSName" HeaderText="Discipline" Width="150px" />
                         <f:RenderField ColumnID="WBS" DataField="WBS" HeaderText="WBS" Width="90px" />
-                        <f:RenderField ColumnID="DepartName" DataField="DepartName" HeaderText="Department" Width="100px" />
                         <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
                         <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
                         <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />

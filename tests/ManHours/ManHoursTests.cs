@@ -117,4 +117,43 @@ public class ManHoursTests
         Assert.Contains(DateTime.Now.ToString("yyyyMM"), json.Html);
         Assert.Contains("7.5", json.Html);
     }
+
+    /// <summary>A design discipline/WBS (Base_DisciplinesWBS type 1); returns its code.</summary>
+    static string NewDesignWbs()
+    {
+        string code = Admin.Unique("W");
+        Admin.Sql(@"INSERT INTO Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, DisciplinesWBSName, WBS, NetworkOper, WorkorderOper, Roles, Type)
+                    VALUES (@id, @c, @n, 'WBS-1', '0010', '0020', 'Designer', '1')", ("@id", Guid.NewGuid().ToString()), ("@c", code), ("@n", "Piping " + code));
+        return code;
+    }
+
+    [Fact]
+    public async Task ResourcePlanIsAddedWithItsManHoursAndViewed()
+    {
+        var (projectId, jobNo) = NewProject();
+        string engineer = NewEngineer(), code = NewDesignWbs();
+        using var web = await LogIn();
+
+        // The project's resource plan: the engineer designs the discipline for 40 hours.
+        var add = await web.Open("ResourcePlan/ResourcePlanAdd.aspx?eProjectId=" + projectId);
+        string g = GridUid(add, "Grid3");
+        int row = Admin.RowIndexOf(add, code, "Grid3");
+        Assert.True(row >= 0, add.Text);
+        var saved = await Admin.Click(web, add, "btnSave", new Dictionary<string, string>
+        {
+            ["txtWO"] = "WO-" + jobNo, ["checkPhase"] = "Study",
+            [g + "$e$" + row + "$9"] = engineer, [g + "$e$" + row + "$11"] = "40",
+        });
+        Assert.True(Admin.Script(saved).Contains("Save Successfully"), Admin.Script(saved));
+        string planId = (string)Admin.Sql("SELECT ResourcePlanId FROM Resource_Plan WHERE EProjectId=@p", ("@p", projectId))!;
+        Assert.Equal(40, Convert.ToInt32(Admin.Sql("SELECT ManHours FROM ManHours_Plan WHERE ResourcePlanId=@r AND EngineerId=@e", ("@r", planId), ("@e", engineer))));
+
+        // The list shows it under its project, and the view window shows it.
+        var list = await web.Open("ResourcePlan/ResourcePlan.aspx");
+        list = await web.PostBack(list, GridUid(list), "RowSelect$" + Admin.RowIndexOf(list, jobNo));
+        Assert.True(Admin.RowIndexOf(list, "WO-" + jobNo, "Grid2") >= 0, list.Text);
+        var view = await web.Open($"ResourcePlan/ResourcePlanView.aspx?ResourcePlanId={planId}&eProjectId={projectId}");
+        Assert.Equal("WO-" + jobNo, view.Value("txtWO"));
+        Assert.True(Admin.RowIndexOf(view, code, "Grid3") >= 0, view.Text);
+    }
 }
