@@ -27,12 +27,14 @@ public class ManHoursTests
         return (id, jobNo);
     }
 
-    /// <summary>An engineer on post of CTE Engineering with this mail address; returns his id.</summary>
+    /// <summary>An engineer on post of CTE Engineering with this mail address (account = the address, password as the
+    /// administrator's); returns his id.</summary>
     static string NewEngineer(string email = "")
     {
         string id = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId, DepartId) VALUES (@id, @a, @n, @n, @e, 1, @r, @d)",
-            ("@id", id), ("@a", Admin.Unique("e")), ("@n", Admin.Unique("Engineer ")), ("@e", email), ("@r", Admin.AdminRoleId), ("@d", CteEngineering));
+        Admin.Sql(@"INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId, DepartId, Password, AllowLoginSystem, LoginSystemId)
+                    SELECT @id, @a, @n, @n, @e, 1, @r, @d, Password, AllowLoginSystem, LoginSystemId FROM Sys_User WHERE Account = 'gly'",
+            ("@id", id), ("@a", email == "" ? Admin.Unique("e") : email), ("@n", Admin.Unique("Engineer ")), ("@e", email), ("@r", Admin.AdminRoleId), ("@d", CteEngineering));
         return id;
     }
 
@@ -155,5 +157,53 @@ public class ManHoursTests
         var view = await web.Open($"ResourcePlan/ResourcePlanView.aspx?ResourcePlanId={planId}&eProjectId={projectId}");
         Assert.Equal("WO-" + jobNo, view.Value("txtWO"));
         Assert.True(Admin.RowIndexOf(view, code, "Grid3") >= 0, view.Text);
+    }
+
+    /// <summary>The mails the stand-in got to this address.</summary>
+    static string[] MailsTo(string address) => Directory.Exists(MailDir)
+        ? Directory.GetFiles(MailDir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray()
+        : Array.Empty<string>();
+
+    [Fact]
+    public async Task DesignInputPlanAndItsIssuedNoticeMailTheirPeople()
+    {
+        var (projectId, jobNo) = NewProject();
+        string issuer = Admin.Unique("i") + "@example.com", receiver = Admin.Unique("r") + "@example.com";
+        string issuedMan = NewEngineer(issuer), receivedMan = NewEngineer(receiver);
+        if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailParamsID='DesignInput'") is int n && n == 0)
+            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'DesignInput', 'Design input {projectNo}', 'Dear {UserName}: {IssuedDiscOrNo}', 1)",
+                ("@id", Guid.NewGuid().ToString()));
+        using var web = await LogIn();
+
+        // Another design input of the project, from Piping to Electrical.
+        var other = await web.Open("Design/OtherDesignInput.aspx?eProjectId=" + projectId);
+        var refused = await Admin.Click(web, other, "btnSave", new Dictionary<string, string> { ["txtDesignInputChName"] = "条件", ["drpReceivedDiscipline"] = "60-电气 Electrical" });
+        Assert.Contains("提出专业不能为空", refused.Text);
+        await Admin.Click(web, other, "btnSave", new Dictionary<string, string>
+        {
+            ["txtDesignInputChName"] = "条件", ["txtDesignInputEnName"] = "Loads " + jobNo, ["txtDesignInputNo"] = "DI-9",
+            ["drpIssuedDiscipline"] = "50-配管 Piping", ["drpReceivedDiscipline"] = "60-电气 Electrical",
+        });
+        string inputId = (string)Admin.Sql("SELECT DesignInputId FROM Design_Input WHERE EProjectId=@p", ("@p", projectId))!;
+
+        // Its plan: who issues, who receives, when; the issuer gets the mail.
+        var plan = await web.Open("Design/DesignInputPlan.aspx?designInputId=" + inputId);
+        var planned = await Admin.Click(web, plan, "btnSave", new Dictionary<string, string>
+        {
+            ["drpIssuedMan"] = issuedMan, ["drpReceivedMan"] = receivedMan,
+            ["txtPlanStartDate"] = DateTime.Today.ToString("yyyy-MM-dd"), ["txtPlanEndDate"] = DateTime.Today.AddDays(10).ToString("yyyy-MM-dd"),
+        });
+        Assert.Contains("Save Successfully", Admin.Script(planned));
+        Assert.Single(MailsTo(issuer));
+
+        // The issued notice, submitted by its issuer: the flow waits on the receiver, who gets the mail.
+        using var issuing = new WebClient();
+        await issuing.LogIn(issuer, WebClient.AdminPassword);
+        var notice = await issuing.Open($"Design/IssuedNotice.aspx?designInputId={inputId}&flag=add");
+        Assert.StartsWith(jobNo + "-DI-50-60-", notice.Value("txtMutualIssuedNo"));
+        await Admin.Click(issuing, notice, "btnIssuedManSubmit", new Dictionary<string, string> { ["txtMutualIssuedDef"] = "Loads attached" });
+        Assert.Equal("接收人", Admin.Sql("SELECT f.SubmitStep FROM Design_NoticeFlow f JOIN Design_Notice n ON n.DesignNoticeId=f.DesignNoticeId WHERE n.DesignInputId=@i AND f.HandleState='待办理'", ("@i", inputId)));
+        var mail = Assert.Single(MailsTo(receiver));
+        Assert.Contains(jobNo, mail);
     }
 }
