@@ -25,3 +25,11 @@ INSERT INTO dbo.Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, Disci
     (N'5D1A0000-0000-4000-8000-000000000011', N'D11', N'Telecom', N'E.11', N'0110', N'0110', N'Designer', N'1'),
     (N'5D1A0000-0000-4000-8000-000000000012', N'D12', N'Instrument', N'E.12', N'0120', N'0120', N'Designer', N'1');
 GO
+-- The role prefix of their designers, checkers, approvers and leaders (the man-hour rows' Roles: CTE_Designer ...).
+UPDATE dbo.Base_DisciplinesWBS SET Designer = N'CTE', Checker = N'CTE', Approver = N'CTE', Leader = N'CTE'
+WHERE DisciplinesWBSId LIKE N'5D1A0000-%'
+GO
+-- The project manager's discipline (type 4): the resource plan's project manager hours go to it.
+INSERT INTO dbo.Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, DisciplinesWBSName, WBS, NetworkOper, NetworkOper1, WorkorderOper, Roles, Type) VALUES
+    (N'5D1A0000-0000-4000-8000-000000000090', N'P01', N'Project Management', N'P.01', N'0900', N'0001', N'0900', N'PM', N'4');
+GO

@@ -1705,6 +1705,11 @@ namespace FineUIPro
             if (ed is DropDownList)
             {
                 w.Write("<select name=\"" + name + "\" data-key=\"" + colKey + "\">");
+                // A cell whose value is none of the items stays empty (as an unedited cell), not the first item.
+                if (!((DropDownList)ed).Items.Cast<ListItem>().Any(it => it.Value == value || it.Text == value))
+                {
+                    w.Write("<option value=\"\" selected=\"selected\"></option>");
+                }
                 foreach (ListItem it in ((DropDownList)ed).Items)
                 {
                     bool sel = it.Value == value || it.Text == value;
