@@ -104,7 +104,7 @@ public class ManHoursTests
 
         // The statistics of the engineer: the project with its planned and booked hours.
         var stats = await web.Open("ManHours/ManHoursStatisticsNew.aspx");
-        stats = await web.PostBack(stats, stats.NameOf("tvControlItem"), "Command$UD@" + engineer + "@" + CteEngineering);
+        stats = await web.PostBack(stats, "tvControlItem", "Command$UD@" + engineer + "@" + CteEngineering);
         int i = Admin.RowIndexOf(stats, jobNo);
         Assert.True(i >= 0, stats.Text);
         var cells = stats.Document.QuerySelectorAll($"[id$='Grid1_t'] tr.f-row[data-index='{i}'] td").Select(td => td.TextContent.Trim()).ToList();

@@ -9,19 +9,21 @@ public class Scratch
     [Fact]
     public async Task Walk()
     {
+        var dep = await new Func<Task<Page>>(async () => { using var w = new WebClient(); await w.LogInAsAdmin(); return await w.Open("BaseInfo/Depart.aspx"); })();
+        o.WriteLine("DEPART " + dep.Status + " " + dep.Text[..Math.Min(600, dep.Text.Length)]);
         string eng = (string)Admin.Sql("SELECT TOP 1 EngineerId FROM ManHours_Plan ORDER BY ManHoursPlanId")!;
         string rp = (string)Admin.Sql("SELECT TOP 1 ResourcePlanId FROM Resource_Plan")!;
         string proj = (string)Admin.Sql("SELECT EProjectId FROM Resource_Plan WHERE ResourcePlanId=@r", ("@r", rp))!;
         string dproj = (string)Admin.Sql("SELECT TOP 1 EProjectId FROM Design_Input")!;
         using var web = new WebClient(); await web.LogInAsAdmin();
         var mh = await web.Open("ManHours/ManHours.aspx"); o.WriteLine("ManHours " + Err(mh) + " rows=" + mh.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
-        mh = await web.PostBack(mh, mh.NameOf("tvUser"), "Command$U@" + eng); o.WriteLine("has node " + mh.Html.Contains("U@" + eng) + " hid=" + mh.Value("hidpersonnel") + " name=" + mh.NameOf("tvUser")); o.WriteLine("node " + Err(mh) + " rows=" + mh.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
+        mh = await web.PostBack(mh, "tvUser", "Command$U@" + eng); o.WriteLine("has node " + mh.Html.Contains("U@" + eng) + " hid=" + mh.Value("hidpersonnel") + " name=" + "tvUser"); o.WriteLine("node " + Err(mh) + " rows=" + mh.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
         var nb = await Admin.Click(web, mh, "btnNew"); o.WriteLine("btnNew " + Err(nb));
         var eb = await Admin.Click(web, mh, "btnEdit"); o.WriteLine("btnEdit " + Err(eb));
         mh = await web.Open("ManHours/ManHours.aspx");
         var jt = await web.PostBack(mh, mh.NameOf("drpJobType"), ""); o.WriteLine("jobtype " + Err(jt));
         var st = await web.Open("ManHours/ManHoursStatistics.aspx"); o.WriteLine("Stat " + Err(st) + " rows=" + st.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
-        st = await web.PostBack(st, st.NameOf("tvUser"), "Command$UD@" + eng + "@770DF268-0000-4000-8000-000000000001"); o.WriteLine("Stat node " + Err(st) + " rows=" + st.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
+        st = await web.PostBack(st, "tvUser", "Command$UD@" + eng + "@770DF268-0000-4000-8000-000000000001"); o.WriteLine("Stat node " + Err(st) + " rows=" + st.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
         var sp = await web.Open("ManHours/SelectPlan.aspx?UserId=" + eng); o.WriteLine("Select " + Err(sp) + " rows=" + sp.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
         var h1 = await web.Open("ManHours/ManHoursHandler.ashx?UserId=" + eng); o.WriteLine("H1 " + h1.Status + " " + h1.Html[..Math.Min(200, h1.Html.Length)]);
         var h2 = await web.Open("ManHours/ManHoursStatisticsHandler.ashx?sId=D2@770DF268-0000-4000-8000-000000000001"); o.WriteLine("H2 " + h2.Status + " " + h2.Html[..Math.Min(200, h2.Html.Length)]);
