@@ -123,7 +123,7 @@ GO
 CREATE TABLE dbo.Design_Input (
     DesignInputId NVARCHAR(50) NOT NULL,
     EProjectId NVARCHAR(50) NULL,
-    DesignRectId NVARCHAR(50) NULL,
+    DesignRectId INT NULL,
     DesignInputChName NVARCHAR(500) NULL,
     DesignInputEnName NVARCHAR(500) NULL,
     DesignInputNo NVARCHAR(500) NULL,

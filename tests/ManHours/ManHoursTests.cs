@@ -85,8 +85,15 @@ public class ManHoursTests
                 ("@id", Guid.NewGuid().ToString()));
         using var web = await LogIn();
 
-        // The time sheet of the month: a new row booked on the plan, as the plan window fills it in.
-        var sheet = await web.Open("ManHours/ManHoursActual.aspx?UserId=" + engineer);
+        // ManHours information: the engineer chosen in the tree shows his plan; Time sheet opens his time sheet of the month.
+        var list = await web.Open("ManHours/ManHours.aspx");
+        list = await web.PostBack(list, "tvUser", "Command$U@" + engineer);
+        Assert.True(Admin.RowIndexOf(list, jobNo) >= 0, list.Text);
+        string url = Admin.WindowUrl(await Admin.Click(web, list, "btnEdit"));
+        Assert.Equal("ManHoursActual.aspx?UserId=" + engineer, url);
+
+        // The time sheet: a new row booked on the plan, as the plan window fills it in.
+        var sheet = await web.Open("ManHours/" + url);
         string g = GridUid(sheet);
         var row = new Dictionary<string, string>
         {
