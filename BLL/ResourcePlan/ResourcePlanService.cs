@@ -28,11 +28,14 @@ namespace BLL
         }
 
         /// <summary>
-        /// The plan's detail rows (Types 1 design, 2 management, 3 others; ISort their order).
+        /// The plan's detail rows (Types 1 design, 2 management, 3 others; ISort their order) with their
+        /// discipline's network and work order operations.
         /// </summary>
         public static DataTable GetDataTable(string resourcePlanId, string eProjectId)
         {
-            string strSql = @"SELECT * FROM dbo.Resource_PlanDetail WHERE ResourcePlanId=@ResourcePlanId AND EProjectId=@EProjectId ORDER BY Types,ISort";
+            string strSql = @"SELECT d.*, w.NetworkOper, w.WorkorderOper FROM dbo.Resource_PlanDetail AS d
+                              LEFT JOIN dbo.Base_DisciplinesWBS AS w ON w.DisciplinesWBSId = d.DisciplinesWBSId
+                              WHERE d.ResourcePlanId=@ResourcePlanId AND d.EProjectId=@EProjectId ORDER BY d.Types,d.ISort";
             return SQLHelper.GetDataTableRunText(strSql, new[] { new SqlParameter("@ResourcePlanId", resourcePlanId), new SqlParameter("@EProjectId", eProjectId) });
         }
 
