@@ -252,10 +252,10 @@ FROM dbo.Sys_User AS u
 LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
 LEFT JOIN dbo.Sys_Role AS r ON r.RoleId = u.RoleId
 GO
--- The man-hour plan rows with their project; IsCalculated: the engineer is on post.
+-- The man-hour plan rows with their project and engineer (his name when the row has none); IsCalculated: he is on post.
 CREATE VIEW dbo.View_NewManHours_Plan
 AS
-SELECT p.ManHoursPlanId, p.ResourcePlanId, p.EProjectId, p.DisciplineId, p.Discipline, p.EngineerId, p.EngineerName,
+SELECT p.ManHoursPlanId, p.ResourcePlanId, p.EProjectId, p.DisciplineId, p.Discipline, p.EngineerId, ISNULL(p.EngineerName, u.UserName) AS EngineerName,
        p.Roles, p.Account, p.ManHours, p.AccountDisabled, p.IsClose,
        CASE WHEN u.IsPost = 1 THEN 1 ELSE 0 END AS IsCalculated,
        e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_JobType, e.ProjectControl_JobStatus,

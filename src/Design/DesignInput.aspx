@@ -21,8 +21,8 @@
                 <f:CheckBoxField ColumnID="DesignInputCompleted" DataField="DesignInputCompleted" HeaderText="Completed" RenderAsStaticField="true" Width="90px" />
                 </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpJobType" Label="JobType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="drpJobType_SelectedIndexChanged" />
-                <f:DropDownList ID="drpJobStatus" Label="JobStatus" runat="server" />
+                <f:DropDownList ID="drpJobType" Label="Job Type" runat="server" AutoPostBack="true" OnSelectedIndexChanged="drpJobType_SelectedIndexChanged" />
+                <f:DropDownList ID="drpJobStatus" Label="Job Status" runat="server" />
                 <f:TextBox ID="txtJobNO" Label="Job No" runat="server" />
                 <f:Button ID="btnSearch" Text="Search" runat="server" OnClick="btnSearch_Click" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
@@ -51,15 +51,15 @@
                 <f:CheckBoxField ColumnID="IsComplete" DataField="IsComplete" HeaderText="Complete" RenderAsStaticField="true" Width="80px" />
                 </Columns>
                 </f:Grid>
-                <f:TextBox ID="txtDesignInputName" Label="DesignInputName" runat="server" />
-                <f:TextBox ID="txtIssuedDiscipline" Label="IssuedDiscipline" runat="server" />
-                <f:TextBox ID="txtReceivedDiscipline" Label="ReceivedDiscipline" runat="server" />
+                <f:TextBox ID="txtDesignInputName" Label="Design Input Name" runat="server" />
+                <f:TextBox ID="txtIssuedDiscipline" Label="Issued Discipline" runat="server" />
+                <f:TextBox ID="txtReceivedDiscipline" Label="Received Discipline" runat="server" />
                 <f:Button ID="btnFind" Text="Find" runat="server" OnClick="btnFind_Click" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
-                <f:Button ID="btnCompletePlan" Text="CompletePlan" runat="server" OnClick="btnCompletePlan_Click" />
-                <f:Button ID="btnSubmitForFiling" Text="SubmitForFiling" runat="server" OnClick="btnSubmitForFiling_Click" />
-                <f:Button ID="btnDocumentConfirm" Text="DocumentConfirm" runat="server" OnClick="btnDocumentConfirm_Click" />
-                <f:Button ID="btnDocumentFallback" Text="DocumentFallback" runat="server" OnClick="btnDocumentFallback_Click" />
+                <f:Button ID="btnCompletePlan" Text="Complete Plan" runat="server" OnClick="btnCompletePlan_Click" />
+                <f:Button ID="btnSubmitForFiling" Text="Submit For Filing" runat="server" OnClick="btnSubmitForFiling_Click" />
+                <f:Button ID="btnDocumentConfirm" Text="Document Confirm" runat="server" OnClick="btnDocumentConfirm_Click" />
+                <f:Button ID="btnDocumentFallback" Text="Document Fallback" runat="server" OnClick="btnDocumentFallback_Click" />
                 <f:DropDownList ID="DropDownList5" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList6" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList7" Hidden="true" runat="server" />
@@ -82,10 +82,10 @@
                 <f:RenderField ColumnID="ReceivedManDef" DataField="ReceivedManDef" HeaderText="Receiver Opinion" Width="150px" />
                 </Columns>
                 </f:Grid>
-                <f:TextBox ID="txtDesignInputName3" Label="DesignInputName3" runat="server" />
-                <f:TextBox ID="txtIssuedDiscipline3" Label="IssuedDiscipline3" runat="server" />
-                <f:TextBox ID="txtReceivedDiscipline3" Label="ReceivedDiscipline3" runat="server" />
-                <f:Button ID="btnFind3" Text="Find3" runat="server" OnClick="btnFind3_Click" />
+                <f:TextBox ID="txtDesignInputName3" Label="Design Input Name" runat="server" />
+                <f:TextBox ID="txtIssuedDiscipline3" Label="Issued Discipline" runat="server" />
+                <f:TextBox ID="txtReceivedDiscipline3" Label="Received Discipline" runat="server" />
+                <f:Button ID="btnFind3" Text="Find" runat="server" OnClick="btnFind3_Click" />
                 <f:ToolbarFill ID="ToolbarFill3" runat="server" />
                 <f:DropDownList ID="DropDownList17" Hidden="true" runat="server" />
                 <f:DropDownList ID="DropDownList11" Hidden="true" runat="server" />
@@ -106,17 +106,17 @@
             <Items>
                 <f:MenuButton ID="btnMenuEdit" Text="Edit" EnablePostBack="true" OnClick="btnMenuEdit_Click" runat="server" />
                 <f:MenuButton ID="btnMenuDelete" Text="Delete" EnablePostBack="true" OnClick="btnMenuDelete_Click" runat="server" />
-                <f:MenuButton ID="btnCreateIssuedNotice" Text="CreateIssuedNotice" EnablePostBack="true" OnClick="btnCreateIssuedNotice_Click" runat="server" />
-                <f:MenuButton ID="btnAddIssuedNotice" Text="AddIssuedNotice" EnablePostBack="true" OnClick="btnAddIssuedNotice_Click" runat="server" />
+                <f:MenuButton ID="btnCreateIssuedNotice" Text="Create Issued Notice" EnablePostBack="true" OnClick="btnCreateIssuedNotice_Click" runat="server" />
+                <f:MenuButton ID="btnAddIssuedNotice" Text="Add Issued Notice" EnablePostBack="true" OnClick="btnAddIssuedNotice_Click" runat="server" />
                 <f:MenuButton ID="btnComplete" Text="Complete" EnablePostBack="true" OnClick="btnComplete_Click" runat="server" />
             </Items>
         </f:Menu>
         <f:Menu ID="Menu2" runat="server">
             <Items>
-                <f:MenuButton ID="btnMenuEditNotice" Text="EditNotice" EnablePostBack="true" OnClick="btnMenuEditNotice_Click" runat="server" />
+                <f:MenuButton ID="btnMenuEditNotice" Text="Edit Notice" EnablePostBack="true" OnClick="btnMenuEditNotice_Click" runat="server" />
                 <f:MenuButton ID="btnMenuChange" Text="Change" EnablePostBack="true" OnClick="btnMenuChange_Click" runat="server" />
-                <f:MenuButton ID="btnNoticeFlow" Text="NoticeFlow" EnablePostBack="true" OnClick="btnNoticeFlow_Click" runat="server" />
-                <f:MenuButton ID="btnMenuDeleteNotice" Text="DeleteNotice" EnablePostBack="true" OnClick="btnMenuDeleteNotice_Click" runat="server" />
+                <f:MenuButton ID="btnNoticeFlow" Text="Notice Flow" EnablePostBack="true" OnClick="btnNoticeFlow_Click" runat="server" />
+                <f:MenuButton ID="btnMenuDeleteNotice" Text="Delete Notice" EnablePostBack="true" OnClick="btnMenuDeleteNotice_Click" runat="server" />
             </Items>
         </f:Menu>
         <asp:Label ID="Label3" runat="server" />

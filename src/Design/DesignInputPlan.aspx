@@ -11,14 +11,14 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <f:TextBox ID="txtDesignInputName" Label="DesignInputName" runat="server" />
-                <f:TextBox ID="txtDesignInputNo" Label="DesignInputNo" runat="server" />
-                <f:TextBox ID="txtIssuedDiscipline" Label="IssuedDiscipline" runat="server" />
-                <f:DropDownList ID="drpIssuedMan" Label="IssuedMan" runat="server" />
-                <f:TextBox ID="txtReceivedDiscipline" Label="ReceivedDiscipline" runat="server" />
-                <f:DropDownList ID="drpReceivedMan" Label="ReceivedMan" runat="server" />
-                <f:DatePicker ID="txtPlanStartDate" Label="PlanStartDate" DateFormatString="yyyy-MM-dd" runat="server" />
-                <f:DatePicker ID="txtPlanEndDate" Label="PlanEndDate" DateFormatString="yyyy-MM-dd" runat="server" />
+                <f:TextBox ID="txtDesignInputName" Label="Design Input Name" runat="server" />
+                <f:TextBox ID="txtDesignInputNo" Label="Design Input No" runat="server" />
+                <f:TextBox ID="txtIssuedDiscipline" Label="Issued Discipline" runat="server" />
+                <f:DropDownList ID="drpIssuedMan" Label="Issued Man" runat="server" />
+                <f:TextBox ID="txtReceivedDiscipline" Label="Received Discipline" runat="server" />
+                <f:DropDownList ID="drpReceivedMan" Label="Received Man" runat="server" />
+                <f:DatePicker ID="txtPlanStartDate" Label="Plan Start Date" DateFormatString="yyyy-MM-dd" runat="server" />
+                <f:DatePicker ID="txtPlanEndDate" Label="Plan End Date" DateFormatString="yyyy-MM-dd" runat="server" />
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>

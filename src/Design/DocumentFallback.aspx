@@ -12,9 +12,9 @@
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
                 <f:TextBox ID="txtProject" Label="Project" runat="server" />
-                <f:DatePicker ID="txtFallbackDate" Label="FallbackDate" DateFormatString="yyyy-MM-dd" runat="server" />
-                <f:TextBox ID="txtFallbackMan" Label="FallbackMan" runat="server" />
-                <f:TextArea ID="txtFallbackReason" Label="FallbackReason" Height="60px" runat="server" />
+                <f:DatePicker ID="txtFallbackDate" Label="Fallback Date" DateFormatString="yyyy-MM-dd" runat="server" />
+                <f:TextBox ID="txtFallbackMan" Label="Fallback Man" runat="server" />
+                <f:TextArea ID="txtFallbackReason" Label="Fallback Reason" Height="60px" runat="server" />
                 <f:Button ID="btnSave" Text="Save" runat="server" OnClick="btnSave_Click" />
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>

@@ -17,9 +17,9 @@
                         <f:TextBox ID="txtJobTitle" Label="Job Title" runat="server" />
                         <f:TextBox ID="txtMOCNo" Label="MOC No" runat="server" />
                         <f:TextBox ID="txtWO" Label="WO" runat="server" />
-                        <f:CheckBoxList ID="checkJobType" Label="checkJobType" runat="server">
+                        <f:CheckBoxList ID="checkJobType" Label="Job Type" runat="server">
                         </f:CheckBoxList>
-                        <f:CheckBoxList ID="checkPhase" Label="checkPhase" runat="server">
+                        <f:CheckBoxList ID="checkPhase" Label="Phase" runat="server">
                             <f:CheckItem Text="Study" Value="Study" />
                             <f:CheckItem Text="Detail Design" Value="Detail Design" />
                             <f:CheckItem Text="Construction" Value="Construction" />
@@ -33,31 +33,31 @@
                         <f:Label ID="Label3" runat="server" />
                         <f:Label ID="Label4" runat="server" />
                         <f:Label ID="Label5" runat="server" />
-                        <f:DatePicker ID="txtSchStart1" Label="txtSchStart1" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart1_TextChanged" />
-                        <f:CheckBox ID="cbNotApplicable1" Text="cbNotApplicable1" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable1_CheckedChanged" />
+                        <f:DatePicker ID="txtSchStart1" Label="Project Approval" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart1_TextChanged" />
+                        <f:CheckBox ID="cbNotApplicable1" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable1_CheckedChanged" />
                         <f:Label ID="Label6" runat="server" />
-                        <f:DatePicker ID="txtSchStart2" Label="txtSchStart2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart2_TextChanged" />
-                        <f:DatePicker ID="txtSchEnd2" Label="txtSchEnd2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchEnd2_TextChanged" />
-                        <f:CheckBox ID="cbNotApplicable2" Text="cbNotApplicable2" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable2_CheckedChanged" />
+                        <f:DatePicker ID="txtSchStart2" Label="Detail Eng. Civil start" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchStart2_TextChanged" />
+                        <f:DatePicker ID="txtSchEnd2" Label="Detail Eng. Civil end" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="txtSchEnd2_TextChanged" />
+                        <f:CheckBox ID="cbNotApplicable2" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="cbNotApplicable2_CheckedChanged" />
                         <f:Label ID="Label7" runat="server" />
-                        <f:DatePicker ID="DatePicker1" Label="DatePicker1" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker1_TextChanged" />
-                        <f:DatePicker ID="DatePicker2" Label="DatePicker2" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker2_TextChanged" />
-                        <f:CheckBox ID="CheckBox1" Text="CheckBox1" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox1_CheckedChanged" />
+                        <f:DatePicker ID="DatePicker1" Label="Detail Eng. Mech/E&amp;I start" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker1_TextChanged" />
+                        <f:DatePicker ID="DatePicker2" Label="Detail Eng. Mech/E&amp;I end" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker2_TextChanged" />
+                        <f:CheckBox ID="CheckBox1" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox1_CheckedChanged" />
                         <f:Label ID="Label8" runat="server" />
-                        <f:DatePicker ID="DatePicker3" Label="DatePicker3" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker3_TextChanged" />
-                        <f:DatePicker ID="DatePicker4" Label="DatePicker4" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker4_TextChanged" />
-                        <f:CheckBox ID="CheckBox2" Text="CheckBox2" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox2_CheckedChanged" />
+                        <f:DatePicker ID="DatePicker3" Label="LLE Procurement start" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker3_TextChanged" />
+                        <f:DatePicker ID="DatePicker4" Label="LLE Procurement end" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker4_TextChanged" />
+                        <f:CheckBox ID="CheckBox2" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox2_CheckedChanged" />
                         <f:Label ID="Label9" runat="server" />
-                        <f:DatePicker ID="DatePicker5" Label="DatePicker5" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker5_TextChanged" />
-                        <f:DatePicker ID="DatePicker6" Label="DatePicker6" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker6_TextChanged" />
-                        <f:CheckBox ID="CheckBox3" Text="CheckBox3" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox3_CheckedChanged" />
+                        <f:DatePicker ID="DatePicker5" Label="Const. Civil start" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker5_TextChanged" />
+                        <f:DatePicker ID="DatePicker6" Label="Const. Civil end" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker6_TextChanged" />
+                        <f:CheckBox ID="CheckBox3" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox3_CheckedChanged" />
                         <f:Label ID="Label10" runat="server" />
-                        <f:DatePicker ID="DatePicker7" Label="DatePicker7" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker7_TextChanged" />
-                        <f:DatePicker ID="DatePicker8" Label="DatePicker8" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker8_TextChanged" />
-                        <f:CheckBox ID="CheckBox4" Text="CheckBox4" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox4_CheckedChanged" />
+                        <f:DatePicker ID="DatePicker7" Label="Const. Mech/E&amp;I start" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker7_TextChanged" />
+                        <f:DatePicker ID="DatePicker8" Label="Const. Mech/E&amp;I end" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker8_TextChanged" />
+                        <f:CheckBox ID="CheckBox4" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox4_CheckedChanged" />
                         <f:Label ID="Label11" runat="server" />
-                        <f:DatePicker ID="DatePicker9" Label="DatePicker9" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker9_TextChanged" />
-                        <f:CheckBox ID="CheckBox5" Text="CheckBox5" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox5_CheckedChanged" />
+                        <f:DatePicker ID="DatePicker9" Label="MC" DateFormatString="yyyy-MM-dd" runat="server" AutoPostBack="true" OnTextChanged="DatePicker9_TextChanged" />
+                        <f:CheckBox ID="CheckBox5" Text="Not applicable" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox5_CheckedChanged" />
                     </Items>
                 </f:Form>
                 <f:Form ID="Form3" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
@@ -68,21 +68,21 @@
                         <f:Label ID="Label15" runat="server" />
                         <f:Label ID="Label16" runat="server" />
                         <f:Label ID="Label18" runat="server" />
-                        <f:CheckBox ID="cbDesign1" Text="cbDesign1" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign1_OnCheckedChanged" />
-                        <f:CheckBox ID="cbCDI" Text="cbCDI" runat="server" AutoPostBack="true" OnCheckedChanged="cbCDI_CheckedChanged" />
-                        <f:DropDownList ID="drpCDI" Label="drpCDI" runat="server" />
-                        <f:CheckBox ID="cbDesign2" Text="cbDesign2" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign2_OnCheckedChanged" />
-                        <f:CheckBox ID="cbDesign3" Text="cbDesign3" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign3_OnCheckedChanged" />
+                        <f:CheckBox ID="cbDesign1" Text="Design: CTE" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign1_OnCheckedChanged" />
+                        <f:CheckBox ID="cbCDI" Text="CDI interface" runat="server" AutoPostBack="true" OnCheckedChanged="cbCDI_CheckedChanged" />
+                        <f:DropDownList ID="drpCDI" Label="CDI" runat="server" />
+                        <f:CheckBox ID="cbDesign2" Text="Design: CTA" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbDesign3" Text="Design: CTM" runat="server" AutoPostBack="true" OnCheckedChanged="cbDesign3_OnCheckedChanged" />
                         <f:Label ID="Label17" runat="server" />
-                        <f:CheckBox ID="cbProcurement1" Text="cbProcurement1" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement1_OnCheckedChanged" />
+                        <f:CheckBox ID="cbProcurement1" Text="Procurement: CTE" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement1_OnCheckedChanged" />
                         <f:Label ID="Label19" runat="server" />
-                        <f:CheckBox ID="cbProcurement2" Text="cbProcurement2" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement2_OnCheckedChanged" />
-                        <f:CheckBox ID="cbProcurement3" Text="cbProcurement3" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement3_OnCheckedChanged" />
+                        <f:CheckBox ID="cbProcurement2" Text="Procurement: CTA" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbProcurement3" Text="Procurement: CTM" runat="server" AutoPostBack="true" OnCheckedChanged="cbProcurement3_OnCheckedChanged" />
                         <f:Label ID="Label20" runat="server" />
-                        <f:CheckBox ID="cbConstruction1" Text="cbConstruction1" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction1_OnCheckedChanged" />
+                        <f:CheckBox ID="cbConstruction1" Text="Construction: CTE" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction1_OnCheckedChanged" />
                         <f:Label ID="Label21" runat="server" />
-                        <f:CheckBox ID="cbConstruction2" Text="cbConstruction2" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction2_OnCheckedChanged" />
-                        <f:CheckBox ID="cbConstruction3" Text="cbConstruction3" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction3_OnCheckedChanged" />
+                        <f:CheckBox ID="cbConstruction2" Text="Construction: CTA" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction2_OnCheckedChanged" />
+                        <f:CheckBox ID="cbConstruction3" Text="Construction: CTM" runat="server" AutoPostBack="true" OnCheckedChanged="cbConstruction3_OnCheckedChanged" />
                     </Items>
                 </f:Form>
                 <f:Form ID="Form4" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">

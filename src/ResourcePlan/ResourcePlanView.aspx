@@ -17,14 +17,14 @@
                         <f:TextBox ID="txtJobTitle" Label="Job Title" runat="server" />
                         <f:TextBox ID="txtMOCNo" Label="MOC No" runat="server" />
                         <f:TextBox ID="txtWO" Label="WO" runat="server" />
-                        <f:CheckBoxList ID="checkJobType" Label="checkJobType" runat="server">
+                        <f:CheckBoxList ID="checkJobType" Label="Job Type" runat="server">
                         </f:CheckBoxList>
-                        <f:CheckBoxList ID="checkPhase" Label="checkPhase" runat="server">
+                        <f:CheckBoxList ID="checkPhase" Label="Phase" runat="server">
                             <f:CheckItem Text="Study" Value="Study" />
                             <f:CheckItem Text="Detail Design" Value="Detail Design" />
                             <f:CheckItem Text="Construction" Value="Construction" />
                         </f:CheckBoxList>
-                        <f:CheckBoxList ID="checkPriority" Label="checkPriority" runat="server">
+                        <f:CheckBoxList ID="checkPriority" Label="Priority" runat="server">
                         </f:CheckBoxList>
                         <f:Label ID="Label22" runat="server" />
                     </Items>
@@ -36,31 +36,31 @@
                         <f:Label ID="Label3" runat="server" />
                         <f:Label ID="Label4" runat="server" />
                         <f:Label ID="Label5" runat="server" />
-                        <f:DatePicker ID="txtSchStart1" Label="txtSchStart1" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="cbNotApplicable1" Text="cbNotApplicable1" runat="server" />
+                        <f:DatePicker ID="txtSchStart1" Label="Project Approval" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="cbNotApplicable1" Text="Not applicable" runat="server" />
                         <f:Label ID="Label6" runat="server" />
-                        <f:DatePicker ID="txtSchStart2" Label="txtSchStart2" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:DatePicker ID="txtSchEnd2" Label="txtSchEnd2" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="cbNotApplicable2" Text="cbNotApplicable2" runat="server" />
+                        <f:DatePicker ID="txtSchStart2" Label="Detail Eng. Civil start" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:DatePicker ID="txtSchEnd2" Label="Detail Eng. Civil end" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="cbNotApplicable2" Text="Not applicable" runat="server" />
                         <f:Label ID="Label7" runat="server" />
-                        <f:DatePicker ID="DatePicker1" Label="DatePicker1" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:DatePicker ID="DatePicker2" Label="DatePicker2" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="CheckBox1" Text="CheckBox1" runat="server" />
+                        <f:DatePicker ID="DatePicker1" Label="Detail Eng. Mech/E&amp;I start" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:DatePicker ID="DatePicker2" Label="Detail Eng. Mech/E&amp;I end" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="CheckBox1" Text="Not applicable" runat="server" />
                         <f:Label ID="Label8" runat="server" />
-                        <f:DatePicker ID="DatePicker3" Label="DatePicker3" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:DatePicker ID="DatePicker4" Label="DatePicker4" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="CheckBox2" Text="CheckBox2" runat="server" />
+                        <f:DatePicker ID="DatePicker3" Label="LLE Procurement start" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:DatePicker ID="DatePicker4" Label="LLE Procurement end" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="CheckBox2" Text="Not applicable" runat="server" />
                         <f:Label ID="Label9" runat="server" />
-                        <f:DatePicker ID="DatePicker5" Label="DatePicker5" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:DatePicker ID="DatePicker6" Label="DatePicker6" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="CheckBox3" Text="CheckBox3" runat="server" />
+                        <f:DatePicker ID="DatePicker5" Label="Const. Civil start" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:DatePicker ID="DatePicker6" Label="Const. Civil end" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="CheckBox3" Text="Not applicable" runat="server" />
                         <f:Label ID="Label10" runat="server" />
-                        <f:DatePicker ID="DatePicker7" Label="DatePicker7" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:DatePicker ID="DatePicker8" Label="DatePicker8" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="CheckBox4" Text="CheckBox4" runat="server" />
+                        <f:DatePicker ID="DatePicker7" Label="Const. Mech/E&amp;I start" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:DatePicker ID="DatePicker8" Label="Const. Mech/E&amp;I end" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="CheckBox4" Text="Not applicable" runat="server" />
                         <f:Label ID="Label11" runat="server" />
-                        <f:DatePicker ID="DatePicker9" Label="DatePicker9" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:CheckBox ID="CheckBox5" Text="CheckBox5" runat="server" />
+                        <f:DatePicker ID="DatePicker9" Label="MC" DateFormatString="yyyy-MM-dd" runat="server" />
+                        <f:CheckBox ID="CheckBox5" Text="Not applicable" runat="server" />
                     </Items>
                 </f:Form>
                 <f:Form ID="Form3" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
@@ -71,20 +71,20 @@
                         <f:Label ID="Label15" runat="server" />
                         <f:Label ID="Label16" runat="server" />
                         <f:Label ID="Label18" runat="server" />
-                        <f:CheckBox ID="CheckBox6" Text="CheckBox6" runat="server" />
-                        <f:CheckBox ID="CheckBox7" Text="CheckBox7" runat="server" />
-                        <f:CheckBox ID="CheckBox8" Text="CheckBox8" runat="server" />
-                        <f:CheckBox ID="CheckBox9" Text="CheckBox9" runat="server" />
+                        <f:CheckBox ID="CheckBox6" Text="Design: CTE" runat="server" />
+                        <f:CheckBox ID="CheckBox7" Text="CDI interface" runat="server" />
+                        <f:CheckBox ID="CheckBox8" Text="Design: CTA" runat="server" />
+                        <f:CheckBox ID="CheckBox9" Text="Design: CTM" runat="server" />
                         <f:Label ID="Label17" runat="server" />
-                        <f:CheckBox ID="CheckBox10" Text="CheckBox10" runat="server" />
+                        <f:CheckBox ID="CheckBox10" Text="Procurement: CTE" runat="server" />
                         <f:Label ID="Label19" runat="server" />
-                        <f:CheckBox ID="CheckBox12" Text="CheckBox12" runat="server" />
-                        <f:CheckBox ID="CheckBox13" Text="CheckBox13" runat="server" />
+                        <f:CheckBox ID="CheckBox12" Text="Procurement: CTA" runat="server" />
+                        <f:CheckBox ID="CheckBox13" Text="Procurement: CTM" runat="server" />
                         <f:Label ID="Label20" runat="server" />
-                        <f:CheckBox ID="CheckBox11" Text="CheckBox11" runat="server" />
+                        <f:CheckBox ID="CheckBox11" Text="Construction: CTE" runat="server" />
                         <f:Label ID="Label21" runat="server" />
-                        <f:CheckBox ID="CheckBox14" Text="CheckBox14" runat="server" />
-                        <f:CheckBox ID="CheckBox15" Text="CheckBox15" runat="server" />
+                        <f:CheckBox ID="CheckBox14" Text="Construction: CTA" runat="server" />
+                        <f:CheckBox ID="CheckBox15" Text="Construction: CTM" runat="server" />
                     </Items>
                 </f:Form>
                 <f:Form ID="Form4" runat="server" ShowHeader="false" ShowBorder="true" BodyPadding="5px" LabelWidth="130px" MarginBottom="5px">
