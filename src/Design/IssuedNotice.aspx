@@ -24,17 +24,23 @@
                 <f:DropDownList ID="drpReceivedMan" Label="Received Man" runat="server" />
                 <f:RadioButtonList ID="rdIsNeedConfirm" Label="Need Confirm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdIsNeedConfirm_OnSelectedIndexChanged"><f:RadioItem Text="Yes" Value="True" /><f:RadioItem Text="No" Value="False" Selected="true" /></f:RadioButtonList>
                 <f:DropDownList ID="drpProjectMan" Label="Project Man" runat="server" />
+                <f:Panel ID="Panel2" runat="server" Title="Issuer" ShowHeader="true" ShowBorder="true"><Items>
                 <f:TextArea ID="txtMutualIssuedDef" Label="Mutual Issued Def" Height="60px" runat="server" />
                 <f:Button ID="btnPause" Text="Pause" runat="server" OnClick="btnPause_Click" />
                 <f:Button ID="btnIssuedManSubmit" Text="Issued Man Submit" runat="server" OnClick="btnIssuedManSubmit_Click" />
-                <f:GroupPanel ID="Pgroup" Title="Project manager and receiver" runat="server"><Items>
-                <f:TextArea ID="txtPMDef" Label="PMDef" Height="60px" runat="server" />
+                </Items></f:Panel>
+                <f:GroupPanel ID="Pgroup" Title="Project manager" runat="server"><Items>
+                <f:Panel ID="Panel3" runat="server" ShowHeader="false" ShowBorder="false"><Items>
+                <f:TextArea ID="txtPMDef" Label="PM opinion" Height="60px" runat="server" />
                 <f:Button ID="btnProjectManSubmit" Text="Project Man Submit" runat="server" OnClick="btnProjectManSubmit_Click" />
                 <f:Button ID="btnProjectManReturn" Text="Project Man Return" runat="server" OnClick="btnProjectManReturn_Click" />
-                <f:TextArea ID="txtReceivedManDef" Label="Received Man Def" Height="60px" runat="server" />
+                </Items></f:Panel>
+                </Items></f:GroupPanel>
+                <f:Panel ID="Panel4" runat="server" Title="Receiver" ShowHeader="true" ShowBorder="true"><Items>
+                <f:TextArea ID="txtReceivedManDef" Label="Receiver opinion" Height="60px" runat="server" />
                 <f:Button ID="btnConfirm" Text="Confirm" runat="server" OnClick="btnConfirm_Click" />
                 <f:Button ID="btnReceivedManReturn" Text="Received Man Return" runat="server" OnClick="btnReceivedManReturn_Click" />
-                </Items></f:GroupPanel>
+                </Items></f:Panel>
                 <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>
         </f:Panel>

@@ -212,5 +212,14 @@ public class ManHoursTests
         Assert.Equal("接收人", Admin.Sql("SELECT f.SubmitStep FROM Design_NoticeFlow f JOIN Design_Notice n ON n.DesignNoticeId=f.DesignNoticeId WHERE n.DesignInputId=@i AND f.HandleState='待办理'", ("@i", inputId)));
         var mail = Assert.Single(MailsTo(receiver));
         Assert.Contains(jobNo, mail);
+
+        // Only the person the flow waits on confirms it; the receiver's confirmation completes the design input.
+        string noticeId = (string)Admin.Sql("SELECT DesignNoticeId FROM Design_Notice WHERE DesignInputId=@i", ("@i", inputId))!;
+        string edit = $"Design/IssuedNotice.aspx?designNoticeId={noticeId}&flag=edit";
+        Assert.Contains("非当前办理人", Admin.Script(await Admin.Click(web, await web.Open(edit), "btnConfirm")));
+        using var receiving = new WebClient();
+        await receiving.LogIn(receiver, WebClient.AdminPassword);
+        await Admin.Click(receiving, await receiving.Open(edit), "btnConfirm", new Dictionary<string, string> { ["txtReceivedManDef"] = "Received" });
+        Assert.Equal(true, Admin.Sql("SELECT IsComplete FROM Design_Input WHERE DesignInputId=@i", ("@i", inputId)));
     }
 }
