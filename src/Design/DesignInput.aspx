@@ -64,7 +64,7 @@
                         <f:DropDownList ID="DropDownList10" Hidden="true" runat="server" />
                     </Items></f:Toolbar></Toolbars>
                 <Columns>
-                <f:RenderField ColumnID="DesignInputName" DataField="DesignInputName" HeaderText="Design Input" Width="220px" />
+                <f:RenderField ColumnID="DesignInputName" DataField="DesignInputName" HeaderText="Design Input" HtmlEncode="false" Width="220px" />
                 <f:RenderField ColumnID="DesignInputNo" DataField="DesignInputNo" HeaderText="No" Width="80px" />
                 <f:RenderField ColumnID="IssuedDiscipline" DataField="IssuedDiscipline" HeaderText="Issued Discipline" Width="130px" />
                 <f:RenderField ColumnID="ReceivedDiscipline" DataField="ReceivedDiscipline" HeaderText="Received Discipline" Width="130px" />

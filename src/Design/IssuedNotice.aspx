@@ -11,6 +11,7 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
+                <f:Form ID="Form2" runat="server" ShowHeader="false" ShowBorder="false" LabelWidth="160px"><Items>
                 <f:TextBox ID="txtJobTitle" Label="Job Title" runat="server" />
                 <f:TextBox ID="txtJobNo" Label="Job No" runat="server" />
                 <f:TextBox ID="txtDesignStage" Label="Design Stage" runat="server" />
@@ -24,6 +25,7 @@
                 <f:DropDownList ID="drpReceivedMan" Label="Received Man" runat="server" />
                 <f:RadioButtonList ID="rdIsNeedConfirm" Label="Need Confirm" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rdIsNeedConfirm_OnSelectedIndexChanged"><f:RadioItem Text="Yes" Value="True" /><f:RadioItem Text="No" Value="False" Selected="true" /></f:RadioButtonList>
                 <f:DropDownList ID="drpProjectMan" Label="Project Man" runat="server" />
+                </Items></f:Form>
                 <f:Panel ID="Panel2" runat="server" Title="Issuer" ShowHeader="true" ShowBorder="true"><Items>
                 <f:TextArea ID="txtMutualIssuedDef" Label="Mutual Issued Def" Height="60px" runat="server" />
                 <f:Button ID="btnPause" Text="Pause" runat="server" OnClick="btnPause_Click" />
@@ -41,8 +43,10 @@
                 <f:Button ID="btnConfirm" Text="Confirm" runat="server" OnClick="btnConfirm_Click" />
                 <f:Button ID="btnReceivedManReturn" Text="Received Man Return" runat="server" OnClick="btnReceivedManReturn_Click" />
                 </Items></f:Panel>
-                <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
             </Items>
+            <Toolbars><f:Toolbar ID="Toolbar1" Position="Bottom" runat="server"><Items><f:ToolbarFill runat="server" />
+                <f:Button ID="btnClose" Text="Close" runat="server" EnablePostBack="false" />
+            </Items></f:Toolbar></Toolbars>
         </f:Panel>
     </form>
 </body>

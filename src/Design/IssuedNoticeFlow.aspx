@@ -12,6 +12,7 @@
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
                 <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" EnableCheckBoxSelect="true" DataKeyNames="NoticeFlowId" DataIDField="NoticeFlowId" AllowSorting="true" OnSort="Grid1_Sort">
+                <Toolbars><f:Toolbar ID="Toolbar1" Position="Top" runat="server"><Items><f:Label ID="lbMutualIssuedNo" runat="server" /></Items></f:Toolbar></Toolbars>
                 <Columns>
                 <f:RenderField ColumnID="SubmitStep" DataField="SubmitStep" HeaderText="Step" Width="130px" />
                 <f:RenderField ColumnID="SubmitMan" DataField="SubmitMan" HeaderText="Person" Width="110px" />
@@ -20,7 +21,6 @@
                 <f:RenderField ColumnID="SubmitDate" DataField="SubmitDate" HeaderText="Date" Width="150px" />
                 </Columns>
                 </f:Grid>
-                <f:Label ID="lbMutualIssuedNo" runat="server" />
             </Items>
         </f:Panel>
     </form>

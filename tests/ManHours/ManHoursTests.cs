@@ -158,7 +158,7 @@ public class ManHoursTests
         Assert.Equal(40, Convert.ToInt32(Admin.Sql("SELECT ManHours FROM ManHours_Plan WHERE ResourcePlanId=@r AND EngineerId=@e", ("@r", planId), ("@e", engineer))));
 
         // The list shows it under its project, and the view window shows it.
-        var list = await web.Open("ResourcePlan/ResourcePlan.aspx");
+        var list = await Admin.Click(web, await web.Open("ResourcePlan/ResourcePlan.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
         list = await web.PostBack(list, GridUid(list), "RowSelect$" + Admin.RowIndexOf(list, jobNo));
         Assert.True(Admin.RowIndexOf(list, "WO-" + jobNo, "Grid2") >= 0, list.Text);
         var view = await web.Open($"ResourcePlan/ResourcePlanView.aspx?ResourcePlanId={planId}&eProjectId={projectId}");
