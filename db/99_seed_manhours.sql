@@ -1,8 +1,7 @@
 -- Man hours and resource plans: the CTE department (the root of their department trees, named by id in the pages) with a
--- sub-department for its engineers. The root is not marked top (SupCheckItem '0'): the Department page
--- (BaseInfo/Depart) fails on any top department.
+-- sub-department for its engineers; the root is a top department (SupCheckItem '0').
 INSERT INTO dbo.Base_Depart (DepartId, DepartCode, DepartName, SupCheckItem) VALUES
-    (N'770DF268-7955-4E8E-9A47-95595B3E614C', N'CTE', N'CTE', NULL),
+    (N'770DF268-7955-4E8E-9A47-95595B3E614C', N'CTE', N'CTE', N'0'),
     (N'770DF268-0000-4000-8000-000000000001', N'CTE-ENG', N'CTE Engineering', N'770DF268-7955-4E8E-9A47-95595B3E614C');
 GO
 -- Design input matrix rows (Design_Rect_Init): what one discipline issues to the others.

@@ -49,11 +49,11 @@ namespace FineUIPro.Web.BaseInfo
             {
                 List<Model.Base_Depart> departLists = BLL.DepartService.GetDepartListBySupCheckItem(item.SupCheckItem);
                 DataRow newRow = myDataTable.NewRow();
-                newRow[0] = departLists[0];
-                newRow[1] = departLists[1];
-                newRow[2] = departLists[2];
-                newRow[3] = departLists[3];
-                newRow[4] = departLists[4];
+                newRow[0] = item.DepartId;
+                newRow[1] = item.DepartCode;
+                newRow[2] = item.DepartName;
+                newRow[3] = item.Remark;
+                newRow[4] = item.SupCheckItem;
                 myDataTable.Rows.Add(newRow);
             }
         }
