@@ -152,5 +152,18 @@ namespace BLL
                 new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
+
+        /// <summary>
+        /// Time slots in which a welder takes planned welding material (Weld_UsingPlan.OrderTime).
+        /// </summary>
+        public static FineUIPro.ListItem[] OrderTimeList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("上午", "上午"),
+                new FineUIPro.ListItem("下午", "下午"),
+                new FineUIPro.ListItem("晚上", "晚上"),
+            };
+        }
     }
 }

@@ -17,5 +17,13 @@ namespace Model
         [Column] public DateTime? RecycleDate { get; set; }
         [Column] public bool? IsWelderConfirm { get; set; }
         [Column] public bool? IsStoreManConfirm { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string WeldId { get; set; }
+        [Column] public string UsingPlanId { get; set; }
+        [Column] public string UsePosition { get; set; }
+        [Column] public string Warrantybook { get; set; }
+        [Column] public string Number { get; set; }
+        [Column] public int? ReturnMatTop { get; set; }
+        [Column] public decimal? UsingAmount { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace Model
     [Table(Name = "dbo.Weld_RecycleMatTop")]
     public partial class Weld_RecycleMatTop
     {
-        [Column(IsPrimaryKey = true)] public string RecycleMatId { get; set; }
+        [Column(IsPrimaryKey = true)] public string RecycleMatTopId { get; set; }
         [Column] public string UsingMatId { get; set; }
         [Column] public string RecycleMan { get; set; }
         [Column] public string StockMan { get; set; }
@@ -17,5 +17,11 @@ namespace Model
         [Column] public DateTime? RecycleDate { get; set; }
         [Column] public bool? IsWelderConfirm { get; set; }
         [Column] public bool? IsStoreManConfirm { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string WeldId { get; set; }
+        [Column] public string UsingPlanId { get; set; }
+        [Column] public string UsePosition { get; set; }
+        [Column] public string Jot_ID { get; set; }
+        [Column] public decimal? Moneys { get; set; }
     }
 }

@@ -18,5 +18,14 @@ namespace Model
         [Column] public DateTime? UsingDate { get; set; }
         [Column] public bool? IsWelderConfirm { get; set; }
         [Column] public bool? IsStoreManConfirm { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string WeldId { get; set; }
+        [Column] public string UsePosition { get; set; }
+        [Column] public decimal? TwoAmount { get; set; }
+        [Column] public string Warrantybook { get; set; }
+        [Column] public string Number { get; set; }
+        [Column] public bool? IsClose { get; set; }
+        [Column] public bool? IsOnTime { get; set; }
+        [Column] public string Jot_ID { get; set; }
     }
 }

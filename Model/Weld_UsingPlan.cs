@@ -14,5 +14,24 @@ namespace Model
         [Column] public bool? IsFinish { get; set; }
         [Column] public string FinishMan { get; set; }
         [Column] public DateTime? FinishDate { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string WeldId { get; set; }
+        [Column] public decimal? Amount { get; set; }
+        [Column] public string InPutMan { get; set; }
+        [Column] public DateTime? OrderDate { get; set; }
+        [Column] public string OrderTime { get; set; }
+        [Column] public string UsingUnit { get; set; }
+        [Column] public bool? IsCancel { get; set; }
+        [Column] public DateTime? InPutDate { get; set; }
+        [Column] public DateTime? CancelDate { get; set; }
+        [Column] public string CancelResult { get; set; }
+        [Column] public bool? IsSubmit { get; set; }
+        [Column] public bool? IsSteelStru { get; set; }
+        [Column] public string STE_ID { get; set; }
+        [Column] public string STE_Name { get; set; }
+        [Column] public string TeamGroupId { get; set; }
+        [Column] public string UsePosition { get; set; }
+        [Column] public bool? IsNeedConfirm { get; set; }
+        [Column] public string UsingManTwo { get; set; }
     }
 }

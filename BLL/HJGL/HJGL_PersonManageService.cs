@@ -118,5 +118,20 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The welders the plan names (text: code and name, value: id).
+        /// </summary>
+        public static FineUIPro.ListItem[] GetWelderByUsingPlan(string usingPlanId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.Weld_UsingPlan plan = db.Weld_UsingPlan.FirstOrDefault(x => x.UsingPlanId == usingPlanId);
+            if (plan == null)
+            {
+                return new FineUIPro.ListItem[0];
+            }
+            var welders = db.HJGL_BS_Welder.Where(x => x.WED_ID == plan.UsingManOne || x.WED_ID == plan.UsingManTwo).ToList();
+            return welders.Select(x => new FineUIPro.ListItem(x.WED_Code + "-" + x.WED_Name, x.WED_ID)).ToArray();
+        }
     }
 }

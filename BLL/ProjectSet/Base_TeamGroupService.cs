@@ -52,5 +52,16 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The team groups of the unit in the project.
+        /// </summary>
+        public static System.Collections.Generic.List<Model.Base_TeamGroup> GetTeamGroupByUnit(string projectId, string unitId)
+        {
+            return (from x in Funs.DB.Base_TeamGroup
+                    where x.ProjectId == projectId && x.UnitId == unitId
+                    orderby x.TeamGroupCode
+                    select x).ToList();
+        }
     }
 }

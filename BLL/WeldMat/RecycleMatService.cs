@@ -39,5 +39,40 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        public static Model.Weld_RecycleMat GetRecycleMatByUsingMatId(string usingMatId)
+        {
+            return Funs.DB.Weld_RecycleMat.FirstOrDefault(x => x.UsingMatId == usingMatId);
+        }
+
+        public static void AddRecycleMat(Model.Weld_RecycleMat recycleMat)
+        {
+            Model.SGGLDB db = Funs.DB;
+            db.Weld_RecycleMat.InsertOnSubmit(recycleMat);
+            db.SubmitChanges();
+        }
+
+        public static void UpdateRecycleMat(Model.Weld_RecycleMat recycleMat)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.Weld_RecycleMat old = db.Weld_RecycleMat.FirstOrDefault(x => x.RecycleMatId == recycleMat.RecycleMatId);
+            if (old != null)
+            {
+                old.ProjectId = recycleMat.ProjectId;
+                old.WeldId = recycleMat.WeldId;
+                old.UsingPlanId = recycleMat.UsingPlanId;
+                old.RecycleAmount = recycleMat.RecycleAmount;
+                old.ReturnMatTop = recycleMat.ReturnMatTop;
+                old.RecycleMan = recycleMat.RecycleMan;
+                old.StockMan = recycleMat.StockMan;
+                old.RecycleDate = recycleMat.RecycleDate;
+                old.Warrantybook = recycleMat.Warrantybook;
+                old.Number = recycleMat.Number;
+                old.UsePosition = recycleMat.UsePosition;
+                old.IsWelderConfirm = recycleMat.IsWelderConfirm;
+                old.IsStoreManConfirm = recycleMat.IsStoreManConfirm;
+                db.SubmitChanges();
+            }
+        }
     }
 }

@@ -71,5 +71,50 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// Whether another storeman (not the one with the id) has the name.
+        /// </summary>
+        public static bool IsExitStoreName(string storeName, string storemanId)
+        {
+            return Funs.DB.Weld_Storeman.Any(x => x.StoreName == storeName && x.StoremanId != storemanId);
+        }
+
+        public static void DeleteStoreManById(string storemanId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            Model.Weld_Storeman old = db.Weld_Storeman.FirstOrDefault(x => x.StoremanId == storemanId);
+            if (old != null)
+            {
+                db.Weld_Storeman.DeleteOnSubmit(old);
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// Every storeman (text: name, value: id).
+        /// </summary>
+        public static System.Web.UI.WebControls.ListItem[] GetStoremanList()
+        {
+            return (from x in Funs.DB.Weld_Storeman orderby x.StoreCode select x).ToList()
+                .Select(x => new System.Web.UI.WebControls.ListItem(x.StoreName, x.StoremanId)).ToArray();
+        }
+
+        /// <summary>
+        /// The storemen whose users belong to the unit (any unit when none is chosen) and to the project.
+        /// </summary>
+        public static System.Web.UI.WebControls.ListItem[] GetStoremanList(string projectId, string unitId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            bool anyUnit = string.IsNullOrEmpty(unitId) || unitId == "null";
+            bool anyProject = string.IsNullOrEmpty(projectId) || projectId == "0";
+            var q = from x in db.Weld_Storeman
+                    join u in db.Sys_User on x.UserId equals u.UserId
+                    where (anyUnit || u.UnitId == unitId)
+                       && (anyProject || db.Project_User.Any(p => p.UserId == x.UserId && p.ProjectId == projectId))
+                    orderby x.StoreCode
+                    select x;
+            return q.ToList().Select(x => new System.Web.UI.WebControls.ListItem(x.StoreName, x.StoremanId)).ToArray();
+        }
     }
 }
