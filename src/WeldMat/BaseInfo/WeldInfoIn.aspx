@@ -1,0 +1,40 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeldInfoIn.aspx.cs" Inherits="FineUIPro.Web.WeldMat.BaseInfo.WeldInfoIn" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>WeldInfoIn</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+            <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                <Items>
+                    <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
+                        <Items>
+                            <f:FileUpload ID="fuAttachUrl" Label="fuAttachUrl" runat="server" />
+                            <f:HiddenField ID="hdFileName" runat="server" />
+                        </Items>
+                        <Toolbars>
+                            <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                                <Items>
+                                    <f:Button ID="btnAudit" Text="btnAudit" OnClick="btnAudit_Click" runat="server" />
+                                    <f:Button ID="btnImport" Text="btnImport" OnClick="btnImport_Click" runat="server" />
+                                    <f:Button ID="btnDownLoad" Text="btnDownLoad" OnClick="btnDownLoad_Click" runat="server" />
+                                    <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                                </Items>
+                            </f:Toolbar>
+                        </Toolbars>
+                    </f:Form>
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                        <Columns>
+                            <f:RowNumberField />
+                        </Columns>
+                    </f:Grid>
+                </Items>
+            </f:Panel>
+    </form>
+</body>
+</html>

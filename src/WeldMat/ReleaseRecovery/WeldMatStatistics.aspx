@@ -1,0 +1,73 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeldMatStatistics.aspx.cs" Inherits="FineUIPro.Web.WeldMat.ReleaseRecovery.WeldMatStatistics" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>WeldMatStatistics</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+            <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                <Items>
+                    <f:Panel ID="panelLeftRegion" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                        <Toolbars>
+                            <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
+                                <Items>
+                                    <f:DropDownList ID="drpProjectId" Label="drpProjectId" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
+                                </Items>
+                            </f:Toolbar>
+                        </Toolbars>
+                        <Items>
+                            <f:Tree ID="tvControlItem" runat="server" ShowHeader="false" Width="220px" EnableNodeEvent="true" OnNodeCommand="tvControlItem_NodeCommand" />
+                            <f:Panel ID="Panel2" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                                <Items>
+                                    <f:Panel ID="panelTopRegion" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                                        <Items>
+                                            <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" EnableRowSelectEvent="true" OnRowSelect="Grid1_RowSelect" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                                                <Columns>
+                                                    <f:RowNumberField />
+                                                </Columns>
+                                                <Toolbars>
+                                                    <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                                                        <Items>
+                                                            <f:TextBox ID="txtWeldName" Label="txtWeldName" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:DatePicker ID="txtStarTime" Label="txtStarTime" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:DatePicker ID="txtEndTime" Label="txtEndTime" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                                            <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                                                            <f:GroupField ID="GroupField1" runat="server" />
+                                                            <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                                            <f:ToolbarText ID="ToolbarText1" runat="server" />
+                                                            <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                                                                <f:ListItem Text="10" Value="10" />
+                                                                <f:ListItem Text="15" Value="15" />
+                                                                <f:ListItem Text="20" Value="20" />
+                                                                <f:ListItem Text="50" Value="50" />
+                                                            </f:DropDownList>
+                                                        </Items>
+                                                    </f:Toolbar>
+                                                </Toolbars>
+                                            </f:Grid>
+                                            <f:Panel ID="panelBottomRegion" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                                                <Items>
+                                                    <f:Grid ID="Grid2" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                                                        <Columns>
+                                                            <f:RowNumberField />
+                                                            <!-- GroupField GroupField2 -->
+                                                        </Columns>
+                                                    </f:Grid>
+                                                </Items>
+                                            </f:Panel>
+                                        </Items>
+                                    </f:Panel>
+                                </Items>
+                            </f:Panel>
+                        </Items>
+                    </f:Panel>
+                </Items>
+            </f:Panel>
+    </form>
+</body>
+</html>

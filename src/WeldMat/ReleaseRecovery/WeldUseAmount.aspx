@@ -1,0 +1,49 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeldUseAmount.aspx.cs" Inherits="FineUIPro.Web.WeldMat.ReleaseRecovery.WeldUseAmount" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>WeldUseAmount</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Region1" runat="server" />
+            <f:RegionPanel ID="RegionPanel1" runat="server" />
+            <f:Region ID="Region1" runat="server" ShowBorder="false" ShowHeader="false" >
+                <Toolbars>
+                    <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                        <Items>
+                            <f:DropDownList ID="drpProject" Label="drpProject" runat="server" />
+                            <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
+                            <f:DatePicker ID="txtStarTime" Label="txtStarTime" runat="server" />
+                            <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
+                            <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                            <f:Button ID="BtnAnalyse" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" runat="server" />
+                            <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                        </Items>
+                    </f:Toolbar>
+                </Toolbars>
+            </f:Region>
+            <f:Region ID="Region2" runat="server" ShowBorder="false" ShowHeader="false" >
+                <Items>
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                        <Columns>
+                            <f:RowNumberField />
+                        </Columns>
+                        <PageItems>
+                            <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                            <f:ToolbarText ID="ToolbarText1" runat="server" />
+                            <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                                <f:ListItem Text="10" Value="10" />
+                                <f:ListItem Text="15" Value="15" />
+                                <f:ListItem Text="20" Value="20" />
+                                <f:ListItem Text="50" Value="50" />
+                            </f:DropDownList>
+                        </PageItems>
+                    </f:Grid>
+                </Items>
+            </f:Region>
+    </form>
+</body>
+</html>

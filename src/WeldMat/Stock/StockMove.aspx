@@ -1,0 +1,53 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="StockMove.aspx.cs" Inherits="FineUIPro.Web.WeldMat.Stock.StockMove" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>StockMove</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+            <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                <Items>
+                    <f:Panel ID="panelCenterRegion" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                        <Toolbars>
+                            <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                                <Items>
+                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                                    <f:Button ID="btnClose" Text="btnClose" runat="server" />
+                                </Items>
+                            </f:Toolbar>
+                        </Toolbars>
+                        <Items>
+                            <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
+                                <Items>
+                                    <f:DropDownList ID="drpUnitStoreOut" Label="drpUnitStoreOut" runat="server" />
+                                    <f:DropDownList ID="drpUnitStoreIn" Label="drpUnitStoreIn" runat="server" />
+                                    <f:DropDownList ID="drpMoveInMan" Label="drpMoveInMan" runat="server" />
+                                    <f:DatePicker ID="txtMoveInDate" Label="txtMoveInDate" runat="server" />
+                                    <f:RadioButtonList ID="rdIsAll" Label="rdIsAll" AutoPostBack="true" OnSelectedIndexChanged="rdIsAll_SelectedIndexChanged" runat="server">
+                                        <f:RadioItem Text="是" Value="true" Selected="true" />
+                                        <f:RadioItem Text="否" Value="false" />
+                                    </f:RadioButtonList>
+                                </Items>
+                            </f:Form>
+                            <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                                <Columns>
+                                    <f:RowNumberField />
+                                    <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
+                                    <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
+                                    <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
+                                    <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="Warrantybook" Width="110px" />
+                                    <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
+                                    <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="WeldUnit" Width="110px" />
+                                </Columns>
+                            </f:Grid>
+                        </Items>
+                    </f:Panel>
+                </Items>
+            </f:Panel>
+    </form>
+</body>
+</html>

@@ -1,0 +1,42 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ShowReturnMat.aspx.cs" Inherits="FineUIPro.Web.WeldMat.UsingSentMat.ShowReturnMat" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>ShowReturnMat</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+            <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
+                <Items>
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="UsingMatId" DataIDField="UsingMatId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                        <Columns>
+                            <f:RowNumberField />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="Amount" Width="110px" />
+                            <f:RenderField ColumnID="UsingMan" DataField="UsingMan" HeaderText="UsingMan" Width="110px" />
+                            <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="UsingDate" Width="110px" />
+                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="StoreMan" Width="110px" />
+                            <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="Warrantybook" Width="110px" />
+                            <f:RenderField ColumnID="Number" DataField="Number" HeaderText="Number" Width="110px" />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
+                        </Columns>
+                        <Toolbars>
+                            <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                                <Items>
+                                    <f:Label ID="lbUsingMatInfo" Label="lbUsingMatInfo" runat="server" />
+                                    <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                    <f:Button ID="btnSure" Text="btnSure" OnClick="btnSure_Click" runat="server" />
+                                </Items>
+                            </f:Toolbar>
+                        </Toolbars>
+                    </f:Grid>
+                </Items>
+            </f:Panel>
+    </form>
+</body>
+</html>
