@@ -18,10 +18,10 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:TextBox ID="txtName" Label="txtName" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:TextBox ID="txtName" Label="名称" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                     <f:Button ID="lbWelderRead" Text="lbWelderRead" OnClick="lbWelderRead_Click" runat="server" />
-                                    <f:Button ID="btnWelderFaceRead" Text="btnWelderFaceRead" OnClick="btnWelderFaceRead_Click" runat="server" />
+                                    <f:Button ID="btnWelderFaceRead" Text="人脸识别" OnClick="btnWelderFaceRead_Click" runat="server" />
                                     <f:ImageField ID="imgUrl" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
@@ -38,17 +38,17 @@
                     <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="true" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                         <Items>
                             <f:HiddenField ID="hfFormID" runat="server" />
-                            <f:TextBox ID="txtStoreName" Label="txtStoreName" runat="server" />
-                            <f:TextBox ID="txtIdentityCard" Label="txtIdentityCard" runat="server" />
+                            <f:TextBox ID="txtStoreName" Label="保管员" runat="server" />
+                            <f:TextBox ID="txtIdentityCard" Label="身份证号" runat="server" />
                             <f:FileUpload ID="filePhoto" Label="filePhoto" AutoPostBack="true" OnFileSelected="filePhoto_FileSelected" runat="server" />
                             <f:Image ID="imgPhoto" runat="server" />
                         </Items>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                 <Items>
-                                    <f:Button ID="btnDelete" Text="btnDelete" OnClick="btnDelete_Click" runat="server" />
+                                    <f:Button ID="btnDelete" Text="删除" OnClick="btnDelete_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                                    <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
@@ -57,8 +57,8 @@
             </f:Panel>
             <f:Menu ID="Menu1" runat="server">
                 <Items>
-                    <f:MenuButton ID="btnMenuEdit" Text="btnMenuEdit" OnClick="btnMenuEdit_Click" runat="server" />
-                    <f:MenuButton ID="btnMenuDelete" Text="btnMenuDelete" OnClick="btnMenuDelete_Click" runat="server" />
+                    <f:MenuButton ID="btnMenuEdit" Text="编辑" OnClick="btnMenuEdit_Click" runat="server" />
+                    <f:MenuButton ID="btnMenuDelete" Text="删除" OnClick="btnMenuDelete_Click" runat="server" />
                 </Items>
             </f:Menu>
             <f:Window ID="Window1" Title="" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Top" IsModal="true" Width="1000px" Height="600px" runat="server" />

@@ -19,11 +19,11 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                 <Items>
-                                    <f:Button ID="btnAudit" Text="btnAudit" OnClick="btnAudit_Click" runat="server" />
-                                    <f:Button ID="btnImport" Text="btnImport" OnClick="btnImport_Click" runat="server" />
-                                    <f:Button ID="btnDownLoad" Text="btnDownLoad" OnClick="btnDownLoad_Click" runat="server" />
+                                    <f:Button ID="btnAudit" Text="审核" OnClick="btnAudit_Click" runat="server" />
+                                    <f:Button ID="btnImport" Text="导入" OnClick="btnImport_Click" runat="server" />
+                                    <f:Button ID="btnDownLoad" Text="下载模板" OnClick="btnDownLoad_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                                    <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>

@@ -13,9 +13,9 @@
                 <Items>
                     <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                         <Items>
-                            <f:TextBox ID="txtEletrodeCode" Label="txtEletrodeCode" runat="server" />
-                            <f:DatePicker ID="txtElectrodeDate" Label="txtElectrodeDate" runat="server" />
-                            <f:DatePicker ID="txtCompileDate" Label="txtCompileDate" runat="server" />
+                            <f:TextBox ID="txtEletrodeCode" Label="编号" runat="server" />
+                            <f:DatePicker ID="txtElectrodeDate" Label="烘烤日期" runat="server" />
+                            <f:DatePicker ID="txtCompileDate" Label="编制日期" runat="server" />
                             <f:HiddenField ID="hdItemsString" runat="server" />
                         </Items>
                     </f:Form>
@@ -26,9 +26,9 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                 <Items>
-                                    <f:Button ID="btnSelect" Text="btnSelect" OnClick="btnSelect_Click" runat="server" />
+                                    <f:Button ID="btnSelect" Text="选择" OnClick="btnSelect_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                                    <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>

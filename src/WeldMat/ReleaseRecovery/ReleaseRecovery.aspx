@@ -15,28 +15,28 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpProjectId" Label="drpProjectId" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpProjectId" Label="项目" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
                                 </Items>
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpUnit" Label="drpUnit" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpUnit" Label="单位" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
                                 </Items>
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                                 <Items>
-                                    <f:TextBox ID="txtTeamGroup" Label="txtTeamGroup" runat="server" />
+                                    <f:TextBox ID="txtTeamGroup" Label="班组" runat="server" />
                                 </Items>
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar5" Position="Top" runat="server">
                                 <Items>
-                                    <f:DatePicker ID="txtStarTime" Label="txtStarTime" runat="server" />
+                                    <f:DatePicker ID="txtStarTime" Label="开始日期" runat="server" />
                                 </Items>
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar6" Position="Top" runat="server">
                                 <Items>
-                                    <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
-                                    <f:Button ID="btnTreeSearch" Text="btnTreeSearch" OnClick="btnTreeSearch_Click" runat="server" />
+                                    <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
+                                    <f:Button ID="btnTreeSearch" Text="查询" OnClick="btnTreeSearch_Click" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
@@ -51,14 +51,14 @@
                                         <Toolbars>
                                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                                 <Items>
-                                                    <f:DropDownList ID="drpStoreMan" Label="drpStoreMan" runat="server" />
-                                                    <f:DropDownList ID="drpWeldType" Label="drpWeldType" runat="server" />
-                                                    <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
-                                                    <f:Button ID="btnSearch" Text="btnSearch" OnClick="btnSearch_Click" runat="server" />
+                                                    <f:DropDownList ID="drpStoreMan" Label="保管员" runat="server" />
+                                                    <f:DropDownList ID="drpWeldType" Label="焊材类型" runat="server" />
+                                                    <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
+                                                    <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
                                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                                    <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
-                                                    <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
-                                                    <f:Button ID="btnPrint2" Text="btnPrint2" OnClick="btnPrint2_Click" runat="server" />
+                                                    <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
+                                                    <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
+                                                    <f:Button ID="btnPrint2" Text="打印" OnClick="btnPrint2_Click" runat="server" />
                                                     <f:GroupField ID="GroupField2" runat="server" />
                                                     <f:GroupField ID="GroupField1" runat="server" />
                                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -9,9 +9,9 @@
 <body>
     <form id="form1" runat="server">
             <asp:Label ID="Label1" Label="Label1" runat="server" />
-            <asp:Label ID="txtProjectCode" Label="txtProjectCode" runat="server" />
-            <asp:Label ID="txtProjectName" Label="txtProjectName" runat="server" />
-            <asp:Label ID="txtUnitName" Label="txtUnitName" runat="server" />
+            <asp:Label ID="txtProjectCode" Label="项目编号" runat="server" />
+            <asp:Label ID="txtProjectName" Label="项目名称" runat="server" />
+            <asp:Label ID="txtUnitName" Label="单位" runat="server" />
             <asp:GridView ID="gvElectrodeRecovery" OnDataBound="gvElectrodeRecovery_DataBound" runat="server" />
     </form>
 </body>

@@ -14,23 +14,23 @@
                 <Toolbars>
                     <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                         <Items>
-                            <f:DropDownList ID="drpProject" Label="drpProject" runat="server" />
-                            <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
-                            <f:TextBox ID="txtUnitName" Label="txtUnitName" runat="server" />
-                            <f:TextBox ID="txtWEDCode" Label="txtWEDCode" runat="server" />
-                            <f:TextBox ID="txtWEDName" Label="txtWEDName" runat="server" />
+                            <f:DropDownList ID="drpProject" Label="项目" runat="server" />
+                            <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
+                            <f:TextBox ID="txtUnitName" Label="单位" runat="server" />
+                            <f:TextBox ID="txtWEDCode" Label="焊工号" runat="server" />
+                            <f:TextBox ID="txtWEDName" Label="焊工姓名" runat="server" />
                             <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                         </Items>
                     </f:Toolbar>
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
-                            <f:TextBox ID="txtTeamGroupName" Label="txtTeamGroupName" runat="server" />
-                            <f:DatePicker ID="txtStarTime" Label="txtStarTime" runat="server" />
-                            <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
-                            <f:TextBox ID="txtStoreMan" Label="txtStoreMan" runat="server" />
+                            <f:TextBox ID="txtTeamGroupName" Label="班组" runat="server" />
+                            <f:DatePicker ID="txtStarTime" Label="开始日期" runat="server" />
+                            <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
+                            <f:TextBox ID="txtStoreMan" Label="保管员" runat="server" />
                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                             <f:Button ID="BtnAnalyse" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" runat="server" />
-                            <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                            <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>
@@ -40,17 +40,17 @@
                     <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="ProjectCode" DataIDField="ProjectCode" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
                         <Columns>
                             <f:RowNumberField />
-                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
-                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
-                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
-                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
-                            <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="WED_Code" Width="110px" />
-                            <f:RenderField ColumnID="WED_Name" DataField="WED_Name" HeaderText="WED_Name" Width="110px" />
-                            <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="UsingDate" Width="110px" />
-                            <f:RenderField ColumnID="TeamGroupName" DataField="TeamGroupName" HeaderText="TeamGroupName" Width="110px" />
-                            <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="UnitName" Width="110px" />
-                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="StoreMan" Width="110px" />
-                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="Amount" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="110px" />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="110px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
+                            <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工号" Width="110px" />
+                            <f:RenderField ColumnID="WED_Name" DataField="WED_Name" HeaderText="焊工姓名" Width="110px" />
+                            <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="领用时间" Width="110px" />
+                            <f:RenderField ColumnID="TeamGroupName" DataField="TeamGroupName" HeaderText="班组" Width="110px" />
+                            <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="单位" Width="110px" />
+                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="保管员" Width="110px" />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="数量" Width="110px" />
                         </Columns>
                         <PageItems>
                             <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

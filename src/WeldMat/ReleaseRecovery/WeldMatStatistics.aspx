@@ -15,7 +15,7 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpProjectId" Label="drpProjectId" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpProjectId" Label="项目" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
@@ -32,11 +32,11 @@
                                                 <Toolbars>
                                                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                                         <Items>
-                                                            <f:TextBox ID="txtWeldName" Label="txtWeldName" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                                            <f:DatePicker ID="txtStarTime" Label="txtStarTime" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                                            <f:DatePicker ID="txtEndTime" Label="txtEndTime" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:TextBox ID="txtWeldName" Label="焊材名称" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:DatePicker ID="txtStarTime" Label="开始日期" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                                            <f:DatePicker ID="txtEndTime" Label="结束日期" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
                                                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                                            <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                                                            <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                                                             <f:GroupField ID="GroupField1" runat="server" />
                                                             <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                                             <f:ToolbarText ID="ToolbarText1" runat="server" />

@@ -14,13 +14,13 @@
                 <Toolbars>
                     <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                         <Items>
-                            <f:DropDownList ID="drpProject" Label="drpProject" runat="server" />
-                            <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
-                            <f:DatePicker ID="txtStarTime" Label="txtStarTime" runat="server" />
-                            <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
+                            <f:DropDownList ID="drpProject" Label="项目" runat="server" />
+                            <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
+                            <f:DatePicker ID="txtStarTime" Label="开始日期" runat="server" />
+                            <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                             <f:Button ID="BtnAnalyse" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" runat="server" />
-                            <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                            <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

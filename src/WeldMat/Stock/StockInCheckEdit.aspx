@@ -11,19 +11,19 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Form2" runat="server" />
             <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                 <Items>
-                    <f:Label ID="lblWeldCode" Label="lblWeldCode" runat="server" />
-                    <f:Label ID="lblWeldName" Label="lblWeldName" runat="server" />
-                    <f:Label ID="lblWeldSpec" Label="lblWeldSpec" runat="server" />
-                    <f:Label ID="lblWarrantybook" Label="lblWarrantybook" runat="server" />
-                    <f:Label ID="lblWeldType" Label="lblWeldType" runat="server" />
-                    <f:Label ID="lblWeldUnit" Label="lblWeldUnit" runat="server" />
-                    <f:Label ID="lblWeight" Label="lblWeight" runat="server" />
-                    <f:Label ID="lblAmount" Label="lblAmount" runat="server" />
-                    <f:Label ID="lblMaterialman" Label="lblMaterialman" runat="server" />
-                    <f:Label ID="lblInStockDate" Label="lblInStockDate" runat="server" />
-                    <f:DropDownList ID="drpReviewMan" Label="drpReviewMan" runat="server" />
-                    <f:DatePicker ID="txtReviewDate" Label="txtReviewDate" runat="server" />
-                    <f:RadioButtonList ID="rblReviewResult" Label="rblReviewResult" runat="server">
+                    <f:Label ID="lblWeldCode" Label="焊材编号" runat="server" />
+                    <f:Label ID="lblWeldName" Label="焊材名称" runat="server" />
+                    <f:Label ID="lblWeldSpec" Label="规格" runat="server" />
+                    <f:Label ID="lblWarrantybook" Label="质保书编号" runat="server" />
+                    <f:Label ID="lblWeldType" Label="焊材类型" runat="server" />
+                    <f:Label ID="lblWeldUnit" Label="单位" runat="server" />
+                    <f:Label ID="lblWeight" Label="重量" runat="server" />
+                    <f:Label ID="lblAmount" Label="数量" runat="server" />
+                    <f:Label ID="lblMaterialman" Label="材料员" runat="server" />
+                    <f:Label ID="lblInStockDate" Label="入库日期" runat="server" />
+                    <f:DropDownList ID="drpReviewMan" Label="复验人" runat="server" />
+                    <f:DatePicker ID="txtReviewDate" Label="复验日期" runat="server" />
+                    <f:RadioButtonList ID="rblReviewResult" Label="复验结果" runat="server">
                         <f:RadioItem Text="是" Value="true" Selected="true" />
                         <f:RadioItem Text="否" Value="false" />
                     </f:RadioButtonList>
@@ -32,8 +32,8 @@
                 <Toolbars>
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
-                            <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                            <f:Button ID="btnClose" Text="btnClose" runat="server" />
+                            <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                            <f:Button ID="btnClose" Text="关闭" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

@@ -12,28 +12,28 @@
             <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                 <Items>
                     <f:HiddenField ID="hdWeldId" runat="server" />
-                    <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
-                    <f:Button ID="btnSelect" Text="btnSelect" OnClick="btnSelect_Click" runat="server" />
-                    <f:TextBox ID="txtWeldSpec" Label="txtWeldSpec" runat="server" />
-                    <f:TextBox ID="txtWarrantybook" Label="txtWarrantybook" runat="server" />
-                    <f:TextBox ID="txtWeldType" Label="txtWeldType" runat="server" />
-                    <f:TextBox ID="txtHeartNo" Label="txtHeartNo" runat="server" />
-                    <f:TextBox ID="txtWeldUnit" Label="txtWeldUnit" runat="server" />
-                    <f:NumberBox ID="txtWeight" Label="txtWeight" AutoPostBack="true" OnTextChanged="txtWeight_TextChanged" runat="server" />
-                    <f:NumberBox ID="txtAmount" Label="txtAmount" runat="server" />
-                    <f:NumberBox ID="txtRecWeight" Label="txtRecWeight" AutoPostBack="true" OnTextChanged="txtRecWeight_TextChanged" runat="server" />
-                    <f:NumberBox ID="txtRecAmount" Label="txtRecAmount" runat="server" />
-                    <f:DropDownList ID="drpUnitStore" Label="drpUnitStore" runat="server" />
-                    <f:DropDownList ID="drpMaterialman" Label="drpMaterialman" runat="server" />
-                    <f:DatePicker ID="txtInStockDate" Label="txtInStockDate" runat="server" />
-                    <f:DatePicker ID="txtReviewDate" Label="txtReviewDate" runat="server" />
+                    <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
+                    <f:Button ID="btnSelect" Text="选择" OnClick="btnSelect_Click" runat="server" />
+                    <f:TextBox ID="txtWeldSpec" Label="规格" runat="server" />
+                    <f:TextBox ID="txtWarrantybook" Label="质保书编号" runat="server" />
+                    <f:TextBox ID="txtWeldType" Label="焊材类型" runat="server" />
+                    <f:TextBox ID="txtHeartNo" Label="炉批号" runat="server" />
+                    <f:TextBox ID="txtWeldUnit" Label="单位" runat="server" />
+                    <f:NumberBox ID="txtWeight" Label="重量" AutoPostBack="true" OnTextChanged="txtWeight_TextChanged" runat="server" />
+                    <f:NumberBox ID="txtAmount" Label="数量" runat="server" />
+                    <f:NumberBox ID="txtRecWeight" Label="回收重量" AutoPostBack="true" OnTextChanged="txtRecWeight_TextChanged" runat="server" />
+                    <f:NumberBox ID="txtRecAmount" Label="回收数量" runat="server" />
+                    <f:DropDownList ID="drpUnitStore" Label="仓库" runat="server" />
+                    <f:DropDownList ID="drpMaterialman" Label="材料员" runat="server" />
+                    <f:DatePicker ID="txtInStockDate" Label="入库日期" runat="server" />
+                    <f:DatePicker ID="txtReviewDate" Label="复验日期" runat="server" />
                     <f:LinkButton ID="UploadAttach" runat="server" />
                 </Items>
                 <Toolbars>
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
-                            <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                            <f:Button ID="btnClose" Text="btnClose" runat="server" />
+                            <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                            <f:Button ID="btnClose" Text="关闭" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

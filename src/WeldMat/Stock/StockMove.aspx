@@ -15,19 +15,19 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                                    <f:Button ID="btnClose" Text="btnClose" runat="server" />
+                                    <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                                    <f:Button ID="btnClose" Text="关闭" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
                         <Items>
                             <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                                 <Items>
-                                    <f:DropDownList ID="drpUnitStoreOut" Label="drpUnitStoreOut" runat="server" />
-                                    <f:DropDownList ID="drpUnitStoreIn" Label="drpUnitStoreIn" runat="server" />
-                                    <f:DropDownList ID="drpMoveInMan" Label="drpMoveInMan" runat="server" />
-                                    <f:DatePicker ID="txtMoveInDate" Label="txtMoveInDate" runat="server" />
-                                    <f:RadioButtonList ID="rdIsAll" Label="rdIsAll" AutoPostBack="true" OnSelectedIndexChanged="rdIsAll_SelectedIndexChanged" runat="server">
+                                    <f:DropDownList ID="drpUnitStoreOut" Label="移出仓库" runat="server" />
+                                    <f:DropDownList ID="drpUnitStoreIn" Label="移入仓库" runat="server" />
+                                    <f:DropDownList ID="drpMoveInMan" Label="移入人" runat="server" />
+                                    <f:DatePicker ID="txtMoveInDate" Label="移库日期" runat="server" />
+                                    <f:RadioButtonList ID="rdIsAll" Label="全部" AutoPostBack="true" OnSelectedIndexChanged="rdIsAll_SelectedIndexChanged" runat="server">
                                         <f:RadioItem Text="是" Value="true" Selected="true" />
                                         <f:RadioItem Text="否" Value="false" />
                                     </f:RadioButtonList>
@@ -36,12 +36,12 @@
                             <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
                                 <Columns>
                                     <f:RowNumberField />
-                                    <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
-                                    <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
-                                    <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
-                                    <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="Warrantybook" Width="110px" />
-                                    <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
-                                    <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="WeldUnit" Width="110px" />
+                                    <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                                    <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="110px" />
+                                    <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="110px" />
+                                    <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="质保书编号" Width="110px" />
+                                    <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
+                                    <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="110px" />
                                 </Columns>
                             </f:Grid>
                         </Items>

@@ -13,23 +13,26 @@
                 <Items>
                     <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="WeldId" DataIDField="WeldId" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnFilterChange="Grid1_FilterChange" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort" EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick">
                         <Columns>
-                            <f:RowNumberField />
-                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
-                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
-                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
-                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
-                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="WeldUnit" Width="110px" />
-                            <f:RenderField ColumnID="RemainingAmount" DataField="RemainingAmount" HeaderText="RemainingAmount" Width="110px" />
-                            <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="RecycleAmount" Width="110px" />
+                            <f:TemplateField ColumnID="tfNumber" HeaderText="序号" Width="55px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="110px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="110px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
+                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="110px" />
+                            <f:RenderField ColumnID="RemainingAmount" DataField="RemainingAmount" HeaderText="剩余数量" Width="110px" />
+                            <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="退回数量" Width="110px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:TextBox ID="txtWeldName" Label="txtWeldName" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                    <f:DropDownList ID="drpWeldType" Label="drpWeldType" AutoPostBack="true" OnSelectedIndexChanged="drpWeldType_SelectedIndexChanged" runat="server" />
+                                    <f:TextBox ID="txtWeldName" Label="焊材名称" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:DropDownList ID="drpWeldType" Label="焊材类型" AutoPostBack="true" OnSelectedIndexChanged="drpWeldType_SelectedIndexChanged" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
-                                    <asp:Label ID="lblNumber" Label="lblNumber" runat="server" />
+                                    <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
                                     <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
@@ -47,7 +50,7 @@
             <f:Window ID="Window1" Title="" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Top" IsModal="true" Width="1000px" Height="600px" runat="server" />
             <f:Menu ID="Menu1" runat="server">
                 <Items>
-                    <f:MenuButton ID="btnMenuView" Text="btnMenuView" OnClick="btnMenuView_Click" runat="server" />
+                    <f:MenuButton ID="btnMenuView" Text="查看" OnClick="btnMenuView_Click" runat="server" />
                 </Items>
             </f:Menu>
     </form>

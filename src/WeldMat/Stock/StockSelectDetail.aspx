@@ -13,29 +13,32 @@
                 <Items>
                     <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnFilterChange="Grid1_FilterChange" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
                         <Columns>
-                            <f:RowNumberField />
-                            <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="Warrantybook" Width="110px" />
-                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
-                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
-                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
-                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
-                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="WeldUnit" Width="110px" />
-                            <f:RenderField ColumnID="Materialman" DataField="Materialman" HeaderText="Materialman" Width="110px" />
-                            <f:RenderField ColumnID="InStockDate" DataField="InStockDate" HeaderText="InStockDate" Width="110px" />
-                            <f:RenderField ColumnID="StoreName" DataField="StoreName" HeaderText="StoreName" Width="110px" />
-                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="Amount" Width="110px" />
-                            <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="RecycleAmount" Width="110px" />
+                            <f:TemplateField ColumnID="tfNumber" HeaderText="序号" Width="55px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
+                            <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="质保书编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="110px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="110px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
+                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="110px" />
+                            <f:RenderField ColumnID="Materialman" DataField="Materialman" HeaderText="材料员" Width="110px" />
+                            <f:RenderField ColumnID="InStockDate" DataField="InStockDate" HeaderText="入库日期" Width="110px" />
+                            <f:RenderField ColumnID="StoreName" DataField="StoreName" HeaderText="保管员" Width="110px" />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="数量" Width="110px" />
+                            <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="退回数量" Width="110px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpUnit" Label="drpUnit" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
-                                    <f:DropDownList ID="drpUnitStore" Label="drpUnitStore" runat="server" />
-                                    <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
+                                    <f:DropDownList ID="drpUnit" Label="单位" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpUnitStore" Label="仓库" runat="server" />
+                                    <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
                                     <f:CheckBox ID="cbShowAll" Label="cbShowAll" runat="server" />
-                                    <f:Button ID="btnSearch" Text="btnSearch" OnClick="btnSearch_Click" runat="server" />
+                                    <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <asp:Label ID="lblNumber" Label="lblNumber" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
                                     <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">

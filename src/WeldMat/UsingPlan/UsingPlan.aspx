@@ -13,29 +13,32 @@
                 <Items>
                     <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="UsingPlanId" DataIDField="UsingPlanId" EnableCheckBoxSelect="true" EnableMultiSelect="true" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" OnFilterChange="Grid1_FilterChange" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort" EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick">
                         <Columns>
-                            <f:RowNumberField />
+                            <f:TemplateField ColumnID="tfNumber" HeaderText="序号" Width="55px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:Label ID="txt112" Label="txt112" runat="server" />
-                                    <f:RadioButtonList ID="rblUsed" Label="rblUsed" AutoPostBack="true" OnSelectedIndexChanged="rblUsed_SelectedIndexChanged" runat="server">
+                                    <f:Label ID="txt112" runat="server" />
+                                    <f:RadioButtonList ID="rblUsed" Label="已使用" AutoPostBack="true" OnSelectedIndexChanged="rblUsed_SelectedIndexChanged" runat="server">
                                         <f:RadioItem Text="是" Value="true" Selected="true" />
                                         <f:RadioItem Text="否" Value="false" />
                                     </f:RadioButtonList>
-                                    <f:Label ID="Label1" Label="Label1" runat="server" />
-                                    <f:DropDownList ID="drpProjectId" Label="drpProjectId" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
-                                    <f:TextBox ID="txtWeldName" Label="txtWeldName" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                    <f:TextBox ID="txtUsingMan" Label="txtUsingMan" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                    <f:TextBox ID="txtInputMan" Label="txtInputMan" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                    <f:TextBox ID="txtUsingUnit" Label="txtUsingUnit" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
-                                    <f:Button ID="btnSelect" Text="btnSelect" OnClick="btnSelect_Click" runat="server" />
+                                    <f:Label ID="Label1" runat="server" />
+                                    <f:DropDownList ID="drpProjectId" Label="项目" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
+                                    <f:TextBox ID="txtWeldName" Label="焊材名称" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:TextBox ID="txtUsingMan" Label="领料人" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:TextBox ID="txtInputMan" Label="录入人" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:TextBox ID="txtUsingUnit" Label="领用单位" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
+                                    <f:Button ID="btnSelect" Text="选择" OnClick="btnSelect_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnNew" Text="btnNew" OnClick="btnNew_Click" runat="server" />
-                                    <f:Button ID="btnImport" Text="btnImport" OnClick="btnImport_Click" runat="server" />
-                                    <f:Button ID="btnConfirm" Text="btnConfirm" OnClick="btnConfirm_Click" runat="server" />
-                                    <f:Button ID="btnAudit" Text="btnAudit" OnClick="btnAudit_Click" runat="server" />
-                                    <asp:Label ID="lblNumber" Label="lblNumber" runat="server" />
+                                    <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
+                                    <f:Button ID="btnImport" Text="导入" OnClick="btnImport_Click" runat="server" />
+                                    <f:Button ID="btnConfirm" Text="确认" OnClick="btnConfirm_Click" runat="server" />
+                                    <f:Button ID="btnAudit" Text="审核" OnClick="btnAudit_Click" runat="server" />
                                     <f:LinkButtonField ID="lbtnConfirmFinish" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
@@ -56,7 +59,7 @@
             <f:Window ID="Window3" Title="" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Top" IsModal="true" Width="1000px" Height="600px" runat="server" />
             <f:Menu ID="Menu1" runat="server">
                 <Items>
-                    <f:MenuButton ID="btnMenuEdit" Text="btnMenuEdit" OnClick="btnMenuEdit_Click" runat="server" />
+                    <f:MenuButton ID="btnMenuEdit" Text="编辑" OnClick="btnMenuEdit_Click" runat="server" />
                 </Items>
             </f:Menu>
     </form>

@@ -13,35 +13,35 @@
                 <Items>
                     <f:HiddenField ID="hdWeldId" runat="server" />
                     <f:HiddenField ID="hdUsingMan1" runat="server" />
-                    <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnOnSelectedIndexChanged="drpProjectId_OnSelectedIndexChanged" runat="server" />
-                    <f:TextBox ID="txtWeldName" Label="txtWeldName" runat="server" />
-                    <f:Button ID="btnSelect" Text="btnSelect" OnClick="btnSelect_Click" runat="server" />
-                    <f:TextBox ID="txtWeldSpec" Label="txtWeldSpec" runat="server" />
-                    <f:TextBox ID="txtWeldCode" Label="txtWeldCode" runat="server" />
-                    <f:DropDownList ID="drpUsingUnit" Label="drpUsingUnit" OnOnSelectedIndexChanged="drpUsingUnit_OnSelectedIndexChanged" runat="server" />
-                    <f:DropDownList ID="drpUsePosition" Label="drpUsePosition" runat="server" />
-                    <f:DropDownList ID="drpIsSteelStru" Label="drpIsSteelStru" runat="server" />
-                    <f:TextBox ID="txtUsingManOne" Label="txtUsingManOne" runat="server" />
-                    <f:Button ID="btnSelectUsingMan" Text="btnSelectUsingMan" OnClick="btnSelectUsingMan_Click" runat="server" />
-                    <f:DropDownList ID="drpTeamGroup" Label="drpTeamGroup" runat="server" />
-                    <f:NumberBox ID="txtAmount" Label="txtAmount" runat="server" />
-                    <f:DatePicker ID="txtInPutDate" Label="txtInPutDate" runat="server" />
-                    <f:DatePicker ID="txtOrderDate" Label="txtOrderDate" runat="server" />
-                    <f:DropDownList ID="drpOrderTime" Label="drpOrderTime" runat="server" />
-                    <f:DropDownList ID="drpSheet" Label="drpSheet" OnOnSelectedIndexChanged="drpSheet_OnSelectedIndexChanged" runat="server" />
-                    <f:RadioButtonList ID="rblIsCancel" Label="rblIsCancel" AutoPostBack="true" OnSelectedIndexChanged="rblIsCancel_SelectedIndexChanged" runat="server">
+                    <f:DropDownList ID="drpProjectId" Label="项目" OnOnSelectedIndexChanged="drpProjectId_OnSelectedIndexChanged" runat="server" />
+                    <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
+                    <f:Button ID="btnSelect" Text="选择" OnClick="btnSelect_Click" runat="server" />
+                    <f:TextBox ID="txtWeldSpec" Label="规格" runat="server" />
+                    <f:TextBox ID="txtWeldCode" Label="焊材编号" runat="server" />
+                    <f:DropDownList ID="drpUsingUnit" Label="领用单位" OnOnSelectedIndexChanged="drpUsingUnit_OnSelectedIndexChanged" runat="server" />
+                    <f:DropDownList ID="drpUsePosition" Label="使用位置" runat="server" />
+                    <f:DropDownList ID="drpIsSteelStru" Label="钢结构" runat="server" />
+                    <f:TextBox ID="txtUsingManOne" Label="领料人" runat="server" />
+                    <f:Button ID="btnSelectUsingMan" Text="选择领料人" OnClick="btnSelectUsingMan_Click" runat="server" />
+                    <f:DropDownList ID="drpTeamGroup" Label="班组" runat="server" />
+                    <f:NumberBox ID="txtAmount" Label="数量" runat="server" />
+                    <f:DatePicker ID="txtInPutDate" Label="录入日期" runat="server" />
+                    <f:DatePicker ID="txtOrderDate" Label="领用日期" runat="server" />
+                    <f:DropDownList ID="drpOrderTime" Label="领用时间段" runat="server" />
+                    <f:DropDownList ID="drpSheet" Label="材质" OnOnSelectedIndexChanged="drpSheet_OnSelectedIndexChanged" runat="server" />
+                    <f:RadioButtonList ID="rblIsCancel" Label="已取消" AutoPostBack="true" OnSelectedIndexChanged="rblIsCancel_SelectedIndexChanged" runat="server">
                         <f:RadioItem Text="是" Value="true" Selected="true" />
                         <f:RadioItem Text="否" Value="false" />
                     </f:RadioButtonList>
-                    <f:DatePicker ID="txtCancelDate" Label="txtCancelDate" runat="server" />
-                    <f:TextBox ID="txtCancelResult" Label="txtCancelResult" runat="server" />
+                    <f:DatePicker ID="txtCancelDate" Label="取消日期" runat="server" />
+                    <f:TextBox ID="txtCancelResult" Label="取消原因" runat="server" />
                 </Items>
                 <Toolbars>
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
-                            <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                            <f:Button ID="btnSubmit" Text="btnSubmit" OnClick="btnSubmit_Click" runat="server" />
-                            <f:Button ID="btnClose" Text="btnClose" runat="server" />
+                            <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                            <f:Button ID="btnSubmit" Text="提交" OnClick="btnSubmit_Click" runat="server" />
+                            <f:Button ID="btnClose" Text="关闭" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

@@ -14,8 +14,8 @@
                     <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                         <Items>
                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                            <f:Button ID="btnImport" Text="btnImport" OnClick="btnImport_Click" runat="server" />
-                            <f:Button ID="btnDownLoad" Text="btnDownLoad" OnClick="btnDownLoad_Click" runat="server" />
+                            <f:Button ID="btnImport" Text="导入" OnClick="btnImport_Click" runat="server" />
+                            <f:Button ID="btnDownLoad" Text="下载模板" OnClick="btnDownLoad_Click" runat="server" />
                             <f:FileUpload ID="fuAttachUrl" Label="fuAttachUrl" runat="server" />
                             <f:HiddenField ID="hdFileName" runat="server" />
                         </Items>

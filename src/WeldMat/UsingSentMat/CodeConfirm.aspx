@@ -9,8 +9,8 @@
 <body>
     <form id="form1" runat="server">
             <asp:Label ID="lbcode" Label="lbcode" runat="server" />
-            <asp:TextBox ID="txtCode" Label="txtCode" runat="server" />
-            <asp:Button ID="btnConfirm" Text="btnConfirm" OnClick="btnConfirm_Click" runat="server" />
+            <asp:TextBox ID="txtCode" Label="编号" runat="server" />
+            <asp:Button ID="btnConfirm" Text="确认" OnClick="btnConfirm_Click" runat="server" />
     </form>
 </body>
 </html>

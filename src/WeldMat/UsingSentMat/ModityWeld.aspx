@@ -11,13 +11,13 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="SimpleForm1" runat="server" />
             <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                 <Items>
-                    <f:Label ID="lbOldWeldJoint" Label="lbOldWeldJoint" runat="server" />
-                    <f:TextBox ID="txtWeldJoint" Label="txtWeldJoint" runat="server" />
+                    <f:Label ID="lbOldWeldJoint" runat="server" />
+                    <f:TextBox ID="txtWeldJoint" Label="焊口" runat="server" />
                 </Items>
                 <Toolbars>
                     <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                         <Items>
-                            <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                            <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

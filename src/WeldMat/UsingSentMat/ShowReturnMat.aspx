@@ -14,23 +14,23 @@
                     <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="UsingMatId" DataIDField="UsingMatId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
                         <Columns>
                             <f:RowNumberField />
-                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="Amount" Width="110px" />
-                            <f:RenderField ColumnID="UsingMan" DataField="UsingMan" HeaderText="UsingMan" Width="110px" />
-                            <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="UsingDate" Width="110px" />
-                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="StoreMan" Width="110px" />
-                            <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="Warrantybook" Width="110px" />
-                            <f:RenderField ColumnID="Number" DataField="Number" HeaderText="Number" Width="110px" />
-                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="WeldCode" Width="110px" />
-                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="WeldName" Width="110px" />
-                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="WeldSpec" Width="110px" />
-                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="WeldTypeName" Width="110px" />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="数量" Width="110px" />
+                            <f:RenderField ColumnID="UsingMan" DataField="UsingMan" HeaderText="领料人" Width="110px" />
+                            <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="领用时间" Width="110px" />
+                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="保管员" Width="110px" />
+                            <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="质保书编号" Width="110px" />
+                            <f:RenderField ColumnID="Number" DataField="Number" HeaderText="自编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="110px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="110px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:Label ID="lbUsingMatInfo" Label="lbUsingMatInfo" runat="server" />
+                                    <f:Label ID="lbUsingMatInfo" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                    <f:Button ID="btnSure" Text="btnSure" OnClick="btnSure_Click" runat="server" />
+                                    <f:Button ID="btnSure" Text="确定" OnClick="btnSure_Click" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
