@@ -20,7 +20,7 @@
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpUnit" Label="单位" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpUnit" Label="单位" AutoPostBack="true" OnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
                                 </Items>
                             </f:Toolbar>
                             <f:Toolbar ID="Toolbar3" Position="Top" runat="server">

@@ -24,8 +24,8 @@
                     <f:DropDownList ID="drpReviewMan" Label="复验人" runat="server" />
                     <f:DatePicker ID="txtReviewDate" Label="复验日期" runat="server" />
                     <f:RadioButtonList ID="rblReviewResult" Label="复验结果" runat="server">
-                        <f:RadioItem Text="是" Value="true" Selected="true" />
-                        <f:RadioItem Text="否" Value="false" />
+                        <f:RadioItem Text="合格" Value="1" Selected="true" />
+                        <f:RadioItem Text="不合格" Value="0" />
                     </f:RadioButtonList>
                     <f:LinkButton ID="UploadAttach" runat="server" />
                 </Items>
@@ -33,7 +33,7 @@
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
                             <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                            <f:Button ID="btnClose" Text="关闭" runat="server" />
+                            <f:Button ID="btnClose" Text="关闭" EnablePostBack="false" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

@@ -33,7 +33,7 @@
                     <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                         <Items>
                             <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                            <f:Button ID="btnClose" Text="关闭" runat="server" />
+                            <f:Button ID="btnClose" Text="关闭" EnablePostBack="false" runat="server" />
                         </Items>
                     </f:Toolbar>
                 </Toolbars>

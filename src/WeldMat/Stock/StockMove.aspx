@@ -16,7 +16,7 @@
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
                                     <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                                    <f:Button ID="btnClose" Text="关闭" runat="server" />
+                                    <f:Button ID="btnClose" Text="关闭" EnablePostBack="false" runat="server" />
                                 </Items>
                             </f:Toolbar>
                         </Toolbars>
@@ -28,8 +28,8 @@
                                     <f:DropDownList ID="drpMoveInMan" Label="移入人" runat="server" />
                                     <f:DatePicker ID="txtMoveInDate" Label="移库日期" runat="server" />
                                     <f:RadioButtonList ID="rdIsAll" Label="全部" AutoPostBack="true" OnSelectedIndexChanged="rdIsAll_SelectedIndexChanged" runat="server">
-                                        <f:RadioItem Text="是" Value="true" Selected="true" />
-                                        <f:RadioItem Text="否" Value="false" />
+                                        <f:RadioItem Text="全部移库" Value="1" Selected="true" />
+                                        <f:RadioItem Text="部分移库" Value="0" />
                                     </f:RadioButtonList>
                                 </Items>
                             </f:Form>

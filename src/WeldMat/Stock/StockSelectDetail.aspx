@@ -33,7 +33,7 @@
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                 <Items>
-                                    <f:DropDownList ID="drpUnit" Label="单位" OnOnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
+                                    <f:DropDownList ID="drpUnit" Label="单位" AutoPostBack="true" OnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
                                     <f:DropDownList ID="drpUnitStore" Label="仓库" runat="server" />
                                     <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
                                     <f:CheckBox ID="cbShowAll" Label="cbShowAll" runat="server" />

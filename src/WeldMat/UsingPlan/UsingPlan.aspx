@@ -24,8 +24,9 @@
                                 <Items>
                                     <f:Label ID="txt112" runat="server" />
                                     <f:RadioButtonList ID="rblUsed" Label="已使用" AutoPostBack="true" OnSelectedIndexChanged="rblUsed_SelectedIndexChanged" runat="server">
-                                        <f:RadioItem Text="是" Value="true" Selected="true" />
-                                        <f:RadioItem Text="否" Value="false" />
+                                        <f:RadioItem Text="未领用" Value="0" Selected="true" />
+                                        <f:RadioItem Text="已领用" Value="1" />
+                                        <f:RadioItem Text="已取消" Value="2" />
                                     </f:RadioButtonList>
                                     <f:Label ID="Label1" runat="server" />
                                     <f:DropDownList ID="drpProjectId" Label="项目" AutoPostBack="true" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" runat="server" />
