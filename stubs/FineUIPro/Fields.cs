@@ -1090,7 +1090,7 @@ namespace FineUIPro
                     return string.Join(",", SelectedItemArray.Select(i => i.Text));
                 }
                 ListItem item = SelectedItem;
-                return item == null ? "" : item.Text;
+                return item == null ? (EditText ?? "") : item.Text;
             }
             set
             {
@@ -1102,9 +1102,24 @@ namespace FineUIPro
             }
         }
 
+        /// <summary>With EnableEdit: the typed text that matches no item (then nothing is selected).</summary>
+        private string EditText
+        {
+            get { return Get<string>("EditText", null); }
+            set { Set("EditText", value); }
+        }
+
+        public override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            bool changed = base.LoadPostData(postDataKey, postCollection);
+            string posted = postCollection[postDataKey];
+            EditText = EnableEdit && !EnableMultiSelect && !string.IsNullOrEmpty(posted) && !items.Any(i => i.Value == posted) ? posted : null;
+            return changed;
+        }
+
         private void AutoSelect()
         {
-            if (!EnableMultiSelect && AutoSelectFirstItem && items.Count > 0 && SelectedIndex < 0)
+            if (!EnableMultiSelect && AutoSelectFirstItem && items.Count > 0 && SelectedIndex < 0 && EditText == null)
             {
                 items[0].Selected = true;
             }
@@ -1124,6 +1139,20 @@ namespace FineUIPro
         {
             AutoSelect();
             w.Write("<input type=\"hidden\" name=\"" + UniqueID + "$shown\" value=\"1\" />");
+            if (EnableEdit && !EnableMultiSelect)
+            {
+                // Typed text or one of the items (a list the browser offers).
+                ListItem sel = SelectedItem;
+                w.Write("<input type=\"text\" id=\"" + ClientID + "\" name=\"" + UniqueID + "\" list=\"" + ClientID + "_list\" value=\""
+                    + Util.Attr(sel != null ? (sel.Value == "null" ? "" : sel.Value) : (EditText ?? "")) + "\"" + CheckAttributes() + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + PostBackOnChange() + " />");
+                w.Write("<datalist id=\"" + ClientID + "_list\">");
+                foreach (ListItem it in items)
+                {
+                    w.Write("<option value=\"" + Util.Attr(it.Value) + "\">" + Util.Html(it.Text) + "</option>");
+                }
+                w.Write("</datalist>");
+                return;
+            }
             w.Write("<select id=\"" + ClientID + "\" name=\"" + UniqueID + "\"" + (EnableMultiSelect ? " multiple=\"multiple\"" : "")
                 + CheckAttributes() + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + PostBackOnChange() + ">");
             for (int i = 0; i < items.Count; i++)

@@ -8,6 +8,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <div style="padding: 20px;">
             <asp:Label ID="lbcode" runat="server" />
             <asp:TextBox ID="txtCode" runat="server" />

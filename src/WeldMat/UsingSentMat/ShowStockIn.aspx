@@ -13,7 +13,7 @@
             <Items>
                 <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId"
                     EnableCheckBoxSelect="true" EnableMultiSelect="false" AllowCellEditing="true" ClicksToEdit="1"
-                    AllowSorting="true" SortField="Warrantybook" SortDirection="ASC" OnSort="Grid1_Sort">
+                    SortField="Warrantybook" SortDirection="ASC">
                     <Columns>
                         <f:RowNumberField />
                         <f:RenderField ColumnID="StockInId" DataField="StockInId" HeaderText="StockInId" Hidden="true" />

@@ -28,6 +28,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <table style="padding: 20px; line-height: 28px;">
             <tr><td>领料人：</td><td><asp:Label ID="txtName" runat="server" /></td></tr>
             <tr><td>保管员：</td><td><asp:Label ID="txtStoreMan" runat="server" /></td></tr>

@@ -1,0 +1,206 @@
+using Xunit;
+using Sggl.Tests.SysManage;
+
+namespace Sggl.Tests.WeldMat;
+
+/// <summary>Weld materials store: base data, a material stocked in, planned, issued and returned with the stock
+/// after each step, the use statistics, and every page of the issue.</summary>
+public class WeldMatTests
+{
+    const string StoremanRole = "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2";
+
+    static Dictionary<string, string> F(params (string, string)[] kv) => kv.ToDictionary(x => x.Item1, x => x.Item2);
+
+    static string Id(string sql, string value) => (string)Admin.Sql(sql, ("@v", value))!;
+
+    /// <summary>A type (unit 根), its spec and a material of both through the base pages; returns the material's id.</summary>
+    static async Task<(string TypeId, string WeldId, string Name)> NewMaterial(WebClient web)
+    {
+        string type = Admin.Unique("焊条"), name = Admin.Unique("J"), spec = "3.2";
+        var page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, page, "btnSave", F(("txtWeldTypeName", type), ("txtWeldUnit", "根")))));
+        string typeId = Id("SELECT WeldTypeId FROM Weld_WeldType WHERE WeldTypeName = @v", type);
+
+        page = await web.Open("WeldMat/BaseInfo/Specifications.aspx");
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, page, "btnSave",
+            F(("drpWeldTypeId", typeId), ("txtSpecifications", spec), ("numMaxUsingNum", "50")))));
+
+        page = await web.Open("WeldMat/BaseInfo/WeldInfo.aspx");
+        page = await web.PostBack(page, page.NameOf("drpWeldTypeId"), "", new[] { KeyValuePair.Create(page.NameOf("drpWeldTypeId"), typeId) });
+        var saved = await Admin.Click(web, page, "btnSave", F(("txtWeldCode", name), ("txtWeldName", name),
+            ("drpWeldSpec", Admin.Option(page, "drpWeldSpec", spec)), ("ddlSteelType", Admin.Option(page, "ddlSteelType", "碳钢"))));
+        Assert.Contains("保存成功", Admin.Script(saved));
+        return (typeId, Id("SELECT WeldId FROM Weld_WeldInfo WHERE WeldName = @v", name), name);
+    }
+
+    [Fact]
+    public async Task BaseDataIsAddedEditedAndDuplicatesRefused()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (typeId, weldId, name) = await NewMaterial(web);
+        string typeName = Id("SELECT WeldTypeName FROM Weld_WeldType WHERE WeldTypeId = @v", typeId);
+
+        var page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        Assert.Contains("此焊材类型已存在", Admin.Script(await Admin.Click(web, page, "btnSave", F(("txtWeldTypeName", typeName)))));
+        page = await web.Open("WeldMat/BaseInfo/Specifications.aspx");
+        Assert.Contains("此规格已存在", Admin.Script(await Admin.Click(web, page, "btnSave", F(("drpWeldTypeId", typeId), ("txtSpecifications", "3.2")))));
+        page = await web.Open("WeldMat/BaseInfo/WeldInfo.aspx");
+        page = await web.PostBack(page, page.NameOf("drpWeldTypeId"), "", new[] { KeyValuePair.Create(page.NameOf("drpWeldTypeId"), typeId) });
+        Assert.Contains("此焊材的牌号和规格已存在", Admin.Script(await Admin.Click(web, page, "btnSave",
+            F(("txtWeldName", name), ("drpWeldSpec", Admin.Option(page, "drpWeldSpec", "3.2")), ("ddlSteelType", Admin.Option(page, "ddlSteelType", "碳钢"))))));
+
+        // Edit the type from its row menu; a type that a material uses is not deleted.
+        page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        int row = Admin.RowIndexOf(page, typeName);
+        page = await web.PostBack(page, page.NameOf("btnMenuEdit"), "", new[] { Admin.Select(page, row) });
+        Assert.Equal(typeName, page.Value("txtWeldTypeName"));
+        page = await Admin.Click(web, page, "btnSave", F(("txtWeldTypeName", typeName + "改")));
+        Assert.True(Admin.RowIndexOf(page, typeName + "改") >= 0, page.Text);
+        page = await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, typeName + "改")) });
+        Assert.NotNull(Admin.Sql("SELECT WeldTypeId FROM Weld_WeldType WHERE WeldTypeId = @v", ("@v", typeId)));
+
+        // The material goes, then its type can.
+        page = await web.Open("WeldMat/BaseInfo/WeldInfo.aspx");
+        await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, name)) });
+        Assert.Null(Admin.Sql("SELECT WeldId FROM Weld_WeldInfo WHERE WeldId = @v", ("@v", weldId)));
+        page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, typeName + "改")) });
+        Assert.Null(Admin.Sql("SELECT WeldTypeId FROM Weld_WeldType WHERE WeldTypeId = @v", ("@v", typeId)));
+    }
+
+    /// <summary>The postback argument of the row's link with the text (a LinkButtonField).</summary>
+    static string Command(Page page, string grid, int row, string text) =>
+        System.Text.RegularExpressions.Regex.Match(page.Document.QuerySelectorAll($"[id$='{grid}_t'] tr.f-row[data-index='{row}'] a")
+            .First(a => a.TextContent.Trim() == text).OuterHtml, @"Command\$\d+\$\d+").Value;
+
+    static decimal Stock(string stockInId) => Convert.ToDecimal(Admin.Sql(
+        "SELECT ISNULL(Amount,0) - ISNULL(UsingAmount,0) + ISNULL(RecycleAmount,0) FROM Weld_StockIn WHERE StockInId = @v", ("@v", stockInId)));
+
+    /// <summary>A user of the construction unit with the role; returns a client logged in as the user and the user's id.</summary>
+    static async Task<(WebClient Web, string UserId)> NewUser(WebClient admin, string roleId, string projectId)
+    {
+        string account = Admin.Unique("u"), phone = "1390000" + Random.Shared.Next(1000, 9999);
+        await Admin.NewUser(admin, account, "用户" + account, roleId, Admin.Builder.Id, phone);
+        string userId = Id("SELECT UserId FROM Sys_User WHERE Account = @v", account);
+        Admin.Sql("INSERT INTO Project_User (ProjectUserId, ProjectId, UserId, RoleId, UnitId) VALUES (NEWID(), @p, @u, @r, @unit)",
+            ("@p", projectId), ("@u", userId), ("@r", roleId), ("@unit", Admin.Builder.Id));
+        var web = new WebClient();
+        await web.LogIn(account, Admin.Builder.Code + phone[^4..]);
+        return (web, userId);
+    }
+
+    [Fact]
+    public async Task MaterialIsStockedPlannedIssuedAndReturned()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        var (typeId, weldId, name) = await NewMaterial(admin);
+
+        // A project of the construction unit with a team group, a steel and a welder on duty (their own pages are elsewhere).
+        var project = Admin.NewProject();
+        string welderId = Guid.NewGuid().ToString(), welderCode = Admin.Unique("H"), team = Guid.NewGuid().ToString(), steel = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (NEWID(), @p, @u, '2')", ("@p", project.Id), ("@u", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO Base_TeamGroup (TeamGroupId, ProjectId, UnitId, TeamGroupCode, TeamGroupName) VALUES (@t, @p, @u, 'T1', '一班')",
+            ("@t", team), ("@p", project.Id), ("@u", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, '20#')", ("@s", steel), ("@c", Admin.Unique("S")));
+        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit, WED_IfOnGuard, IsOAM) VALUES (@w, @c, '焊工甲', @u, 1, 1)",
+            ("@w", welderId), ("@c", welderCode), ("@u", Admin.Builder.Id));
+        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (NEWID(), @p, @w)", ("@p", project.Id), ("@w", welderId));
+        Admin.Sql("INSERT INTO HJGL_BS_WelderQualifiedProject (WelderQualifiedProjectId, WED_ID, LimitDate, MaterialType) VALUES (NEWID(), @w, @d, '碳钢')",
+            ("@w", welderId), ("@d", DateTime.Today.AddYears(1)));
+
+        // A keeper of the unit (administrator role) takes 100 in into the unit's store and confirms the warranty book.
+        var (keeper, _) = await NewUser(admin, Admin.AdminRoleId, project.Id);
+        using var _k = keeper;
+        var edit = await keeper.Open("WeldMat/Stock/StockInEdit.aspx");
+        string store = Admin.Option(edit, "drpUnitStore", "施工单位焊材库"), book = Admin.Unique("ZB");
+        var saved = await Admin.Click(keeper, edit, "btnSave", F(("hdWeldId", weldId), ("txtAmount", "100"), ("txtWarrantybook", book),
+            ("drpUnitStore", store), ("txtInStockDate", DateTime.Today.ToString("yyyy-MM-dd"))));
+        Assert.Contains("F.activeHide", Admin.Script(saved));
+        string stockInId = Id("SELECT StockInId FROM Weld_StockIn WHERE Warrantybook = @v", book);
+        Assert.Equal(100m, Stock(stockInId));
+        var list = await keeper.Open("WeldMat/Stock/StockIn.aspx");
+        list = await keeper.PostBack(list, list.NameOf("btnMenuSure"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, book)) });
+        Assert.Contains("质保书自编号确认成功", Admin.Script(list));
+
+        // The keeper plans 30 for the welder today.
+        var plan = await keeper.Open("WeldMat/UsingPlan/UsingPlanEdit.aspx");
+        plan = await keeper.PostBack(plan, plan.NameOf("drpProjectId"), "", new[] { KeyValuePair.Create(plan.NameOf("drpProjectId"), project.Id) });
+        plan = await keeper.PostBack(plan, plan.NameOf("drpUsingUnit"), "", new[] { KeyValuePair.Create(plan.NameOf("drpUsingUnit"), Admin.Builder.Id) });
+        var planned = await Admin.Click(keeper, plan, "btnSubmit", F(("hdWeldId", weldId), ("hdUsingMan1", welderId), ("drpUsePosition", "管廊"),
+            ("drpTeamGroup", team), ("drpSheet", steel), ("txtAmount", "30"), ("drpOrderTime", "上午")));
+        Assert.Contains("提交成功", Admin.Script(planned));
+        string planId = Id("SELECT UsingPlanId FROM Weld_UsingPlan WHERE UsingManOne = @v", welderId);
+
+        // The storeman opens the welder's issuing page and takes the plan from the store.
+        var (storeman, storemanUser) = await NewUser(admin, StoremanRole, project.Id);
+        using var _s = storeman;
+        var issue = await storeman.Open("WeldMat/UsingSentMat/UsingMat.aspx?welderCode=" + welderCode);
+        int planRow = Admin.RowIndexOf(issue, "管廊", "Grid2");
+        Assert.True(planRow >= 0, issue.Text);
+        var opened = await storeman.PostBack(issue, "Grid2", Command(issue, "Grid2", planRow, "领用"), new[] { Admin.Select(issue, planRow, "Grid2") });
+        var show = await storeman.Open("WeldMat/UsingSentMat/" + Admin.WindowUrl(opened));
+        int stockRow = Admin.RowIndexOf(show, book);
+        Assert.True(stockRow >= 0, show.Text);
+        var editors = show.Document.QuerySelectorAll($"input[name*='$e${stockRow}$']").Select(e => e.GetAttribute("name")!).ToList();
+        List<KeyValuePair<string, string>> Amounts(string one) => new()
+            { Admin.Select(show, stockRow), new(editors[0], one), new(editors[1], "0") };
+
+        // More than the stock holds is refused and the stock stays.
+        var refused = await storeman.PostBack(show, show.NameOf("btnSure"), "", Amounts("150"));
+        Assert.Contains("一次领用数量的库存不足", Admin.Script(refused));
+        Assert.Equal(100m, Stock(stockInId));
+        var taken = await storeman.PostBack(show, show.NameOf("btnSure"), "", Amounts("30"));
+        Assert.Contains("UsingMatCheck.aspx", Admin.Script(taken));
+        Assert.Equal(70m, Stock(stockInId));
+        string usingMatId = Id("SELECT UsingMatId FROM Weld_UsingMat WHERE UsingPlanId = @v", planId);
+
+        // The welder confirms with his code, the storeman with his account.
+        var code = await storeman.Open($"WeldMat/UsingSentMat/CodeConfirm.aspx?keyId={usingMatId}&flag=1&grid=1");
+        Assert.Contains("已确认领料", (await storeman.PostBack(code, code.NameOf("btnConfirm"), "", new[] { KeyValuePair.Create(code.NameOf("txtCode"), welderCode) })).Html);
+        string account = Id("SELECT Account FROM Sys_User WHERE UserId = @v", storemanUser);
+        code = await storeman.Open($"WeldMat/UsingSentMat/CodeConfirm.aspx?keyId={usingMatId}&flag=2&grid=1");
+        Assert.Contains("已确认", (await storeman.PostBack(code, code.NameOf("btnConfirm"), "", new[] { KeyValuePair.Create(code.NameOf("txtCode"), account) })).Html);
+
+        // The issue waits for its return; 10 come back into the store.
+        issue = await storeman.Open("WeldMat/UsingSentMat/UsingMat.aspx?welderCode=" + welderCode);
+        int matRow = Admin.RowIndexOf(issue, name);
+        Assert.True(matRow >= 0, issue.Text);
+        opened = await storeman.PostBack(issue, "Grid1", Command(issue, "Grid1", matRow, "退料"), new[] { Admin.Select(issue, matRow) });
+        var back = await storeman.Open("WeldMat/UsingSentMat/" + Admin.WindowUrl(opened));
+        var returned = await Admin.Click(storeman, back, "btnSave", F(("txtRecycleAmount", "10"), ("txtRecycleDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm"))));
+        Assert.Contains("F.activeHide", Admin.Script(returned));
+        Assert.Equal(80m, Stock(stockInId));
+
+        // The use statistics count the issue and the return.
+        var stats = await keeper.Open("WeldMat/ReleaseRecovery/WeldMatStatistics.aspx");
+        Assert.True(Admin.RowIndexOf(stats, name) >= 0, stats.Text);
+        var cells = stats.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").First(tr => tr.TextContent.Contains(name)).QuerySelectorAll("td").Select(td => td.TextContent.Trim()).ToList();
+        Assert.Contains(cells, c => c is "30" or "30.0000" or "30.00");
+        Assert.Contains(cells, c => c is "10" or "10.0000" or "10.00");
+    }
+
+    [Fact]
+    public async Task EveryPageOfTheIssueOpens()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        foreach (var url in new[]
+        {
+            "BaseInfo/Specifications.aspx", "BaseInfo/StoremanInfo.aspx", "BaseInfo/WeldInfo.aspx", "BaseInfo/WeldType.aspx",
+            "MatBake/ElectrodeBakeRecord.aspx", "MatBake/ElectrodeBakeRecordEdit.aspx", "MatBake/ShowStock.aspx", "MatBake/MaterialMain.aspx",
+            "Recycle/RecycleMat.aspx", "Recycle/RecycleMatTop.aspx", "ReleaseRecovery/ReleaseRecovery.aspx", "ReleaseRecovery/ReleaseRecoveryPrint.aspx",
+            "ReleaseRecovery/TimeOutNoReturn.aspx", "ReleaseRecovery/WeldMatStatistics.aspx", "ReleaseRecovery/WeldUseAmount.aspx",
+            "Stock/ShowWeldInfo.aspx", "Stock/StockIn.aspx", "Stock/StockInCheck.aspx", "Stock/StockInEdit.aspx", "Stock/StockInit.aspx",
+            "Stock/StockInitEdit.aspx", "Stock/StockMove.aspx", "Stock/StockSelect.aspx", "Stock/StockSelectDetail.aspx",
+            "UsingPlan/ShowPlanWeld.aspx", "UsingPlan/ShowUsingMan.aspx", "UsingPlan/UsingPlan.aspx", "UsingPlan/UsingPlanEdit.aspx",
+            "UsingPlan/UsingPlanImport.aspx", "UsingSentMat/UsingMat.aspx", "UsingSentMat/UsingMatSelect.aspx", "UsingSentMat/WelderUsing.html",
+            "../Common/BaseInfo/ProjectWeldMat.aspx",
+        })
+        {
+            var page = await web.Open("WeldMat/" + url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("OperationError") && !page.Url.ToString().Contains("OperationError"), url + "\n" + page.Text);
+        }
+    }
+}
