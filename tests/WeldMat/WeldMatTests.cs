@@ -175,6 +175,7 @@ public class WeldMatTests
 
         // The use statistics count the issue and the return.
         var stats = await keeper.Open("WeldMat/ReleaseRecovery/WeldMatStatistics.aspx");
+        stats = await keeper.PostBack(stats, "tvControlItem", "Command$" + project.Id);
         Assert.True(Admin.RowIndexOf(stats, name) >= 0, stats.Text);
         var cells = stats.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").First(tr => tr.TextContent.Contains(name)).QuerySelectorAll("td").Select(td => td.TextContent.Trim()).ToList();
         Assert.Contains(cells, c => c is "30" or "30.0000" or "30.00");
