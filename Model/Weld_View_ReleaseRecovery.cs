@@ -32,6 +32,7 @@ namespace Model
         [Column] public decimal? Amount { get; set; }
         [Column] public decimal? RecycleAmount { get; set; }
         [Column] public int? ReturnMatTop { get; set; }
+        [Column] public int? MatTopAmount { get; set; }
         [Column] public DateTime? RecycleDate { get; set; }
         [Column] public string Warrantybook { get; set; }
         [Column] public string Number { get; set; }

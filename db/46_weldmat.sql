@@ -223,7 +223,7 @@ SELECT m.UsingMatId, m.ProjectId, plan1.UsingUnit, team.TeamGroupName, m.StoreMa
        storeman.SignatureUrl AS StoreNameUrl, weld.WeldTypeId, wtype.WeldTypeName, weld.WeldName, weld.WeldSpec,
        weld.WeldCode, m.UsePosition, m.UsingMan, welder.WED_Name AS UsingManName, welder.SignatureUrl AS UsingManUrl,
        m.UsingDate, YEAR(m.UsingDate) AS Years, MONTH(m.UsingDate) AS Months, DAY(m.UsingDate) AS Dayt,
-       (ISNULL(m.Amount,0) + ISNULL(m.TwoAmount,0)) AS Amount, r.RecycleAmount, r.ReturnMatTop, r.RecycleDate,
+       (ISNULL(m.Amount,0) + ISNULL(m.TwoAmount,0)) AS Amount, r.RecycleAmount, r.ReturnMatTop, r.ReturnMatTop AS MatTopAmount, r.RecycleDate,
        m.Warrantybook, m.Number
 FROM dbo.Weld_UsingMat m
 LEFT JOIN dbo.Weld_UsingPlan plan1 ON plan1.UsingPlanId = m.UsingPlanId

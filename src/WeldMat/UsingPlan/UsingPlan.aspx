@@ -18,6 +18,30 @@
                                     <asp:Label ID="lblNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>' />
                                 </ItemTemplate>
                             </f:TemplateField>
+                            <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="项目编号" Width="90px" />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="90px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="90px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="90px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="90px" />
+                            <f:RenderField ColumnID="UsePosition" DataField="UsePosition" HeaderText="使用位置" Width="90px" />
+                            <f:RenderField ColumnID="UsingUnit" DataField="UsingUnit" HeaderText="领用单位" Width="90px" />
+                            <f:RenderField ColumnID="TeamGroupName" DataField="TeamGroupName" HeaderText="班组" Width="90px" />
+                            <f:RenderField ColumnID="STE_Name" DataField="STE_Name" HeaderText="材质" Width="90px" />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="计划数量" Width="90px" />
+                            <f:RenderField ColumnID="UsedAmount" DataField="UsedAmount" HeaderText="实用数量" Width="90px" />
+                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="90px" />
+                            <f:RenderField ColumnID="UsingManOneName" DataField="UsingManOneName" HeaderText="领料人" Width="90px" />
+                            <f:RenderField ColumnID="InPutMan" DataField="InPutMan" HeaderText="录入人" Width="90px" />
+                            <f:RenderField ColumnID="InPutDate" DataField="InPutDate" HeaderText="录入日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                            <f:RenderField ColumnID="OrderDate" DataField="OrderDate" HeaderText="领用日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                            <f:RenderField ColumnID="OrderTime" DataField="OrderTime" HeaderText="领用时间段" Width="90px" />
+                            <f:RenderField ColumnID="IsSteelStru" DataField="IsSteelStru" HeaderText="钢结构" Width="90px" />
+                            <f:RenderField ColumnID="IsSubmit" DataField="IsSubmit" HeaderText="已提交" Width="90px" />
+                            <f:RenderField ColumnID="IsCancel" DataField="IsCancel" HeaderText="已取消" Width="90px" />
+                            <f:RenderField ColumnID="CancelDate" DataField="CancelDate" HeaderText="取消日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                            <f:RenderField ColumnID="IsFinish" DataField="IsFinish" HeaderText="已完结" Width="90px" />
+                            <f:CheckBoxField ColumnID="WelderAudit" DataField="WelderAudit" HeaderText="焊工计划审核" Width="100px" RenderAsStaticField="false" />
+                            <f:LinkButtonField ID="lbtnConfirmFinish" ColumnID="ConfirmFinish" HeaderText="完结" Text="确认完结" CommandName="ConfirmFinish" Width="80px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
@@ -40,7 +64,6 @@
                                     <f:Button ID="btnImport" Text="导入" OnClick="btnImport_Click" runat="server" />
                                     <f:Button ID="btnConfirm" Text="确认" OnClick="btnConfirm_Click" runat="server" />
                                     <f:Button ID="btnAudit" Text="审核" OnClick="btnAudit_Click" runat="server" />
-                                    <f:LinkButtonField ID="lbtnConfirmFinish" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
                                     <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">

@@ -37,6 +37,7 @@
                             <f:RenderField ColumnID="InPutMan" DataField="InPutMan" HeaderText="录入人" Width="110px" />
                             <f:RenderField ColumnID="UsingUnit" DataField="UsingUnit" HeaderText="领用单位" Width="110px" />
                             <f:RenderField ColumnID="UnitStoreName" DataField="UnitStoreName" HeaderText="仓库" Width="110px" />
+                            <f:LinkButtonField ID="lbtnPrint" ColumnID="print" HeaderText="打印" Text="打印" CommandName="print" Width="60px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
@@ -51,7 +52,6 @@
                                     <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                     <f:Button ID="btnModify" Text="修改" OnClick="btnModify_Click" runat="server" />
-                                    <f:LinkButtonField ID="lbtnPrint" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                     <f:ToolbarText ID="ToolbarText1" runat="server" />
                                     <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
