@@ -1112,8 +1112,13 @@ namespace FineUIPro
         public override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
             bool changed = base.LoadPostData(postDataKey, postCollection);
-            string posted = postCollection[postDataKey];
+            string typed = postCollection[UniqueID + "$text"];
+            string posted = string.IsNullOrEmpty(typed) ? postCollection[postDataKey] : typed;
             EditText = EnableEdit && !EnableMultiSelect && !string.IsNullOrEmpty(posted) && !items.Any(i => i.Value == posted) ? posted : null;
+            if (EditText != null)
+            {
+                ClearSelection();
+            }
             return changed;
         }
 
@@ -1139,20 +1144,6 @@ namespace FineUIPro
         {
             AutoSelect();
             w.Write("<input type=\"hidden\" name=\"" + UniqueID + "$shown\" value=\"1\" />");
-            if (EnableEdit && !EnableMultiSelect)
-            {
-                // Typed text or one of the items (a list the browser offers).
-                ListItem sel = SelectedItem;
-                w.Write("<input type=\"text\" id=\"" + ClientID + "\" name=\"" + UniqueID + "\" list=\"" + ClientID + "_list\" value=\""
-                    + Util.Attr(sel != null ? (sel.Value == "null" ? "" : sel.Value) : (EditText ?? "")) + "\"" + CheckAttributes() + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + PostBackOnChange() + " />");
-                w.Write("<datalist id=\"" + ClientID + "_list\">");
-                foreach (ListItem it in items)
-                {
-                    w.Write("<option value=\"" + Util.Attr(it.Value) + "\">" + Util.Html(it.Text) + "</option>");
-                }
-                w.Write("</datalist>");
-                return;
-            }
             w.Write("<select id=\"" + ClientID + "\" name=\"" + UniqueID + "\"" + (EnableMultiSelect ? " multiple=\"multiple\"" : "")
                 + CheckAttributes() + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + PostBackOnChange() + ">");
             for (int i = 0; i < items.Count; i++)
@@ -1164,6 +1155,12 @@ namespace FineUIPro
                     + Util.Html(indent + it.Text) + "</option>");
             }
             w.Write("</select>");
+            if (EnableEdit && !EnableMultiSelect)
+            {
+                // Text typed instead of an item (kept when it matches none).
+                w.Write(" <input type=\"text\" name=\"" + UniqueID + "$text\" value=\"" + Util.Attr(EditText ?? "") + "\""
+                    + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + " />");
+            }
         }
     }
 
