@@ -11,9 +11,12 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
             <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px" >
                 <Items>
-                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" OnFilterChange="Grid1_FilterChange" AllowSorting="true" OnSort="Grid1_Sort" EnableRowClickEvent="true" OnRowClick="Grid1_RowClick" EnableRowSelectEvent="true" OnRowSelect="Grid1_RowSelect">
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StoremanId" DataIDField="StoremanId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" OnFilterChange="Grid1_FilterChange" AllowSorting="true" OnSort="Grid1_Sort" EnableRowClickEvent="true" OnRowClick="Grid1_RowClick" EnableRowSelectEvent="true" OnRowSelect="Grid1_RowSelect">
                         <Columns>
                             <f:RowNumberField />
+                            <f:RenderField ColumnID="StoreCode" DataField="StoreCode" HeaderText="编号" Width="100px" />
+                            <f:RenderField ColumnID="StoreName" DataField="StoreName" HeaderText="保管员" Width="100px" />
+                            <f:RenderField ColumnID="IdentityCard" DataField="IdentityCard" HeaderText="身份证号" Width="100px" />
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">

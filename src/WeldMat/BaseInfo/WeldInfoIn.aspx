@@ -28,9 +28,20 @@
                             </f:Toolbar>
                         </Toolbars>
                     </f:Form>
-                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="WeldId" DataIDField="WeldId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
                         <Columns>
                             <f:RowNumberField />
+                            <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="120px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="90px" />
+                            <f:TemplateField ColumnID="WeldType" HeaderText="焊材类型" Width="90px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblWeldType" runat="server" Text='<%# ConvertWeldType(Eval("WeldTypeId")) %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
+                            <f:RenderField ColumnID="SteelType" DataField="SteelType" HeaderText="钢材类型" Width="90px" />
+                            <f:RenderField ColumnID="ConvertValue" DataField="ConvertValue" HeaderText="换算值" Width="90px" />
+                            <f:RenderField ColumnID="WarnAmount" DataField="WarnAmount" HeaderText="警戒数量" Width="90px" />
                         </Columns>
                     </f:Grid>
                 </Items>

@@ -27,9 +27,19 @@
             </f:Region>
             <f:Region ID="Region2" runat="server" ShowBorder="false" ShowHeader="false" >
                 <Items>
-                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                    <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="TeamGroupName" DataIDField="TeamGroupName" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
                         <Columns>
                             <f:RowNumberField />
+                            <f:RenderField ColumnID="TeamGroupName" DataField="TeamGroupName" HeaderText="班组" Width="100px" />
+                            <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="单位" Width="100px" />
+                            <f:RenderField ColumnID="WeldName" DataField="WeldName" HeaderText="焊材名称" Width="100px" />
+                            <f:RenderField ColumnID="WeldSpec" DataField="WeldSpec" HeaderText="规格" Width="100px" />
+                            <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="100px" />
+                            <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="领用数量" Width="100px" />
+                            <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="退回数量" Width="100px" />
+                            <f:RenderField ColumnID="MatTopAmount" DataField="MatTopAmount" HeaderText="焊条头数量" Width="100px" />
+                            <f:RenderField ColumnID="UseAmount" DataField="UseAmount" HeaderText="使用数量" Width="100px" />
+                            <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="100px" />
                         </Columns>
                         <PageItems>
                             <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

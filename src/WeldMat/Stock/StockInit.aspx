@@ -33,6 +33,16 @@
                             <f:RenderField ColumnID="RecycleWeight" DataField="RecycleWeight" HeaderText="回收重量" Width="110px" />
                             <f:RenderField ColumnID="IsSure" DataField="IsSure" HeaderText="已确认" Width="110px" />
                             <f:RenderField ColumnID="SureMan" DataField="SureMan" HeaderText="确认人" Width="110px" />
+                            <f:TemplateField ColumnID="TotalAmount" HeaderText="总数量" Width="90px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblTotalAmount" runat="server" Text='<%# ConvertAmount(Eval("WeldId")) %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
+                            <f:TemplateField ColumnID="TotalWeight" HeaderText="总重量" Width="90px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblTotalWeight" runat="server" Text='<%# ConvertWeight(Eval("WeldId")) %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">

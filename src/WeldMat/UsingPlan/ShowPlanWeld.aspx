@@ -20,6 +20,11 @@
                             <f:RenderField ColumnID="SteelType" DataField="SteelType" HeaderText="钢材类型" Width="110px" />
                             <f:RenderField ColumnID="WeldTypeName" DataField="WeldTypeName" HeaderText="焊材类型" Width="110px" />
                             <f:RenderField ColumnID="WeldUnit" DataField="WeldUnit" HeaderText="单位" Width="110px" />
+                            <f:TemplateField ColumnID="UsedAmount" HeaderText="已用数量" Width="90px">
+                                <ItemTemplate>
+                                    <asp:Label ID="lblUsedAmount" runat="server" Text='<%# ConvertAmount(Eval("WeldId")) %>' />
+                                </ItemTemplate>
+                            </f:TemplateField>
                         </Columns>
                         <Toolbars>
                             <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
