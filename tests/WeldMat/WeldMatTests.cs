@@ -183,6 +183,43 @@ public class WeldMatTests
     }
 
     [Fact]
+    public async Task StockIsReviewedMovedAndBaked()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (_, weldId, name) = await NewMaterial(web);
+        var edit = await web.Open("WeldMat/Stock/StockInEdit.aspx");
+        string from = Admin.Option(edit, "drpUnitStore", "施工单位焊材库"), to = Admin.Option(edit, "drpUnitStore", "建设单位焊材库"), book = Admin.Unique("ZB");
+        Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(web, edit, "btnSave", F(("hdWeldId", weldId), ("txtAmount", "40"),
+            ("txtWarrantybook", book), ("drpUnitStore", from), ("txtReviewDate", DateTime.Today.ToString("yyyy-MM-dd"))))));
+        string id = Id("SELECT StockInId FROM Weld_StockIn WHERE Warrantybook = @v", book);
+
+        // A stock in with a re-inspection date waits in Stock In Check; the re-inspection finds it failed.
+        var check = await web.Open("WeldMat/Stock/StockInCheck.aspx");
+        Assert.True(Admin.RowIndexOf(check, book) >= 0, check.Text);
+        var review = await web.Open("WeldMat/Stock/StockInCheckEdit.aspx?StockInId=" + id);
+        await Admin.Click(web, review, "btnSave", F(("rblReviewResult", "0")));
+        Assert.Equal("0", Admin.Sql("SELECT ReviewResult FROM Weld_StockIn WHERE StockInId = @v", ("@v", id)));
+
+        // Part of the store (the row chosen) moves to the other store.
+        var move = await web.Open("WeldMat/Stock/StockMove.aspx");
+        move = await web.PostBack(move, move.NameOf("rdIsAll"), "", F((move.NameOf("drpUnitStoreOut"), from), (move.NameOf("rdIsAll"), "0")).ToList());
+        Assert.Contains("成功移库1个", Admin.Script(await web.PostBack(move, move.NameOf("btnSave"), "",
+            new[] { Admin.Select(move, Admin.RowIndexOf(move, book)), KeyValuePair.Create(move.NameOf("drpUnitStoreIn"), to) })));
+        Assert.Equal(to, Admin.Sql("SELECT UnitStoreId FROM Weld_StockIn WHERE StockInId = @v", ("@v", id)));
+
+        // A baking record takes the stock chosen from its window, with the count typed in its row.
+        var bake = await web.Open("WeldMat/MatBake/ElectrodeBakeRecordEdit.aspx");
+        bake = await web.PostBack(bake, "Window1", "Close$", new[] { KeyValuePair.Create(bake.NameOf("hdItemsString"), id) });
+        string code = Admin.Unique("HK"), count = bake.Fields.First(f => f.Key.StartsWith("Grid1$e$0$") && f.Key.EndsWith("$6")).Key;
+        await Admin.Click(web, bake, "btnSave", F(("txtEletrodeCode", code), (count, "12")));
+        Assert.Equal(12, Convert.ToInt32(Admin.Sql("SELECT i.ElectrodeCount FROM HJGL_ElectrodeBakeItem i JOIN HJGL_ElectrodeBake b ON b.ElectrodeID = i.ElectrodeID WHERE b.ElectrodeCode = @v AND i.CardCode = @n",
+            ("@v", code), ("@n", name))));
+        var list = await web.Open("WeldMat/MatBake/ElectrodeBakeRecord.aspx");
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+    }
+
+    [Fact]
     public async Task EveryPageOfTheIssueOpens()
     {
         using var web = new WebClient();

@@ -23,7 +23,7 @@
                                 <Items>
                                     <f:TextBox ID="txtName" Label="名称" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill2" runat="server" />
-                                    <f:Button ID="lbWelderRead" Text="lbWelderRead" OnClick="lbWelderRead_Click" runat="server" />
+                                    <f:Button ID="lbWelderRead" Text="指纹登记" OnClick="lbWelderRead_Click" runat="server" />
                                     <f:Button ID="btnWelderFaceRead" Text="人脸识别" OnClick="btnWelderFaceRead_Click" runat="server" />
                                     <f:ImageField ID="imgUrl" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
@@ -43,7 +43,7 @@
                             <f:HiddenField ID="hfFormID" runat="server" />
                             <f:TextBox ID="txtStoreName" Label="保管员" runat="server" />
                             <f:TextBox ID="txtIdentityCard" Label="身份证号" runat="server" />
-                            <f:FileUpload ID="filePhoto" Label="filePhoto" AutoPostBack="true" OnFileSelected="filePhoto_FileSelected" runat="server" />
+                            <f:FileUpload ID="filePhoto" Label="签名" AutoPostBack="true" OnFileSelected="filePhoto_FileSelected" runat="server" />
                             <f:Image ID="imgPhoto" runat="server" />
                         </Items>
                         <Toolbars>

@@ -13,7 +13,7 @@
                 <Items>
                     <f:Form ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" LabelAlign="Right" >
                         <Items>
-                            <f:FileUpload ID="fuAttachUrl" Label="fuAttachUrl" runat="server" />
+                            <f:FileUpload ID="fuAttachUrl" Label="Excel文件" runat="server" />
                             <f:HiddenField ID="hdFileName" runat="server" />
                         </Items>
                         <Toolbars>

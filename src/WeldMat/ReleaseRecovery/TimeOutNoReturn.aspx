@@ -29,7 +29,7 @@
                             <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
                             <f:TextBox ID="txtStoreMan" Label="保管员" runat="server" />
                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                            <f:Button ID="BtnAnalyse" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" runat="server" />
+                            <f:Button ID="BtnAnalyse" Text="统计" OnClick="BtnAnalyse_Click" runat="server" />
                             <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                         </Items>
                     </f:Toolbar>

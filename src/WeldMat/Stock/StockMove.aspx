@@ -33,7 +33,7 @@
                                     </f:RadioButtonList>
                                 </Items>
                             </f:Form>
-                            <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
+                            <f:Grid ID="Grid1" runat="server" Hidden="true" ShowHeader="false" ShowBorder="true" BoxFlex="1" DataKeyNames="StockInId" DataIDField="StockInId" EnableCheckBoxSelect="true" EnableMultiSelect="true" >
                                 <Columns>
                                     <f:RowNumberField />
                                     <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />

@@ -36,7 +36,7 @@
                                     <f:DropDownList ID="drpUnit" Label="单位" AutoPostBack="true" OnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" runat="server" />
                                     <f:DropDownList ID="drpUnitStore" Label="仓库" runat="server" />
                                     <f:TextBox ID="txtWeldName" Label="焊材名称" runat="server" />
-                                    <f:CheckBox ID="cbShowAll" Label="cbShowAll" runat="server" />
+                                    <f:CheckBox ID="cbShowAll" Label="显示全部" runat="server" />
                                     <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
                                     <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                     <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

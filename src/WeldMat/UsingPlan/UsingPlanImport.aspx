@@ -16,7 +16,7 @@
                             <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                             <f:Button ID="btnImport" Text="导入" OnClick="btnImport_Click" runat="server" />
                             <f:Button ID="btnDownLoad" Text="下载模板" OnClick="btnDownLoad_Click" runat="server" />
-                            <f:FileUpload ID="fuAttachUrl" Label="fuAttachUrl" runat="server" />
+                            <f:FileUpload ID="fuAttachUrl" Label="Excel文件" runat="server" />
                             <f:HiddenField ID="hdFileName" runat="server" />
                         </Items>
                     </f:Toolbar>
