@@ -104,8 +104,9 @@ public class WeldMatTests
         Admin.Sql("INSERT INTO Base_TeamGroup (TeamGroupId, ProjectId, UnitId, TeamGroupCode, TeamGroupName) VALUES (@t, @p, @u, 'T1', '一班')",
             ("@t", team), ("@p", project.Id), ("@u", Admin.Builder.Id));
         Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, '20#')", ("@s", steel), ("@c", Admin.Unique("S")));
-        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit, WED_IfOnGuard, IsOAM) VALUES (@w, @c, '焊工甲', @u, 1, 1)",
-            ("@w", welderId), ("@c", welderCode), ("@u", Admin.Builder.Id));
+        string card = Admin.Unique("ID");
+        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit, WED_IfOnGuard, IsOAM, IdentityCard) VALUES (@w, @c, '焊工甲', @u, 1, 1, @card)",
+            ("@w", welderId), ("@c", welderCode), ("@u", Admin.Builder.Id), ("@card", card));
         Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (NEWID(), @p, @w)", ("@p", project.Id), ("@w", welderId));
         Admin.Sql("INSERT INTO HJGL_BS_WelderQualifiedProject (WelderQualifiedProjectId, WED_ID, LimitDate, MaterialType) VALUES (NEWID(), @w, @d, '碳钢')",
             ("@w", welderId), ("@d", DateTime.Today.AddYears(1)));
@@ -163,8 +164,9 @@ public class WeldMatTests
         code = await storeman.Open($"WeldMat/UsingSentMat/CodeConfirm.aspx?keyId={usingMatId}&flag=2&grid=1");
         Assert.Contains("已确认", (await storeman.PostBack(code, code.NameOf("btnConfirm"), "", new[] { KeyValuePair.Create(code.NameOf("txtCode"), account) })).Html);
 
-        // The issue waits for its return; 10 come back into the store.
-        issue = await storeman.Open("WeldMat/UsingSentMat/UsingMat.aspx?welderCode=" + welderCode);
+        // The welder comes back with his QR code (identity card and the time it was shown); the issue waits for its
+        // return and 10 come back into the store.
+        issue = await storeman.Open("WeldMat/UsingSentMat/UsingMat.aspx?welderQRCode=" + Uri.EscapeDataString(card + "$" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()));
         int matRow = Admin.RowIndexOf(issue, name);
         Assert.True(matRow >= 0, issue.Text);
         opened = await storeman.PostBack(issue, "Grid1", Command(issue, "Grid1", matRow, "退料"), new[] { Admin.Select(issue, matRow) });
