@@ -164,6 +164,9 @@ namespace BLL
                 new FineUIPro.ListItem("下午", "下午"),
                 new FineUIPro.ListItem("晚上", "晚上"),
             };
+        }
+
+        /// <summary>
         /// The kinds of a signed contract file: "1" contract, "2" changed contract.
         /// </summary>
         public static FineUIPro.ListItem[] getFileTypeDropList()
