@@ -19,9 +19,7 @@
                                 </ItemTemplate>
                             </f:TemplateField>
                             <f:RenderField ColumnID="RecycleAmount" DataField="RecycleAmount" HeaderText="退回数量" Width="110px" />
-                            <f:RenderField ColumnID="RecycleMan" DataField="RecycleMan" HeaderText="退料人" Width="110px" />
                             <f:RenderField ColumnID="RecycleDate" DataField="RecycleDate" HeaderText="退回时间" Width="110px" />
-                            <f:RenderField ColumnID="StockMan" DataField="StockMan" HeaderText="保管员" Width="110px" />
                             <f:RenderField ColumnID="Moneys" DataField="Moneys" HeaderText="金额" Width="110px" />
                             <f:RenderField ColumnID="IsWelderConfirm" DataField="IsWelderConfirm" HeaderText="焊工确认" Width="110px" />
                             <f:RenderField ColumnID="IsStoreManConfirm" DataField="IsStoreManConfirm" HeaderText="保管员确认" Width="110px" />

@@ -15,9 +15,7 @@
                         <Columns>
                             <f:RowNumberField />
                             <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="数量" Width="110px" />
-                            <f:RenderField ColumnID="UsingMan" DataField="UsingMan" HeaderText="领料人" Width="110px" />
                             <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="领用时间" Width="110px" />
-                            <f:RenderField ColumnID="StoreMan" DataField="StoreMan" HeaderText="保管员" Width="110px" />
                             <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="质保书编号" Width="110px" />
                             <f:RenderField ColumnID="Number" DataField="Number" HeaderText="自编号" Width="110px" />
                             <f:RenderField ColumnID="WeldCode" DataField="WeldCode" HeaderText="焊材编号" Width="110px" />

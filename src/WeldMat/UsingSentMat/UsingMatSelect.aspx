@@ -21,7 +21,6 @@
                             <f:RenderField ColumnID="UsePosition" DataField="UsePosition" HeaderText="使用位置" Width="110px" />
                             <f:RenderField ColumnID="Amount" DataField="Amount" HeaderText="数量" Width="110px" />
                             <f:RenderField ColumnID="TwoAmount" DataField="TwoAmount" HeaderText="二次领用数量" Width="110px" />
-                            <f:RenderField ColumnID="UsingMan" DataField="UsingMan" HeaderText="领料人" Width="110px" />
                             <f:RenderField ColumnID="UsingDate" DataField="UsingDate" HeaderText="领用时间" Width="110px" />
                             <f:RenderField ColumnID="Warrantybook" DataField="Warrantybook" HeaderText="质保书编号" Width="110px" />
                             <f:RenderField ColumnID="Number" DataField="Number" HeaderText="自编号" Width="110px" />
