@@ -154,6 +154,19 @@ namespace BLL
         }
 
         /// <summary>
+        /// Time slots in which a welder takes planned welding material (Weld_UsingPlan.OrderTime).
+        /// </summary>
+        public static FineUIPro.ListItem[] OrderTimeList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("上午", "上午"),
+                new FineUIPro.ListItem("下午", "下午"),
+                new FineUIPro.ListItem("晚上", "晚上"),
+            };
+        }
+
+        /// <summary>
         /// The kinds of a signed contract file: "1" contract, "2" changed contract.
         /// </summary>
         public static FineUIPro.ListItem[] getFileTypeDropList()
