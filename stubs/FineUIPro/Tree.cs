@@ -163,18 +163,18 @@ namespace FineUIPro
 
         public string SelectedNodeID
         {
-            get { return Get<string>("SelectedNodeID", null); }
+            get { return Get<string>("SelectedNodeID", string.Empty); }
             set { Set("SelectedNodeID", value); }
         }
 
         public TreeNode SelectedNode
         {
-            get { return FindNode(SelectedNodeID); }
+            get { return SelectedNodeID.Length == 0 ? null : FindNode(SelectedNodeID); }
         }
 
         public string[] SelectedNodeIDArray
         {
-            get { return SelectedNodeID == null ? new string[0] : new[] { SelectedNodeID }; }
+            get { return SelectedNodeID.Length == 0 ? new string[0] : new[] { SelectedNodeID }; }
             set { SelectedNodeID = value != null && value.Length > 0 ? value[0] : null; }
         }
 
