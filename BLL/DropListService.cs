@@ -152,5 +152,87 @@ namespace BLL
                 new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
+            /// <summary>
+        /// Welding positions of a joint (HJGL_PW_JointInfo.JOT_Location), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_JOT_LocationItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("1G", "1G"),
+                new FineUIPro.ListItem("2G", "2G"),
+                new FineUIPro.ListItem("5G", "5G"),
+                new FineUIPro.ListItem("6G", "6G"),
+            };
+        }
+
+        /// <summary>
+        /// Joint attribute (HJGL_PW_JointInfo.JOT_JointAttribute): movable or fixed; a fixed joint's number ends with "G".
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_JointAttributeItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("活动", "活动"),
+                new FineUIPro.ListItem("固定", "固定"),
+            };
+        }
+
+        /// <summary>
+        /// Qualified grades of a joint's test (HJGL_PW_JointInfo.JOT_QualifiedLevel), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_NDTClassItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("Ⅰ", "Ⅰ"),
+                new FineUIPro.ListItem("Ⅱ", "Ⅱ"),
+                new FineUIPro.ListItem("Ⅲ", "Ⅲ"),
+                new FineUIPro.ListItem("Ⅳ", "Ⅳ"),
+            };
+        }
+
+        /// <summary>
+        /// Pipeline classes (HJGL_PW_IsoInfo.PipeLineClass), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_PipeLineClassItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("GA1", "GA1"),
+                new FineUIPro.ListItem("GA2", "GA2"),
+                new FineUIPro.ListItem("GB1", "GB1"),
+                new FineUIPro.ListItem("GB2", "GB2"),
+                new FineUIPro.ListItem("GC1", "GC1"),
+                new FineUIPro.ListItem("GC2", "GC2"),
+                new FineUIPro.ListItem("GC3", "GC3"),
+                new FineUIPro.ListItem("GD1", "GD1"),
+                new FineUIPro.ListItem("GD2", "GD2"),
+            };
+        }
+
+        /// <summary>
+        /// Pipeline exports of the pipeline list: "1" and "2" open the two export windows.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_Pipe_OutListItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("管线导出", "1"),
+                new FineUIPro.ListItem("管线导出（二）", "2"),
+            };
+        }
+
+        /// <summary>
+        /// Welding area of a joint (HJGL_PW_JointInfo.WLO_Code): "F" site installation, "S" prefabrication.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_WLO_CODEItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("安装", "F"),
+                new FineUIPro.ListItem("预制", "S"),
+            };
+        }
     }
 }

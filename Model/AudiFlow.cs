@@ -11,7 +11,7 @@ namespace Model
     {
         [Column(IsPrimaryKey = true)] public string AudiFlowId { get; set; }
         [Column] public string FlowModule { get; set; }
-        [Column] public int? AudiFlowStep { get; set; }
+        [Column] public int AudiFlowStep { get; set; }
         [Column] public string AuditFlowName { get; set; }
         [Column] public string RoleId { get; set; }
         [Column] public bool? IsFlowEnd { get; set; }

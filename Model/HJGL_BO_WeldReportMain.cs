@@ -14,5 +14,10 @@ namespace Model
         [Column] public string InstallationId { get; set; }
         [Column] public string JOT_DailyReportNo { get; set; }
         [Column] public DateTime JOT_WeldDate { get; set; }
+        [Column] public string BSU_ID { get; set; }
+        [Column] public DateTime? CHT_TableDate { get; set; }
+        [Column] public string CHT_Tabler { get; set; }
+        [Column] public string JOT_Remark { get; set; }
+
     }
 }

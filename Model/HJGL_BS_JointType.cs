@@ -11,5 +11,6 @@ namespace Model
         [Column] public string JOTY_Remark { get; set; }
         [Column] public string JOTY_Group { get; set; }
         [Column] public string ProjectSoft { get; set; }
+        [Column] public string JOYT_ShortName { get; set; }
     }
 }

@@ -54,5 +54,9 @@ namespace Model
         [Column] public string PressureTestPackageNo { get; set; }
         [Column] public int? WeldL { get; set; }
         [Column] public string WeldSpecification { get; set; }
+        [Column] public string TrustNDT { get; set; }
+        [Column] public string TrustCode { get; set; }
+        [Column] public System.DateTime? TrustDate { get; set; }
+        [Column] public string PointType { get; set; }
     }
 }

@@ -66,7 +66,7 @@ namespace BLL
             }
             var pre = Funs.DB.AudiFlow.Where(x => x.FlowModule == flowModule && x.AudiFlowStep < end.AudiFlowStep)
                 .OrderByDescending(x => x.AudiFlowStep).FirstOrDefault();
-            return pre != null ? pre.AudiFlowStep ?? 0 : 0;
+            return pre != null ? pre.AudiFlowStep : 0;
         }
 
         /// <summary>

@@ -118,5 +118,23 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// The welders of the project (HJGL_BS_Welder.ProjectId) as a list: name, welder id.
+        /// </summary>
+        public static FineUIPro.ListItem[] GetProjectWelderList(string projectId)
+        {
+            return Funs.DB.HJGL_BS_Welder.Where(x => x.ProjectId == projectId).OrderBy(x => x.WED_Code).ToList()
+                .Select(x => new FineUIPro.ListItem(x.WED_Name, x.WED_ID)).ToArray();
+        }
+
+        /// <summary>
+        /// The welders of the project as a list: welder code, welder id.
+        /// </summary>
+        public static FineUIPro.ListItem[] GetProjectWelderCodeList(string projectId)
+        {
+            return Funs.DB.HJGL_BS_Welder.Where(x => x.ProjectId == projectId).OrderBy(x => x.WED_Code).ToList()
+                .Select(x => new FineUIPro.ListItem(x.WED_Code, x.WED_ID)).ToArray();
+        }
     }
 }

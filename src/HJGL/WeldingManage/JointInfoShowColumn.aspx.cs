@@ -57,7 +57,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                 cblColumn.DataSource = liCols;
                 cblColumn.DataBind();
-                var userShowColumns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
+                var userShowColumns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
                 if (userShowColumns != null)
                 {
                     if (!string.IsNullOrEmpty(userShowColumns.Columns))
@@ -113,26 +113,26 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 strCols = strCols.Substring(0, strCols.LastIndexOf(","));//去掉最后一个逗号
                 var newCols = new Model.Sys_UserShowColumns();     //实例化新的列显示，准备插入或者更新操作
-                var userShowColumns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
+                var userShowColumns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
                 if (userShowColumns == null)  //判断用户id是否存在
                 {
                     newCols.UserId = this.CurrUser.UserId;  //用户id
                     newCols.Columns = strCols;          //显示的列
                     newCols.ShowType = "2";     //显示类型
-                    BLL.Sys_UserShowColumnsService.AddUserShowColumns(newCols);
+                    BLL.UserShowColumnsService.AddUserShowColumns(newCols);
                 }
                 else
                 {
                     userShowColumns.Columns = strCols;
-                    BLL.Sys_UserShowColumnsService.UpdateUserShowColumns(userShowColumns);  //只传入一个参数
+                    BLL.UserShowColumnsService.UpdateUserShowColumns(userShowColumns);  //只传入一个参数
                 }
             }
             else
             {
-                var getColumns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
+                var getColumns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "2");
                 if (getColumns != null)
                 {
-                    BLL.Sys_UserShowColumnsService.DeleteUserShowColumns(getColumns.ShowColumnId);
+                    BLL.UserShowColumnsService.DeleteUserShowColumns(getColumns.ShowColumnId);
                 }
             }
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

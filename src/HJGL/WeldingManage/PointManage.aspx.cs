@@ -111,7 +111,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // hotHardList is not limited to the project and only its JOT_ID is taken, so a row
                 // is ticked when any report item has the same joint id.
                 hotHardList = (from x in Funs.DB.HJGL_CH_HardTestReportItem select new Model.HJGLPointManageCheckIsOk {Id = x.JOT_ID }).ToList();
-                Model.Sys_UserShowColumns u = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
+                Model.Sys_UserShowColumns u = BLL.UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
                 if (u != null)
                 {
                     GetShowColumn(u.Columns);
@@ -152,7 +152,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
         protected void Window4_Close(object sender, WindowCloseEventArgs e)
         {
             BindGrid();
-            Model.Sys_UserShowColumns u = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
+            Model.Sys_UserShowColumns u = BLL.UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
             if (u != null)
             {
                 GetShowColumn(u.Columns);
@@ -554,6 +554,35 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             this.lblBatchCloseDate.Text = string.Empty;
         }
         #endregion
+
+        /// <summary>
+        /// Shows the selected batch (BatchId) in the form above the grid and lists its joints.
+        /// </summary>
+        private void PageInfoLoad()
+        {
+            var batch = BLL.HJGL_BO_BatchService.GetBatchById(this.BatchId);
+            if (batch != null)
+            {
+                this.lblBatchCode.Text = batch.BatchCode;
+                var installation = BLL.Project_InstallationService.GetInstallationByInstallationId(batch.InstallationId);
+                this.lblInstallName.Text = installation == null ? string.Empty : installation.InstallationName;
+                var isoClass = Funs.DB.HJGL_BS_IsoClass.FirstOrDefault(x => x.ISC_ID == batch.ISC_ID);
+                this.lblISC_Name.Text = isoClass == null ? string.Empty : isoClass.ISC_IsoName;
+                var steel = BLL.HJGL_MaterialService.GetSteelBySteID(batch.STE_ID);
+                this.lblSTE_Name.Text = steel == null ? string.Empty : steel.STE_Name;
+                var execStandard = Funs.DB.HJGL_BS_ExecStandard.FirstOrDefault(x => x.ExecStandardId == batch.ExecStandardId);
+                this.lblExecStandardName.Text = execStandard == null ? string.Empty : execStandard.ExecStandardName;
+                var jointType = BLL.HJGL_WeldService.GetJointTypeByID(batch.JOTY_ID);
+                this.lblJOTY_Name.Text = jointType == null ? string.Empty : jointType.JOTY_Name;
+                var ndtr = BLL.HJGL_DetectionService.GetNDTRateByNDTRID(batch.NDTR_ID);
+                this.lblNDTR_Name.Text = ndtr == null ? string.Empty : ndtr.NDTR_Name;
+                this.cbIsSpecial.Checked = batch.IsSpecial == true;
+                this.cbBatchIsClosed.Checked = batch.BatchIsClosed == true;
+                this.txtBatchStartDate.Text = string.Format("{0:yyyy-MM-dd}", batch.BatchStartDate);
+                this.lblBatchCloseDate.Text = string.Format("{0:yyyy-MM-dd}", batch.BatchCloseDate);
+            }
+            this.BindGrid();
+        }
 
         #region 批关闭
         /// <summary>

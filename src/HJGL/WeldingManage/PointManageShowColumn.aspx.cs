@@ -24,7 +24,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 cblColumn.DataBind();
                 // "P" marks the column setting used by this page. Each user has at most one such
                 // record, which is updated or deleted as a whole.
-                var sysUserShow = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
+                var sysUserShow = BLL.UserShowColumnsService.GetColumnsByUserId(CurrUser.UserId, "P");
                 if (sysUserShow != null)
                 {
                     if (!string.IsNullOrEmpty(sysUserShow.Columns))
@@ -77,28 +77,28 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 Columns = Columns.Substring(0, Columns.LastIndexOf(","));
                 Model.Sys_UserShowColumns newDetail = new Model.Sys_UserShowColumns();
-                var uersColumns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "P");
+                var uersColumns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "P");
                 if (uersColumns == null)
                 {
                     newDetail.UserId = this.CurrUser.UserId;
                     newDetail.Columns = Columns;
                     newDetail.ShowType = "P";
-                    BLL.Sys_UserShowColumnsService.AddUserShowColumns(newDetail);
+                    BLL.UserShowColumnsService.AddUserShowColumns(newDetail);
                 }
                 else
                 {
                     uersColumns.Columns = Columns;
-                    BLL.Sys_UserShowColumnsService.UpdateUserShowColumns(uersColumns);
+                    BLL.UserShowColumnsService.UpdateUserShowColumns(uersColumns);
                 }
             }
             else
             {
                 // With nothing ticked, the user's record is deleted instead of saving an empty
                 // string. The next load then falls back to RT only.
-                var columns = BLL.Sys_UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "P");
+                var columns = BLL.UserShowColumnsService.GetColumnsByUserId(this.CurrUser.UserId, "P");
                 if (columns != null)
                 {
-                    BLL.Sys_UserShowColumnsService.DeleteUserShowColumns(columns.ShowColumnId);
+                    BLL.UserShowColumnsService.DeleteUserShowColumns(columns.ShowColumnId);
                 }
             }
             // Closes the dialog and triggers a postback on the parent page so it can redraw its

@@ -214,6 +214,41 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             }
         }
 
+        /// <summary>
+        /// The joints of the grid with what was typed in its cells (welders, position, sizes ...), one item a row.
+        /// </summary>
+        private List<Model.HJGL_SpRpWeldReportItem> CollectGridJointInfo()
+        {
+            List<Model.HJGL_SpRpWeldReportItem> items = new List<Model.HJGL_SpRpWeldReportItem>();
+            foreach (Newtonsoft.Json.Linq.JObject row in Grid1.GetMergedData())
+            {
+                Newtonsoft.Json.Linq.JObject values = row.Value<Newtonsoft.Json.Linq.JObject>("values");
+                int index = row.Value<int>("index");
+                items.Add(new Model.HJGL_SpRpWeldReportItem
+                {
+                    JOT_ID = this.Grid1.DataKeys[index][0].ToString(),
+                    ISO_IsoNo = values.Value<string>("ISO_IsoNo"),
+                    JOT_JointNo = values.Value<string>("JOT_JointNo"),
+                    JOT_CellWelderID = values.Value<string>("JOT_CellWelderID"),
+                    JOT_CellWelder = values.Value<string>("JOT_CellWelder"),
+                    JOT_FloorWelderID = values.Value<string>("JOT_FloorWelderID"),
+                    JOT_FloorWelder = values.Value<string>("JOT_FloorWelder"),
+                    WLO_CodeID = values.Value<string>("WLO_CodeID"),
+                    WLO_Code = values.Value<string>("WLO_Code"),
+                    JOT_JointAttribute = values.Value<string>("JOT_JointAttribute"),
+                    JOT_Location = values.Value<string>("JOT_Location"),
+                    JOT_DoneDin = Funs.GetNewDecimal(values.Value<string>("JOT_DoneDin")),
+                    JOT_Dia = Funs.GetNewDecimal(values.Value<string>("JOT_Dia")),
+                    JOT_Sch = values.Value<string>("JOT_Sch"),
+                    JOT_Size = Funs.GetNewDecimal(values.Value<string>("JOT_Size")),
+                    WME_ID = values.Value<string>("WME_ID"),
+                    JOT_WeldMat = values.Value<string>("JOT_WeldMat"),
+                    JOT_WeldSilk = values.Value<string>("JOT_WeldSilk"),
+                });
+            }
+            return items;
+        }
+
         private void BindGrid(List<HJGL_SpRpWeldReportItem> GetWeldReportItem)
         {
             DataTable tb = this.LINQToDataTable(GetWeldReportItem);

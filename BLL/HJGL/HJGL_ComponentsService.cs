@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BLL
+{
+    /// <summary>
+    /// Pipe components a joint joins (HJGL_BS_Component).
+    /// </summary>
+    public static class HJGL_ComponentsService
+    {
+        public static List<Model.HJGL_BS_Component> GetComponentNameList()
+        {
+            return Funs.DB.HJGL_BS_Component.OrderBy(x => x.COM_Code).ToList();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Model
+{
+    [Table(Name = "dbo.HJGL_View_CH_HotProessTrustItem")]
+    public partial class HJGL_View_CH_HotProessTrustItem
+    {
+        [Column(IsPrimaryKey = true)] public string HotProessTrustItemId { get; set; }
+        [Column] public string JOT_ID { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public DateTime? TrustDate { get; set; }
+        [Column] public bool? IsOK { get; set; }
+    }
+}

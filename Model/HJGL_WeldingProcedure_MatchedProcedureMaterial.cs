@@ -1,0 +1,20 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Model
+{
+    [Table(Name = "dbo.HJGL_WeldingProcedure_MatchedProcedureMaterial")]
+    public partial class HJGL_WeldingProcedure_MatchedProcedureMaterial
+    {
+        [Column(IsPrimaryKey = true)] public string MatchedProcedureMaterialId { get; set; }
+        [Column] public string Flag { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string STE_ID1 { get; set; }
+        [Column] public string Specifications { get; set; }
+        [Column] public string WeldingMethodId { get; set; }
+        [Column] public string Thickness { get; set; }
+        [Column] public string WeldingPosition { get; set; }
+        [Column] public string WeldingProcedureId { get; set; }
+        [Column] public string WeldingProcessCardId { get; set; }
+    }
+}
