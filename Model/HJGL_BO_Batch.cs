@@ -25,5 +25,7 @@ namespace Model
         [Column] public string STE_ID { get; set; }
         [Column] public string TestPackage { get; set; }
         [Column] public string WED_ID { get; set; }
+        [Column] public DateTime? SubmitAskDate { get; set; }
+        [Column] public DateTime? AskCompleteDate { get; set; }
     }
 }

@@ -24,5 +24,9 @@ namespace Model
         [Column] public string JOT_WeldSilk { get; set; }
         [Column] public string WLO_CodeID { get; set; }
         [Column] public string WME_ID { get; set; }
+        [Column] public string JOT_Size { get; set; }
+        [Column] public string JOT_Remark { get; set; }
+        [Column] public string AttachUrl { get; set; }
+        [Column] public string WelderHardMan { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace Model
         [Column] public string JOT_ID { get; set; }
         [Column] public string RepairItemRecordId { get; set; }
         [Column] public string States { get; set; }
+        [Column] public string Remark { get; set; }
     }
 }

@@ -22,5 +22,10 @@ namespace Model
         [Column] public string TrustItemID { get; set; }
         [Column] public string TrustRemark { get; set; }
         [Column] public DateTime? WeldDate { get; set; }
+        [Column] public string ProjectId { get; set; }
+        [Column] public string ISO_ID { get; set; }
+        [Column] public string DefectNature { get; set; }
+        [Column] public string ConstructionPerson { get; set; }
+        [Column] public DateTime? FeedbackDate { get; set; }
     }
 }

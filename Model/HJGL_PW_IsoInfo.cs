@@ -41,5 +41,7 @@ namespace Model
         [Column] public string PressureTestPackageNo { get; set; }
         [Column] public string SER_ID { get; set; }
         [Column] public string TestCategoryNum { get; set; }
+        [Column] public string ISO_Specification { get; set; }
+        [Column] public string ISO_TestTemperature { get; set; }
     }
 }

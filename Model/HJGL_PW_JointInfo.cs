@@ -58,5 +58,15 @@ namespace Model
         [Column] public string TrustCode { get; set; }
         [Column] public System.DateTime? TrustDate { get; set; }
         [Column] public string PointType { get; set; }
+        [Column] public string RT_States { get; set; }
+        [Column] public string PT_States { get; set; }
+        [Column] public string MT_States { get; set; }
+        [Column] public string UT_States { get; set; }
+        [Column] public string PAUT_States { get; set; }
+        [Column] public string Sort1 { get; set; }
+        [Column] public int? Sort2 { get; set; }
+        [Column] public string Sort3 { get; set; }
+        [Column] public int? Sort4 { get; set; }
+        [Column] public int? Sort5 { get; set; }
     }
 }

@@ -16,5 +16,10 @@ namespace Model
         [Column] public string WeldingPosition { get; set; }
         [Column] public string WeldingProcedureId { get; set; }
         [Column] public string WeldingProcessCardId { get; set; }
+        [Column] public string STE_ID2 { get; set; }
+        [Column] public decimal? Dia { get; set; }
+        [Column] public bool? IsHotTreatment { get; set; }
+        [Column] public string EvaluationCriteria { get; set; }
+        [Column] public string Remark { get; set; }
     }
 }

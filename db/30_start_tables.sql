@@ -147,7 +147,7 @@ CREATE TABLE dbo.HJGL_BO_Batch (
     NDTR_ID NVARCHAR(50) NULL,
     SubmitAskDate DATETIME NULL,
     AskCompleteDate DATETIME NULL,
-    ReportFeedback NVARCHAR(MAX) NULL,
+    ReportFeedback DATETIME NULL,
     CONSTRAINT PK_HJGL_BO_Batch PRIMARY KEY (BatchId)
 )
 GO
