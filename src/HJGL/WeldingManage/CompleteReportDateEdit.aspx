@@ -1,0 +1,30 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CompleteReportDateEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.CompleteReportDateEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>CompleteReportDateEdit</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DatePicker ID="txtReportFeedback" Label="txtReportFeedback" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>

@@ -1,0 +1,190 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JointInfoEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.JointInfoEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>JointInfoEdit</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointNoS" Label="txtJointNoS" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                        <f:TextBox ID="txtJointNo" Label="txtJointNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpInstallationId" Label="drpInstallationId" runat="server" />
+                        <f:DropDownList ID="ddlSTE1" Label="ddlSTE1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="ddlSTE2" Label="ddlSTE2" runat="server" />
+                        <f:DropDownList ID="ddlJOTY_ID" Label="ddlJOTY_ID" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="ddlJST_ID" Label="ddlJST_ID" runat="server" />
+                        <f:DropDownList ID="ddlJointAttribute" Label="ddlJointAttribute" runat="server" />
+                        <f:DropDownList ID="ddlWME_ID" Label="ddlWME_ID" runat="server" />
+                        <f:TextBox ID="txtDial" Label="txtDial" OnTextChanged="txtDial_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
+                        <f:NumberBox ID="txtSize" Label="txtSize" runat="server" />
+                        <f:DropDownList ID="ddlWLO_CODE" Label="ddlWLO_CODE" runat="server" />
+                        <f:DropDownList ID="ddlComponent1" Label="ddlComponent1" runat="server" />
+                        <f:DropDownList ID="ddlComponent2" Label="ddlComponent2" runat="server" />
+                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                        <f:DropDownList ID="ddlWeldSilk" Label="ddlWeldSilk" runat="server" />
+                        <f:DropDownList ID="ddlWeldMat" Label="ddlWeldMat" runat="server" />
+                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtVoltage" Label="txtVoltage" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownBox ID="drpProessTypes" Label="drpProessTypes" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+            </Rows>
+        </f:Form>
+        <f:Form ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label10" Label="Label10" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:CheckBoxList ID="RadioButtonList1" Label="RadioButtonList1" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpNDTR_ID" Label="drpNDTR_ID" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="drpJOT_QualifiedLevel" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtWeldL" Label="txtWeldL" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtRemark" Label="txtRemark" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+        <f:Form ID="SimpleForm2" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtReport" Label="txtReport" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtPoint" Label="txtPoint" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlTrustFlag" Label="ddlTrustFlag" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlCheckFlag" Label="ddlCheckFlag" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbUnitName" Label="lbUnitName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbInstallationName" Label="lbInstallationName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtISONO" Label="txtISONO" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlReportCode" Label="ddlReportCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtReportDate" Label="txtReportDate" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtFloorWelder" Label="txtFloorWelder" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtFloorWelderName" Label="txtFloorWelderName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtDoneDia" Label="txtDoneDia" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlJointStatus" Label="ddlJointStatus" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtCellWelder" Label="txtCellWelder" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtCellWelderName" Label="txtCellWelderName" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>

@@ -1,0 +1,207 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PointManage.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.PointManage" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>PointManage</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" OnCustomEvent="PageManager1_CustomEvent" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:DropDownList ID="drpIsProjectClosed" Label="drpIsProjectClosed" OnSelectedIndexChanged="drpIsProjectClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpInstallation" Label="drpInstallation" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpIsClosed" Label="drpIsClosed" OnSelectedIndexChanged="drpIsClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpIsQue" Label="drpIsQue" OnSelectedIndexChanged="drpIsQue_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpNDTRate" Label="drpNDTRate" runat="server" />
+                                <f:DropDownList ID="drpIsDJ" Label="drpIsDJ" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Items>
+                        <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" EnableIcons="true" AutoScroll="true" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" runat="server">
+                        </f:Tree>
+                    </Items>
+                </f:Panel>
+                <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
+                            <Items>
+                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                                <f:Button ID="btnOpen" Text="打开" OnClick="btnOpen_Click" runat="server" />
+                                <f:Button ID="btnSystemClose" Text="btnSystemClose" OnClick="btnSystemClose_Click" runat="server" />
+                                <f:Button ID="btnNDTPoint" Text="btnNDTPoint" OnClick="btnNDTPoint_Click" runat="server" />
+                                <f:Button ID="btnGeneratingOrder" Text="btnGeneratingOrder" OnClick="btnGeneratingOrder_Click" runat="server" />
+                                <f:Button ID="btnAgainGenerating" Text="btnAgainGenerating" OnClick="btnAgainGenerating_Click" runat="server" />
+                                <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
+                                <f:Button ID="btnDelete" Text="删除" ConfirmText="确定删除选中的记录？" OnClick="btnDelete_Click" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Items>
+                        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+                            <Rows>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblBatchCode" Label="lblBatchCode" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblInstallName" Label="lblInstallName" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblISC_Name" Label="lblISC_Name" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblSTE_Name" Label="lblSTE_Name" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblExecStandardName" Label="lblExecStandardName" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblJOTY_Name" Label="lblJOTY_Name" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblNDTR_Name" Label="lblNDTR_Name" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:CheckBox ID="cbIsSpecial" Text="cbIsSpecial" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:DatePicker ID="txtBatchStartDate" Label="txtBatchStartDate" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:CheckBox ID="cbBatchIsClosed" Text="cbBatchIsClosed" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                                <f:FormRow runat="server">
+                                    <Items>
+                                        <f:Label ID="lblBatchCloseDate" Label="lblBatchCloseDate" runat="server" />
+                                    </Items>
+                                </f:FormRow>
+                            </Rows>
+                        </f:Form>
+                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchDetailId" DataIDField="BatchDetailId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_JointNo" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" runat="server">
+                            <Toolbars>
+                                <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                                    <Items>
+                                        <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" />
+                                        <f:DropDownList ID="drpISO_Code" Label="drpISO_Code" runat="server" />
+                                        <f:DropDownList ID="drpWelder" Label="drpWelder" OnSelectedIndexChanged="drpWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                        <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                                        <f:Button ID="btnSelectColumn" Text="选择显示列" OnClick="btnSelectColumn_Click" runat="server" />
+                                        <f:Button ID="btnCancel" Text="取消" OnClick="btnCancel_Click" runat="server" />
+                                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                        <f:ToolbarText ID="ToolbarText1" runat="server" />
+                                    </Items>
+                                </f:Toolbar>
+                            </Toolbars>
+                            <Columns>
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="120px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                                <f:RenderField ColumnID="PointType" DataField="PointType" HeaderText="扩透" Width="50px" />
+                                <f:RenderField ColumnID="ISO_Code" DataField="ISO_Code" HeaderText="管线代号" Width="120px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="90px" />
+                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="70px" />
+                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="70px" />
+                                <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工号" Width="90px" />
+                                <f:RenderField ColumnID="WED_ID" DataField="WED_ID" HeaderText="焊工" Hidden="true" />
+                                <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" HeaderText="焊接日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" HeaderText="焊口属性" Width="80px" />
+                                <f:RenderField ColumnID="JOT_Location" DataField="JOT_Location" HeaderText="焊接位置" Width="80px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="90px" />
+                                <f:TemplateField ColumnID="tfcblNDT" HeaderText="探伤类型" Width="200px">
+                                    <ItemTemplate>
+                                        <asp:CheckBoxList ID="cblNDT" RepeatDirection="Horizontal" runat="server" />
+                                        <asp:HiddenField ID="hdBatchDetailId" Value='<%# Bind("BatchDetailId") %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:RenderField ColumnID="PointDate" DataField="PointDate" HeaderText="点口日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" HeaderText="确认日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                                    <Editor>
+                                        <f:DatePicker ID="txtConfirmDate" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:TemplateField ColumnID="tflblTrustDate" HeaderText="委托日期" Width="100px">
+                                    <ItemTemplate>
+                                        <asp:Label ID="lblTrustDate" runat="server" />
+                                        <asp:Label ID="lblCheckDate" runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:RenderField ColumnID="VICheckDate" DataField="VICheckDate" HeaderText="外观检查日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                                    <Editor>
+                                        <f:DatePicker ID="txtVICheckDate" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:TemplateField ColumnID="tftxtCheckAddress" HeaderText="检测地点" Width="120px">
+                                    <ItemTemplate>
+                                        <asp:TextBox ID="txtCheckAddress" Text='<%# Bind("CheckAddress") %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:TemplateField ColumnID="tflbProessTypes" HeaderText="热处理类型" Width="120px">
+                                    <ItemTemplate>
+                                        <asp:Label ID="lbProessTypes" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:TemplateField ColumnID="tfcbHot" HeaderText="热处理/硬度" Width="160px">
+                                    <ItemTemplate>
+                                        <asp:CheckBox ID="cbHotPass" Text="热处理合格" Enabled="false" runat="server" />
+                                        <asp:CheckBox ID="cbHardPass" Text="硬度合格" Enabled="false" runat="server" />
+                                        <asp:CheckBox ID="cbHotTrust" Text="热处理委托" Enabled="false" runat="server" />
+                                        <asp:CheckBox ID="cbHotHard" Text="硬度委托" Enabled="false" runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="点口人" Width="90px">
+                                    <Editor>
+                                        <f:TextBox ID="txtChecker" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:TemplateField ColumnID="tftxtRemark" HeaderText="备注" Width="150px">
+                                    <ItemTemplate>
+                                        <asp:TextBox ID="txtRemark" Text='<%# Bind("Remark") %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                            </Columns>
+                            <PageItems>
+                                <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                                    <f:ListItem Text="10" Value="10" />
+                                    <f:ListItem Text="15" Value="15" />
+                                    <f:ListItem Text="20" Value="20" />
+                                    <f:ListItem Text="50" Value="50" />
+                                </f:DropDownList>
+                            </PageItems>
+                        </f:Grid>
+                    </Items>
+                </f:Panel>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window4" Title="Window4" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" OnClose="Window4_Close" CloseAction="HidePostBack" runat="server">
+        </f:Window>
+    </form>
+</body>
+</html>

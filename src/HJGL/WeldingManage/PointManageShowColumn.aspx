@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PointManageShowColumn.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.PointManageShowColumn" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>PointManageShowColumn</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                        <f:CheckBox ID="ckAll" Text="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" runat="server" />
+                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:CheckBoxList ID="cblColumn" Label="cblColumn" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>

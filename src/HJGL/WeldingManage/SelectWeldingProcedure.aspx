@@ -1,0 +1,110 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="SelectWeldingProcedure.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.SelectWeldingProcedure" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>SelectWeldingProcedure</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WeldingProcedureId" DataIDField="WeldingProcedureId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WeldingProcedureId" OnFilterChange="Grid1_FilterChange" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtStandardCode" Label="txtStandardCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                <f:Label ID="Label1" Label="Label1" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtMaterialClass1" Label="txtMaterialClass1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialClass1" Text="ckMaterialClass1" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup1" Label="txtMaterialGroup1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialGroup1" Text="ckMaterialGroup1" runat="server" />
+                                <f:TextBox ID="txtSTE_Name1" Label="txtSTE_Name1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckSTE_Name1" Text="ckSTE_Name1" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtMaterialClass2" Label="txtMaterialClass2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialClass2" Text="ckMaterialClass2" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup2" Label="txtMaterialGroup2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialGroup2" Text="ckMaterialGroup2" runat="server" />
+                                <f:TextBox ID="txtSTE_Name2" Label="txtSTE_Name2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckSTE_Name2" Text="ckSTE_Name2" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckThickness" Text="ckThickness" runat="server" />
+                                <f:TextBox ID="txtDia" Label="txtDia" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckbDia" Text="ckbDia" runat="server" />
+                                <f:TextBox ID="txtWeldingPosition" Label="txtWeldingPosition" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckWeldingPosition" Text="ckWeldingPosition" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar5" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtWME_Code" Label="txtWME_Code" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckWME_Code" Text="ckWME_Code" runat="server" />
+                                <f:TextBox ID="txtIsHotTreatment" Label="txtIsHotTreatment" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckIsHotTreatment" Text="ckIsHotTreatment" runat="server" />
+                                <f:CheckBox ID="ckImpact" Text="ckImpact" runat="server" />
+                                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Columns>
+                        <f:RenderField ColumnID="WeldingProcedureId" DataField="WeldingProcedureId" SortField="WeldingProcedureId" HeaderText="WeldingProcedureId" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcedureCode" DataField="WeldingProcedureCode" SortField="WeldingProcedureCode" HeaderText="WeldingProcedureCode" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="MaterialClass1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="MaterialGroup1" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="STE_Name1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="MaterialClass2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="MaterialGroup2" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="STE_Name2" Width="110px" />
+                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="Specifications" Width="110px" />
+                        <f:RenderField ColumnID="WeldMethodName" DataField="WeldMethodName" SortField="WeldMethodName" HeaderText="WeldMethodName" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactDia" DataField="MinImpactDia" SortField="MinImpactDia" HeaderText="MinImpactDia" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactDia" DataField="MaxImpactDia" SortField="MaxImpactDia" HeaderText="MaxImpactDia" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactThickness" DataField="MinImpactThickness" SortField="MinImpactThickness" HeaderText="MinImpactThickness" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactThickness" DataField="MaxImpactThickness" SortField="MaxImpactThickness" HeaderText="MaxImpactThickness" Width="110px" />
+                        <f:RenderField ColumnID="NoMinImpactThickness" DataField="NoMinImpactThickness" SortField="NoMinImpactThickness" HeaderText="NoMinImpactThickness" Width="110px" />
+                        <f:RenderField ColumnID="NoMaxImpactThickness" DataField="NoMaxImpactThickness" SortField="NoMaxImpactThickness" HeaderText="NoMaxImpactThickness" Width="110px" />
+                        <f:RenderField ColumnID="WeldingPosition" DataField="WeldingPosition" SortField="WeldingPosition" HeaderText="WeldingPosition" Width="110px" />
+                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="IsHotTreatmentName" Width="110px" />
+                        <f:RenderField ColumnID="StandardCode" DataField="StandardCode" SortField="StandardCode" HeaderText="StandardCode" Width="110px" />
+                        <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
+                            <ItemTemplate>
+                                <asp:Label ID="lblNumber" runat="server" />
+                            </ItemTemplate>
+                        </f:TemplateField>
+                    </Columns>
+                    <PageItems>
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
+                </f:Grid>
+            </Items>
+        </f:Panel>
+        <f:Menu ID="Menu1" runat="server">
+            <Items>
+                <f:MenuButton ID="btnMenuSelect" Text="btnMenuSelect" OnClick="btnMenuSelect_Click" runat="server" />
+            </Items>
+        </f:Menu>
+    </form>
+</body>
+</html>

@@ -1,0 +1,61 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeldHotProcessCard.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.WeldHotProcessCard" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>WeldHotProcessCard</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="Id" OnFilterChange="Grid1_FilterChange" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtHpcCode" Label="txtHpcCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtUnitName" Label="txtUnitName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
+                                <f:Button ID="btnAddFinalFile" Text="btnAddFinalFile" OnClick="btnAddFinalFile_Click" runat="server" />
+                                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Columns>
+                        
+                        <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
+                            <ItemTemplate>
+                                <asp:Label ID="lblNumber" runat="server" />
+                            </ItemTemplate>
+                        </f:TemplateField>
+                    </Columns>
+                    <PageItems>
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
+                </f:Grid>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" OnClose="Window1_Close" CloseAction="HidePostBack" runat="server">
+        </f:Window>
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        </f:Window>
+        <f:Window ID="WindowAtt" Title="WindowAtt" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        </f:Window>
+        <f:Menu ID="Menu1" runat="server">
+            <Items>
+                <f:MenuButton ID="btnMenuEdit" Text="编辑" OnClick="btnMenuEdit_Click" runat="server" />
+                <f:MenuButton ID="btnMenuDelete" Text="删除" ConfirmText="确定删除选中的记录？" OnClick="btnMenuDelete_Click" runat="server" />
+            </Items>
+        </f:Menu>
+    </form>
+</body>
+</html>

@@ -1,0 +1,105 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="WeldingProcedureEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.WeldingProcedureEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>WeldingProcedureEdit</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWtype" Label="txtWtype" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWeldMethod" Label="txtWeldMethod" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWeldPositionCode" Label="txtWeldPositionCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpSte_Name" Label="drpSte_Name" OnTextChanged="drpSte_Name_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtMaterialType" Label="txtMaterialType" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtMaterialGroup" Label="txtMaterialGroup" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtSpecification" Label="txtSpecification" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWelding" Label="txtWelding" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointsForm" Label="txtJointsForm" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWRange" Label="txtWRange" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSpecimenThickness" Label="txtSpecimenThickness" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtTubeDiameter" Label="txtTubeDiameter" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtWeldPreheating" Label="txtWeldPreheating" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtPWHT" Label="txtPWHT" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtRemark" Label="txtRemark" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>
