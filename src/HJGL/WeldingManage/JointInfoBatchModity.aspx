@@ -16,34 +16,130 @@
                         <f:Label ID="txtJointNoS" Label="txtJointNoS" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                        <f:DropDownList ID="drpInstallationId" Label="drpInstallationId" runat="server" />
-                        <f:DropDownList ID="ddlSTE1" Label="ddlSTE1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                        <f:DropDownList ID="ddlSTE2" Label="ddlSTE2" runat="server" />
-                        <f:DropDownList ID="ddlWLO_CODE" Label="ddlWLO_CODE" runat="server" />
-                        <f:DropDownList ID="ddlJOTY_ID" Label="ddlJOTY_ID" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                        <f:DropDownList ID="ddlJST_ID" Label="ddlJST_ID" runat="server" />
-                        <f:DropDownList ID="ddlJointAttribute" Label="ddlJointAttribute" runat="server" />
-                        <f:DropDownList ID="ddlWME_ID" Label="ddlWME_ID" runat="server" />
-                        <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
-                        <f:NumberBox ID="txtSize" Label="txtSize" runat="server" />
-                        <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
-                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
-                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
-                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
-                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server" />
-                        <f:DropDownList ID="drpNDTR_ID" Label="drpNDTR_ID" runat="server" />
-                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="drpJOT_QualifiedLevel" runat="server" />
-                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:DropDownList ID="ddlWeldSilk" Label="ddlWeldSilk" runat="server" />
-                        <f:DropDownList ID="ddlWeldMat" Label="ddlWeldMat" runat="server" />
-                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                        <f:DropDownBox ID="drpProessTypes" Label="drpProessTypes" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>
             <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpInstallationId" Label="drpInstallationId" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE1" Label="ddlSTE1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE2" Label="ddlSTE2" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWLO_CODE" Label="ddlWLO_CODE" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJOTY_ID" Label="ddlJOTY_ID" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJST_ID" Label="ddlJST_ID" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJointAttribute" Label="ddlJointAttribute" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWME_ID" Label="ddlWME_ID" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSize" Label="txtSize" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpNDTR_ID" Label="drpNDTR_ID" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="drpJOT_QualifiedLevel" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldSilk" Label="ddlWeldSilk" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldMat" Label="ddlWeldMat" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownBox ID="drpProessTypes" Label="drpProessTypes" runat="server" />
+                    </Items>
+                </f:FormRow>
             </Rows>
         </f:Form>
         <f:Form ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">

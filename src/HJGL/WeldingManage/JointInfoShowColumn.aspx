@@ -14,13 +14,25 @@
                 <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
                     <Items>
                         <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                        <f:CheckBox ID="ckAll" Text="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" runat="server" />
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
-                        <f:CheckBoxList ID="cblColumn" Label="cblColumn" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>
             <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:CheckBox ID="ckAll" Text="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:CheckBoxList ID="cblColumn" Label="cblColumn" runat="server" />
+                    </Items>
+                </f:FormRow>
             </Rows>
         </f:Form>
     </form>

@@ -11,142 +11,247 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
+                <f:TabStrip ID="TabStrip1" ShowBorder="true" ActiveTabIndex="0" OnTabIndexChanged="TabStrip1_TabIndexChanged" runat="server">
+                    <Tabs>
+                        <f:Tab ID="Tab1" Title="Tab1" BodyPadding="5px" runat="server">
+                            <Items>
+                                <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+                                    <Toolbars>
+                                        <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtISO_IsoNoS" Label="txtISO_IsoNoS" runat="server" />
+                                                <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
+                                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                                                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                                            </Items>
+                                        </f:Toolbar>
+                                    </Toolbars>
+                                    <Rows>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtISO_IsoNo" Label="txtISO_IsoNo" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpBUS_ID" Label="drpBUS_ID" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpIDName" Label="drpIDName" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpExecStandard" Label="drpExecStandard" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpSTEName" Label="drpSTEName" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpMaterialStandardId" Label="drpMaterialStandardId" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpSER" Label="drpSER" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtServiceAbbreviate" Label="txtServiceAbbreviate" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpPipeLineClass" Label="drpPipeLineClass" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtISO_Paint" Label="txtISO_Paint" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtISO_Insulator" Label="txtISO_Insulator" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtOperatingPressure" Label="txtOperatingPressure" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtOperatingTemperature" Label="txtOperatingTemperature" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtLeakageTest" Label="txtLeakageTest" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtISO_DesignPress" Label="txtISO_DesignPress" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtISO_DesignTemperature" Label="txtISO_DesignTemperature" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtISO_TestPress" Label="txtISO_TestPress" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:NumberBox ID="txtPipeLineLength" Label="txtPipeLineLength" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtTestCategoryNum" Label="txtTestCategoryNum" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpIsHot" Label="drpIsHot" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownBox ID="drpIsHotType" Label="热处理类型" EnableMultiSelect="true" DataControlID="RadioButtonList1" runat="server">
+<PopPanel>
+                                <f:SimpleForm ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+                                    <Rows>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:Label ID="Label10" Label="Label10" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:CheckBoxList ID="RadioButtonList1" ColumnNumber="1" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:Label ID="lbl" Label="lbl" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:TextBox ID="txtISO_Remark" Label="txtISO_Remark" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                    </Rows>
+                                </f:SimpleForm>
+</PopPanel>
+</f:DropDownBox>
+                                            </Items>
+                                        </f:FormRow>
+                                    </Rows>
+                                </f:Form>
+                            </Items>
+                        </f:Tab>
+                        <f:Tab ID="Tab2" Title="Tab2" BodyPadding="5px" runat="server">
+                            <Items>
+                                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                                    <Columns>
+                                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="JOT_JointAttribute" Width="110px" />
+                                        <f:RenderField ColumnID="Is_hjName" DataField="Is_hjName" SortField="Is_hjName" HeaderText="Is_hjName" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="JOT_WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                        <f:RenderField ColumnID="WED_Name1" DataField="WED_Name1" SortField="WED_Name1" HeaderText="WED_Name1" Width="110px" />
+                                        <f:RenderField ColumnID="WED_Name2" DataField="WED_Name2" SortField="WED_Name2" HeaderText="WED_Name2" Width="110px" />
+                                        <f:RenderField ColumnID="JointStatusName" DataField="JointStatusName" SortField="JointStatusName" HeaderText="JointStatusName" Width="110px" />
+                                        <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
+                                            <ItemTemplate>
+                                                <asp:Label ID="Label8" runat="server" />
+                                            </ItemTemplate>
+                                        </f:TemplateField>
+                                    </Columns>
+                                    <PageItems>
+                                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                                        <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
+                                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                                            <f:ListItem Text="10" Value="10" />
+                                            <f:ListItem Text="15" Value="15" />
+                                            <f:ListItem Text="20" Value="20" />
+                                            <f:ListItem Text="50" Value="50" />
+                                        </f:DropDownList>
+                                    </PageItems>
+                                </f:Grid>
+                                <f:Form ID="Form2" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+                                    <Rows>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_B_Rate" Label="drpJoty_B_Rate" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_Level" Label="drpJoty_Level" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_C_Rate" Label="drpJoty_C_Rate" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_C_Level" Label="drpJoty_C_Level" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_D_Rate" Label="drpJoty_D_Rate" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpJoty_D_Level" Label="drpJoty_D_Level" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:Label ID="Label3" Label="Label3" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                    </Rows>
+                                </f:Form>
+                            </Items>
+                        </f:Tab>
+                    </Tabs>
                 </f:TabStrip>
-                <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
-                    <Toolbars>
-                        <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
-                            <Items>
-                                <f:TextBox ID="txtISO_IsoNoS" Label="txtISO_IsoNoS" runat="server" />
-                                <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
-                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
-                                <f:TextBox ID="txtISO_IsoNo" Label="txtISO_IsoNo" runat="server" />
-                                <f:DropDownList ID="drpBUS_ID" Label="drpBUS_ID" runat="server" />
-                                <f:DropDownList ID="drpIDName" Label="drpIDName" runat="server" />
-                                <f:DropDownList ID="drpExecStandard" Label="drpExecStandard" runat="server" />
-                                <f:DropDownList ID="drpSTEName" Label="drpSTEName" runat="server" />
-                                <f:DropDownList ID="drpMaterialStandardId" Label="drpMaterialStandardId" runat="server" />
-                                <f:DropDownList ID="drpSER" Label="drpSER" runat="server" />
-                                <f:TextBox ID="txtServiceAbbreviate" Label="txtServiceAbbreviate" runat="server" />
-                                <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" runat="server" />
-                                <f:DropDownList ID="drpPipeLineClass" Label="drpPipeLineClass" runat="server" />
-                                <f:TextBox ID="txtISO_Paint" Label="txtISO_Paint" runat="server" />
-                                <f:TextBox ID="txtISO_Insulator" Label="txtISO_Insulator" runat="server" />
-                                <f:TextBox ID="txtOperatingPressure" Label="txtOperatingPressure" runat="server" />
-                                <f:TextBox ID="txtOperatingTemperature" Label="txtOperatingTemperature" runat="server" />
-                                <f:TextBox ID="txtLeakageTest" Label="txtLeakageTest" runat="server" />
-                                <f:NumberBox ID="txtISO_DesignPress" Label="txtISO_DesignPress" runat="server" />
-                                <f:NumberBox ID="txtISO_DesignTemperature" Label="txtISO_DesignTemperature" runat="server" />
-                                <f:NumberBox ID="txtISO_TestPress" Label="txtISO_TestPress" runat="server" />
-                                <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
-                                <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
-                                <f:NumberBox ID="txtPipeLineLength" Label="txtPipeLineLength" runat="server" />
-                                <f:TextBox ID="txtTestCategoryNum" Label="txtTestCategoryNum" runat="server" />
-                                <f:DropDownList ID="drpIsHot" Label="drpIsHot" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownBox ID="drpIsHotType" Label="drpIsHotType" runat="server" />
-                            </Items>
-                        </f:Toolbar>
-                    </Toolbars>
-                    <Rows>
-                    </Rows>
-                </f:Form>
-                <f:Form ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
-                    <Rows>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:Label ID="Label10" Label="Label10" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:CheckBoxList ID="RadioButtonList1" Label="RadioButtonList1" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:Label ID="lbl" Label="lbl" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:TextBox ID="txtISO_Remark" Label="txtISO_Remark" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:Tab ID="Tab2" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                    </Rows>
-                </f:Form>
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
-                    <Columns>
-                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                        <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="JOT_JointAttribute" Width="110px" />
-                        <f:RenderField ColumnID="Is_hjName" DataField="Is_hjName" SortField="Is_hjName" HeaderText="Is_hjName" Width="110px" />
-                        <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="JOT_WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                        <f:RenderField ColumnID="WED_Name1" DataField="WED_Name1" SortField="WED_Name1" HeaderText="WED_Name1" Width="110px" />
-                        <f:RenderField ColumnID="WED_Name2" DataField="WED_Name2" SortField="WED_Name2" HeaderText="WED_Name2" Width="110px" />
-                        <f:RenderField ColumnID="JointStatusName" DataField="JointStatusName" SortField="JointStatusName" HeaderText="JointStatusName" Width="110px" />
-                        <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
-                            <ItemTemplate>
-                                <asp:Label ID="Label8" runat="server" />
-                            </ItemTemplate>
-                        </f:TemplateField>
-                    </Columns>
-                    <PageItems>
-                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
-                        <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
-                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
-                            <f:ListItem Text="10" Value="10" />
-                            <f:ListItem Text="15" Value="15" />
-                            <f:ListItem Text="20" Value="20" />
-                            <f:ListItem Text="50" Value="50" />
-                        </f:DropDownList>
-                    </PageItems>
-                </f:Grid>
-                <f:Form ID="Form2" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
-                    <Rows>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_B_Rate" Label="drpJoty_B_Rate" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_Level" Label="drpJoty_Level" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_C_Rate" Label="drpJoty_C_Rate" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_C_Level" Label="drpJoty_C_Level" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_D_Rate" Label="drpJoty_D_Rate" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:DropDownList ID="drpJoty_D_Level" Label="drpJoty_D_Level" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                        <f:FormRow runat="server">
-                            <Items>
-                                <f:Label ID="Label3" Label="Label3" runat="server" />
-                            </Items>
-                        </f:FormRow>
-                    </Rows>
-                </f:Form>
             </Items>
         </f:Panel>
     </form>

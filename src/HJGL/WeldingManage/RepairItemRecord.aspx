@@ -37,9 +37,29 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Items>
-                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="@KEY@" DataIDField="@KEY@" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="@KEY@" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
+                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="RepairItemRecordId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
                             <Columns>
-                                @COLUMNS@
+                                <f:RenderField ColumnID="RepairItemRecordId" DataField="RepairItemRecordId" SortField="RepairItemRecordId" HeaderText="RepairItemRecordId" Width="110px" />
+                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="NDT_Code" Width="110px" />
+                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" SortField="FilmNum" HeaderText="FilmNum" Width="110px" />
+                                <f:RenderField ColumnID="RepairMark" DataField="RepairMark" SortField="RepairMark" HeaderText="RepairMark" Width="110px" />
+                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" SortField="DefectNature" HeaderText="DefectNature" Width="110px" />
+                                <f:RenderField ColumnID="CellWelderCode" DataField="CellWelderCode" SortField="CellWelderCode" HeaderText="CellWelderCode" Width="110px" />
+                                <f:RenderField ColumnID="FloorWelderCode" DataField="FloorWelderCode" SortField="FloorWelderCode" HeaderText="FloorWelderCode" Width="110px" />
+                                <f:RenderField ColumnID="WeldDate" DataField="WeldDate" SortField="WeldDate" HeaderText="WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="ConstructionPerson" DataField="ConstructionPerson" SortField="ConstructionPerson" HeaderText="ConstructionPerson" Width="110px" />
+                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" SortField="ConfirmDate" HeaderText="ConfirmDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="BatchCode" DataField="BatchCode" SortField="BatchCode" HeaderText="BatchCode" Width="110px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" SortField="STE_Code" HeaderText="STE_Code" Width="110px" />
+                                <f:RenderField ColumnID="IsWeld" DataField="IsWeld" SortField="IsWeld" HeaderText="IsWeld" Width="110px" />
+                                <f:RenderField ColumnID="PrintMan" DataField="PrintMan" SortField="PrintMan" HeaderText="PrintMan" Width="110px" />
+                                <f:RenderField ColumnID="PrintDate" DataField="PrintDate" SortField="PrintDate" HeaderText="PrintDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="TrustRemark" DataField="TrustRemark" SortField="TrustRemark" HeaderText="TrustRemark" Width="110px" />
+                                <f:RenderField ColumnID="IsPrint" DataField="IsPrint" SortField="IsPrint" HeaderText="IsPrint" Width="110px" />
                                 <f:RenderField ColumnID="CbxIsHotProess" DataField="CbxIsHotProess" HeaderText="CbxIsHotProess" Width="100px">
                                     <Editor>
                                         <f:TemplateField ID="CbxIsHotProess" runat="server" />

@@ -52,9 +52,51 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Items>
-                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="@KEY@" DataIDField="@KEY@" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="@KEY@" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
+                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="RepairItemRecordId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
                             <Columns>
-                                @COLUMNS@
+                                <f:RenderField ColumnID="RepairItemRecordId" DataField="RepairItemRecordId" SortField="RepairItemRecordId" HeaderText="RepairItemRecordId" Width="110px" />
+                                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
+                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
+                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" SortField="FilmNum" HeaderText="FilmNum" Width="110px" />
+                                <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" SortField="TrustItemID" HeaderText="TrustItemID" Width="110px" />
+                                <f:RenderField ColumnID="BatchId" DataField="BatchId" SortField="BatchId" HeaderText="BatchId" Width="110px" />
+                                <f:RenderField ColumnID="RepairMark" DataField="RepairMark" SortField="RepairMark" HeaderText="RepairMark" Width="110px" />
+                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" SortField="DefectNature" HeaderText="DefectNature" Width="110px" />
+                                <f:RenderField ColumnID="IsWeld" DataField="IsWeld" SortField="IsWeld" HeaderText="IsWeld" Width="110px" />
+                                <f:RenderField ColumnID="JOT_CellWelder" DataField="JOT_CellWelder" SortField="JOT_CellWelder" HeaderText="JOT_CellWelder" Width="110px" />
+                                <f:RenderField ColumnID="JOT_FloorWelder" DataField="JOT_FloorWelder" SortField="JOT_FloorWelder" HeaderText="JOT_FloorWelder" Width="110px" />
+                                <f:RenderField ColumnID="WeldDate" DataField="WeldDate" SortField="WeldDate" HeaderText="WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="ConstructionPerson" DataField="ConstructionPerson" SortField="ConstructionPerson" HeaderText="ConstructionPerson" Width="110px" />
+                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" SortField="ConfirmDate" HeaderText="ConfirmDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="FeedbackDate" DataField="FeedbackDate" SortField="FeedbackDate" HeaderText="FeedbackDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="NDT_ID" DataField="NDT_ID" SortField="NDT_ID" HeaderText="NDT_ID" Width="110px" />
+                                <f:RenderField ColumnID="IsPrint" DataField="IsPrint" SortField="IsPrint" HeaderText="IsPrint" Width="110px" />
+                                <f:RenderField ColumnID="PrintMan" DataField="PrintMan" SortField="PrintMan" HeaderText="PrintMan" Width="110px" />
+                                <f:RenderField ColumnID="PrintDate" DataField="PrintDate" SortField="PrintDate" HeaderText="PrintDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="TrustRemark" DataField="TrustRemark" SortField="TrustRemark" HeaderText="TrustRemark" Width="110px" />
+                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" SortField="STE_Code" HeaderText="STE_Code" Width="110px" />
+                                <f:RenderField ColumnID="IsWeldStr" DataField="IsWeldStr" SortField="IsWeldStr" HeaderText="IsWeldStr" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" SortField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
+                                <f:RenderField ColumnID="JOT_PrepareTemp" DataField="JOT_PrepareTemp" SortField="JOT_PrepareTemp" HeaderText="JOT_PrepareTemp" Width="110px" />
+                                <f:RenderField ColumnID="CellWelderCode" DataField="CellWelderCode" SortField="CellWelderCode" HeaderText="CellWelderCode" Width="110px" />
+                                <f:RenderField ColumnID="FloorWelderCode" DataField="FloorWelderCode" SortField="FloorWelderCode" HeaderText="FloorWelderCode" Width="110px" />
+                                <f:RenderField ColumnID="BatchCode" DataField="BatchCode" SortField="BatchCode" HeaderText="BatchCode" Width="110px" />
+                                <f:RenderField ColumnID="ExtendedNum" DataField="ExtendedNum" SortField="ExtendedNum" HeaderText="ExtendedNum" Width="110px" />
+                                <f:RenderField ColumnID="CheckPlace" DataField="CheckPlace" SortField="CheckPlace" HeaderText="CheckPlace" Width="110px" />
+                                <f:RenderField ColumnID="Remark" DataField="Remark" SortField="Remark" HeaderText="Remark" Width="110px" />
+                                <f:RenderField ColumnID="CheckPerson" DataField="CheckPerson" SortField="CheckPerson" HeaderText="CheckPerson" Width="110px" />
+                                <f:RenderField ColumnID="RepairTrustDate" DataField="RepairTrustDate" SortField="RepairTrustDate" HeaderText="RepairTrustDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:RenderField ColumnID="CH_RepairNo" DataField="CH_RepairNo" SortField="CH_RepairNo" HeaderText="CH_RepairNo" Width="110px" />
+                                <f:RenderField ColumnID="Sort1" DataField="Sort1" SortField="Sort1" HeaderText="Sort1" Width="110px" />
+                                <f:RenderField ColumnID="Sort2" DataField="Sort2" SortField="Sort2" HeaderText="Sort2" Width="110px" />
+                                <f:RenderField ColumnID="Sort3" DataField="Sort3" SortField="Sort3" HeaderText="Sort3" Width="110px" />
+                                <f:RenderField ColumnID="Sort4" DataField="Sort4" SortField="Sort4" HeaderText="Sort4" Width="110px" />
+                                <f:RenderField ColumnID="Sort5" DataField="Sort5" SortField="Sort5" HeaderText="Sort5" Width="110px" />
                                 <f:TemplateField ColumnID="tflbExtendedNum" HeaderText="lbExtendedNum" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="lbExtendedNum" runat="server" />

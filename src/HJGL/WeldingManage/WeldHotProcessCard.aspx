@@ -11,7 +11,7 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="Id" DataIDField="Id" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="Id" OnFilterChange="Grid1_FilterChange" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WeldHpcId" DataIDField="WeldHpcId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WeldHpcId" OnFilterChange="Grid1_FilterChange" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
@@ -26,7 +26,12 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        
+                        <f:RenderField ColumnID="HpcCode" DataField="HpcCode" SortField="HpcCode" HeaderText="HpcCode" Width="110px" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />
+                        <f:RenderField ColumnID="shejiwj" DataField="shejiwj" SortField="shejiwj" HeaderText="shejiwj" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" SortField="STE_Name" HeaderText="STE_Name" Width="110px" />
+                        <f:RenderField ColumnID="guandaogg" DataField="guandaogg" SortField="guandaogg" HeaderText="guandaogg" Width="110px" />
+                        <f:RenderField ColumnID="bzPersonName" DataField="bzPersonName" SortField="bzPersonName" HeaderText="bzPersonName" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

@@ -66,33 +66,79 @@
                                 </f:FormRow>
                             </Rows>
                         </f:Form>
-                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="@KEY@" DataIDField="@KEY@" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="@KEY@" OnSort="Grid1_Sort" runat="server">
+                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" AllowCellEditing="true" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_JointNo" OnSort="Grid1_Sort" runat="server">
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
                                         <f:Button ID="btnDelete" Text="删除" ConfirmText="确定删除选中的记录？" runat="server" />
                                         <f:Button ID="ckSelect" Text="ckSelect" OnClick="ckSelect_Click" runat="server" />
-                                        <f:DropDownList ID="drpCellWelderCode" Label="drpCellWelderCode" runat="server" />
-                                        <f:DropDownList ID="drpFloorWelderCode" Label="drpFloorWelderCode" runat="server" />
-                                        <f:DropDownList ID="drpCodeName" Label="drpCodeName" runat="server" />
-                                        <f:DropDownList ID="drpJointAttribute" Label="drpJointAttribute" runat="server" />
-                                        <f:DropDownList ID="drpLocation" Label="drpLocation" runat="server" />
-                                        <f:NumberBox ID="txtDoneDin" Label="txtDoneDin" runat="server" />
-                                        <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
-                                        <f:TextBox ID="txtSch" Label="txtSch" runat="server" />
-                                        <f:DropDownList ID="ddlWME_ID" Label="ddlWME_ID" runat="server" />
-                                        <f:DropDownList ID="ddlWeldMat" Label="ddlWeldMat" runat="server" />
-                                        <f:DropDownList ID="ddlWeldSilk" Label="ddlWeldSilk" runat="server" />
                                     </Items>
                                 </f:Toolbar>
                             </Toolbars>
                             <Columns>
-                                @COLUMNS@
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="120px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                                <f:RenderField ColumnID="JOT_Size" DataField="JOT_Size" HeaderText="寸径" Width="70px" />
+                                <f:RenderField ColumnID="JOT_CellWelderID" DataField="JOT_CellWelderID" HeaderText="盖面焊工" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpCellWelderCode" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_FloorWelderID" DataField="JOT_FloorWelderID" HeaderText="打底焊工" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpFloorWelderCode" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="WLO_CodeID" DataField="WLO_CodeID" HeaderText="焊接区域" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpCodeName" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" HeaderText="焊口属性" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpJointAttribute" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_Location" DataField="JOT_Location" HeaderText="焊接位置" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpLocation" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_DoneDin" DataField="JOT_DoneDin" HeaderText="完成达因" Width="100px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDoneDin" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="100px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDia" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="100px">
+                                    <Editor>
+                                        <f:TextBox ID="txtSch" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="焊接方法" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="ddlWME_ID" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
                                 <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="Label8" runat="server" />
                                     </ItemTemplate>
                                 </f:TemplateField>
+                                <f:RenderField ColumnID="JOT_WeldMat" DataField="JOT_WeldMat" HeaderText="焊条" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="ddlWeldMat" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_WeldSilk" DataField="JOT_WeldSilk" HeaderText="焊丝" Width="100px">
+                                    <Editor>
+                                        <f:DropDownList ID="ddlWeldSilk" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
                             </Columns>
                         </f:Grid>
                     </Items>
