@@ -102,7 +102,10 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server" />
+                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -132,7 +135,10 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -139,7 +139,10 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpIsHot" Label="drpIsHot" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                                <f:DropDownList ID="drpIsHot" Label="drpIsHot" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                                                    <f:ListItem Text="否" Value="0" />
+                                                    <f:ListItem Text="是" Value="1" />
+                                                </f:DropDownList>
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">

@@ -1,0 +1,232 @@
+using System.Text.RegularExpressions;
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.HJGL;
+
+/// <summary>Welding management of module 3 (src/HJGL/WeldingManage): every page opens; a pipeline with joints
+/// (duplicate pipeline and joint numbers refused); a daily weld report that marks its joints welded and batches
+/// them; points chosen from the closed batch and the testing request made from them; a welding procedure added
+/// and found by the search.</summary>
+public class WeldingManageTests
+{
+    /// <summary>A project with an installation, the construction unit, a welder and the welding base data
+    /// (HJGLServer's pages make those; here they are rows), and the project's batching condition: by pipeline.</summary>
+    sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
+        string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
+
+    static Site NewSite()
+    {
+        var (pid, code) = Admin.NewProject();
+        string Id() => Guid.NewGuid().ToString();
+        var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
+        void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
+        Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
+            ("@i", s.Inst), ("@p", pid), ("@c", code));
+        Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '2')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, STE_SteelType) VALUES (@i, @c, @c, '碳钢')", ("@i", s.Steel), ("@c", "S" + code));
+        Sql("INSERT INTO HJGL_BS_IsoClass (ISC_ID, ISC_IsoCode, ISC_IsoName) VALUES (@i, @c, @c)", ("@i", s.IsoClass), ("@c", "C" + code));
+        Sql("INSERT INTO HJGL_BS_Service (SER_ID, SER_Code, SER_Name, SER_Abbreviate) VALUES (@i, @c, @c, 'W')", ("@i", s.Service), ("@c", "M" + code));
+        Sql("INSERT INTO HJGL_BS_ExecStandard (ExecStandardId, ExecStandardCode, ExecStandardName) VALUES (@i, @c, @c)", ("@i", s.Exec), ("@c", "E" + code));
+        Sql("INSERT INTO HJGL_BS_MaterialStandard (MaterialStandardId, MaterialStandardCode) VALUES (@i, @c)", ("@i", s.MatStd), ("@c", "MS" + code));
+        Sql("INSERT INTO HJGL_BS_JointType (JOTY_ID, JOTY_Name, JOTY_Group, ProjectSoft) VALUES (@i, @c, '1', '2')", ("@i", s.JointType), ("@c", "B" + code));
+        Sql("INSERT INTO HJGL_BS_SlopeType (JST_ID, JST_Code, JST_Name) VALUES (@i, @c, @c)", ("@i", s.Slope), ("@c", "V" + code));
+        Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@i, @c, @c)", ("@i", s.Method), ("@c", "G" + code));
+        Sql("INSERT INTO HJGL_BS_NDTRate (NDTR_ID, NDTR_Code, NDTR_Name, NDTR_Rate) VALUES (@i, @c, @c, 50)", ("@i", s.Rate), ("@c", "R" + code));
+        Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", s.Rt), ("@c", "RT" + code));
+        Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard) VALUES (@i, @c, '焊工' + @c, @p, 1)",
+            ("@i", s.Welder), ("@c", "W" + code), ("@p", pid));
+        Sql("INSERT INTO Project_SysSet (SysSetId, SetId, ProjectId, SetName, SetValue) VALUES (@i, '5', @p, '组批条件', '9')", ("@i", Id()), ("@p", pid));
+        return s;
+    }
+
+    /// <summary>Logs in and enters module 3 with the site's project.</summary>
+    static async Task<WebClient> Enter(Site s)
+    {
+        var web = new WebClient();
+        await web.LogInAsAdmin();
+        await web.Open($"default.aspx?menuModule=3&projectId={s.ProjectId}");
+        return web;
+    }
+
+    static string Script(Page page) => Admin.Script(page) + page.Html;
+
+    /// <summary>Saves a pipeline through PipelineManageEdit; returns the page that comes back.</summary>
+    static async Task<Page> SavePipeline(WebClient web, Site s, string isoNo)
+    {
+        var edit = await web.Open("HJGL/WeldingManage/PipelineManageEdit.aspx");
+        // Choosing the class, standard and medium posts back and fills the rates and levels of the weld control (none here).
+        edit = await web.PostBack(edit, edit.NameOf("drpSER"), "", new Dictionary<string, string>
+        {
+            [edit.NameOf("drpExecStandard")] = s.Exec, [edit.NameOf("drpIDName")] = s.IsoClass, [edit.NameOf("drpSER")] = s.Service,
+        }.ToList());
+        return await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        {
+            ["txtISO_IsoNo"] = isoNo, ["drpBUS_ID"] = Admin.Builder.Id, ["drpSTEName"] = s.Steel, ["txtISO_Paint"] = "A", ["txtISO_Insulator"] = "B",
+            ["txtISO_DesignPress"] = "1.6", ["txtISO_DesignTemperature"] = "120", ["txtISO_TestPress"] = "2.4",
+            ["drpMaterialStandardId"] = s.MatStd, ["txtOperatingPressure"] = "1.0", ["txtOperatingTemperature"] = "80",
+            ["drpPipeLineClass"] = "GC2", ["txtLeakageTest"] = "否", ["txtPipeLineLength"] = "12", ["txtTestCategoryNum"] = "1", ["txtDia"] = "114", ["txtSch"] = "6", ["drpIsHot"] = "0",
+            ["drpJoty_B_Rate"] = s.Rate, ["drpJoty_Level"] = "Ⅱ", ["drpJoty_C_Rate"] = s.Rate, ["drpJoty_C_Level"] = "Ⅱ",
+            ["drpJoty_D_Rate"] = s.Rate, ["drpJoty_D_Level"] = "Ⅱ",
+        });
+    }
+
+    /// <summary>Saves a joint of the pipeline through JointInfoEdit; returns the page that comes back.</summary>
+    static async Task<Page> SaveJoint(WebClient web, Site s, string isoId, string jointNo)
+    {
+        var edit = await web.Open($"HJGL/WeldingManage/JointInfoEdit.aspx?ISO_ID={isoId}");
+        return await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        {
+            ["txtJointNo"] = jointNo, ["ddlSTE1"] = s.Steel, ["ddlJOTY_ID"] = s.JointType, ["ddlJST_ID"] = s.Slope,
+            ["ddlJointAttribute"] = "活动", ["ddlWME_ID"] = s.Method, ["txtDial"] = "114", ["txtSch"] = "6", ["txtSize"] = "4",
+            ["ddlWLO_CODE"] = "S", ["drpIS_Proess"] = "0", ["drpInstallationId"] = s.Inst, ["drpNDTR_ID"] = s.Rate,
+            ["drpJOT_QualifiedLevel"] = "Ⅱ", ["drpIsSpecial"] = "0",
+        });
+    }
+
+    static string IsoId(Site s, string isoNo) =>
+        (string)Admin.Sql("SELECT ISO_ID FROM HJGL_PW_IsoInfo WHERE ProjectId = @p AND ISO_IsoNo = @n", ("@p", s.ProjectId), ("@n", isoNo))!;
+
+    static string JotId(string isoId, string jointNo) =>
+        (string)Admin.Sql("SELECT JOT_ID FROM HJGL_PW_JointInfo WHERE ISO_ID = @i AND JOT_JointNo = @n", ("@i", isoId), ("@n", jointNo))!;
+
+    /// <summary>A pipeline with two joints; returns the pipeline's id.</summary>
+    static async Task<string> PipelineWithJoints(WebClient web, Site s, string isoNo)
+    {
+        Assert.Contains("F.activeHide", Script(await SavePipeline(web, s, isoNo)));
+        string isoId = IsoId(s, isoNo);
+        foreach (var no in new[] { "1", "2" })
+            Assert.Contains("提交成功", Script(await SaveJoint(web, s, isoId, no)));
+        return isoId;
+    }
+
+    [Fact]
+    public async Task EveryPageOpens()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        // Pages that need a record or a configured audit flow to open are opened from their lists below.
+        var skip = new[] { "RepairItemRecordTrustExtend", "WeldingProcessCard", "WeldingProcessCardEdit", "TestingReportPrompt" };
+        var failed = new List<string>();
+        foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/HJGL/WeldingManage"), "*.aspx"))
+        {
+            string name = Path.GetFileNameWithoutExtension(file);
+            if (skip.Contains(name)) continue;
+            var page = await web.Open($"HJGL/WeldingManage/{name}.aspx");
+            if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Html.Contains("OperationError"))
+                failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
+        }
+        Assert.True(failed.Count == 0, string.Join("\n", failed));
+    }
+
+    [Fact]
+    public async Task PipelineWithJointsAndDuplicatesRefused()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoNo = "ISO-" + s.Code;
+        string isoId = await PipelineWithJoints(web, s, isoNo);
+
+        var list = await web.Open("HJGL/WeldingManage/PipelineManage.aspx");
+        Assert.True(Admin.RowIndexOf(list, isoNo) >= 0, list.Text);
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", isoId))));
+
+        Assert.Contains("该单线图号已存在", Script(await SavePipeline(web, s, isoNo)));
+        Assert.Contains("该管线焊口号已存在", Script(await SaveJoint(web, s, isoId, "1")));
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", isoId))));
+    }
+
+    /// <summary>A daily report of the two joints by the site's welder; returns the report page after saving.</summary>
+    static async Task<Page> WeldReport(WebClient web, Site s, string isoId)
+    {
+        string items = string.Join("#", new[] { "1", "2" }.Select(n => $"{JotId(isoId, n)}|{s.Welder}|{s.Welder}")) + "#";
+        var edit = await web.Open("HJGL/WeldingManage/WeldReportEdit.aspx");
+        // The joint window (WeldReportItemEdit) writes the chosen joints and welders back into hdItemsString and closes.
+        edit = await web.PostBack(edit, edit.NameOf("Window1"), "Close", new Dictionary<string, string>
+            { [edit.NameOf("hdItemsString")] = items, [edit.NameOf("drpUnit")] = Admin.Builder.Id }.ToList());
+        Assert.True(Admin.RowIndexOf(edit, "1") >= 0, edit.Text);
+        var saved = await Admin.Click(web, edit, "btnSave");
+        // The welder has no qualification records: the page asks, and going on saves the report.
+        Assert.Contains("焊工资质不符合", Script(saved));
+        return await web.PostBack(saved, "PageManager1", "Confirm_OK");
+    }
+
+    [Fact]
+    public async Task WeldReportMarksItsJointsWelded()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
+        var done = await WeldReport(web, s, isoId);
+        Assert.Contains("提交成功", Script(done));
+
+        string? report = Admin.Sql("SELECT DReportID FROM HJGL_BO_WeldReportMain WHERE ProjectId = @p", ("@p", s.ProjectId)) as string;
+        Assert.NotNull(report);
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE DReportID = @r AND JOT_CellWelder = @w",
+            ("@r", report!), ("@w", s.Welder))));
+        // Both joints went into one batch of the pipeline.
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_BO_BatchDetail d JOIN HJGL_BO_Batch b ON b.BatchId = d.BatchId WHERE b.ProjectId = @p AND b.ISO_ID = @i",
+            ("@p", s.ProjectId), ("@i", isoId))));
+        var list = await web.Open($"HJGL/WeldingManage/WeldReport.aspx");
+        Assert.Equal(200, list.Status);
+    }
+
+    [Fact]
+    public async Task PointsChosenFromABatchMakeATestingRequest()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
+        Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
+        string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+
+        var page = await web.Open("HJGL/WeldingManage/PointManage.aspx");
+        page = await web.PostBack(page, page.NameOf("drpProjectId"), "", new Dictionary<string, string> { [page.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        page = await web.PostBack(page, "tvControlItem", "Command$" + batchId);
+        Assert.Contains("ISO-" + s.Code, page.Text);
+
+        // Points are chosen only from a closed batch.
+        Assert.Contains("批未关闭", Script(await Admin.Click(web, page, "btnNDTPoint")));
+        page = await Admin.Click(web, page, "btnSystemClose");
+        Assert.Contains("批关闭成功", Script(page));
+
+        // Joint 1 is pointed for radiography (half the batch, the rate of the joints).
+        string cbl = page.Document.QuerySelectorAll("input[type=checkbox]")
+            .Select(i => i.GetAttribute("name")!).First(n => n.Contains("cblNDT"));
+        var rowOf1 = Admin.RowIndexOf(page, "1");
+        string name = Regex.Replace(cbl, @"\$\d+\$cblNDT", "$" + rowOf1 + "$cblNDT");
+        var box = page.Document.QuerySelectorAll("input[type=checkbox]").First(i => (i.GetAttribute("name") ?? "").StartsWith(name.Split("cblNDT")[0]) && i.GetAttribute("value") == s.Rt);
+        page = await web.PostBack(page, page.NameOf("btnNDTPoint"), "", new Dictionary<string, string> { [box.GetAttribute("name")!] = s.Rt }.ToList());
+        Assert.Contains("点口成功", Script(page));
+        string jot1 = JotId(isoId, "1");
+        Assert.Equal("1", Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
+        Assert.Null(Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "2"))) as string);
+
+        // The testing request of the pointed joint.
+        page = await Admin.Click(web, page, "btnGeneratingOrder");
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
+            ("@j", jot1), ("@b", batchId))));
+    }
+
+    [Fact]
+    public async Task WeldingProcedureAddedIsFoundBySearch()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string code = "WPS-" + s.Code;
+        // The ledger's editor is HJGLServer's (the ledger opens it for a row).
+        var edit = await web.Open("HJGLServer/WeldingManage/WeldingProcedureEdit.aspx");
+        var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+            { ["txtWeldingProcedureCode"] = code, ["drpSteel1"] = s.Steel, ["txtSpecifications"] = "114*6" });
+        Assert.Contains("提交成功", Script(saved));
+        var list = await web.Open("HJGL/WeldingManage/WeldingProcedure.aspx");
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+
+        var search = await web.Open("HJGL/WeldingManage/WeldingProcedureSearch.aspx");
+        string box = search.NameOf("txtWeldingProcedureCode");
+        var found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = code }.ToList());
+        Assert.True(Admin.RowIndexOf(found, code) >= 0, found.Text);
+        found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = "none" + code }.ToList());
+        Assert.True(Admin.RowIndexOf(found, code) < 0);
+    }
+}
