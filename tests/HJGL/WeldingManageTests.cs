@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Sggl.Tests.SysManage;
 using Xunit;
 
@@ -23,7 +22,7 @@ public class WeldingManageTests
         void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
         Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
             ("@i", s.Inst), ("@p", pid), ("@c", code));
-        Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '2')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '4')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, STE_SteelType) VALUES (@i, @c, @c, '碳钢')", ("@i", s.Steel), ("@c", "S" + code));
         Sql("INSERT INTO HJGL_BS_IsoClass (ISC_ID, ISC_IsoCode, ISC_IsoName) VALUES (@i, @c, @c)", ("@i", s.IsoClass), ("@c", "C" + code));
         Sql("INSERT INTO HJGL_BS_Service (SER_ID, SER_Code, SER_Name, SER_Abbreviate) VALUES (@i, @c, @c, 'W')", ("@i", s.Service), ("@c", "M" + code));
@@ -182,6 +181,8 @@ public class WeldingManageTests
 
         var page = await web.Open("HJGL/WeldingManage/PointManage.aspx");
         page = await web.PostBack(page, page.NameOf("drpProjectId"), "", new Dictionary<string, string> { [page.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        // Project, then month (its batches load on expanding), then the batch.
+        page = await web.PostBack(page, "tvControlItem", "Expand$" + DateTime.Now.ToString("yyyy-MM") + "|" + s.ProjectId);
         page = await web.PostBack(page, "tvControlItem", "Command$" + batchId);
         Assert.Contains("ISO-" + s.Code, page.Text);
 
@@ -190,19 +191,17 @@ public class WeldingManageTests
         page = await Admin.Click(web, page, "btnSystemClose");
         Assert.Contains("批关闭成功", Script(page));
 
-        // Joint 1 is pointed for radiography (half the batch, the rate of the joints).
-        string cbl = page.Document.QuerySelectorAll("input[type=checkbox]")
-            .Select(i => i.GetAttribute("name")!).First(n => n.Contains("cblNDT"));
-        var rowOf1 = Admin.RowIndexOf(page, "1");
-        string name = Regex.Replace(cbl, @"\$\d+\$cblNDT", "$" + rowOf1 + "$cblNDT");
-        var box = page.Document.QuerySelectorAll("input[type=checkbox]").First(i => (i.GetAttribute("name") ?? "").StartsWith(name.Split("cblNDT")[0]) && i.GetAttribute("value") == s.Rt);
-        page = await web.PostBack(page, page.NameOf("btnNDTPoint"), "", new Dictionary<string, string> { [box.GetAttribute("name")!] = s.Rt }.ToList());
-        Assert.Contains("点口成功", Script(page));
+        // Joint 1 is pointed for radiography (its detail's point window).
         string jot1 = JotId(isoId, "1");
+        string detail = (string)Admin.Sql("SELECT BatchDetailId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1))!;
+        var point = await web.Open($"HJGL/WeldingManage/DetectionPoint.aspx?BatchDetailId={detail}");
+        point = await web.PostBack(point, point.NameOf("btnSave"), "", new Dictionary<string, string> { [point.NameOf("ckbNDTType")] = s.Rt }.ToList());
+        Assert.Contains("提交成功", Script(point));
         Assert.Equal("1", Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
         Assert.Null(Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "2"))) as string);
 
         // The testing request of the pointed joint.
+        page = await web.PostBack(page, "tvControlItem", "Command$" + batchId);
         page = await Admin.Click(web, page, "btnGeneratingOrder");
         Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
             ("@j", jot1), ("@b", batchId))));
