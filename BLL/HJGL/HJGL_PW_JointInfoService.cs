@@ -63,6 +63,9 @@ namespace BLL
             return Funs.DB.HJGL_PW_JointInfo.Any(e => e.ProjectId == projectId && e.JOT_JointNo == jointNo && e.ISO_ID == isoId && (jotId == null || e.JOT_ID != jotId));
         }
 
+        /// <summary>
+        /// Adds a copy of the joint, so that a caller may add the same object again under a new JOT_ID (batch add).
+        /// </summary>
         public static void AddJointInfo(Model.HJGL_PW_JointInfo jointInfo)
         {
             Model.SGGLDB db = Funs.DB;
@@ -70,7 +73,9 @@ namespace BLL
             {
                 jointInfo.JOT_ID = SQLHelper.GetNewID(typeof(Model.HJGL_PW_JointInfo));
             }
-            db.HJGL_PW_JointInfo.InsertOnSubmit(jointInfo);
+            Model.HJGL_PW_JointInfo newJoint = new Model.HJGL_PW_JointInfo { JOT_ID = jointInfo.JOT_ID };
+            HJGL_EntityCopy.CopyColumns(jointInfo, newJoint);
+            db.HJGL_PW_JointInfo.InsertOnSubmit(newJoint);
             db.SubmitChanges();
         }
 
