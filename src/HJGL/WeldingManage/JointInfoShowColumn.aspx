@@ -30,7 +30,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBoxList ID="cblColumn" Label="cblColumn" runat="server" />
+                        <f:CheckBoxList ID="cblColumn" DataTextField="Text" DataValueField="Value" Label="cblColumn" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -142,22 +142,27 @@
                                     </ItemTemplate>
                                 </f:TemplateField>
                                 <f:RenderField ColumnID="PointDate" DataField="PointDate" HeaderText="点口日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" HeaderText="确认日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
-                                    <Editor>
-                                        <f:DatePicker ID="txtConfirmDate" runat="server" />
-                                    </Editor>
-                                </f:RenderField>
+                                <f:RenderField ColumnID="RT_States" DataField="RT_States" HeaderText="RT检测状态" Width="90px" />
+                                <f:RenderField ColumnID="MT_States" DataField="MT_States" HeaderText="MT检测状态" Width="90px" />
+                                <f:RenderField ColumnID="PT_States" DataField="PT_States" HeaderText="PT检测状态" Width="90px" />
+                                <f:RenderField ColumnID="UT_States" DataField="UT_States" HeaderText="UT检测状态" Width="90px" />
+                                <f:RenderField ColumnID="PAUT_States" DataField="PAUT_States" HeaderText="PAUT检测状态" Width="90px" />
+                                <f:TemplateField ColumnID="tfConfirmDate" HeaderText="确认日期" Width="110px">
+                                    <ItemTemplate>
+                                        <f:DatePicker ID="txtConfirmDate" Text='<%# string.Format("{0:yyyy-MM-dd}", Eval("ConfirmDate")) %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
                                 <f:TemplateField ColumnID="tflblTrustDate" HeaderText="委托日期" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="lblTrustDate" runat="server" />
                                         <asp:Label ID="lblCheckDate" runat="server" />
                                     </ItemTemplate>
                                 </f:TemplateField>
-                                <f:RenderField ColumnID="VICheckDate" DataField="VICheckDate" HeaderText="外观检查日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
-                                    <Editor>
-                                        <f:DatePicker ID="txtVICheckDate" runat="server" />
-                                    </Editor>
-                                </f:RenderField>
+                                <f:TemplateField ColumnID="tfVICheckDate" HeaderText="外观检查日期" Width="110px">
+                                    <ItemTemplate>
+                                        <f:DatePicker ID="txtVICheckDate" Text='<%# string.Format("{0:yyyy-MM-dd}", Eval("VICheckDate")) %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
                                 <f:TemplateField ColumnID="tftxtCheckAddress" HeaderText="检测地点" Width="120px">
                                     <ItemTemplate>
                                         <asp:TextBox ID="txtCheckAddress" Text='<%# Bind("CheckAddress") %>' runat="server" />
@@ -176,11 +181,11 @@
                                         <asp:CheckBox ID="cbHotHard" Text="硬度委托" Enabled="false" runat="server" />
                                     </ItemTemplate>
                                 </f:TemplateField>
-                                <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="点口人" Width="90px">
-                                    <Editor>
-                                        <f:TextBox ID="txtChecker" runat="server" />
-                                    </Editor>
-                                </f:RenderField>
+                                <f:TemplateField ColumnID="tfChecker" HeaderText="点口人" Width="110px">
+                                    <ItemTemplate>
+                                        <f:TextBox ID="txtChecker" Text='<%# Eval("Checker") %>' runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
                                 <f:TemplateField ColumnID="tftxtRemark" HeaderText="备注" Width="150px">
                                     <ItemTemplate>
                                         <asp:TextBox ID="txtRemark" Text='<%# Bind("Remark") %>' runat="server" />
