@@ -18,7 +18,7 @@ namespace Model
         [Column] public string MaterialGroup2 { get; set; }
         [Column] public string STE_Name1 { get; set; }
         [Column] public string STE_Name2 { get; set; }
-        [Column] public string Thickness { get; set; }
+        [Column] public decimal? Thickness { get; set; }
         [Column] public string WME_Name { get; set; }
         [Column] public string WeldingPosition { get; set; }
     }

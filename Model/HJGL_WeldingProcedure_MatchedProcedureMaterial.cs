@@ -12,7 +12,7 @@ namespace Model
         [Column] public string STE_ID1 { get; set; }
         [Column] public string Specifications { get; set; }
         [Column] public string WeldingMethodId { get; set; }
-        [Column] public string Thickness { get; set; }
+        [Column] public decimal? Thickness { get; set; }
         [Column] public string WeldingPosition { get; set; }
         [Column] public string WeldingProcedureId { get; set; }
         [Column] public string WeldingProcessCardId { get; set; }

@@ -387,7 +387,7 @@ CREATE TABLE dbo.HJGL_WeldingProcedure_MatchedProcedureMaterial (
     STE_ID1 NVARCHAR(500) NULL,
     Specifications NVARCHAR(500) NULL,
     WeldingMethodId NVARCHAR(500) NULL,
-    Thickness NVARCHAR(500) NULL,
+    Thickness DECIMAL(18,4) NULL,
     WeldingPosition NVARCHAR(500) NULL,
     WeldingProcedureId NVARCHAR(500) NULL,
     WeldingProcessCardId NVARCHAR(500) NULL,
