@@ -20,7 +20,7 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtReportFeedback" Label="txtReportFeedback" runat="server" />
+                        <f:DatePicker ID="txtReportFeedback" Label="报告反馈日期" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

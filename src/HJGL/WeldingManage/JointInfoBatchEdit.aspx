@@ -23,17 +23,17 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtJointNo" Label="txtJointNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtJointNo" Label="焊口号" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtJointNo1" Label="txtJointNo1" runat="server" />
+                        <f:NumberBox ID="txtJointNo1" Label="起编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtJointNo2" Label="txtJointNo2" runat="server" />
+                        <f:NumberBox ID="txtJointNo2" Label="止编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -43,57 +43,57 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpInstallationId" Label="drpInstallationId" runat="server" />
+                        <f:DropDownList ID="drpInstallationId" Label="装置" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlSTE1" Label="ddlSTE1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="ddlSTE1" Label="材质1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlSTE2" Label="ddlSTE2" runat="server" />
+                        <f:DropDownList ID="ddlSTE2" Label="材质2" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlWLO_CODE" Label="ddlWLO_CODE" runat="server" />
+                        <f:DropDownList ID="ddlWLO_CODE" Label="焊接区域" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlJOTY_ID" Label="ddlJOTY_ID" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="ddlJOTY_ID" Label="焊缝类型" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlJST_ID" Label="ddlJST_ID" runat="server" />
+                        <f:DropDownList ID="ddlJST_ID" Label="坡口类型" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlJointAttribute" Label="ddlJointAttribute" runat="server" />
+                        <f:DropDownList ID="ddlJointAttribute" Label="焊口属性" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlWME_ID" Label="ddlWME_ID" runat="server" />
+                        <f:DropDownList ID="ddlWME_ID" Label="焊接方法" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
+                        <f:NumberBox ID="txtDia" Label="外径" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtSize" Label="txtSize" runat="server" />
+                        <f:NumberBox ID="txtSize" Label="寸径" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
+                        <f:NumberBox ID="txtSch" Label="壁厚" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -123,7 +123,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpIsSpecial" Label="drpIsSpecial" runat="server">
+                        <f:DropDownList ID="drpIsSpecial" Label="特殊焊口" runat="server">
                             <f:ListItem Text="否" Value="0" />
                             <f:ListItem Text="是" Value="1" />
                         </f:DropDownList>
@@ -146,17 +146,17 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlWeldSilk" Label="ddlWeldSilk" runat="server" />
+                        <f:DropDownList ID="ddlWeldSilk" Label="焊丝" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlWeldMat" Label="ddlWeldMat" runat="server" />
+                        <f:DropDownList ID="ddlWeldMat" Label="焊条" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpIS_Proess" Label="drpIS_Proess" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                        <f:DropDownList ID="drpIS_Proess" Label="是否热处理" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server">
                             <f:ListItem Text="否" Value="0" />
                             <f:ListItem Text="是" Value="1" />
                         </f:DropDownList>
@@ -164,7 +164,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownBox ID="drpProessTypes" Label="drpProessTypes" runat="server" />
+                        <f:DropDownBox ID="drpProessTypes" Label="热处理类型" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -28,17 +28,17 @@
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:DropDownList ID="drpFloorWelder" Label="drpFloorWelder" OnSelectedIndexChanged="drpFloorWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpFloorWelder" Label="打底焊工" OnSelectedIndexChanged="drpFloorWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:DropDownList ID="drpCellWelder" Label="drpCellWelder" runat="server" />
+                                <f:DropDownList ID="drpCellWelder" Label="盖面焊工" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:DropDownList ID="drpLocation" Label="drpLocation" runat="server" />
+                                <f:DropDownList ID="drpLocation" Label="焊接位置" runat="server" />
                             </Items>
                         </f:FormRow>
                     </Rows>

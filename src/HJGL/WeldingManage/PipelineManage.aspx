@@ -15,9 +15,9 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtISO_IsoNo" Label="txtISO_IsoNo" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtISO_IsoNo" Label="单线图号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:DropDownList ID="drpOut" Label="drpOut" runat="server" />
+                                <f:DropDownList ID="drpOut" Label="要导出的表" runat="server" />
                                 <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                                 <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
                             </Items>

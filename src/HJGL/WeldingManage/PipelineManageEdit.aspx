@@ -29,37 +29,37 @@
                                     <Rows>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtISO_IsoNo" Label="txtISO_IsoNo" runat="server" />
+                                                <f:TextBox ID="txtISO_IsoNo" Label="单线图号" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpBUS_ID" Label="drpBUS_ID" runat="server" />
+                                                <f:DropDownList ID="drpBUS_ID" Label="单位" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpIDName" Label="drpIDName" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                                <f:DropDownList ID="drpIDName" Label="管道等级" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpExecStandard" Label="drpExecStandard" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                                <f:DropDownList ID="drpExecStandard" Label="执行标准" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpSTEName" Label="drpSTEName" runat="server" />
+                                                <f:DropDownList ID="drpSTEName" Label="材质" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpMaterialStandardId" Label="drpMaterialStandardId" runat="server" />
+                                                <f:DropDownList ID="drpMaterialStandardId" Label="材质标准" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpSER" Label="drpSER" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
+                                                <f:DropDownList ID="drpSER" Label="介质" AutoPostBack="true" OnSelectedIndexChanged="DrpList_SelectedIndexChanged" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
@@ -74,72 +74,72 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpPipeLineClass" Label="drpPipeLineClass" runat="server" />
+                                                <f:DropDownList ID="drpPipeLineClass" Label="管道类别" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtISO_Paint" Label="txtISO_Paint" runat="server" />
+                                                <f:TextBox ID="txtISO_Paint" Label="涂漆类别" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtISO_Insulator" Label="txtISO_Insulator" runat="server" />
+                                                <f:TextBox ID="txtISO_Insulator" Label="绝热类别" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtOperatingPressure" Label="txtOperatingPressure" runat="server" />
+                                                <f:TextBox ID="txtOperatingPressure" Label="操作压力" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtOperatingTemperature" Label="txtOperatingTemperature" runat="server" />
+                                                <f:TextBox ID="txtOperatingTemperature" Label="操作温度" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtLeakageTest" Label="txtLeakageTest" runat="server" />
+                                                <f:TextBox ID="txtLeakageTest" Label="泄露性试验" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtISO_DesignPress" Label="txtISO_DesignPress" runat="server" />
+                                                <f:NumberBox ID="txtISO_DesignPress" Label="设计压力" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtISO_DesignTemperature" Label="txtISO_DesignTemperature" runat="server" />
+                                                <f:NumberBox ID="txtISO_DesignTemperature" Label="设计温度" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtISO_TestPress" Label="txtISO_TestPress" runat="server" />
+                                                <f:NumberBox ID="txtISO_TestPress" Label="耐压试验" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtDia" Label="txtDia" runat="server" />
+                                                <f:NumberBox ID="txtDia" Label="外径" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtSch" Label="txtSch" runat="server" />
+                                                <f:NumberBox ID="txtSch" Label="壁厚" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:NumberBox ID="txtPipeLineLength" Label="txtPipeLineLength" runat="server" />
+                                                <f:NumberBox ID="txtPipeLineLength" Label="管线长度" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtTestCategoryNum" Label="txtTestCategoryNum" runat="server" />
+                                                <f:TextBox ID="txtTestCategoryNum" Label="检测类别序号" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpIsHot" Label="drpIsHot" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                                                <f:DropDownList ID="drpIsHot" Label="是否热处理" OnSelectedIndexChanged="drpIsHot_SelectedIndexChanged" AutoPostBack="true" runat="server">
                                                     <f:ListItem Text="否" Value="0" />
                                                     <f:ListItem Text="是" Value="1" />
                                                 </f:DropDownList>
@@ -216,32 +216,32 @@
                                     <Rows>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_B_Rate" Label="drpJoty_B_Rate" runat="server" />
+                                                <f:DropDownList ID="drpJoty_B_Rate" Label="对接焊缝检测比例" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_Level" Label="drpJoty_Level" runat="server" />
+                                                <f:DropDownList ID="drpJoty_Level" Label="对接焊缝合格等级" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_C_Rate" Label="drpJoty_C_Rate" runat="server" />
+                                                <f:DropDownList ID="drpJoty_C_Rate" Label="角焊缝检测比例" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_C_Level" Label="drpJoty_C_Level" runat="server" />
+                                                <f:DropDownList ID="drpJoty_C_Level" Label="角焊缝合格等级" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_D_Rate" Label="drpJoty_D_Rate" runat="server" />
+                                                <f:DropDownList ID="drpJoty_D_Rate" Label="支管链接接头检测比例" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpJoty_D_Level" Label="drpJoty_D_Level" runat="server" />
+                                                <f:DropDownList ID="drpJoty_D_Level" Label="支管链接焊缝合格等级" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">

@@ -16,8 +16,8 @@
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
                                 <f:DropDownList ID="drpIsProjectClosed" Label="drpIsProjectClosed" OnSelectedIndexChanged="drpIsProjectClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownList ID="drpInstallation" Label="drpInstallation" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpInstallation" Label="装置" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpIsClosed" Label="drpIsClosed" OnSelectedIndexChanged="drpIsClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpIsQue" Label="drpIsQue" OnSelectedIndexChanged="drpIsQue_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpNDTRate" Label="drpNDTRate" runat="server" />
@@ -110,9 +110,9 @@
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" />
+                                        <f:DropDownList ID="drpIsoNo" Label="管线号" runat="server" />
                                         <f:DropDownList ID="drpISO_Code" Label="drpISO_Code" runat="server" />
-                                        <f:DropDownList ID="drpWelder" Label="drpWelder" OnSelectedIndexChanged="drpWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                        <f:DropDownList ID="drpWelder" Label="焊工" OnSelectedIndexChanged="drpWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
                                         <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                         <f:Button ID="btnSelectColumn" Text="选择显示列" OnClick="btnSelectColumn_Click" runat="server" />
                                         <f:Button ID="btnCancel" Text="取消" OnClick="btnCancel_Click" runat="server" />

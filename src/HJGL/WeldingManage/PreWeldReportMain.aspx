@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpProject" Label="drpProject" OnSelectedIndexChanged="drpProject_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpProject" Label="项目" OnSelectedIndexChanged="drpProject_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

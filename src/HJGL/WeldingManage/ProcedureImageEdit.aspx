@@ -27,7 +27,7 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtImageContent" Label="txtImageContent" runat="server" />
+                        <f:TextBox ID="txtImageContent" Label="图片摘要" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>
@@ -28,7 +28,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" />
+                                <f:DropDownList ID="drpIsoNo" Label="管线号" runat="server" />
                                 <f:RadioButtonList ID="rblIsWeld" Label="rblIsWeld" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnSave" Text="保存" runat="server" />

@@ -16,7 +16,7 @@
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
                                 <f:TextBox ID="txtStandardCode" Label="txtStandardCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Label ID="Label1" Label="Label1" runat="server" />
                             </Items>
@@ -45,7 +45,7 @@
                             <Items>
                                 <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:CheckBox ID="ckThickness" Text="ckThickness" runat="server" />
-                                <f:TextBox ID="txtDia" Label="txtDia" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtDia" Label="外径" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:CheckBox ID="ckbDia" Text="ckbDia" runat="server" />
                                 <f:TextBox ID="txtWeldingPosition" Label="txtWeldingPosition" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:CheckBox ID="ckWeldingPosition" Text="ckWeldingPosition" runat="server" />

@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtHpcCode" Label="txtHpcCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtHpcCode" Label="工艺卡编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtUnitName" Label="txtUnitName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />

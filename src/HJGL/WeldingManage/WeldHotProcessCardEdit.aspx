@@ -25,7 +25,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtHpcCode" Label="txtHpcCode" runat="server" />
+                        <f:TextBox ID="txtHpcCode" Label="工艺卡编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

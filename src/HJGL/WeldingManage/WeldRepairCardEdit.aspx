@@ -25,7 +25,7 @@
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtISO_IsoNo" Label="txtISO_IsoNo" runat="server" />
+                                <f:TextBox ID="txtISO_IsoNo" Label="单线图号" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
@@ -65,7 +65,7 @@
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" runat="server" />
+                                <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">

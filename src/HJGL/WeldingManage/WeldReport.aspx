@@ -15,8 +15,8 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpProject" Label="drpProject" OnSelectedIndexChanged="drpProject_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DatePicker ID="txtReportDate" Label="txtReportDate" runat="server" />
+                                <f:DropDownList ID="drpProject" Label="项目" OnSelectedIndexChanged="drpProject_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DatePicker ID="txtReportDate" Label="日报月份" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>
@@ -47,7 +47,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="drpUnit" Label="drpUnit" runat="server" />
+                                        <f:Label ID="drpUnit" Label="单位" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -57,12 +57,12 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="drpCHT_Tabler" Label="drpCHT_Tabler" runat="server" />
+                                        <f:Label ID="drpCHT_Tabler" Label="记录人" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="txtCHT_TableDate" Label="txtCHT_TableDate" runat="server" />
+                                        <f:Label ID="txtCHT_TableDate" Label="记录日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -72,7 +72,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="txtJOT_Remark" Label="txtJOT_Remark" runat="server" />
+                                        <f:Label ID="txtJOT_Remark" Label="备注" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">

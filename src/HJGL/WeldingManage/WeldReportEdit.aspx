@@ -26,37 +26,37 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" />
+                                        <f:DropDownList ID="drpProjectId" Label="项目" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" />
+                                        <f:DropDownList ID="drpUnit" Label="单位" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDailyReportNo" Label="txtDailyReportNo" runat="server" />
+                                        <f:TextBox ID="txtDailyReportNo" Label="日报告号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpCHT_Tabler" Label="drpCHT_Tabler" runat="server" />
+                                        <f:DropDownList ID="drpCHT_Tabler" Label="记录人" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DatePicker ID="txtCHT_TableDate" Label="txtCHT_TableDate" runat="server" />
+                                        <f:DatePicker ID="txtCHT_TableDate" Label="记录日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DatePicker ID="txtJOT_WeldDate" Label="txtJOT_WeldDate" runat="server" />
+                                        <f:DatePicker ID="txtJOT_WeldDate" Label="焊接日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtJOT_Remark" Label="txtJOT_Remark" runat="server" />
+                                        <f:TextBox ID="txtJOT_Remark" Label="备注" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">

@@ -30,8 +30,8 @@
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpCellWelder" Label="drpCellWelder" OnSelectedIndexChanged="drpCellWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                        <f:DropDownList ID="drpFloorWelder" Label="drpFloorWelder" runat="server" />
+                                        <f:DropDownList ID="drpCellWelder" Label="盖面焊工" OnSelectedIndexChanged="drpCellWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                        <f:DropDownList ID="drpFloorWelder" Label="打底焊工" runat="server" />
                                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                         <f:Button ID="btnAdd" Text="新增" OnClick="btnAdd_Click" runat="server" />
                                         <f:Button ID="btnAccept" Text="确定" OnClick="btnAccept_Click" runat="server" />

@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnExport" Text="btnExport" OnClick="btnExport_Click" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

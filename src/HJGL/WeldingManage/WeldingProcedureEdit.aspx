@@ -20,7 +20,7 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" runat="server" />
+                        <f:TextBox ID="txtWeldingProcedureCode" Label="工艺评定编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -95,7 +95,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtRemark" Label="txtRemark" runat="server" />
+                        <f:TextBox ID="txtRemark" Label="备注" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

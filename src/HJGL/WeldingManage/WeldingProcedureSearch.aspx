@@ -13,7 +13,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:TextBox ID="txtSteelName1" Label="txtSteelName1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:TextBox ID="txtSteelName2" Label="txtSteelName2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:TextBox ID="txtSpecifications" Label="txtSpecifications" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />

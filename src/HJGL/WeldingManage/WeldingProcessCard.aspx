@@ -38,13 +38,13 @@
                                 <f:TextBox ID="txtMaterialGroup2" Label="txtMaterialGroup2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtSTE_Name2" Label="txtSTE_Name2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtDia" Label="txtDia" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtDia" Label="外径" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                             <Items>
                                 <f:TextBox ID="txtIsHotTreatmentName" Label="txtIsHotTreatmentName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtWeldingProcedureCode" Label="txtWeldingProcedureCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                 <f:Button ID="btnCancel" Text="取消" OnClick="btnCancel_Click" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
