@@ -233,6 +233,7 @@ namespace BLL
                 new FineUIPro.ListItem("安装", "F"),
                 new FineUIPro.ListItem("预制", "S"),
             };
+        }
 
         /// <summary>
         /// The kinds of a signed contract file: "1" contract, "2" changed contract.
