@@ -191,17 +191,17 @@ public class WeldingManageTests
         page = await Admin.Click(web, page, "btnSystemClose");
         Assert.Contains("批关闭成功", Script(page));
 
-        // Joint 1 is pointed for radiography (its detail's point window).
+        // Joint 1 is pointed for radiography: half the batch, the rate of its joints; the one welder is covered.
+        int row = Admin.RowIndexOf(page, "1");
+        var box = page.Document.QuerySelectorAll("input[type=checkbox]")
+            .First(i => (i.GetAttribute("name") ?? "").StartsWith($"Grid1_r{row}$cblNDT$") && i.GetAttribute("value") == s.Rt);
+        page = await web.PostBack(page, page.NameOf("btnNDTPoint"), "", new Dictionary<string, string> { [box.GetAttribute("name")!] = s.Rt }.ToList());
+        Assert.Contains("点口成功", Script(page));
         string jot1 = JotId(isoId, "1");
-        string detail = (string)Admin.Sql("SELECT BatchDetailId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1))!;
-        var point = await web.Open($"HJGL/WeldingManage/DetectionPoint.aspx?BatchDetailId={detail}");
-        point = await web.PostBack(point, point.NameOf("btnSave"), "", new Dictionary<string, string> { [point.NameOf("ckbNDTType")] = s.Rt }.ToList());
-        Assert.Contains("提交成功", Script(point));
         Assert.Equal("1", Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
         Assert.Null(Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "2"))) as string);
 
         // The testing request of the pointed joint.
-        page = await web.PostBack(page, "tvControlItem", "Command$" + batchId);
         page = await Admin.Click(web, page, "btnGeneratingOrder");
         Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
             ("@j", jot1), ("@b", batchId))));

@@ -137,7 +137,7 @@
                                 <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="90px" />
                                 <f:TemplateField ColumnID="tfcblNDT" HeaderText="探伤类型" Width="200px">
                                     <ItemTemplate>
-                                        <asp:CheckBoxList ID="cblNDT" RepeatDirection="Horizontal" runat="server" />
+                                        <asp:CheckBoxList ID="cblNDT" RepeatDirection="Horizontal" ClientIDMode="AutoID" runat="server" />
                                         <asp:HiddenField ID="hdBatchDetailId" Value='<%# Bind("BatchDetailId") %>' runat="server" />
                                     </ItemTemplate>
                                 </f:TemplateField>
