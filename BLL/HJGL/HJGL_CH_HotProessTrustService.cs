@@ -37,5 +37,10 @@ namespace BLL
             }
             return heatTreatmentType.Split('|').Where(x => !string.IsNullOrEmpty(x) && (used == null || !used.Contains(x))).Select(GetProessTypesName).ToList();
         }
+
+        public static List<Model.HJGL_CH_HotProessTrustItem> GetCH_HotProessTrustItemByJOT_ID(string jotId)
+        {
+            return Funs.DB.HJGL_CH_HotProessTrustItem.Where(x => x.JOT_ID == jotId).ToList();
+        }
     }
 }

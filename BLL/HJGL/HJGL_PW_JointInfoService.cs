@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -45,9 +46,100 @@ namespace BLL
             return Funs.DB.HJGL_PW_JointInfo.Count(e => e.JOT_FloorWelder == welderId);
         }
 
+    
+        /// <summary>
+        /// The joint of this number on the pipeline.
+        /// </summary>
+        public static Model.HJGL_PW_JointInfo GetJointInfoByJointNoAndIsoId(string jointNo, string isoId, string projectId)
+        {
+            return Funs.DB.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_JointNo == jointNo && e.ISO_ID == isoId && e.ProjectId == projectId);
+        }
 
         /// <summary>
-        /// The heat treatment steps a joint may need, by code (ProessTypes / HeatTreatmentType hold the codes, "|"-separated).
+        /// Whether another joint of the pipeline has this number.
+        /// </summary>
+        public static bool IsExistJointInfoCode(string projectId, string jointNo, string isoId, string jotId)
+        {
+            return Funs.DB.HJGL_PW_JointInfo.Any(e => e.ProjectId == projectId && e.JOT_JointNo == jointNo && e.ISO_ID == isoId && (jotId == null || e.JOT_ID != jotId));
+        }
+
+        /// <summary>
+        /// Adds a copy of the joint, so that a caller may add the same object again under a new JOT_ID (batch add).
+        /// </summary>
+        public static void AddJointInfo(Model.HJGL_PW_JointInfo jointInfo)
+        {
+            Model.SGGLDB db = Funs.DB;
+            if (string.IsNullOrEmpty(jointInfo.JOT_ID))
+            {
+                jointInfo.JOT_ID = SQLHelper.GetNewID(typeof(Model.HJGL_PW_JointInfo));
+            }
+            Model.HJGL_PW_JointInfo newJoint = new Model.HJGL_PW_JointInfo { JOT_ID = jointInfo.JOT_ID };
+            HJGL_EntityCopy.CopyColumns(jointInfo, newJoint);
+            db.HJGL_PW_JointInfo.InsertOnSubmit(newJoint);
+            db.SubmitChanges();
+        }
+
+        public static void UpdateJointInfo(Model.HJGL_PW_JointInfo jointInfo)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jointInfo.JOT_ID);
+            if (j != null && !ReferenceEquals(j, jointInfo))
+            {
+                HJGL_EntityCopy.CopyColumns(jointInfo, j);
+            }
+            db.SubmitChanges();
+        }
+
+        /// <summary>
+        /// Writes what a daily report gives the joint: report, welders, weld data.
+        /// </summary>
+        public static void UpdateJointInfoByDReport(Model.HJGL_PW_JointInfo jointInfo)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jointInfo.JOT_ID);
+            if (j != null)
+            {
+                j.DReportID = jointInfo.DReportID;
+                j.JOT_CellWelder = jointInfo.JOT_CellWelder;
+                j.JOT_FloorWelder = jointInfo.JOT_FloorWelder;
+                j.WLO_Code = jointInfo.WLO_Code;
+                j.JOT_DoneDin = jointInfo.JOT_DoneDin;
+                j.JOT_JointAttribute = jointInfo.JOT_JointAttribute;
+                j.JOT_Location = jointInfo.JOT_Location;
+                j.JOT_Sch = jointInfo.JOT_Sch;
+                j.JOT_Dia = jointInfo.JOT_Dia;
+                j.JOT_Size = jointInfo.JOT_Size;
+                j.WME_ID = jointInfo.WME_ID;
+                j.JOT_WeldMat = jointInfo.JOT_WeldMat;
+                j.JOT_WeldSilk = jointInfo.JOT_WeldSilk;
+                j.JOT_JointStatus = jointInfo.JOT_JointStatus;
+                j.JOT_JointNo = jointInfo.JOT_JointNo;
+                db.SubmitChanges();
+            }
+        }
+
+        public static List<Model.HJGL_PW_JointInfo> GetJointInfoByDReportId(string dReportId)
+        {
+            return Funs.DB.HJGL_PW_JointInfo.Where(e => e.DReportID == dReportId && dReportId != null).ToList();
+        }
+
+        public static List<Model.HJGL_PW_JointInfo> GetJointInfosByDReportID(string dReportId)
+        {
+            return GetJointInfoByDReportId(dReportId);
+        }
+
+        /// <summary>
+        /// The joint numbers of a comma separated list of joint ids, comma separated.
+        /// </summary>
+        public static string ConvertJointCodeString(string jotIds)
+        {
+            List<string> ids = jotIds.Split(',').ToList();
+            var nos = Funs.DB.HJGL_PW_JointInfo.Where(e => ids.Contains(e.JOT_ID)).Select(e => e.JOT_JointNo).ToList();
+            return string.Join(",", nos);
+        }
+
+        /// <summary>
+        /// Heat treatment types a joint may need ("|" separated codes in ProessTypes).
         /// </summary>
         public static List<Model.HandleStep> GetProessTypes()
         {

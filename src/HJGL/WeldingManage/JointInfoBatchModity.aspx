@@ -1,0 +1,187 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JointInfoBatchModity.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.JointInfoBatchModity" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>JointInfoBatchModity</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:Label ID="txtJointNoS" Label="txtJointNoS" runat="server" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpInstallationId" Label="装置" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE1" Label="材质1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE2" Label="材质2" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWLO_CODE" Label="焊接区域" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJOTY_ID" Label="焊缝类型" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJST_ID" Label="坡口类型" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJointAttribute" Label="焊口属性" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWME_ID" Label="焊接方法" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtDia" Label="外径" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSize" Label="寸径" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSch" Label="壁厚" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIsSpecial" Label="特殊焊口" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpNDTR_ID" Label="drpNDTR_ID" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="drpJOT_QualifiedLevel" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldSilk" Label="焊丝" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldMat" Label="焊条" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIS_Proess" Label="是否热处理" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownBox ID="drpProessTypes" Label="热处理类型" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+        <f:Form ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label10" Label="Label10" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:CheckBoxList ID="RadioButtonList1" Label="RadioButtonList1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lb1" Label="lb1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtWeldL" Label="txtWeldL" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>

@@ -1,0 +1,292 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JointInfoEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.WeldingManage.JointInfoEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>JointInfoEdit</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointNoS" Label="txtJointNoS" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointNo" Label="焊口号" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpInstallationId" Label="装置" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE1" Label="材质1" OnSelectedIndexChanged="ddlSTE1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlSTE2" Label="材质2" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJOTY_ID" Label="焊缝类型" OnSelectedIndexChanged="ddlJOTY_ID_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJST_ID" Label="坡口类型" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlJointAttribute" Label="焊口属性" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWME_ID" Label="焊接方法" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtDial" Label="外径" OnTextChanged="txtDial_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSch" Label="壁厚" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtSize" Label="寸径" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWLO_CODE" Label="焊接区域" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlComponent1" Label="ddlComponent1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlComponent2" Label="ddlComponent2" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldSilk" Label="焊丝" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="ddlWeldMat" Label="焊条" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtVoltage" Label="txtVoltage" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIS_Proess" Label="是否热处理" OnSelectedIndexChanged="drpIS_Proess_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownBox ID="drpProessTypes" Label="热处理类型" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+        <f:Form ID="SimpleForm3" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label10" Label="Label10" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:CheckBoxList ID="RadioButtonList1" Label="RadioButtonList1" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpIsSpecial" Label="特殊焊口" runat="server">
+                            <f:ListItem Text="否" Value="0" />
+                            <f:ListItem Text="是" Value="1" />
+                        </f:DropDownList>
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpNDTR_ID" Label="探伤类型" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="合格等级" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:NumberBox ID="txtWeldL" Label="txtWeldL" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtRemark" Label="备注" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+        <f:Form ID="SimpleForm2" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtReport" Label="txtReport" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtPoint" Label="txtPoint" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlTrustFlag" Label="ddlTrustFlag" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlCheckFlag" Label="ddlCheckFlag" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbUnitName" Label="lbUnitName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbInstallationName" Label="lbInstallationName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtISONO" Label="txtISONO" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlReportCode" Label="ddlReportCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtReportDate" Label="txtReportDate" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtFloorWelder" Label="txtFloorWelder" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtFloorWelderName" Label="txtFloorWelderName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtDoneDia" Label="txtDoneDia" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="ddlJointStatus" Label="ddlJointStatus" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtCellWelder" Label="txtCellWelder" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="txtCellWelderName" Label="txtCellWelderName" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+    </form>
+</body>
+</html>
