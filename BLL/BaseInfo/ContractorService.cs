@@ -82,5 +82,28 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName);
             }
         }
+
+        /// <summary>
+        /// The contractor with this short name.
+        /// </summary>
+        public static Model.Base_Contractor GetContractorByShortName(string contractorShortName)
+        {
+            return Funs.DB.Base_Contractor.FirstOrDefault(e => e.ContractorShortName == contractorShortName);
+        }
+
+        /// <summary>
+        /// The contractors by short name (text and value: the short name, as the CM HTD grid looks them up).
+        /// </summary>
+        public static void InitContractorDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "ContractorShortName";
+            dropName.DataTextField = "ContractorShortName";
+            dropName.DataSource = (from x in Funs.DB.Base_Contractor orderby x.ContractorShortName select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -112,7 +112,7 @@ namespace FineUIPro.Web.EditorManage
                 fuAttachUrl.PostedFile.SaveAs(filePath);
                 // ExcelToDataSet reports read problems through errorInfos by reference, and any
                 // message there stops the import before rows are checked.
-                DataSet ds = Common.NPOIHelper.ExcelToDataSet(rootPath + initPath + this.hdFileName.Text, ref errorInfos,true);
+                DataSet ds = BLL.Common.NPOIHelper.ExcelToDataSet(rootPath + initPath + this.hdFileName.Text, ref errorInfos,true);
                 if (!string.IsNullOrEmpty(errorInfos))
                 {
                     ShowNotify(errorInfos, MessageBoxIcon.Warning);

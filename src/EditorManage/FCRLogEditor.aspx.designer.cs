@@ -1,0 +1,28 @@
+namespace FineUIPro.Web.EditorManage
+{
+    public partial class FCRLogEditor
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::FineUIPro.PageManager PageManager1;
+        protected global::FineUIPro.Panel Panel1;
+        protected global::FineUIPro.Grid Grid1;
+        protected global::FineUIPro.Toolbar Toolbar1;
+        protected global::FineUIPro.DropDownList drpJobType;
+        protected global::FineUIPro.DropDownList drpJobStatus;
+        protected global::FineUIPro.TextBox txtJobNO;
+        protected global::FineUIPro.Button btnSearch;
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+        protected global::FineUIPro.Button btnEdit;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+        protected global::FineUIPro.DropDownList ddlPageSize;
+        protected global::FineUIPro.Grid Grid2;
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator2;
+        protected global::FineUIPro.ToolbarText ToolbarText2;
+        protected global::FineUIPro.DropDownList ddlPageSize2;
+        protected global::FineUIPro.Window Window1;
+        protected global::FineUIPro.Menu Menu1;
+        protected global::FineUIPro.MenuButton btnMenuEdit;
+        protected global::FineUIPro.MenuButton btnMenuView;
+    }
+}
