@@ -24,7 +24,7 @@
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnEdit" Text="Edit" Icon="Pencil" OnClick="btnEdit_Click" runat="server" />
                                 <f:Button ID="btnDelete" Text="Delete" Icon="Delete" ConfirmText="Are you sure you want to delete the selected rows?" OnClick="btnDelete_Click" runat="server" />
-                                <f:Button ID="btnImport" Text="Import" Icon="PackageIn" Hidden="true" OnClick="btnImport_Click" runat="server" />
+                                <f:Button ID="btnImport" Text="Import" Icon="PageExcel" Hidden="true" OnClick="btnImport_Click" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

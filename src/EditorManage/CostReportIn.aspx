@@ -18,7 +18,7 @@
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                        <f:Button ID="btnImport" Text="Import" Icon="PackageIn" OnClick="btnImport_Click" runat="server" />
+                        <f:Button ID="btnImport" Text="Import" Icon="PageExcel" OnClick="btnImport_Click" runat="server" />
                         <f:Button ID="btnDownLoad" Text="Template" Icon="PageExcel" OnClick="btnDownLoad_Click" runat="server" />
                     </Items>
                 </f:Toolbar>
