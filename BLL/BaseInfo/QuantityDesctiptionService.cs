@@ -123,7 +123,7 @@ namespace BLL
         {
             var units = Rows(type).Where(x => x.Identifier == identifier && x.Descipline == descipline && x.QuantityDesctiption == quantityDesctiption)
                 .Select(x => x.PlanMHRsUnit).ToList();
-            Fill(dropName, units.Where(u => u.HasValue).Select(u => u.Value.ToString("0.####")), isShowPlease);
+            Fill(dropName, units.Where(u => u.HasValue).Select(u => u.Value.ToString()), isShowPlease);
         }
     }
 }

@@ -63,4 +63,152 @@ public class EditorTests
         }
         Assert.Empty(failed);
     }
+
+    /// <summary>Opens the list window of an editor for the project, selects the row showing text and clicks the button
+    /// (btnEdit opens the edit window, which is returned; btnDelete deletes and the list is returned).</summary>
+    static async Task<Page> OnRow(WebClient web, string list, string text, string button)
+    {
+        var page = await web.Open(list);
+        int row = Admin.RowIndexOf(page, text);
+        Assert.True(row >= 0, $"no row {text}:\n{page.Text}");
+        var done = await Admin.Click(web, page, button, new Dictionary<string, string>(new[] { Admin.Select(page, row) }));
+        return button == "btnEdit" ? await web.Open("EditorManage/" + Admin.WindowUrl(done)) : done;
+    }
+
+    [Fact]
+    public async Task AreaConcernIsAddedEditedAndDeleted()
+    {
+        var (id, jobNo) = NewProject();
+        string category = NewConst("AreaCencerns-Category", Admin.Unique("Access "));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/AreaConcernEditorEdit.aspx?eProjectId=" + id);
+        Assert.Equal(jobNo + "-0001", edit.Value("txtSN"));
+        await Save(web, edit, new() { ["drpCategoryCause"] = category, ["txtRemark"] = "Scaffold blocks the road" });
+        Assert.Equal("Scaffold blocks the road", Admin.Sql("SELECT Remark FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id)));
+
+        // the editor's project list shows the project's concerns when its row is selected
+        var master = await Admin.Click(web, await web.Open("EditorManage/AreaConcernEditor.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
+        master = await web.PostBack(master, Admin.Select(master, 0, "Grid1").Key.Replace("$sel", ""), "RowSelect$0",
+            new Dictionary<string, string> { [Admin.Select(master, 0).Key] = "0" });
+        Assert.True(Admin.RowIndexOf(master, jobNo + "-0001", "Grid2") >= 0, master.Text);
+
+        string list = "EditorManage/AreaConcernEditorList.aspx?eProjectId=" + id;
+        edit = await OnRow(web, list, jobNo + "-0001", "btnEdit");
+        await Save(web, edit, new() { ["txtRemark"] = "Road cleared" });
+        Assert.Equal("Road cleared", Admin.Sql("SELECT Remark FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id)));
+
+        var after = await OnRow(web, list, jobNo + "-0001", "btnDelete");
+        Assert.Equal(-1, Admin.RowIndexOf(after, jobNo + "-0001"));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id))));
+    }
+
+    [Fact]
+    public async Task FcrLogIsNumberedByDisciplineEditedAndDeleted()
+    {
+        var (id, jobNo) = NewProject();
+        string discipline = NewConst("FCRLog-Discipline", "50_Piping " + Admin.Unique(""));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/FCRLogEditorEdit.aspx?eProjectId=" + id);
+
+        // an FCR without its discipline is refused
+        var refused = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtRemark"] = "no discipline" });
+        Assert.Contains("Please select Discipline!", Admin.Script(refused));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_FCRLog WHERE EProjectId=@p", ("@p", id))));
+
+        edit = await web.PostBack(edit, edit.NameOf("drpDiscipline"), "", new Dictionary<string, string> { [edit.NameOf("drpDiscipline")] = discipline });
+        string fcrNo = jobNo + "-FCR-50-0001";
+        Assert.Equal(fcrNo, edit.Value("txtFCRNo"));
+        await Save(web, edit, new() { ["txtCost"] = "1200", ["txtRemark"] = "Reroute line 12" });
+        Assert.Equal(1200m, Convert.ToDecimal(Admin.Sql("SELECT CostCNY FROM Editor_FCRLog WHERE FCRNo=@n", ("@n", fcrNo))));
+
+        string list = "EditorManage/FCRLogEditorList.aspx?eProjectId=" + id;
+        edit = await OnRow(web, list, fcrNo, "btnEdit");
+        await Save(web, edit, new() { ["txtRemark"] = "Reroute line 14" });
+        Assert.Equal("Reroute line 14", Admin.Sql("SELECT Remark FROM Editor_FCRLog WHERE FCRNo=@n", ("@n", fcrNo)));
+
+        var detail = await web.Open("EditorManage/EProjectDetail.aspx?eProjectId=" + id);
+        Assert.True(Admin.RowIndexOf(detail, fcrNo, "GridFCRLog") >= 0, detail.Text);
+
+        var after = await OnRow(web, list, fcrNo, "btnDelete");
+        Assert.Equal(-1, Admin.RowIndexOf(after, fcrNo));
+    }
+
+    [Fact]
+    public async Task KeyQuantityPlansHoursFromItsUnitEditedAndDeleted()
+    {
+        var (id, _) = NewProject();
+        string wbs = Guid.NewGuid().ToString(), code = Admin.Unique("K"), description = Admin.Unique("Pipe spools ");
+        Admin.Sql("INSERT INTO Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, DisciplinesWBSName, Type) VALUES (@id, @c, @n, '1')",
+            ("@id", wbs), ("@c", code), ("@n", "Piping " + code));
+        Admin.Sql("INSERT INTO Base_QuantityDesctiption (KeyId, DepartId, DisciplinesWBSId, QuantityDesctiption, PlanMHRsUnit) VALUES (@k, '1', @w, @d, 0.5)",
+            ("@k", Guid.NewGuid().ToString()), ("@w", wbs), ("@d", description));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/KeyQuantityEditorEdit.aspx?eProjectId=" + id);
+        // choosing the identifier fills the lower lists, each with its only choice
+        edit = await web.PostBack(edit, edit.NameOf("drpIdentifier"), "", new Dictionary<string, string> { [edit.NameOf("drpIdentifier")] = code });
+        Assert.Equal(description, edit.Value("drpQuantityDesctiption"));
+        edit = await web.PostBack(edit, edit.NameOf("txtInputQuantity"), "", new Dictionary<string, string> { [edit.NameOf("txtInputQuantity")] = "10" });
+        Assert.Equal("5", edit.Value("txtPlanMHRs")?.TrimEnd('0').TrimEnd('.'));
+        await Save(web, edit, new());
+        Assert.Equal(5m, Convert.ToDecimal(Admin.Sql("SELECT PlanMHRs FROM Editor_KeyQuantity WHERE EProjectId=@p", ("@p", id))));
+
+        string list = "EditorManage/KeyQuantityEditorList.aspx?eProjectId=" + id;
+        edit = await OnRow(web, list, description, "btnEdit");
+        edit = await web.PostBack(edit, edit.NameOf("txtInputQuantity"), "", new Dictionary<string, string> { [edit.NameOf("txtInputQuantity")] = "30" });
+        await Save(web, edit, new());
+        Assert.Equal(15m, Convert.ToDecimal(Admin.Sql("SELECT PlanMHRs FROM Editor_KeyQuantity WHERE EProjectId=@p", ("@p", id))));
+
+        var after = await OnRow(web, list, description, "btnDelete");
+        Assert.Equal(-1, Admin.RowIndexOf(after, description));
+    }
+
+    [Fact]
+    public async Task CostReportEntryGivesTheProjectItsCostFigures()
+    {
+        var (id, jobNo) = NewProject();
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/CostReportEdit.aspx");
+        // a report without its month is refused
+        var refused = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpEProjectId"] = id });
+        Assert.Contains("Please select Month!", Admin.Script(refused));
+
+        var done = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        {
+            ["drpEProjectId"] = id, ["txtMonth"] = "2026-11", ["txtOrginalBudget"] = "50000", ["txtChangedBudget"] = "5000",
+            ["txtActualCost"] = "32000", ["txtCommittedPRPO"] = "8000", ["txtCommittedSSRs"] = "4000", ["txtCostToComplete"] = "11000",
+        });
+        Assert.Contains("Save Successfully", Admin.Script(done));
+
+        var list = await Admin.Click(web, await web.Open("EditorManage/CostReport.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
+        Assert.True(Admin.RowIndexOf(list, "2026-11") >= 0, list.Text);
+        var detail = await web.Open("EditorManage/EProjectDetail.aspx?eProjectId=" + id);
+        Assert.Equal(32000m, decimal.Parse(detail.Value("txtActual")!));
+        Assert.Equal(11000m, decimal.Parse(detail.Value("txtGeneral_CostToComplete")!));
+    }
+
+    [Fact]
+    public async Task CmMechanicalCompletionSetsTheStatusAndMailsTheNotice()
+    {
+        var (id, jobNo) = NewProject();
+        string address = Admin.Unique("cm") + "@example.com";
+        if (Admin.Sql("SELECT EmailId FROM Email_SendTemplate WHERE EmailParamsID='MAM2'") is not string template)
+        {
+            template = Guid.NewGuid().ToString();
+            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'MAM2', 'projectNo MC Completed', 'projectName reached MC on CM_MA_MC.', 1)",
+                ("@id", template));
+        }
+        Admin.Sql("INSERT INTO Email_ToPeople (EmID, EmtempID, EMPeopleType, EmuaerEmailAddress) VALUES (@id, @t, '0', @a)",
+            ("@id", Guid.NewGuid().ToString()), ("@t", template), ("@a", address));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/CMEditorEdit.aspx?EProjectId=" + id);
+        string mc = DateTime.Today.ToString("yyyy-MM-dd");
+        var done = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtCM_MA_MC"] = mc, ["txtCM_Remarks_Construction"] = "Punch walk done" });
+        Assert.Contains("Save successfully", Admin.Script(done));
+        Assert.Equal("MC", Admin.Sql("SELECT ProjectControl_JobStatus FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        string dir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
+        var mails = Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray();
+        Assert.Single(mails);
+        Assert.Contains(jobNo, mails[0]);
+    }
 }
