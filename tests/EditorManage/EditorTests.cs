@@ -211,4 +211,26 @@ public class EditorTests
         Assert.Single(mails);
         Assert.Contains(jobNo, mails[0]);
     }
+
+    [Fact]
+    public async Task CmHandOverDocumentsListTheirConstructionDocuments()
+    {
+        var (id, _) = NewProject();
+        string contractor = Admin.Unique("C");
+        Admin.Sql("INSERT INTO Base_Contractor (ContractorId, ContractorName, ContractorShortName) VALUES (@id, @n, @s)",
+            ("@id", Guid.NewGuid().ToString()), ("@n", "Contractor " + contractor), ("@s", contractor));
+        string disc = "50_Piping";
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='TDC-Disc' AND ConstValue=@v", ("@v", disc)) is int n && n == 0)
+            NewConst("TDC-Disc", disc);
+        using var web = await LogIn();
+        var htd = await web.Open("EditorManage/CMHTDEdit.aspx?EProjectId=" + id);
+        string g = htd.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        var done = await Admin.Click(web, htd, "btnSave", new Dictionary<string, string>
+        {
+            [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = contractor, [g + "$e$n0s$1"] = disc, [g + "$e$n0s$2"] = "2026-12-01", [g + "$e$n0s$3"] = "Received",
+        });
+        Assert.Contains("Save Successfully", Admin.Script(done));
+        Assert.Equal(disc, Admin.Sql("SELECT Discipline FROM Editor_CM_HTD WHERE EProjectId=@p", ("@p", id)));
+        Assert.Equal("Contractor " + contractor, Admin.Sql("SELECT Remarks FROM Editor_TDC WHERE EProjectId=@p AND Type='D21_Construction'", ("@p", id)));
+    }
 }
