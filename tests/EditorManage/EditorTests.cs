@@ -184,6 +184,14 @@ public class EditorTests
         var detail = await web.Open("EditorManage/EProjectDetail.aspx?eProjectId=" + id);
         Assert.Equal(32000m, decimal.Parse(detail.Value("txtActual")!));
         Assert.Equal(11000m, decimal.Parse(detail.Value("txtGeneral_CostToComplete")!));
+
+        // the import (an Excel sheet of the template's columns) adds the month's report and sets the figures again
+        var html = await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile("EditorManage/CostReportIn.aspx", "fuAttachUrl", "cost.xlsx", Sggl.Tests.BaseInfo.Xlsx.Sheet(
+            new[] { "Month", "JOB_NO", "BUDGET_ORG", "Budget_CHK", "ACTUAL", "Commit_PO", "Commit_SSR", "Cost_To_CMPT" },
+            new[] { "202612", jobNo, "50000", "5000", "36000", "6000", "3000", "9000" }), "btnImport");
+        Assert.Contains("Import success!", html);
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_CostReport WHERE EProjectId=@p", ("@p", id))));
+        Assert.Equal(36000m, Convert.ToDecimal(Admin.Sql("SELECT ProjectControl_Actual FROM Editor_EProject WHERE EProjectId=@p", ("@p", id))));
     }
 
     [Fact]
