@@ -154,7 +154,7 @@ namespace BLL
         }
 
         /// <summary>
-        /// The names of a "|"-separated list of step codes, e.g. "1|4" gives "预热,消应力热处理".
+        /// The names of "|" separated heat treatment codes, comma separated ("1|4" gives "预热,消应力热处理").
         /// </summary>
         public static string ConvertProessTypes(string proessTypes)
         {
@@ -162,8 +162,71 @@ namespace BLL
             {
                 return string.Empty;
             }
-            var steps = GetProessTypes();
-            return string.Join(",", proessTypes.Split('|').Select(c => steps.FirstOrDefault(x => x.Id == c)).Where(x => x != null).Select(x => x.Name));
+            var types = GetProessTypes();
+            var names = proessTypes.Split('|').Select(c => types.FirstOrDefault(t => t.Id == c)).Where(t => t != null).Select(t => t.Name);
+            return string.Join(",", names);
+        }
+
+        /// <summary>
+        /// The diameter inches (done DIN) this welder welded in the project on that date, as cover welder.
+        /// </summary>
+        public static decimal? GetWelderDN(string projectId, string welderId, DateTime weldDate)
+        {
+            Model.SGGLDB db = Funs.DB;
+            return (from x in db.HJGL_PW_JointInfo
+                    join y in db.HJGL_BO_WeldReportMain on x.DReportID equals y.DReportID
+                    where x.ProjectId == projectId && x.JOT_CellWelder == welderId && y.JOT_WeldDate == weldDate.Date
+                    select x.JOT_DoneDin).Sum();
+        }
+
+        /// <summary>
+        /// Whether the welder's daily diameter inches are limited on that date. No limits (adjustment records)
+        /// are kept here, so no welder is limited.
+        /// </summary>
+        public static bool GetWelderLimitDN(string projectId, string welderId, DateTime weldDate)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Writes the testing request onto the joint: the testing type (NDT_ID) it was requested for, request code
+        /// and date, point type and check state.
+        /// </summary>
+        public static void JointTrustWriteBack(string jotId, string ndtId, string pointType, string trustCode, DateTime? trustDate, string state)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null)
+            {
+                j.JOT_TrustFlag = "1";
+                j.TrustNDT = ndtId;
+                j.JOT_CheckFlag = state;
+                j.TrustCode = trustCode;
+                j.TrustDate = trustDate;
+                j.PointType = pointType;
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// A fixed ("固定") joint's number ends with "G"; a movable one's doesn't.
+        /// </summary>
+        public static void UpdateJointNoAddG(string jotId, string jointAttribute, string operate)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null && !string.IsNullOrEmpty(j.JOT_JointNo))
+            {
+                if (jointAttribute == "固定" && !j.JOT_JointNo.EndsWith("G"))
+                {
+                    j.JOT_JointNo = j.JOT_JointNo + "G";
+                }
+                else if (jointAttribute != "固定" && j.JOT_JointNo.EndsWith("G"))
+                {
+                    j.JOT_JointNo = j.JOT_JointNo.Substring(0, j.JOT_JointNo.Length - 1);
+                }
+                db.SubmitChanges();
+            }
         }
     }
 }
