@@ -42,5 +42,23 @@ namespace BLL
         {
             return Funs.DB.HJGL_CH_HotProessTrustItem.Where(x => x.JOT_ID == jotId).ToList();
         }
+
+        public static void AddCH_HotProessTrust(Model.HJGL_CH_HotProessTrust trust)
+        {
+            Model.SGGLDB db = Funs.DB;
+            db.HJGL_CH_HotProessTrust.InsertOnSubmit(trust);
+            db.SubmitChanges();
+        }
+
+        public static void AddCH_HotProessTrustItem(Model.HJGL_CH_HotProessTrustItem item)
+        {
+            Model.SGGLDB db = Funs.DB;
+            if (string.IsNullOrEmpty(item.HotProessTrustItemId))
+            {
+                item.HotProessTrustItemId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_HotProessTrustItem));
+            }
+            db.HJGL_CH_HotProessTrustItem.InsertOnSubmit(item);
+            db.SubmitChanges();
+        }
     }
 }

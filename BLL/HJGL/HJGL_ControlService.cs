@@ -15,5 +15,14 @@ namespace BLL
             var s = Funs.DB.HJGL_BS_SchTab.FirstOrDefault(x => x.BST_Dia == dia);
             return s == null ? null : s.BST_Inch;
         }
+
+        /// <summary>
+        /// The size (inch) of a nominal diameter (DN) of the schedule table.
+        /// </summary>
+        public static decimal? GetSizeByDn(string dn)
+        {
+            var s = Funs.DB.HJGL_BS_SchTab.FirstOrDefault(x => x.BST_DN == dn);
+            return s == null ? null : s.BST_Inch;
+        }
     }
 }

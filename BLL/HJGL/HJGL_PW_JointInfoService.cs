@@ -228,5 +228,16 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        public static void DeleteJointInfo(string jotId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var joint = db.HJGL_PW_JointInfo.FirstOrDefault(x => x.JOT_ID == jotId);
+            if (joint != null)
+            {
+                db.HJGL_PW_JointInfo.DeleteOnSubmit(joint);
+                db.SubmitChanges();
+            }
+        }
     }
 }

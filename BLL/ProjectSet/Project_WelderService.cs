@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace BLL
 {
     /// <summary>
@@ -10,6 +12,14 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             db.Project_Welder.InsertOnSubmit(projectWelder);
             db.SubmitChanges();
+        }
+
+        /// <summary>
+        /// The welders of a project.
+        /// </summary>
+        public static System.Collections.Generic.List<Model.Project_Welder> GetProjectWelder(string projectId)
+        {
+            return Funs.DB.Project_Welder.Where(x => x.ProjectId == projectId).ToList();
         }
     }
 }

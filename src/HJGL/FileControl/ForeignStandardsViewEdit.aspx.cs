@@ -52,12 +52,12 @@ namespace FineUIPro.Web.HJGL.FileControl
                 // The id is kept in ViewState so that it survives postbacks such as the attachment
                 // button click, which does not read the query string again.
                 ForeignStandardsId = Request.Params["ForeignStandardsId"];
-                var foreignStandards = BLL.HJGL_FileControl_ForeignStandardsService.GetForeignStandardsById(ForeignStandardsId);
+                var foreignStandards = BLL.FileControl_ForeignStandardsService.GetForeignStandardsById(ForeignStandardsId);
                 if (foreignStandards != null)
                 {
                     this.txtForeignStandardsCode.Text = foreignStandards.ForeignStandardsCode;
                     this.txtForeignStandardsName.Text = foreignStandards.ForeignStandardsName;
-                    this.txtAbstract.Text = foreignStandards.Summary;
+                    this.txtAbstract.Text = foreignStandards.Abstract;
                     this.txtCompileMan.Text = foreignStandards.CompileMan;
                     this.txtRemarks.Text = foreignStandards.Remarks;
                     // A missing compile date leaves the box empty instead of showing a default

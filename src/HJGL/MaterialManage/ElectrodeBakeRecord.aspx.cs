@@ -111,8 +111,8 @@ namespace FineUIPro.Web.HJGL.MaterialManage
 
                         string id = Grid1.DataKeys[rowIndex][0].ToString();
                         // Detail rows are deleted before the header record that owns them.
-                        BLL.HJGL_ElectrodeBakeService.DeleteElectrodeBakeItem(id);
-                        BLL.HJGL_ElectrodeBakeService.DeleteElectrodeBake(id);
+                        BLL.ElectrodeBakeService.DeleteElectrodeBakeItem(id);
+                        BLL.ElectrodeBakeService.DeleteElectrodeBake(id);
                         // The grid is rebound and a log entry written once for each deleted
                         // record, inside the loop.
                         BindGrid();

@@ -50,7 +50,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 }
                 if (!string.IsNullOrEmpty(this.ElectrodeID))
                 {
-                    Model.HJGL_ElectrodeBake electrodeBake = BLL.HJGL_ElectrodeBakeService.GetElecrodeBakeByElectrodeId(this.ElectrodeID);
+                    Model.HJGL_ElectrodeBake electrodeBake = BLL.ElectrodeBakeService.GetElecrodeBakeByElectrodeId(this.ElectrodeID);
                     if (electrodeBake != null)
                     {
                         this.txtEletrodeCode.Text = electrodeBake.ElectrodeCode;
@@ -184,10 +184,10 @@ namespace FineUIPro.Web.HJGL.MaterialManage
             if (!string.IsNullOrEmpty(this.ElectrodeID))
             {
                 electrodeBake.ElectrodeID = this.ElectrodeID;
-                BLL.HJGL_ElectrodeBakeService.UpdateElectrodeBake(electrodeBake);
+                BLL.ElectrodeBakeService.UpdateElectrodeBake(electrodeBake);
                 // On update all existing detail rows are deleted before the grid rows are inserted
                 // again under new IDs.
-                BLL.HJGL_ElectrodeBakeService.DeleteElectrodeBakeItem(electrodeBake.ElectrodeID);
+                BLL.ElectrodeBakeService.DeleteElectrodeBakeItem(electrodeBake.ElectrodeID);
                 BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊丝烘烤记录！");
             }
             else
@@ -196,7 +196,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 // on.
                 electrodeBake.EType = "1";
                 electrodeBake.ElectrodeID = SQLHelper.GetNewID(typeof(Model.HJGL_ElectrodeBake));
-                BLL.HJGL_ElectrodeBakeService.AddElectrodeBake(electrodeBake);
+                BLL.ElectrodeBakeService.AddElectrodeBake(electrodeBake);
                 BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
             }
             // When no cell changed, no rows are inserted; on an update the detail rows have
@@ -231,7 +231,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                     item.MoveInTemperature = Funs.GetNewInt(values.Value<string>("MoveInTemperature"));
                     item.BakeNumber = Funs.GetNewInt(values.Value<string>("BakeNumber"));
                     item.BakeHead = values.Value<string>("BakeHead");
-                    BLL.HJGL_ElectrodeBakeService.AddElectrodeBakeItem(item);
+                    BLL.ElectrodeBakeService.AddElectrodeBakeItem(item);
                 }
             }
             Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Data.SqlClient;
 using BLL;
 using Newtonsoft.Json.Linq;
@@ -197,6 +198,63 @@ namespace FineUIPro.Web.HJGL.MaterialManage
         
         }
 
+        /// <summary>
+        /// 保存: the record with its rows; "审核" also sets the auditor and audit date.
+        /// </summary>
+        private void SavaData(string type)
+        {
+            Model.HJGL_ElectrodeRecovery newModel = new Model.HJGL_ElectrodeRecovery
+            {
+                ProjectId = this.CurrUser.LoginProjectId,
+                ElectrodeRecoveryCode = this.txtEletrodeCode.Text.Trim(),
+                ElectrodeRecoveryDate = Funs.GetNewDateTime(this.txtElectrodeRecoveryDate.Text),
+                CompileMan = this.drpCompileMan.SelectedValue,
+                CompileDate = Funs.GetNewDateTime(this.txtCompileDate.Text)
+            };
+            if (type == "审核")
+            {
+                newModel.AuditMan = this.CurrUser.UserId;
+                newModel.AuditDate = System.DateTime.Now;
+            }
+            if (!string.IsNullOrEmpty(this.ElectrodeRecoveryId))
+            {
+                newModel.ElectrodeRecoveryId = this.ElectrodeRecoveryId;
+                BLL.HJGL_ElectrodeRecoveryService.UpdateElectrodeRecovery(newModel);
+                BLL.HJGL_ElectrodeRecoveryService.DeleteElectrodeRecoveryItem(this.CurrUser.LoginProjectId, this.ElectrodeRecoveryId);
+            }
+            else
+            {
+                this.ElectrodeRecoveryId = newModel.ElectrodeRecoveryId = SQLHelper.GetNewID(typeof(Model.HJGL_ElectrodeRecovery));
+                BLL.HJGL_ElectrodeRecoveryService.AddElectrodeRecovery(newModel);
+            }
+            foreach (JObject mergedRow in Grid1.GetMergedData())
+            {
+                JObject values = mergedRow.Value<JObject>("values");
+                Model.HJGL_ElectrodeRecoveryItem newItem = new Model.HJGL_ElectrodeRecoveryItem
+                {
+                    ElectrodeRecoveryItemID = SQLHelper.GetNewID(typeof(Model.HJGL_ElectrodeRecoveryItem)),
+                    ElectrodeRecoveryId = this.ElectrodeRecoveryId,
+                    ProjectId = this.CurrUser.LoginProjectId,
+                    ElectrodeRecoveryModel = values.Value<string>("ElectrodeRecoveryModel"),
+                    ElectrodeGrade = values.Value<string>("ElectrodeGrade"),
+                    BatchNumber = values.Value<string>("BatchNumber"),
+                    InLibCode = values.Value<string>("InLibCode"),
+                    Specifications = values.Value<string>("Specifications"),
+                    WelderCode = values.Value<string>("WelderCode"),
+                    UseSite = values.Value<string>("UseSite"),
+                    WeldingMaterial = values.Value<string>("WeldingMaterial"),
+                    RecipientsCount = Funs.GetNewDecimal(values.Value<string>("RecipientsCount")),
+                    RecoveryCount = Funs.GetNewDecimal(values.Value<string>("RecoveryCount")),
+                    GrantMan = values.Value<string>("GrantMan")
+                };
+                var material = Funs.DB.HJGL_BS_WeldMaterial.FirstOrDefault(x => x.WMT_MatName == values.Value<string>("WMT_MatName"));
+                if (material != null)
+                {
+                    newItem.WMT_ID = material.WMT_ID;
+                }
+                BLL.HJGL_ElectrodeRecoveryService.AddElectrodeRecoveryItem(newItem);
+            }
+        }
         #endregion
     }
 }
