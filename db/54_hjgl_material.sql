@@ -228,25 +228,30 @@ CREATE TABLE dbo.HJGL_CH_HotProessTrust (
     CONSTRAINT PK_HJGL_CH_HotProessTrust PRIMARY KEY (HotProessTrustId)
 )
 GO
--- Heat treatment record rows of a trust (steps 4 and 5).
-CREATE TABLE dbo.HJGL_HotProessItem (
-    HotProessItemId NVARCHAR(50) NOT NULL,
-    HotProessId NVARCHAR(50) NULL,
-    HotProessTrustId NVARCHAR(50) NULL,
-    JOT_ID NVARCHAR(50) NULL,
-    ProessTypes NVARCHAR(500) NULL,
-    PointCount INT NULL,
-    RequiredT NVARCHAR(500) NULL,
-    ActualT NVARCHAR(500) NULL,
-    RequestTime NVARCHAR(500) NULL,
-    ActualTime NVARCHAR(500) NULL,
-    RecordChartNo NVARCHAR(500) NULL,
-    HardnessReportNo NVARCHAR(500) NULL,
-    HotProessDate DATETIME NULL,
-    Remark NVARCHAR(500) NULL,
-    SortIndex INT NULL,
-    CONSTRAINT PK_HJGL_HotProessItem PRIMARY KEY (HotProessItemId)
-)
+-- Heat treatment record rows of a trust (steps 4 and 5): the columns the trusts add to the table of db/45_hjgl.sql.
+ALTER TABLE dbo.HJGL_HotProessItem ADD HotProessTrustId NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD ProessTypes NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD PointCount INT NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD RequiredT NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD ActualT NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD RequestTime NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD ActualTime NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD RecordChartNo NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD HardnessReportNo NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD HotProessDate DATETIME NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD Remark NVARCHAR(500) NULL
+GO
+ALTER TABLE dbo.HJGL_HotProessItem ADD SortIndex INT NULL
 GO
 -- Columns that these pages add to tables of other parts.
 ALTER TABLE dbo.HJGL_BS_SchTab ADD BST_DN NVARCHAR(50) NULL
@@ -337,4 +342,78 @@ BEGIN
       AND (@ISO_ID IS NULL OR CHARINDEX(joint.ISO_ID, @ISO_ID) > 0)
     ORDER BY iso.ISO_IsoNo, joint.JOT_JointNo
 END
+GO
+-- RT testing result of a batch (射线检测结果): each joint of the batch with its test trust and result.
+-- Column 11 (CheckResult) is the result text; a report filler row would read 以下空白 there.
+CREATE PROCEDURE dbo.spRT_CheckResult
+    @BatchId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT iso.ISO_IsoNo, joint.JOT_JointNo, welder.WED_Code AS WelderCode, joint.JOT_JointDesc, report.JOT_WeldDate,
+           trust.CH_TrustCode, ndt.NDT_Code, batchDetail.PointType, item.CH_Remark, item.FeedbackDate,
+           (CASE WHEN item.States = '1' THEN '合格' WHEN item.States = '2' THEN '不合格' ELSE '待检测' END) AS CheckResult,
+           batchDetail.BatchDetailId
+    FROM dbo.HJGL_BO_BatchDetail batchDetail
+    LEFT JOIN dbo.HJGL_PW_JointInfo joint ON joint.JOT_ID = batchDetail.JOT_ID
+    LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = joint.ISO_ID
+    LEFT JOIN dbo.HJGL_BS_Welder welder ON welder.WED_ID = joint.JOT_CellWelder
+    LEFT JOIN dbo.HJGL_BO_WeldReportMain report ON report.DReportID = joint.DReportID
+    LEFT JOIN dbo.HJGL_CH_TrustItem item ON item.BatchDetailId = batchDetail.BatchDetailId
+    LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = item.CH_TrustID
+    LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = trust.CH_NDTMethod
+    WHERE batchDetail.BatchId = @BatchId
+    ORDER BY iso.ISO_IsoNo, joint.JOT_JointNo
+END
+GO
+-- Repairs of a batch: joints and films of the first, second and third repair (RepairMark R1, R2, R3).
+CREATE PROCEDURE dbo.spRT_CheckRepairResult
+    @BatchId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT COUNT(DISTINCT CASE WHEN RepairMark = 'R1' THEN JOT_ID END) AS JotNumR1,
+           COUNT(DISTINCT CASE WHEN RepairMark = 'R2' THEN JOT_ID END) AS JotNumR2,
+           COUNT(DISTINCT CASE WHEN RepairMark = 'R3' THEN JOT_ID END) AS JotNumR3,
+           SUM(CASE WHEN RepairMark = 'R1' THEN 1 ELSE 0 END) AS FilmNumR1,
+           SUM(CASE WHEN RepairMark = 'R2' THEN 1 ELSE 0 END) AS FilmNumR2,
+           SUM(CASE WHEN RepairMark = 'R3' THEN 1 ELSE 0 END) AS FilmNumR3
+    FROM dbo.HJGL_CH_RepairItemRecord
+    WHERE BatchId = @BatchId
+END
+GO
+-- Who made and changed a pipeline (the pipeline import lists them).
+ALTER TABLE dbo.HJGL_PW_IsoInfo ADD ISO_Modifier NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.HJGL_PW_IsoInfo ADD ISO_ModifyDate DATETIME NULL
+GO
+ALTER TABLE dbo.HJGL_PW_IsoInfo ADD ISO_Creator NVARCHAR(50) NULL
+GO
+ALTER TABLE dbo.HJGL_PW_IsoInfo ADD ISO_CreateDate DATETIME NULL
+GO
+-- Joints with their pipeline, installation, steels, welders, report, batch and base data names, as the joint import
+-- lists them (the columns of db/45_hjgl.sql's view and more; columns no table holds yet are empty).
+DROP VIEW dbo.HJGL_View_JointInfo
+GO
+CREATE VIEW dbo.HJGL_View_JointInfo AS
+SELECT j.JOT_ID, j.ProjectId, j.ISO_ID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_JointDesc, j.STE_ID, j.JOT_CellWelder, j.JOT_FloorWelder, j.DReportID,
+       ins.InstallationName, j.JOT_DailyReportNo, report.JOT_WeldDate, s1.STE_Name AS STE_Name1, s2.STE_Name AS STE_Name2,
+       w1.WED_Code AS WED_Code1, w1.WED_Name AS WED_Name1, w2.WED_Code AS WED_Code2, w2.WED_Name AS WED_Name2,
+       j.WLO_Code, j.JOT_DoneDin, CAST(NULL AS NVARCHAR(10)) AS IS_Compute, j.JOT_Component1 AS Component1, j.JOT_Component2 AS Component2,
+       j.JOT_WeldMat AS WeldMat, j.JOT_JointStatus AS JointStatus, j.JOT_Dia, j.JOT_Size, j.JOT_Sch, CAST(NULL AS NVARCHAR(50)) AS JOT_FactSch,
+       j.JOT_WeldSilk AS WeldSilk, jt.JOTY_Name, wm.WME_Name, st.JST_Name, j.IS_Proess, j.JOT_PrepareTemp, j.JOT_CellTemp, j.JOT_LastTemp,
+       j.JOT_JointAttribute, batch.BatchCode, detail.PointDate, j.ProessTypes, j.JOT_Remark, rate.NDTR_Name,
+       CAST(NULL AS NVARCHAR(10)) AS Is_hj, CAST(NULL AS NVARCHAR(10)) AS If_dk
+FROM dbo.HJGL_PW_JointInfo j
+LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+LEFT JOIN dbo.Project_Installation ins ON ins.InstallationId = j.InstallationId
+LEFT JOIN dbo.HJGL_BO_WeldReportMain report ON report.DReportID = j.DReportID
+LEFT JOIN dbo.HJGL_BS_Steel s1 ON s1.STE_ID = j.STE_ID
+LEFT JOIN dbo.HJGL_BS_Steel s2 ON s2.STE_ID = j.STE_ID2
+LEFT JOIN dbo.HJGL_BS_Welder w1 ON w1.WED_ID = j.JOT_CellWelder
+LEFT JOIN dbo.HJGL_BS_Welder w2 ON w2.WED_ID = j.JOT_FloorWelder
+LEFT JOIN dbo.HJGL_BS_JointType jt ON jt.JOTY_ID = j.JOTY_ID
+LEFT JOIN dbo.HJGL_BS_WeldMethod wm ON wm.WME_ID = j.WME_ID
+LEFT JOIN dbo.HJGL_BS_SlopeType st ON st.JST_ID = j.JST_ID
+LEFT JOIN dbo.HJGL_BS_NDTRate rate ON rate.NDTR_ID = j.NDTR_ID
+LEFT JOIN dbo.HJGL_BO_BatchDetail detail ON detail.JOT_ID = j.JOT_ID
+LEFT JOIN dbo.HJGL_BO_Batch batch ON batch.BatchId = detail.BatchId
 GO

@@ -14,11 +14,11 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtCode" Label="txtCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtName" Label="txtName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtCode" Label="代码" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtName" Label="名称" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                        <f:Button ID="btnNew" Text="btnNew" OnClick="btnNew_Click" runat="server" />
-                        <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                        <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
+                        <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>
@@ -38,7 +38,7 @@
             </Columns>
             <PageItems>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
-                <f:ToolbarText ID="ToolbarText1" Text="ToolbarText1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
                     <f:ListItem Text="10" Value="10" />
                     <f:ListItem Text="15" Value="15" />
@@ -47,11 +47,11 @@
                 </f:DropDownList>
             </PageItems>
         </f:Grid>
-        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" OnClose="Window1_Close" />
+        <f:Window ID="Window1" Title="编辑" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" OnClose="Window1_Close" />
         <f:Menu ID="Menu1" runat="server">
             <Items>
-                <f:MenuButton ID="btnMenuEdit" Text="btnMenuEdit" OnClick="btnMenuEdit_Click" runat="server" />
-                <f:MenuButton ID="btnMenuDelete" Text="btnMenuDelete" OnClick="btnMenuDelete_Click" runat="server" />
+                <f:MenuButton ID="btnMenuEdit" Text="编辑" OnClick="btnMenuEdit_Click" runat="server" />
+                <f:MenuButton ID="btnMenuDelete" Text="删除" OnClick="btnMenuDelete_Click" runat="server" />
             </Items>
         </f:Menu>
     </form>

@@ -1,0 +1,45 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PersonQualifiedProjectView.aspx.cs" Inherits="FineUIPro.Web.HJGL.PersonManage.PersonQualifiedProjectView" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>PersonQualifiedProjectView</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="120px" runat="server">
+            <Rows>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbWedlerName" Label="lbWedlerName" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:Label ID="lbWedlerCode" Label="lbWedlerCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:TextBox ID="txtQualifiedProjectCode" Label="txtQualifiedProjectCode" runat="server" />
+                    </Items>
+                </f:FormRow>
+                <f:FormRow runat="server">
+                    <Items>
+                        <f:DatePicker ID="txtLimitDate" Label="txtLimitDate" runat="server" />
+                    </Items>
+                </f:FormRow>
+            </Rows>
+        </f:Form>
+        <f:Toolbar ID="Toolbar1" runat="server">
+            <Items>
+                <f:Label ID="lbTemp" Label="lbTemp" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnClose" Text="关闭" runat="server" />
+            </Items>
+        </f:Toolbar>
+    </form>
+</body>
+</html>
