@@ -57,7 +57,7 @@ namespace BLL
         /// </summary>
         public static bool IsExistMaterialByMaterialIdCode(string materialId, string code)
         {
-            return Funs.DB.HJGL_Match_Material.Any(x => x.Code == code && x.MaterialId != materialId);
+            return Funs.DB.HJGL_Match_Material.Any(x => x.Code == code && (materialId == null || x.MaterialId != materialId));
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace BLL
         /// </summary>
         public static bool IsExistMaterialByMaterialIdName(string materialId, string name)
         {
-            return Funs.DB.HJGL_Match_Material.Any(x => x.Name == name && x.MaterialId != materialId);
+            return Funs.DB.HJGL_Match_Material.Any(x => x.Name == name && (materialId == null || x.MaterialId != materialId));
         }
 
         /// <summary>

@@ -37,8 +37,115 @@ public class MaterialTests
                 string name = Path.GetFileNameWithoutExtension(file);
                 var page = await web.Open($"HJGL/{folder}/{name}.aspx");
                 if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Html.Contains("OperationError"))
-                    failed.Add($"{folder}/{name}: {page.Status} {page.Url} {page.Html[..Math.Min(400, page.Html.Length)]}");
+                    failed.Add($"{folder}/{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
             }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
+    }
+
+    /// <summary>The unique id of a grid (its editors post as id$e$row$column, its rows as id$rows).</summary>
+    static string GridUid(Page page, string grid = "Grid1") =>
+        page.Document.QuerySelector($"[id$='{grid}_t']")!.GetAttribute("data-uid")!;
+
+    [Fact]
+    public async Task MaterialReceiptAndPipelineComponent()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        string code = "C" + s.Code;
+        var saved = await Admin.Click(web, await web.Open("HJGL/Match/MaterialSetEdit.aspx"), "btnSave", new Dictionary<string, string>
+            { ["txtCode"] = code, ["txtName"] = "弯头" + s.Code, ["txtStandard"] = "DN100", ["txtSteelName"] = "20#", ["txtUNIT"] = "个" });
+        Assert.Contains("F.activeHide", Script(saved));
+        Assert.True(Admin.RowIndexOf(await web.Open("HJGL/Match/MaterialSet.aspx"), code) >= 0);
+        // A second component with the same code is refused.
+        saved = await Admin.Click(web, await web.Open("HJGL/Match/MaterialSetEdit.aspx"), "btnSave", new Dictionary<string, string>
+            { ["txtCode"] = code, ["txtName"] = "三通" + s.Code });
+        Assert.Contains("该组件代码已存在", Script(saved));
+        string materialId = (string)Admin.Sql("SELECT MaterialId FROM HJGL_Match_Material WHERE Code = @c", ("@c", code))!;
+
+        // A receipt of five, typed into a new row of the receipt's grid, stocks five.
+        var receipt = await web.Open("HJGL/Match/InStorageEdit.aspx");
+        string g = GridUid(receipt);
+        saved = await Admin.Click(web, receipt, "btnSubmit", new Dictionary<string, string>
+            { ["txtInStorageCode"] = "IN-" + s.Code, [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = code, [g + "$e$n0s$5"] = "5" });
+        Assert.Contains("F.activeHide", Script(saved));
+        Assert.True(Admin.RowIndexOf(await web.Open("HJGL/Match/InStorage.aspx"), "IN-" + s.Code) >= 0);
+        Assert.Equal(5m, Convert.ToDecimal(Admin.Sql("SELECT InCount FROM HJGL_Match_Storage WHERE MaterialId = @m", ("@m", materialId))));
+
+        // A component is added to a pipeline chosen in the tree; without one the page asks for it.
+        string isoId = await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code);
+        var list = await web.Open("HJGL/Match/PipeMaterial.aspx");
+        Assert.Contains("请先选择管线", Script(await Admin.Click(web, list, "btnNew")));
+        saved = await Admin.Click(web, await web.Open($"HJGL/Match/PipeMaterialEdit.aspx?ISO_ID={isoId}"), "btnSave", new Dictionary<string, string>
+            { ["drpMaterial"] = materialId, ["txtNeedCount"] = "3" });
+        list = await web.PostBack(await web.Open("HJGL/Match/PipeMaterial.aspx"), "tvControlItem", "Command$0");
+        Assert.Contains("F.activeHide", Script(saved));
+        int row = Admin.RowIndexOf(list, "ISO-" + s.Code);
+        Assert.True(row >= 0, list.Text);
+        Assert.Contains(code, list.Document.QuerySelectorAll("tr.f-row")[row].TextContent);
+    }
+
+    [Fact]
+    public async Task BakingRecordWithItsRows()
+    {
+        var (pid, code) = Admin.NewProject();
+        using var web = await Enter(pid);
+        var edit = await web.Open("HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx");
+        string g = GridUid(edit);
+        var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        {
+            ["txtEletrodeCode"] = "HK-" + code, ["txtElectrodeDate"] = DateTime.Now.ToString("yyyy-MM-dd"),
+            [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = "E4315", [g + "$e$n0s$5"] = "20", [g + "$e$n0s$8"] = "350",
+        });
+        Assert.DoesNotContain("OperationError", saved.Html);
+        var list = await web.Open("HJGL/MaterialManage/ElectrodeBakeRecord.aspx");
+        Assert.True(Admin.RowIndexOf(list, "HK-" + code) >= 0, list.Text);
+        string id = (string)Admin.Sql("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @c", ("@c", "HK-" + code))!;
+        Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+    }
+
+    static async Task<string> Call(string method, params (string Name, string Value)[] args)
+    {
+        using var http = new HttpClient();
+        var res = await http.PostAsync(WebClient.BaseUrl + "WebService1.asmx/" + method,
+            new FormUrlEncodedContent(args.Select(a => new KeyValuePair<string, string>(a.Name, a.Value))));
+        return System.Net.WebUtility.HtmlDecode(await res.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
+    public async Task WebServiceWeldReportShowsOnTheReportPageAndInTheStatistics()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        string isoNo = "ISO-" + s.Code;
+        string isoId = await WeldingManageTests.PipelineWithJoints(web, s, isoNo);
+        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@i, @p, @w)", ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@w", s.Welder));
+
+        // The statistics sample table lists both entered joints, none welded yet.
+        var stats = await web.Open("HJGL/WeldingReport/StatisticsSampleTable.aspx");
+        var all = new Dictionary<string, string> { ["drpProject"] = s.ProjectId, ["drpWelded"] = "null" };
+        stats = await Admin.Click(web, stats, "BtnAnalyse", all);
+        Assert.Equal(2, stats.Document.QuerySelectorAll("tr.f-row").Count(r => r.TextContent.Contains(isoNo)));
+
+        // The field client's welder list of the project, and a weld report of joint 1 submitted through the service.
+        Assert.Contains("W" + s.Code + "焊工W" + s.Code, await Call("welderList", ("projectId", s.ProjectId)));
+        string json = System.Text.Json.JsonSerializer.Serialize(new Dictionary<string, string>
+        {
+            ["jotId"] = WeldingManageTests.JotId(isoId, "1"), ["jot_FloorWelderID"] = s.Welder, ["jot_CellWelderID"] = s.Welder,
+            ["jot_WeldDate"] = DateTime.Now.ToString("yyyy-MM-dd"), ["wlo_CodeID"] = "S", ["jot_DoneDin"] = "", ["jot_JointAttribute"] = "活动",
+            ["jot_Location"] = "", ["jot_Sch"] = "6", ["wme_ID"] = s.Method, ["jot_WeldMat"] = "", ["jot_WeldSilk"] = "", ["currUser"] = "",
+        });
+        Assert.Contains("焊接日报提交成功", await Call("WeldReportSubmit", ("strJson", json)));
+        Assert.Contains("请选择焊工", await Call("WeldReportSubmit", ("strJson", json.Replace(s.Welder, ""))));
+
+        // The weld report page: the day, then its report, lists the joint.
+        var report = await web.Open("HJGL/WeldingManage/WeldReport.aspx");
+        report = await web.PostBack(report, "tvControlItem", "Expand$" + Admin.NodeId(report, "tvControlItem", DateTime.Now.ToString("yyyy-MM-dd")));
+        string reportId = (string)Admin.Sql("SELECT DReportID FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", WeldingManageTests.JotId(isoId, "1")))!;
+        report = await web.PostBack(report, "tvControlItem", "Command$" + reportId);
+        Assert.True(Admin.RowIndexOf(report, isoNo) >= 0, report.Text);
+
+        // Welded joints only: the one reported.
+        stats = await Admin.Click(web, stats, "BtnAnalyse", new Dictionary<string, string> { ["drpProject"] = s.ProjectId, ["drpWelded"] = "1" });
+        Assert.Equal(1, stats.Document.QuerySelectorAll("tr.f-row").Count(r => r.TextContent.Contains(isoNo)));
     }
 }

@@ -11,10 +11,10 @@ public class WeldingManageTests
 {
     /// <summary>A project with an installation, the construction unit, a welder and the welding base data
     /// (HJGLServer's pages make those; here they are rows), and the project's batching condition: by pipeline.</summary>
-    sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
+    internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
 
-    static Site NewSite()
+    internal static Site NewSite()
     {
         var (pid, code) = Admin.NewProject();
         string Id() => Guid.NewGuid().ToString();
@@ -40,7 +40,7 @@ public class WeldingManageTests
     }
 
     /// <summary>Logs in and enters module 3 with the site's project.</summary>
-    static async Task<WebClient> Enter(Site s)
+    internal static async Task<WebClient> Enter(Site s)
     {
         var web = new WebClient();
         await web.LogInAsAdmin();
@@ -83,14 +83,14 @@ public class WeldingManageTests
         });
     }
 
-    static string IsoId(Site s, string isoNo) =>
+    internal static string IsoId(Site s, string isoNo) =>
         (string)Admin.Sql("SELECT ISO_ID FROM HJGL_PW_IsoInfo WHERE ProjectId = @p AND ISO_IsoNo = @n", ("@p", s.ProjectId), ("@n", isoNo))!;
 
-    static string JotId(string isoId, string jointNo) =>
+    internal static string JotId(string isoId, string jointNo) =>
         (string)Admin.Sql("SELECT JOT_ID FROM HJGL_PW_JointInfo WHERE ISO_ID = @i AND JOT_JointNo = @n", ("@i", isoId), ("@n", jointNo))!;
 
     /// <summary>A pipeline with two joints; returns the pipeline's id.</summary>
-    static async Task<string> PipelineWithJoints(WebClient web, Site s, string isoNo)
+    internal static async Task<string> PipelineWithJoints(WebClient web, Site s, string isoNo)
     {
         Assert.Contains("F.activeHide", Script(await SavePipeline(web, s, isoNo)));
         string isoId = IsoId(s, isoNo);

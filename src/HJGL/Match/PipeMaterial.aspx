@@ -13,10 +13,10 @@
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar1" runat="server">
             <Items>
-                <f:TextBox ID="txtIsono" Label="txtIsono" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                <f:TextBox ID="txtIsono" Label="管线号" OnTextChanged="Tree_TextChanged" AutoPostBack="true" runat="server" />
             </Items>
         </f:Toolbar>
-        <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+        <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
         <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar3" runat="server">
             <Items>

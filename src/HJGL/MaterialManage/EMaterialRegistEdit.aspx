@@ -51,7 +51,7 @@
                     <Items>
                         <f:Button ID="btnNew" Text="新增" runat="server" />
                         <f:Button ID="btnDelete" Text="删除" runat="server" />
-                        <f:Button ID="btnSave" Text="保存" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" OnClick="Btn_Save" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>

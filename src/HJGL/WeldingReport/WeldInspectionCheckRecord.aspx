@@ -15,10 +15,10 @@
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
                         <f:Label ID="Label1" Label="Label1" runat="server" />
-                        <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" />
-                        <f:DropDownList ID="drpJointType" Label="drpJointType" runat="server" />
-                        <f:DatePicker ID="txtStartDate" Label="txtStartDate" runat="server" />
-                        <f:DatePicker ID="txtEndDate" Label="txtEndDate" runat="server" />
+                        <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpJointType" Label="焊缝类型" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DatePicker ID="txtStartDate" Label="开始日期" OnDateSelect="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DatePicker ID="txtEndDate" Label="结束日期" OnDateSelect="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="BtnSelect" Text="查询" OnClick="BtnSelect_Click" runat="server" />
                     </Items>

@@ -13,7 +13,7 @@
         <f:Region ID="Region2" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar2" runat="server">
             <Items>
-                <f:DropDownList ID="drpIsoId" Label="drpIsoId" runat="server" />
+                <f:DropDownList ID="drpIsoId" Label="管线" EnableMultiSelect="true" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
                 <f:Button ID="btnPrintNew" Text="打印(新)" OnClick="btnPrintNew_Click" runat="server" />
