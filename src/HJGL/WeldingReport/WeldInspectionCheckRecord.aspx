@@ -10,7 +10,7 @@
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
-        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ProjectId" DataIDField="ProjectId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ProjectId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
+        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ProjectId,NDTR_ID,JOTY_Group" DataIDField="ProjectId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ProjectId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
@@ -25,13 +25,10 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
                 <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
                 <f:RenderField ColumnID="JointType" DataField="JointType" SortField="JointType" HeaderText="JointType" Width="110px" />
-                <f:RenderField ColumnID="JOTY_Group" DataField="JOTY_Group" SortField="JOTY_Group" HeaderText="JOTY_Group" Width="110px" />
                 <f:RenderField ColumnID="VICheckDate" DataField="VICheckDate" SortField="VICheckDate" HeaderText="VICheckDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                <f:RenderField ColumnID="NDTR_ID" DataField="NDTR_ID" SortField="NDTR_ID" HeaderText="NDTR_ID" Width="110px" />
                 <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" SortField="NDTR_Name" HeaderText="NDTR_Name" Width="110px" />
             </Columns>
             <PageItems>

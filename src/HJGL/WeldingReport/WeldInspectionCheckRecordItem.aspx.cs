@@ -74,6 +74,29 @@ namespace FineUIPro.Web.HJGL.WeldingReport
         }
         #endregion
 
+        #region 加载
+        /// <summary>
+        /// 加载: the project, detection rate, check date and joint type group of the record, as the list opens it; the
+        /// pipelines of its joints to choose from.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.ddlPageSize.SelectedValue = this.Grid1.PageSize.ToString();
+                this.ProjectId = Request.Params["projectId"];
+                this.NDTR_ID = Request.Params["ndtrId"];
+                this.VICheckDate = Request.Params["vICheckDate"];
+                this.JOTY_Group = Request.Params["jotyGroup"];
+                this.drpIsoId.DataTextField = "ISO_IsoNo";
+                this.drpIsoId.DataValueField = "ISO_ID";
+                this.drpIsoId.DataSource = (from x in Funs.DB.HJGL_PW_IsoInfo where x.ProjectId == this.ProjectId orderby x.ISO_IsoNo select x).ToList();
+                this.drpIsoId.DataBind();
+                this.BindGrid();
+            }
+        }
+        #endregion
+
         #region 数据绑定
         /// <summary>
         /// 绑定数据
