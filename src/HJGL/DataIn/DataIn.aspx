@@ -12,7 +12,7 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar2" runat="server">
             <Items>
-                <f:FileUpload ID="FileExcel" Label="FileExcel" runat="server" />
+                <f:FileUpload ID="FileExcel" Label="Excel文件" runat="server" />
                 <f:Button ID="imgbtnImport" Text="导入" OnClick="imgbtnImport_Click" runat="server" />
                 <f:CheckBox ID="ckUpdate" Text="更新已有" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
@@ -26,10 +26,10 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtValue1" Label="txtValue1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtValue2" Label="txtValue2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtValue3" Label="txtValue3" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtValue4" Label="txtValue4" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtValue1" Label="单位代码" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtValue2" Label="装置代码" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtValue3" Label="管线号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtValue4" Label="焊口号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:TextBox ID="txtToopValue" Label="错误信息" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:Label ID="lbDataCout" Label="错误行数" runat="server" />
                     </Items>

@@ -13,7 +13,7 @@
         <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar2" runat="server">
             <Items>
-                <f:FileUpload ID="FileExcel" Label="FileExcel" runat="server" />
+                <f:FileUpload ID="FileExcel" Label="Excel文件" runat="server" />
                 <f:Button ID="imgbtnImport" Text="导入" OnClick="imgbtnImport_Click" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="imgbtnUpload" Text="模板下载" OnClick="imgbtnUpload_Click" runat="server" />

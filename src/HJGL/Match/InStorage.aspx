@@ -14,8 +14,8 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtInStorageCode" Label="txtInStorageCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtUnitName" Label="txtUnitName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtInStorageCode" Label="进料单号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtUnitName" Label="单位" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
                         <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />

@@ -13,27 +13,27 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpMaterial" Label="drpMaterial" OnSelectedIndexChanged="drpMaterial_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpMaterial" Label="管道组成件" OnSelectedIndexChanged="drpMaterial_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="lbName" Label="lbName" runat="server" />
+                        <f:TextBox ID="lbName" Label="名称" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="lbStandard" Label="lbStandard" runat="server" />
+                        <f:TextBox ID="lbStandard" Label="规格" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="lbUNIT" Label="lbUNIT" runat="server" />
+                        <f:TextBox ID="lbUNIT" Label="单位" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtNeedCount" Label="txtNeedCount" runat="server" />
+                        <f:NumberBox ID="txtNeedCount" Label="需求数量" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

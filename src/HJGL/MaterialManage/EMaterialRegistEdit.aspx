@@ -15,32 +15,32 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbName" Label="lbName" runat="server" />
+                        <f:Label ID="lbName" Label="名称" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblProjectName" Label="lblProjectName" runat="server" />
+                        <f:Label ID="lblProjectName" Label="项目" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtUnitName" Label="txtUnitName" runat="server" />
+                        <f:TextBox ID="txtUnitName" Label="单位" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtEMaterialRegistCode" Label="txtEMaterialRegistCode" runat="server" />
+                        <f:TextBox ID="txtEMaterialRegistCode" Label="编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtDeliveryMan" Label="txtDeliveryMan" runat="server" />
+                        <f:TextBox ID="txtDeliveryMan" Label="发放日期" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtEMaterialRegistDate" Label="txtEMaterialRegistDate" runat="server" />
+                        <f:DatePicker ID="txtEMaterialRegistDate" Label="日期" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -43,9 +43,9 @@
         </f:Grid>
         <f:Toolbar ID="Toolbar1" runat="server">
             <Items>
-                <f:TextBox ID="txtEWeldRHRecordCode" Label="txtEWeldRHRecordCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                <f:DatePicker ID="txtStartTime" Label="txtStartTime" runat="server" />
-                <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
+                <f:TextBox ID="txtEWeldRHRecordCode" Label="编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                <f:DatePicker ID="txtStartTime" Label="开始日期" runat="server" />
+                <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
             </Items>
         </f:Toolbar>
         <f:Window ID="WindowEdit" Title="编辑" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />

@@ -15,22 +15,22 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbName" Label="lbName" runat="server" />
+                        <f:Label ID="lbName" Label="名称" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblProjectName" Label="lblProjectName" runat="server" />
+                        <f:Label ID="lblProjectName" Label="项目" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtEletrodeCode" Label="txtEletrodeCode" runat="server" />
+                        <f:TextBox ID="txtEletrodeCode" Label="编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtCompileDate" Label="txtCompileDate" runat="server" />
+                        <f:DatePicker ID="txtCompileDate" Label="编制日期" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

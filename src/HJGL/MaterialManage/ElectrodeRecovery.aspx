@@ -49,9 +49,9 @@
         </f:Grid>
         <f:Toolbar ID="Toolbar1" runat="server">
             <Items>
-                <f:TextBox ID="txtElectrodeRecoveryCode" Label="txtElectrodeRecoveryCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                <f:DatePicker ID="txtStartTime" Label="txtStartTime" runat="server" />
-                <f:DatePicker ID="txtEndTime" Label="txtEndTime" runat="server" />
+                <f:TextBox ID="txtElectrodeRecoveryCode" Label="编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                <f:DatePicker ID="txtStartTime" Label="开始日期" runat="server" />
+                <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
                 <f:LinkButtonField ID="lbtnPrint" runat="server" />
             </Items>
         </f:Toolbar>

@@ -21,22 +21,22 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtEletrodeCode" Label="txtEletrodeCode" runat="server" />
+                        <f:TextBox ID="txtEletrodeCode" Label="编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtElectrodeRecoveryDate" Label="txtElectrodeRecoveryDate" runat="server" />
+                        <f:DatePicker ID="txtElectrodeRecoveryDate" Label="日期" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpCompileMan" Label="drpCompileMan" runat="server" />
+                        <f:DropDownList ID="drpCompileMan" Label="编制人" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtCompileDate" Label="txtCompileDate" runat="server" />
+                        <f:DatePicker ID="txtCompileDate" Label="编制日期" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -19,14 +19,14 @@
             <Items>
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
-                <f:Label ID="lbName" Label="lbName" runat="server" />
-                <f:Label ID="lblProjectName" Label="lblProjectName" runat="server" />
-                <f:Label ID="lbEletrodeCode" Label="lbEletrodeCode" runat="server" />
-                <f:Label ID="lbElectrodeRecoveryDate" Label="lbElectrodeRecoveryDate" runat="server" />
-                <f:Label ID="lbCompileMan" Label="lbCompileMan" runat="server" />
-                <f:Label ID="lbCompileDate" Label="lbCompileDate" runat="server" />
-                <f:Label ID="lbAuditMan" Label="lbAuditMan" runat="server" />
-                <f:Label ID="lbAuditDate" Label="lbAuditDate" runat="server" />
+                <f:Label ID="lbName" Label="名称" runat="server" />
+                <f:Label ID="lblProjectName" Label="项目" runat="server" />
+                <f:Label ID="lbEletrodeCode" Label="编号" runat="server" />
+                <f:Label ID="lbElectrodeRecoveryDate" Label="日期" runat="server" />
+                <f:Label ID="lbCompileMan" Label="编制人" runat="server" />
+                <f:Label ID="lbCompileDate" Label="编制日期" runat="server" />
+                <f:Label ID="lbAuditMan" Label="审核人" runat="server" />
+                <f:Label ID="lbAuditDate" Label="审核日期" runat="server" />
             </Items>
         </f:Toolbar>
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ElectrodeRecoveryItemID" DataIDField="ElectrodeRecoveryItemID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" SortField="ElectrodeRecoveryItemID" OnSort="Grid1_Sort" runat="server">

@@ -13,22 +13,22 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbWedlerName" Label="lbWedlerName" runat="server" />
+                        <f:Label ID="lbWedlerName" Label="焊工" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbWedlerCode" Label="lbWedlerCode" runat="server" />
+                        <f:Label ID="lbWedlerCode" Label="焊工号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtQualifiedProjectCode" Label="txtQualifiedProjectCode" runat="server" />
+                        <f:TextBox ID="txtQualifiedProjectCode" Label="合格项目代号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtLimitDate" Label="txtLimitDate" runat="server" />
+                        <f:DatePicker ID="txtLimitDate" Label="有效期" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

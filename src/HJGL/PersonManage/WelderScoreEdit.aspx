@@ -14,10 +14,10 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:Label ID="lbWelder" Label="lbWelder" runat="server" />
+                        <f:Label ID="lbWelder" Label="焊工" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill2" runat="server" />
-                        <f:TextBox ID="txtProjectS" Label="txtProjectS" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtUnitS" Label="txtUnitS" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtProjectS" Label="工程名称" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtUnitS" Label="单位" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>
@@ -44,12 +44,12 @@
         </f:Grid>
         <f:SimpleForm ID="SimpleForm1" runat="server" />
         <f:HiddenField ID="hfFormID" runat="server" />
-        <f:TextBox ID="txtProjectName" Label="txtProjectName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-        <f:TextBox ID="txtUnitName" Label="txtUnitName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-        <f:NumberBox ID="txtTotalJot" Label="txtTotalJot" runat="server" />
-        <f:NumberBox ID="txtQualifiedJot" Label="txtQualifiedJot" runat="server" />
-        <f:TextArea ID="txtWeldRange" Label="txtWeldRange" runat="server" />
-        <f:TextArea ID="txtRemark" Label="txtRemark" runat="server" />
+        <f:TextBox ID="txtProjectName" Label="工程名称" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+        <f:TextBox ID="txtUnitName" Label="单位" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+        <f:NumberBox ID="txtTotalJot" Label="焊口总数" runat="server" />
+        <f:NumberBox ID="txtQualifiedJot" Label="合格焊口数" runat="server" />
+        <f:TextArea ID="txtWeldRange" Label="焊接范围" runat="server" />
+        <f:TextArea ID="txtRemark" Label="备注" runat="server" />
         <f:Toolbar ID="Toolbar1" runat="server">
             <Items>
                 <f:Button ID="btnNew" Text="新增" runat="server" />

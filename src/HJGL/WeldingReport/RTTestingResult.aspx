@@ -13,22 +13,22 @@
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar4" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
             </Items>
         </f:Toolbar>
         <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" />
         <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
         <f:Toolbar ID="Toolbar2" runat="server">
             <Items>
-                <f:Label ID="lblTrustUnit" Label="lblTrustUnit" runat="server" />
-                <f:Label ID="lblCH_NDTCriteria" Label="lblCH_NDTCriteria" runat="server" />
-                <f:Label ID="lblConstructionUnit" Label="lblConstructionUnit" runat="server" />
+                <f:Label ID="lblTrustUnit" Label="委托单位" runat="server" />
+                <f:Label ID="lblCH_NDTCriteria" Label="检测标准" runat="server" />
+                <f:Label ID="lblConstructionUnit" Label="施工单位" runat="server" />
             </Items>
         </f:Toolbar>
         <f:Toolbar ID="Toolbar3" runat="server">
             <Items>
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:DatePicker ID="txtReportDate" Label="txtReportDate" runat="server" />
+                <f:DatePicker ID="txtReportDate" Label="报告日期" runat="server" />
                 <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
             </Items>
         </f:Toolbar>
@@ -51,32 +51,32 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblOneRepairWeldCount" Label="lblOneRepairWeldCount" runat="server" />
+                        <f:Label ID="lblOneRepairWeldCount" Label="一次返修焊口" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblTwoRepairWeldCount" Label="lblTwoRepairWeldCount" runat="server" />
+                        <f:Label ID="lblTwoRepairWeldCount" Label="二次返修焊口" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblThreeRepairWeldCount" Label="lblThreeRepairWeldCount" runat="server" />
+                        <f:Label ID="lblThreeRepairWeldCount" Label="三次返修焊口" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblOneRepairSliceCount" Label="lblOneRepairSliceCount" runat="server" />
+                        <f:Label ID="lblOneRepairSliceCount" Label="一次返修片数" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblTwoRepairSliceCount" Label="lblTwoRepairSliceCount" runat="server" />
+                        <f:Label ID="lblTwoRepairSliceCount" Label="二次返修片数" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lblThreeRepairSliceCount" Label="lblThreeRepairSliceCount" runat="server" />
+                        <f:Label ID="lblThreeRepairSliceCount" Label="三次返修片数" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>
