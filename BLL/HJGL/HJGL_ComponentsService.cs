@@ -12,5 +12,10 @@ namespace BLL
         {
             return Funs.DB.HJGL_BS_Component.OrderBy(x => x.COM_Code).ToList();
         }
+
+        public static Model.HJGL_BS_Component GetComponentByComID(string comId)
+        {
+            return Funs.DB.HJGL_BS_Component.FirstOrDefault(x => x.COM_ID == comId);
+        }
     }
 }

@@ -129,6 +129,15 @@ namespace BLL
         }
 
         /// <summary>
+        /// The weld date of a daily report (DateTime.MinValue when there is no such report).
+        /// </summary>
+        public static DateTime GetReportDateByDReportID(string dReportId)
+        {
+            var report = Funs.DB.HJGL_BO_WeldReportMain.FirstOrDefault(e => e.DReportID == dReportId);
+            return report != null ? report.JOT_WeldDate : DateTime.MinValue;
+        }
+
+        /// <summary>
         /// The joint numbers of a comma separated list of joint ids, comma separated.
         /// </summary>
         public static string ConvertJointCodeString(string jotIds)

@@ -16,7 +16,11 @@
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
                                 <f:ToolbarFill ID="ToolbarFill3" runat="server" />
-                                <f:RadioButtonList ID="rblState" Label="rblState" OnSelectedIndexChanged="rblState_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:RadioButtonList ID="rblState" Label="状态" OnSelectedIndexChanged="rblState_SelectedIndexChanged" AutoPostBack="true" runat="server">
+                                    <f:RadioItem Text="待提交" Value="1" Selected="true" />
+                                    <f:RadioItem Text="审批中" Value="2" />
+                                    <f:RadioItem Text="审批完成" Value="3" />
+                                </f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnFinalAdd" Text="btnFinalAdd" OnClick="btnFinalAdd_Click" runat="server" />
                                 <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
