@@ -163,5 +163,40 @@ namespace BLL
             list[1] = new FineUIPro.ListItem("变更的合同", "2");
             return list;
         }
+    
+        /// <summary>
+        /// The contract management file types (FC_ContractManagement.FileTypeId), one for each tab of SESRelatedData.
+        /// </summary>
+        public static FineUIPro.ListItem[] getConFileTypeDropList()
+        {
+            return new[]
+            {
+                new FineUIPro.ListItem("Contract Renewal", "1"),
+                new FineUIPro.ListItem("Budget Supplement", "2"),
+                new FineUIPro.ListItem("Allocation Change", "3"),
+                new FineUIPro.ListItem("Short Extension", "4"),
+                new FineUIPro.ListItem("Contractor EHSQ Audit Report", "5"),
+                new FineUIPro.ListItem("NCR", "6"),
+                new FineUIPro.ListItem("Contract Interview", "7"),
+                new FineUIPro.ListItem("Kick-off Meeting", "8"),
+                new FineUIPro.ListItem("Meeting Minutes", "9"),
+                new FineUIPro.ListItem("Stop Work Rectification Report", "10"),
+                new FineUIPro.ListItem("Contract Termination", "11"),
+                new FineUIPro.ListItem("Organization Chart", "12"),
+                new FineUIPro.ListItem("Frame Contractor Evaluation", "13")
+            };
+        }
+
+        /// <summary>
+        /// The results of a contractor EHSQ audit (SESRelatedDataContractManage5).
+        /// </summary>
+        public static FineUIPro.ListItem[] getAuditResultDropList()
+        {
+            return new[]
+            {
+                new FineUIPro.ListItem("Pass", "Pass"),
+                new FineUIPro.ListItem("Fail", "Fail")
+            };
+        }
     }
 }

@@ -105,7 +105,7 @@ namespace Model
     [Table(Name = "dbo.FC_SESRelatedData")]
     public partial class FC_SESRelatedData
     {
-        [Column(IsPrimaryKey = true)] public int ID { get; set; }
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
         [Column] public string FO_NO { get; set; }
         [Column] public string Contractor { get; set; }
         [Column] public string Main_Coordinator { get; set; }

@@ -9,7 +9,7 @@ namespace Model
     [Table(Name = "dbo.FC_SESReport")]
     public partial class FC_SESReport
     {
-        [Column(IsPrimaryKey = true)] public int ID { get; set; }
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)] public int ID { get; set; }
         [Column] public string SES_No { get; set; }
         [Column] public string FO { get; set; }
         [Column] public decimal? Work_Order { get; set; }

@@ -46,5 +46,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Fills dropName with the currencies (Base_Currency).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "CurrencyId";
+            dropName.DataTextField = "Currency";
+            dropName.DataSource = (from x in Funs.DB.Base_Currency orderby x.Currency select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

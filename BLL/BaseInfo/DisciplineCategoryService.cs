@@ -46,5 +46,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Fills dropName with the discipline categories (Base_DisciplineCategory).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "CategoryId";
+            dropName.DataTextField = "Category";
+            dropName.DataSource = (from x in Funs.DB.Base_DisciplineCategory orderby x.Category select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -46,5 +46,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Fills dropName with the FO types (Base_FOType).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "FOTypeId";
+            dropName.DataTextField = "FOType";
+            dropName.DataSource = (from x in Funs.DB.Base_FOType orderby x.FOType select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

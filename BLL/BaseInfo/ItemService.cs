@@ -46,5 +46,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Fills dropName with the items (Base_Item).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "ItemId";
+            dropName.DataTextField = "Item";
+            dropName.DataSource = (from x in Funs.DB.Base_Item orderby x.Item select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

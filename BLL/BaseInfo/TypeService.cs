@@ -46,5 +46,20 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+    
+        /// <summary>
+        /// Fills dropName with the contract types (Base_Type).
+        /// </summary>
+        public static void InitDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "TypeId";
+            dropName.DataTextField = "Type";
+            dropName.DataSource = (from x in Funs.DB.Base_Type orderby x.Type select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

@@ -18,6 +18,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using NPOI.SS.Util;
+using BorderStyle = NPOI.SS.UserModel.BorderStyle;
 
 
 namespace FineUIPro.Web.CCP
