@@ -171,19 +171,19 @@ namespace BLL
         {
             return new[]
             {
-                new FineUIPro.ListItem("Contract Renewal", "1"),
-                new FineUIPro.ListItem("Budget Supplement", "2"),
-                new FineUIPro.ListItem("Allocation Change", "3"),
-                new FineUIPro.ListItem("Short Extension", "4"),
-                new FineUIPro.ListItem("Contractor EHSQ Audit Report", "5"),
+                new FineUIPro.ListItem("合同续签", "1"),
+                new FineUIPro.ListItem("费用增补", "2"),
+                new FineUIPro.ListItem("份额变更", "3"),
+                new FineUIPro.ListItem("短期续延", "4"),
+                new FineUIPro.ListItem("EHSQ审计报告", "5"),
                 new FineUIPro.ListItem("NCR", "6"),
-                new FineUIPro.ListItem("Contract Interview", "7"),
-                new FineUIPro.ListItem("Kick-off Meeting", "8"),
-                new FineUIPro.ListItem("Meeting Minutes", "9"),
-                new FineUIPro.ListItem("Stop Work Rectification Report", "10"),
-                new FineUIPro.ListItem("Contract Termination", "11"),
-                new FineUIPro.ListItem("Organization Chart", "12"),
-                new FineUIPro.ListItem("Frame Contractor Evaluation", "13")
+                new FineUIPro.ListItem("合同约谈", "7"),
+                new FineUIPro.ListItem("开工会", "8"),
+                new FineUIPro.ListItem("会议纪要", "9"),
+                new FineUIPro.ListItem("停工整改报告", "10"),
+                new FineUIPro.ListItem("合同终止", "11"),
+                new FineUIPro.ListItem("组织架构", "12"),
+                new FineUIPro.ListItem("框架承包商评估表", "13")
             };
         }
 

@@ -66,7 +66,7 @@ WHERE e.IsLeader = 1
 GO
 -- The contracts (SES data), as far as the quality incident and send-mail pages read them.
 CREATE TABLE dbo.FC_SESRelatedData (
-    ID INT NOT NULL,
+    ID INT IDENTITY(1,1) NOT NULL,
     FO_NO NVARCHAR(50) NULL,
     Contractor NVARCHAR(500) NULL,
     Main_Coordinator NVARCHAR(50) NULL,
@@ -74,7 +74,7 @@ CREATE TABLE dbo.FC_SESRelatedData (
 )
 GO
 CREATE TABLE dbo.FC_SESReport (
-    ID INT NOT NULL,
+    ID INT IDENTITY(1,1) NOT NULL,
     FO NVARCHAR(50) NULL,
     Requisitioner NVARCHAR(500) NULL,
     Claim_sheets_receive DATETIME NULL,

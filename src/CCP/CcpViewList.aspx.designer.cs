@@ -25,5 +25,9 @@ namespace FineUIPro.Web.CCP
         protected global::FineUIPro.DropDownList ddlPageSize;
 
         protected global::FineUIPro.Grid Grid2;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
     }
 }
