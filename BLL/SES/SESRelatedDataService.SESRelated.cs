@@ -13,7 +13,12 @@ namespace BLL
         public static bool IsExistFO_NO(string id, string foNo)
         {
             int? key = Funs.GetNewInt(id);
-            return Funs.DB.FC_SESRelatedData.Any(x => x.FO_NO == foNo && (!key.HasValue || x.ID != key.Value));
+            if (!key.HasValue)
+            {
+                return Funs.DB.FC_SESRelatedData.Any(x => x.FO_NO == foNo);
+            }
+            int k = key.Value;
+            return Funs.DB.FC_SESRelatedData.Any(x => x.FO_NO == foNo && x.ID != k);
         }
 
         public static void AddSESRelatedData(Model.FC_SESRelatedData item)

@@ -1016,7 +1016,9 @@ namespace FineUIPro
                 return false;
             }
             string[] posted = postCollection.GetValues(postDataKey) ?? new string[0];
-            string before = string.Join("\u0001", SelectedValueArray);
+            // A single-choice list with nothing selected shows (and posts) its first item: that is no change.
+            string before = !Multi && SelectedValueArray.Length == 0 && ItemList.Count > 0
+                ? ItemList[0].Value : string.Join("\u0001", SelectedValueArray);
             if (Multi)
             {
                 SelectedValueArray = posted;

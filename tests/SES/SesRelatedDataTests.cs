@@ -40,4 +40,53 @@ public class SesRelatedDataTests
         }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
+
+    /// <summary>A discipline and a contractor to choose in the contract's edit window; returns their ids.</summary>
+    static (string Discipline, string Contractor) NewChoices(string fo)
+    {
+        string d = Guid.NewGuid().ToString(), c = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_Discipline (DisciplineId, Discipline) VALUES (@id, @n)", ("@id", d), ("@n", "Piping " + fo));
+        Admin.Sql("INSERT INTO Base_Contractor (ContractorId, Contractor) VALUES (@id, @n)", ("@id", c), ("@n", "Contractor " + fo));
+        return (d, c);
+    }
+
+    /// <summary>Adds the contract fo through SESRelatedDataEdit; returns the page after the save.</summary>
+    static async Task<Page> AddContract(WebClient web, string fo, (string Discipline, string Contractor) ch, string budget = "1000") =>
+        await Admin.Click(web, await web.Open("SES/SESRelatedDataEdit.aspx"), "btnSave",
+            F(("drpDiscispline", ch.Discipline), ("drpContractor", ch.Contractor), ("txtFO_NO", fo), ("drpAllocation", "N"),
+              ("txtActual_Budget", budget), ("txtValidate_Date", "2026-01-01"), ("txtExpire_Date", "2030-12-31")));
+
+    [Fact]
+    public async Task ContractIsAddedSignedFoundBySearchAndDeletedAndADuplicateFoRefused()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FO");
+        var ch = NewChoices(fo);
+        await AddContract(web, fo, ch);
+        int id = Convert.ToInt32(Admin.Sql("SELECT ID FROM FC_SESRelatedData WHERE FO_NO = @fo", ("@fo", fo)));
+        Assert.Contains("The FO.NO. already exists", Admin.Script(await AddContract(web, fo, ch)));
+        Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM FC_SESRelatedData WHERE FO_NO = @fo", ("@fo", fo)));
+
+        // Found by the search window: its values are written back to the list, which filters on them.
+        var search = await Admin.Click(web, await web.Open("SES/SESRelatedDataSearch.aspx?s=|||||||||"), "btnSure", F(("txtFoNo", fo)));
+        string values = System.Text.RegularExpressions.Regex.Match(Admin.Script(search), "F\\.writeBack\\(\\[\"([^\"]*)\"\\]").Groups[1].Value;
+        Assert.Contains(fo, values);
+        var list = await web.Open("SES/SESRelatedData.aspx");
+        list = await web.PostBack(list, "Window3", "Close", F((list.NameOf("hdItemsString"), values)));
+        int row = Admin.RowIndexOf(list, fo);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "Contractor " + fo) == row, list.Text);
+
+        // Signed: the signed contract uploaded from the list's signed-contracts tab, then listed there.
+        var opened = await web.PostBack(list, list.NameOf("btnAddFile2"), "", new[] { Admin.Select(list, row), new(list.NameOf("drpFileType2Select"), "1") });
+        await SesTests.Upload(web, "SES/" + Admin.WindowUrl(opened), "signed.pdf", "signed");
+        Assert.Equal("1", Admin.Sql("SELECT FileType FROM FC_SignedContracts WHERE FC_ID = @id AND FileName = 'signed.pdf'", ("@id", id)));
+        list = await web.PostBack(list, "Grid1", $"RowSelect${row}");
+        Assert.True(Admin.RowIndexOf(list, "signed.pdf", "Grid2") >= 0, list.Text);
+
+        // Deleted with its signed files.
+        list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, row) });
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FC_SESRelatedData WHERE ID = @id", ("@id", id)));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FC_SignedContracts WHERE FC_ID = @id", ("@id", id)));
+        Assert.Equal(-1, Admin.RowIndexOf(list, fo));
+    }
 }

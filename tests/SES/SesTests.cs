@@ -59,9 +59,9 @@ public class SesTests
     }
 
     /// <summary>Uploads one file through the webuploader3 window at url (relative to the site) and saves it.</summary>
-    static async Task<Page> Upload(WebClient web, string url, string fileName, string text) => await Upload(web, await web.Open(url), fileName, text);
+    internal static async Task<Page> Upload(WebClient web, string url, string fileName, string text) => await Upload(web, await web.Open(url), fileName, text);
 
-    static async Task<Page> Upload(WebClient web, Page page, string fileName, string text)
+    internal static async Task<Page> Upload(WebClient web, Page page, string fileName, string text)
     {
         string upload = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(page.Html, "xhr\\.open\\('POST', '([^']+)'").Groups[1].Value);
         Assert.Equal(200, await web.PostFile("AttachFile/" + upload, "file", fileName, System.Text.Encoding.UTF8.GetBytes(text)));
