@@ -97,6 +97,23 @@ public sealed class WebClient : IDisposable
         return (int)response.StatusCode;
     }
 
+    /// <summary>Posts the page back as multipart/form-data with one file in the file field fileId (an import button).</summary>
+    public async Task<Page> PostBackFile(Page page, string eventTarget, string fileId, string fileName, byte[] content,
+        IDictionary<string, string>? fields = null)
+    {
+        var set = fields ?? new Dictionary<string, string>();
+        using var form = new MultipartFormDataContent();
+        foreach (var kv in page.Fields.Where(f => f.Key is not ("__EVENTTARGET" or "__EVENTARGUMENT") && !set.ContainsKey(f.Key)))
+            form.Add(new StringContent(kv.Value), kv.Key);
+        foreach (var kv in set)
+            form.Add(new StringContent(kv.Value), kv.Key);
+        form.Add(new StringContent(eventTarget), "__EVENTTARGET");
+        form.Add(new StringContent(""), "__EVENTARGUMENT");
+        form.Add(new ByteArrayContent(content), page.NameOf(fileId), fileName);
+        using var response = await http.PostAsync(page.Url, form);
+        return Current = await Read(response);
+    }
+
     public void Dispose() => http.Dispose();
 }
 

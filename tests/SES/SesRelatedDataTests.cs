@@ -89,4 +89,65 @@ public class SesRelatedDataTests
         Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FC_SignedContracts WHERE FC_ID = @id", ("@id", id)));
         Assert.Equal(-1, Admin.RowIndexOf(list, fo));
     }
+
+    static readonly string[] SesColumns =
+    {
+        "SES No.", "Short Descrption", "Start Date", "End Date", "Created by", "Created on", "TECO Date", "Requisitioner", "FO", "Item",
+        "Vendor Name", "SSR budget", "Currency", "Contractor quotation", "SSR Actual cost", "Tax rate", "Deviation", "Deviation Percentage",
+        "Long text", "Work Order", "Function location", "Main work center", "Work Center", "Cost center", "WBS", "Network",
+        "Claim sheets receive", "Contractor duration", "Engineer confirmed o", "BoQ confirmation dur", "SES Confirmed on",
+        "Settlement duration", "Invoiced on", "Invoice duration", "Payment made on", "Payment duration", "Accepted", "Deleted", "Blocked", "Changed by",
+    };
+
+    /// <summary>An SES report sheet (.xlsx, text cells) with one row per SES: the columns given, the others empty.</summary>
+    static byte[] SesSheet(params Dictionary<string, string>[] rows)
+    {
+        static string Cell(string v) => "<c t=\"inlineStr\"><is><t>" + System.Security.SecurityElement.Escape(v) + "</t></is></c>";
+        var data = new System.Text.StringBuilder("<row>" + string.Concat(SesColumns.Select(Cell)) + "</row>");
+        foreach (var r in rows)
+            data.Append("<row>" + string.Concat(SesColumns.Select(c => Cell(r.GetValueOrDefault(c, "")))) + "</row>");
+        var parts = new Dictionary<string, string>
+        {
+            ["[Content_Types].xml"] = "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>",
+            ["_rels/.rels"] = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>",
+            ["xl/workbook.xml"] = "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"SES\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
+            ["xl/_rels/workbook.xml.rels"] = "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
+            ["xl/worksheets/sheet1.xml"] = "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>" + data + "</sheetData></worksheet>",
+        };
+        using var ms = new MemoryStream();
+        using (var zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create, true))
+            foreach (var (name, xml) in parts)
+                using (var w = new StreamWriter(zip.CreateEntry(name).Open()))
+                    w.Write(xml);
+        return ms.ToArray();
+    }
+
+    [Fact]
+    public async Task SesReportIsImportedEditedAndItsCostSumShowsAgainstTheContract()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FO"), ses = Admin.Unique("S");
+        await AddContract(web, fo, NewChoices(fo), "1000");
+        var report = await web.Open("SES/SESReport.aspx");
+        report = await web.PostBackFile(report, report.NameOf("btnAudit"), "fuAttachUrl", "ses.xlsx",
+            SesSheet(F(("SES No.", ses), ("FO", fo), ("SSR budget", "1000"), ("SSR Actual cost", "950"), ("Tax rate", "0.06"))));
+        Assert.Contains("Import success", Admin.Script(report));
+        int id = Convert.ToInt32(Admin.Sql("SELECT ID FROM FC_SESReport WHERE SES_No = @s", ("@s", ses)));
+        report = await Admin.Click(web, report, "txtSES_No", F(("txtSES_No", ses)));
+        Assert.True(Admin.RowIndexOf(report, ses) >= 0, report.Text);
+
+        // Edited: its edit window saves every field it shows.
+        var edit = await web.Open($"SES/SESReportEdit.aspx?id={id}");
+        Assert.Equal(fo, edit.Value("txtFO"));
+        var numbers = new[] { "txtItem", "txtContractor_quotation", "txtDeviation", "txtDeviation_Percentage", "txtWork_Order", "txtContractor_duration",
+            "txtBoQ_confirmation_dur", "txtSettlement_duration", "txtInvoice_duration", "txtPayment_duration" };
+        await Admin.Click(web, edit, "btnSave", numbers.Select(n => (n, "0")).Append(("txtSSR_Actual_cost", "960")).ToDictionary(x => x.Item1, x => x.Item2));
+        Assert.Equal(960m, Admin.Sql("SELECT SSR_Actual_cost FROM FC_SESReport WHERE ID = @id", ("@id", id)));
+
+        // The contract's list shows what is left of its budget after the SES costs (1000 - 960), marked red below 10%.
+        var list = await Admin.Click(web, await web.Open("SES/SESRelatedData.aspx"), "txtFO", F(("txtFO", fo)));
+        int row = Admin.RowIndexOf(list, fo);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "40.00") == row, list.Text);
+        Assert.Contains("colorRed", list.Html);
+    }
 }
