@@ -150,4 +150,51 @@ public class SesRelatedDataTests
         Assert.True(row >= 0 && Admin.RowIndexOf(list, "40.00") == row, list.Text);
         Assert.Contains("colorRed", list.Html);
     }
+
+    /// <summary>A user of role roleId who logs in with the administrator's password; returns (id, account).</summary>
+    static (string Id, string Account) NewUser(string roleId)
+    {
+        string id = Guid.NewGuid().ToString(), account = Admin.Unique("u");
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, IsPost, RoleId, Password) SELECT @id, @a, @a, 1, @r, Password FROM Sys_User WHERE Account = 'gly'",
+            ("@id", id), ("@a", account), ("@r", roleId));
+        return (id, account);
+    }
+
+    [Fact]
+    public async Task SesReportIsMovedToANewCptAndListed()
+    {
+        string fo = Admin.Unique("FO"), ses = Admin.Unique("S"), directorRole = Guid.NewGuid().ToString();
+        using (var admin = await LogIn())
+            await AddContract(admin, fo, NewChoices(fo));
+        Admin.Sql("INSERT INTO Base_TaxRate (TaxRateId, TaxRate) VALUES (@id, 0.06)", ("@id", Guid.NewGuid().ToString()));
+        Admin.Sql("INSERT INTO Sys_Role (RoleId, RoleName) VALUES (@id, 'CT Director')", ("@id", directorRole));
+        var director = NewUser(directorRole);
+        using var web = new WebClient();
+        await web.LogIn(NewUser("483fa2a4-f9c6-448a-ab6c-ad7424131514").Account, WebClient.AdminPassword);
+
+        // Imported for a new CPT of the contract: each question the import asks is answered OK.
+        var page = await web.Open("CPT/SESReportToCPT.aspx");
+        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "cptAttachUrl", "cpt.xlsx",
+            SesSheet(F(("SES No.", ses), ("FO", fo), ("Item", "10"), ("Vendor Name", "Vendor " + fo), ("SSR budget", "1000"), ("Contractor quotation", "990"),
+                ("SSR Actual cost", "950"), ("Tax rate", "6"), ("Claim sheets receive", "01.03.2026"), ("Engineer confirmed o", "05.03.2026"),
+                ("SES Confirmed on", "10.03.2026"), ("Accepted", "X"))),
+            F((page.NameOf("ddlCtDirector"), director.Id), (page.NameOf("ddlLastPayment"), "N")));
+        Assert.Contains("CPT-" + fo + "-", Admin.Script(page));
+        while (Admin.Script(page).Contains("SaveConfirm_OK1"))
+            page = await web.PostBack(page, "PageManager1", "SaveConfirm_OK1");
+        page = await web.PostBack(page, "PageManager1", "SaveConfirm_OK");
+        string cpt = (string)Admin.Sql("SELECT CPT_No FROM CPTList WHERE Contract_No = @fo", ("@fo", fo))!;
+        Assert.StartsWith("CPT-" + fo + "-", cpt);
+        Assert.Equal(cpt, Admin.Sql("SELECT CPT_No FROM SESList WHERE SES = @s", ("@s", ses)));
+        Assert.Equal(950m, Admin.Sql("SELECT Net_Value FROM SESList WHERE SES = @s", ("@s", ses)));
+
+        // Listed: in the CPT report list with its SES, and in the CPT report itself.
+        var list = await Admin.Click(web, await web.Open("CPT/CPTReportList.aspx"), "btnSearch", F(("txtContract_No", fo)));
+        int row = Admin.RowIndexOf(list, cpt);
+        Assert.True(row >= 0, list.Text);
+        list = await web.PostBack(list, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(list, ses, "Grid2") >= 0, list.Text);
+        var cptReport = await web.Open($"CPT/SESReportToCPTEdit.aspx?ID={Admin.Sql("SELECT ID FROM CPTList WHERE CPT_No = @c", ("@c", cpt))}");
+        Assert.Contains(ses, cptReport.Text);
+    }
 }
