@@ -197,4 +197,48 @@ public class SesRelatedDataTests
         var cptReport = await web.Open($"CPT/SESReportToCPTEdit.aspx?ID={Admin.Sql("SELECT ID FROM CPTList WHERE CPT_No = @c", ("@c", cpt))}");
         Assert.Contains(ses, cptReport.Text);
     }
+
+    [Fact]
+    public async Task ContractManagementFilesAreAddedFromTheirTabAndListedForTheContract()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FO"), other = Admin.Unique("FO");
+        var ch = NewChoices(fo);
+        await AddContract(web, fo, ch);
+        await AddContract(web, other, ch);
+        var list = await Admin.Click(web, await web.Open("SES/SESRelatedData.aspx"), "txtFO", F(("txtFO", fo)));
+        int row = Admin.RowIndexOf(list, fo);
+        var window = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnAddFile3"), "", new[] { Admin.Select(list, row) })));
+        Assert.Equal(fo, window.Value("txtFO"));
+        await Admin.Click(web, window, "btnSave", F(("txtFileName", "Renewal " + fo), ("txtRemark", "one more year")));
+        Assert.Equal("1", Admin.Sql("SELECT FileTypeId FROM FC_ContractManagement WHERE FileName = @n", ("@n", "Renewal " + fo)));
+
+        // The renewal tab lists the files of the chosen contract only.
+        var tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, row) });
+        Assert.True(Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3") >= 0, tab.Text);
+        list = await Admin.Click(web, list, "txtFO", F(("txtFO", other)));
+        tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, Admin.RowIndexOf(list, other)) });
+        Assert.Equal(-1, Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3"));
+    }
+
+    [Fact]
+    public async Task CcpFileIsUploadedListedAndDeleted()
+    {
+        using var web = await LogIn();
+        string contract = Admin.Unique("FO");
+        int ccp = Convert.ToInt32(Admin.Sql("INSERT INTO CCP_List (CCP_No, Contract_No, Created_UserId, Created_Time) SELECT 1, @c, UserId, GETDATE() FROM Sys_User WHERE Account = 'gly'; SELECT CAST(SCOPE_IDENTITY() AS INT)",
+            ("@c", contract)));
+        var list = await Admin.Click(web, await web.Open("CCP/CcpList.aspx"), "btnSearch", F(("txtContract_No", contract)));
+        Assert.True(Admin.RowIndexOf(list, contract) >= 0, list.Text);
+        Assert.Contains($"CCPUpload.aspx?id={ccp}&amp;contractNo={contract}&amp;ccpno=1", list.Html);
+
+        var files = await web.Open($"CCP/CCPUpload.aspx?id={ccp}&contractNo={contract}&ccpno=1&type=edit");
+        files = await web.PostBackFile(files, files.NameOf("btnSubmit"), "ccpFile", "ccp.pdf", System.Text.Encoding.UTF8.GetBytes("payment"),
+            F((files.NameOf("ddlType"), "CCP"), (files.NameOf("txtRemark"), "first payment")));
+        int row = Admin.RowIndexOf(files, "ccp.pdf");
+        Assert.True(row >= 0 && Admin.RowIndexOf(files, "first payment") == row, files.Text);
+        files = await web.PostBack(files, "Grid1", $"Command${row}$9");
+        Assert.Equal(-1, Admin.RowIndexOf(files, "ccp.pdf"));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FilesManagement WHERE FO = @fo", ("@fo", $"{ccp}_合同({contract})_类型(CCP)")));
+    }
 }
