@@ -82,6 +82,8 @@ public class SesRelatedDataTests
         Assert.Equal("1", Admin.Sql("SELECT FileType FROM FC_SignedContracts WHERE FC_ID = @id AND FileName = 'signed.pdf'", ("@id", id)));
         list = await web.PostBack(list, "Grid1", $"RowSelect${row}");
         Assert.True(Admin.RowIndexOf(list, "signed.pdf", "Grid2") >= 0, list.Text);
+        foreach (var export in new[] { "btnExport", "btnExport1", "btnFoExport" })
+            Assert.StartsWith("PK", (await Admin.Click(web, list, export)).Html);
 
         // Deleted with its signed files.
         list = await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, row) });
@@ -135,6 +137,7 @@ public class SesRelatedDataTests
         int id = Convert.ToInt32(Admin.Sql("SELECT ID FROM FC_SESReport WHERE SES_No = @s", ("@s", ses)));
         report = await Admin.Click(web, report, "txtSES_No", F(("txtSES_No", ses)));
         Assert.True(Admin.RowIndexOf(report, ses) >= 0, report.Text);
+        Assert.StartsWith("PK", (await Admin.Click(web, report, "btnExport")).Html);
 
         // Edited: its edit window saves every field it shows.
         var edit = await web.Open($"SES/SESReportEdit.aspx?id={id}");
