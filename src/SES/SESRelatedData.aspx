@@ -68,45 +68,45 @@
                     </Toolbars>
                     <Columns>
                         <f:RowNumberField />
-                        <f:RenderField ColumnID="FO_NO" DataField="FO_NO" SortField="FO_NO" HeaderText="FO No." Width="110px" />
-                        <f:RenderField ColumnID="FOType" DataField="FOType" SortField="FOType" HeaderText="FO Type" Width="90px" />
-                        <f:RenderField ColumnID="Contract_Title" DataField="Contract_Title" SortField="Contract_Title" HeaderText="Contract Title" Width="180px" />
-                        <f:RenderField ColumnID="Contractor" DataField="Contractor" SortField="Contractor" HeaderText="Contractor" Width="160px" />
-                        <f:RenderField ColumnID="Discipline" DataField="Discipline" SortField="Discipline" HeaderText="Discipline" Width="100px" />
-                        <f:RenderField ColumnID="DisciplineCategory" DataField="DisciplineCategory" SortField="DisciplineCategory" HeaderText="Original WC" Width="100px" />
-                        <f:RenderField ColumnID="Pricing_Scheme" DataField="Pricing_Scheme" SortField="Pricing_Scheme" HeaderText="Pricing Scheme" Width="110px" />
-                        <f:RenderField ColumnID="Item" DataField="Item" SortField="Item" HeaderText="Item" Width="80px" />
-                        <f:RenderField ColumnID="Currency" DataField="Currency" SortField="Currency" HeaderText="Currency" Width="70px" />
-                        <f:RenderField ColumnID="Material_Group" DataField="Material_Group" SortField="Material_Group" HeaderText="Material Group" Width="100px" />
-                        <f:RenderField ColumnID="Purchase_Group" DataField="Purchase_Group" SortField="Purchase_Group" HeaderText="Purchase Group" Width="100px" />
-                        <f:RenderField ColumnID="Cost_Element" DataField="Cost_Element" SortField="Cost_Element" HeaderText="Cost Element" Width="100px" />
-                        <f:RenderField ColumnID="Vendor_NO" DataField="Vendor_NO" SortField="Vendor_NO" HeaderText="Vendor No." Width="90px" />
-                        <f:RenderField ColumnID="Type" DataField="Type" SortField="Type" HeaderText="Type" Width="80px" />
-                        <f:RenderField ColumnID="Contract_Admin" DataField="Contract_Admin" SortField="Contract_Admin" HeaderText="Contract Admin" Width="110px" />
-                        <f:RenderField ColumnID="Cost_Checker" DataField="Cost_Checker" SortField="Cost_Checker" HeaderText="Cost Checker" Width="100px" />
-                        <f:RenderField ColumnID="Buyer" DataField="Buyer" SortField="Buyer" HeaderText="Buyer" Width="90px" />
-                        <f:RenderField ColumnID="Main_Coordinator" DataField="Main_Coordinator" SortField="Main_Coordinator" HeaderText="Main Coordinator" Width="120px" />
-                        <f:RenderField ColumnID="MCDept" DataField="MCDept" SortField="MCDept" HeaderText="MC Dept." Width="100px" />
-                        <f:RenderField ColumnID="User_Representative" DataField="User_Representative" SortField="User_Representative" HeaderText="User Representative" Width="120px" />
+                        <f:RenderField ColumnID="FO_NO" DataField="FO_NO" SortField="FO_NO" HeaderText="FO No." Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="FOType" DataField="FOType" SortField="FOType" HeaderText="FO Type" Width="90px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Contract_Title" DataField="Contract_Title" SortField="Contract_Title" HeaderText="Contract Title" Width="180px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Contractor" DataField="Contractor" SortField="Contractor" HeaderText="Contractor" Width="160px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Discipline" DataField="Discipline" SortField="Discipline" HeaderText="Discipline" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="DisciplineCategory" DataField="DisciplineCategory" SortField="DisciplineCategory" HeaderText="Original WC" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Pricing_Scheme" DataField="Pricing_Scheme" SortField="Pricing_Scheme" HeaderText="Pricing Scheme" Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Item" DataField="Item" SortField="Item" HeaderText="Item" Width="80px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Currency" DataField="Currency" SortField="Currency" HeaderText="Currency" Width="70px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Material_Group" DataField="Material_Group" SortField="Material_Group" HeaderText="Material Group" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Purchase_Group" DataField="Purchase_Group" SortField="Purchase_Group" HeaderText="Purchase Group" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Cost_Element" DataField="Cost_Element" SortField="Cost_Element" HeaderText="Cost Element" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Vendor_NO" DataField="Vendor_NO" SortField="Vendor_NO" HeaderText="Vendor No." Width="90px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Type" DataField="Type" SortField="Type" HeaderText="Type" Width="80px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Contract_Admin" DataField="Contract_Admin" SortField="Contract_Admin" HeaderText="Contract Admin" Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Cost_Checker" DataField="Cost_Checker" SortField="Cost_Checker" HeaderText="Cost Checker" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Buyer" DataField="Buyer" SortField="Buyer" HeaderText="Buyer" Width="90px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Main_Coordinator" DataField="Main_Coordinator" SortField="Main_Coordinator" HeaderText="Main Coordinator" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="MCDept" DataField="MCDept" SortField="MCDept" HeaderText="MC Dept." Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="User_Representative" DataField="User_Representative" SortField="User_Representative" HeaderText="User Representative" Width="120px" EnableFilter="true" />
                         <f:RenderField ColumnID="Validate_Date" DataField="Validate_Date" SortField="Validate_Date" HeaderText="Validate Date" Width="100px" Renderer="Date" FieldType="Date" />
-                        <f:RenderField ColumnID="Expire_Date" DataField="Expire_Date" SortField="Expire_Date" HeaderText="Expire Date" Width="100px" Renderer="Date" FieldType="Date" />
-                        <f:RenderField ColumnID="FC_Status" DataField="FC_Status" SortField="FC_Status" HeaderText="FC Status" Width="80px" />
-                        <f:RenderField ColumnID="Contract_Person" DataField="Contract_Person" SortField="Contract_Person" HeaderText="Contact Person" Width="100px" />
-                        <f:RenderField ColumnID="Contract_Tel" DataField="Contract_Tel" SortField="Contract_Tel" HeaderText="Tel" Width="100px" />
-                        <f:RenderField ColumnID="Email" DataField="Email" SortField="Email" HeaderText="Email" Width="140px" />
+                        <f:RenderField ColumnID="Expire_Date" DataField="Expire_Date" SortField="Expire_Date" HeaderText="Expire Date" Width="100px" Renderer="Date" FieldType="Date" EnableFilter="true" />
+                        <f:RenderField ColumnID="FC_Status" DataField="FC_Status" SortField="FC_Status" HeaderText="FC Status" Width="80px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Contract_Person" DataField="Contract_Person" SortField="Contract_Person" HeaderText="Contact Person" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Contract_Tel" DataField="Contract_Tel" SortField="Contract_Tel" HeaderText="Tel" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Email" DataField="Email" SortField="Email" HeaderText="Email" Width="140px" EnableFilter="true" />
                         <f:RenderField ColumnID="Allocation" DataField="Allocation" SortField="Allocation" HeaderText="Allocation" Width="80px" />
-                        <f:RenderField ColumnID="VolumeAllocation" DataField="VolumeAllocation" SortField="VolumeAllocation" HeaderText="Volume Allocation" Width="110px" />
-                        <f:RenderField ColumnID="ConstRecords" DataField="ConstRecords" SortField="ConstRecords" HeaderText="Const. Records" Width="100px" />
-                        <f:RenderField ColumnID="RemainingBudget" DataField="RemainingBudget" SortField="RemainingBudget" HeaderText="Remaining Budget" Width="120px" />
-                        <f:RenderField ColumnID="RemainingDuration" DataField="RemainingDuration" SortField="RemainingDuration" HeaderText="Remaining Days" Width="110px" />
-                        <f:RenderField ColumnID="Actual_Budget" DataField="Actual_Budget" SortField="Actual_Budget" HeaderText="Budget" Width="100px" />
-                        <f:RenderField ColumnID="MainHead" DataField="MainHead" SortField="MainHead" HeaderText="Main Head" Width="100px" />
-                        <f:RenderField ColumnID="MainHeadContact" DataField="MainHeadContact" SortField="MainHeadContact" HeaderText="Main Head Contact" Width="120px" />
-                        <f:RenderField ColumnID="SafetyOfficer" DataField="SafetyOfficer" SortField="SafetyOfficer" HeaderText="Safety Officer" Width="100px" />
-                        <f:RenderField ColumnID="SafetyOfficerContact" DataField="SafetyOfficerContact" SortField="SafetyOfficerContact" HeaderText="Safety Officer Contact" Width="130px" />
-                        <f:RenderField ColumnID="ProjectManager" DataField="ProjectManager" SortField="ProjectManager" HeaderText="Project Manager" Width="110px" />
-                        <f:RenderField ColumnID="ProjectManagerContact" DataField="ProjectManagerContact" SortField="ProjectManagerContact" HeaderText="Project Manager Contact" Width="140px" />
-                        <f:RenderField ColumnID="Connectedtransaction" DataField="Connectedtransaction" SortField="Connectedtransaction" HeaderText="Connected Transaction" Width="130px" />
+                        <f:RenderField ColumnID="VolumeAllocation" DataField="VolumeAllocation" SortField="VolumeAllocation" HeaderText="Volume Allocation" Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ConstRecords" DataField="ConstRecords" SortField="ConstRecords" HeaderText="Const. Records" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="RemainingBudget" DataField="RemainingBudget" SortField="RemainingBudget" HeaderText="Remaining Budget" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="RemainingDuration" DataField="RemainingDuration" SortField="RemainingDuration" HeaderText="Remaining Days" Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="Actual_Budget" DataField="Actual_Budget" SortField="Actual_Budget" HeaderText="Budget" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="MainHead" DataField="MainHead" SortField="MainHead" HeaderText="Main Head" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="MainHeadContact" DataField="MainHeadContact" SortField="MainHeadContact" HeaderText="Main Head Contact" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="SafetyOfficer" DataField="SafetyOfficer" SortField="SafetyOfficer" HeaderText="Safety Officer" Width="100px" EnableFilter="true" />
+                        <f:RenderField ColumnID="SafetyOfficerContact" DataField="SafetyOfficerContact" SortField="SafetyOfficerContact" HeaderText="Safety Officer Contact" Width="130px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectManager" DataField="ProjectManager" SortField="ProjectManager" HeaderText="Project Manager" Width="110px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectManagerContact" DataField="ProjectManagerContact" SortField="ProjectManagerContact" HeaderText="Project Manager Contact" Width="140px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ConnectedTransaction" DataField="Connectedtransaction" SortField="Connectedtransaction" HeaderText="Connected Transaction" Width="130px" EnableFilter="true" />
                         <f:RenderField ColumnID="ExceedLimit" DataField="ExceedLimit" SortField="ExceedLimit" HeaderText="Exceed Limit" Width="90px" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" SortField="Remark" HeaderText="Remark" Width="150px" />
                     </Columns>

@@ -10,6 +10,7 @@
 //   UniqueID + "$rows"           (editable grids only) the row keys in display order, comma separated:
 //                                original row index, or "n<k>" for rows added in the browser.
 //   UniqueID + "$e$<key>$<col>"  (editable grids only) value of the editor of leaf column <col> in row <key>.
+//   UniqueID + "$filter$<ColumnID>" (AllowFilters, columns with EnableFilter) the header filter text of the column.
 //
 // EVENTS: __doPostBack(UniqueID, argument), i.e. __EVENTTARGET = grid UniqueID, __EVENTARGUMENT =
 //   "Page$<n>"              PageIndexChange, n = new 0-based page index (PageIndex is set before the handler)
@@ -19,6 +20,7 @@
 //   "RowClick$<row>"        RowClick          (the row becomes the selection if it was not selected)
 //   "RowDoubleClick$<row>"  RowDoubleClick    (same)
 //   "RowSelect$<row>"       RowSelect         (same)
+//   "Filter"                FilterChange      (FilteredData holds the posted header filter texts)
 // Other controls (see their files): Button/LinkButton/MenuButton "" -> Click (after the server repeats the
 // ValidateForms check); Window "Close$<arg>" -> Close; PageManager "<arg>" -> CustomEvent; Tree
 // "Command$<NodeID>", "Expand$<NodeID>", "Check$<NodeID>"; TabStrip "Tab$<index>"; TwinTriggerBox
@@ -868,10 +870,35 @@ namespace FineUIPro
             set { Set("SummaryData", value == null ? null : value.ToString(Newtonsoft.Json.Formatting.None)); }
         }
 
-        /// <summary>Header filters are not shown by the stand-in: always an empty list.</summary>
+        /// <summary>The header filter (AllowFilters, columns with EnableFilter): a text box per such column under the
+        /// header; a change posts back "Filter" (FilterChange). The entered texts, kept in ViewState, as
+        /// [{column: ColumnID, filters: [{op: "contain", value: text}]}] (what PageBase.GetFilteredTable reads).</summary>
         public JArray FilteredData
         {
-            get { return new JArray(); }
+            get
+            {
+                var result = new JArray();
+                foreach (var kv in FilterValues)
+                {
+                    result.Add(new JObject { ["column"] = kv.Key, ["filters"] = new JArray(new JObject { ["op"] = "contain", ["value"] = kv.Value }) });
+                }
+                return result;
+            }
+        }
+
+        private Dictionary<string, string> FilterValues
+        {
+            get
+            {
+                string s = Get<string>("FilterValues", null);
+                return s == null ? new Dictionary<string, string>() : Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(s);
+            }
+            set { Set("FilterValues", Newtonsoft.Json.JsonConvert.SerializeObject(value)); }
+        }
+
+        private List<GridColumn> FilterColumns
+        {
+            get { return AllowFilters ? LeafColumns.Where(c => c.EnableFilter && !c.Hidden && !string.IsNullOrEmpty(c.ColumnID)).ToList() : new List<GridColumn>(); }
         }
 
         public GridRowCollection Rows
@@ -1473,6 +1500,19 @@ namespace FineUIPro
                 }
             }
             SelectedRowIndexArray = sel.ToArray();
+            if (FilterColumns.Count > 0)
+            {
+                var filters = new Dictionary<string, string>();
+                foreach (GridColumn c in FilterColumns)
+                {
+                    string v = (postCollection[UniqueID + "$filter$" + c.ColumnID] ?? "").Trim();
+                    if (v.Length > 0)
+                    {
+                        filters[c.ColumnID] = v;
+                    }
+                }
+                FilterValues = filters;
+            }
             foreach (CheckBoxField cb in LeafColumns.OfType<CheckBoxField>())
             {
                 string name = UniqueID + "$cb" + cb.ColumnIndex;
@@ -1667,6 +1707,25 @@ namespace FineUIPro
                 }
                 w.Write("</tr>");
                 level = next;
+            }
+            var filterColumns = FilterColumns;
+            if (filterColumns.Count > 0)
+            {
+                var values = FilterValues;
+                w.Write("<tr class=\"f-filter\"><th></th>");
+                foreach (GridColumn c in LeafColumns.Where(c => !c.Hidden))
+                {
+                    w.Write("<th>");
+                    if (filterColumns.Contains(c))
+                    {
+                        string v;
+                        values.TryGetValue(c.ColumnID, out v);
+                        w.Write("<input type=\"text\" style=\"width:90%\" name=\"" + Util.Attr(UniqueID + "$filter$" + c.ColumnID) + "\" value=\"" + Util.Attr(v ?? "")
+                            + "\" onchange=\"" + Util.Attr(Util.PostBack(this, "Filter")) + "\" />");
+                    }
+                    w.Write("</th>");
+                }
+                w.Write("</tr>");
             }
         }
 

@@ -202,15 +202,19 @@ public class SesRelatedDataTests
     }
 
     [Fact]
-    public async Task ContractManagementFilesAreAddedFromTheirTabAndListedForTheContract()
+    public async Task ContractsAreFilteredByTheHeaderFilterAndTheirManagementFilesListedPerContract()
     {
         using var web = await LogIn();
         string fo = Admin.Unique("FO"), other = Admin.Unique("FO");
         var ch = NewChoices(fo);
         await AddContract(web, fo, ch);
         await AddContract(web, other, ch);
-        var list = await Admin.Click(web, await web.Open("SES/SESRelatedData.aspx"), "txtFO", F(("txtFO", fo)));
+        // The list's header filter on the FO number.
+        var list = await web.Open("SES/SESRelatedData.aspx");
+        string grid = list.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        list = await web.PostBack(list, grid, "Filter", F((grid + "$filter$FO_NO", fo)));
         int row = Admin.RowIndexOf(list, fo);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, other) < 0, list.Text);
         var window = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnAddFile3"), "", new[] { Admin.Select(list, row) })));
         Assert.Equal(fo, window.Value("txtFO"));
         await Admin.Click(web, window, "btnSave", F(("txtFileName", "Renewal " + fo), ("txtRemark", "one more year")));
@@ -219,7 +223,7 @@ public class SesRelatedDataTests
         // The renewal tab lists the files of the chosen contract only.
         var tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, row) });
         Assert.True(Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3") >= 0, tab.Text);
-        list = await Admin.Click(web, list, "txtFO", F(("txtFO", other)));
+        list = await web.PostBack(list, grid, "Filter", F((grid + "$filter$FO_NO", other)));
         tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, Admin.RowIndexOf(list, other)) });
         Assert.Equal(-1, Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3"));
     }
