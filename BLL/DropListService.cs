@@ -152,6 +152,101 @@ namespace BLL
                 new FineUIPro.ListItem("Ⅴ", "Ⅴ"),
             };
         }
+            /// <summary>
+        /// Welding positions of a joint (HJGL_PW_JointInfo.JOT_Location), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_JOT_LocationItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("1G", "1G"),
+                new FineUIPro.ListItem("2G", "2G"),
+                new FineUIPro.ListItem("5G", "5G"),
+                new FineUIPro.ListItem("6G", "6G"),
+            };
+        }
+
+        /// <summary>
+        /// Joint attribute (HJGL_PW_JointInfo.JOT_JointAttribute): movable or fixed; a fixed joint's number ends with "G".
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_JointAttributeItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("活动", "活动"),
+                new FineUIPro.ListItem("固定", "固定"),
+            };
+        }
+
+        /// <summary>
+        /// Qualified grades of a joint's test (HJGL_PW_JointInfo.JOT_QualifiedLevel), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_NDTClassItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("Ⅰ", "Ⅰ"),
+                new FineUIPro.ListItem("Ⅱ", "Ⅱ"),
+                new FineUIPro.ListItem("Ⅲ", "Ⅲ"),
+                new FineUIPro.ListItem("Ⅳ", "Ⅳ"),
+            };
+        }
+
+        /// <summary>
+        /// Pipeline classes (HJGL_PW_IsoInfo.PipeLineClass), stored as shown.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_PipeLineClassItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("GA1", "GA1"),
+                new FineUIPro.ListItem("GA2", "GA2"),
+                new FineUIPro.ListItem("GB1", "GB1"),
+                new FineUIPro.ListItem("GB2", "GB2"),
+                new FineUIPro.ListItem("GC1", "GC1"),
+                new FineUIPro.ListItem("GC2", "GC2"),
+                new FineUIPro.ListItem("GC3", "GC3"),
+                new FineUIPro.ListItem("GD1", "GD1"),
+                new FineUIPro.ListItem("GD2", "GD2"),
+            };
+        }
+
+        /// <summary>
+        /// Pipeline exports of the pipeline list: "1" and "2" open the two export windows.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_Pipe_OutListItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("管线导出", "1"),
+                new FineUIPro.ListItem("管线导出（二）", "2"),
+            };
+        }
+
+        /// <summary>
+        /// Welding area of a joint (HJGL_PW_JointInfo.WLO_Code): "F" site installation, "S" prefabrication.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_WLO_CODEItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("安装", "F"),
+                new FineUIPro.ListItem("预制", "S"),
+            };
+        }
+
+        /// <summary>
+        /// Time slots in which a welder takes planned welding material (Weld_UsingPlan.OrderTime).
+        /// </summary>
+        public static FineUIPro.ListItem[] OrderTimeList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("上午", "上午"),
+                new FineUIPro.ListItem("下午", "下午"),
+                new FineUIPro.ListItem("晚上", "晚上"),
+            };
+        }
 
         /// <summary>
         /// The kinds of a signed contract file: "1" contract, "2" changed contract.
@@ -188,6 +283,19 @@ namespace BLL
         }
 
         /// <summary>
+        /// Test results of a joint (HJGL check lists), the text being what the lists show and search on.
+        /// </summary>
+        public static FineUIPro.ListItem[] CheckStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("合格", "1"),
+                new FineUIPro.ListItem("不合格", "2"),
+                new FineUIPro.ListItem("待检测", "3"),
+            };
+        }
+
+        /// <summary>
         /// The results of a contractor EHSQ audit (SESRelatedDataContractManage5).
         /// </summary>
         public static FineUIPro.ListItem[] getAuditResultDropList()
@@ -196,6 +304,30 @@ namespace BLL
             {
                 new FineUIPro.ListItem("Pass", "Pass"),
                 new FineUIPro.ListItem("Fail", "Fail")
+            };
+        }
+
+        /// <summary>
+        /// Welded or not.
+        /// </summary>
+        public static FineUIPro.ListItem[] WeldedStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("已焊", "1"),
+                new FineUIPro.ListItem("未焊", "0"),
+            };
+        }
+
+        /// <summary>
+        /// Test results of a pressure-vessel seam, as the feedback result columns (RTTestResult ...) write them.
+        /// </summary>
+        public static FineUIPro.ListItem[] PvCheckStatesList()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("合格", "1"),
+                new FineUIPro.ListItem("不合格", "2"),
             };
         }
     }

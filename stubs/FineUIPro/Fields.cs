@@ -1097,7 +1097,7 @@ namespace FineUIPro
                     return string.Join(",", SelectedItemArray.Select(i => i.Text));
                 }
                 ListItem item = SelectedItem;
-                return item == null ? "" : item.Text;
+                return item == null ? (EditText ?? "") : item.Text;
             }
             set
             {
@@ -1109,9 +1109,29 @@ namespace FineUIPro
             }
         }
 
+        /// <summary>With EnableEdit: the typed text that matches no item (then nothing is selected).</summary>
+        private string EditText
+        {
+            get { return Get<string>("EditText", null); }
+            set { Set("EditText", value); }
+        }
+
+        public override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            bool changed = base.LoadPostData(postDataKey, postCollection);
+            string typed = postCollection[UniqueID + "$text"];
+            string posted = string.IsNullOrEmpty(typed) ? postCollection[postDataKey] : typed;
+            EditText = EnableEdit && !EnableMultiSelect && !string.IsNullOrEmpty(posted) && !items.Any(i => i.Value == posted) ? posted : null;
+            if (EditText != null)
+            {
+                ClearSelection();
+            }
+            return changed;
+        }
+
         private void AutoSelect()
         {
-            if (!EnableMultiSelect && AutoSelectFirstItem && items.Count > 0 && SelectedIndex < 0)
+            if (!EnableMultiSelect && AutoSelectFirstItem && items.Count > 0 && SelectedIndex < 0 && EditText == null)
             {
                 items[0].Selected = true;
             }
@@ -1142,6 +1162,12 @@ namespace FineUIPro
                     + Util.Html(indent + it.Text) + "</option>");
             }
             w.Write("</select>");
+            if (EnableEdit && !EnableMultiSelect)
+            {
+                // Text typed instead of an item (kept when it matches none).
+                w.Write(" <input type=\"text\" name=\"" + UniqueID + "$text\" value=\"" + Util.Attr(EditText ?? "") + "\""
+                    + (IsEnabled && !Readonly ? "" : " disabled=\"disabled\"") + " />");
+            }
         }
     }
 

@@ -1081,7 +1081,8 @@ namespace FineUIPro
             {
                 object item = items[i];
                 var row = new GridRow(this, i, leaves.Count) { DataItem = item };
-                row.DataKeys = keyNames.Select(k => Util.GetValue(item, k)).ToArray();
+                // A DataTable row keeps DBNull in its keys, as FineUIPro does (DataKeys[i][n].ToString() gives "").
+                row.DataKeys = keyNames.Select(k => item is System.Data.DataRowView && ((System.Data.DataRowView)item).Row.Table.Columns.Contains(k) && ((System.Data.DataRowView)item)[k] == DBNull.Value ? DBNull.Value : Util.GetValue(item, k)).ToArray();
                 rows.Add(row);
                 dataKeys.Add(row.DataKeys);
                 var extra = new string[leaves.Count];
@@ -1743,6 +1744,11 @@ namespace FineUIPro
             if (ed is DropDownList)
             {
                 w.Write("<select name=\"" + name + "\" data-key=\"" + colKey + "\">");
+                // A cell whose value is none of the items stays empty (as an unedited cell), not the first item.
+                if (!((DropDownList)ed).Items.Cast<ListItem>().Any(it => it.Value == value || it.Text == value))
+                {
+                    w.Write("<option value=\"\" selected=\"selected\"></option>");
+                }
                 foreach (ListItem it in ((DropDownList)ed).Items)
                 {
                     bool sel = it.Value == value || it.Text == value;

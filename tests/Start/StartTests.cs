@@ -64,8 +64,9 @@ public class StartTests
         var edit = await web.Open("Common/SysManage/UserListEdit.aspx");
         var unit = SysManage.Admin.Option(edit, "drpUnit", "施工单位");
         await SysManage.Admin.NewUser(web, account, "新用户" + account, SysManage.Admin.AdminRoleId, unit, "13700002222");
-        var list = await web.Open("Common/SysManage/UserList.aspx");
-        Assert.True(SysManage.Admin.RowIndexOf(list, account) >= 0, list.Text);
+        // The new user logs in with the first password the program gives: the unit's code and the phone's last four digits.
+        using var user = new WebClient();
+        Assert.EndsWith("default.aspx", (await user.LogIn(account, "U052222")).Url.AbsolutePath);
     }
 
     [Fact]
