@@ -258,6 +258,29 @@ namespace BLL
             list[1] = new FineUIPro.ListItem("变更的合同", "2");
             return list;
         }
+    
+        /// <summary>
+        /// The contract management file types (FC_ContractManagement.FileTypeId), one for each tab of SESRelatedData.
+        /// </summary>
+        public static FineUIPro.ListItem[] getConFileTypeDropList()
+        {
+            return new[]
+            {
+                new FineUIPro.ListItem("合同续签", "1"),
+                new FineUIPro.ListItem("费用增补", "2"),
+                new FineUIPro.ListItem("份额变更", "3"),
+                new FineUIPro.ListItem("短期续延", "4"),
+                new FineUIPro.ListItem("EHSQ审计报告", "5"),
+                new FineUIPro.ListItem("NCR", "6"),
+                new FineUIPro.ListItem("合同约谈", "7"),
+                new FineUIPro.ListItem("开工会", "8"),
+                new FineUIPro.ListItem("会议纪要", "9"),
+                new FineUIPro.ListItem("停工整改报告", "10"),
+                new FineUIPro.ListItem("合同终止", "11"),
+                new FineUIPro.ListItem("组织架构", "12"),
+                new FineUIPro.ListItem("框架承包商评估表", "13")
+            };
+        }
 
         /// <summary>
         /// Test results of a joint (HJGL check lists), the text being what the lists show and search on.
@@ -269,6 +292,18 @@ namespace BLL
                 new FineUIPro.ListItem("合格", "1"),
                 new FineUIPro.ListItem("不合格", "2"),
                 new FineUIPro.ListItem("待检测", "3"),
+            };
+        }
+
+        /// <summary>
+        /// The results of a contractor EHSQ audit (SESRelatedDataContractManage5).
+        /// </summary>
+        public static FineUIPro.ListItem[] getAuditResultDropList()
+        {
+            return new[]
+            {
+                new FineUIPro.ListItem("Pass", "Pass"),
+                new FineUIPro.ListItem("Fail", "Fail")
             };
         }
 
