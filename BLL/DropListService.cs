@@ -190,14 +190,17 @@ namespace BLL
         }
 
         /// <summary>
-        /// Test results of a pressure-vessel seam, as the feedback result columns (RTTestResult ...) write them.
+        /// Detection states of a pressure-vessel trust item (DetectionStatus 1-4, the texts the RT_States ... columns hold);
+        /// plain list items, as the rework result grid adds them to its radio button lists.
         /// </summary>
-        public static FineUIPro.ListItem[] PvCheckStatesList()
+        public static System.Web.UI.WebControls.ListItem[] PvCheckStatesList()
         {
-            return new FineUIPro.ListItem[]
+            return new System.Web.UI.WebControls.ListItem[]
             {
-                new FineUIPro.ListItem("合格", "1"),
-                new FineUIPro.ListItem("不合格", "2"),
+                new System.Web.UI.WebControls.ListItem("待检测", "1"),
+                new System.Web.UI.WebControls.ListItem("检测合格", "2"),
+                new System.Web.UI.WebControls.ListItem("待重检", "3"),
+                new System.Web.UI.WebControls.ListItem("待返修", "4"),
             };
         }
     }

@@ -11,7 +11,7 @@ namespace Model
         [Column] public string Ndt_NdtCode { get; set; }
         [Column] public string Ndt_NdtName { get; set; }
         [Column] public string Ndt_NdtrId { get; set; }
-        [Column] public string Ndt_NdtrRate { get; set; }
+        [Column] public int? Ndt_NdtrRate { get; set; }
         [Column] public string Ndt_ProjectSoft { get; set; }
         [Column] public string Ndt_Remarks { get; set; }
         [Column] public string Ndt_TestStandardCode { get; set; }

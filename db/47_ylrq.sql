@@ -405,7 +405,7 @@ CREATE TABLE dbo.PV_TestMethod (
     Ndt_NdtCode NVARCHAR(200),
     Ndt_NdtName NVARCHAR(200),
     Ndt_NdtrId NVARCHAR(200),
-    Ndt_NdtrRate NVARCHAR(200),
+    Ndt_NdtrRate INT,
     Ndt_ProjectSoft NVARCHAR(200),
     Ndt_Remarks NVARCHAR(200),
     Ndt_TestStandardCode NVARCHAR(200),

@@ -29,7 +29,7 @@ public class YLRQTests
     }
 
     /// <summary>A pressure-vessel project (ProjectSoft 2) with the seed's construction unit, a steel and a groove type.</summary>
-    static (string Project, string Steel, string Groove) NewVesselProject()
+    internal static (string Project, string Steel, string Groove) NewVesselProject()
     {
         string id = Guid.NewGuid().ToString(), code = Admin.Unique("V"), steel = Guid.NewGuid().ToString(), groove = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO Base_Project (ProjectId, ProjectCode, ProjectName, ProjectSoft, IsClosed) VALUES (@id, @code, @code, '2', 0)", ("@id", id), ("@code", code));
@@ -41,7 +41,7 @@ public class YLRQTests
         return (id, steel, groove);
     }
 
-    static Task<Page> SaveSeam(WebClient web, Page edit, string code, (string Project, string Steel, string Groove) p, string heat = "") =>
+    internal static Task<Page> SaveSeam(WebClient web, Page edit, string code, (string Project, string Steel, string Groove) p, string heat = "") =>
         Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
         {
             ["txtWeldingCode"] = code, ["ddlUnit"] = Admin.Builder.Id, ["ddlTextureMaterial1"] = p.Steel, ["ddlTextureMaterial2"] = p.Steel,
@@ -68,10 +68,10 @@ public class YLRQTests
     }
 
     /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
-    static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
+    internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
     {
         string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, 'RT', '射线', '20%', 'Ⅱ', '4')", ("@id", ndt));
+        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, 'RT', '射线', 20, 'Ⅱ', '4')", ("@id", ndt));
         Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
         Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
         Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));

@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.YLRQ.TestDataManagement
+{
+    public partial class ReworkQualityRatingView
+    {
+        protected global::FineUIPro.Grid Grid1;
+    }
+}

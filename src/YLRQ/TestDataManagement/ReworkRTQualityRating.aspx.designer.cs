@@ -1,0 +1,21 @@
+namespace FineUIPro.Web.YLRQ.TestDataManagement
+{
+    public partial class ReworkRTQualityRating
+    {
+        protected global::FineUIPro.DropDownBox drpProject;
+
+        protected global::FineUIPro.Grid GridProject;
+
+        protected global::FineUIPro.Tree tvControlItem;
+
+        protected global::FineUIPro.TextBox txtEntrustCode;
+
+        protected global::FineUIPro.CheckBox ckbShowAll;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+
+        protected global::FineUIPro.Window Window1;
+    }
+}
