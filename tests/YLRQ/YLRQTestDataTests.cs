@@ -75,3 +75,54 @@ public class YLRQTestDataTests
         Assert.Contains("此检测方法已存在", Admin.Script(await Admin.Click(web, await web.Open("YLRQ/BaseInfo/PV_Testing.aspx"), "btnSave", fields)));
     }
 }
+
+public class YLRQRatingTests
+{
+    /// <summary>A seam of a new vessel project welded and entrusted for RT (as the construction pages do it); returns the
+    /// project, seam id and trust code.</summary>
+    static async Task<(string Project, string WeldingId, string Code)> EntrustedSeam(WebClient web)
+    {
+        var p = YLRQTests.NewVesselProject();
+        string code = Admin.Unique("W");
+        await YLRQTests.SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
+        string weldingId = await YLRQTests.WeldOnReport(web, p, code);
+        var confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
+        int row = Admin.RowIndexOf(confirm, code);
+        confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{weldingId}|1");
+        confirm = await web.PostBack(confirm, "Grid1", $"RowClick${row}");
+        confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
+        Assert.Contains("操作成功", Admin.Script(confirm));
+        return (p.Project, weldingId, code);
+    }
+
+    /// <summary>The rating window of the row of text in a rating list (tree node of the project), opened by its edit button.</summary>
+    static async Task<Page> RatingWindow(WebClient web, string list, string project, string text)
+    {
+        var page = await web.PostBack(await web.Open($"YLRQ/TestDataManagement/{list}.aspx"), "tvControlItem", "Command$" + project);
+        int row = Admin.RowIndexOf(page, text);
+        Assert.True(row >= 0, page.Text);
+        page = await Admin.Click(web, page, "btnEdit", new Dictionary<string, string> { [Admin.Select(page, row).Key] = row.ToString() });
+        return await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(page));
+    }
+
+    [Fact]
+    public async Task RTResultRatedFailedThenReworkRated()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web);
+
+        // The RT result: film A of the seam rated IV with a crack, not passed.
+        var rating = await RatingWindow(web, "RTQualityRating", s.Project, s.Code);
+        Assert.True(Admin.RowIndexOf(rating, s.Code) == 0, rating.Url + rating.Html);
+        rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string>
+        {
+            ["Grid1$e$0$10"] = "True", ["Grid1$e$0$21"] = "裂纹", ["Grid1$e$0$30"] = "IV", ["Grid1$e$0$31"] = "不合格",
+        });
+        Assert.Contains("提交成功", Admin.Script(rating));
+        Assert.Equal("不合格", Admin.Sql("SELECT IsPass FROM PV_BO_QualityRating WHERE WeldingId = @w AND FilmNum = 'A'", ("@w", s.WeldingId)));
+        Assert.Equal("待返修", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        var view = await web.Open($"YLRQ/TestDataManagement/QualityRatingView.aspx?methodId={Admin.Sql("SELECT MethodId FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId))}&ndtId={Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))}");
+        Assert.True(Admin.RowIndexOf(view, "不合格") >= 0, view.Text);
+    }
+}
