@@ -124,5 +124,36 @@ public class YLRQRatingTests
         Assert.Equal("待返修", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
         var view = await web.Open($"YLRQ/TestDataManagement/QualityRatingView.aspx?methodId={Admin.Sql("SELECT MethodId FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId))}&ndtId={Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))}");
         Assert.True(Admin.RowIndexOf(view, "不合格") >= 0, view.Text);
+
+        // The failed film becomes a repair record (R1), as the page that makes them from failed films would (it is not
+        // in the repository); the rework then goes through the rework pages.
+        Admin.Sql(@"INSERT INTO PV_CH_RepairItemRecord (RepairItemRecordId, FirstRepairItemRecordId, QualityRatingId, MethodId, WeldingId, ProjectId,
+            FilmNum, RepairMark, NdtId, EntrustId, WmeId, Confirmation) SELECT @r, @r, q.QualityRatingId, q.MethodId, q.WeldingId, e.ProjectId, q.FilmNum,
+            'R1', m.NdtId, m.EntrustId, w.WmeId, 0 FROM PV_BO_QualityRating q JOIN PV_ManagementMethod m ON m.MethodId = q.MethodId
+            JOIN PV_EntrustRecord e ON e.Id = m.EntrustId JOIN PV_WeldInformation w ON w.WeldingId = q.WeldingId WHERE q.WeldingId = @w",
+            ("@r", Guid.NewGuid().ToString()), ("@w", s.WeldingId));
+        string ndt = (string)Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var method = await web.Open("YLRQ/ConstructionManagement/ReworkTestingMethod.aspx");
+        method = await web.PostBack(method, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        int row = Admin.RowIndexOf(method, s.Code);
+        Assert.True(row >= 0, method.Text);
+        method = await Admin.Click(web, method, "btnSave", new Dictionary<string, string> { [$"Grid1$e${row}$5"] = ndt });
+        var before = await web.Open("YLRQ/ConstructionManagement/ReworkBeforeConfirmation.aspx");
+        before = await web.PostBack(before, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        before = await Admin.Click(web, before, "btnSave", new Dictionary<string, string> { [$"Grid1$e${Admin.RowIndexOf(before, s.Code)}$6"] = "True" });
+        var confirm = await web.Open("YLRQ/EntrustedManagement/ReworkConfirmation.aspx");
+        confirm = await web.PostBack(confirm, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        confirm = await web.PostBack(confirm, "Grid1", $"RowClick${Admin.RowIndexOf(confirm, s.Code)}");
+        confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
+        Assert.Equal(1, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The rework trust is listed for its result, then rated: passed.
+        var input = await web.PostBack(await web.Open("YLRQ/TestDataManagement/ReworkInputTestResults.aspx"), "tvControlItem", "Command$" + s.Project);
+        Assert.True(Admin.RowIndexOf(input, s.Code) >= 0, input.Text);
+        rating = await RatingWindow(web, "ReworkRTQualityRating", s.Project, s.Code);
+        rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$30"] = "I", ["Grid1$e$0$31"] = "合格" });
+        Assert.Contains("提交成功", Admin.Script(rating));
+        Assert.Equal(2, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        Assert.Equal("R1", Admin.Sql("SELECT q.RepairTag FROM PV_BO_QualityRating q JOIN PV_ReworkManagementMethod r ON r.ReworkId = q.MethodId WHERE r.WeldingId = @w", ("@w", s.WeldingId)));
     }
 }
