@@ -19,7 +19,7 @@ GO
 
 -- One testing report per rated trust item (seam, trust, method) of a project, with the report entered for it if any.
 -- ReportCode is the entered report's code, else the method code (which picks the RT/UT/MT/PT report window);
--- IsPrint is 1 once the report has been printed.
+-- IsPrint is 1 once the report has been printed. The list's keys are never NULL (its row command reads each one).
 CREATE PROCEDURE dbo.PV_spTestingReportPrint
     @ProjectId NVARCHAR(50),
     @NDT NVARCHAR(50) = NULL,
@@ -28,8 +28,8 @@ CREATE PROCEDURE dbo.PV_spTestingReportPrint
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT m.WeldingId, w.JointDesc, m.NdtId, ISNULL(r.ReportCode, t.Ndt_NdtCode) AS ReportCode, r.PrintTime, m.EntrustId,
-           w.TextureMaterial1 AS STE_ID, ISNULL(w.TextureMaterial2, '') AS STE_ID2, ISNULL(w.WmeId, '') AS WME_ID, e.ProjectId,
+    SELECT m.WeldingId, ISNULL(w.JointDesc, '') AS JointDesc, m.NdtId, ISNULL(r.ReportCode, t.Ndt_NdtCode) AS ReportCode,
+           ISNULL(CONVERT(NVARCHAR(10), r.PrintTime, 23), '') AS PrintTime, m.EntrustId, ISNULL(w.TextureMaterial1, '') AS STE_ID, ISNULL(w.TextureMaterial2, '') AS STE_ID2, ISNULL(w.WmeId, '') AS WME_ID, e.ProjectId,
            (CASE WHEN r.PrintTime IS NULL THEN 0 ELSE 1 END) AS IsPrint, e.EntrustCode, t.Ndt_NdtCode AS NdtCode, w.WeldingCode,
            s.STE_Code, wm.WME_Code,
            (CASE WHEN EXISTS (SELECT 1 FROM PV_BO_QualityRating q WHERE q.MethodId = m.MethodId AND q.IsPass = '不合格') THEN '不合格' ELSE '合格' END) AS IsPassName

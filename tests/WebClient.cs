@@ -97,6 +97,16 @@ public sealed class WebClient : IDisposable
         return (int)response.StatusCode;
     }
 
+    /// <summary>A postback whose answer is a file: its bytes (the page stays the current one).</summary>
+    public async Task<byte[]> PostBackFile(Page page, string eventTarget, string eventArgument)
+    {
+        var values = page.Fields.Where(kv => kv.Key is not ("__EVENTTARGET" or "__EVENTARGUMENT")).ToList();
+        values.Add(new("__EVENTTARGET", eventTarget));
+        values.Add(new("__EVENTARGUMENT", eventArgument));
+        using var response = await http.PostAsync(page.Url, new FormUrlEncodedContent(values));
+        return await response.Content.ReadAsByteArrayAsync();
+    }
+
     public void Dispose() => http.Dispose();
 }
 

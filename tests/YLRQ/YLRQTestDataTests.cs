@@ -1,4 +1,3 @@
-using System.Text;
 using Sggl.Tests.SysManage;
 using Xunit;
 
@@ -155,5 +154,38 @@ public class YLRQRatingTests
         Assert.Contains("提交成功", Admin.Script(rating));
         Assert.Equal(2, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("R1", Admin.Sql("SELECT q.RepairTag FROM PV_BO_QualityRating q JOIN PV_ReworkManagementMethod r ON r.ReworkId = q.MethodId WHERE r.WeldingId = @w", ("@w", s.WeldingId)));
+    }
+
+    [Fact]
+    public async Task TestingReportEnteredAndPrintedWithTheResult()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web);
+        var rating = await RatingWindow(web, "RTQualityRating", s.Project, s.Code);
+        rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$30"] = "II", ["Grid1$e$0$31"] = "合格", ["Grid1$e$0$34"] = "圆形缺陷2点" });
+        Assert.Contains("提交成功", Admin.Script(rating));
+
+        // The report list: the project's trust under its node, the seam's report entered on the RT report window.
+        string entrust = (string)Admin.Sql("SELECT EntrustId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var list = await web.PostBack(await web.Open("YLRQ/TestDataManagement/TestingReportPrint.aspx"), "tvControlItem", "Expand$" + s.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        int row = Admin.RowIndexOf(list, s.Code);
+        Assert.True(row >= 0, list.Text);
+        var edit = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", $"Command${row}$10")));
+        Assert.True(Admin.RowIndexOf(edit, "圆形缺陷2点") >= 0, edit.Text);
+        edit = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTubeVoltage"] = "250kv" });
+        Assert.Contains("提交成功", Admin.Script(edit));
+        Assert.Equal("250kv", Admin.Sql("SELECT TubeVoltage FROM PV_CH_TestingReportPrint WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // Printed: an Excel file holding the seam's result; the report is then printed.
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        var file = await web.PostBackFile(list, "Grid1", $"Command${Admin.RowIndexOf(list, s.Code)}$11");
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(file));
+        string strings = new StreamReader(zip.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(s.Code, strings);
+        Assert.Contains("圆形缺陷2点", strings);
+        Assert.Contains("250kv", strings);
+        Assert.NotNull(Admin.Sql("SELECT PrintTime FROM PV_CH_TestingReportPrint WHERE WeldingId = @w", ("@w", s.WeldingId)));
     }
 }
