@@ -187,5 +187,38 @@ public class YLRQRatingTests
         Assert.Contains("圆形缺陷2点", strings);
         Assert.Contains("250kv", strings);
         Assert.NotNull(Admin.Sql("SELECT PrintTime FROM PV_CH_TestingReportPrint WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The test record of the trust, printed from the project's trust items: the seam and its result.
+        string projectCode = (string)Admin.Sql("SELECT ProjectCode FROM Base_Project WHERE ProjectId = @p", ("@p", s.Project))!;
+        var record = await Admin.Click(web, await web.Open("YLRQ/TestDataManagement/TestRecordtPrint.aspx"), "btnSubmit", new Dictionary<string, string> { ["txtProjectCode"] = projectCode });
+        record = await web.PostBack(record, "Grid1", $"RowClick${Admin.RowIndexOf(record, projectCode)}");
+        Assert.True(Admin.RowIndexOf(record, s.Code, "Grid2") >= 0, string.Join("|", record.Document.QuerySelectorAll("td").Select(t => t.TextContent.Trim())));
+        file = await web.PostBackFile(record, record.NameOf("btnPrint"), "");
+        using var book = new System.IO.Compression.ZipArchive(new MemoryStream(file));
+        strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(s.Code, strings);
+        Assert.Contains("合格 II", strings);
+    }
+
+    [Fact]
+    public async Task WeldAppearanceCheckEntered()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web);
+        var page = await web.Open("YLRQ/ReportInputOut/WeldAppearance.aspx");
+        page = await web.PostBack(page, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        int row = Admin.RowIndexOf(page, s.Code);
+        Assert.True(row >= 0, page.Text);
+        page = await Admin.Click(web, page, "btnSave", new Dictionary<string, string>
+        {
+            [$"Grid1$e${row}$1"] = "1.5", [$"Grid1$e${row}$7"] = "合格", [$"Grid1$e${row}$8"] = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Contains("操作成功", Admin.Script(page));
+        Assert.Equal("合格", Admin.Sql("SELECT InspectConclusion FROM PV_WeldAppearanceRecord WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        // Entered checks are listed under 已录入, with the seam's testing method below when picked.
+        page = await web.PostBack(page, page.NameOf("rblIsEnter"), "", new Dictionary<string, string> { [page.NameOf("rblIsEnter")] = "2" });
+        page = await web.PostBack(page, "Grid1", $"RowClick${Admin.RowIndexOf(page, s.Code)}");
+        Assert.True(Admin.RowIndexOf(page, "RT", "Grid2") >= 0, page.Text);
     }
 }

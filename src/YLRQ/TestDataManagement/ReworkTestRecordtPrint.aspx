@@ -13,7 +13,7 @@
             <Items>
                 <f:Panel ID="panelTopRegion" runat="server" ShowBorder="false" ShowHeader="false">
                     <Items>
-                        <f:Grid ID="Grid1" runat="server" Title="项目" DataKeyNames="ProjectCode,ProjectId" DataIDField="ProjectId"
+                        <f:Grid ID="Grid1" runat="server" Title="项目" DataKeyNames="ProjectId,ProjectId" DataIDField="ProjectId"
                             EnableRowClickEvent="true" OnRowClick="Grid1_RowClick" OnRowDataBound="Grid1_RowDataBound"
                             AllowPaging="true" PageSize="10" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
                             <Toolbars>
@@ -48,7 +48,7 @@
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpNDT" runat="server" Label="检测方法" LabelWidth="80px" Width="240px" EnableMultiSelect="true" AutoPostBack="true" OnSelectedIndexChanged="Text_TextChanged" />
+                                        <f:DropDownList ID="drpNDT" runat="server" Label="检测方法" LabelWidth="80px" Width="240px" AutoPostBack="true" OnSelectedIndexChanged="Text_TextChanged" />
                                         <f:DropDownList ID="drpIsPrint" runat="server" Label="已打印" LabelWidth="70px" Width="180px" AutoPostBack="true" OnSelectedIndexChanged="drpIsPrint_SelectedIndexChanged" />
                                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                         <f:Button ID="btnPrint" Text="打印" Icon="Printer" runat="server" EnableAjax="false" DisableControlBeforePostBack="false" OnClick="btnPrint_Click" />
