@@ -77,7 +77,8 @@ BEGIN
 END
 GO
 
--- The rows of a test record: the seam's films under the trust and method with their ratings (the result in Remarks).
+-- The rows of a test record: the seam's films under the trust and method with their ratings (the result in Remarks, the
+-- rework record's Remark) and the defect measures the rework record shows.
 CREATE PROCEDURE dbo.TestRecordPrint
     @EntrustId NVARCHAR(50),
     @NDT_Code NVARCHAR(50),
@@ -92,7 +93,9 @@ BEGIN
     SET NOCOUNT ON
     SELECT ROW_NUMBER() OVER (ORDER BY w.WeldingCode, q.FilmNum) AS Number, w.WeldingCode, w.JointDesc,
            ISNULL(w.BackingWelderId, '') AS WelderNo, q.FilmNum,
-           (CASE WHEN q.IsPass IS NULL THEN '' ELSE q.IsPass + ISNULL(' ' + q.DefectResult, '') END) AS Remarks
+           (CASE WHEN q.IsPass IS NULL THEN '' ELSE q.IsPass + ISNULL(' ' + q.DefectResult, '') END) AS Remarks,
+           (CASE WHEN q.IsPass IS NULL THEN '' ELSE q.IsPass + ISNULL(' ' + q.DefectResult, '') END) AS Remark,
+           ISNULL(q.RepairTag, '') AS RepairNum, q.DetectLength, q.PeakAmplitude, q.DefectLocation, q.DefectSize, q.DepthDefect, q.DefectRation
     FROM (SELECT MethodId AS ItemId, EntrustId, WeldingId, NdtId FROM PV_ManagementMethod WHERE @IsRepair <> '1'
           UNION ALL
           SELECT ReworkId AS ItemId, EntrustId, WeldingId, NdtId FROM PV_ReworkManagementMethod WHERE @IsRepair = '1') AS m

@@ -154,6 +154,16 @@ public class YLRQRatingTests
         Assert.Contains("提交成功", Admin.Script(rating));
         Assert.Equal(2, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("R1", Admin.Sql("SELECT q.RepairTag FROM PV_BO_QualityRating q JOIN PV_ReworkManagementMethod r ON r.ReworkId = q.MethodId WHERE r.WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The rework test record prints the seam with its rework result.
+        string projectCode = (string)Admin.Sql("SELECT ProjectCode FROM Base_Project WHERE ProjectId = @p", ("@p", s.Project))!;
+        var record = await Admin.Click(web, await web.Open("YLRQ/TestDataManagement/ReworkTestRecordtPrint.aspx"), "btnSubmit", new Dictionary<string, string> { ["txtProjectCode"] = projectCode });
+        record = await web.PostBack(record, "Grid1", $"RowClick${Admin.RowIndexOf(record, projectCode)}");
+        Assert.True(Admin.RowIndexOf(record, s.Code, "Grid2") >= 0, record.Text);
+        using var book = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackFile(record, record.NameOf("btnPrint"), "")));
+        string strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(s.Code, strings);
+        Assert.Contains("合格 I", strings);
     }
 
     [Fact]
