@@ -149,6 +149,10 @@ public class YLRQRatingTests
         // The rework trust is listed for its result, then rated: passed.
         var input = await web.PostBack(await web.Open("YLRQ/TestDataManagement/ReworkInputTestResults.aspx"), "tvControlItem", "Command$" + s.Project);
         Assert.True(Admin.RowIndexOf(input, s.Code) >= 0, input.Text);
+        string state = input.Document.QuerySelector("input[type=radio][name*='cblCheckState']")!.GetAttribute("name")!;
+        input = await Admin.Click(web, input, "btnSave", new Dictionary<string, string> { [state] = "3" });
+        Assert.Equal(3, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        Assert.Equal("系统管理员", Admin.Sql("SELECT FeedbackPeople FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         rating = await RatingWindow(web, "ReworkRTQualityRating", s.Project, s.Code);
         rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$30"] = "I", ["Grid1$e$0$31"] = "合格" });
         Assert.Contains("提交成功", Admin.Script(rating));

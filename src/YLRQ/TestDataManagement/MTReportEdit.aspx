@@ -4,7 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>MTReport 检测报告</title>
+    <title>MT检测报告</title>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -21,34 +21,34 @@
             <Items>
                 <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
                     <Items>
-                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="CH_TrustUnit" />
-                        <f:TextBox ID="txtMTReportCode" runat="server" Label="MTReportCode" />
-                        <f:TextBox ID="txtWeldingCode" runat="server" Label="WeldingCode" />
-                        <f:TextBox ID="txtContractUnit" runat="server" Label="ContractUnit" />
-                        <f:TextBox ID="txtIso_No" runat="server" Label="Iso_No" />
-                        <f:TextBox ID="txtSpecifications" runat="server" Label="Specifications" />
-                        <f:TextBox ID="txtSteelCode" runat="server" Label="SteelCode" />
-                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="CH_NDTCriteria" />
-                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="NDTR_Name" />
-                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="CH_AcceptGrade" />
-                        <f:DropDownList ID="drpTestingTime" runat="server" Label="TestingTime" />
-                        <f:TextBox ID="txtWME_Name" runat="server" Label="WME_Name" />
-                        <f:DropDownList ID="drpHotProessState" runat="server" Label="HotProessState" />
-                        <f:TextBox ID="txtSurfaceState" runat="server" Label="SurfaceState" />
-                        <f:DropDownList ID="drpTestMethod" runat="server" Label="TestMethod" />
-                        <f:DropDownList ID="drpEquipmentName" runat="server" Label="EquipmentName" />
-                        <f:DropDownList ID="drpEquipmentModel" runat="server" Label="EquipmentModel" />
-                        <f:DropDownList ID="drpSensitivityTestBlock" runat="server" Label="SensitivityTestBlock" />
-                        <f:TextBox ID="txtCurrentType" runat="server" Label="CurrentType" />
-                        <f:TextBox ID="txtLiftingPower" runat="server" Label="LiftingPower" />
-                        <f:TextBox ID="txtMagnetizationTime" runat="server" Label="MagnetizationTime" />
-                        <f:DropDownList ID="drpMagneticPowderType" runat="server" Label="MagneticPowderType" />
-                        <f:DropDownList ID="drpConcentration" runat="server" Label="Concentration" />
-                        <f:TextBox ID="txtImposingMethod" runat="server" Label="ImposingMethod" />
-                        <f:TextBox ID="txtPoleSpacing" runat="server" Label="PoleSpacing" />
-                        <f:TextBox ID="txtPrinter" runat="server" Label="Printer" />
-                        <f:DatePicker ID="txtPrintTime" runat="server" Label="PrintTime" />
-                        <f:CheckBox ID="cbIsPrint" runat="server" Text="IsPrint" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="检测单位" />
+                        <f:TextBox ID="txtMTReportCode" runat="server" Label="报告编号" />
+                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" />
+                        <f:TextBox ID="txtContractUnit" runat="server" Label="委托单位" />
+                        <f:TextBox ID="txtIso_No" runat="server" Label="产品编号" />
+                        <f:TextBox ID="txtSpecifications" runat="server" Label="规格" />
+                        <f:TextBox ID="txtSteelCode" runat="server" Label="材质" />
+                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="检测标准" />
+                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="合格级别" />
+                        <f:DropDownList ID="drpTestingTime" runat="server" Label="检测时机" />
+                        <f:TextBox ID="txtWME_Name" runat="server" Label="焊接方法" />
+                        <f:DropDownList ID="drpHotProessState" runat="server" Label="热处理状态" />
+                        <f:TextBox ID="txtSurfaceState" runat="server" Label="表面状态" />
+                        <f:DropDownList ID="drpTestMethod" runat="server" Label="检测方法" />
+                        <f:DropDownList ID="drpEquipmentName" runat="server" Label="设备名称" />
+                        <f:DropDownList ID="drpEquipmentModel" runat="server" Label="设备型号" />
+                        <f:DropDownList ID="drpSensitivityTestBlock" runat="server" Label="灵敏度试块" />
+                        <f:TextBox ID="txtCurrentType" runat="server" Label="电流种类" />
+                        <f:TextBox ID="txtLiftingPower" runat="server" Label="提升力" />
+                        <f:TextBox ID="txtMagnetizationTime" runat="server" Label="磁化时间" />
+                        <f:DropDownList ID="drpMagneticPowderType" runat="server" Label="磁粉种类" />
+                        <f:DropDownList ID="drpConcentration" runat="server" Label="磁悬液浓度" />
+                        <f:TextBox ID="txtImposingMethod" runat="server" Label="施加方法" />
+                        <f:TextBox ID="txtPoleSpacing" runat="server" Label="磁极间距" />
+                        <f:TextBox ID="txtPrinter" runat="server" Label="打印人" />
+                        <f:DatePicker ID="txtPrintTime" runat="server" Label="打印时间" />
+                        <f:CheckBox ID="cbIsPrint" runat="server" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
                         <f:HiddenField ID="hdReportCode" runat="server" />
                     </Items>
                 </f:SimpleForm>

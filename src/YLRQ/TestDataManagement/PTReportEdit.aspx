@@ -4,7 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>PTReport 检测报告</title>
+    <title>PT检测报告</title>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -21,35 +21,35 @@
             <Items>
                 <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
                     <Items>
-                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="CH_TrustUnit" />
-                        <f:TextBox ID="txtPTReportCode" runat="server" Label="PTReportCode" />
-                        <f:TextBox ID="txtWeldingCode" runat="server" Label="WeldingCode" />
-                        <f:TextBox ID="txtContractUnit" runat="server" Label="ContractUnit" />
-                        <f:TextBox ID="txtIso_No" runat="server" Label="Iso_No" />
-                        <f:TextBox ID="txtSpecifications" runat="server" Label="Specifications" />
-                        <f:TextBox ID="txtSteelCode" runat="server" Label="SteelCode" />
-                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="CH_NDTCriteria" />
-                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="NDTR_Name" />
-                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="CH_AcceptGrade" />
-                        <f:DropDownList ID="drpTestingTime" runat="server" Label="TestingTime" />
-                        <f:TextBox ID="txtWME_Name" runat="server" Label="WME_Name" />
-                        <f:DropDownList ID="drpHotProessState" runat="server" Label="HotProessState" />
-                        <f:TextBox ID="txtSurfaceState" runat="server" Label="SurfaceState" />
-                        <f:TextBox ID="txtTestMethod" runat="server" Label="TestMethod" />
-                        <f:TextBox ID="txtPenetrantGrade" runat="server" Label="PenetrantGrade" />
-                        <f:TextBox ID="txtCleaningGrade" runat="server" Label="CleaningGrade" />
-                        <f:TextBox ID="txtImagingGrade" runat="server" Label="ImagingGrade" />
-                        <f:TextBox ID="txtOsmoticTemperature" runat="server" Label="OsmoticTemperature" />
-                        <f:TextBox ID="txtImposingMethod" runat="server" Label="ImposingMethod" />
-                        <f:TextBox ID="txtObservationMethod" runat="server" Label="ObservationMethod" />
-                        <f:TextBox ID="txtSensitivityTestBlock" runat="server" Label="SensitivityTestBlock" />
-                        <f:TextBox ID="txtTestBlock" runat="server" Label="TestBlock" />
-                        <f:TextBox ID="txtPermeationTime" runat="server" Label="PermeationTime" />
-                        <f:TextBox ID="txtImagingTime" runat="server" Label="ImagingTime" />
-                        <f:CheckBox ID="cbIsPrint" runat="server" Text="IsPrint" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
-                        <f:TextBox ID="txtPrinter" runat="server" Label="Printer" />
+                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="检测单位" />
+                        <f:TextBox ID="txtPTReportCode" runat="server" Label="报告编号" />
+                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" />
+                        <f:TextBox ID="txtContractUnit" runat="server" Label="委托单位" />
+                        <f:TextBox ID="txtIso_No" runat="server" Label="产品编号" />
+                        <f:TextBox ID="txtSpecifications" runat="server" Label="规格" />
+                        <f:TextBox ID="txtSteelCode" runat="server" Label="材质" />
+                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="检测标准" />
+                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="合格级别" />
+                        <f:DropDownList ID="drpTestingTime" runat="server" Label="检测时机" />
+                        <f:TextBox ID="txtWME_Name" runat="server" Label="焊接方法" />
+                        <f:DropDownList ID="drpHotProessState" runat="server" Label="热处理状态" />
+                        <f:TextBox ID="txtSurfaceState" runat="server" Label="表面状态" />
+                        <f:TextBox ID="txtTestMethod" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtPenetrantGrade" runat="server" Label="渗透剂" />
+                        <f:TextBox ID="txtCleaningGrade" runat="server" Label="清洗剂" />
+                        <f:TextBox ID="txtImagingGrade" runat="server" Label="显像剂" />
+                        <f:TextBox ID="txtOsmoticTemperature" runat="server" Label="渗透温度" />
+                        <f:TextBox ID="txtImposingMethod" runat="server" Label="施加方法" />
+                        <f:TextBox ID="txtObservationMethod" runat="server" Label="观察方式" />
+                        <f:TextBox ID="txtSensitivityTestBlock" runat="server" Label="灵敏度试块" />
+                        <f:TextBox ID="txtTestBlock" runat="server" Label="对比试块" />
+                        <f:TextBox ID="txtPermeationTime" runat="server" Label="渗透时间" />
+                        <f:TextBox ID="txtImagingTime" runat="server" Label="显像时间" />
+                        <f:CheckBox ID="cbIsPrint" runat="server" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                        <f:TextBox ID="txtPrinter" runat="server" Label="打印人" />
                         <f:HiddenField ID="hdReportCode" runat="server" />
-                        <f:DatePicker ID="txtPrintTime" runat="server" Label="PrintTime" />
+                        <f:DatePicker ID="txtPrintTime" runat="server" Label="打印时间" />
                         <f:Label ID="lb11" runat="server" />
                         <f:Label ID="Label1" runat="server" />
                     </Items>

@@ -4,7 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>RTReport 检测报告</title>
+    <title>RT检测报告</title>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -21,42 +21,42 @@
             <Items>
                 <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
                     <Items>
-                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="CH_TrustUnit" />
-                        <f:TextBox ID="txtRTReportCode" runat="server" Label="RTReportCode" />
-                        <f:TextBox ID="txtWeldingCode" runat="server" Label="WeldingCode" />
+                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="检测单位" />
+                        <f:TextBox ID="txtRTReportCode" runat="server" Label="报告编号" />
+                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" />
                         <f:Label ID="Label1" runat="server" />
-                        <f:TextBox ID="txtContractUnit" runat="server" Label="ContractUnit" />
-                        <f:TextBox ID="txtIso_No" runat="server" Label="Iso_No" />
-                        <f:TextBox ID="txtSpecifications" runat="server" Label="Specifications" />
-                        <f:TextBox ID="txtSteelCode" runat="server" Label="SteelCode" />
-                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="CH_NDTCriteria" />
-                        <f:TextBox ID="txtTechnicalGrade" runat="server" Label="TechnicalGrade" />
-                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="NDTR_Name" />
-                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="CH_AcceptGrade" />
-                        <f:DropDownList ID="drpTestingTime" runat="server" Label="TestingTime" />
-                        <f:TextBox ID="txtWME_Name" runat="server" Label="WME_Name" />
-                        <f:DropDownList ID="drpHotProessState" runat="server" Label="HotProessState" />
-                        <f:DropDownList ID="drpTransilluminationMode" runat="server" Label="TransilluminationMode" />
-                        <f:DropDownList ID="drpEquipmentCode" runat="server" Label="EquipmentCode" AutoPostBack="true" OnSelectedIndexChanged="drpEquipmentCode_SelectedIndexChanged" />
-                        <f:TextBox ID="txtFocalSize" runat="server" Label="FocalSize" />
-                        <f:TextBox ID="txtFilmModel" runat="server" Label="FilmModel" />
-                        <f:TextBox ID="txtIntensifyingWay" runat="server" Label="IntensifyingWay" />
-                        <f:TextBox ID="txtTubeVoltage" runat="server" Label="TubeVoltage" />
-                        <f:DropDownList ID="drpTubeCurrent" runat="server" Label="TubeCurrent" />
-                        <f:DropDownList ID="drpSourceType" runat="server" Label="SourceType" />
-                        <f:TextBox ID="txtSourceActivity" runat="server" Label="SourceActivity" />
-                        <f:DropDownList ID="drpImageQualityModel" runat="server" Label="ImageQualityModel" />
-                        <f:TextBox ID="txtWireDiameterCode" runat="server" Label="WireDiameterCode" />
-                        <f:TextBox ID="txtFocalLength" runat="server" Label="FocalLength" />
-                        <f:TextBox ID="txtExposureTime" runat="server" Label="ExposureTime" />
-                        <f:DropDownList ID="drpFilmDensity" runat="server" Label="FilmDensity" />
-                        <f:TextBox ID="txtEffectiveLength" runat="server" Label="EffectiveLength" />
-                        <f:TextBox ID="txtDeveloperTemperature" runat="server" Label="DeveloperTemperature" />
-                        <f:TextBox ID="txtDeveloperTime" runat="server" Label="DeveloperTime" />
-                        <f:TextBox ID="txtLineEnergy" runat="server" Label="LineEnergy" />
-                        <f:CheckBox ID="cbIsPrint" runat="server" Text="IsPrint" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
-                        <f:TextBox ID="txtPrinter" runat="server" Label="Printer" />
-                        <f:DatePicker ID="txtPrintTime" runat="server" Label="PrintTime" />
+                        <f:TextBox ID="txtContractUnit" runat="server" Label="委托单位" />
+                        <f:TextBox ID="txtIso_No" runat="server" Label="产品编号" />
+                        <f:TextBox ID="txtSpecifications" runat="server" Label="规格" />
+                        <f:TextBox ID="txtSteelCode" runat="server" Label="材质" />
+                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="检测标准" />
+                        <f:TextBox ID="txtTechnicalGrade" runat="server" Label="技术等级" />
+                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="合格级别" />
+                        <f:DropDownList ID="drpTestingTime" runat="server" Label="检测时机" />
+                        <f:TextBox ID="txtWME_Name" runat="server" Label="焊接方法" />
+                        <f:DropDownList ID="drpHotProessState" runat="server" Label="热处理状态" />
+                        <f:DropDownList ID="drpTransilluminationMode" runat="server" Label="透照方式" />
+                        <f:DropDownList ID="drpEquipmentCode" runat="server" Label="设备编号" AutoPostBack="true" OnSelectedIndexChanged="drpEquipmentCode_SelectedIndexChanged" />
+                        <f:TextBox ID="txtFocalSize" runat="server" Label="焦点尺寸" />
+                        <f:TextBox ID="txtFilmModel" runat="server" Label="胶片型号" />
+                        <f:TextBox ID="txtIntensifyingWay" runat="server" Label="增感方式" />
+                        <f:TextBox ID="txtTubeVoltage" runat="server" Label="管电压" />
+                        <f:DropDownList ID="drpTubeCurrent" runat="server" Label="管电流" />
+                        <f:DropDownList ID="drpSourceType" runat="server" Label="源种类" />
+                        <f:TextBox ID="txtSourceActivity" runat="server" Label="源活度" />
+                        <f:DropDownList ID="drpImageQualityModel" runat="server" Label="像质计型号" />
+                        <f:TextBox ID="txtWireDiameterCode" runat="server" Label="丝径编号" />
+                        <f:TextBox ID="txtFocalLength" runat="server" Label="焦距" />
+                        <f:TextBox ID="txtExposureTime" runat="server" Label="曝光时间" />
+                        <f:DropDownList ID="drpFilmDensity" runat="server" Label="底片黑度" />
+                        <f:TextBox ID="txtEffectiveLength" runat="server" Label="一次透照长度" />
+                        <f:TextBox ID="txtDeveloperTemperature" runat="server" Label="显影温度" />
+                        <f:TextBox ID="txtDeveloperTime" runat="server" Label="显影时间" />
+                        <f:TextBox ID="txtLineEnergy" runat="server" Label="线能量" />
+                        <f:CheckBox ID="cbIsPrint" runat="server" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                        <f:TextBox ID="txtPrinter" runat="server" Label="打印人" />
+                        <f:DatePicker ID="txtPrintTime" runat="server" Label="打印时间" />
                         <f:Label ID="lb1" runat="server" />
                         <f:HiddenField ID="hdReportCode" runat="server" />
                     </Items>

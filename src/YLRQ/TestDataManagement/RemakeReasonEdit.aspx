@@ -21,30 +21,30 @@
             <Items>
                 <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
                     <Items>
-                        <f:CheckBox ID="cbkTypeNum_Error" runat="server" Text="kTypeNum_Error" />
-                        <f:CheckBox ID="cbkTypeNum_Defect" runat="server" Text="kTypeNum_Defect" />
-                        <f:CheckBox ID="cbkTypeNum_Position" runat="server" Text="kTypeNum_Position" />
-                        <f:CheckBox ID="cbkTypeNum_Displacement" runat="server" Text="kTypeNum_Displacement" />
-                        <f:CheckBox ID="cbkImageQualityMeter_Error" runat="server" Text="kImageQualityMeter_Error" />
-                        <f:CheckBox ID="cbkImageQualityMeter_Defect" runat="server" Text="kImageQualityMeter_Defect" />
-                        <f:CheckBox ID="cbkRayField_Tilt" runat="server" Text="kRayField_Tilt" />
-                        <f:CheckBox ID="cbkRayField_Whitehead" runat="server" Text="kRayField_Whitehead" />
-                        <f:CheckBox ID="cbkRayField_FocalLengthSmall" runat="server" Text="kRayField_FocalLengthSmall" />
+                        <f:CheckBox ID="cbkTypeNum_Error" runat="server" Text="编号错误" />
+                        <f:CheckBox ID="cbkTypeNum_Defect" runat="server" Text="编号缺损" />
+                        <f:CheckBox ID="cbkTypeNum_Position" runat="server" Text="编号位置" />
+                        <f:CheckBox ID="cbkTypeNum_Displacement" runat="server" Text="编号移位" />
+                        <f:CheckBox ID="cbkImageQualityMeter_Error" runat="server" Text="像质计错误" />
+                        <f:CheckBox ID="cbkImageQualityMeter_Defect" runat="server" Text="像质计缺陷" />
+                        <f:CheckBox ID="cbkRayField_Tilt" runat="server" Text="射线倾斜" />
+                        <f:CheckBox ID="cbkRayField_Whitehead" runat="server" Text="白头" />
+                        <f:CheckBox ID="cbkRayField_FocalLengthSmall" runat="server" Text="焦距过小" />
                         <f:Label ID="Label3" runat="server" />
-                        <f:CheckBox ID="cbkBlackness_TooHigh" runat="server" Text="kBlackness_TooHigh" />
-                        <f:CheckBox ID="cbkBlackness_TooLow" runat="server" Text="kBlackness_TooLow" />
-                        <f:CheckBox ID="cbkEllipticalOpening_TooMuch" runat="server" Text="kEllipticalOpening_TooMuch" />
-                        <f:CheckBox ID="cbkEllipticalOpening_TooSmall" runat="server" Text="kEllipticalOpening_TooSmall" />
+                        <f:CheckBox ID="cbkBlackness_TooHigh" runat="server" Text="黑度过高" />
+                        <f:CheckBox ID="cbkBlackness_TooLow" runat="server" Text="黑度过低" />
+                        <f:CheckBox ID="cbkEllipticalOpening_TooMuch" runat="server" Text="椭圆开口过大" />
+                        <f:CheckBox ID="cbkEllipticalOpening_TooSmall" runat="server" Text="椭圆开口过小" />
                         <f:Label ID="Label6" runat="server" />
                         <f:Label ID="Label7" runat="server" />
-                        <f:CheckBox ID="cbkPseudoDefects_Obstacles" runat="server" Text="kPseudoDefects_Obstacles" />
-                        <f:CheckBox ID="cbkPseudoDefects_Mark" runat="server" Text="kPseudoDefects_Mark" />
-                        <f:CheckBox ID="cbkNegativeOffset" runat="server" Text="kNegativeOffset" />
-                        <f:CheckBox ID="cbkGhosting" runat="server" Text="kGhosting" />
-                        <f:CheckBox ID="cbkLocationIsNot" runat="server" Text="kLocationIsNot" />
-                        <f:CheckBox ID="cbkBackScattering" runat="server" Text="kBackScattering" />
-                        <f:CheckBox ID="cbkFilmSensitizingScreen" runat="server" Text="kFilmSensitizingScreen" />
-                        <f:CheckBox ID="cbkWashPiece" runat="server" Text="kWashPiece" />
+                        <f:CheckBox ID="cbkPseudoDefects_Obstacles" runat="server" Text="伪缺陷(障碍)" />
+                        <f:CheckBox ID="cbkPseudoDefects_Mark" runat="server" Text="伪缺陷(标记)" />
+                        <f:CheckBox ID="cbkNegativeOffset" runat="server" Text="底片偏移" />
+                        <f:CheckBox ID="cbkGhosting" runat="server" Text="重影" />
+                        <f:CheckBox ID="cbkLocationIsNot" runat="server" Text="位置不对" />
+                        <f:CheckBox ID="cbkBackScattering" runat="server" Text="背散射" />
+                        <f:CheckBox ID="cbkFilmSensitizingScreen" runat="server" Text="胶片增感屏" />
+                        <f:CheckBox ID="cbkWashPiece" runat="server" Text="冲洗问题" />
                     </Items>
                 </f:SimpleForm>
             </Items>

@@ -4,7 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>UTReport 检测报告</title>
+    <title>UT检测报告</title>
 </head>
 <body>
     <form id="form1" runat="server">
@@ -21,34 +21,34 @@
             <Items>
                 <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
                     <Items>
-                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="CH_TrustUnit" />
-                        <f:TextBox ID="txtUTReportCode" runat="server" Label="UTReportCode" />
-                        <f:TextBox ID="txtWeldingCode" runat="server" Label="WeldingCode" />
-                        <f:TextBox ID="txtContractUnit" runat="server" Label="ContractUnit" />
-                        <f:TextBox ID="txtIso_No" runat="server" Label="Iso_No" />
-                        <f:TextBox ID="txtSpecifications" runat="server" Label="Specifications" />
-                        <f:TextBox ID="txtSteelCode" runat="server" Label="SteelCode" />
-                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="CH_NDTCriteria" />
-                        <f:DropDownList ID="drpTechnicalGrade" runat="server" Label="TechnicalGrade" />
-                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="NDTR_Name" />
-                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="CH_AcceptGrade" />
-                        <f:DropDownList ID="drpTestingTime" runat="server" Label="TestingTime" />
-                        <f:TextBox ID="txtWME_Name" runat="server" Label="WME_Name" />
-                        <f:TextBox ID="txtSlopeType" runat="server" Label="SlopeType" />
-                        <f:DropDownList ID="drpHotProessState" runat="server" Label="HotProessState" />
-                        <f:DropDownList ID="drpDetectionSurface" runat="server" Label="DetectionSurface" />
-                        <f:TextBox ID="txtSurfaceState" runat="server" Label="SurfaceState" />
-                        <f:DropDownList ID="drpEquipmentCode" runat="server" Label="EquipmentCode" />
-                        <f:DropDownList ID="drpStandardTestBlock" runat="server" Label="StandardTestBlock" />
-                        <f:DropDownList ID="drpStandardTestBlock2" runat="server" Label="StandardTestBlock2" />
-                        <f:TextBox ID="txtProbeType" runat="server" Label="ProbeType" />
-                        <f:TextBox ID="txtSurfaceCompensation" runat="server" Label="SurfaceCompensation" />
-                        <f:TextBox ID="txtScanningRate" runat="server" Label="ScanningRate" />
-                        <f:DropDownList ID="drpDetectionSensitivity" runat="server" Label="DetectionSensitivity" />
-                        <f:DropDownList ID="drpCouplingAgent" runat="server" Label="CouplingAgent" />
-                        <f:TextBox ID="txtPrinter" runat="server" Label="Printer" />
-                        <f:DatePicker ID="txtPrintTime" runat="server" Label="PrintTime" />
-                        <f:CheckBox ID="cbIsPrint" runat="server" Text="IsPrint" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="检测单位" />
+                        <f:TextBox ID="txtUTReportCode" runat="server" Label="报告编号" />
+                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" />
+                        <f:TextBox ID="txtContractUnit" runat="server" Label="委托单位" />
+                        <f:TextBox ID="txtIso_No" runat="server" Label="产品编号" />
+                        <f:TextBox ID="txtSpecifications" runat="server" Label="规格" />
+                        <f:TextBox ID="txtSteelCode" runat="server" Label="材质" />
+                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="检测标准" />
+                        <f:DropDownList ID="drpTechnicalGrade" runat="server" Label="技术等级" />
+                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="合格级别" />
+                        <f:DropDownList ID="drpTestingTime" runat="server" Label="检测时机" />
+                        <f:TextBox ID="txtWME_Name" runat="server" Label="焊接方法" />
+                        <f:TextBox ID="txtSlopeType" runat="server" Label="坡口形式" />
+                        <f:DropDownList ID="drpHotProessState" runat="server" Label="热处理状态" />
+                        <f:DropDownList ID="drpDetectionSurface" runat="server" Label="检测面" />
+                        <f:TextBox ID="txtSurfaceState" runat="server" Label="表面状态" />
+                        <f:DropDownList ID="drpEquipmentCode" runat="server" Label="设备编号" />
+                        <f:DropDownList ID="drpStandardTestBlock" runat="server" Label="标准试块" />
+                        <f:DropDownList ID="drpStandardTestBlock2" runat="server" Label="对比试块" />
+                        <f:TextBox ID="txtProbeType" runat="server" Label="探头型号" />
+                        <f:TextBox ID="txtSurfaceCompensation" runat="server" Label="表面补偿" />
+                        <f:TextBox ID="txtScanningRate" runat="server" Label="扫查速度" />
+                        <f:DropDownList ID="drpDetectionSensitivity" runat="server" Label="检测灵敏度" />
+                        <f:DropDownList ID="drpCouplingAgent" runat="server" Label="耦合剂" />
+                        <f:TextBox ID="txtPrinter" runat="server" Label="打印人" />
+                        <f:DatePicker ID="txtPrintTime" runat="server" Label="打印时间" />
+                        <f:CheckBox ID="cbIsPrint" runat="server" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
                         <f:HiddenField ID="hdReportCode" runat="server" />
                     </Items>
                 </f:SimpleForm>
