@@ -1727,6 +1727,14 @@ namespace FineUIPro
                 w.Write("<input type=\"checkbox\" class=\"f-sel\" name=\"" + UniqueID + "$sel\" value=\"" + index + "\"" + (selected ? " checked=\"checked\"" : "")
                     + " onclick=\"F.gridCheck(this,event)\" />");
             }
+            if (row == null && !template)
+            {
+                // A row added on the server keeps the values of its columns without an editor (hidden ones too) in the page.
+                foreach (GridColumn c in LeafColumns.Where(c => c.IsDataColumn && c.Key != null && (c.Hidden || !(c is RenderField) || ((RenderField)c).EditorControl == null)))
+                {
+                    w.Write("<input type=\"hidden\" name=\"" + UniqueID + "$e$" + key + "$" + c.ColumnIndex + "\" value=\"" + Util.Attr(c is CheckBoxField && CurrentText(key, c) == "" ? "False" : CurrentText(key, c)) + "\" />");
+                }
+            }
             w.Write("</td>");
             foreach (GridColumn c in LeafColumns)
             {
@@ -1745,6 +1753,10 @@ namespace FineUIPro
                 else if (row != null)
                 {
                     c.RenderCell(w, row);
+                }
+                else if (!template && c.IsDataColumn && c.Key != null && c is RenderField)
+                {
+                    w.Write(Util.Html(CurrentText(key, c)));
                 }
                 w.Write("</td>");
             }

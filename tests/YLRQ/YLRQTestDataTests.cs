@@ -171,6 +171,28 @@ public class YLRQRatingTests
     }
 
     [Fact]
+    public async Task RemakeNeedsItsReasonRecord()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web);
+        var rating = await RatingWindow(web, "RTQualityRating", s.Project, s.Code);
+        rating = await Admin.Click(web, rating, "btnNew");
+        Assert.Contains(rating.Document.QuerySelectorAll("[id$='Grid1_t'] input"), i => i.GetAttribute("value") == "B");
+        var fields = new Dictionary<string, string> { ["Grid1$e$0$7"] = "True", ["Grid1$e$0$30"] = "II", ["Grid1$e$0$31"] = "合格" };
+        rating = await Admin.Click(web, rating, "btnSave", fields);
+        Assert.Contains("重拍口需先编辑重拍记录才可提交", Admin.Script(rating));
+
+        // The remake record of film A (its 重拍记录 command), then the rating is taken.
+        var reason = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(rating, "Grid1", "Command$0$8", fields)));
+        reason = await Admin.Click(web, reason, "btnSave", new Dictionary<string, string> { ["cbkGhosting"] = "true" });
+        Assert.Contains("保存成功", Admin.Script(reason));
+        Assert.Equal(true, Admin.Sql("SELECT r.Ghosting FROM PV_BO_RemakeReason r JOIN PV_BO_QualityRating q ON q.QualityRatingId = r.QualityRatingId WHERE q.WeldingId = @w", ("@w", s.WeldingId)));
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rating, "btnSave", fields)));
+        Assert.Equal("待重检", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+    }
+
+    [Fact]
     public async Task TestingReportEnteredAndPrintedWithTheResult()
     {
         using var web = new WebClient();
