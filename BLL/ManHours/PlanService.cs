@@ -94,5 +94,18 @@ namespace BLL
             }
             db.SubmitChanges();
         }
+
+        /// <summary>
+        /// Writes the man-hour plan row's account.
+        /// </summary>
+        public static void UpdateManHourPlanAccount(string manHoursPlanId, string account)
+        {
+            var plan = Funs.DB.ManHours_Plan.FirstOrDefault(x => x.ManHoursPlanId == manHoursPlanId);
+            if (plan != null)
+            {
+                plan.Account = account;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }

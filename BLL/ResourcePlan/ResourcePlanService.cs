@@ -157,5 +157,18 @@ namespace BLL
             }
             db.Editor_PM.InsertAllOnSubmit(pms);
         }
+
+        /// <summary>
+        /// Writes the resource plan's work order (the project's network number).
+        /// </summary>
+        public static void UpdateRPWO(string resourcePlanId, string wo)
+        {
+            var plan = Funs.DB.Resource_Plan.FirstOrDefault(x => x.ResourcePlanId == resourcePlanId);
+            if (plan != null)
+            {
+                plan.WO = wo;
+                Funs.DB.SubmitChanges();
+            }
+        }
     }
 }
