@@ -1,0 +1,54 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="LessonsLearnedOut.aspx.cs" Inherits="FineUIPro.Web.EditorManage.LessonsLearnedOut" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>LessonsLearned Editor</title>
+</head>
+<body>
+<form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" AutoSizePanelID="Panel1" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
+            <Items>
+                <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" DataKeyNames="LessonsLearnedId" DataIDField="LessonsLearnedId" AllowPaging="true" IsDatabasePaging="true" PageSize="20" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:Button ID="btnExport" runat="server" Text="Export" OnClick="btnExport_Click" />
+                            </Items>
+                        </f:Toolbar>
+                        <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                            <Items>
+                                <f:TextBox ID="txtJobNo" runat="server" Label="Job No" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Columns>
+                        <f:RenderField ColumnID="ProjectControl_JobNo" DataField="ProjectControl_JobNo" SortField="ProjectControl_JobNo" HeaderText="Project Control Job No" Width="120px" />
+                        <f:RenderField ColumnID="Id" DataField="Id" SortField="Id" HeaderText="Id" Width="120px" />
+                        <f:RenderField ColumnID="PostBy" DataField="PostBy" SortField="PostBy" HeaderText="Post By" Width="120px" />
+                        <f:RenderField ColumnID="EntryDate" DataField="EntryDate" SortField="EntryDate" HeaderText="Entry Date" Width="120px" />
+                        <f:RenderField ColumnID="AppliedDiscip" DataField="AppliedDiscip" SortField="AppliedDiscip" HeaderText="Applied Discip" Width="120px" />
+                        <f:RenderField ColumnID="Stage" DataField="Stage" SortField="Stage" HeaderText="Stage" Width="120px" />
+                        <f:RenderField ColumnID="Keyword" DataField="Keyword" SortField="Keyword" HeaderText="Keyword" Width="120px" />
+                        <f:RenderField ColumnID="Description" DataField="Description" SortField="Description" HeaderText="Description" Width="120px" />
+                        <f:RenderField ColumnID="RootCause" DataField="RootCause" SortField="RootCause" HeaderText="Root Cause" Width="120px" />
+                        <f:RenderField ColumnID="LessonLearned" DataField="LessonLearned" SortField="LessonLearned" HeaderText="Lesson Learned" Width="120px" />
+                    </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" runat="server" Text="Records per page:" />
+                        <f:DropDownList ID="ddlPageSize" runat="server" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" Selected="true" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
+                </f:Grid>
+            </Items>
+        </f:Panel>
+</form>
+</body>
+</html>
