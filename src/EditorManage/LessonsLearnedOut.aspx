@@ -20,7 +20,7 @@
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtJobNo" runat="server" Label="Job No" />
+                                <f:TextBox ID="txtJobNo" runat="server" Label="Job No" AutoPostBack="true" OnTextChanged="DropDownList_SelectedIndexChanged" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

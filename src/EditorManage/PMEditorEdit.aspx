@@ -24,10 +24,19 @@
                 <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
                         <f:DropDownList ID="drpPM_General_CDI" runat="server" Label="PM General CDI" />
-                        <f:DropDownList ID="drpOutSourceType" runat="server" Label="Out Source Type" />
+                        <f:DropDownList ID="drpOutSourceType" runat="server" Label="Out Source Type">
+                            <f:ListItem Text="- Please select -" Value="0" Selected="true" />
+                            <f:ListItem Text="Full Outsource" Value="Full Outsource" />
+                            <f:ListItem Text="Partial Outsource" Value="Partial Outsource" />
+                            <f:ListItem Text="In-house" Value="In-house" />
+                        </f:DropDownList>
                         <f:NumberBox ID="txtPM_General_CostToComplete" runat="server" Label="PM General Cost To Complete" NoDecimal="false" />
                         <f:DropDownList ID="drpPM_General_Category" runat="server" Label="PM General Category" />
-                        <f:DropDownList ID="drpCritical" runat="server" Label="Critical" />
+                        <f:DropDownList ID="drpCritical" runat="server" Label="Critical">
+                            <f:ListItem Text="- Please select -" Value="null" Selected="true" />
+                            <f:ListItem Text="Yes" Value="Yes" />
+                            <f:ListItem Text="No" Value="No" />
+                        </f:DropDownList>
                         <f:DropDownList ID="drpReasonForCritical" runat="server" Label="Reason For Critical" />
                     </Items>
                 </f:Form>
@@ -39,13 +48,13 @@
                 <f:Form ID="Form18" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
                         <f:Label ID="Label6" runat="server" Label="Label6" />
-                        <f:CheckBox ID="cbPM_PressureVessel" runat="server" Text="PM Pressure Vessel" />
+                        <f:CheckBox ID="cbPM_PressureVessel" runat="server" AutoPostBack="true" OnCheckedChanged="PressureVessel_OnCheckedChanged" Text="PM Pressure Vessel" />
                         <f:DatePicker ID="txtPM_PressureVessel" runat="server" Label="PM Pressure Vessel" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label7" runat="server" Label="Label7" />
-                        <f:CheckBox ID="cbPM_PressurePiping" runat="server" Text="PM Pressure Piping" />
+                        <f:CheckBox ID="cbPM_PressurePiping" runat="server" AutoPostBack="true" OnCheckedChanged="PressurePiping_OnCheckedChanged" Text="PM Pressure Piping" />
                         <f:DatePicker ID="txtPM_PressurePiping" runat="server" Label="PM Pressure Piping" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label4" runat="server" Label="Label4" />
-                        <f:CheckBox ID="cbPM_SQIB" runat="server" Text="PM SQIB" />
+                        <f:CheckBox ID="cbPM_SQIB" runat="server" AutoPostBack="true" OnCheckedChanged="SQIB_OnCheckedChanged" Text="PM SQIB" />
                         <f:DatePicker ID="txtPM_SQIB" runat="server" Label="PM SQIB" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label26" runat="server" Label="Label26" />
                     </Items>

@@ -16,19 +16,19 @@
                         <f:Label ID="Label1" runat="server" Label="Label1" />
                         <f:Label ID="Label2" runat="server" Label="Label2" />
                         <f:Label ID="Label3" runat="server" Label="Label3" />
-                        <f:CheckBox ID="chkPermit_PS_EnvAssess" runat="server" Text="chk Permit PS Env Assess" />
+                        <f:CheckBox ID="chkPermit_PS_EnvAssess" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Env Assess" />
                         <f:DatePicker ID="txtPermit_PS_EnvAssess" runat="server" Label="Permit PS Env Assess" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_EnvAssess" runat="server" Label="Permit PPA Env Assess" DateFormatString="yyyy-MM-dd" />
-                        <f:CheckBox ID="chkPermit_PS_EnergySaving" runat="server" Text="chk Permit PS Energy Saving" />
+                        <f:CheckBox ID="chkPermit_PS_EnergySaving" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Energy Saving" />
                         <f:DatePicker ID="txtPermit_PS_EnergySaving" runat="server" Label="Permit PS Energy Saving" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_EnergySaving" runat="server" Label="Permit PPA Energy Saving" DateFormatString="yyyy-MM-dd" />
-                        <f:CheckBox ID="chkPermit_PS_ProjectRegistr" runat="server" Text="chk Permit PS Project Registr" />
+                        <f:CheckBox ID="chkPermit_PS_ProjectRegistr" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Project Registr" />
                         <f:DatePicker ID="txtPermit_PS_ProjectRegistr" runat="server" Label="Permit PS Project Registr" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_ProjectRegistration" runat="server" Label="Permit PPA Project Registration" DateFormatString="yyyy-MM-dd" />
-                        <f:CheckBox ID="chkPermit_PS_PlanningPermit" runat="server" Text="chk Permit PS Planning Permit" />
+                        <f:CheckBox ID="chkPermit_PS_PlanningPermit" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Planning Permit" />
                         <f:DatePicker ID="txtPermit_PS_PlanningPermit" runat="server" Label="Permit PS Planning Permit" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_PlanningPermit" runat="server" Label="Permit PPA Planning Permit" DateFormatString="yyyy-MM-dd" />
-                        <f:CheckBox ID="chkPermit_PS_SafetyConReview" runat="server" Text="chk Permit PS Safety Con Review" />
+                        <f:CheckBox ID="chkPermit_PS_SafetyConReview" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Safety Con Review" />
                         <f:DatePicker ID="txtPermit_PS_SafetyConReview" runat="server" Label="Permit PS Safety Con Review" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_SafetyConRev" runat="server" Label="Permit PPA Safety Con Rev" DateFormatString="yyyy-MM-dd" />
                         <f:CheckBox ID="chkPermit_PS_SafetyDesginReview" runat="server" Text="chk Permit PS Safety Desgin Review" />

@@ -23,7 +23,11 @@
                         <f:DropDownList ID="drpProjectManager" runat="server" Label="Project Manager" />
                         <f:TextBox ID="txtAccount" runat="server" Label="Account" />
                         <f:DropDownList ID="drpJobType" runat="server" Label="Job Type" AutoPostBack="true" OnSelectedIndexChanged="drpJobType_SelectedIndexChanged" />
-                        <f:DropDownList ID="drpProjType" runat="server" Label="Proj Type" />
+                        <f:DropDownList ID="drpProjType" runat="server" Label="Proj Type">
+                            <f:ListItem Text="- Please select -" Value="0" Selected="true" />
+                            <f:ListItem Text="CAPEX" Value="CAPEX" />
+                            <f:ListItem Text="OPEX" Value="OPEX" />
+                        </f:DropDownList>
                         <f:DropDownList ID="drpEMManager" runat="server" Label="EMManager" />
                         <f:TextBox ID="txtNetworkNo" runat="server" Label="Network No" />
                         <f:DropDownList ID="drpJobStatus" runat="server" Label="Job Status" AutoPostBack="true" OnSelectedIndexChanged="drpJobStatus_SelectedIndexChanged" />
@@ -38,8 +42,11 @@
                         <f:NumberBox ID="txtPVIPrediction" runat="server" Label="PVIPrediction" NoDecimal="false" />
                         <f:DropDownList ID="drpOpre" runat="server" Label="Opre" />
                         <f:TextBox ID="txtStudyWo" runat="server" Label="Study Wo" />
-                        <f:DropDownList ID="drpCTEInvolved" runat="server" Label="CTEInvolved" />
-                        <f:DatePicker ID="txtRevisedMCDate" runat="server" Label="Revised MCDate" DateFormatString="yyyy-MM-dd" />
+                        <f:DropDownList ID="drpCTEInvolved" runat="server" Label="CTEInvolved">
+                            <f:ListItem Text="N" Value="N" Selected="true" />
+                            <f:ListItem Text="Y" Value="Y" />
+                        </f:DropDownList>
+                        <f:DatePicker ID="txtRevisedMCDate" runat="server" AutoPostBack="true" OnTextChanged="txtRevisedMCDate_OnTextChanged" Label="Revised MCDate" DateFormatString="yyyy-MM-dd" />
                         <f:DropDownList ID="drpPM_General_Priority" runat="server" Label="PM General Priority" />
                         <f:TextBox ID="txtFilesLink" runat="server" Label="Files Link" />
                         <f:TextBox ID="txtRemark" runat="server" Label="Remark" />

@@ -63,7 +63,11 @@
                                 <f:Button ID="btnAccept" runat="server" Text="Accept" OnClick="btnAccept_Click" />
                                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                 <f:TextBox ID="txtJobNos" runat="server" Label="Job Nos" />
-                                <f:DropDownList ID="drpState" runat="server" Label="State" />
+                                <f:DropDownList ID="drpState" runat="server" Label="State">
+                                    <f:ListItem Text="All" Value="0" Selected="true" />
+                                    <f:ListItem Text="Open" Value="1" />
+                                    <f:ListItem Text="Closed" Value="2" />
+                                </f:DropDownList>
                                 <f:Button ID="btnFind" runat="server" Text="Find" OnClick="btnFind_Click" />
                                 <f:Button ID="btnExport" runat="server" Text="Export" Hidden="true" OnClick="btnExport_Click" />
                             </Items>

@@ -21,8 +21,8 @@
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
                                 <f:TextBox ID="txtJobNo" runat="server" Label="Job No" />
-                                <f:DropDownList ID="drpDiscipline" runat="server" Label="Discipline" />
-                                <f:DropDownList ID="drpClass" runat="server" Label="Class" />
+                                <f:DropDownList ID="drpDiscipline" runat="server" Label="Discipline" AutoPostBack="true" OnSelectedIndexChanged="DropDownList_SelectedIndexChanged" />
+                                <f:DropDownList ID="drpClass" runat="server" Label="Class" AutoPostBack="true" OnSelectedIndexChanged="DropDownList_SelectedIndexChanged" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

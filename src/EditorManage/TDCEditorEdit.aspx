@@ -28,7 +28,7 @@
                     </Toolbars>
                     <Columns>
                         <f:RenderField ColumnID="Type" DataField="Type" HeaderText="Type" Width="120px">
-                            <Editor><f:DropDownList ID="ddType" runat="server" /></Editor>
+                            <Editor><f:DropDownList ID="ddType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddType_OnSelectedIndexChanged" /></Editor>
                         </f:RenderField>
                         <f:RenderField ColumnID="Disc" DataField="Disc" HeaderText="Disc" Width="120px">
                             <Editor><f:DropDownList ID="ddDisc" runat="server" /></Editor>

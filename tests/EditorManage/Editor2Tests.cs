@@ -14,11 +14,13 @@ public class Editor2Tests
         return web;
     }
 
-    static (string Id, string JobNo) NewProject()
+    static (string Id, string JobNo) NewProject(string status = "Not Start")
     {
         string id = Guid.NewGuid().ToString(), jobNo = Admin.Unique("P");
+        Const("ProjectPlanner-JobType", "Projects");
+        Const("ProjectPlanner-JobStatus", status);
         Admin.Sql(@"INSERT INTO Editor_EProject (EProjectId, ProjectControl_JobNo, ProjectControl_JobTitle, ProjectControl_JobType, ProjectControl_JobStatus, ProjectControl_OrginalBudget)
-                    VALUES (@id, @no, @t, 'Projects', 'Detailed Design', 5000000)", ("@id", id), ("@no", jobNo), ("@t", "Title " + jobNo));
+                    VALUES (@id, @no, @t, 'Projects', @s, 5000000)", ("@id", id), ("@no", jobNo), ("@t", "Title " + jobNo), ("@s", status));
         return (id, jobNo);
     }
 
@@ -44,5 +46,131 @@ public class Editor2Tests
                 failed.Add($"{url}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
         }
         Assert.Empty(failed);
+    }
+    /// <summary>A row of a base list (Base_Const) unless the group has one with this text.</summary>
+    static void Const(string group, string text, string groupType = "1")
+    {
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId=@g AND ConstText=@t", ("@g", group), ("@t", text)) is 0)
+            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, GroupType, SortIndex) VALUES (@id, @t, @t, @g, @gt, 1)",
+                ("@id", Guid.NewGuid().ToString()), ("@t", text), ("@g", group), ("@gt", groupType));
+    }
+
+    /// <summary>The value of the first item of the select that isn't "please select".</summary>
+    static string FirstOption(Page page, string id) =>
+        page.Document.QuerySelectorAll($"select[name='{page.NameOf(id)}'] option").Select(o => o.GetAttribute("value")!).First(v => v is not ("null" or "" or "0"));
+
+    static async Task<Page> Save(WebClient web, Page edit, Dictionary<string, string> fields, string expect = "Save Successfully")
+    {
+        var done = await Admin.Click(web, edit, "btnSave", fields);
+        Assert.Contains(expect, Admin.Script(done), StringComparison.OrdinalIgnoreCase);
+        return done;
+    }
+
+    [Fact]
+    public async Task ProjectIsCreatedEditedAndDeletedByProjectControl()
+    {
+        Const("ProjectPlanner-JobType", "Projects");
+        Const("ProjectPlanner-JobStatus", "Not Start");
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/ProjectControlEditorEdit.aspx");
+        string jobNo = Admin.Unique("PC");
+        var fields = new Dictionary<string, string>
+        {
+            ["txtJobNo"] = jobNo, ["txtJobTitle"] = "Boiler revamp", ["drpJobType"] = "Projects", ["drpJobStatus"] = "Not Start",
+            ["drpBuCode"] = FirstOption(edit, "drpBuCode"), ["drpLeadBy"] = FirstOption(edit, "drpLeadBy"),
+        };
+        await Save(web, edit, fields);
+        string id = (string)Admin.Sql("SELECT EProjectId FROM Editor_EProject WHERE ProjectControl_JobNo=@n", ("@n", jobNo))!;
+
+        // the same job number again is refused
+        await Save(web, await web.Open("EditorManage/ProjectControlEditorEdit.aspx"), fields, "already exists");
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_EProject WHERE ProjectControl_JobNo=@n", ("@n", jobNo))));
+
+        await Save(web, await web.Open("EditorManage/ProjectControlEditorEdit.aspx?eProjectId=" + id), new() { ["txtJobTitle"] = "Boiler revamp 2" });
+        Assert.Equal("Boiler revamp 2", Admin.Sql("SELECT ProjectControl_JobTitle FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        var list = await Admin.Click(web, await web.Open("EditorManage/ProjectControlEditor.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
+        var after = await Admin.Click(web, list, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(list, Admin.RowIndexOf(list, jobNo)) }));
+        Assert.Equal(-1, Admin.RowIndexOf(after, jobNo));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_EProject WHERE EProjectId=@p", ("@p", id))));
+    }
+    [Fact]
+    public async Task LessonLearnedIsAddedExportedAndDeleted()
+    {
+        var (id, jobNo) = NewProject();
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/LessonsLearnedEditorEdit.aspx?eProjectId=" + id);
+        string lessonId = jobNo + "-0001";
+        Assert.Equal(lessonId, edit.Value("txtId"));
+        await Save(web, edit, new() { ["txtDescription"] = "Valve delivered late", ["txtLessonLearned"] = "Order long-lead valves at FEED" });
+        Assert.Equal("Order long-lead valves at FEED", Admin.Sql("SELECT LessonLearned FROM Editor_LessonsLearned WHERE EProjectId=@p", ("@p", id)));
+
+        var export = await Admin.Click(web, await web.Open("EditorManage/LessonsLearnedOut.aspx"), "btnExport");
+        Assert.Contains(lessonId, export.Html);
+        Assert.Contains("Order long-lead valves at FEED", export.Html);
+
+        var list = await web.Open("EditorManage/LessonsLearnedEditorList.aspx?eProjectId=" + id);
+        var after = await Admin.Click(web, list, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(list, Admin.RowIndexOf(list, lessonId)) }));
+        Assert.Equal(-1, Admin.RowIndexOf(after, lessonId));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_LessonsLearned WHERE EProjectId=@p", ("@p", id))));
+    }
+
+    [Fact]
+    public async Task PunchItemsAreImportedFromExcelAndExported()
+    {
+        var (id, jobNo) = NewProject();
+        Const("PunchDetails-Discipline", "Piping");
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='Resourses-Class' AND ConstValue='A'") is 0)
+            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, 'A', 'A: before MC', 'Resourses-Class', 1)",
+                ("@id", Guid.NewGuid().ToString()));
+        string[] header = { "Job No", "Area", "Discipline", "Description", "Action to be taken", "Priority", "Responsible Contractor",
+            "Responsible BYC person", "Initiated By Name", "Initiated By Date", "Expected Finish Date", "Remark" };
+        var xlsx = Sggl.Tests.BaseInfo.Xlsx.Sheet(header,
+            new[] { jobNo, "Unit 100", "Piping", "Missing gasket", "Install", "A", "Contractor A", "Wang", "Li", "2026-12-01", "2026-12-20", "near P-101" },
+            new[] { jobNo, "Unit 200", "Piping", "Loose bolt", "Tighten", "A", "Contractor A", "Wang", "Li", "2026-12-01", "2026-12-21", "" });
+        string url = "EditorManage/PunchEditorIn.aspx?eProjectId=" + id;
+
+        // a row with an unknown priority stops the whole import
+        var bad = Sggl.Tests.BaseInfo.Xlsx.Sheet(header, new[] { jobNo, "Unit 100", "Piping", "x", "Install", "Z", "", "", "", "", "", "" });
+        Assert.Contains("Priority", await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile(url, "fuAttachUrl", "bad.xlsx", bad, "btnImport"));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_Punch WHERE EProjectId=@p", ("@p", id))));
+
+        Assert.Contains("Import success", await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile(url, "fuAttachUrl", "punch.xlsx", xlsx, "btnImport"));
+        Assert.Equal(jobNo + "-002", Admin.Sql("SELECT TagNo FROM Editor_Punch WHERE EProjectId=@p AND Description='Loose bolt'", ("@p", id)));
+
+        using var web = await LogIn();
+        var list = await web.Open("EditorManage/PunchEditorList.aspx?eProjectId=" + id);
+        Assert.True(Admin.RowIndexOf(list, "Missing gasket") >= 0, list.Text);
+
+        var export = await Admin.Click(web, await web.Open("EditorManage/PunchEditorOut.aspx"), "btnExport");
+        Assert.Contains("Missing gasket", export.Html);
+        Assert.Contains(jobNo + "-0001", export.Html);
+        var report = await Admin.Click(web, await web.Open("EditorManage/PunchEditor.aspx"), "btnExport", new Dictionary<string, string> { ["txtJobNos"] = jobNo });
+        Assert.StartsWith("PK", report.Html);
+    }
+
+    [Fact]
+    public async Task PmEditOfAPressureVesselJobMailsTheReminder()
+    {
+        var (id, jobNo) = NewProject("In Construction");
+        string address = Admin.Unique("pm") + "@example.com";
+        if (Admin.Sql("SELECT EmailId FROM Email_SendTemplate WHERE EmailParamsID='WPR'") is not string template)
+        {
+            template = Guid.NewGuid().ToString();
+            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'WPR', 'projectNo-pressure piping reminder', 'projectName is in construction.', 1)",
+                ("@id", template));
+        }
+        Admin.Sql("INSERT INTO Email_ToPeople (EmID, EmtempID, EMPeopleType, EmuaerEmailAddress) VALUES (@id, @t, '0', @a)",
+            ("@id", Guid.NewGuid().ToString()), ("@t", template), ("@a", address));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/PMEditorEdit.aspx?EProjectId=" + id);
+        var done = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["cbPM_PressureVessel"] = "true", ["txtPM_Remarks_Engineering"] = "Vessel registered" });
+        Assert.Contains("Save", Admin.Script(done), StringComparison.OrdinalIgnoreCase);
+        Assert.Equal("Vessel registered", Admin.Sql("SELECT PM_Remarks_Engineering FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        string dir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
+        var mails = Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray();
+        Assert.Single(mails);
+        Assert.Contains(jobNo, mails[0]);
     }
 }
