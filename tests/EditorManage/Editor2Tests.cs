@@ -173,4 +173,62 @@ public class Editor2Tests
         Assert.Single(mails);
         Assert.Contains(jobNo, mails[0]);
     }
+    [Fact]
+    public async Task PermitSqibAndTdcEntriesOfAProjectAreSaved()
+    {
+        var (id, _) = NewProject();
+        using var web = await LogIn();
+        // the date is open once its permit is ticked
+        var permit = await web.Open("EditorManage/PermitEditorEdit.aspx?EProjectId=" + id);
+        string chk = permit.NameOf("chkPermit_PS_EnvAssess");
+        permit = await web.PostBack(permit, chk, "", new Dictionary<string, string> { [chk] = "on" });
+        await Save(web, permit, new() { ["txtPermit_PS_EnvAssess"] = "2026-11-02" });
+        Assert.Equal(new DateTime(2026, 11, 2), Admin.Sql("SELECT Permit_PS_EnvAssess FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        await Save(web, await web.Open("EditorManage/SQIBEditorEdit.aspx?EProjectId=" + id), new() { ["txtSQIB_SQIB"] = "2026-11-03" });
+        Assert.Equal(new DateTime(2026, 11, 3), Admin.Sql("SELECT SQIB_SQIB FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        // TDC: two documents added in the grid, then the first (by type) deleted
+        Const("TDC-Type", "D02_AS-BUILT");
+        Const("TDC-Type", "D21_Construction");
+        var tdc = await web.Open("EditorManage/TDCEditorEdit.aspx?eProjectId=" + id);
+        string g = tdc.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        await Save(web, tdc, new()
+        {
+            [g + "$rows"] = "n0s,n1s", [g + "$e$n0s$0"] = "D02_AS-BUILT", [g + "$e$n0s$2"] = "12", [g + "$e$n0s$8"] = "first",
+            [g + "$e$n1s$0"] = "D21_Construction", [g + "$e$n1s$2"] = "3", [g + "$e$n1s$8"] = "second",
+        });
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_TDC WHERE EProjectId=@p", ("@p", id))));
+        tdc = await web.Open("EditorManage/TDCEditorEdit.aspx?eProjectId=" + id);
+        await Save(web, tdc, new() { [g + "$rows"] = "1" });
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_TDC WHERE EProjectId=@p", ("@p", id))));
+        Assert.Equal("second", Admin.Sql("SELECT Remarks FROM Editor_TDC WHERE EProjectId=@p AND Type='D21_Construction'", ("@p", id)));
+        var list = await Admin.Click(web, await web.Open("EditorManage/TDCEditor.aspx"), "btnSearch");
+        Assert.Equal(200, list.Status);
+    }
+
+    [Fact]
+    public async Task LessonsAreImportedAndTheBigProjectIsMailed()
+    {
+        var (id, jobNo) = NewProject();
+        Admin.Sql("UPDATE Editor_EProject SET ProjectControl_OrginalBudget=20000000, ProjectControl_BUCode='BU1' WHERE EProjectId=@p", ("@p", id));
+        string address = Admin.Unique("ll") + "@example.com";
+        if (Admin.Sql("SELECT EmailId FROM Email_SendTemplate WHERE EmailParamsID='LLP'") is not string template)
+        {
+            template = Guid.NewGuid().ToString();
+            Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, 'LLP', 'projectNo lessons learned', 'projectName has new lessons.', 1)",
+                ("@id", template));
+        }
+        Admin.Sql("INSERT INTO Email_ToPeople (EmID, EmtempID, EMPeopleType, EmuaerEmailAddress) VALUES (@id, @t, '0', @a)",
+            ("@id", Guid.NewGuid().ToString()), ("@t", template), ("@a", address));
+        string postBy = (string)Admin.Sql("SELECT UserName FROM Sys_User WHERE Account='gly'")!;
+        var xlsx = Sggl.Tests.BaseInfo.Xlsx.Sheet(
+            new[] { "Lessons ID", "Entry Date", "Applied Discip", "Stage", "KeyWord", "Post By", "Description", "Root Cause", "Best Practise & Lesson Learned" },
+            new[] { jobNo + "-0007", "2026-12-01", "Piping", "Construction", "Schedule", postBy, "Late valves", "Ordered late", "Order early" });
+        Assert.Contains("Import success", await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile("EditorManage/LessonsLearnedEditorIn.aspx?eProjectId=" + id, "fuAttachUrl", "ll.xlsx", xlsx, "btnImport"));
+        Assert.Equal("Order early", Admin.Sql("SELECT LessonLearned FROM Editor_LessonsLearned WHERE EProjectId=@p AND Id=@i", ("@p", id), ("@i", jobNo + "-0007")));
+
+        string dir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
+        Assert.Single(Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address) && m.Contains(jobNo)));
+    }
 }
