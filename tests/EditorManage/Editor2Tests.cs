@@ -231,4 +231,36 @@ public class Editor2Tests
         string dir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
         Assert.Single(Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address) && m.Contains(jobNo)));
     }
+    [Fact]
+    public async Task PunchItemIsAddedEditedAndDeleted()
+    {
+        var (id, jobNo) = NewProject();
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='Resourses-Class' AND ConstValue='A'") is 0)
+            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, 'A', 'A: before MC', 'Resourses-Class', 1)",
+                ("@id", Guid.NewGuid().ToString()));
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, IsPost) VALUES (@id, @a, @a, 1)", ("@id", Guid.NewGuid().ToString()), ("@a", Admin.Unique("cte")));
+        using var web = await LogIn();
+        var edit = await web.Open("EditorManage/PunchEditorEdit.aspx?eProjectId=" + id);
+        var fields = new Dictionary<string, string>
+        {
+            ["txtTagNo"] = jobNo + "-0001", ["drpClass"] = FirstOption(edit, "drpClass"), ["txtPlanedFinishDate"] = "2026-12-24",
+            ["txtDescription"] = "Paint damaged",
+        };
+        // no CTE checker: refused
+        await Save(web, edit, fields, "Please select CTEChecker!");
+        fields["drpCTEChecker"] = FirstOption(edit, "drpCTEChecker");
+        await Save(web, await web.Open("EditorManage/PunchEditorEdit.aspx?eProjectId=" + id), fields);
+        Assert.Equal("Paint damaged", Admin.Sql("SELECT Description FROM Editor_Punch WHERE EProjectId=@p", ("@p", id)));
+
+        string list = "EditorManage/PunchEditorList.aspx?eProjectId=" + id;
+        var page = await web.Open(list);
+        var opened = await Admin.Click(web, page, "btnEdit", new Dictionary<string, string>(new[] { Admin.Select(page, Admin.RowIndexOf(page, jobNo + "-0001")) }));
+        await Save(web, await web.Open("EditorManage/" + Admin.WindowUrl(opened)), new() { ["txtDescription"] = "Paint repaired" });
+        Assert.Equal("Paint repaired", Admin.Sql("SELECT Description FROM Editor_Punch WHERE EProjectId=@p", ("@p", id)));
+
+        page = await web.Open(list);
+        var after = await Admin.Click(web, page, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(page, Admin.RowIndexOf(page, jobNo + "-0001")) }));
+        Assert.Equal(-1, Admin.RowIndexOf(after, jobNo + "-0001"));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_Punch WHERE EProjectId=@p", ("@p", id))));
+    }
 }
