@@ -1,0 +1,81 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="UTReportEdit.aspx.cs" Inherits="FineUIPro.Web.YLRQ.TestDataManagement.UTReportEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>UT检测报告</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                    <Items>
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="保存" Icon="SystemSave" runat="server" ValidateForms="SimpleForm1" OnClick="btnSave_Click" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Items>
+                <f:SimpleForm ID="SimpleForm1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="10px" LabelWidth="130px" LabelAlign="Right">
+                    <Items>
+                        <f:TextBox ID="txtCH_TrustUnit" runat="server" Label="检测单位" />
+                        <f:TextBox ID="txtUTReportCode" runat="server" Label="报告编号" />
+                        <f:TextBox ID="txtWeldingCode" runat="server" Label="焊缝编号" />
+                        <f:TextBox ID="txtContractUnit" runat="server" Label="委托单位" />
+                        <f:TextBox ID="txtIso_No" runat="server" Label="产品编号" />
+                        <f:TextBox ID="txtSpecifications" runat="server" Label="规格" />
+                        <f:TextBox ID="txtSteelCode" runat="server" Label="材质" />
+                        <f:TextBox ID="txtCH_NDTCriteria" runat="server" Label="检测标准" />
+                        <f:DropDownList ID="drpTechnicalGrade" runat="server" Label="技术等级" />
+                        <f:TextBox ID="txtNDTR_Name" runat="server" Label="检测方法" />
+                        <f:TextBox ID="txtCH_AcceptGrade" runat="server" Label="合格级别" />
+                        <f:DropDownList ID="drpTestingTime" runat="server" Label="检测时机" />
+                        <f:TextBox ID="txtWME_Name" runat="server" Label="焊接方法" />
+                        <f:TextBox ID="txtSlopeType" runat="server" Label="坡口形式" />
+                        <f:DropDownList ID="drpHotProessState" runat="server" Label="热处理状态" />
+                        <f:DropDownList ID="drpDetectionSurface" runat="server" Label="检测面" />
+                        <f:TextBox ID="txtSurfaceState" runat="server" Label="表面状态" />
+                        <f:DropDownList ID="drpEquipmentCode" runat="server" Label="设备编号" />
+                        <f:DropDownList ID="drpStandardTestBlock" runat="server" Label="标准试块" />
+                        <f:DropDownList ID="drpStandardTestBlock2" runat="server" Label="对比试块" />
+                        <f:TextBox ID="txtProbeType" runat="server" Label="探头型号" />
+                        <f:TextBox ID="txtSurfaceCompensation" runat="server" Label="表面补偿" />
+                        <f:TextBox ID="txtScanningRate" runat="server" Label="扫查速度" />
+                        <f:DropDownList ID="drpDetectionSensitivity" runat="server" Label="检测灵敏度" />
+                        <f:DropDownList ID="drpCouplingAgent" runat="server" Label="耦合剂" />
+                        <f:TextBox ID="txtPrinter" runat="server" Label="打印人" />
+                        <f:DatePicker ID="txtPrintTime" runat="server" Label="打印时间" />
+                        <f:CheckBox ID="cbIsPrint" runat="server" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" />
+                        <f:HiddenField ID="hdReportCode" runat="server" />
+                    </Items>
+                </f:SimpleForm>
+                <f:Grid ID="Grid1" runat="server" Title="检测结果" ShowHeader="true" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId"
+                    AllowPaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RowNumberField />
+                        <f:RenderField ColumnID="WeldingCode" DataField="WeldingCode" HeaderText="焊缝编号" Width="120px" />
+                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="80px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工" Width="100px" />
+                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="120px" />
+                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="缺陷尺寸" Width="100px" />
+                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="评定级别" Width="90px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" ExpandUnusedSpace="true" />
+                    </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" runat="server" Text="每页记录数：" />
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                        </f:DropDownList>
+                    </PageItems>
+                </f:Grid>
+            </Items>
+        </f:Panel>
+    </form>
+</body>
+</html>
