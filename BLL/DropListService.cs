@@ -262,13 +262,14 @@ namespace BLL
         /// <summary>
         /// Test results of a joint (HJGL check lists), the text being what the lists show and search on.
         /// </summary>
-        public static FineUIPro.ListItem[] CheckStatesList()
+        public static System.Web.UI.WebControls.ListItem[] CheckStatesList()
         {
-            return new FineUIPro.ListItem[]
+            // Web controls' items: the check pages add them to each grid row's RadioButtonList too.
+            return new System.Web.UI.WebControls.ListItem[]
             {
-                new FineUIPro.ListItem("合格", "1"),
-                new FineUIPro.ListItem("不合格", "2"),
-                new FineUIPro.ListItem("待检测", "3"),
+                new System.Web.UI.WebControls.ListItem("合格", "1"),
+                new System.Web.UI.WebControls.ListItem("不合格", "2"),
+                new System.Web.UI.WebControls.ListItem("待检测", "3"),
             };
         }
 
@@ -293,6 +294,18 @@ namespace BLL
             {
                 new FineUIPro.ListItem("合格", "1"),
                 new FineUIPro.ListItem("不合格", "2"),
+            };
+        }
+
+        /// <summary>
+        /// Print forms of a test package (its audit window): 1 the package, 2 its checklist.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_TP_PrintListItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("试压包", "1"),
+                new FineUIPro.ListItem("试压包审查表", "2"),
             };
         }
     }

@@ -8,5 +8,6 @@ namespace Model
     {
         [Column(IsPrimaryKey = true)] public string QualityRatingRepairId { get; set; }
         [Column] public string CH_RepairItemId { get; set; }
+        [Column] public string JOT_ID { get; set; }
     }
 }

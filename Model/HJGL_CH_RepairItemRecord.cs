@@ -27,5 +27,9 @@ namespace Model
         [Column] public string DefectNature { get; set; }
         [Column] public string ConstructionPerson { get; set; }
         [Column] public DateTime? FeedbackDate { get; set; }
+        [Column] public DateTime? ReceiveDate { get; set; }
+        [Column] public string ReceiveMan { get; set; }
+        [Column] public DateTime? SignDate { get; set; }
+        [Column] public string SignMan { get; set; }
     }
 }

@@ -24,5 +24,11 @@ namespace Model
         [Column] public string InstallationId { get; set; }
         [Column] public string ProjectId { get; set; }
         [Column] public string RepairItemRecordId { get; set; }
+        [Column] public DateTime? CH_AuditDate { get; set; }
+        [Column] public string CH_CheckUnit { get; set; }
+        [Column] public DateTime? CH_PrintDate { get; set; }
+        [Column] public string CH_Printer { get; set; }
+        [Column] public DateTime? ReRecord_PrintDate { get; set; }
+        [Column] public string ReRecord_Printer { get; set; }
     }
 }

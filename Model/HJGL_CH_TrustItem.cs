@@ -13,5 +13,12 @@ namespace Model
         [Column] public string JOT_ID { get; set; }
         [Column] public string States { get; set; }
         [Column] public DateTime? FeedbackDate { get; set; }
+        [Column] public string EquipmentId { get; set; }
+        [Column] public string FeedbackMan { get; set; }
+        [Column] public DateTime? ReportNoticeDate { get; set; }
+        [Column] public DateTime? ShootDate { get; set; }
+        [Column] public string ShootMan { get; set; }
+        [Column] public bool? UnableCheck { get; set; }
+        [Column] public string UnableCheckReason { get; set; }
     }
 }

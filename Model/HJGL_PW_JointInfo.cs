@@ -68,5 +68,8 @@ namespace Model
         [Column] public string Sort3 { get; set; }
         [Column] public int? Sort4 { get; set; }
         [Column] public int? Sort5 { get; set; }
+        [Column] public System.DateTime? RT_FeedbackDate { get; set; }
+        [Column] public int? FileNum { get; set; }
+        [Column] public int? RMaterialNum { get; set; }
     }
 }

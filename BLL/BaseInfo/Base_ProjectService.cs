@@ -234,5 +234,21 @@ namespace BLL
         {
             return Funs.DB.Base_Project.Any(x => x.ProjectCode == projectCode && x.ProjectSoft == projectSoft && (projectId == null || x.ProjectId != projectId));
         }
+
+        /// <summary>
+        /// The user's open projects for the check record print; isExists is 1 where a request of the project
+        /// has not been printed yet, else 0.
+        /// </summary>
+        public static List<BaseProjectOutput> GetOnProjectListByRT(string userId, string projectSoft)
+        {
+            var unprinted = Funs.DB.HJGL_CH_Trust.Where(x => x.CH_PrintDate == null).Select(x => x.ProjectId).Distinct().ToList();
+            return GetOnProjectListByUserId(userId, projectSoft).Select(x => new BaseProjectOutput
+            {
+                ProjectId = x.ProjectId,
+                ProjectCode = x.ProjectCode,
+                ProjectName = x.ProjectName,
+                isExists = unprinted.Contains(x.ProjectId) ? 1 : 0
+            }).ToList();
+        }
     }
 }

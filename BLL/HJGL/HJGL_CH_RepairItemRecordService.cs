@@ -25,5 +25,16 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        public static void AddCH_RepairItemRecord(Model.HJGL_CH_RepairItemRecord record)
+        {
+            Model.SGGLDB db = Funs.DB;
+            if (string.IsNullOrEmpty(record.RepairItemRecordId))
+            {
+                record.RepairItemRecordId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_RepairItemRecord));
+            }
+            db.HJGL_CH_RepairItemRecord.InsertOnSubmit(record);
+            db.SubmitChanges();
+        }
     }
 }

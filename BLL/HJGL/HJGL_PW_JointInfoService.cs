@@ -228,5 +228,65 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>
+        /// The joint's check state, overall and for the method (RT/PT/MT/UT/PAUT) of the request.
+        /// </summary>
+        public static void JointCheckStateWriteBack(string jotId, string ndtId, string state)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null)
+            {
+                j.JOT_CheckFlag = state;
+                var ndt = db.HJGL_BS_NDTType.FirstOrDefault(x => x.NDT_ID == ndtId);
+                switch (ndt == null ? null : ndt.NDT_Code)
+                {
+                    case "RT": j.RT_States = state; break;
+                    case "PT": j.PT_States = state; break;
+                    case "MT": j.MT_States = state; break;
+                    case "UT": j.UT_States = state; break;
+                    case "PAUT": j.PAUT_States = state; break;
+                }
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// The date the result of the joint's radiographic test came back (other methods leave it).
+        /// </summary>
+        public static void JointRTFeedbackDateWriteBack(string jotId, string ndtId, DateTime? feedbackDate)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            var ndt = db.HJGL_BS_NDTType.FirstOrDefault(x => x.NDT_ID == ndtId);
+            if (j != null && ndt != null && ndt.NDT_Code == "RT")
+            {
+                j.RT_FeedbackDate = feedbackDate;
+                db.SubmitChanges();
+            }
+        }
+
+        public static void JointFileNumWriteBack(string jotId, int? filmNum)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null)
+            {
+                j.FileNum = filmNum;
+                db.SubmitChanges();
+            }
+        }
+
+        public static void JointRMaterialWriteBack(string jotId, int? rMaterialNum)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null)
+            {
+                j.RMaterialNum = rMaterialNum;
+                db.SubmitChanges();
+            }
+        }
     }
 }

@@ -61,5 +61,57 @@ namespace BLL
         {
             return Funs.DB.HJGL_View_CH_TrustItem.FirstOrDefault(x => x.JOT_ID == jotId && x.ProjectId == projectId);
         }
+
+        public static Model.HJGL_CH_TrustItem GetCH_TrustItemById(string trustItemId)
+        {
+            return Funs.DB.HJGL_CH_TrustItem.FirstOrDefault(x => x.CH_TrustItemID == trustItemId);
+        }
+
+        /// <summary>
+        /// Saves a request (the fields its edit window and the re-check print change).
+        /// </summary>
+        public static void UpdateCH_Trust(Model.HJGL_CH_Trust trust)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var t = db.HJGL_CH_Trust.FirstOrDefault(x => x.CH_TrustID == trust.CH_TrustID);
+            if (t != null && !ReferenceEquals(t, trust))
+            {
+                HJGL_EntityCopy.CopyColumns(trust, t);
+            }
+            db.SubmitChanges();
+        }
+
+        /// <summary>
+        /// Keeps who printed the request and when (both empty when the print is taken back).
+        /// </summary>
+        public static void PrintCH_Trust(Model.HJGL_CH_Trust trust)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var t = db.HJGL_CH_Trust.FirstOrDefault(x => x.CH_TrustID == trust.CH_TrustID);
+            if (t != null)
+            {
+                t.CH_PrintDate = trust.CH_PrintDate;
+                t.CH_Printer = trust.CH_Printer;
+                db.SubmitChanges();
+            }
+        }
+
+        public static void DeleteCH_TrustItemByCH_TrustID(string trustId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            db.HJGL_CH_TrustItem.DeleteAllOnSubmit(db.HJGL_CH_TrustItem.Where(x => x.CH_TrustID == trustId));
+            db.SubmitChanges();
+        }
+
+        public static void DeleteCH_TrustByCH_TrustID(string trustId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var t = db.HJGL_CH_Trust.FirstOrDefault(x => x.CH_TrustID == trustId);
+            if (t != null)
+            {
+                db.HJGL_CH_Trust.DeleteOnSubmit(t);
+                db.SubmitChanges();
+            }
+        }
     }
 }

@@ -245,10 +245,9 @@ namespace FineUIPro.Web.HJGL.CheckManage
         private string GetGridTableHtml(Grid grid)
         {
             StringBuilder sb = new StringBuilder();
-            // The export builds its header from the MultiHeaderTable class nested in
-            // PipelineManageOut2, not the one defined below in this file; both expose MultiTable
-            // and Columns the same way.
-            FineUIPro.Web.HJGL.WeldingManage.PipelineManageOut2.MultiHeaderTable multiHeaderTable = new FineUIPro.Web.HJGL.WeldingManage.PipelineManageOut2.MultiHeaderTable();
+            // The export builds its header from the MultiHeaderTable class defined below in this file
+            // (the PipelineManageOut2 page it named is not in the project).
+            MultiHeaderTable multiHeaderTable = new MultiHeaderTable();
             multiHeaderTable.ResolveMultiHeaderTable(Grid1.Columns);
 
             // The export is an HTML table served as .xls; this meta tag makes Excel read the text

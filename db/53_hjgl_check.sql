@@ -1,0 +1,58 @@
+-- HJGL testing (#14): trusts, check results, quality ratings, reports, test packages
+
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD CH_TrustItemID NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD JOT_ID NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD FilmNum NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD IsPass NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectResult NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectNature NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectLength NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectLocation NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectRation NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD PeakAmplitude NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD RepairTag NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD Remark NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD RemakeResult NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD SignMan NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD SignDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD Cack BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD CircularDefects BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DeepHoleDefects BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD NotFusion BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD NotPenetration BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD PseudoDefects BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD RMaterial BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD Remake BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD RootsBiteEdge BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD RootsConcave BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD StripDefects BIT NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectHeight DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectSize DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DefectsHighSide DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DepthDefect DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD DetectLength DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRating ADD IndicatingLength DECIMAL(18,2) NULL;
+ALTER TABLE dbo.HJGL_BO_QualityRatingRepair ADD JOT_ID NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_RepairItemRecord ADD ReceiveDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_RepairItemRecord ADD ReceiveMan NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_RepairItemRecord ADD SignDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_RepairItemRecord ADD SignMan NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD CH_AuditDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD CH_CheckUnit NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD CH_PrintDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD CH_Printer NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD ReRecord_PrintDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_Trust ADD ReRecord_Printer NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD EquipmentId NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD FeedbackMan NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD ReportNoticeDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD ShootDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD ShootMan NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD UnableCheck BIT NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD UnableCheckReason NVARCHAR(200) NULL;
+GO
+
+ALTER TABLE dbo.HJGL_PW_JointInfo ADD RT_FeedbackDate DATETIME NULL;
+ALTER TABLE dbo.HJGL_PW_JointInfo ADD FileNum INT NULL;
+ALTER TABLE dbo.HJGL_PW_JointInfo ADD RMaterialNum INT NULL;
+GO
