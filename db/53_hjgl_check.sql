@@ -56,3 +56,277 @@ ALTER TABLE dbo.HJGL_PW_JointInfo ADD RT_FeedbackDate DATETIME NULL;
 ALTER TABLE dbo.HJGL_PW_JointInfo ADD FileNum INT NULL;
 ALTER TABLE dbo.HJGL_PW_JointInfo ADD RMaterialNum INT NULL;
 GO
+
+CREATE TABLE dbo.HJGL_BS_Equipment (
+    EquipmentId NVARCHAR(50) NOT NULL,
+    EquipmentCode NVARCHAR(500) NULL,
+    EquipmentName NVARCHAR(500) NULL,
+    FilmModel NVARCHAR(500) NULL,
+    FocalSize NVARCHAR(500) NULL,
+    IntensifyingWay NVARCHAR(500) NULL,
+    LineEnergy NVARCHAR(500) NULL,
+    CONSTRAINT PK_HJGL_BS_Equipment PRIMARY KEY (EquipmentId)
+)
+GO
+
+CREATE TABLE dbo.HJGL_CH_TestingReportPrint (
+    TestingReportPrintId NVARCHAR(50) NOT NULL,
+    ISO_ID NVARCHAR(500) NULL,
+    Specifications NVARCHAR(500) NULL,
+    NDT_ID NVARCHAR(500) NULL,
+    BatchId NVARCHAR(500) NULL,
+    STE_ID NVARCHAR(500) NULL,
+    STE_ID2 NVARCHAR(500) NULL,
+    WME_ID NVARCHAR(500) NULL,
+    ContractUnitId NVARCHAR(500) NULL,
+    EffectiveLength NVARCHAR(500) NULL,
+    EquipmentCode NVARCHAR(500) NULL,
+    EquipmentName NVARCHAR(500) NULL,
+    ExposureTime NVARCHAR(500) NULL,
+    FilmModel NVARCHAR(500) NULL,
+    FocalLength NVARCHAR(500) NULL,
+    HotProessState NVARCHAR(500) NULL,
+    ImageQualityModel NVARCHAR(500) NULL,
+    IntensifyingWay NVARCHAR(500) NULL,
+    JotyName NVARCHAR(500) NULL,
+    MT_Concentration NVARCHAR(500) NULL,
+    MT_CurrentType NVARCHAR(500) NULL,
+    MT_ImposingMethod NVARCHAR(500) NULL,
+    MT_LiftingPower NVARCHAR(500) NULL,
+    MT_MagneticPowderType NVARCHAR(500) NULL,
+    MT_MagnetizationTime NVARCHAR(500) NULL,
+    MT_SensitivityTestBlock NVARCHAR(500) NULL,
+    MT_SurfaceState NVARCHAR(500) NULL,
+    MT_TestMethod NVARCHAR(500) NULL,
+    PT_CleaningGrade NVARCHAR(500) NULL,
+    PT_ImagingGrade NVARCHAR(500) NULL,
+    PT_ImagingTime NVARCHAR(500) NULL,
+    PT_ImposingMethod NVARCHAR(500) NULL,
+    PT_ObservationMethod NVARCHAR(500) NULL,
+    PT_OsmoticTemperature NVARCHAR(500) NULL,
+    PT_PenetrantGrade NVARCHAR(500) NULL,
+    PT_PermeationTime NVARCHAR(500) NULL,
+    PT_SensitivityTestBlock NVARCHAR(500) NULL,
+    PT_SurfaceState NVARCHAR(500) NULL,
+    PoleSpacing NVARCHAR(500) NULL,
+    PrintTime DATETIME NULL,
+    Printer NVARCHAR(500) NULL,
+    ProjectId NVARCHAR(500) NULL,
+    RT_DeveloperTemperature NVARCHAR(500) NULL,
+    RT_DeveloperTime NVARCHAR(500) NULL,
+    RT_FilmDensity NVARCHAR(500) NULL,
+    RT_FocalSize NVARCHAR(500) NULL,
+    RT_SourceType NVARCHAR(500) NULL,
+    RT_TechnicalGrade NVARCHAR(500) NULL,
+    RT_TubeCurrent NVARCHAR(500) NULL,
+    ReportCode NVARCHAR(500) NULL,
+    SourceActivity NVARCHAR(500) NULL,
+    TestBlock NVARCHAR(500) NULL,
+    TestingTime NVARCHAR(500) NULL,
+    TransilluminationMode NVARCHAR(500) NULL,
+    TubeVoltage NVARCHAR(500) NULL,
+    Type NVARCHAR(500) NULL,
+    UT_CouplingAgent NVARCHAR(500) NULL,
+    UT_DetectionSensitivity NVARCHAR(500) NULL,
+    UT_DetectionSurface NVARCHAR(500) NULL,
+    UT_ProbeType NVARCHAR(500) NULL,
+    UT_ScanningRate NVARCHAR(500) NULL,
+    UT_StandardTestBlock NVARCHAR(500) NULL,
+    UT_StandardTestBlock2 NVARCHAR(500) NULL,
+    UT_SurfaceCompensation NVARCHAR(500) NULL,
+    UT_SurfaceState NVARCHAR(500) NULL,
+    UT_TechnicalGrade NVARCHAR(500) NULL,
+    WireDiameterCode NVARCHAR(500) NULL,
+    CONSTRAINT PK_HJGL_CH_TestingReportPrint PRIMARY KEY (TestingReportPrintId)
+)
+GO
+
+CREATE TABLE dbo.HJGL_BO_RemakeReason (
+    QualityRatingId NVARCHAR(500) NULL,
+    RemakeId NVARCHAR(50) NOT NULL,
+    CheckMan NVARCHAR(500) NULL,
+    BackScattering BIT NULL,
+    Blackness_TooHigh BIT NULL,
+    Blackness_TooLow BIT NULL,
+    EllipticalOpening_TooMuch BIT NULL,
+    EllipticalOpening_TooSmall BIT NULL,
+    FilmSensitizingScreen BIT NULL,
+    Ghosting BIT NULL,
+    ImageQualityMeter_Defect BIT NULL,
+    ImageQualityMeter_Error BIT NULL,
+    LocationIsNot BIT NULL,
+    NegativeOffset BIT NULL,
+    PseudoDefects_Mark BIT NULL,
+    PseudoDefects_Obstacles BIT NULL,
+    RayField_FocalLengthSmall BIT NULL,
+    RayField_Tilt BIT NULL,
+    RayField_Whitehead BIT NULL,
+    TypeNum_Defect BIT NULL,
+    TypeNum_Displacement BIT NULL,
+    TypeNum_Error BIT NULL,
+    TypeNum_Position BIT NULL,
+    WashPiece BIT NULL,
+    CONSTRAINT PK_HJGL_BO_RemakeReason PRIMARY KEY (RemakeId)
+)
+GO
+
+CREATE TABLE dbo.HJGL_TP_TestPackage (
+    PTP_ID NVARCHAR(50) NOT NULL,
+    ProjectId NVARCHAR(500) NULL,
+    PTP_TestPackageNo NVARCHAR(500) NULL,
+    ComponentReinspection BIT NULL,
+    OpenValve BIT NULL,
+    PressureTest BIT NULL,
+    StainlessTestWater BIT NULL,
+    ConstructionPlanAsk NVARCHAR(500) NULL,
+    Cover NVARCHAR(500) NULL,
+    HotConform NVARCHAR(500) NULL,
+    InstallationCorrectness NVARCHAR(500) NULL,
+    InstallationId NVARCHAR(500) NULL,
+    InstallationSpecification NVARCHAR(500) NULL,
+    IsolationOpening NVARCHAR(500) NULL,
+    IsolationRemoval NVARCHAR(500) NULL,
+    MarkClearly NVARCHAR(500) NULL,
+    MeetRequirements NVARCHAR(500) NULL,
+    NDTConform NVARCHAR(500) NULL,
+    PTP_CleaningMedium NVARCHAR(500) NULL,
+    PTP_OperationMedium NVARCHAR(500) NULL,
+    PTP_PurgingMedium NVARCHAR(500) NULL,
+    PTP_TestAmbientTemp NVARCHAR(500) NULL,
+    PTP_TestMediumTemp NVARCHAR(500) NULL,
+    PTP_TestPackageName NVARCHAR(500) NULL,
+    PTP_TestService NVARCHAR(500) NULL,
+    WaterSpecification NVARCHAR(500) NULL,
+    WorkRecord NVARCHAR(500) NULL,
+    CONSTRAINT PK_HJGL_TP_TestPackage PRIMARY KEY (PTP_ID)
+)
+GO
+
+CREATE TABLE dbo.HJGL_CH_HardTestReport (
+    HardTestReportId NVARCHAR(50) NOT NULL,
+    ISO_ID NVARCHAR(500) NULL,
+    EquipmentId NVARCHAR(500) NULL,
+    CONSTRAINT PK_HJGL_CH_HardTestReport PRIMARY KEY (HardTestReportId)
+)
+GO
+
+-- The checked joints of the requests, with what the summaries group and count them by.
+CREATE VIEW dbo.HJGL_View_CheckResult AS
+SELECT ti.CH_TrustItemID, t.ProjectId, iso.ISC_ID, j.STE_ID, iso.SER_ID, jt.JOTY_Group, ti.States, ndt.SysType,
+       ti.JOT_ID, t.BatchId, j.JOT_Dia
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+LEFT JOIN dbo.HJGL_BS_JointType jt ON jt.JOTY_ID = j.JOTY_ID
+LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+GO
+
+-- Requests of which a joint failed (re-check records), with when their re-check record was printed.
+CREATE VIEW dbo.HJGL_View_ReCheckRecordPrint AS
+SELECT t.CH_TrustID, t.ProjectId, t.ReRecord_PrintDate
+FROM dbo.HJGL_CH_Trust t
+WHERE EXISTS (SELECT 1 FROM dbo.HJGL_CH_TrustItem ti WHERE ti.CH_TrustID = t.CH_TrustID AND ti.States = '2')
+GO
+
+-- The pipe classes of a project's checked joints: class, medium and steel (PipeId packs their ids).
+CREATE VIEW dbo.View_CheckResultsSummaryTree AS
+SELECT DISTINCT iso.ProjectId, iso.ISC_ID + '|' + iso.SER_ID + '|' + j.STE_ID AS PipeId,
+       ic.ISC_IsoCode + '-' + s.SER_Code + '-' + st.STE_Code AS PipeCode
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+JOIN dbo.HJGL_BS_IsoClass ic ON ic.ISC_ID = iso.ISC_ID
+JOIN dbo.HJGL_BS_Service s ON s.SER_ID = iso.SER_ID
+JOIN dbo.HJGL_BS_Steel st ON st.STE_ID = j.STE_ID
+GO
+
+-- Check results of the joints of one pipe class (class, medium, steel) of a project.
+CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummary1
+    @ProjectId NVARCHAR(50), @ISC_ID NVARCHAR(50), @SER_ID NVARCHAR(50), @STE_ID NVARCHAR(50), @Flag NVARCHAR(10) = NULL
+AS
+SELECT ti.CH_TrustItemID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_Dia, j.JOT_Sch, w.WED_Code, ndt.NDT_Code, ndt.NDT_Name,
+       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '1' THEN '合格' WHEN '2' THEN '不合格' ELSE '待检测' END AS StatesName,
+       ti.FeedbackDate
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+LEFT JOIN dbo.HJGL_BS_Welder w ON w.WED_ID = j.JOT_CellWelder
+LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+WHERE t.ProjectId = @ProjectId AND iso.ISC_ID = @ISC_ID AND iso.SER_ID = @SER_ID AND j.STE_ID = @STE_ID
+ORDER BY iso.ISO_IsoNo, j.JOT_JointNo
+GO
+
+CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummary
+    @ProjectId NVARCHAR(50), @ISC_ID NVARCHAR(50), @SER_ID NVARCHAR(50), @STE_ID NVARCHAR(50), @Flag NVARCHAR(10) = NULL
+AS
+EXEC dbo.HJGL_sp_CheckResultSummary1 @ProjectId, @ISC_ID, @SER_ID, @STE_ID, @Flag
+GO
+
+-- Check results of the joints of one batch.
+CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummaryByBatch1
+    @ProjectId NVARCHAR(50), @BatchId NVARCHAR(50), @Flag NVARCHAR(10) = NULL
+AS
+SELECT ti.CH_TrustItemID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_Dia, j.JOT_Sch, w.WED_Code, ndt.NDT_Code, ndt.NDT_Name,
+       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '1' THEN '合格' WHEN '2' THEN '不合格' ELSE '待检测' END AS StatesName,
+       ti.FeedbackDate
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+LEFT JOIN dbo.HJGL_BS_Welder w ON w.WED_ID = j.JOT_CellWelder
+LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+WHERE t.ProjectId = @ProjectId AND t.BatchId = @BatchId
+ORDER BY iso.ISO_IsoNo, j.JOT_JointNo
+GO
+
+CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummaryByBatch
+    @ProjectId NVARCHAR(50), @BatchId NVARCHAR(50), @Flag NVARCHAR(10) = NULL
+AS
+EXEC dbo.HJGL_sp_CheckResultSummaryByBatch1 @ProjectId, @BatchId, @Flag
+GO
+
+-- The batches of a project with requests, IsPrint 0 while a request of the batch is unprinted.
+CREATE PROCEDURE dbo.HJGL_spTestingReportPrint
+    @ProjectId NVARCHAR(50)
+AS
+SELECT t.BatchId, MIN(CASE WHEN t.CH_PrintDate IS NULL THEN 0 ELSE 1 END) AS IsPrint
+FROM dbo.HJGL_CH_Trust t
+WHERE t.ProjectId = @ProjectId AND t.BatchId IS NOT NULL
+GROUP BY t.BatchId
+GO
+
+-- Radiographic results of a project per pipeline: joints requested, checked, passed, failed.
+CREATE PROCEDURE dbo.HJGL_sp_RTColligateReport
+    @ProjectId NVARCHAR(50)
+AS
+SELECT iso.ISO_ID, iso.ISO_IsoNo, COUNT(*) AS TrustNum,
+       SUM(CASE WHEN ti.States IN ('1', '2') THEN 1 ELSE 0 END) AS CheckNum,
+       SUM(CASE WHEN ti.States = '1' THEN 1 ELSE 0 END) AS PassNum,
+       SUM(CASE WHEN ti.States = '2' THEN 1 ELSE 0 END) AS NoPassNum
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+WHERE t.ProjectId = @ProjectId AND ndt.NDT_Code LIKE 'RT%'
+GROUP BY iso.ISO_ID, iso.ISO_IsoNo
+GO
+
+-- The same for the other methods (UT, MT, PT ...), per pipeline and method.
+CREATE PROCEDURE dbo.HJGL_sp_UnRTColligateReport
+    @ProjectId NVARCHAR(50)
+AS
+SELECT iso.ISO_ID, iso.ISO_IsoNo, ndt.NDT_Code, COUNT(*) AS TrustNum,
+       SUM(CASE WHEN ti.States IN ('1', '2') THEN 1 ELSE 0 END) AS CheckNum,
+       SUM(CASE WHEN ti.States = '1' THEN 1 ELSE 0 END) AS PassNum,
+       SUM(CASE WHEN ti.States = '2' THEN 1 ELSE 0 END) AS NoPassNum
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+WHERE t.ProjectId = @ProjectId AND ndt.NDT_Code NOT LIKE 'RT%'
+GROUP BY iso.ISO_ID, iso.ISO_IsoNo, ndt.NDT_Code
+GO

@@ -1,0 +1,115 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CheckResultsSummary.aspx.cs" Inherits="FineUIPro.Web.HJGL.CheckManage.CheckResultsSummary" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>CheckResultsSummary</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
+                <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                <f:Label ID="txtSupervisionUnit" Label="txtSupervisionUnit" runat="server" />
+                <f:Label ID="txtConstructionUnit" Label="txtConstructionUnit" runat="server" />
+                <f:Label ID="txtTestingStandard" Label="txtTestingStandard" runat="server" />
+                <f:Label ID="txtPipeClass" Label="txtPipeClass" runat="server" />
+                <f:Label ID="txtWorkAreaCode" Label="txtWorkAreaCode" runat="server" />
+                <f:Label ID="txtTestCategoryCode" Label="txtTestCategoryCode" runat="server" />
+                <f:Label ID="txtPipelineCode" Label="txtPipelineCode" runat="server" />
+                <f:Label ID="Label1" Label="Label1" runat="server" />
+                <f:Label ID="Label2" Label="Label2" runat="server" />
+                <f:Label ID="Label3" Label="Label3" runat="server" />
+                <f:Label ID="Label4" Label="Label4" runat="server" />
+                <f:Label ID="Label5" Label="Label5" runat="server" />
+                <f:Label ID="Label6" Label="Label6" runat="server" />
+                <f:Label ID="Label7" Label="Label7" runat="server" />
+                <f:Label ID="Label8" Label="Label8" runat="server" />
+                <f:Label ID="Label9" Label="Label9" runat="server" />
+                <f:Label ID="Label10" Label="Label10" runat="server" />
+                <f:Label ID="Label11" Label="Label11" runat="server" />
+                <f:Label ID="Label12" Label="Label12" runat="server" />
+                <f:Label ID="Label13" Label="Label13" runat="server" />
+                <f:Label ID="Label14" Label="Label14" runat="server" />
+                <f:Label ID="lblRT1" Label="lblRT1" runat="server" />
+                <f:Label ID="lblRT2" Label="lblRT2" runat="server" />
+                <f:Label ID="lblRT3" Label="lblRT3" runat="server" />
+                <f:Label ID="lblRT4" Label="lblRT4" runat="server" />
+                <f:Label ID="lblUnRT1" Label="lblUnRT1" runat="server" />
+                <f:Label ID="lblUnRT2" Label="lblUnRT2" runat="server" />
+                <f:Label ID="lblUnRT3" Label="lblUnRT3" runat="server" />
+                <f:Label ID="lblUnRT4" Label="lblUnRT4" runat="server" />
+                <f:Label ID="Label23" Label="Label23" runat="server" />
+                <f:Label ID="lblUT1" Label="lblUT1" runat="server" />
+                <f:Label ID="lblUT2" Label="lblUT2" runat="server" />
+                <f:Label ID="lblUT3" Label="lblUT3" runat="server" />
+                <f:Label ID="lblUT4" Label="lblUT4" runat="server" />
+                <f:Label ID="lblUnUT1" Label="lblUnUT1" runat="server" />
+                <f:Label ID="lblUnUT2" Label="lblUnUT2" runat="server" />
+                <f:Label ID="lblUnUT3" Label="lblUnUT3" runat="server" />
+                <f:Label ID="lblUnUT4" Label="lblUnUT4" runat="server" />
+                <f:Label ID="Label32" Label="Label32" runat="server" />
+                <f:Label ID="lblMT1" Label="lblMT1" runat="server" />
+                <f:Label ID="lblMT2" Label="lblMT2" runat="server" />
+                <f:Label ID="lblMT3" Label="lblMT3" runat="server" />
+                <f:Label ID="lblMT4" Label="lblMT4" runat="server" />
+                <f:Label ID="lblUnMT1" Label="lblUnMT1" runat="server" />
+                <f:Label ID="lblUnMT2" Label="lblUnMT2" runat="server" />
+                <f:Label ID="lblUnMT3" Label="lblUnMT3" runat="server" />
+                <f:Label ID="lblUnMT4" Label="lblUnMT4" runat="server" />
+                <f:Label ID="Label41" Label="Label41" runat="server" />
+                <f:Label ID="lblPT1" Label="lblPT1" runat="server" />
+                <f:Label ID="lblPT2" Label="lblPT2" runat="server" />
+                <f:Label ID="lblPT3" Label="lblPT3" runat="server" />
+                <f:Label ID="lblPT4" Label="lblPT4" runat="server" />
+                <f:Label ID="lblUnPT1" Label="lblUnPT1" runat="server" />
+                <f:Label ID="lblUnPT2" Label="lblUnPT2" runat="server" />
+                <f:Label ID="lblUnPT3" Label="lblUnPT3" runat="server" />
+                <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="UserId" DataIDField="UserId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                    <Columns>
+                        <f:RenderField ColumnID="BindGrid" DataField="BindGrid" HeaderText="BindGrid" Width="100px" />
+                        <f:RenderField ColumnID="CommandName" DataField="CommandName" HeaderText="CommandName" Width="100px" />
+                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
+                        <f:RenderField ColumnID="below" DataField="below" HeaderText="below" Width="100px" />
+                        <f:RenderField ColumnID="derived" DataField="derived" HeaderText="derived" Width="100px" />
+                        <f:RenderField ColumnID="event" DataField="event" HeaderText="event" Width="100px" />
+                        <f:RenderField ColumnID="expanded" DataField="expanded" HeaderText="expanded" Width="100px" />
+                        <f:RenderField ColumnID="fileName" DataField="fileName" HeaderText="fileName" Width="100px" />
+                        <f:RenderField ColumnID="filled" DataField="filled" HeaderText="filled" Width="100px" />
+                        <f:RenderField ColumnID="first" DataField="first" HeaderText="first" Width="100px" />
+                        <f:RenderField ColumnID="node" DataField="node" HeaderText="node" Width="100px" />
+                        <f:RenderField ColumnID="own" DataField="own" HeaderText="own" Width="100px" />
+                        <f:RenderField ColumnID="pipes" DataField="pipes" HeaderText="pipes" Width="100px" />
+                        <f:RenderField ColumnID="placeholder" DataField="placeholder" HeaderText="placeholder" Width="100px" />
+                        <f:RenderField ColumnID="position" DataField="position" HeaderText="position" Width="100px" />
+                        <f:RenderField ColumnID="project" DataField="project" HeaderText="project" Width="100px" />
+                        <f:RenderField ColumnID="read" DataField="read" HeaderText="read" Width="100px" />
+                        <f:RenderField ColumnID="rebinding" DataField="rebinding" HeaderText="rebinding" Width="100px" />
+                        <f:RenderField ColumnID="reqValue" DataField="reqValue" HeaderText="reqValue" Width="100px" />
+                        <f:RenderField ColumnID="rows" DataField="rows" HeaderText="rows" Width="100px" />
+                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
+                        <f:RenderField ColumnID="set" DataField="set" HeaderText="set" Width="100px" />
+                        <f:RenderField ColumnID="string" DataField="string" HeaderText="string" Width="100px" />
+                        <f:RenderField ColumnID="taken" DataField="taken" HeaderText="taken" Width="100px" />
+                        <f:RenderField ColumnID="texts" DataField="texts" HeaderText="texts" Width="100px" />
+                        <f:RenderField ColumnID="values" DataField="values" HeaderText="values" Width="100px" />
+                        <f:RenderField ColumnID="vars" DataField="vars" HeaderText="vars" Width="100px" />
+                    </Columns>
+                </f:Grid>
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,103 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="CheckResultsSummaryByBatch.aspx.cs" Inherits="FineUIPro.Web.HJGL.CheckManage.CheckResultsSummaryByBatch" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>CheckResultsSummaryByBatch</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
+                <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
+                <f:Label ID="txtSupervisionUnit" Label="txtSupervisionUnit" runat="server" />
+                <f:Label ID="txtConstructionUnit" Label="txtConstructionUnit" runat="server" />
+                <f:Label ID="txtTestingStandard" Label="txtTestingStandard" runat="server" />
+                <f:Label ID="txtWorkAreaCode" Label="txtWorkAreaCode" runat="server" />
+                <f:Label ID="Label2" Label="Label2" runat="server" />
+                <f:Label ID="Label3" Label="Label3" runat="server" />
+                <f:Label ID="Label4" Label="Label4" runat="server" />
+                <f:Label ID="Label5" Label="Label5" runat="server" />
+                <f:Label ID="Label6" Label="Label6" runat="server" />
+                <f:Label ID="Label7" Label="Label7" runat="server" />
+                <f:Label ID="Label8" Label="Label8" runat="server" />
+                <f:Label ID="Label9" Label="Label9" runat="server" />
+                <f:Label ID="Label10" Label="Label10" runat="server" />
+                <f:Label ID="Label11" Label="Label11" runat="server" />
+                <f:Label ID="Label12" Label="Label12" runat="server" />
+                <f:Label ID="Label13" Label="Label13" runat="server" />
+                <f:Label ID="Label14" Label="Label14" runat="server" />
+                <f:Label ID="lblRT1" Label="lblRT1" runat="server" />
+                <f:Label ID="lblRT2" Label="lblRT2" runat="server" />
+                <f:Label ID="lblRT3" Label="lblRT3" runat="server" />
+                <f:Label ID="lblRT4" Label="lblRT4" runat="server" />
+                <f:Label ID="lblUnRT1" Label="lblUnRT1" runat="server" />
+                <f:Label ID="lblUnRT2" Label="lblUnRT2" runat="server" />
+                <f:Label ID="lblUnRT3" Label="lblUnRT3" runat="server" />
+                <f:Label ID="lblUnRT4" Label="lblUnRT4" runat="server" />
+                <f:Label ID="Label23" Label="Label23" runat="server" />
+                <f:Label ID="lblUT1" Label="lblUT1" runat="server" />
+                <f:Label ID="lblUT2" Label="lblUT2" runat="server" />
+                <f:Label ID="lblUT3" Label="lblUT3" runat="server" />
+                <f:Label ID="lblUT4" Label="lblUT4" runat="server" />
+                <f:Label ID="lblUnUT1" Label="lblUnUT1" runat="server" />
+                <f:Label ID="lblUnUT2" Label="lblUnUT2" runat="server" />
+                <f:Label ID="lblUnUT3" Label="lblUnUT3" runat="server" />
+                <f:Label ID="lblUnUT4" Label="lblUnUT4" runat="server" />
+                <f:Label ID="Label32" Label="Label32" runat="server" />
+                <f:Label ID="lblMT1" Label="lblMT1" runat="server" />
+                <f:Label ID="lblMT2" Label="lblMT2" runat="server" />
+                <f:Label ID="lblMT3" Label="lblMT3" runat="server" />
+                <f:Label ID="lblMT4" Label="lblMT4" runat="server" />
+                <f:Label ID="lblUnMT1" Label="lblUnMT1" runat="server" />
+                <f:Label ID="lblUnMT2" Label="lblUnMT2" runat="server" />
+                <f:Label ID="lblUnMT3" Label="lblUnMT3" runat="server" />
+                <f:Label ID="lblUnMT4" Label="lblUnMT4" runat="server" />
+                <f:Label ID="Label41" Label="Label41" runat="server" />
+                <f:Label ID="lblPT1" Label="lblPT1" runat="server" />
+                <f:Label ID="lblPT2" Label="lblPT2" runat="server" />
+                <f:Label ID="lblPT3" Label="lblPT3" runat="server" />
+                <f:Label ID="lblPT4" Label="lblPT4" runat="server" />
+                <f:Label ID="lblUnPT1" Label="lblUnPT1" runat="server" />
+                <f:Label ID="lblUnPT2" Label="lblUnPT2" runat="server" />
+                <f:Label ID="lblUnPT3" Label="lblUnPT3" runat="server" />
+                <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                    <Columns>
+                        <f:RenderField ColumnID="Window1" DataField="Window1" HeaderText="Window1" Width="100px" />
+                        <f:RenderField ColumnID="area" DataField="area" HeaderText="area" Width="100px" />
+                        <f:RenderField ColumnID="back" DataField="back" HeaderText="back" Width="100px" />
+                        <f:RenderField ColumnID="children" DataField="children" HeaderText="children" Width="100px" />
+                        <f:RenderField ColumnID="count" DataField="count" HeaderText="count" Width="100px" />
+                        <f:RenderField ColumnID="fields" DataField="fields" HeaderText="fields" Width="100px" />
+                        <f:RenderField ColumnID="filename" DataField="filename" HeaderText="filename" Width="100px" />
+                        <f:RenderField ColumnID="here" DataField="here" HeaderText="here" Width="100px" />
+                        <f:RenderField ColumnID="name" DataField="name" HeaderText="name" Width="100px" />
+                        <f:RenderField ColumnID="page" DataField="page" HeaderText="page" Width="100px" />
+                        <f:RenderField ColumnID="placeholder" DataField="placeholder" HeaderText="placeholder" Width="100px" />
+                        <f:RenderField ColumnID="read" DataField="read" HeaderText="read" Width="100px" />
+                        <f:RenderField ColumnID="replaceStr" DataField="replaceStr" HeaderText="replaceStr" Width="100px" />
+                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
+                        <f:RenderField ColumnID="standard" DataField="standard" HeaderText="standard" Width="100px" />
+                        <f:RenderField ColumnID="surveyUnitname" DataField="surveyUnitname" HeaderText="surveyUnitname" Width="100px" />
+                        <f:RenderField ColumnID="unit" DataField="unit" HeaderText="unit" Width="100px" />
+                        <f:RenderField ColumnID="users" DataField="users" HeaderText="users" Width="100px" />
+                        <f:RenderField ColumnID="value" DataField="value" HeaderText="value" Width="100px" />
+                    </Columns>
+                </f:Grid>
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+    </form>
+</body>
+</html>

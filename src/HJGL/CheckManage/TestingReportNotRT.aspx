@@ -1,0 +1,34 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TestingReportNotRT.aspx.cs" Inherits="FineUIPro.Web.HJGL.CheckManage.TestingReportNotRT" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>TestingReportNotRT</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
+                <f:Label ID="lblTrustUnit" Label="lblTrustUnit" runat="server" />
+                <f:Label ID="lblConstructionUnit" Label="lblConstructionUnit" runat="server" />
+                <f:Label ID="lblProjectCode" Label="lblProjectCode" runat="server" />
+                <f:Label ID="lblProjectName" Label="lblProjectName" runat="server" />
+                <f:Label ID="lblProjectCodes" Label="lblProjectCodes" runat="server" />
+                <f:Label ID="lblCH_NDTCriteria" Label="lblCH_NDTCriteria" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" runat="server">
+                    <Columns>
+                    </Columns>
+                </f:Grid>
+                <f:Label ID="labNumber" Label="labNumber" runat="server" />
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,94 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TrustManageEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.TrustManage.TrustManageEdit" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>TrustManageEdit</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Items>
+                <f:DropDownList ID="drpIsProjectClosed" Label="drpIsProjectClosed" OnSelectedIndexChanged="drpIsProjectClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpNdtType" Label="drpNdtType" OnSelectedIndexChanged="drpNdtType_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpIsPrint" Label="drpIsPrint" OnSelectedIndexChanged="drpIsPrint_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
+                <f:Button ID="btnPrint2" Text="btnPrint2" OnClick="btnPrint2_Click" runat="server" />
+                <f:Button ID="Button1" Text="Button1" runat="server" />
+                <f:Button ID="btnEdit" Text="btnEdit" OnClick="btnEdit_Click" runat="server" />
+                <f:Button ID="btnDelete" Text="btnDelete" OnClick="btnDelete_Click" runat="server" />
+                <f:Label ID="txtCH_TrustCode" Label="txtCH_TrustCode" runat="server" />
+                <f:Label ID="drpCH_TrustUnit" Label="drpCH_TrustUnit" runat="server" />
+                <f:Label ID="drpInstallationId" Label="drpInstallationId" runat="server" />
+                <f:Label ID="txtCH_TrustDate" Label="txtCH_TrustDate" runat="server" />
+                <f:Label ID="txtCH_TrustType" Label="txtCH_TrustType" runat="server" />
+                <f:Label ID="drpCH_TrustMan" Label="drpCH_TrustMan" runat="server" />
+                <f:Label ID="drpCH_NDTMethod" Label="drpCH_NDTMethod" runat="server" />
+                <f:Label ID="drpCH_CheckUnit" Label="drpCH_CheckUnit" runat="server" />
+                <f:Label ID="drpCH_NDTRate" Label="drpCH_NDTRate" runat="server" />
+                <f:Label ID="drpCH_AcceptGrade" Label="drpCH_AcceptGrade" runat="server" />
+                <f:Label ID="txtCH_NDTCriteria" Label="txtCH_NDTCriteria" runat="server" />
+                <f:Label ID="drpCH_SlopeType" Label="drpCH_SlopeType" runat="server" />
+                <f:Label ID="drpCH_WeldMethod" Label="drpCH_WeldMethod" runat="server" />
+                <f:Label ID="txtCH_Remark" Label="txtCH_Remark" runat="server" />
+                <f:CheckBox ID="ckbIsPrint" Text="ckbIsPrint" runat="server" />
+                <f:Label ID="lbPrinter" Label="lbPrinter" runat="server" />
+                <f:Label ID="lbPrintDate" Label="lbPrintDate" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CHT_CheckItemId" DataIDField="CHT_CheckItemId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                    <Columns>
+                        <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
+                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Width="100px" />
+                        <f:RenderField ColumnID="CH_CheckMethod" DataField="CH_CheckMethod" HeaderText="CH_CheckMethod" Width="100px" />
+                        <f:RenderField ColumnID="CH_CheckResult" DataField="CH_CheckResult" HeaderText="CH_CheckResult" Width="100px" />
+                        <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" HeaderText="CH_Remark" Width="100px" />
+                        <f:RenderField ColumnID="CH_RepairLocation" DataField="CH_RepairLocation" HeaderText="CH_RepairLocation" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
+                        <f:RenderField ColumnID="CH_UnitNo" DataField="CH_UnitNo" HeaderText="CH_UnitNo" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="100px" />
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="100px" />
+                        <f:RenderField ColumnID="LoginProjectId" DataField="LoginProjectId" HeaderText="LoginProjectId" Width="100px" />
+                        <f:RenderField ColumnID="Sort1" DataField="Sort1" HeaderText="Sort1" Width="100px" />
+                        <f:RenderField ColumnID="Sort2" DataField="Sort2" HeaderText="Sort2" Width="100px" />
+                        <f:RenderField ColumnID="Sort3" DataField="Sort3" HeaderText="Sort3" Width="100px" />
+                        <f:RenderField ColumnID="Sort4" DataField="Sort4" HeaderText="Sort4" Width="100px" />
+                        <f:RenderField ColumnID="Sort5" DataField="Sort5" HeaderText="Sort5" Width="100px" />
+                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
+                        <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="WLO_Code" Width="100px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
+                        <f:RenderField ColumnID="comes" DataField="comes" HeaderText="comes" Width="100px" />
+                        <f:RenderField ColumnID="date" DataField="date" HeaderText="date" Width="100px" />
+                        <f:RenderField ColumnID="example" DataField="example" HeaderText="example" Width="100px" />
+                        <f:RenderField ColumnID="exists" DataField="exists" HeaderText="exists" Width="100px" />
+                        <f:RenderField ColumnID="first" DataField="first" HeaderText="first" Width="100px" />
+                        <f:RenderField ColumnID="header" DataField="header" HeaderText="header" Width="100px" />
+                        <f:RenderField ColumnID="id" DataField="id" HeaderText="id" Width="100px" />
+                        <f:RenderField ColumnID="ids" DataField="ids" HeaderText="ids" Width="100px" />
+                        <f:RenderField ColumnID="key" DataField="key" HeaderText="key" Width="100px" />
+                        <f:RenderField ColumnID="node" DataField="node" HeaderText="node" Width="100px" />
+                        <f:RenderField ColumnID="once" DataField="once" HeaderText="once" Width="100px" />
+                        <f:RenderField ColumnID="order" DataField="order" HeaderText="order" Width="100px" />
+                        <f:RenderField ColumnID="projects" DataField="projects" HeaderText="projects" Width="100px" />
+                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
+                        <f:RenderField ColumnID="text" DataField="text" HeaderText="text" Width="100px" />
+                        <f:RenderField ColumnID="this" DataField="this" HeaderText="this" Width="100px" />
+                        <f:RenderField ColumnID="type" DataField="type" HeaderText="type" Width="100px" />
+                    </Columns>
+                </f:Grid>
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" OnClose="Window1_Close" runat="server" />
+    </form>
+</body>
+</html>
