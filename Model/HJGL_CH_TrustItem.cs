@@ -20,5 +20,7 @@ namespace Model
         [Column] public string ShootMan { get; set; }
         [Column] public bool? UnableCheck { get; set; }
         [Column] public string UnableCheckReason { get; set; }
+        [Column] public string Record_Printer { get; set; }
+        [Column] public DateTime? Record_PrintDate { get; set; }
     }
 }

@@ -222,11 +222,14 @@ LEFT JOIN dbo.HJGL_BS_JointType jt ON jt.JOTY_ID = j.JOTY_ID
 LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
 GO
 
--- Requests of which a joint failed (re-check records), with when their re-check record was printed.
+-- Requests with a film shot again (re-check records), with when their re-check record was printed.
 CREATE VIEW dbo.HJGL_View_ReCheckRecordPrint AS
 SELECT t.CH_TrustID, t.ProjectId, t.ReRecord_PrintDate
 FROM dbo.HJGL_CH_Trust t
-WHERE EXISTS (SELECT 1 FROM dbo.HJGL_CH_TrustItem ti WHERE ti.CH_TrustID = t.CH_TrustID AND ti.States = '2')
+WHERE EXISTS (SELECT 1 FROM dbo.HJGL_BO_RemakeReason r
+              JOIN dbo.HJGL_BO_QualityRating q ON q.QualityRatingId = r.QualityRatingId
+              JOIN dbo.HJGL_CH_TrustItem ti ON ti.CH_TrustItemID = q.CH_TrustItemID
+              WHERE ti.CH_TrustID = t.CH_TrustID)
 GO
 
 -- The pipe classes of a project's checked joints: class, medium and steel (PipeId packs their ids).
@@ -329,4 +332,65 @@ JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
 JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
 WHERE t.ProjectId = @ProjectId AND ndt.NDT_Code NOT LIKE 'RT%'
 GROUP BY iso.ISO_ID, iso.ISO_IsoNo, ndt.NDT_Code
+GO
+
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD Record_Printer NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD Record_PrintDate DATETIME NULL;
+GO
+
+-- The joint numbers of a request's joints of one pipeline and description whose film was shot again.
+CREATE FUNCTION dbo.HJGL_Fun_GetReTrustRecordJoint(@TrustId NVARCHAR(50), @IsoId NVARCHAR(50), @JointDesc NVARCHAR(500))
+RETURNS NVARCHAR(MAX)
+AS
+BEGIN
+    DECLARE @joints NVARCHAR(MAX)
+    SET @joints = STUFF((SELECT DISTINCT ',' + j.JOT_JointNo
+                         FROM dbo.HJGL_BO_RemakeReason r
+                         JOIN dbo.HJGL_BO_QualityRating q ON q.QualityRatingId = r.QualityRatingId
+                         JOIN dbo.HJGL_CH_TrustItem ti ON ti.CH_TrustItemID = q.CH_TrustItemID
+                         JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+                         WHERE ti.CH_TrustID = @TrustId AND q.ISO_ID = @IsoId AND ISNULL(j.JOT_JointDesc, '') = ISNULL(@JointDesc, '')
+                         FOR XML PATH('')), 1, 1, '')
+    RETURN @joints
+END
+GO
+
+-- The requested joints to be rated, by batch and pipeline.
+CREATE VIEW dbo.HJGL_View_RTQualityRating AS
+SELECT ti.CH_TrustItemID, t.BatchId, b.BatchCode, j.ISO_ID, iso.ISO_IsoNo, t.CH_NDTMethod, ndt.NDT_Code AS NDT,
+       t.ProjectId, p.ProjectCode, u.UnitName, j.JOT_JointNo, ti.States, 1 AS IsShow
+FROM dbo.HJGL_CH_TrustItem ti
+JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
+JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+LEFT JOIN dbo.HJGL_BO_Batch b ON b.BatchId = t.BatchId
+LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = t.CH_NDTMethod
+LEFT JOIN dbo.Base_Project p ON p.ProjectId = t.ProjectId
+LEFT JOIN dbo.Base_Unit u ON u.UnitId = j.UnitId
+GO
+
+-- Columns the request pages list for each requested joint.
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD CHT_CheckItemId NVARCHAR(50) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD CH_CheckMethod NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD CH_UnitNo NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD CH_CheckResult NVARCHAR(200) NULL;
+ALTER TABLE dbo.HJGL_CH_TrustItem ADD CH_RepairLocation NVARCHAR(200) NULL;
+GO
+
+-- The joint numbers of a request's joints of one pipeline, description, steels and welding method.
+CREATE FUNCTION dbo.HJGL_Fun_GetTrustRecordJoint(@TrustId NVARCHAR(50), @IsoId NVARCHAR(50), @JointDesc NVARCHAR(500),
+    @SteId NVARCHAR(50), @SteId2 NVARCHAR(50), @WmeId NVARCHAR(50))
+RETURNS NVARCHAR(MAX)
+AS
+BEGIN
+    DECLARE @joints NVARCHAR(MAX)
+    SET @joints = STUFF((SELECT ',' + j.JOT_JointNo
+                         FROM dbo.HJGL_CH_TrustItem ti
+                         JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
+                         WHERE ti.CH_TrustID = @TrustId AND j.ISO_ID = @IsoId AND ISNULL(j.JOT_JointDesc, '') = ISNULL(@JointDesc, '')
+                           AND ISNULL(j.STE_ID, '') = ISNULL(@SteId, '') AND ISNULL(j.STE_ID2, '') = ISNULL(@SteId2, '')
+                           AND ISNULL(j.WME_ID, '') = ISNULL(@WmeId, '')
+                         FOR XML PATH('')), 1, 1, '')
+    RETURN @joints
+END
 GO

@@ -72,7 +72,7 @@
                 <f:Label ID="lblUnPT2" Label="lblUnPT2" runat="server" />
                 <f:Label ID="lblUnPT3" Label="lblUnPT3" runat="server" />
                 <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="UserId" DataIDField="UserId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BindGrid" DataField="BindGrid" HeaderText="BindGrid" Width="100px" />
                         <f:RenderField ColumnID="CommandName" DataField="CommandName" HeaderText="CommandName" Width="100px" />

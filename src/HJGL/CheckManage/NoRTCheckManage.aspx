@@ -25,7 +25,7 @@
                 <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
                 <f:Button ID="btnSee" Text="btnSee" OnClick="btnSee_Click" runat="server" />
                 <f:Button ID="btnModify" Text="btnModify" OnClick="btnModify_Click" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId" DataIDField="BatchId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />

@@ -39,7 +39,7 @@
                 <f:CheckBox ID="ckbIsPrint" Text="ckbIsPrint" runat="server" />
                 <f:Label ID="lbPrinter" Label="lbPrinter" runat="server" />
                 <f:Label ID="lbPrintDate" Label="lbPrintDate" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CHT_CheckItemId" DataIDField="CHT_CheckItemId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Width="100px" />
