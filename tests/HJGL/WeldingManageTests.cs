@@ -11,10 +11,10 @@ public class WeldingManageTests
 {
     /// <summary>A project with an installation, the construction unit, a welder and the welding base data
     /// (HJGLServer's pages make those; here they are rows), and the project's batching condition: by pipeline.</summary>
-    sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
+    internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
 
-    static Site NewSite()
+    internal static Site NewSite()
     {
         var (pid, code) = Admin.NewProject();
         string Id() => Guid.NewGuid().ToString();
@@ -40,7 +40,7 @@ public class WeldingManageTests
     }
 
     /// <summary>Logs in and enters module 3 with the site's project.</summary>
-    static async Task<WebClient> Enter(Site s)
+    internal static async Task<WebClient> Enter(Site s)
     {
         var web = new WebClient();
         await web.LogInAsAdmin();
@@ -86,7 +86,7 @@ public class WeldingManageTests
     static string IsoId(Site s, string isoNo) =>
         (string)Admin.Sql("SELECT ISO_ID FROM HJGL_PW_IsoInfo WHERE ProjectId = @p AND ISO_IsoNo = @n", ("@p", s.ProjectId), ("@n", isoNo))!;
 
-    static string JotId(string isoId, string jointNo) =>
+    internal static string JotId(string isoId, string jointNo) =>
         (string)Admin.Sql("SELECT JOT_ID FROM HJGL_PW_JointInfo WHERE ISO_ID = @i AND JOT_JointNo = @n", ("@i", isoId), ("@n", jointNo))!;
 
     /// <summary>A pipeline with two joints; returns the pipeline's id.</summary>
@@ -175,6 +175,15 @@ public class WeldingManageTests
     {
         var s = NewSite();
         using var web = await Enter(s);
+        var (isoId, batchId, jot1) = await RequestFromPoints(web, s);
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
+            ("@j", jot1), ("@b", batchId))));
+    }
+
+    /// <summary>A pipeline's two joints reported welded, their batch closed, joint 1 pointed for radiography and the
+    /// testing request made from it (PointManage); returns the pipeline, the batch and joint 1.</summary>
+    internal static async Task<(string IsoId, string BatchId, string Jot1)> RequestFromPoints(WebClient web, Site s)
+    {
         string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
         Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
         string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
@@ -202,9 +211,8 @@ public class WeldingManageTests
         Assert.Null(Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "2"))) as string);
 
         // The testing request of the pointed joint.
-        page = await Admin.Click(web, page, "btnGeneratingOrder");
-        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
-            ("@j", jot1), ("@b", batchId))));
+        await Admin.Click(web, page, "btnGeneratingOrder");
+        return (isoId, batchId, jot1);
     }
 
     [Fact]

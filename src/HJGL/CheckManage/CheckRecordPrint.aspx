@@ -13,7 +13,7 @@
             <Items>
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId" DataIDField="BatchId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="NewIds" DataIDField="NewIds" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />

@@ -19,7 +19,7 @@
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:Button ID="btnNew" Text="btnNew" OnClick="btnNew_Click" runat="server" />
                 <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnPreDataBound="Grid1_PreDataBound" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnPreDataBound="Grid1_PreDataBound" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />

@@ -37,7 +37,7 @@
                         <f:RenderField ColumnID="together" DataField="together" HeaderText="together" Width="100px" />
                     </Columns>
                 </f:Grid>
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" OnTextChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

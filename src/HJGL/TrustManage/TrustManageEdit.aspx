@@ -36,7 +36,7 @@
                 <f:Label ID="drpCH_SlopeType" Label="drpCH_SlopeType" runat="server" />
                 <f:Label ID="drpCH_WeldMethod" Label="drpCH_WeldMethod" runat="server" />
                 <f:Label ID="txtCH_Remark" Label="txtCH_Remark" runat="server" />
-                <f:CheckBox ID="ckbIsPrint" Text="ckbIsPrint" runat="server" />
+                <f:CheckBox ID="ckbIsPrint" Text="已打印" OnCheckedChanged="ckbIsPrint_OnCheckedChanged" AutoPostBack="true" runat="server" />
                 <f:Label ID="lbPrinter" Label="lbPrinter" runat="server" />
                 <f:Label ID="lbPrintDate" Label="lbPrintDate" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
