@@ -264,12 +264,13 @@ namespace BLL
         /// </summary>
         public static System.Web.UI.WebControls.ListItem[] CheckStatesList()
         {
-            // Web controls' items: the check pages add them to each grid row's RadioButtonList too.
+            // Web controls' items: the check pages add them to each grid row's RadioButtonList too. The values are
+            // the states a request item is written with: 1 requested (not yet checked), 2 passed, 4 failed.
             return new System.Web.UI.WebControls.ListItem[]
             {
-                new System.Web.UI.WebControls.ListItem("合格", "1"),
-                new System.Web.UI.WebControls.ListItem("不合格", "2"),
-                new System.Web.UI.WebControls.ListItem("待检测", "3"),
+                new System.Web.UI.WebControls.ListItem("合格", "2"),
+                new System.Web.UI.WebControls.ListItem("不合格", "4"),
+                new System.Web.UI.WebControls.ListItem("待检测", "1"),
             };
         }
 

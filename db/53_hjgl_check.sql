@@ -249,7 +249,7 @@ CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummary1
     @ProjectId NVARCHAR(50), @ISC_ID NVARCHAR(50), @SER_ID NVARCHAR(50), @STE_ID NVARCHAR(50), @Flag NVARCHAR(10) = NULL
 AS
 SELECT ti.CH_TrustItemID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_Dia, j.JOT_Sch, w.WED_Code, ndt.NDT_Code, ndt.NDT_Name,
-       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '1' THEN '合格' WHEN '2' THEN '不合格' ELSE '待检测' END AS StatesName,
+       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '2' THEN '合格' WHEN '3' THEN '合格' WHEN '4' THEN '不合格' ELSE '待检测' END AS StatesName,
        ti.FeedbackDate
 FROM dbo.HJGL_CH_TrustItem ti
 JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
@@ -272,7 +272,7 @@ CREATE PROCEDURE dbo.HJGL_sp_CheckResultSummaryByBatch1
     @ProjectId NVARCHAR(50), @BatchId NVARCHAR(50), @Flag NVARCHAR(10) = NULL
 AS
 SELECT ti.CH_TrustItemID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_Dia, j.JOT_Sch, w.WED_Code, ndt.NDT_Code, ndt.NDT_Name,
-       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '1' THEN '合格' WHEN '2' THEN '不合格' ELSE '待检测' END AS StatesName,
+       t.CH_TrustCode, t.CH_TrustDate, ti.States, CASE ti.States WHEN '2' THEN '合格' WHEN '3' THEN '合格' WHEN '4' THEN '不合格' ELSE '待检测' END AS StatesName,
        ti.FeedbackDate
 FROM dbo.HJGL_CH_TrustItem ti
 JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
@@ -305,9 +305,9 @@ CREATE PROCEDURE dbo.HJGL_sp_RTColligateReport
     @ProjectId NVARCHAR(50)
 AS
 SELECT iso.ISO_ID, iso.ISO_IsoNo, COUNT(*) AS TrustNum,
-       SUM(CASE WHEN ti.States IN ('1', '2') THEN 1 ELSE 0 END) AS CheckNum,
-       SUM(CASE WHEN ti.States = '1' THEN 1 ELSE 0 END) AS PassNum,
-       SUM(CASE WHEN ti.States = '2' THEN 1 ELSE 0 END) AS NoPassNum
+       SUM(CASE WHEN ti.States IN ('2', '3', '4') THEN 1 ELSE 0 END) AS CheckNum,
+       SUM(CASE WHEN ti.States IN ('2', '3') THEN 1 ELSE 0 END) AS PassNum,
+       SUM(CASE WHEN ti.States = '4' THEN 1 ELSE 0 END) AS NoPassNum
 FROM dbo.HJGL_CH_TrustItem ti
 JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
 JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID
@@ -322,9 +322,9 @@ CREATE PROCEDURE dbo.HJGL_sp_UnRTColligateReport
     @ProjectId NVARCHAR(50)
 AS
 SELECT iso.ISO_ID, iso.ISO_IsoNo, ndt.NDT_Code, COUNT(*) AS TrustNum,
-       SUM(CASE WHEN ti.States IN ('1', '2') THEN 1 ELSE 0 END) AS CheckNum,
-       SUM(CASE WHEN ti.States = '1' THEN 1 ELSE 0 END) AS PassNum,
-       SUM(CASE WHEN ti.States = '2' THEN 1 ELSE 0 END) AS NoPassNum
+       SUM(CASE WHEN ti.States IN ('2', '3', '4') THEN 1 ELSE 0 END) AS CheckNum,
+       SUM(CASE WHEN ti.States IN ('2', '3') THEN 1 ELSE 0 END) AS PassNum,
+       SUM(CASE WHEN ti.States = '4' THEN 1 ELSE 0 END) AS NoPassNum
 FROM dbo.HJGL_CH_TrustItem ti
 JOIN dbo.HJGL_CH_Trust t ON t.CH_TrustID = ti.CH_TrustID
 JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ti.JOT_ID

@@ -24,4 +24,76 @@ public class CheckTests
             }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
+
+    /// <summary>The request made from joint 1 of a pipeline (welding management's path), for radiography.</summary>
+    static async Task<(WeldingManageTests.Site S, WebClient Web, string IsoId, string Jot1, string TrustId, string ItemId)> Request()
+    {
+        var s = WeldingManageTests.NewSite();
+        var web = await WeldingManageTests.Enter(s);
+        var (isoId, _, jot1) = await WeldingManageTests.RequestFromPoints(web, s);
+        string itemId = (string)Admin.Sql("SELECT CH_TrustItemID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        string trustId = (string)Admin.Sql("SELECT CH_TrustID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        // The check pages know radiography by the seeded method's id; the site's RT row is another.
+        Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = '20d2cbca-8b3d-434b-b1c1-181796986fa5' WHERE CH_TrustID = @t", ("@t", trustId));
+        return (s, web, isoId, jot1, trustId, itemId);
+    }
+
+    [Fact]
+    public async Task RequestCheckedRejectedJointGetsRepairNoticeAndIsSummed()
+    {
+        var (s, web, isoId, jot1, trustId, itemId) = await Request();
+        using var _ = web;
+        // The request lists its joint; its check unit is chosen in the request's window.
+        var trust = await web.Open("HJGL/TrustManage/TrustManageEdit.aspx");
+        trust = await web.PostBack(trust, "tvControlItem", "Command$" + trustId);
+        Assert.True(Admin.RowIndexOf(trust, "ISO-" + s.Code) >= 0, trust.Text);
+        var item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");
+        Assert.Contains("请选择检测单位", Admin.Script(await Admin.Click(web, item, "btnSave")));
+
+        // The check result: joint 1 failed.
+        var check = await web.Open("HJGL/CheckManage/CheckManage.aspx");
+        check = await web.PostBack(check, "tvControlItem", "Command$" + s.ProjectId);
+        var failed = check.Document.QuerySelectorAll("input[type=radio]")
+            .FirstOrDefault(i => (i.GetAttribute("name") ?? "").EndsWith("cblCheckState") && i.GetAttribute("value") == "4");
+        Assert.True(failed != null, check.Html);
+        check = await web.PostBack(check, check.NameOf("btnSave"), "", new Dictionary<string, string> { [failed.GetAttribute("name")!] = "4" }.ToList());
+        Assert.Equal("4", Admin.Sql("SELECT States FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
+        Assert.NotNull(Admin.Sql("SELECT FeedbackDate FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)) as DateTime?);
+        Assert.Equal("4", Admin.Sql("SELECT RT_States FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1)));
+
+        // Its film rated failed with a crack (the rating window, QualityRating, has no loading code: the row is written here);
+        // the repair notice records the repair of the joint.
+        Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, @iso, @j, 'A', '不合格', 1)",
+            ("@q", Guid.NewGuid().ToString()), ("@i", itemId), ("@iso", isoId), ("@j", jot1));
+        var notice = await web.Open($"HJGL/CheckManage/RepairNotice.aspx?trustItemID={itemId}");
+        Assert.Equal("裂纹", Admin.Sql("SELECT DefectNature FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i AND RepairMark = 'R1'", ("@i", itemId)));
+        Assert.True(Admin.RowIndexOf(notice, "1") >= 0, notice.Text);
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, notice, "btnSave")));
+        Assert.NotNull(Admin.Sql("SELECT ReportNoticeDate FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
+
+        // The summary of the pipe class counts the failed joint and its failed film, and lists it.
+        var sum = await web.Open("HJGL/CheckManage/CheckResultsSummary.aspx");
+        sum = await web.PostBack(sum, "tvControlItem", "Expand$" + s.ProjectId);
+        string pipe = sum.Document.QuerySelectorAll("li.f-node").Select(li => li.GetAttribute("data-id") ?? "").First(id => id.EndsWith("|" + s.ProjectId));
+        sum = await web.PostBack(sum, "tvControlItem", "Command$" + pipe);
+        Assert.Contains("1/1", sum.Html);
+        Assert.True(Admin.RowIndexOf(sum, "不合格") >= 0, sum.Text);
+    }
+
+    [Fact]
+    public async Task TestPackageAudited()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        string no = "TP-" + s.Code;
+        // The pipelines' test package number (the pipeline's field; set here).
+        Admin.Sql("INSERT INTO HJGL_PW_IsoInfo (ISO_ID, ProjectId, ISO_IsoNo, PressureTestPackageNo) VALUES (@i, @p, @n, @t)",
+            ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@n", "ISO-" + s.Code), ("@t", no));
+        var audit = await web.Open("HJGL/TestPackageManage/TestPackageManageAudit.aspx");
+        audit = await web.PostBack(audit, "tvControlItem", "Command$" + no);
+        Assert.True(Admin.RowIndexOf(audit, "ISO-" + s.Code) >= 0, audit.Text);
+        var saved = await Admin.Click(web, audit, "btnSave", new Dictionary<string, string> { ["txtPTP_TestPackageName"] = "试压包" + s.Code });
+        Assert.Contains("提交成功", Admin.Script(saved));
+        Assert.Equal("试压包" + s.Code, Admin.Sql("SELECT PTP_TestPackageName FROM HJGL_TP_TestPackage WHERE PTP_TestPackageNo = @n", ("@n", no)));
+    }
 }

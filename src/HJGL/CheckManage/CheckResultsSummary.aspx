@@ -74,33 +74,16 @@
                 <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="BindGrid" DataField="BindGrid" HeaderText="BindGrid" Width="100px" />
-                        <f:RenderField ColumnID="CommandName" DataField="CommandName" HeaderText="CommandName" Width="100px" />
-                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
-                        <f:RenderField ColumnID="below" DataField="below" HeaderText="below" Width="100px" />
-                        <f:RenderField ColumnID="derived" DataField="derived" HeaderText="derived" Width="100px" />
-                        <f:RenderField ColumnID="event" DataField="event" HeaderText="event" Width="100px" />
-                        <f:RenderField ColumnID="expanded" DataField="expanded" HeaderText="expanded" Width="100px" />
-                        <f:RenderField ColumnID="fileName" DataField="fileName" HeaderText="fileName" Width="100px" />
-                        <f:RenderField ColumnID="filled" DataField="filled" HeaderText="filled" Width="100px" />
-                        <f:RenderField ColumnID="first" DataField="first" HeaderText="first" Width="100px" />
-                        <f:RenderField ColumnID="node" DataField="node" HeaderText="node" Width="100px" />
-                        <f:RenderField ColumnID="own" DataField="own" HeaderText="own" Width="100px" />
-                        <f:RenderField ColumnID="pipes" DataField="pipes" HeaderText="pipes" Width="100px" />
-                        <f:RenderField ColumnID="placeholder" DataField="placeholder" HeaderText="placeholder" Width="100px" />
-                        <f:RenderField ColumnID="position" DataField="position" HeaderText="position" Width="100px" />
-                        <f:RenderField ColumnID="project" DataField="project" HeaderText="project" Width="100px" />
-                        <f:RenderField ColumnID="read" DataField="read" HeaderText="read" Width="100px" />
-                        <f:RenderField ColumnID="rebinding" DataField="rebinding" HeaderText="rebinding" Width="100px" />
-                        <f:RenderField ColumnID="reqValue" DataField="reqValue" HeaderText="reqValue" Width="100px" />
-                        <f:RenderField ColumnID="rows" DataField="rows" HeaderText="rows" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="set" DataField="set" HeaderText="set" Width="100px" />
-                        <f:RenderField ColumnID="string" DataField="string" HeaderText="string" Width="100px" />
-                        <f:RenderField ColumnID="taken" DataField="taken" HeaderText="taken" Width="100px" />
-                        <f:RenderField ColumnID="texts" DataField="texts" HeaderText="texts" Width="100px" />
-                        <f:RenderField ColumnID="values" DataField="values" HeaderText="values" Width="100px" />
-                        <f:RenderField ColumnID="vars" DataField="vars" HeaderText="vars" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="120px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="70px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="70px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工号" Width="80px" />
+                        <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="检测方法" Width="80px" />
+                        <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="委托单号" Width="120px" />
+                        <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="委托日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                        <f:RenderField ColumnID="StatesName" DataField="StatesName" HeaderText="检测结果" Width="80px" />
+                        <f:RenderField ColumnID="FeedbackDate" DataField="FeedbackDate" HeaderText="反馈日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -70,25 +70,16 @@
                 <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="Window1" DataField="Window1" HeaderText="Window1" Width="100px" />
-                        <f:RenderField ColumnID="area" DataField="area" HeaderText="area" Width="100px" />
-                        <f:RenderField ColumnID="back" DataField="back" HeaderText="back" Width="100px" />
-                        <f:RenderField ColumnID="children" DataField="children" HeaderText="children" Width="100px" />
-                        <f:RenderField ColumnID="count" DataField="count" HeaderText="count" Width="100px" />
-                        <f:RenderField ColumnID="fields" DataField="fields" HeaderText="fields" Width="100px" />
-                        <f:RenderField ColumnID="filename" DataField="filename" HeaderText="filename" Width="100px" />
-                        <f:RenderField ColumnID="here" DataField="here" HeaderText="here" Width="100px" />
-                        <f:RenderField ColumnID="name" DataField="name" HeaderText="name" Width="100px" />
-                        <f:RenderField ColumnID="page" DataField="page" HeaderText="page" Width="100px" />
-                        <f:RenderField ColumnID="placeholder" DataField="placeholder" HeaderText="placeholder" Width="100px" />
-                        <f:RenderField ColumnID="read" DataField="read" HeaderText="read" Width="100px" />
-                        <f:RenderField ColumnID="replaceStr" DataField="replaceStr" HeaderText="replaceStr" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="standard" DataField="standard" HeaderText="standard" Width="100px" />
-                        <f:RenderField ColumnID="surveyUnitname" DataField="surveyUnitname" HeaderText="surveyUnitname" Width="100px" />
-                        <f:RenderField ColumnID="unit" DataField="unit" HeaderText="unit" Width="100px" />
-                        <f:RenderField ColumnID="users" DataField="users" HeaderText="users" Width="100px" />
-                        <f:RenderField ColumnID="value" DataField="value" HeaderText="value" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="120px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="70px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="70px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工号" Width="80px" />
+                        <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="检测方法" Width="80px" />
+                        <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="委托单号" Width="120px" />
+                        <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="委托日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                        <f:RenderField ColumnID="StatesName" DataField="StatesName" HeaderText="检测结果" Width="80px" />
+                        <f:RenderField ColumnID="FeedbackDate" DataField="FeedbackDate" HeaderText="反馈日期" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

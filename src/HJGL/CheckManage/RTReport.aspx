@@ -23,6 +23,11 @@
                 <f:Label ID="lblCH_NDTCriteria" Label="lblCH_NDTCriteria" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" runat="server">
                     <Columns>
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="140px" />
+                        <f:RenderField ColumnID="TrustNum" DataField="TrustNum" HeaderText="委托数" Width="80px" />
+                        <f:RenderField ColumnID="CheckNum" DataField="CheckNum" HeaderText="检测数" Width="80px" />
+                        <f:RenderField ColumnID="PassNum" DataField="PassNum" HeaderText="合格数" Width="80px" />
+                        <f:RenderField ColumnID="NoPassNum" DataField="NoPassNum" HeaderText="不合格数" Width="80px" />
                     </Columns>
                 </f:Grid>
                 <f:Label ID="labNumber" Label="labNumber" runat="server" />
