@@ -78,6 +78,13 @@ public class CheckTests
         sum = await web.PostBack(sum, "tvControlItem", "Command$" + pipe);
         Assert.Contains("1/1", sum.Html);
         Assert.True(Admin.RowIndexOf(sum, "不合格") >= 0, sum.Text);
+
+        // The radiographic report of the project and its check record print list the pipeline.
+        var rt = await web.PostBack(await web.Open("HJGL/CheckManage/RTReport.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int row = Admin.RowIndexOf(rt, "ISO-" + s.Code);
+        Assert.True(row >= 0, rt.Text);
+        var print = await web.PostBack(await web.Open("HJGL/CheckManage/CheckRecordPrint.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        Assert.True(Admin.RowIndexOf(print, "ISO-" + s.Code) >= 0, print.Text);
     }
 
     [Fact]
