@@ -4,8 +4,9 @@ using Xunit;
 namespace Sggl.Tests.HJGL;
 
 /// <summary>Testing of module 3 (src/HJGL/CheckManage, TrustManage, TestPackageManage): every page opens; the
-/// request made from chosen points, its check result entered, a rejected joint's repair notice; the check results
-/// summary counts what was entered; a test package audited.</summary>
+/// request made from chosen points, its check result entered, a rejected joint's remake reason and repair notice; the
+/// check results summary, the report and the record prints count what was entered; a test package audited and a
+/// batch's required completion date.</summary>
 public class CheckTests
 {
     [Fact]
@@ -63,8 +64,15 @@ public class CheckTests
 
         // Its film rated failed with a crack (the rating window, QualityRating, has no loading code: the row is written here);
         // the repair notice records the repair of the joint.
+        string rating = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, @iso, @j, 'A', '不合格', 1)",
-            ("@q", Guid.NewGuid().ToString()), ("@i", itemId), ("@iso", isoId), ("@j", jot1));
+            ("@q", rating), ("@i", itemId), ("@iso", isoId), ("@j", jot1));
+        // The film is shot again for back scattering: its remake reason, and the request's re-check record lists the joint.
+        var remake = await web.Open($"HJGL/CheckManage/RemakeReasonEdit.aspx?qualityRatingId={rating}&shootMan=shooter");
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, remake, "btnSave", new Dictionary<string, string> { ["cbkBackScattering"] = "on" })));
+        Assert.Equal(true, Admin.Sql("SELECT BackScattering FROM HJGL_BO_RemakeReason WHERE QualityRatingId = @q", ("@q", rating)));
+        var recheck = await web.PostBack(await web.Open("HJGL/CheckManage/ReCheckRecordPrint.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        Assert.True(Admin.RowIndexOf(recheck, "ISO-" + s.Code) >= 0, recheck.Text);
         var notice = await web.Open($"HJGL/CheckManage/RepairNotice.aspx?trustItemID={itemId}");
         Assert.Equal("裂纹", Admin.Sql("SELECT DefectNature FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i AND RepairMark = 'R1'", ("@i", itemId)));
         Assert.True(Admin.RowIndexOf(notice, "1") >= 0, notice.Text);
@@ -102,5 +110,12 @@ public class CheckTests
         var saved = await Admin.Click(web, audit, "btnSave", new Dictionary<string, string> { ["txtPTP_TestPackageName"] = "试压包" + s.Code });
         Assert.Contains("提交成功", Admin.Script(saved));
         Assert.Equal("试压包" + s.Code, Admin.Sql("SELECT PTP_TestPackageName FROM HJGL_TP_TestPackage WHERE PTP_TestPackageNo = @n", ("@n", no)));
+
+        // A batch's required completion date.
+        string batch = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO HJGL_BO_Batch (BatchId, ProjectId, BatchCode) VALUES (@b, @p, @c)", ("@b", batch), ("@p", s.ProjectId), ("@c", "B-" + s.Code));
+        var date = await web.Open($"HJGL/TestPackageManage/CompleteDateEdit.aspx?batchId={batch}");
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, date, "btnSave", new Dictionary<string, string> { ["txtAskCompleteDate"] = "2026-12-31" })));
+        Assert.Equal(new DateTime(2026, 12, 31), Admin.Sql("SELECT AskCompleteDate FROM HJGL_BO_Batch WHERE BatchId = @b", ("@b", batch)));
     }
 }
