@@ -285,13 +285,15 @@ namespace BLL
         /// <summary>
         /// Test results of a joint (HJGL check lists), the text being what the lists show and search on.
         /// </summary>
-        public static FineUIPro.ListItem[] CheckStatesList()
+        public static System.Web.UI.WebControls.ListItem[] CheckStatesList()
         {
-            return new FineUIPro.ListItem[]
+            // Web controls' items: the check pages add them to each grid row's RadioButtonList too. The values are
+            // the states a request item is written with: 1 requested (not yet checked), 2 passed, 4 failed.
+            return new System.Web.UI.WebControls.ListItem[]
             {
-                new FineUIPro.ListItem("合格", "1"),
-                new FineUIPro.ListItem("不合格", "2"),
-                new FineUIPro.ListItem("待检测", "3"),
+                new System.Web.UI.WebControls.ListItem("合格", "2"),
+                new System.Web.UI.WebControls.ListItem("不合格", "4"),
+                new System.Web.UI.WebControls.ListItem("待检测", "1"),
             };
         }
 
@@ -331,6 +333,18 @@ namespace BLL
                 new System.Web.UI.WebControls.ListItem("检测合格", "2"),
                 new System.Web.UI.WebControls.ListItem("待重检", "3"),
                 new System.Web.UI.WebControls.ListItem("待返修", "4"),
+            };
+        }
+
+        /// <summary>
+        /// Print forms of a test package (its audit window): 1 the package, 2 its checklist.
+        /// </summary>
+        public static FineUIPro.ListItem[] HJGL_TP_PrintListItem()
+        {
+            return new FineUIPro.ListItem[]
+            {
+                new FineUIPro.ListItem("试压包", "1"),
+                new FineUIPro.ListItem("试压包审查表", "2"),
             };
         }
     }
