@@ -5,7 +5,6 @@ namespace Model
     public partial class SGGLDB
     {
         public Table<View_CheckResultsSummaryTree> View_CheckResultsSummaryTree => GetTable<View_CheckResultsSummaryTree>();
-        public Table<HJGL_BS_Equipment> HJGL_BS_Equipment => GetTable<HJGL_BS_Equipment>();
         public Table<HJGL_CH_TestingReportPrint> HJGL_CH_TestingReportPrint => GetTable<HJGL_CH_TestingReportPrint>();
         public Table<HJGL_BO_RemakeReason> HJGL_BO_RemakeReason => GetTable<HJGL_BO_RemakeReason>();
         public Table<HJGL_TP_TestPackage> HJGL_TP_TestPackage => GetTable<HJGL_TP_TestPackage>();
