@@ -74,5 +74,15 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>The installations of the project (text InstallationName).</summary>
+        public static void InitInstallationDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string projectId, string pleaseText)
+        {
+            dropName.DataValueField = "InstallationId";
+            dropName.DataTextField = "InstallationName";
+            dropName.DataSource = Funs.DB.Project_Installation.Where(x => x.ProjectId == projectId).OrderBy(x => x.InstallationCode).ToList();
+            dropName.DataBind();
+            if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
+        }
     }
 }

@@ -43,5 +43,11 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>The test standard names of the project for the detection type.</summary>
+        public static Model.Project_TestStandard GetProjectTestStandard(string projectId, string detectionTypeId)
+        {
+            return Funs.DB.Project_TestStandard.FirstOrDefault(x => x.ProjectId == projectId && x.DetectionTypeId == detectionTypeId);
+        }
     }
 }

@@ -109,5 +109,24 @@ namespace BLL
         {
             DeleteProject_WorkAreaByWorkAreaId(workAreaId);
         }
+
+        /// <summary>The work areas of the project, narrowed by installation, unit and supervisor unit when given.</summary>
+        public static System.Collections.Generic.List<Model.Project_WorkArea> GetProject_WorkAreaLists(string projectId, string installationId, string unitId, string supervisorUnitId)
+        {
+            var q = Funs.DB.Project_WorkArea.Where(x => x.ProjectId == projectId);
+            if (!string.IsNullOrEmpty(installationId) && installationId != Const._Null) q = q.Where(x => x.InstallationId == installationId);
+            if (!string.IsNullOrEmpty(unitId) && unitId != Const._Null) q = q.Where(x => x.UnitId == unitId);
+            if (!string.IsNullOrEmpty(supervisorUnitId) && supervisorUnitId != Const._Null) q = q.Where(x => x.SupervisorUnitId == supervisorUnitId);
+            return q.OrderBy(x => x.WorkAreaCode).ToList();
+        }
+
+        public static void InitWorkAreaDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string projectId, string installationId, string unitId, string supervisorUnitId, string pleaseText)
+        {
+            dropName.DataValueField = "WorkAreaId";
+            dropName.DataTextField = "WorkAreaCode";
+            dropName.DataSource = GetProject_WorkAreaLists(projectId, installationId, unitId, supervisorUnitId);
+            dropName.DataBind();
+            if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
+        }
     }
 }

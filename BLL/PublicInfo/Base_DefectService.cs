@@ -46,5 +46,60 @@ namespace BLL
                 Funs.DB.SubmitChanges();
             }
         }
+
+        /// <summary>The defects (text DefectName).</summary>
+        public static void InitDefectDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string pleaseText)
+        {
+            dropName.DataValueField = "DefectId";
+            dropName.DataTextField = "DefectName";
+            dropName.DataSource = Funs.DB.Base_Defect.OrderBy(x => x.DefectName).ToList();
+            dropName.DataBind();
+            if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
+        }
+
+        /// <summary>The defects (text DefectEngName).</summary>
+        public static void InitEngDefectDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string pleaseText)
+        {
+            dropName.DataValueField = "DefectId";
+            dropName.DataTextField = "DefectEngName";
+            dropName.DataSource = Funs.DB.Base_Defect.OrderBy(x => x.DefectEngName).ToList();
+            dropName.DataBind();
+            if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
+        }
+
+        /// <summary>"id1,id2" to "name1,name2".</summary>
+        public static string GetDefectNameStrByDefectIdStr(string defectIds)
+        {
+            return MapDefects(defectIds, d => d.DefectId, d => d.DefectName);
+        }
+
+        public static string GetDefectEngNameStrByDefectIdStr(string defectIds)
+        {
+            return MapDefects(defectIds, d => d.DefectId, d => d.DefectEngName);
+        }
+
+        /// <summary>"name1,name2" to "id1,id2".</summary>
+        public static string GetDefectIdStrByDefectNameStr(string defectNames)
+        {
+            return MapDefects(defectNames, d => d.DefectName, d => d.DefectId);
+        }
+
+        public static string GetDefectIdStrByDefectEngNameStr(string defectNames)
+        {
+            return MapDefects(defectNames, d => d.DefectEngName, d => d.DefectId);
+        }
+
+        private static string MapDefects(string values, System.Func<Model.Base_Defect, string> from, System.Func<Model.Base_Defect, string> to)
+        {
+            if (string.IsNullOrEmpty(values)) return string.Empty;
+            var all = Funs.DB.Base_Defect.ToList();
+            var result = new System.Collections.Generic.List<string>();
+            foreach (var v in values.Split(','))
+            {
+                var d = all.FirstOrDefault(x => from(x) == v.Trim());
+                if (d != null) result.Add(to(d));
+            }
+            return string.Join(",", result);
+        }
     }
 }

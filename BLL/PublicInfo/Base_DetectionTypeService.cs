@@ -21,5 +21,10 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName, pleaseText);
             }
         }
+
+        public static Model.Base_DetectionType GetDetectionTypeByDetectionTypeId(string detectionTypeId)
+        {
+            return Funs.DB.Base_DetectionType.FirstOrDefault(x => x.DetectionTypeId == detectionTypeId);
+        }
     }
 }

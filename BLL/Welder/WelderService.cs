@@ -78,5 +78,15 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
+
+        /// <summary>The welders of the unit (text WelderCode) in the project's welders.</summary>
+        public static void InitProjectWelderDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease, string projectId, string unitId, string pleaseText)
+        {
+            dropName.DataValueField = "WelderId";
+            dropName.DataTextField = "WelderCode";
+            dropName.DataSource = Funs.DB.Welder_Welder.Where(x => x.UnitId == unitId).OrderBy(x => x.WelderCode).ToList();
+            dropName.DataBind();
+            if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
+        }
     }
 }

@@ -205,7 +205,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
         /// <param name="e"></param>
         protected void btnAccept_Click(object sender, EventArgs e)
         {
-            HJGLDB db = Funs.DB;
+            Model.SGGLDB db = Funs.DB;
             string[] ids = this.Grid1.SelectedRowIDArray;
             if (this.drpPointBatch.SelectedValue == "null")
             {

@@ -88,7 +88,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                 // The drop-down lists must be bound before LoadPageInfo sets SelectedValue on
                 // them.
                 this.LoadDropDownList();
-                this.LoadShowInfo(jointInfo);
+                this.LoadPageInfo(jointInfo);
                 this.LoadPageInfo(jointInfo);
             }
         }

@@ -681,5 +681,53 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
 			}
 		}
         #endregion
+    
+        #region 收集表格焊口信息
+        /// <summary>
+        /// The joints on the grid with the values edited in it (welders, attribute, location, sizes, method).
+        /// </summary>
+        private List<Model.SpWeldingDailyItem> CollectGridJointInfo(string weldingDailyId)
+        {
+            var ids = new List<string>();
+            for (int i = 0; i < Grid1.Rows.Count; i++)
+            {
+                ids.Add(Grid1.DataKeys[i][0].ToString());
+            }
+            var list = BLL.Pipeline_WeldingDailyService.GetWeldReportAddItem(string.Join("@", ids));
+            JArray mergedData = Grid1.GetMergedData();
+            foreach (JObject mergedRow in mergedData)
+            {
+                JObject values = mergedRow.Value<JObject>("values");
+                int rowIndex = mergedRow.Value<int>("index");
+                if (rowIndex >= ids.Count) continue;
+                var item = list.FirstOrDefault(x => x.WeldJointId == ids[rowIndex]);
+                if (item == null || values == null) continue;
+                if (values["CoverWelderId"] != null) item.CoverWelderId = values.Value<string>("CoverWelderId");
+                if (values["BackingWelderId"] != null) item.BackingWelderId = values.Value<string>("BackingWelderId");
+                if (values["JointAttribute"] != null) item.JointAttribute = values.Value<string>("JointAttribute");
+                if (values["WeldingLocationCode"] != null)
+                {
+                    item.WeldingLocationCode = values.Value<string>("WeldingLocationCode");
+                    var loc = Funs.DB.Base_WeldingLocation.FirstOrDefault(x => x.WeldingLocationCode == item.WeldingLocationCode);
+                    item.WeldingLocationId = loc != null ? loc.WeldingLocationId : null;
+                }
+                if (values["WeldingMethodCode"] != null)
+                {
+                    item.WeldingMethodCode = values.Value<string>("WeldingMethodCode");
+                    var wm = Funs.DB.Base_WeldingMethod.FirstOrDefault(x => x.WeldingMethodCode == item.WeldingMethodCode);
+                    item.WeldingMethodId = wm != null ? wm.WeldingMethodId : null;
+                }
+                if (values["Size"] != null) item.Size = Funs.GetNewDecimal(values.Value<string>("Size"));
+                if (values["Dia"] != null) item.Dia = Funs.GetNewDecimal(values.Value<string>("Dia"));
+                if (values["Thickness"] != null) item.Thickness = Funs.GetNewDecimal(values.Value<string>("Thickness"));
+            }
+            return list;
+        }
+
+        private void CacheMove(string key)
+        {
+            System.Web.HttpRuntime.Cache.Remove(key);
+        }
+        #endregion
     }
 }
