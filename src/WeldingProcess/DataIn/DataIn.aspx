@@ -1,0 +1,50 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DataIn.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.DataIn.DataIn" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>DataIn</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:DropDownList ID="drpInstallation" runat="server" Label="Installation" />
+                <f:FileUpload ID="FileExcel" runat="server" />
+                <f:Button ID="imgbtnImport" runat="server" Text="imgbtnImport" OnClick="imgbtnImport_Click" />
+                <f:CheckBox ID="ckUpdate" runat="server" Label="ckUpdate" />
+                <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                <f:Button ID="btnAllDelete" runat="server" Text="AllDelete" OnClick="btnAllDelete_Click" />
+                <f:Button ID="imgbtnUpload" runat="server" Text="imgbtnUpload" OnClick="imgbtnUpload_Click" />
+                <f:Button ID="lkAchievements" runat="server" Text="lkAchievements" OnClick="lkAchievements_Click" />
+                <f:TextBox ID="txtValue1" runat="server" Label="Value1" />
+                <f:TextBox ID="txtValue2" runat="server" Label="Value2" />
+                <f:TextBox ID="txtValue3" runat="server" Label="Value3" />
+                <f:TextBox ID="txtValue4" runat="server" Label="Value4" />
+                <f:TextBox ID="txtToopValue" runat="server" Label="ToopValue" />
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="DataIn" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnRowDoubleClick="Grid1_RowDoubleClick" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RowNumberField />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
+                    <f:ListItem Text="10" Value="10" />
+                    <f:ListItem Text="15" Value="15" />
+                    <f:ListItem Text="20" Value="20" />
+                    <f:ListItem Text="50" Value="50" />
+                </f:DropDownList>
+                <f:Label ID="lbDataCout" runat="server" Label="DataCout" />
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" />
+        <f:Menu ID="Menu1" runat="server">
+            <Items>
+                <f:MenuButton ID="btnMenuEdit" runat="server" Text="MenuEdit" EnablePostBack="true" OnClick="btnMenuEdit_Click" />
+                <f:MenuButton ID="btnMenuDelete" runat="server" Text="MenuDelete" EnablePostBack="true" OnClick="btnMenuDelete_Click" />
+            </Items>
+        </f:Menu>
+    </form>
+</body>
+</html>

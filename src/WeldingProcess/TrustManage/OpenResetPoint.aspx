@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OpenResetPoint.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.TrustManage.OpenResetPoint" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>OpenResetPoint</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="OpenResetPoint" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RowNumberField />
+                    </Columns>
+                </f:Grid>
+                <f:Button ID="btnAccept" runat="server" Text="Accept" />
+            </Items>
+        </f:Panel>
+    </form>
+</body>
+</html>

@@ -1,0 +1,44 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TrustBatchManage.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.TrustManage.TrustBatchManage" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>TrustBatchManage</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:DatePicker ID="txtTrustDateMonth" runat="server" Label="TrustDateMonth" />
+                <f:DropDownList ID="drpSelectDay" runat="server" Label="SelectDay" />
+                <f:TextBox ID="txtSearchCode" runat="server" Label="SearchCode" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:DropDownList ID="drpNDEUnit" runat="server" Label="NDEUnit" />
+                <f:DropDownList ID="drpTestStandard" runat="server" Label="TestStandard" />
+                <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                <f:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
+                <f:Button ID="btnExport" runat="server" Text="Export" OnClick="btnExport_Click" />
+                <f:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" />
+                <f:Label ID="txtTrustBatchCode" runat="server" Label="TrustBatchCode" />
+                <f:Label ID="txtTrustDate" runat="server" Label="TrustDate" />
+                <f:Label ID="txtDetectionTypeCode" runat="server" Label="DetectionTypeCode" />
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="TrustBatchManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
+                    <Columns>
+                        <f:RowNumberField />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
+                    <f:ListItem Text="10" Value="10" />
+                    <f:ListItem Text="15" Value="15" />
+                    <f:ListItem Text="20" Value="20" />
+                    <f:ListItem Text="50" Value="50" />
+                </f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />
+        <f:Window ID="Window2" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window2_Close" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,50 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="JointInfo.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.WeldingManage.JointInfo" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>JointInfo</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
+                <f:Button ID="btnTreeSearch" runat="server" Text="TreeSearch" OnClick="btnTreeSearch_Click" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:TextBox ID="txtWeldJointCode" runat="server" Label="WeldJointCode" />
+                <f:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+                <f:Button ID="btnSelectColumn" runat="server" Text="SelectColumn" OnClick="btnSelectColumn_Click" />
+                <f:Button ID="btnNew" runat="server" Text="New" OnClick="btnNew_Click" />
+                <f:Button ID="btnBatchAdd" runat="server" Text="BatchAdd" OnClick="btnBatchAdd_Click" />
+                <f:Button ID="btnOut2" runat="server" Text="Out2" OnClick="btnOut2_Click" />
+                <f:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="JointInfo" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" OnRowDoubleClick="Grid1_RowDoubleClick">
+                    <Columns>
+                        <f:RowNumberField />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
+                    <f:ListItem Text="10" Value="10" />
+                    <f:ListItem Text="15" Value="15" />
+                    <f:ListItem Text="20" Value="20" />
+                    <f:ListItem Text="50" Value="50" />
+                </f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />
+        <f:Window ID="Window2" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" />
+        <f:Window ID="Window3" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" />
+        <f:Window ID="Window4" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window4_Close" />
+        <f:Menu ID="Menu1" runat="server">
+            <Items>
+                <f:MenuButton ID="btnMenuEdit" runat="server" Text="MenuEdit" EnablePostBack="true" OnClick="btnMenuEdit_Click" />
+                <f:MenuButton ID="btnMenuDelete" runat="server" Text="MenuDelete" EnablePostBack="true" OnClick="btnMenuDelete_Click" />
+                <f:MenuButton ID="btnMenuDelAll" runat="server" Text="MenuDelAll" EnablePostBack="true" OnClick="btnMenuDelAll_Click" />
+            </Items>
+        </f:Menu>
+    </form>
+</body>
+</html>

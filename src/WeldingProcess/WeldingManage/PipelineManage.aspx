@@ -1,0 +1,35 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PipelineManage.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.WeldingManage.PipelineManage" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>PipelineManage</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:TextBox ID="txtWorkArea" runat="server" Label="WorkArea" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
+                <f:TextBox ID="txtSingleNumber" runat="server" Label="SingleNumber" />
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
+                    <Columns>
+                        <f:RowNumberField />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
+                    <f:ListItem Text="10" Value="10" />
+                    <f:ListItem Text="15" Value="15" />
+                    <f:ListItem Text="20" Value="20" />
+                    <f:ListItem Text="50" Value="50" />
+                </f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />
+        <f:Window ID="Window2" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window2_Close" />
+    </form>
+</body>
+</html>

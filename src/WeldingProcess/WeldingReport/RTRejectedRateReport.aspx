@@ -1,0 +1,28 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="RTRejectedRateReport.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.WeldingReport.RTRejectedRateReport" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>RTRejectedRateReport</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Items>
+                <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" />
+                <f:DatePicker ID="txtStarTime" runat="server" Label="StarTime" OnTextChanged="txtStarTime_TextChanged" AutoPostBack="true" />
+                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:DatePicker ID="txtEndTime" runat="server" Label="EndTime" />
+                <f:DropDownList ID="drpChartType" runat="server" Label="ChartType" />
+                <f:CheckBox ID="ckb" runat="server" Label="" />
+                <f:Button ID="btnSure" runat="server" Text="Sure" OnClick="btnSure_Click" />
+                <asp:HtmlTable ID="Table8" runat="server" />
+                <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" />
+                <asp:Chart ID="Chart1" runat="server" />
+            </Items>
+        </f:Panel>
+    </form>
+</body>
+</html>
