@@ -20,9 +20,6 @@
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
-                <asp:Label ID="labNumber" runat="server" Label="labNumber" />
-                <asp:Label ID="lblIsHotProess" runat="server" Label="lIsHotProess" />
-                <asp:Label ID="lblif_dk" runat="server" Label="lif_dk" />
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
                     <f:ListItem Text="10" Value="10" />
                     <f:ListItem Text="15" Value="15" />
@@ -31,6 +28,9 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
+        <asp:Label ID="labNumber" runat="server" />
+        <asp:Label ID="lblIsHotProess" runat="server" />
+        <asp:Label ID="lblif_dk" runat="server" />
     </form>
 </body>
 </html>

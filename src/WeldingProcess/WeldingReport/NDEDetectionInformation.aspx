@@ -14,15 +14,15 @@
                 <f:DatePicker ID="txtDate" runat="server" Label="Date" />
                 <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
-                <asp:HtmlTable ID="Table1" runat="server" />
-                <asp:HtmlGenericControl ID="divRT" runat="server" />
-                <asp:GridView ID="gvRT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRT_RowCreated" />
-                <asp:GridView ID="gvPT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPT_RowCreated" />
-                <asp:GridView ID="gvMT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvMT_RowCreated" />
-                <asp:GridView ID="gvUT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvUT_RowCreated" />
-                <asp:GridView ID="gvPMI" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPMI_RowCreated" />
             </Items>
         </f:Panel>
+        <asp:HtmlTable ID="Table1" runat="server" />
+        <asp:HtmlGenericControl ID="divRT" runat="server" />
+        <asp:GridView ID="gvRT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRT_RowCreated" />
+        <asp:GridView ID="gvPT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPT_RowCreated" />
+        <asp:GridView ID="gvMT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvMT_RowCreated" />
+        <asp:GridView ID="gvUT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvUT_RowCreated" />
+        <asp:GridView ID="gvPMI" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPMI_RowCreated" />
     </form>
 </body>
 </html>

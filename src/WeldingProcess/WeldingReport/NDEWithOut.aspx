@@ -19,7 +19,6 @@
                 <f:DropDownList ID="drpInstallationId" runat="server" Label="InstallationId" />
                 <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
-                <asp:Label ID="labNumber" runat="server" Label="labNumber" />
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
                     <f:ListItem Text="10" Value="10" />
                     <f:ListItem Text="15" Value="15" />
@@ -28,6 +27,7 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
+        <asp:Label ID="labNumber" runat="server" />
     </form>
 </body>
 </html>

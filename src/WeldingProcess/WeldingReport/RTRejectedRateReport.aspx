@@ -18,11 +18,11 @@
                 <f:DropDownList ID="drpChartType" runat="server" Label="ChartType" />
                 <f:CheckBox ID="ckb" runat="server" Label="" />
                 <f:Button ID="btnSure" runat="server" Text="Sure" OnClick="btnSure_Click" />
-                <asp:HtmlTable ID="Table8" runat="server" />
-                <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" />
-                <asp:Chart ID="Chart1" runat="server" />
             </Items>
         </f:Panel>
+        <asp:HtmlTable ID="Table8" runat="server" />
+        <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" />
+        <asp:Chart ID="Chart1" runat="server" />
     </form>
 </body>
 </html>
