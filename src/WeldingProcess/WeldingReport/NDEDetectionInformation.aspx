@@ -16,8 +16,8 @@
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
             </Items>
         </f:Panel>
-        <asp:HtmlTable ID="Table1" runat="server" />
-        <asp:HtmlGenericControl ID="divRT" runat="server" />
+        <table id="Table1" runat="server"></table>
+        <div id="divRT" runat="server"></div>
         <asp:GridView ID="gvRT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRT_RowCreated" />
         <asp:GridView ID="gvPT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPT_RowCreated" />
         <asp:GridView ID="gvMT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvMT_RowCreated" />
