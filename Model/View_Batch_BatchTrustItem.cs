@@ -18,5 +18,15 @@ namespace Model
         [Column] public string TrustType { get; set; }
         [Column] public string WelderCode { get; set; }
         [Column] public string WorkAreaCode { get; set; }
+        [Column] public string InstallationCode { get; set; }
+        [Column] public string JointArea { get; set; }
+        [Column] public string MaterialCode { get; set; }
+        [Column] public string WeldTypeCode { get; set; }
+        [Column] public string WeldingMethodCode { get; set; }
+        [Column] public string DetectionRateCode { get; set; }
+        [Column] public string AcceptLevel { get; set; }
+        [Column] public string Sheet { get; set; }
+        [Column] public decimal? Size { get; set; }
+        [Column] public decimal? Thickness { get; set; }
     }
 }

@@ -16,5 +16,14 @@ namespace Model
         [Column] public string PointState { get; set; }
         [Column] public DateTime? RepairDate { get; set; }
         [Column] public string WeldJointCode { get; set; }
+        [Column] public string WeldJointId { get; set; }
+        [Column] public DateTime? PointDate { get; set; }
+        [Column] public string WorkAreaCode { get; set; }
+        [Column] public string MaterialCode { get; set; }
+        [Column] public string JointArea { get; set; }
+        [Column] public decimal? Size { get; set; }
+        [Column] public DateTime? WeldingDate { get; set; }
+        [Column] public string PipingClassName { get; set; }
+        [Column] public string Remark { get; set; }
     }
 }

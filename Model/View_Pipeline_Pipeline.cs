@@ -33,5 +33,11 @@ namespace Model
         [Column] public string WorkPackageCode { get; set; }
         [Column] public string UnitName { get; set; }
         [Column] public string WorkAreaCode { get; set; }
+        [Column] public string MediumCode { get; set; }
+        [Column] public string PipingClassCode { get; set; }
+        [Column] public string MaterialCode { get; set; }
+        [Column] public string IfPicklingStr { get; set; }
+        [Column] public decimal? TotalDin { get; set; }
+        [Column] public int? JointCount { get; set; }
     }
 }

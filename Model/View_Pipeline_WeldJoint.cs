@@ -38,5 +38,23 @@ namespace Model
         [Column] public string WeldingLocationId { get; set; }
         [Column] public string WeldingMethodId { get; set; }
         [Column] public string PipelineCode { get; set; }
+        [Column] public string PipingClassCode { get; set; }
+        [Column] public string ComponentsCode1 { get; set; }
+        [Column] public string ComponentsCode2 { get; set; }
+        [Column] public string Is_hjName { get; set; }
+        [Column] public string IsHotProessStr { get; set; }
+        [Column] public string Material1Code { get; set; }
+        [Column] public string Material2Code { get; set; }
+        [Column] public string WeldTypeCode { get; set; }
+        [Column] public string GrooveTypeCode { get; set; }
+        [Column] public string WeldingMethodCode { get; set; }
+        [Column] public string WeldSilkCode { get; set; }
+        [Column] public string WeldMatCode { get; set; }
+        [Column] public string WeldingDailyCode { get; set; }
+        [Column] public string BackingWelderCode { get; set; }
+        [Column] public string CoverWelderCode { get; set; }
+        [Column] public string WeldingLocationCode { get; set; }
+        [Column] public DateTime? WeldingDate { get; set; }
+        [Column] public decimal? DoneDin { get; set; }
     }
 }

@@ -285,12 +285,12 @@ GO
 ALTER TABLE dbo.Base_WeldType ADD WeldTypeGroup NVARCHAR(500) NULL
 GO
 CREATE VIEW dbo.View_Pipeline_Pipeline AS
-SELECT p.PipelineId, p.ProjectId, p.WorkAreaId, p.PipelineCode, p.PipingClassId, p.DesignPressure, p.DesignTemperature, p.DrawingsNum, p.IfPickling, p.InstallationId, p.MainMaterialId, p.MediumId, p.PipeSegment, p.Remark, p.Sheet, p.SingleNumber, p.Specification, p.SubSystemNumber, p.SystemNumber, p.TestPressure, p.UnitId, p.WorkPackageCode, u.UnitName, w.WorkAreaCode
-FROM dbo.Pipeline_Pipeline AS p LEFT JOIN dbo.Base_Unit AS u ON u.UnitId = p.UnitId LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId
+SELECT p.PipelineId, p.ProjectId, p.WorkAreaId, p.PipelineCode, p.PipingClassId, p.DesignPressure, p.DesignTemperature, p.DrawingsNum, p.IfPickling, p.InstallationId, p.MainMaterialId, p.MediumId, p.PipeSegment, p.Remark, p.Sheet, p.SingleNumber, p.Specification, p.SubSystemNumber, p.SystemNumber, p.TestPressure, p.UnitId, p.WorkPackageCode, u.UnitName, w.WorkAreaCode, md.MediumCode, pc.PipingClassCode, m.MaterialCode, CASE WHEN p.IfPickling = 1 THEN '是' ELSE '否' END AS IfPicklingStr, (SELECT SUM(ISNULL(j.Size, 0)) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId) AS TotalDin, (SELECT COUNT(*) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId) AS JointCount
+FROM dbo.Pipeline_Pipeline AS p LEFT JOIN dbo.Base_Unit AS u ON u.UnitId = p.UnitId LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId LEFT JOIN dbo.Base_Medium AS md ON md.MediumId = p.MediumId LEFT JOIN dbo.Base_PipingClass AS pc ON pc.PipingClassId = p.PipingClassId LEFT JOIN dbo.Base_Material AS m ON m.MaterialId = p.MainMaterialId
 GO
 CREATE VIEW dbo.View_Pipeline_WeldJoint AS
-SELECT j.WeldJointId, j.Dia, j.GrooveTypeId, j.HeartNo1, j.HeartNo2, j.IsCancel, j.IsHotProess, j.JointAttribute, j.Material1Id, j.Material2Id, j.PipeAssembly1Id, j.PipeAssembly2Id, j.PipeSegment, j.PipelineId, j.PipingClassId, j.ProjectId, j.Remark, j.Size, j.Specification, j.SystemNumber, j.TestPackageNo, j.Thickness, j.WeldJointCode, j.WeldMatId, j.WeldSilkId, j.WeldTypeId, j.WeldingLocationId, j.WeldingMethodId, p.PipelineCode
-FROM dbo.Pipeline_WeldJoint AS j LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+SELECT j.WeldJointId, j.Dia, j.GrooveTypeId, j.HeartNo1, j.HeartNo2, j.IsCancel, j.IsHotProess, j.JointAttribute, j.Material1Id, j.Material2Id, j.PipeAssembly1Id, j.PipeAssembly2Id, j.PipeSegment, j.PipelineId, j.PipingClassId, j.ProjectId AS ProjectId, j.Remark, j.Size, j.Specification, j.SystemNumber, j.TestPackageNo, j.Thickness, j.WeldJointCode, j.WeldMatId, j.WeldSilkId, j.WeldTypeId, j.WeldingLocationId, j.WeldingMethodId, p.PipelineCode, pc.PipingClassCode, c1.ComponentsCode AS ComponentsCode1, c2.ComponentsCode AS ComponentsCode2, CASE WHEN j.WeldingDailyId IS NULL THEN '否' ELSE '是' END AS Is_hjName, CASE WHEN j.IsHotProess = 1 THEN '是' ELSE '否' END AS IsHotProessStr, m1.MaterialCode AS Material1Code, m2.MaterialCode AS Material2Code, wt.WeldTypeCode, g.GrooveTypeCode, wm.WeldingMethodCode, ws.ConsumablesCode AS WeldSilkCode, wmat.ConsumablesCode AS WeldMatCode, j.WeldingDailyCode AS WeldingDailyCode, bw.WelderCode AS BackingWelderCode, cw.WelderCode AS CoverWelderCode, l.WeldingLocationCode, d.WeldingDate, j.DoneDin
+FROM dbo.Pipeline_WeldJoint AS j LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId LEFT JOIN dbo.Base_PipingClass AS pc ON pc.PipingClassId = j.PipingClassId LEFT JOIN dbo.Base_Components AS c1 ON c1.ComponentsId = j.PipeAssembly1Id LEFT JOIN dbo.Base_Components AS c2 ON c2.ComponentsId = j.PipeAssembly2Id LEFT JOIN dbo.Base_Material AS m1 ON m1.MaterialId = j.Material1Id LEFT JOIN dbo.Base_Material AS m2 ON m2.MaterialId = j.Material2Id LEFT JOIN dbo.Base_WeldType AS wt ON wt.WeldTypeId = j.WeldTypeId LEFT JOIN dbo.Base_GrooveType AS g ON g.GrooveTypeId = j.GrooveTypeId LEFT JOIN dbo.Base_WeldingMethod AS wm ON wm.WeldingMethodId = j.WeldingMethodId LEFT JOIN dbo.Base_Consumables AS ws ON ws.ConsumablesId = j.WeldSilkId LEFT JOIN dbo.Base_Consumables AS wmat ON wmat.ConsumablesId = j.WeldMatId LEFT JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId LEFT JOIN dbo.Welder_Welder AS bw ON bw.WelderId = j.BackingWelderId LEFT JOIN dbo.Welder_Welder AS cw ON cw.WelderId = j.CoverWelderId LEFT JOIN dbo.Base_WeldingLocation AS l ON l.WeldingLocationId = j.WeldingLocationId
 GO
 CREATE VIEW dbo.View_WeldJointAndPipeline AS
 SELECT p.ProjectId, p.PipelineCode, u.UnitCode, j.WeldJointCode, w.WorkAreaCode, p.PipelineId, j.WeldJointId, j.WeldingDailyId
@@ -305,7 +305,7 @@ SELECT b.PointBatchId, r.DetectionRateCode, b.DetectionRateId, t.DetectionTypeCo
 FROM dbo.Batch_PointBatch AS b LEFT JOIN dbo.Base_Project AS pr ON pr.ProjectId = b.ProjectId LEFT JOIN dbo.Base_Unit AS u ON u.UnitId = b.UnitId LEFT JOIN dbo.Project_Installation AS i ON i.InstallationId = b.InstallationId LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = b.DetectionTypeId LEFT JOIN dbo.Base_DetectionRate AS r ON r.DetectionRateId = b.DetectionRateId LEFT JOIN dbo.Welder_Welder AS wd ON wd.WelderId = b.WelderId
 GO
 CREATE VIEW dbo.View_Batch_PointBatchItem AS
-SELECT b.PointBatchItemId, b.CutDate, p.PipelineCode, b.PointBatchId, b.PointState, b.RepairDate, j.WeldJointCode
+SELECT b.PointBatchItemId, b.CutDate, p.PipelineCode, b.PointBatchId, b.PointState, b.RepairDate, j.WeldJointCode, b.WeldJointId, b.PointDate, (SELECT w.WorkAreaCode FROM dbo.Project_WorkArea AS w WHERE w.WorkAreaId = p.WorkAreaId) AS WorkAreaCode, (SELECT m.MaterialCode FROM dbo.Base_Material AS m WHERE m.MaterialId = j.Material1Id) AS MaterialCode, j.JointArea, j.Size, b.WeldingDate AS WeldingDate, (SELECT pc.PipingClassName FROM dbo.Base_PipingClass AS pc WHERE pc.PipingClassId = p.PipingClassId) AS PipingClassName, b.Remark AS Remark
 FROM dbo.Batch_PointBatchItem AS b LEFT JOIN dbo.Batch_PointBatch AS pb ON pb.PointBatchId = b.PointBatchId LEFT JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = b.WeldJointId LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId LEFT JOIN dbo.Welder_Welder AS wd ON wd.WelderId = j.BackingWelderId
 GO
 CREATE VIEW dbo.View_GenerateTrustItem AS
@@ -321,7 +321,7 @@ SELECT b.TrustBatchId, b.NDEUuit, b.DetectionTypeId, b.InstallationId, b.Project
 FROM dbo.Batch_BatchTrust AS b LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = b.DetectionTypeId
 GO
 CREATE VIEW dbo.View_Batch_BatchTrustItem AS
-SELECT b.TrustBatchItemId, p.PipelineCode, bt.ProjectId, b.TrustBatchId, j.WeldJointCode, bt.TrustBatchCode, bt.TrustType, wd.WelderCode, w.WorkAreaCode
+SELECT b.TrustBatchItemId, p.PipelineCode, bt.ProjectId AS ProjectId, b.TrustBatchId AS TrustBatchId, j.WeldJointCode, bt.TrustBatchCode, bt.TrustType, wd.WelderCode, w.WorkAreaCode, (SELECT i.InstallationCode FROM dbo.Project_Installation AS i WHERE i.InstallationId = bt.InstallationId) AS InstallationCode, j.JointArea, (SELECT m.MaterialCode FROM dbo.Base_Material AS m WHERE m.MaterialId = j.Material1Id) AS MaterialCode, (SELECT wt.WeldTypeCode FROM dbo.Base_WeldType AS wt WHERE wt.WeldTypeId = j.WeldTypeId) AS WeldTypeCode, (SELECT wm.WeldingMethodCode FROM dbo.Base_WeldingMethod AS wm WHERE wm.WeldingMethodId = j.WeldingMethodId) AS WeldingMethodCode, (SELECT r.DetectionRateCode FROM dbo.Batch_PointBatchItem AS pi INNER JOIN dbo.Batch_PointBatch AS pb ON pb.PointBatchId = pi.PointBatchId INNER JOIN dbo.Base_DetectionRate AS r ON r.DetectionRateId = pb.DetectionRateId WHERE pi.PointBatchItemId = b.PointBatchItemId) AS DetectionRateCode, CAST(NULL AS NVARCHAR(50)) AS AcceptLevel, p.Sheet, j.Size, j.Thickness
 FROM dbo.Batch_BatchTrustItem AS b LEFT JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = b.TrustBatchId LEFT JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = b.WeldJointId LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId LEFT JOIN dbo.Welder_Welder AS wd ON wd.WelderId = j.BackingWelderId
 GO
 CREATE VIEW dbo.View_Batch_NDE AS
@@ -335,4 +335,256 @@ GO
 CREATE VIEW dbo.View_NDTBacklogList AS
 SELECT bt.ProjectId, bt.DetectionTypeId, bt.InstallationId, p.PipelineCode, bt.TrustBatchCode, b.TrustBatchItemId, bt.UnitId, j.WeldJointCode
 FROM dbo.Batch_BatchTrustItem AS b INNER JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = b.TrustBatchId LEFT JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = b.WeldJointId LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId WHERE (b.IsCancelTrust IS NULL OR b.IsCancelTrust = 0) AND NOT EXISTS (SELECT 1 FROM dbo.Batch_NDEItem AS n WHERE n.TrustBatchItemId = b.TrustBatchItemId AND n.CheckResult IS NOT NULL)
+GO
+
+-- Joints with their pipeline, work area, weld report, welders and test state (JointComprehensive).
+CREATE PROCEDURE dbo.sp_rpt_JointComprehensive
+    @projectId NVARCHAR(50) = NULL,
+    @workAreaId NVARCHAR(50) = NULL,
+    @pipelineCode NVARCHAR(500) = NULL
+AS
+BEGIN
+    SELECT j.WeldJointId, w.WorkAreaCode, p.PipelineCode, j.WeldJointCode, j.Specification, j.Size, j.Dia, j.Thickness,
+           j.JointAttribute, j.JointArea, j.IsHotProess, j.IsCancel, d.WeldingDailyCode, d.WeldingDate,
+           cw.WelderCode AS CoverWelderCode, bw.WelderCode AS BackingWelderCode, wt.WeldTypeCode, m.MaterialCode AS Material1Code
+    FROM dbo.Pipeline_WeldJoint AS j
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId
+    LEFT JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+    LEFT JOIN dbo.Welder_Welder AS cw ON cw.WelderId = j.CoverWelderId
+    LEFT JOIN dbo.Welder_Welder AS bw ON bw.WelderId = j.BackingWelderId
+    LEFT JOIN dbo.Base_WeldType AS wt ON wt.WeldTypeId = j.WeldTypeId
+    LEFT JOIN dbo.Base_Material AS m ON m.MaterialId = j.Material1Id
+    WHERE j.ProjectId = @projectId
+      AND (@workAreaId IS NULL OR p.WorkAreaId = @workAreaId)
+      AND (@pipelineCode IS NULL OR p.PipelineCode LIKE '%' + @pipelineCode + '%')
+    ORDER BY p.PipelineCode, j.WeldJointCode
+END
+GO
+
+-- Per pipeline: joints, welded joints, their size, and the trusted and tested joints (IsoCmprehensive).
+CREATE PROCEDURE dbo.sp_rpt_IsoCmprehensive
+    @projectId NVARCHAR(50) = NULL,
+    @unitId NVARCHAR(50) = NULL,
+    @workAreaId NVARCHAR(50) = NULL,
+    @materialId NVARCHAR(50) = NULL,
+    @pipelineCode NVARCHAR(500) = NULL
+AS
+BEGIN
+    SELECT p.PipelineId, w.WorkAreaCode, p.PipelineCode, m.MaterialCode,
+           (SELECT COUNT(*) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId) AS JointNum,
+           (SELECT COUNT(*) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId AND j.WeldingDailyId IS NOT NULL) AS WeldedNum,
+           (SELECT SUM(ISNULL(j.Size, 0)) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId) AS TotalSize,
+           (SELECT SUM(ISNULL(j.Size, 0)) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId AND j.WeldingDailyId IS NOT NULL) AS WeldedSize,
+           (SELECT COUNT(*) FROM dbo.Batch_BatchTrustItem AS t INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = t.WeldJointId WHERE j.PipelineId = p.PipelineId) AS TrustNum,
+           (SELECT COUNT(*) FROM dbo.Batch_NDEItem AS n INNER JOIN dbo.Batch_BatchTrustItem AS t ON t.TrustBatchItemId = n.TrustBatchItemId
+                INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = t.WeldJointId WHERE j.PipelineId = p.PipelineId AND n.CheckResult IS NOT NULL) AS CheckNum
+    FROM dbo.Pipeline_Pipeline AS p
+    LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId
+    LEFT JOIN dbo.Base_Material AS m ON m.MaterialId = p.MainMaterialId
+    WHERE p.ProjectId = @projectId
+      AND (@unitId IS NULL OR p.UnitId = @unitId)
+      AND (@workAreaId IS NULL OR p.WorkAreaId = @workAreaId)
+      AND (@materialId IS NULL OR p.MainMaterialId = @materialId)
+      AND (@pipelineCode IS NULL OR p.PipelineCode LIKE '%' + @pipelineCode + '%')
+    ORDER BY p.PipelineCode
+END
+GO
+
+-- Per pipeline and detection type: joints welded, joints to test at the pipeline's rate, trusted, tested, passed (DetectionAnalyze).
+CREATE PROCEDURE dbo.sp_rpt_DetectionAnalyze
+    @projectId NVARCHAR(50) = NULL,
+    @unitId NVARCHAR(50) = NULL,
+    @workAreaId NVARCHAR(50) = NULL,
+    @pipelineCode NVARCHAR(500) = NULL
+AS
+BEGIN
+    SELECT pd.PipelineDetectionTypeId, w.WorkAreaCode, p.PipelineCode, t.DetectionTypeCode, r.DetectionRateCode,
+           (SELECT COUNT(*) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId AND j.WeldingDailyId IS NOT NULL) AS WeldedNum,
+           CEILING((SELECT COUNT(*) FROM dbo.Pipeline_WeldJoint AS j WHERE j.PipelineId = p.PipelineId AND j.WeldingDailyId IS NOT NULL) * ISNULL(r.DetectionRateValue, 0) / 100.0) AS NeedNum,
+           (SELECT COUNT(*) FROM dbo.Batch_BatchTrustItem AS ti INNER JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = ti.TrustBatchId
+                INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId WHERE j.PipelineId = p.PipelineId AND bt.DetectionTypeId = pd.DetectionTypeId) AS TrustNum,
+           (SELECT COUNT(*) FROM dbo.Batch_NDEItem AS n INNER JOIN dbo.Batch_BatchTrustItem AS ti ON ti.TrustBatchItemId = n.TrustBatchItemId
+                INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId WHERE j.PipelineId = p.PipelineId AND n.DetectionTypeId = pd.DetectionTypeId AND n.CheckResult IS NOT NULL) AS CheckNum,
+           (SELECT COUNT(*) FROM dbo.Batch_NDEItem AS n INNER JOIN dbo.Batch_BatchTrustItem AS ti ON ti.TrustBatchItemId = n.TrustBatchItemId
+                INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId WHERE j.PipelineId = p.PipelineId AND n.DetectionTypeId = pd.DetectionTypeId AND n.CheckResult = '1') AS PassNum
+    FROM dbo.Pipeline_PipelineDetectionType AS pd
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = pd.PipelineId
+    LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId
+    LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = pd.DetectionTypeId
+    LEFT JOIN dbo.Base_DetectionRate AS r ON r.DetectionRateId = pd.DetectionRateId
+    WHERE p.ProjectId = @projectId
+      AND (@unitId IS NULL OR p.UnitId = @unitId)
+      AND (@workAreaId IS NULL OR p.WorkAreaId = @workAreaId)
+      AND (@pipelineCode IS NULL OR p.PipelineCode LIKE '%' + @pipelineCode + '%')
+    ORDER BY p.PipelineCode, t.DetectionTypeCode
+END
+GO
+
+-- Per medium: pipelines, joints, welded joints and size (MediaComprehensive).
+CREATE PROCEDURE dbo.sp_rpt_MediaComprehensive
+    @projectId NVARCHAR(50) = NULL,
+    @unitId NVARCHAR(50) = NULL,
+    @workAreaId NVARCHAR(50) = NULL,
+    @mediumId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT md.MediumId, md.MediumCode, COUNT(DISTINCT p.PipelineId) AS PipelineNum, COUNT(j.WeldJointId) AS JointNum,
+           SUM(CASE WHEN j.WeldingDailyId IS NOT NULL THEN 1 ELSE 0 END) AS WeldedNum,
+           SUM(ISNULL(j.Size, 0)) AS TotalSize,
+           SUM(CASE WHEN j.WeldingDailyId IS NOT NULL THEN ISNULL(j.Size, 0) ELSE 0 END) AS WeldedSize
+    FROM dbo.Pipeline_Pipeline AS p
+    INNER JOIN dbo.Base_Medium AS md ON md.MediumId = p.MediumId
+    LEFT JOIN dbo.Pipeline_WeldJoint AS j ON j.PipelineId = p.PipelineId
+    WHERE p.ProjectId = @projectId
+      AND (@unitId IS NULL OR p.UnitId = @unitId)
+      AND (@workAreaId IS NULL OR p.WorkAreaId = @workAreaId)
+      AND (@mediumId IS NULL OR p.MediumId = @mediumId)
+    GROUP BY md.MediumId, md.MediumCode
+    ORDER BY md.MediumCode
+END
+GO
+
+-- Welded joints chosen as points but not yet trusted (NDEWithOut).
+CREATE PROCEDURE dbo.sp_rpt_NDEWithOut
+    @projectId NVARCHAR(50) = NULL,
+    @installationId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT pi.PointBatchItemId, pb.PointBatchCode, p.PipelineCode, j.WeldJointCode, t.DetectionTypeCode, pi.PointDate, d.WeldingDate
+    FROM dbo.Batch_PointBatchItem AS pi
+    INNER JOIN dbo.Batch_PointBatch AS pb ON pb.PointBatchId = pi.PointBatchId
+    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = pi.WeldJointId
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Pipeline_WeldingDaily AS d ON d.WeldingDailyId = j.WeldingDailyId
+    LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = pb.DetectionTypeId
+    WHERE pb.ProjectId = @projectId AND pi.PointState IS NOT NULL
+      AND (pi.IsBuildTrust IS NULL OR pi.IsBuildTrust = 0)
+      AND (@installationId IS NULL OR pb.InstallationId = @installationId)
+    ORDER BY pb.PointBatchCode, j.WeldJointCode
+END
+GO
+
+-- Trusted joints without a result whose trust is older than two weeks before the date (TwoWeekNDEWithOut).
+CREATE PROCEDURE dbo.TwoWeekNDEWithOut
+    @projectId NVARCHAR(50) = NULL,
+    @Date NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT ti.TrustBatchItemId, bt.TrustBatchCode, bt.TrustDate, p.PipelineCode, j.WeldJointCode, t.DetectionTypeCode
+    FROM dbo.Batch_BatchTrustItem AS ti
+    INNER JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = ti.TrustBatchId
+    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = bt.DetectionTypeId
+    WHERE bt.ProjectId = @projectId
+      AND (ti.IsCancelTrust IS NULL OR ti.IsCancelTrust = 0)
+      AND bt.TrustDate <= DATEADD(DAY, -14, ISNULL(CAST(@Date AS DATETIME), GETDATE()))
+      AND NOT EXISTS (SELECT 1 FROM dbo.Batch_NDEItem AS n WHERE n.TrustBatchItemId = ti.TrustBatchItemId AND n.CheckResult IS NOT NULL)
+    ORDER BY bt.TrustBatchCode, j.WeldJointCode
+END
+GO
+
+-- RT tested butt welds (weld type BW) with their results (RTButtWeldList).
+CREATE PROCEDURE dbo.sp_rpt_RTButtWeldList
+    @projectId NVARCHAR(50) = NULL,
+    @unitId NVARCHAR(50) = NULL,
+    @installationId NVARCHAR(50) = NULL,
+    @workAreaId NVARCHAR(50) = NULL,
+    @pipelineClassId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT n.NDEItemID, w.WorkAreaCode, p.PipelineCode, j.WeldJointCode, wt.WeldTypeCode, n.NDEReportNo, n.TotalFilm, n.PassFilm, n.CheckResult, n.ReportDate
+    FROM dbo.Batch_NDEItem AS n
+    INNER JOIN dbo.Batch_BatchTrustItem AS ti ON ti.TrustBatchItemId = n.TrustBatchItemId
+    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId
+    LEFT JOIN dbo.Base_WeldType AS wt ON wt.WeldTypeId = j.WeldTypeId
+    INNER JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = n.DetectionTypeId
+    WHERE p.ProjectId = @projectId AND t.DetectionTypeCode = 'RT'
+      AND (@unitId IS NULL OR p.UnitId = @unitId)
+      AND (@installationId IS NULL OR p.InstallationId = @installationId)
+      AND (@workAreaId IS NULL OR p.WorkAreaId = @workAreaId)
+      AND (@pipelineClassId IS NULL OR p.PipingClassId = @pipelineClassId)
+    ORDER BY p.PipelineCode, j.WeldJointCode
+END
+GO
+
+-- Per piping class: welded joints, RT tested joints and films, passed films (RTButtWelds).
+CREATE PROCEDURE dbo.sp_rpt_RTButtWelds
+    @projectId NVARCHAR(50) = NULL,
+    @unitId NVARCHAR(50) = NULL,
+    @installationId NVARCHAR(50) = NULL,
+    @pipingClassId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT p.PipingClassId, pc.PipingClassCode,
+           COUNT(DISTINCT j.WeldJointId) AS WeldedNum,
+           COUNT(DISTINCT ti.WeldJointId) AS RTNum,
+           SUM(ISNULL(n.TotalFilm, 0)) AS TotalFilm,
+           SUM(ISNULL(n.PassFilm, 0)) AS PassFilm
+    FROM dbo.Pipeline_WeldJoint AS j
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Base_PipingClass AS pc ON pc.PipingClassId = p.PipingClassId
+    LEFT JOIN dbo.Batch_BatchTrustItem AS ti ON ti.WeldJointId = j.WeldJointId
+    LEFT JOIN dbo.Batch_NDEItem AS n ON n.TrustBatchItemId = ti.TrustBatchItemId
+    WHERE p.ProjectId = @projectId AND j.WeldingDailyId IS NOT NULL
+      AND (@unitId IS NULL OR p.UnitId = @unitId)
+      AND (@installationId IS NULL OR p.InstallationId = @installationId)
+      AND (@pipingClassId IS NULL OR p.PipingClassId = @pipingClassId)
+    GROUP BY p.PipingClassId, pc.PipingClassCode
+    ORDER BY pc.PipingClassCode
+END
+GO
+
+-- RT rejected rate per unit over the dates (RTRejectedRateReport): films tested, films rejected, rejected rate in percent.
+-- @UnitIds: unit ids separated by commas.
+CREATE PROCEDURE dbo.sp_RTRejectedRate
+    @UnitIds NVARCHAR(MAX) = NULL,
+    @date1 NVARCHAR(50) = NULL,
+    @date2 NVARCHAR(50) = NULL,
+    @projectId NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT p.UnitId, SUM(ISNULL(n.TotalFilm, 0)) AS TotalFilm,
+           SUM(ISNULL(n.TotalFilm, 0) - ISNULL(n.PassFilm, 0)) AS RejectedFilm,
+           CASE WHEN SUM(ISNULL(n.TotalFilm, 0)) = 0 THEN 0
+                ELSE CAST(ROUND(SUM(ISNULL(n.TotalFilm, 0) - ISNULL(n.PassFilm, 0)) * 100.0 / SUM(ISNULL(n.TotalFilm, 0)), 2) AS DECIMAL(18,2)) END AS RejectedRate
+    FROM dbo.Batch_NDEItem AS n
+    INNER JOIN dbo.Batch_BatchTrustItem AS ti ON ti.TrustBatchItemId = n.TrustBatchItemId
+    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
+    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    INNER JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = n.DetectionTypeId
+    WHERE p.ProjectId = @projectId AND t.DetectionTypeCode = 'RT'
+      AND CHARINDEX(',' + p.UnitId + ',', ',' + ISNULL(@UnitIds, '') + ',') > 0
+      AND n.ReportDate >= CAST(@date1 AS DATETIME) AND n.ReportDate < DATEADD(DAY, 1, CAST(@date2 AS DATETIME))
+    GROUP BY p.UnitId
+END
+GO
+
+-- Results of a detection system type (RT, PT, MT, UT, PMI) by project and fixed/rotating joint: passed joints before the date,
+-- on the date and in all; rejected the same; rejected rate (NDEDetectionInformation).
+CREATE PROCEDURE dbo.NDEDetectionInformation
+    @projectId NVARCHAR(50) = NULL,
+    @SysType NVARCHAR(50) = NULL,
+    @Date NVARCHAR(50) = NULL
+AS
+BEGIN
+    SELECT pr.ProjectCode, ISNULL(j.JointAttribute, '') AS JointAttribute,
+           SUM(CASE WHEN n.CheckResult = '1' AND n.ReportDate < CAST(@Date AS DATETIME) THEN 1 ELSE 0 END) AS PassYesterday,
+           SUM(CASE WHEN n.CheckResult = '1' AND n.ReportDate >= CAST(@Date AS DATETIME) AND n.ReportDate < DATEADD(DAY, 1, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS PassToday,
+           SUM(CASE WHEN n.CheckResult = '1' THEN 1 ELSE 0 END) AS PassTotal,
+           SUM(CASE WHEN n.CheckResult = '2' AND n.ReportDate < CAST(@Date AS DATETIME) THEN 1 ELSE 0 END) AS RejectYesterday,
+           SUM(CASE WHEN n.CheckResult = '2' AND n.ReportDate >= CAST(@Date AS DATETIME) AND n.ReportDate < DATEADD(DAY, 1, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS RejectToday,
+           SUM(CASE WHEN n.CheckResult = '2' THEN 1 ELSE 0 END) AS RejectTotal,
+           CASE WHEN COUNT(*) = 0 THEN 0 ELSE CAST(ROUND(SUM(CASE WHEN n.CheckResult = '2' THEN 1 ELSE 0 END) * 100.0 / COUNT(*), 2) AS DECIMAL(18,2)) END AS RejectRate
+    FROM dbo.Batch_NDEItem AS n
+    INNER JOIN dbo.Batch_BatchTrustItem AS ti ON ti.TrustBatchItemId = n.TrustBatchItemId
+    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
+    INNER JOIN dbo.Base_Project AS pr ON pr.ProjectId = j.ProjectId
+    INNER JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = n.DetectionTypeId
+    WHERE j.ProjectId = @projectId AND (t.SysType = @SysType OR t.DetectionTypeCode = @SysType) AND n.CheckResult IS NOT NULL
+    GROUP BY pr.ProjectCode, ISNULL(j.JointAttribute, '')
+END
 GO

@@ -14,6 +14,7 @@
                 <f:HiddenField ID="hdItemsString" runat="server" />
                 <f:HiddenField ID="hdTablerId" runat="server" />
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                <f:Form ID="SimpleForm1" runat="server" ShowHeader="false"><Rows></Rows></f:Form>
                 <f:TextBox ID="txtNDECode" runat="server" Label="NDECode" />
                 <f:DropDownList ID="drpUnit" runat="server" Label="Unit" OnSelectedIndexChanged="drpUnit_SelectedIndexChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpInstallation" runat="server" Label="Installation" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" />

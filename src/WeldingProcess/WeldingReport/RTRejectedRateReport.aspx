@@ -21,7 +21,7 @@
                 <f:Button ID="btnSure" runat="server" Text="Sure" OnClick="btnSure_Click" />
             </Items>
         </f:Panel>
-        <asp:HtmlTable ID="Table8" runat="server" />
+        <table id="Table8" runat="server"></table>
         <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" />
         <asp:Chart ID="Chart1" runat="server" />
     </form>
