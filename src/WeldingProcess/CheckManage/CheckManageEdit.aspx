@@ -23,9 +23,68 @@
                 <f:DropDownList ID="drpDetectionType" runat="server" Label="DetectionType" OnSelectedIndexChanged="drpDetectionType_SelectedIndexChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" OnTextChanged="txtPipelineCode_TextChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpBatchTrust" runat="server" Label="BatchTrust" OnSelectedIndexChanged="drpBatchTrust_SelectedIndexChanged" AutoPostBack="true" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="CheckManageEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="CheckManageEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="NDEItemID,TrustBatchItemId" DataIDField="NDEItemID">
                     <Columns>
-                        <f:RowNumberField />
+                        <f:CheckBoxField ColumnID="ckbIsSelected" RenderAsStaticField="false" AutoPostBack="false" HeaderText="选择" />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="WelderCode" DataField="WelderCode" FieldType="String" HeaderText="WelderCode" />
+                        <f:RenderField ColumnID="NDEReportNo" DataField="NDEReportNo" FieldType="String" HeaderText="NDEReportNo">
+                            <Editor>
+                                <f:TextBox ID="txtNDEReportNo" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="FilmDate" DataField="FilmDate" FieldType="String" HeaderText="FilmDate">
+                            <Editor>
+                                <f:DatePicker ID="txtFilmDate" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="ReportDate" DataField="ReportDate" FieldType="String" HeaderText="ReportDate">
+                            <Editor>
+                                <f:DatePicker ID="txtReportDate" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="TotalFilm" DataField="TotalFilm" FieldType="String" HeaderText="TotalFilm">
+                            <Editor>
+                                <f:NumberBox ID="txtTotalFilm" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="PassFilm" DataField="PassFilm" FieldType="String" HeaderText="PassFilm">
+                            <Editor>
+                                <f:NumberBox ID="txtPassFilm" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="CheckResultStr" DataField="CheckResultStr" FieldType="String" HeaderText="CheckResultStr">
+                            <Editor>
+                                <f:TextBox ID="txtCheckResult" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="JudgeGrade" DataField="JudgeGrade" FieldType="String" HeaderText="JudgeGrade">
+                            <Editor>
+                                <f:DropDownList ID="drpJudgeGrade" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="CheckDefects" DataField="CheckDefects" FieldType="String" HeaderText="CheckDefects">
+                            <Editor>
+                                <f:DropDownList ID="drpCheckDefects" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="RepairLocation" DataField="RepairLocation" FieldType="String" HeaderText="RepairLocation">
+                            <Editor>
+                                <f:TextBox ID="txtRepairLocation" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="SubmitDate" DataField="SubmitDate" FieldType="String" HeaderText="SubmitDate" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" FieldType="String" HeaderText="Remark">
+                            <Editor>
+                                <f:TextBox ID="txtRemark" runat="server" />
+                            </Editor>
+                        </f:RenderField>
+                        <f:RenderField ColumnID="TrustBatchItemId" DataField="TrustBatchItemId" FieldType="String" HeaderText="TrustBatchItemId" />
+                        <f:RenderField ColumnID="DetectionTypeId" DataField="DetectionTypeId" FieldType="String" HeaderText="DetectionTypeId" />
+                        <f:RenderField ColumnID="RequestDate" DataField="RequestDate" FieldType="String" HeaderText="RequestDate" />
+                        <f:RenderField ColumnID="NDEItemID" DataField="NDEItemID" FieldType="String" HeaderText="NDEItemID" />
                     </Columns>
                 </f:Grid>
                 <f:CheckBox ID="ckAllFilmDate" runat="server" Label="ckAllFilmDate" />
@@ -33,16 +92,6 @@
                 <f:TextBox ID="changeFilmDate" runat="server" Label="changeFilmDate" />
                 <f:TextBox ID="changeReportDate" runat="server" Label="changeReportDate" />
                 <f:TextBox ID="changeId" runat="server" Label="changeId" />
-                <f:DatePicker ID="txtFilmDate" runat="server" Label="FilmDate" />
-                <f:DatePicker ID="txtReportDate" runat="server" Label="ReportDate" />
-                <f:NumberBox ID="txtTotalFilm" runat="server" Label="TotalFilm" />
-                <f:NumberBox ID="txtPassFilm" runat="server" Label="PassFilm" />
-                <f:TextBox ID="txtCheckResult" runat="server" Label="CheckResult" />
-                <f:DropDownList ID="drpJudgeGrade" runat="server" Label="JudgeGrade" />
-                <f:DropDownList ID="drpCheckDefects" runat="server" Label="CheckDefects" />
-                <f:TextBox ID="txtRepairLocation" runat="server" Label="RepairLocation" />
-                <f:TextBox ID="txtNDEReportNo" runat="server" Label="NDEReportNo" />
-                <f:TextBox ID="txtRemark" runat="server" Label="Remark" />
             </Items>
         </f:Panel>
     </form>

@@ -24,9 +24,16 @@
                 <f:TextBox ID="txtValue3" runat="server" Label="Value3" />
                 <f:TextBox ID="txtValue4" runat="server" Label="Value4" />
                 <f:TextBox ID="txtToopValue" runat="server" Label="ToopValue" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="DataIn" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnRowDoubleClick="Grid1_RowDoubleClick" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="DataIn" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="TempId" DataIDField="TempId" OnRowDoubleClick="Grid1_RowDoubleClick" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="RowNo" DataField="RowNo" FieldType="String" HeaderText="RowNo" />
+                        <f:RenderField ColumnID="ToopValue" DataField="ToopValue" FieldType="String" HeaderText="ToopValue" />
+                        <f:RenderField ColumnID="Value1" DataField="Value1" FieldType="String" HeaderText="Value1" />
+                        <f:RenderField ColumnID="Value2" DataField="Value2" FieldType="String" HeaderText="Value2" />
+                        <f:RenderField ColumnID="Value3" DataField="Value3" FieldType="String" HeaderText="Value3" />
+                        <f:RenderField ColumnID="Value4" DataField="Value4" FieldType="String" HeaderText="Value4" />
+                        <f:RenderField ColumnID="Value5" DataField="Value5" FieldType="String" HeaderText="Value5" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

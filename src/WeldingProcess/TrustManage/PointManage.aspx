@@ -29,9 +29,22 @@
                 <f:Label ID="txtClearDate" runat="server" Label="ClearDate" />
                 <f:Label ID="txtClearState" runat="server" Label="ClearState" />
                 <f:Label ID="Label1" runat="server" Label="Label1" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PointManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PointManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PointBatchItemId" DataIDField="PointBatchItemId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="PointState" DataField="PointState" FieldType="String" HeaderText="PointState" />
+                        <f:RenderField ColumnID="PointDate" DataField="PointDate" FieldType="String" HeaderText="PointDate" />
+                        <f:RenderField ColumnID="RepairDate" DataField="RepairDate" FieldType="String" HeaderText="RepairDate" />
+                        <f:RenderField ColumnID="CutDate" DataField="CutDate" FieldType="String" HeaderText="CutDate" />
+                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="MaterialCode" />
+                        <f:RenderField ColumnID="JointArea" DataField="JointArea" FieldType="String" HeaderText="JointArea" />
+                        <f:RenderField ColumnID="Size" DataField="Size" FieldType="String" HeaderText="Size" />
+                        <f:RenderField ColumnID="WeldingDate" DataField="WeldingDate" FieldType="String" HeaderText="WeldingDate" />
+                        <f:RenderField ColumnID="PipingClassName" DataField="PipingClassName" FieldType="String" HeaderText="PipingClassName" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" FieldType="String" HeaderText="Remark" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

@@ -24,9 +24,26 @@
                 <f:Label ID="txtTrustBatchCode" runat="server" Label="TrustBatchCode" />
                 <f:Label ID="txtTrustDate" runat="server" Label="TrustDate" />
                 <f:Label ID="txtDetectionTypeCode" runat="server" Label="DetectionTypeCode" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="TrustBatchManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="TrustBatchManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="TrustBatchItemId" DataIDField="TrustBatchItemId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RowNumberField />
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
+                            <ItemTemplate>
+                                <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
+                            </ItemTemplate>
+                        </f:TemplateField>
+                        <f:RenderField ColumnID="InstallationCode" DataField="InstallationCode" FieldType="String" HeaderText="InstallationCode" />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="JointArea" DataField="JointArea" FieldType="String" HeaderText="JointArea" />
+                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="MaterialCode" />
+                        <f:RenderField ColumnID="Size" DataField="Size" FieldType="String" HeaderText="Size" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" FieldType="String" HeaderText="Thickness" />
+                        <f:RenderField ColumnID="WeldTypeCode" DataField="WeldTypeCode" FieldType="String" HeaderText="WeldTypeCode" />
+                        <f:RenderField ColumnID="WelderCode" DataField="WelderCode" FieldType="String" HeaderText="WelderCode" />
+                        <f:RenderField ColumnID="WeldingMethodCode" DataField="WeldingMethodCode" FieldType="String" HeaderText="WeldingMethodCode" />
+                        <f:RenderField ColumnID="DetectionRateCode" DataField="DetectionRateCode" FieldType="String" HeaderText="DetectionRateCode" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

@@ -21,9 +21,23 @@
                 <f:Button ID="btnBatchAdd" runat="server" Text="BatchAdd" OnClick="btnBatchAdd_Click" />
                 <f:Button ID="btnOut2" runat="server" Text="Out2" OnClick="btnOut2_Click" />
                 <f:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="JointInfo" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" OnRowDoubleClick="Grid1_RowDoubleClick">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="JointInfo" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="WeldJointId" DataIDField="WeldJointId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="PipingClassCode" DataField="PipingClassCode" FieldType="String" HeaderText="PipingClassCode" />
+                        <f:RenderField ColumnID="JointAttribute" DataField="JointAttribute" FieldType="String" HeaderText="JointAttribute" />
+                        <f:RenderField ColumnID="Material1Code" DataField="Material1Code" FieldType="String" HeaderText="Material1Code" />
+                        <f:RenderField ColumnID="WeldTypeCode" DataField="WeldTypeCode" FieldType="String" HeaderText="WeldTypeCode" />
+                        <f:RenderField ColumnID="Specification" DataField="Specification" FieldType="String" HeaderText="Specification" />
+                        <f:RenderField ColumnID="Size" DataField="Size" FieldType="String" HeaderText="Size" />
+                        <f:RenderField ColumnID="Dia" DataField="Dia" FieldType="String" HeaderText="Dia" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" FieldType="String" HeaderText="Thickness" />
+                        <f:RenderField ColumnID="WeldingMethodCode" DataField="WeldingMethodCode" FieldType="String" HeaderText="WeldingMethodCode" />
+                        <f:RenderField ColumnID="WeldingDailyCode" DataField="WeldingDailyCode" FieldType="String" HeaderText="WeldingDailyCode" />
+                        <f:RenderField ColumnID="BackingWelderCode" DataField="BackingWelderCode" FieldType="String" HeaderText="BackingWelderCode" />
+                        <f:RenderField ColumnID="CoverWelderCode" DataField="CoverWelderCode" FieldType="String" HeaderText="CoverWelderCode" />
+                        <f:RenderField ColumnID="IsCancel" DataField="IsCancel" FieldType="String" HeaderText="IsCancel" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

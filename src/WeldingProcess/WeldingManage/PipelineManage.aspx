@@ -15,9 +15,20 @@
                 <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:TextBox ID="txtSingleNumber" runat="server" Label="SingleNumber" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PipelineId" DataIDField="PipelineId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" FieldType="String" HeaderText="UnitName" />
+                        <f:RenderField ColumnID="MediumCode" DataField="MediumCode" FieldType="String" HeaderText="MediumCode" />
+                        <f:RenderField ColumnID="PipingClassCode" DataField="PipingClassCode" FieldType="String" HeaderText="PipingClassCode" />
+                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="MaterialCode" />
+                        <f:RenderField ColumnID="Specification" DataField="Specification" FieldType="String" HeaderText="Specification" />
+                        <f:RenderField ColumnID="SingleNumber" DataField="SingleNumber" FieldType="String" HeaderText="SingleNumber" />
+                        <f:RenderField ColumnID="JointCount" DataField="JointCount" FieldType="String" HeaderText="JointCount" />
+                        <f:RenderField ColumnID="TotalDin" DataField="TotalDin" FieldType="String" HeaderText="TotalDin" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" FieldType="String" HeaderText="Remark" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

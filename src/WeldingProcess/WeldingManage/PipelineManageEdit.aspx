@@ -31,9 +31,17 @@
                 <f:TextBox ID="txtDesignPressure" runat="server" Label="DesignPressure" />
                 <f:DropDownList ID="drpIfPickling" runat="server" Label="IfPickling" />
                 <f:TextBox ID="txtRemark" runat="server" Label="Remark" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManageEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnSort="Grid1_Sort" OnPageIndexChange="Grid1_PageIndexChange" OnRowDoubleClick="Grid1_RowDoubleClick">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManageEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PipelineDetectionTypeId" DataIDField="PipelineDetectionTypeId" OnSort="Grid1_Sort" OnPageIndexChange="Grid1_PageIndexChange" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="DetectionTypeId" DataField="DetectionTypeId" FieldType="String" HeaderText="DetectionTypeId" />
+                        <f:RenderField ColumnID="DetectionRateId" DataField="DetectionRateId" FieldType="String" HeaderText="DetectionRateId" />
+                        <f:RenderField ColumnID="WeldTypeId" DataField="WeldTypeId" FieldType="String" HeaderText="WeldTypeId" />
+                        <f:RenderField ColumnID="MinDia" DataField="MinDia" FieldType="String" HeaderText="MinDia" />
+                        <f:RenderField ColumnID="MaxDia" DataField="MaxDia" FieldType="String" HeaderText="MaxDia" />
+                        <f:RenderField ColumnID="MinThickness" DataField="MinThickness" FieldType="String" HeaderText="MinThickness" />
+                        <f:RenderField ColumnID="MaxThickness" DataField="MaxThickness" FieldType="String" HeaderText="MaxThickness" />
+                        <f:RenderField ColumnID="QualificationLevel" DataField="QualificationLevel" FieldType="String" HeaderText="QualificationLevel" />
                     </Columns>
                 </f:Grid>
                 <f:Button ID="btnNew" runat="server" Text="New" OnClick="btnNew_Click" />

@@ -14,9 +14,17 @@
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:Button ID="btnQuery" runat="server" Text="Query" OnClick="btnQuery_Click" />
                 <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="WeldReportItemEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="WeldReportItemEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="WeldJointId" DataIDField="WeldJointId" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="WeldTypeCode" DataField="WeldTypeCode" FieldType="String" HeaderText="WeldTypeCode" />
+                        <f:RenderField ColumnID="JointAttribute" DataField="JointAttribute" FieldType="String" HeaderText="JointAttribute" />
+                        <f:RenderField ColumnID="Size" DataField="Size" FieldType="String" HeaderText="Size" />
+                        <f:RenderField ColumnID="Dia" DataField="Dia" FieldType="String" HeaderText="Dia" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" FieldType="String" HeaderText="Thickness" />
+                        <f:RenderField ColumnID="Material1Code" DataField="Material1Code" FieldType="String" HeaderText="Material1Code" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpWeldType" runat="server" Label="WeldType" />

@@ -11,9 +11,23 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="IsoCmprehensive" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="IsoCmprehensive" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PipelineId" DataIDField="PipelineId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
+                            <ItemTemplate>
+                                <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
+                            </ItemTemplate>
+                        </f:TemplateField>
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="MaterialCode" />
+                        <f:RenderField ColumnID="JointNum" DataField="JointNum" FieldType="String" HeaderText="JointNum" />
+                        <f:RenderField ColumnID="WeldedNum" DataField="WeldedNum" FieldType="String" HeaderText="WeldedNum" />
+                        <f:RenderField ColumnID="TotalSize" DataField="TotalSize" FieldType="String" HeaderText="TotalSize" />
+                        <f:RenderField ColumnID="WeldedSize" DataField="WeldedSize" FieldType="String" HeaderText="WeldedSize" />
+                        <f:RenderField ColumnID="TrustNum" DataField="TrustNum" FieldType="String" HeaderText="TrustNum" />
+                        <f:RenderField ColumnID="CheckNum" DataField="CheckNum" FieldType="String" HeaderText="CheckNum" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" OnSelectedIndexChanged="drpUnitId_SelectedIndexChanged" AutoPostBack="true" />
@@ -30,7 +44,6 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
-        <asp:Label ID="labNumber" runat="server" />
     </form>
 </body>
 </html>

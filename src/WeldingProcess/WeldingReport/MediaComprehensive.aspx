@@ -11,9 +11,20 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="MediaComprehensive" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="MediaComprehensive" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="MediumId" DataIDField="MediumId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
+                            <ItemTemplate>
+                                <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
+                            </ItemTemplate>
+                        </f:TemplateField>
+                        <f:RenderField ColumnID="MediumCode" DataField="MediumCode" FieldType="String" HeaderText="MediumCode" />
+                        <f:RenderField ColumnID="PipelineNum" DataField="PipelineNum" FieldType="String" HeaderText="PipelineNum" />
+                        <f:RenderField ColumnID="JointNum" DataField="JointNum" FieldType="String" HeaderText="JointNum" />
+                        <f:RenderField ColumnID="WeldedNum" DataField="WeldedNum" FieldType="String" HeaderText="WeldedNum" />
+                        <f:RenderField ColumnID="TotalSize" DataField="TotalSize" FieldType="String" HeaderText="TotalSize" />
+                        <f:RenderField ColumnID="WeldedSize" DataField="WeldedSize" FieldType="String" HeaderText="WeldedSize" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" OnSelectedIndexChanged="drpUnitId_SelectedIndexChanged" AutoPostBack="true" />
@@ -29,7 +40,6 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
-        <asp:Label ID="labNumber" runat="server" />
     </form>
 </body>
 </html>

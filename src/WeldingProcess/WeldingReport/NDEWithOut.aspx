@@ -11,9 +11,20 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="NDEWithOut" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="NDEWithOut" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PointBatchItemId" DataIDField="PointBatchItemId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
+                            <ItemTemplate>
+                                <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
+                            </ItemTemplate>
+                        </f:TemplateField>
+                        <f:RenderField ColumnID="PointBatchCode" DataField="PointBatchCode" FieldType="String" HeaderText="PointBatchCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="DetectionTypeCode" DataField="DetectionTypeCode" FieldType="String" HeaderText="DetectionTypeCode" />
+                        <f:RenderField ColumnID="PointDate" DataField="PointDate" FieldType="String" HeaderText="PointDate" />
+                        <f:RenderField ColumnID="WeldingDate" DataField="WeldingDate" FieldType="String" HeaderText="WeldingDate" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpInstallationId" runat="server" Label="InstallationId" />
@@ -27,7 +38,6 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
-        <asp:Label ID="labNumber" runat="server" />
     </form>
 </body>
 </html>

@@ -11,9 +11,23 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="RTButtWeldList" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="RTButtWeldList" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="NDEItemID" DataIDField="NDEItemID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
+                        <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
+                            <ItemTemplate>
+                                <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
+                            </ItemTemplate>
+                        </f:TemplateField>
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
+                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="WeldTypeCode" DataField="WeldTypeCode" FieldType="String" HeaderText="WeldTypeCode" />
+                        <f:RenderField ColumnID="NDEReportNo" DataField="NDEReportNo" FieldType="String" HeaderText="NDEReportNo" />
+                        <f:RenderField ColumnID="TotalFilm" DataField="TotalFilm" FieldType="String" HeaderText="TotalFilm" />
+                        <f:RenderField ColumnID="PassFilm" DataField="PassFilm" FieldType="String" HeaderText="PassFilm" />
+                        <f:RenderField ColumnID="CheckResult" DataField="CheckResult" FieldType="String" HeaderText="CheckResult" />
+                        <f:RenderField ColumnID="ReportDate" DataField="ReportDate" FieldType="String" HeaderText="ReportDate" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" OnSelectedIndexChanged="drpUnitId_SelectedIndexChanged" AutoPostBack="true" />
@@ -30,7 +44,6 @@
                 </f:DropDownList>
             </Items>
         </f:Panel>
-        <asp:Label ID="labNumber" runat="server" />
     </form>
 </body>
 </html>
