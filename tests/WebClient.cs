@@ -21,9 +21,11 @@ public sealed class WebClient : IDisposable
 
     readonly HttpClient http;
 
+    readonly CookieContainer cookies = new();
+
     public WebClient()
     {
-        var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true };
+        var handler = new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = true };
         http = new HttpClient(handler) { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromSeconds(120) };
     }
 
@@ -98,6 +100,9 @@ public sealed class WebClient : IDisposable
     }
 
     public void Dispose() => http.Dispose();
+
+    /// <summary>Sets a cookie the browser would hold (e.g. SelectLan, the interface language some pages read).</summary>
+    public void SetCookie(string name, string value) => cookies.Add(new Uri(BaseUrl), new Cookie(name, value));
 }
 
 /// <summary>A page that came back: its address, status, HTML and the values its form would post.</summary>

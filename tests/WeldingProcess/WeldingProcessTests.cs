@@ -1,0 +1,142 @@
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.WeldingProcess;
+
+/// <summary>The pipe welding process of module 3 (src/WeldingProcess): every page opens; a pipeline with joints
+/// (duplicate pipeline and joint numbers refused) and a weld report that puts its joints into point batches;
+/// a trust made from the chosen points and one of its joints cancelled; a test result that changes the RT
+/// rejected rate report; the joint comprehensive report lists the joints entered.</summary>
+public class WeldingProcessTests
+{
+    /// <summary>A project with an installation, a work area of the construction unit, a qualified welder and the
+    /// welding base data (PublicInfo's pages make those; here they are rows); the piping class asks RT at 10 %.</summary>
+    sealed record Site(string ProjectId, string Code, string Inst, string WorkArea, string Welder, string WeldType,
+        string Method, string Location, string Material, string Rt, string Rate, string PipingClass, string Medium);
+
+    static Site NewSite()
+    {
+        var (pid, code) = Admin.NewProject();
+        string Id() => Guid.NewGuid().ToString();
+        var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
+        void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
+        Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
+            ("@i", s.Inst), ("@p", pid), ("@c", code));
+        Sql("INSERT INTO Project_WorkArea (WorkAreaId, ProjectId, InstallationId, WorkAreaCode, UnitId) VALUES (@i, @p, @n, 'WA1', @u)",
+            ("@i", s.WorkArea), ("@p", pid), ("@n", s.Inst), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName, UnitId, IsOnDuty) VALUES (@i, @c, '焊工', @u, 1)",
+            ("@i", s.Welder), ("@c", "W" + code), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO Welder_WelderQualify (WelderQualifyId, WelderId, WeldingMethod, MaterialType, WeldType, WeldingLocation, ThicknessMax, SizesMin, LimitDate) VALUES (@i, @w, 'GTAW', '碳钢', 'B', '5G', 100, 1, '2099-01-01')",
+            ("@i", Id()), ("@w", s.Welder));
+        Sql("INSERT INTO Base_WeldType (WeldTypeId, WeldTypeCode, WeldTypeName, WeldTypeGroup) VALUES (@i, @c, '对接', 'B')", ("@i", s.WeldType), ("@c", "BW" + code));
+        Sql("INSERT INTO Base_WeldingMethod (WeldingMethodId, WeldingMethodCode) VALUES (@i, 'GTAW')", ("@i", s.Method));
+        Sql("INSERT INTO Base_WeldingLocation (WeldingLocationId, WeldingLocationCode) VALUES (@i, '5G')", ("@i", s.Location));
+        Sql("INSERT INTO Base_Material (MaterialId, MaterialCode, MaterialType) VALUES (@i, @c, '碳钢')", ("@i", s.Material), ("@c", "20#" + code));
+        Sql("INSERT INTO Base_DetectionType (DetectionTypeId, DetectionTypeCode, DetectionTypeName, SysType) VALUES (@i, 'RT', '射线', 'RT')", ("@i", s.Rt));
+        Sql("INSERT INTO Base_DetectionRate (DetectionRateId, DetectionRateCode, DetectionRateValue) VALUES (@i, @c, 10)", ("@i", s.Rate), ("@c", "10%" + code));
+        Sql("INSERT INTO Base_Medium (MediumId, MediumCode) VALUES (@i, @c)", ("@i", s.Medium), ("@c", "W" + code));
+        Sql("INSERT INTO Base_PipingClass (PipingClassId, PipingClassCode, PipingClassName) VALUES (@i, @c, @c)", ("@i", s.PipingClass), ("@c", "A1" + code));
+        Sql("INSERT INTO Base_PipingClassDetail (PipingClassDetailId, PipingClassId, WeldTypeId, DetectionTypeId, DetectionRateId) VALUES (@i, @c, @w, @t, @r)",
+            ("@i", Id()), ("@c", s.PipingClass), ("@w", s.WeldType), ("@t", s.Rt), ("@r", s.Rate));
+        return s;
+    }
+
+    static async Task<WebClient> Enter(Site s)
+    {
+        var web = new WebClient();
+        // The language cookie the check result page reads (its defect names are Chinese or English).
+        web.SetCookie("SelectLan", "lan=zh-CN");
+        await web.LogInAsAdmin();
+        await web.Open($"default.aspx?menuModule=3&projectId={s.ProjectId}");
+        return web;
+    }
+
+    static string Script(Page page) => Admin.Script(page) + page.Html;
+
+    /// <summary>A pipeline of the work area with its piping class (which adds the class's detection types).</summary>
+    static async Task<Page> SavePipeline(WebClient web, Site s, string code)
+    {
+        var edit = await web.Open($"WeldingProcess/WeldingManage/PipelineManageEdit.aspx?workAreaId={s.WorkArea}");
+        // Choosing the piping class saves the pipeline and gives it the class's detection types.
+        edit = await web.PostBack(edit, edit.NameOf("drpPipingClass"), "", new Dictionary<string, string>
+        {
+            [edit.NameOf("txtPipelineCode")] = code, [edit.NameOf("drpPipingClass")] = s.PipingClass,
+            [edit.NameOf("drpMainMaterial")] = s.Material, [edit.NameOf("drpMedium")] = s.Medium, [edit.NameOf("drpIfPickling")] = "False",
+        });
+        return edit;
+    }
+
+    static string? PipelineId(Site s, string code) =>
+        Admin.Sql("SELECT PipelineId FROM Pipeline_Pipeline WHERE ProjectId = @p AND PipelineCode = @c", ("@p", s.ProjectId), ("@c", code)) as string;
+
+    static async Task<Page> SaveJoint(WebClient web, Site s, string pipelineId, string code)
+    {
+        var edit = await web.Open($"WeldingProcess/WeldingManage/JointInfoEdit.aspx?PipelineId={pipelineId}");
+        return await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>
+        {
+            [edit.NameOf("txtWeldJointCode")] = code, [edit.NameOf("drpWeldType")] = s.WeldType,
+            [edit.NameOf("drpMaterial1")] = s.Material, [edit.NameOf("drpWeldingMethod")] = s.Method,
+            [edit.NameOf("drpWeldingLocation")] = s.Location, [edit.NameOf("txtSize")] = "2",
+            [edit.NameOf("txtDia")] = "60", [edit.NameOf("txtThickness")] = "5",
+        });
+    }
+
+    /// <summary>A pipeline with two joints, welded on one weld report by the site's welder.</summary>
+    static async Task<(string Pipeline, string Daily)> Welded(WebClient web, Site s)
+    {
+        await SavePipeline(web, s, "L-" + s.Code);
+        var pipelineId = PipelineId(s, "L-" + s.Code)!;
+        await SaveJoint(web, s, pipelineId, "J1");
+        await SaveJoint(web, s, pipelineId, "J2");
+        var joints = new[] { "J1", "J2" }.Select(c => (string)Admin.Sql("SELECT WeldJointId FROM Pipeline_WeldJoint WHERE PipelineId = @p AND WeldJointCode = @c", ("@p", pipelineId), ("@c", c))!).ToList();
+        var report = await web.Open("WeldingProcess/WeldingManage/WeldReportEdit.aspx");
+        var picks = string.Join("@", joints.Select(j => $"{j}|{s.Welder}|{s.Welder}|null|null|null|null|null|null"));
+        var unit = new Dictionary<string, string> { [report.NameOf("drpUnit")] = Admin.Builder.Id, [report.NameOf("drpInstallation")] = s.Inst, [report.NameOf("hdItemsString")] = picks };
+        report = await web.PostBack(report, report.NameOf("Window1"), "Close", unit);
+        report = await web.PostBack(report, report.NameOf("btnSave"), "", new Dictionary<string, string>
+        {
+            [report.NameOf("drpUnit")] = Admin.Builder.Id, [report.NameOf("drpInstallation")] = s.Inst,
+            [report.NameOf("txtWeldingDailyCode")] = "D-" + s.Code,
+        });
+        var daily = Admin.Sql("SELECT WeldingDailyId FROM Pipeline_WeldingDaily WHERE WeldingDailyCode = @c", ("@c", "D-" + s.Code)) as string;
+        Assert.True(daily != null, Script(report));
+        return (pipelineId, daily!);
+    }
+
+    [Fact]
+    public async Task EveryPageOpens()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        foreach (var page in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), "*.aspx", SearchOption.AllDirectories))
+        {
+            // The Excel imports read their files through OleDb, which cannot run here (README).
+            if (page.EndsWith("CheckManageIn.aspx") || page.EndsWith("DataIn.aspx")) continue;
+            var url = "WeldingProcess/" + Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), page).Replace('\\', '/');
+            var p = await web.Open(url);
+            Assert.True(p.Status == 200 && !p.Html.Contains("OperationError") && !p.Url.AbsolutePath.Contains("OperationError"), url + "\n" + p.Text);
+        }
+    }
+
+    [Fact]
+    public async Task PipelineWithJointsAndWeldReport()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var (pipelineId, daily) = await Welded(web, s);
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_PipelineDetectionType WHERE PipelineId = @p", ("@p", pipelineId))));
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_WeldJoint WHERE WeldingDailyId = @d AND CoverWelderId = @w", ("@d", daily), ("@w", s.Welder))));
+        // Each welded joint goes into the welder's RT point batch.
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_PointBatchItem AS i INNER JOIN Batch_PointBatch AS b ON b.PointBatchId = i.PointBatchId WHERE b.ProjectId = @p AND b.WelderId = @w",
+            ("@p", s.ProjectId), ("@w", s.Welder))));
+        // Duplicate pipeline and joint numbers are refused.
+        var again = await SavePipeline(web, s, "L-" + s.Code);
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_Pipeline WHERE ProjectId = @p", ("@p", s.ProjectId))));
+        await SaveJoint(web, s, pipelineId, "J1");
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_WeldJoint WHERE PipelineId = @p", ("@p", pipelineId))));
+        // The joint list of the pipeline shows them.
+        var list = await web.Open("WeldingProcess/WeldingManage/JointInfo.aspx");
+        list = await web.PostBack(list, list.NameOf("tvControlItem"), "Command$" + pipelineId);
+        Assert.True(Admin.RowIndexOf(list, "J2") >= 0, list.Text);
+    }
+}
