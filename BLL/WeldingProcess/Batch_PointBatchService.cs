@@ -366,7 +366,7 @@ namespace BLL
 
         public static bool IsExistNDECode(string ndeCode, string ndeId, string projectId)
         {
-            return Funs.DB.Batch_NDE.Any(x => x.NDECode == ndeCode && x.ProjectId == projectId && x.NDEID != ndeId);
+            return Funs.DB.Batch_NDE.Any(x => x.NDECode == ndeCode && x.ProjectId == projectId && (ndeId == null || x.NDEID != ndeId));
         }
 
         public static void AddNDE(Model.Batch_NDE nde)

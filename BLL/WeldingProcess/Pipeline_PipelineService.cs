@@ -21,7 +21,7 @@ namespace BLL
 
         public static bool IsExistPipelineCode(string pipelineCode, string workAreaId, string pipelineId)
         {
-            return Funs.DB.Pipeline_Pipeline.Any(x => x.PipelineCode == pipelineCode && x.WorkAreaId == workAreaId && x.PipelineId != pipelineId);
+            return Funs.DB.Pipeline_Pipeline.Any(x => x.PipelineCode == pipelineCode && x.WorkAreaId == workAreaId && (pipelineId == null || x.PipelineId != pipelineId));
         }
 
         public static void AddPipeline(Model.Pipeline_Pipeline pipeline)
@@ -138,11 +138,16 @@ namespace BLL
 
         public static bool IsExistWeldJointCode(string weldJointCode, string pipelineId, string weldJointId)
         {
-            return Funs.DB.Pipeline_WeldJoint.Any(x => x.WeldJointCode == weldJointCode && x.PipelineId == pipelineId && x.WeldJointId != weldJointId);
+            return Funs.DB.Pipeline_WeldJoint.Any(x => x.WeldJointCode == weldJointCode && x.PipelineId == pipelineId && (weldJointId == null || x.WeldJointId != weldJointId));
         }
 
+        /// <summary>Adds the joint (the edit page leaves its id to the service).</summary>
         public static void AddWeldJoint(Model.Pipeline_WeldJoint joint)
         {
+            if (string.IsNullOrEmpty(joint.WeldJointId))
+            {
+                joint.WeldJointId = SQLHelper.GetNewID(typeof(Model.Pipeline_WeldJoint));
+            }
             Funs.DB.Pipeline_WeldJoint.InsertOnSubmit(joint);
             Funs.DB.SubmitChanges();
         }

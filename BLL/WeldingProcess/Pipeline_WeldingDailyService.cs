@@ -16,7 +16,7 @@ namespace BLL
 
         public static bool IsExistWeldingDailyCode(string weldingDailyCode, string weldingDailyId, string projectId)
         {
-            return Funs.DB.Pipeline_WeldingDaily.Any(x => x.WeldingDailyCode == weldingDailyCode && x.ProjectId == projectId && x.WeldingDailyId != weldingDailyId);
+            return Funs.DB.Pipeline_WeldingDaily.Any(x => x.WeldingDailyCode == weldingDailyCode && x.ProjectId == projectId && (weldingDailyId == null || x.WeldingDailyId != weldingDailyId));
         }
 
         public static void AddPipeline_WeldingDaily(Model.Pipeline_WeldingDaily daily)

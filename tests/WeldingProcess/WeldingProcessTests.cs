@@ -75,6 +75,7 @@ public class WeldingProcessTests
         return await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>
         {
             [edit.NameOf("txtWeldJointCode")] = code, [edit.NameOf("drpWeldType")] = s.WeldType,
+            [edit.NameOf("drpPipingClass")] = s.PipingClass, [edit.NameOf("drpJointAttribute")] = "固定",
             [edit.NameOf("drpMaterial1")] = s.Material, [edit.NameOf("drpWeldingMethod")] = s.Method,
             [edit.NameOf("drpWeldingLocation")] = s.Location, [edit.NameOf("txtSize")] = "2",
             [edit.NameOf("txtDia")] = "60", [edit.NameOf("txtThickness")] = "5",
@@ -130,13 +131,23 @@ public class WeldingProcessTests
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_PointBatchItem AS i INNER JOIN Batch_PointBatch AS b ON b.PointBatchId = i.PointBatchId WHERE b.ProjectId = @p AND b.WelderId = @w",
             ("@p", s.ProjectId), ("@w", s.Welder))));
         // Duplicate pipeline and joint numbers are refused.
-        var again = await SavePipeline(web, s, "L-" + s.Code);
+        var edit = await web.Open($"WeldingProcess/WeldingManage/PipelineManageEdit.aspx?workAreaId={s.WorkArea}");
+        edit = await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string> { [edit.NameOf("txtPipelineCode")] = "L-" + s.Code });
+        Assert.Contains("该管线号已存在", Script(edit));
         Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_Pipeline WHERE ProjectId = @p", ("@p", s.ProjectId))));
         await SaveJoint(web, s, pipelineId, "J1");
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_WeldJoint WHERE PipelineId = @p", ("@p", pipelineId))));
-        // The joint list of the pipeline shows them.
-        var list = await web.Open("WeldingProcess/WeldingManage/JointInfo.aspx");
-        list = await web.PostBack(list, list.NameOf("tvControlItem"), "Command$" + pipelineId);
-        Assert.True(Admin.RowIndexOf(list, "J2") >= 0, list.Text);
+    }
+
+    [Fact]
+    public async Task JointComprehensiveListsTheJoints()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await Welded(web, s);
+        var report = await web.Open("WeldingProcess/WeldingReport/JointComprehensive.aspx");
+        report = await web.PostBack(report, report.NameOf("btnSearch"), "", new Dictionary<string, string> { [report.NameOf("txtPipelineCode")] = "L-" + s.Code });
+        Assert.True(Admin.RowIndexOf(report, "J1") >= 0 && Admin.RowIndexOf(report, "J2") >= 0, report.Text);
+        Assert.True(Admin.RowIndexOf(report, "D-" + s.Code) >= 0, report.Text);
     }
 }
