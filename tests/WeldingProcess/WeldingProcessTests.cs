@@ -146,7 +146,7 @@ public class WeldingProcessTests
         using var web = await Enter(s);
         await Welded(web, s);
         var report = await web.Open("WeldingProcess/WeldingReport/JointComprehensive.aspx");
-        report = await web.PostBack(report, report.NameOf("btnSearch"), "", new Dictionary<string, string> { [report.NameOf("txtPipelineCode")] = "L-" + s.Code });
+        report = await web.PostBack(report, report.NameOf("BtnAnalyse"), "", new Dictionary<string, string> { [report.NameOf("txtPipelineCode")] = "L-" + s.Code });
         Assert.True(Admin.RowIndexOf(report, "J1") >= 0 && Admin.RowIndexOf(report, "J2") >= 0, report.Text);
         Assert.True(Admin.RowIndexOf(report, "D-" + s.Code) >= 0, report.Text);
     }

@@ -17,6 +17,7 @@
                 <f:FileUpload ID="fuAttachUrl" runat="server" />
                 <f:HiddenField ID="hdFileName" runat="server" />
                 <f:HiddenField ID="hdCheckResult" runat="server" />
+                <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />

@@ -46,6 +46,7 @@
                     <f:ListItem Text="20" Value="20" />
                     <f:ListItem Text="50" Value="50" />
                 </f:DropDownList>
+                <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />

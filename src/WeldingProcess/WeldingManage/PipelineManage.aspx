@@ -37,6 +37,12 @@
                     <f:ListItem Text="20" Value="20" />
                     <f:ListItem Text="50" Value="50" />
                 </f:DropDownList>
+                <f:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+                <f:Button ID="btnTreeSearch" runat="server" Text="TreeSearch" OnClick="btnTreeSearch_Click" />
+                <f:Button ID="btnNew" runat="server" Text="New" OnClick="btnNew_Click" />
+                <f:Button ID="btnMenuEdit" runat="server" Text="MenuEdit" OnClick="btnMenuEdit_Click" />
+                <f:Button ID="btnMenuDelete" runat="server" Text="MenuDelete" OnClick="btnMenuDelete_Click" />
+                <f:Button ID="btnSelectColumn" runat="server" Text="SelectColumn" OnClick="btnSelectColumn_Click" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />
