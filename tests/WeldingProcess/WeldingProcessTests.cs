@@ -24,8 +24,10 @@ public class WeldingProcessTests
             ("@i", s.Inst), ("@p", pid), ("@c", code));
         Sql("INSERT INTO Project_WorkArea (WorkAreaId, ProjectId, InstallationId, WorkAreaCode, UnitId) VALUES (@i, @p, @n, 'WA1', @u)",
             ("@i", s.WorkArea), ("@p", pid), ("@n", s.Inst), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '5')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName, UnitId, IsOnDuty) VALUES (@i, @c, '焊工', @u, 1)",
             ("@i", s.Welder), ("@c", "W" + code), ("@u", Admin.Builder.Id));
+        Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '5')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO Welder_WelderQualify (WelderQualifyId, WelderId, WeldingMethod, MaterialType, WeldType, WeldingLocation, ThicknessMax, SizesMin, LimitDate) VALUES (@i, @w, 'GTAW', '碳钢', 'B', '5G', 100, 1, '2099-01-01')",
             ("@i", Id()), ("@w", s.Welder));
         Sql("INSERT INTO Base_WeldType (WeldTypeId, WeldTypeCode, WeldTypeName, WeldTypeGroup) VALUES (@i, @c, '对接', 'B')", ("@i", s.WeldType), ("@c", "BW" + code));
@@ -149,5 +151,75 @@ public class WeldingProcessTests
         report = await web.PostBack(report, report.NameOf("BtnAnalyse"), "", new Dictionary<string, string> { [report.NameOf("txtPipelineCode")] = "L-" + s.Code });
         Assert.True(Admin.RowIndexOf(report, "J1") >= 0 && Admin.RowIndexOf(report, "J2") >= 0, report.Text);
         Assert.True(Admin.RowIndexOf(report, "D-" + s.Code) >= 0, report.Text);
+    }
+
+    /// <summary>The site's welded joints chosen as points (the batch closed by hand) and the trust made from them.</summary>
+    static async Task<string> Trusted(WebClient web, Site s)
+    {
+        await Welded(web, s);
+        var batch = (string)Admin.Sql("SELECT PointBatchId FROM Batch_PointBatch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+        var close = await web.Open($"WeldingProcess/TrustManage/ShowPointClose.aspx?PointBatchId={batch}");
+        await web.PostBack(close, close.NameOf("btnAccept"), "", new[] { Admin.Select(close, 0), Admin.Select(close, 1) });
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_PointBatchItem WHERE PointBatchId = @b AND PointState = '1'", ("@b", batch))));
+        var points = await web.Open("WeldingProcess/TrustManage/PointManage.aspx");
+        points = await web.PostBack(points, points.NameOf("btnGenerate"));
+        var trust = Admin.Sql("SELECT TrustBatchId FROM Batch_BatchTrust WHERE ProjectId = @p", ("@p", s.ProjectId)) as string;
+        Assert.True(trust != null, Script(points));
+        return trust!;
+    }
+
+    [Fact]
+    public async Task TrustBatchWithChosenPointsCancelled()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var trust = await Trusted(web, s);
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_BatchTrustItem WHERE TrustBatchId = @t", ("@t", trust))));
+        var item = (string)Admin.Sql("SELECT TrustBatchItemId FROM Batch_BatchTrustItem WHERE TrustBatchId = @t", ("@t", trust))!;
+        var cancel = await web.Open($"WeldingProcess/TrustManage/CancelTrust.aspx?trustBatchItemId={item}");
+        await web.PostBack(cancel, cancel.NameOf("btnSave"), "", new Dictionary<string, string>
+        {
+            [cancel.NameOf("ckbCancelTrust")] = "on", [cancel.NameOf("txtCancelReason")] = "管线改线",
+        });
+        Assert.Equal(true, Admin.Sql("SELECT IsCancelTrust FROM Batch_BatchTrustItem WHERE TrustBatchItemId = @i", ("@i", item)));
+        // A second trust from the same points is refused: all of them are in a trust already.
+        var points = await web.Open("WeldingProcess/TrustManage/PointManage.aspx");
+        points = await web.PostBack(points, points.NameOf("btnGenerate"));
+        Assert.Contains("已全部生成委托单", Script(points));
+    }
+
+    [Fact]
+    public async Task CheckResultChangesTheRtRejectedRate()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var trust = await Trusted(web, s);
+        var today = DateTime.Today.ToString("yyyy-MM-dd");
+        var check = await web.Open("WeldingProcess/CheckManage/CheckManageEdit.aspx");
+        var choose = new Dictionary<string, string>
+        {
+            [check.NameOf("drpUnit")] = Admin.Builder.Id, [check.NameOf("drpInstallation")] = s.Inst, [check.NameOf("drpDetectionType")] = s.Rt,
+        };
+        check = await web.PostBack(check, check.NameOf("drpDetectionType"), "", choose);
+        choose[check.NameOf("drpBatchTrust")] = trust;
+        check = await web.PostBack(check, check.NameOf("drpBatchTrust"), "", choose);
+        // Both joints checked: 4 films each, 3 and 4 passed (one rejected film of eight).
+        var fields = new List<KeyValuePair<string, string>>(choose)
+        {
+            new("Grid1$rows", "0,1"), new("Grid1$cb0$shown", "0"), new("Grid1$cb0$shown", "1"), new("Grid1$cb0", "0"), new("Grid1$cb0", "1"),
+            new(check.NameOf("txtNDEDate"), today),
+        };
+        foreach (var (row, pass) in new[] { (0, "3"), (1, "4") })
+        {
+            fields.Add(new($"Grid1$e${row}$7", today));
+            fields.Add(new($"Grid1$e${row}$8", "4"));
+            fields.Add(new($"Grid1$e${row}$9", pass));
+            fields.Add(new($"Grid1$e${row}$10", pass == "4" ? "合格" : "不合格"));
+        }
+        check = await web.PostBack(check, check.NameOf("btnSave"), "", fields);
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_NDEItem AS n INNER JOIN Batch_BatchTrustItem AS t ON t.TrustBatchItemId = n.TrustBatchItemId WHERE t.TrustBatchId = @t AND n.CheckResult IS NOT NULL", ("@t", trust))));
+        var report = await web.Open("WeldingProcess/WeldingReport/RTRejectedRateReport.aspx");
+        report = await web.PostBack(report, report.NameOf("btnSure"), "", new Dictionary<string, string> { [report.NameOf("drpUnitId")] = Admin.Builder.Id });
+        Assert.Contains("12.50", report.Text);
     }
 }

@@ -12,7 +12,7 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" />
+                <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" EnableMultiSelect="true" />
                 <f:DatePicker ID="txtStarTime" runat="server" Label="StarTime" OnTextChanged="txtStarTime_TextChanged" AutoPostBack="true" />
                 <f:Label ID="Label1" runat="server" Label="Label1" />
                 <f:DatePicker ID="txtEndTime" runat="server" Label="EndTime" />
