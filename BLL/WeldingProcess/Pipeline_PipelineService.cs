@@ -181,18 +181,12 @@ namespace BLL
         }
 
         /// <summary>
-        /// True when the welder has more joints on other reports of the same day beyond the daily limit
-        /// (the welder's qualification has no daily limit here: a welder on another report that day errs).
+        /// True when the welder is over a daily limit; no limit is kept for welders here, so none is over
+        /// (as welding management's HJGL_PW_JointInfoService.GetWelderLimitDN).
         /// </summary>
         public static bool GetWelderLimitDN(string weldingDailyId, string welderId, DateTime weldingDate)
         {
-            var db = Funs.DB;
-            var day = weldingDate.Date;
-            var next = day.AddDays(1);
-            return (from j in db.Pipeline_WeldJoint
-                    join d in db.Pipeline_WeldingDaily on j.WeldingDailyId equals d.WeldingDailyId
-                    where (j.CoverWelderId == welderId || j.BackingWelderId == welderId) && d.WeldingDate >= day && d.WeldingDate < next && d.WeldingDailyId != weldingDailyId
-                    select j).Count() > 100;
+            return false;
         }
     }
 }
