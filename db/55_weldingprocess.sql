@@ -465,23 +465,39 @@ BEGIN
 END
 GO
 
--- Trusted joints without a result whose trust is older than two weeks before the date (TwoWeekNDEWithOut).
+-- Trusted joints still without a result, per unit and detection type, by the day of their trust over the two weeks
+-- up to the date (Day01 thirteen days before, Day14 the date), and all of them (TwoWeekNDEWithOut).
 CREATE PROCEDURE dbo.TwoWeekNDEWithOut
     @projectId NVARCHAR(50) = NULL,
     @Date NVARCHAR(50) = NULL
 AS
 BEGIN
-    SELECT ti.TrustBatchItemId, bt.TrustBatchCode, bt.TrustDate, p.PipelineCode, j.WeldJointCode, t.DetectionTypeCode
+    SELECT u.UnitName, t.DetectionTypeCode,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -13, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -12, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day01,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -12, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -11, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day02,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -11, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -10, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day03,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -10, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -9, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day04,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -9, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -8, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day05,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -8, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -7, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day06,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -7, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -6, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day07,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -6, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -5, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day08,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -5, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -4, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day09,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -4, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -3, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day10,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -3, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -2, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day11,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -2, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, -1, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day12,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, -1, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, 0, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day13,
+           SUM(CASE WHEN bt.TrustDate >= DATEADD(DAY, 0, CAST(@Date AS DATETIME)) AND bt.TrustDate < DATEADD(DAY, 1, CAST(@Date AS DATETIME)) THEN 1 ELSE 0 END) AS Day14,
+           COUNT(*) AS Total
     FROM dbo.Batch_BatchTrustItem AS ti
     INNER JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = ti.TrustBatchId
-    INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
-    INNER JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId
+    LEFT JOIN dbo.Base_Unit AS u ON u.UnitId = bt.UnitId
     LEFT JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = bt.DetectionTypeId
     WHERE bt.ProjectId = @projectId
       AND (ti.IsCancelTrust IS NULL OR ti.IsCancelTrust = 0)
-      AND bt.TrustDate <= DATEADD(DAY, -14, ISNULL(CAST(@Date AS DATETIME), GETDATE()))
+      AND bt.TrustDate < DATEADD(DAY, 1, CAST(@Date AS DATETIME))
       AND NOT EXISTS (SELECT 1 FROM dbo.Batch_NDEItem AS n WHERE n.TrustBatchItemId = ti.TrustBatchItemId AND n.CheckResult IS NOT NULL)
-    ORDER BY bt.TrustBatchCode, j.WeldJointCode
+    GROUP BY u.UnitName, t.DetectionTypeCode
+    ORDER BY u.UnitName, t.DetectionTypeCode
 END
 GO
 

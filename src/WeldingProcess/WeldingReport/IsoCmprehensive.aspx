@@ -13,7 +13,6 @@
             <Items>
                 <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="IsoCmprehensive" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PipelineId" DataIDField="PipelineId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
-                        <f:RowNumberField />
                         <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
                             <ItemTemplate>
                                 <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>

@@ -11,19 +11,30 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="TwoWeekNDEWithOut" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="TrustBatchItemId" DataIDField="TrustBatchItemId" OnPageIndexChange="Grid1_PageIndexChange">
+                <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="TwoWeekNDEWithOut" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" OnPageIndexChange="Grid1_PageIndexChange">
                     <Columns>
-                        <f:RowNumberField />
                         <f:TemplateField ColumnID="tfNumber" HeaderText="tfNumber">
                             <ItemTemplate>
                                 <asp:Label ID="labNumber" runat="server" Text='<%# Container.DataItemIndex + 1 %>'></asp:Label>
                             </ItemTemplate>
                         </f:TemplateField>
-                        <f:RenderField ColumnID="TrustBatchCode" DataField="TrustBatchCode" FieldType="String" HeaderText="TrustBatchCode" />
-                        <f:RenderField ColumnID="TrustDate" DataField="TrustDate" FieldType="String" HeaderText="TrustDate" />
-                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
-                        <f:RenderField ColumnID="WeldJointCode" DataField="WeldJointCode" FieldType="String" HeaderText="WeldJointCode" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" FieldType="String" HeaderText="UnitName" />
                         <f:RenderField ColumnID="DetectionTypeCode" DataField="DetectionTypeCode" FieldType="String" HeaderText="DetectionTypeCode" />
+                        <f:RenderField ColumnID="Day01" DataField="Day01" FieldType="String" HeaderText="Day01" />
+                        <f:RenderField ColumnID="Day02" DataField="Day02" FieldType="String" HeaderText="Day02" />
+                        <f:RenderField ColumnID="Day03" DataField="Day03" FieldType="String" HeaderText="Day03" />
+                        <f:RenderField ColumnID="Day04" DataField="Day04" FieldType="String" HeaderText="Day04" />
+                        <f:RenderField ColumnID="Day05" DataField="Day05" FieldType="String" HeaderText="Day05" />
+                        <f:RenderField ColumnID="Day06" DataField="Day06" FieldType="String" HeaderText="Day06" />
+                        <f:RenderField ColumnID="Day07" DataField="Day07" FieldType="String" HeaderText="Day07" />
+                        <f:RenderField ColumnID="Day08" DataField="Day08" FieldType="String" HeaderText="Day08" />
+                        <f:RenderField ColumnID="Day09" DataField="Day09" FieldType="String" HeaderText="Day09" />
+                        <f:RenderField ColumnID="Day10" DataField="Day10" FieldType="String" HeaderText="Day10" />
+                        <f:RenderField ColumnID="Day11" DataField="Day11" FieldType="String" HeaderText="Day11" />
+                        <f:RenderField ColumnID="Day12" DataField="Day12" FieldType="String" HeaderText="Day12" />
+                        <f:RenderField ColumnID="Day13" DataField="Day13" FieldType="String" HeaderText="Day13" />
+                        <f:RenderField ColumnID="Day14" DataField="Day14" FieldType="String" HeaderText="Day14" />
+                        <f:RenderField ColumnID="Total" DataField="Total" FieldType="String" HeaderText="Total" />
                     </Columns>
                 </f:Grid>
                 <f:DatePicker ID="txtDate" runat="server" Label="Date" />
