@@ -579,7 +579,7 @@ BEGIN
 END
 GO
 
--- Results of a detection system type (RT, PT, MT, UT, PMI) by project and fixed/rotating joint: passed joints before the date,
+-- Results of a detection system type (its SysType, name as 射线检测, or code) by project and fixed/rotating joint: passed joints before the date,
 -- on the date and in all; rejected the same; rejected rate (NDEDetectionInformation).
 CREATE PROCEDURE dbo.NDEDetectionInformation
     @projectId NVARCHAR(50) = NULL,
@@ -600,7 +600,7 @@ BEGIN
     INNER JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = ti.WeldJointId
     INNER JOIN dbo.Base_Project AS pr ON pr.ProjectId = j.ProjectId
     INNER JOIN dbo.Base_DetectionType AS t ON t.DetectionTypeId = n.DetectionTypeId
-    WHERE j.ProjectId = @projectId AND (t.SysType = @SysType OR t.DetectionTypeCode = @SysType) AND n.CheckResult IS NOT NULL
+    WHERE j.ProjectId = @projectId AND (t.SysType = @SysType OR t.DetectionTypeName = @SysType OR t.DetectionTypeCode = @SysType) AND n.CheckResult IS NOT NULL
     GROUP BY pr.ProjectCode, ISNULL(j.JointAttribute, '')
 END
 GO

@@ -16,13 +16,19 @@
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
             </Items>
         </f:Panel>
-        <table id="Table1" runat="server"></table>
-        <div id="divRT" runat="server"></div>
-        <asp:GridView ID="gvRT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRT_RowCreated" />
-        <asp:GridView ID="gvPT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPT_RowCreated" />
-        <asp:GridView ID="gvMT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvMT_RowCreated" />
-        <asp:GridView ID="gvUT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvUT_RowCreated" />
-        <asp:GridView ID="gvPMI" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPMI_RowCreated" />
+        <table id="Table1" runat="server">
+            <tr>
+                <td>
+                    <div id="divRT" runat="server">
+                        <asp:GridView ID="gvRT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRT_RowCreated" />
+                    </div>
+                    <asp:GridView ID="gvPT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPT_RowCreated" />
+                    <asp:GridView ID="gvMT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvMT_RowCreated" />
+                    <asp:GridView ID="gvUT" runat="server" AutoGenerateColumns="true" OnRowCreated="gvUT_RowCreated" />
+                    <asp:GridView ID="gvPMI" runat="server" AutoGenerateColumns="true" OnRowCreated="gvPMI_RowCreated" />
+                </td>
+            </tr>
+        </table>
     </form>
 </body>
 </html>
