@@ -45,6 +45,13 @@ namespace FineUIPro.Web
             {
                 return;
             }
+            // The interface language that pages read from the "SelectLan" cookie.
+            if (Request.Cookies["SelectLan"] == null)
+            {
+                HttpCookie lan = new HttpCookie("SelectLan");
+                lan["lan"] = GetLanguage;
+                Response.Cookies.Add(lan);
+            }
             string menuModule = Request.QueryString["menuModule"];
             string projectId = Request.QueryString["projectId"];
             List<Model.Sys_System> systems = GetUserSystems();

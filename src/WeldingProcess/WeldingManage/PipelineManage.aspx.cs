@@ -519,7 +519,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
         /// </summary>
         protected void btnSelectColumn_Click(object sender, EventArgs e)
         {
-            PageContext.RegisterStartupScript(Window2.GetShowReference(string.Format("PipelineShowColumn.aspx", "显示列 - ")));
+            PageContext.RegisterStartupScript(Window2.GetShowReference(string.Format("../../WeldingManage/PipelineShowColumn.aspx", "显示列 - ")));
         }
 
         protected void Window2_Close(object sender, WindowCloseEventArgs e)
