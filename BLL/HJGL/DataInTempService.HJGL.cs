@@ -25,17 +25,6 @@ namespace BLL
             }
         }
 
-        public static void DeleteDataInTempByDataInTempID(string tempId)
-        {
-            Model.SGGLDB db = Funs.DB;
-            var old = db.HJGL_Sys_DataInTemp.FirstOrDefault(x => x.TempId == tempId);
-            if (old != null)
-            {
-                db.HJGL_Sys_DataInTemp.DeleteOnSubmit(old);
-                db.SubmitChanges();
-            }
-        }
-
         /// <summary>
         /// Deletes the rows of one kind (type) that a user has imported in a project.
         /// </summary>

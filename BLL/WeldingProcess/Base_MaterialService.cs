@@ -55,7 +55,7 @@ namespace BLL
     /// <summary>
     /// Rows read from an import file, kept per user until they are imported (Sys_DataInTemp).
     /// </summary>
-    public static class DataInTempService
+    public static partial class DataInTempService
     {
         public static Model.Sys_DataInTemp GetDataInTempByTempId(string tempId)
         {
@@ -85,6 +85,9 @@ namespace BLL
             }
         }
 
+        /// <summary>
+        /// Deletes an imported row, of the pipe welding process (Sys_DataInTemp) or of HJGL (HJGL_Sys_DataInTemp).
+        /// </summary>
         public static void DeleteDataInTempByDataInTempID(string tempId)
         {
             var db = Funs.DB;
@@ -92,8 +95,13 @@ namespace BLL
             if (old != null)
             {
                 db.Sys_DataInTemp.DeleteOnSubmit(old);
-                db.SubmitChanges();
             }
+            var hjgl = db.HJGL_Sys_DataInTemp.FirstOrDefault(x => x.TempId == tempId);
+            if (hjgl != null)
+            {
+                db.HJGL_Sys_DataInTemp.DeleteOnSubmit(hjgl);
+            }
+            db.SubmitChanges();
         }
 
         public static void DeleteDataInTempByProjectIdAndUserId(string projectId, string userId)
