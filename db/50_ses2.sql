@@ -119,7 +119,7 @@ SELECT fo.ID, fo.FO_NO, c.Contractor, d.Discipline, ca.UserName AS Contract_Admi
        fo.Contract_Person, fo.Contract_Tel, fo.Email, fo.MainHead, fo.MainHeadContact, fo.SafetyOfficer,
        fo.SafetyOfficerContact, fo.ProjectManager, fo.ProjectManagerContact, fo.Allocation,
        fo.Proportion_of_FC_Definition AS VolumeAllocation, fo.Actual_Budget, fo.ConnectedTransaction AS Connectedtransaction,
-       fo.ExceedLimit, fo.ConstRecords, fo.Remark,
+       fo.ExceedLimit, fo.ConstRecords, fo.Remark, d.Discipline AS Discipline_Eng, ca.ChineseName,
        CAST(DATEDIFF(day, GETDATE(), fo.Expire_Date) AS NVARCHAR(50)) AS RemainingDuration,
        (fo.Actual_Budget - ISNULL((SELECT SUM(r.SSR_Actual_cost) FROM dbo.FC_SESReport AS r WHERE r.FO = fo.FO_NO), 0)) AS RemainingBudget
 FROM dbo.FC_SESRelatedData AS fo

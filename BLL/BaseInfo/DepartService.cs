@@ -129,5 +129,23 @@ namespace BLL
                 Funs.FineUIPleaseSelect(dropName);
             }
         }
+
+        /// <summary>
+        /// The CTE departments: CTE itself and those under it (text DepartName, value DepartId).
+        /// </summary>
+        public static void InitCTEDepartDropDownList(FineUIPro.DropDownList dropName, bool isShowPlease)
+        {
+            dropName.DataValueField = "DepartId";
+            dropName.DataTextField = "DepartName";
+            dropName.DataSource = (from x in Funs.DB.Base_Depart
+                                   where x.DepartId == Sys_UserService.CTEDepartId || x.SupCheckItem == Sys_UserService.CTEDepartId
+                                   orderby x.DepartCode
+                                   select x).ToList();
+            dropName.DataBind();
+            if (isShowPlease)
+            {
+                Funs.FineUIPleaseSelect(dropName);
+            }
+        }
     }
 }

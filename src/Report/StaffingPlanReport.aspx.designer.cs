@@ -1,0 +1,33 @@
+namespace FineUIPro.Web.Report
+{
+    public partial class StaffingPlanReport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::FineUIPro.PageManager PageManager1;
+
+        protected global::FineUIPro.Panel Panel1;
+
+        protected global::FineUIPro.Grid Grid1;
+
+        protected global::FineUIPro.Toolbar Toolbar1;
+
+        protected global::FineUIPro.DropDownList ddlDeptList;
+
+        protected global::FineUIPro.DatePicker txtStartData;
+
+        protected global::FineUIPro.DatePicker txtEndData;
+
+        protected global::FineUIPro.HiddenField hidpersonnel;
+
+        protected global::FineUIPro.ToolbarFill ToolbarFill1;
+
+        protected global::FineUIPro.Button btnExport;
+
+        protected global::FineUIPro.ToolbarSeparator ToolbarSeparator1;
+
+        protected global::FineUIPro.ToolbarText ToolbarText1;
+
+        protected global::FineUIPro.DropDownList ddlPageSize;
+    }
+}
