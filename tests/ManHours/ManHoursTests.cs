@@ -18,7 +18,7 @@ public class ManHoursTests
     }
 
     /// <summary>An engineering project led by CTE; returns its id and job number.</summary>
-    static (string Id, string JobNo) NewProject()
+    internal static (string Id, string JobNo) NewProject()
     {
         string id = Guid.NewGuid().ToString(), jobNo = Admin.Unique("J");
         Admin.Sql(@"INSERT INTO Editor_EProject (EProjectId, ProjectControl_JobNo, ProjectControl_JobTitle, ProjectControl_JobType,
@@ -29,7 +29,7 @@ public class ManHoursTests
 
     /// <summary>An engineer on post of CTE Engineering with this mail address (account = the address, password as the
     /// administrator's); returns his id.</summary>
-    static string NewEngineer(string email = "")
+    internal static string NewEngineer(string email = "")
     {
         string id = Guid.NewGuid().ToString();
         Admin.Sql(@"INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId, DepartId, Password, AllowLoginSystem, LoginSystemId)
@@ -39,7 +39,7 @@ public class ManHoursTests
     }
 
     /// <summary>The engineer's man-hour plan row of the project (as a resource plan gives it); returns its id.</summary>
-    static string NewPlan(string projectId, string engineerId, int hours)
+    internal static string NewPlan(string projectId, string engineerId, int hours)
     {
         string id = Guid.NewGuid().ToString();
         Admin.Sql(@"INSERT INTO ManHours_Plan (ManHoursPlanId, ResourcePlanId, EProjectId, DisciplineId, Discipline, EngineerId, EngineerName,
@@ -75,14 +75,30 @@ public class ManHoursTests
     static string GridUid(Page page, string grid = "Grid1") =>
         page.Document.QuerySelector($"[id$='{grid}_t']")!.GetAttribute("data-uid")!;
 
+    /// <summary>Books hours of this month on the engineer's plan row through his time sheet (ManHoursActual), as the plan
+    /// window fills a new row in; returns the page saved and the posted row.</summary>
+    internal static async Task<(Page Saved, Dictionary<string, string> Row)> BookHours(WebClient web, string engineer, string projectId,
+        string jobNo, string plan, string hours)
+    {
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='MyTimeSheet-Type'") is int n && n == 0)
+            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, 'T00_Normal Work', 'T00_Normal Work', 'MyTimeSheet-Type', 1)",
+                ("@id", Guid.NewGuid().ToString()));
+        var sheet = await web.Open("ManHours/ManHoursActual.aspx?UserId=" + engineer);
+        string g = GridUid(sheet);
+        var row = new Dictionary<string, string>
+        {
+            [g + "$rows"] = "n0s", [g + "$e$n0s$1"] = "T00_Normal Work", [g + "$e$n0s$2"] = "WO-1", [g + "$e$n0s$3"] = jobNo,
+            [g + "$e$n0s$4"] = DateTime.Now.ToString("yyyy-MM-dd"), [g + "$e$n0s$5"] = hours, [g + "$e$n0s$6"] = plan,
+            [g + "$e$n0s$8"] = projectId, [g + "$e$n0s$10"] = "Piping", [g + "$e$n0s$11"] = engineer, [g + "$e$n0s$13"] = "Designer",
+        };
+        return (await Admin.Click(web, sheet, "btnSave", row), row);
+    }
+
     [Fact]
     public async Task TimeSheetHoursOfAPlanAreSummedByTheStatistics()
     {
         var (projectId, jobNo) = NewProject();
         string engineer = NewEngineer(), plan = NewPlan(projectId, engineer, 120);
-        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='MyTimeSheet-Type'") is int n && n == 0)
-            Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, 'T00_Normal Work', 'T00_Normal Work', 'MyTimeSheet-Type', 1)",
-                ("@id", Guid.NewGuid().ToString()));
         using var web = await LogIn();
 
         // ManHours information: the engineer chosen in the tree shows his plan; Time sheet opens his time sheet of the month.
@@ -93,21 +109,12 @@ public class ManHoursTests
         Assert.Equal("ManHoursActual.aspx?UserId=" + engineer, url);
 
         // The time sheet: a new row booked on the plan, as the plan window fills it in.
-        var sheet = await web.Open("ManHours/" + url);
-        string g = GridUid(sheet);
-        var row = new Dictionary<string, string>
-        {
-            [g + "$rows"] = "n0s", [g + "$e$n0s$1"] = "T00_Normal Work", [g + "$e$n0s$2"] = "WO-1", [g + "$e$n0s$3"] = jobNo,
-            [g + "$e$n0s$4"] = DateTime.Now.ToString("yyyy-MM-dd"), [g + "$e$n0s$5"] = "7.5", [g + "$e$n0s$6"] = plan,
-            [g + "$e$n0s$8"] = projectId, [g + "$e$n0s$10"] = "Piping", [g + "$e$n0s$11"] = engineer, [g + "$e$n0s$13"] = "Designer",
-        };
-        var saved = await Admin.Click(web, sheet, "btnSave", row);
+        var (saved, _) = await BookHours(web, engineer, projectId, jobNo, plan, "7.5");
         Assert.Contains("Save successfully", saved.Text);
         Assert.Equal(7.5, Convert.ToDouble(Admin.Sql("SELECT SUM(Hours) FROM ManHours_Actual WHERE ManHoursPlanId=@p", ("@p", plan))));
 
         // A row without hours is refused.
-        row[g + "$e$n0s$5"] = "";
-        Assert.Contains("Please fill in the Hours", (await Admin.Click(web, await web.Open("ManHours/ManHoursActual.aspx?UserId=" + engineer), "btnSave", row)).Text);
+        Assert.Contains("Please fill in the Hours", (await BookHours(web, engineer, projectId, jobNo, plan, "")).Saved.Text);
 
         // The statistics of the engineer: the project with its planned and booked hours.
         var stats = await web.Open("ManHours/ManHoursStatisticsNew.aspx");

@@ -1,0 +1,54 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="OthersManhours.aspx.cs" Inherits="FineUIPro.Web.Report.OthersManhours" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>Others Manhours</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox" BodyPadding="5px">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                    <Items>
+                        <f:TextBox ID="txtJobNo" EmptyText="Job No" Width="150px" runat="server" />
+                        <f:DatePicker ID="txtStartDate" DateFormatString="yyyy-MM" EmptyText="StartDate" Width="130px" runat="server" />
+                        <f:DatePicker ID="txtEndDate" DateFormatString="yyyy-MM" EmptyText="EndDate" Width="130px" runat="server" />
+                        <f:Button ID="btnSearch" Text="Search" Icon="SystemSearch" OnClick="btnSearch_Click" runat="server" />
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnExport" Text="Export" Icon="FolderUp" Hidden="true" OnClick="btnExport_Click" runat="server" />
+                        <f:Button ID="btnActual" Text="Actual" Icon="Table" OnClick="btnActual_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
+            <Items>
+                <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid1_Sort"
+                    AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange">
+                    <Columns>
+                        <f:RowNumberField />
+                        <f:RenderField ColumnID="ProjectControl_JobNo" DataField="ProjectControl_JobNo" SortField="ProjectControl_JobNo" HeaderText="Job No" Width="120px" />
+                        <f:RenderField ColumnID="ProjectControl_JobTitle" DataField="ProjectControl_JobTitle" SortField="ProjectControl_JobTitle" HeaderText="Job Title" Width="120px" />
+                        <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
+                        <f:RenderField ColumnID="Roles" DataField="Roles" SortField="Roles" HeaderText="Roles" Width="120px" />
+                        <f:RenderField ColumnID="Account" DataField="Account" SortField="Account" HeaderText="Account" Width="120px" />
+                        <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
+                        <f:RenderField ColumnID="Hourss" DataField="Hourss" SortField="Hourss" HeaderText="Hours" Width="120px" />
+                    </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" runat="server" Text="Records per page:" />
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
+                </f:Grid>
+            </Items>
+        </f:Panel>
+    </form>
+</body>
+</html>
