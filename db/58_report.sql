@@ -511,7 +511,7 @@ BEGIN
            CAST(NULL AS NVARCHAR(50)) AS Civil, CAST(NULL AS NVARCHAR(50)) AS Architectral, CAST(NULL AS NVARCHAR(50)) AS HVAC,
            CAST(NULL AS NVARCHAR(50)) AS Plumbling, CAST(NULL AS NVARCHAR(50)) AS Equipment, CAST(NULL AS NVARCHAR(50)) AS Piping,
            CAST(NULL AS NVARCHAR(50)) AS Electrical, CAST(NULL AS NVARCHAR(50)) AS Communication, CAST(NULL AS NVARCHAR(50)) AS Instrument,
-           p.Account, CASE WHEN p.AccountDisabled = 1 THEN 'Yes' ELSE 'No' END AS AccountDisabled, p.EngineerName, p.Roles,
+           p.Account, ISNULL(p.AccountDisabled, 0) AS AccountDisabled, p.EngineerName, p.Roles,
            ISNULL(p.ManHours, 0) AS ManHours,
            ISNULL((SELECT SUM(d.Hour) FROM dbo.ManHours_PlanDetail AS d WHERE d.PlanManHoursId = p.ManHoursPlanId), 0) AS PlanHoursSum,
            ISNULL((SELECT SUM(a.Hours) FROM dbo.ManHours_Actual AS a WHERE a.ManHoursPlanId = p.ManHoursPlanId), 0) AS ActualSum

@@ -52,6 +52,8 @@ public class ReportTests
         Assert.True(i >= 0, report.Text);
         var cells = Cells(report, i);
         Assert.True(cells.Contains("120") && cells.Contains("7.5"), string.Join(" | ", cells));
+        var sheet = await Admin.Click(web, report, "btnExport");
+        Assert.StartsWith("PK", sheet.Html);
         var none = await Admin.Click(web, report, "btnSearch", new Dictionary<string, string> { ["txtJobNo"] = "no-such-" + jobNo });
         Assert.Empty(none.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row"));
 
@@ -62,6 +64,7 @@ public class ReportTests
         int r = Admin.RowIndexOf(summary, name);
         Assert.True(r >= 0, summary.Text);
         Assert.Equal(2, Cells(summary, r).Count(c => c == "7.5"));
+        Assert.StartsWith("PK", (await Admin.Click(web, summary, "btnExport")).Html);
         var empty = await web.PostBack(summary, "txtMonth", "", new Dictionary<string, string> { ["txtMonth"] = "190001" });
         Assert.DoesNotContain("OperationError", empty.Html);
         Assert.Empty(empty.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row"));
