@@ -220,8 +220,8 @@ SELECT e.EProjectId,
        CAST(NULL AS NVARCHAR(500)) AS MC_ReceivedDate,
        CONVERT(NVARCHAR(10), e.CM_KickOffMetting, 23) AS CM_KickOffMetting,
        e.ProjectControl_EMManager,
-       CAST(e.PM_SC_ApprovedQty AS DECIMAL(18,2)) AS PM_SC_ApprovedQty,
-       e.PM_SC_ApprovedCost,
+       ISNULL(CAST(e.PM_SC_ApprovedQty AS DECIMAL(18,2)), 0) AS PM_SC_ApprovedQty,
+       ISNULL(e.PM_SC_ApprovedCost, 0) AS PM_SC_ApprovedCost,
        CONVERT(NVARCHAR(10), e.PM_Planning_Approval, 23) AS PM_Planning_Approval,
        CONVERT(NVARCHAR(10), e.PM_Pre_Approval, 23) AS PM_Pre_Approval,
        CONVERT(NVARCHAR(10), e.Job_Hold, 23) AS Job_Hold,
@@ -234,7 +234,7 @@ SELECT e.EProjectId,
        e.ProjectControl_JobType,
        e.ProjectControl_LeadByName,
        e.ProjectControl_JobTitle,
-       CAST(NULL AS DECIMAL(18,2)) AS OrginalBudget,
+       ISNULL(CAST(e.ProjectControl_OrginalBudget AS DECIMAL(18,2)), 0) AS OrginalBudget,
        CAST(NULL AS DECIMAL(18,2)) AS ChangedBudget,
        CAST(NULL AS DECIMAL(18,2)) AS CostToComplete,
        CAST(NULL AS DECIMAL(18,2)) AS FinalCost,
@@ -668,7 +668,8 @@ BEGIN
     ORDER BY a.ManHoursDate
 END
 GO
--- Roles of a project: its designers, checkers and approvers per discipline (the resource plan's engineers by role).
+-- Roles of a project: its designers, checkers and approvers per discipline (the man-hour plans' engineers by discipline
+-- and role: Process, Piping, Civil, Electrical, Instrument, Mechanical, Master planning, Plumbing).
 CREATE PROCEDURE dbo.Proc_Rolesview
     @jobno NVARCHAR(500) = NULL
 AS
@@ -679,20 +680,46 @@ BEGIN
            CONVERT(NVARCHAR(10), e.PM_MA_JobReveive, 23) AS ReceiveDate, CONVERT(NVARCHAR(10), e.PM_MA_ProjectApproval, 23) AS ApprovalDate,
            CAST(NULL AS NVARCHAR(50)) AS Schedule, CAST(NULL AS NVARCHAR(10)) AS ConstMECivilStart, CAST(NULL AS NVARCHAR(10)) AS ConstMECivilEnd,
            CAST(NULL AS NVARCHAR(10)) AS DEMECivilEnd,
-           p.Discipline, p.Roles, p.EngineerName
+           MAX(CASE WHEN p.Discipline LIKE '%Process%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS Proc_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Process%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS Proc_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Process%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS Proc_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Piping%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS Piping_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Piping%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS Piping_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Piping%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS Piping_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Civil%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS Civ_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Civil%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS Civ_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Civil%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS Civ_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Electrical%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS Ele_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Electrical%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS Ele_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Electrical%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS Ele_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Instrument%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS Ins_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Instrument%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS Ins_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Instrument%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS Ins_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Mechanical%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS ME_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Mechanical%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS ME_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Mechanical%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS ME_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Master%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS MP_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Master%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS MP_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Master%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS MP_Approvers,
+           MAX(CASE WHEN p.Discipline LIKE '%Plumbing%' AND p.Roles LIKE 'Designer%' THEN p.EngineerName END) AS PluFF_Designer,
+           MAX(CASE WHEN p.Discipline LIKE '%Plumbing%' AND p.Roles LIKE 'Checker%' THEN p.EngineerName END) AS PluFF_Checker,
+           MAX(CASE WHEN p.Discipline LIKE '%Plumbing%' AND p.Roles LIKE 'Approver%' THEN p.EngineerName END) AS PluFF_Approvers
     FROM dbo.Editor_EProject AS e
     LEFT JOIN dbo.ManHours_Plan AS p ON p.EProjectId = e.EProjectId
     WHERE (@jobno IS NULL OR @jobno = '' OR e.ProjectControl_JobNo = @jobno)
+    GROUP BY e.EProjectId, e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_JobType, e.ProjectControl_JobStatus,
+             e.ProjectControl_BUCode, e.PM_General_Priority, e.PM_General_Category, e.ProjectControl_ProjectManager, e.PM_MA_JobReveive,
+             e.PM_MA_ProjectApproval
     ORDER BY e.ProjectControl_JobNo DESC
 END
 GO
--- FTE: the CTE departments' staff per month (the months booked), and their man hours and FTE (hours / 8 / 21.75) of the
--- department named (@departName, with its sub-departments).
+-- FTE: the CTE departments' staff per month (Years, Months as numbers), and the booked hours (TaskPlan) and FTE
+-- (hours / 8 / 21.75) of each user of the department named (@departName, with its sub-departments).
 CREATE PROCEDURE dbo.Proc_FTE_CTEOverallFTE
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT d.DepartId, d.DepartName, LEFT(a.ManHoursDate, 4) AS Years, a.ManHoursDate AS Months, COUNT(DISTINCT a.UserId) AS StaffNum,
+    SELECT d.DepartId, d.DepartName, CAST(LEFT(a.ManHoursDate, 4) AS INT) AS Years, CAST(RIGHT(a.ManHoursDate, 2) AS INT) AS Months, COUNT(DISTINCT a.UserId) AS StaffNum,
            SUM(ISNULL(a.Hours, 0)) / 8 / 21.75 AS FTE
     FROM dbo.ManHours_Actual AS a
     JOIN dbo.Sys_User AS u ON u.UserId = a.UserId
@@ -706,7 +733,7 @@ CREATE PROCEDURE dbo.Proc_FTE_Manhour
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT u.UserId, u.UserCode, u.UserName, LEFT(a.ManHoursDate, 4) AS Years, a.ManHoursDate AS Months, SUM(ISNULL(a.Hours, 0)) AS FTE
+    SELECT u.UserId, u.UserCode, u.UserName, CAST(LEFT(a.ManHoursDate, 4) AS INT) AS Years, CAST(RIGHT(a.ManHoursDate, 2) AS INT) AS Months, SUM(ISNULL(a.Hours, 0)) AS TaskPlan
     FROM dbo.ManHours_Actual AS a
     JOIN dbo.Sys_User AS u ON u.UserId = a.UserId
     JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
@@ -721,7 +748,7 @@ CREATE PROCEDURE dbo.Proc_FTE_FTE
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT u.UserId, u.UserCode, u.UserName, LEFT(a.ManHoursDate, 4) AS Years, a.ManHoursDate AS Months, SUM(ISNULL(a.Hours, 0)) / 8 / 21.75 AS FTE
+    SELECT u.UserId, u.UserCode, u.UserName, CAST(LEFT(a.ManHoursDate, 4) AS INT) AS Years, CAST(RIGHT(a.ManHoursDate, 2) AS INT) AS Months, SUM(ISNULL(a.Hours, 0)) / 8 / 21.75 AS FTE
     FROM dbo.ManHours_Actual AS a
     JOIN dbo.Sys_User AS u ON u.UserId = a.UserId
     JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
@@ -735,4 +762,27 @@ GO
 ALTER TABLE dbo.SESList ADD ID INT IDENTITY(1,1) NOT NULL
 GO
 ALTER TABLE dbo.SESList ADD Remark NVARCHAR(MAX) NULL
+GO
+-- The schedule Gantt bars of the overview and roles reports: each project's schedule dates (the construction ones from
+-- its CM entries, the others not kept yet: NULL), planned hours, with no week or month columns after them.
+CREATE VIEW dbo.View_Report_ScheduleGanttBar
+AS
+SELECT e.ProjectControl_JobNo, e.ProjectControl_JobType, e.ProjectControl_JobTitle, e.ProjectControl_JobStatus, e.ProjectControl_BUCode,
+       e.ProjectControl_LeadByName, e.PM_General_Priority, e.PM_General_Category, CAST(NULL AS INT) AS PlanHours_ACP,
+       CAST(NULL AS INT) AS PlanHours_S, CAST(NULL AS NVARCHAR(50)) AS Schedule
+FROM dbo.Editor_EProject AS e
+GO
+CREATE VIEW dbo.View_GaReport_ScheduleGanttBar
+AS
+SELECT e.ProjectControl_JobNo, e.ProjectControl_JobType, e.ProjectControl_JobTitle, e.ProjectControl_JobStatus, e.ProjectControl_BUCode,
+       e.ProjectControl_LeadByName, e.PM_General_Priority, e.PM_General_Category, CAST(NULL AS INT) AS PlanHours_ACP,
+       CAST(NULL AS INT) AS PlanHours_S, CAST(NULL AS NVARCHAR(50)) AS Schedule,
+       CAST(NULL AS DATETIME) AS Detail_Eng_Civil_ReviseStart, CAST(NULL AS DATETIME) AS Detail_Eng_Civil_ReviseEnd,
+       CAST(NULL AS DATETIME) AS Detail_Eng_MechEI_ReviseStart, CAST(NULL AS DATETIME) AS Detail_Eng_MechEI_ReviseEnd,
+       CAST(NULL AS DATETIME) AS RP_Detail_Eng_Civil_Sch_Start, CAST(NULL AS DATETIME) AS RP_Detail_Eng_Civil_Sch_End,
+       CAST(NULL AS DATETIME) AS RP_Detail_Eng_Mech_EI_Sch_Start, CAST(NULL AS DATETIME) AS RP_Detail_Eng_Mech_EI_Sch_End,
+       CAST(NULL AS DATETIME) AS RevisedStartA, CAST(NULL AS DATETIME) AS RevisedEndA,
+       e.CM_CC_RevisedStart AS RevisedStartCC, e.CM_CC_RevisedEnd AS RevisedEndCC,
+       e.CM_CM_RevisedStart AS RevisedStartCM, e.CM_CM_RevisedEnd AS RevisedEndCM
+FROM dbo.Editor_EProject AS e
 GO
