@@ -862,7 +862,7 @@ namespace FineUIPro.Web.Evaluation
         /// </summary>
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
-            using (FCLDB db = Funs.DB)
+            using (SGGLDB db = Funs.DB)
             {
                 // Ten minutes, since the loops below run several queries for each contract and
                 // user.

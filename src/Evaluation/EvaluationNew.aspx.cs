@@ -817,7 +817,7 @@ namespace FineUIPro.Web.Evaluation
         /// <param name="e"></param>
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
-            using (FCLDB db = Funs.DB)
+            using (SGGLDB db = Funs.DB)
             {
                 db.CommandTimeout = 600;
                 var year = System.DateTime.Now.Year.ToString();

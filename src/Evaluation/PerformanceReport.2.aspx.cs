@@ -7,10 +7,6 @@ namespace FineUIPro.Web.Evaluation
     public partial class PerformanceReport : PageBase
     {
         #region PageLoad+ProjectControl
-        /// <summary>
-        /// 静态全局字典
-        /// </summary>
-        public static Dictionary<string, int> percentIn { get; set; }
         //导出计算
         protected void btnExtract_Click(object sender, EventArgs e)
         {

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using BasicInfoItemService = BLL.BasicInfoItemService;
 using System.IO;
 using BLL;
 using NPOI.HPSF;

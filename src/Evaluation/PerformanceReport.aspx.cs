@@ -45,7 +45,7 @@ namespace FineUIPro.Web.Evaluation
         {
             get;
             set;
-        }
+        } = new Dictionary<string, int>();
         /// <summary>
         /// Called by the browser while polling, keyed by the user id stored in the hidden field, so
         /// each user sees the progress of their own extraction.
@@ -60,7 +60,7 @@ namespace FineUIPro.Web.Evaluation
         /// <summary>
         /// 导出进度
         /// </summary>
-        public static int percent
+        public static double percent
         {
             get;
             set;
@@ -73,7 +73,7 @@ namespace FineUIPro.Web.Evaluation
         [WebMethod]
         public static int getPercent()
         {
-            return percent;
+            return (int)percent;
         }
                [WebMethod]
         public static string getUrl()
@@ -172,7 +172,7 @@ namespace FineUIPro.Web.Evaluation
         {
             // The extraction runs on a separate thread so the postback returns at once and the
             // browser can poll progress while it works.
-            System.Threading.Thread t = new System.Threading.Thread(() => ExtractMonthData(this.CurrUser.UserId));
+            System.Threading.Thread t = new System.Threading.Thread(() => ExtractData(this.CurrUser.UserId));
             t.Start();
             // Resets the progress to 0 when this user has extracted before, or adds the entry on
             // the first run, so polling never starts from the previous finished value.

@@ -1076,7 +1076,7 @@ namespace FineUIPro.Web.Evaluation
 
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
-            using (Model.FCLDB db = BLL.Funs.DB)
+            using (Model.SGGLDB db = BLL.Funs.DB)
             {
                 db.CommandTimeout = 600;
                 var strYear = DateTime.Now.Year.ToString();
