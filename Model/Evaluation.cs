@@ -72,10 +72,10 @@ namespace Model
     [Table(Name = "dbo.EmailUserView")]
     public partial class EmailUserView
     {
-        [Column(IsPrimaryKey = true)] public string UserId { get; set; }
+        [Column(IsPrimaryKey = true)] public Guid? ConGuid { get; set; }
+        [Column] public string UserId { get; set; }
         [Column] public string UserName { get; set; }
         [Column] public string Email { get; set; }
-        [Column] public Guid? ConGuid { get; set; }
         [Column] public string FO_NO { get; set; }
         [Column] public string Discipline { get; set; }
         [Column] public int UserType { get; set; }
@@ -91,13 +91,13 @@ namespace Model
     [Table(Name = "dbo.EmailUserLeaderView")]
     public partial class EmailUserLeaderView
     {
-        [Column(IsPrimaryKey = true)] public string UserId { get; set; }
+        [Column(IsPrimaryKey = true)] public Guid? ConGuid { get; set; }
+        [Column] public string UserId { get; set; }
         [Column] public string UserName { get; set; }
         [Column] public string Email { get; set; }
         [Column] public string FO_NO { get; set; }
         [Column] public int UserType { get; set; }
         [Column] public int? IsSafetyEvaluate { get; set; }
-        [Column] public Guid? ConGuid { get; set; }
         [Column] public string Discipline { get; set; }
         [Column] public int? DateYear { get; set; }
         [Column] public int? DateMonth { get; set; }
@@ -175,9 +175,8 @@ namespace Model
     [Table(Name = "dbo.SafetyPerformance")]
     public partial class SafetyPerformance
     {
-        [Column(IsPrimaryKey = true)] public string ID { get; set; }
+        [Column(IsPrimaryKey = true)] public string SafetyPerformanceId { get; set; }
         [Column] public string ContractorId { get; set; }
-        [Column] public string SafetyPerformanceId { get; set; }
         [Column] public string Years { get; set; }
         [Column] public string YearPrize { get; set; }
         [Column] public decimal? Bonus { get; set; }

@@ -133,7 +133,7 @@ INSERT INTO dbo.Sys_Menu (MenuId, MenuName, Url, SuperMenu, MenuModule, SortInde
     (N'D05CSBCA-4554-4836-A7E9-24AD3EAF0A78', N'Project control editor information', N'Email_Send/Email_SendTemplate_List.aspx', N'141AC04F-262C-5938-80FC-9AA04DE9477F', N'8', 76, 1),
     (N'7E2A5BAA-1F3C-4930-9E76-0FBABBA40B20', N'Contractor Evaluation', N'Evaluation/ContractorEvaluation.aspx', N'09684E35-4898-5A14-8A70-BAB70C723553', N'8', 77, 1),
     (N'C274C52B-5B66-46A5-BF20-4B6ECE296148', N'Export Details', N'Evaluation/ExportDetails.aspx', N'09684E35-4898-5A14-8A70-BAB70C723553', N'8', 78, 1),
-    (N'D0B76B55-E322-40BE-A4FD-F327F5435177', N'Performance Report', N'Evaluation/PerformanceReport.8.aspx', N'09684E35-4898-5A14-8A70-BAB70C723553', N'8', 79, 1),
+    (N'D0B76B55-E322-40BE-A4FD-F327F5435177', N'Performance Report', N'Evaluation/PerformanceReport.aspx', N'09684E35-4898-5A14-8A70-BAB70C723553', N'8', 79, 1),
     (N'CDECC461-1897-4D88-6666-0824E540F565', N'Check Manage', N'HJGL/CheckManage/CheckManage.aspx', N'562929E5-8256-5537-887E-F492DE8459DE', N'3', 80, 1),
     (N'ERDXV53M-09B1-6UIO-6666-5DVZDF329001', N'导入信息', N'HJGL/DataIn/DataIn.aspx', N'B84E9FAC-722F-572B-93BB-9403785940FD', N'3', 81, 1),
     (N'e8874b8a-42fd-4ae4-9f10-fb116d70f9f1', N'Joint In', N'HJGL/DataIn/JointIn.aspx', N'B84E9FAC-722F-572B-93BB-9403785940FD', N'3', 82, 1),

@@ -1,0 +1,66 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="EvaluationNew.aspx.cs" Inherits="FineUIPro.Web.Evaluation.EvaluationNew" %>
+
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>EvaluationNew</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" runat="server" AutoSizePanelID="Panel1" />
+<f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox">
+<Items>
+<f:HiddenField ID="hdFo" runat="server" />
+<f:HiddenField ID="hidMaxScore1" runat="server" />
+<f:HiddenField ID="hidMaxScore2" runat="server" />
+<f:HiddenField ID="hidMsg" runat="server" />
+<f:Panel ID="panelTopRegion" runat="server" ShowHeader="false">
+<Items>
+
+</Items>
+</f:Panel>
+<f:Grid ID="Grid1" runat="server" OnRowCommand="Grid1_RowCommand" OnRowClick="Grid1_RowClick" ShowHeader="false" EnableColumnLines="true">
+<Toolbars>
+<f:Toolbar ID="Toolbar1" runat="server"><Items>
+<f:RadioButtonList ID="rdbUserType" runat="server" OnSelectedIndexChanged="rdbUserType_SelectedIndexChanged" AutoPostBack="true" Width="300px"><f:RadioItem Text="User" Value="1" Selected="true" /><f:RadioItem Text="Department" Value="2" /></f:RadioButtonList>
+<f:DropDownList ID="drpUser" runat="server" OnSelectedIndexChanged="drpUser_OnSelectedIndexChanged" AutoPostBack="true" />
+<f:DropDownList ID="drpContractNo" runat="server" />
+<f:Button ID="btnUndo" Text="Undo" runat="server" OnClick="btnUndo_OnClick" />
+<f:Button ID="btnAutoEvaluation" Text="AutoEvaluation" runat="server" OnClick="btnAutoEvaluation_OnClick" />
+<f:ToolbarFill ID="ToolbarFill1" runat="server" />
+<f:Button ID="BatchEvaluation" runat="server" OnClick="BatchEvaluation_Click" />
+</Items></f:Toolbar>
+</Toolbars>
+<Columns>
+<f:RowNumberField />
+<f:TemplateField HeaderText="FO No." Width="150px"><ItemTemplate><asp:LinkButton ID="LinkFoNo" runat="server" Text='<%# Eval("FO_NO") %>' OnClick="LinkFoNo_Click" CommandArgument='<%# Eval("FO_NO") %>' /></ItemTemplate></f:TemplateField>
+<f:TemplateField HeaderText="Contractor" Width="200px"><ItemTemplate><asp:Label ID="lblContractor" runat="server" /></ItemTemplate></f:TemplateField>
+<f:GroupField ID="wjsc" HeaderText="Evaluation">
+<Columns>
+<f:GroupField HeaderText="Score1"><Columns><f:TemplateField HeaderText="Score1" Width="90px"><ItemTemplate><%# Eval("Score1") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score2"><Columns><f:TemplateField HeaderText="Score2" Width="90px"><ItemTemplate><%# Eval("Score2") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score3"><Columns><f:TemplateField HeaderText="Score3" Width="90px"><ItemTemplate><%# Eval("Score3") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score4"><Columns><f:TemplateField HeaderText="Score4" Width="90px"><ItemTemplate><%# Eval("Score4") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score5"><Columns><f:TemplateField HeaderText="Score5" Width="90px"><ItemTemplate><%# Eval("Score5") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score6"><Columns><f:TemplateField HeaderText="Score6" Width="90px"><ItemTemplate><%# Eval("Score6") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+</Columns>
+</f:GroupField>
+</Columns>
+</f:Grid>
+<f:Panel ID="panelBottomRegion" runat="server" ShowHeader="false">
+<Items>
+
+</Items>
+</f:Panel>
+<f:Grid ID="Grid2" runat="server" OnRowDataBound="Grid2_RowDataBound" ShowHeader="false" EnableColumnLines="true">
+<Columns>
+<f:TemplateField HeaderText=""><ItemTemplate><asp:Label ID="Label3" runat="server" /></ItemTemplate></f:TemplateField>
+</Columns>
+</f:Grid>
+</Items>
+</f:Panel>
+<f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" EnableIFrame="true" Width="900px" Height="600px" Target="Top" OnClose="Window1_Close" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="MyWebService.asmx.cs" Class="FineUIPro.Web.MyWebService" %>
