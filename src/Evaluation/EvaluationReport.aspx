@@ -19,7 +19,7 @@
 <Toolbars>
 <f:Toolbar ID="Toolbar1" runat="server"><Items>
 <f:DropDownList ID="drpIsSpecial" runat="server" OnSelectedIndexChanged="drpIsSpecial_OnSelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="General" Value="0" Selected="true" /><f:ListItem Text="Safety" Value="1" /></f:DropDownList>
-<f:DatePicker ID="txtStartTime" runat="server" />
+<f:DatePicker ID="txtStartTime" runat="server" DateFormatString="yyyy-MM" />
 <f:Button ID="btnSubmit" Text="Submit" runat="server" />
 <f:Button ID="btnExport" Text="Export" runat="server" OnClick="btnExport_Click" />
 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
@@ -30,7 +30,18 @@
 </f:TabStrip>
 <f:Grid ID="Grid1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" ShowHeader="false" EnableColumnLines="true">
 <Columns>
-
+<f:RowNumberField />
+<f:RenderField ColumnID="FO_NO" DataField="FO_NO" HeaderText="FO No." Width="120px" />
+<f:RenderField ColumnID="Contractor" DataField="Contractor" HeaderText="Contractor" Width="200px" />
+<f:RenderField ColumnID="Work_Description" DataField="Work_Description" HeaderText="Work Description" Width="200px" />
+<f:RenderField ColumnID="Main_Coordinator" DataField="Main_Coordinator" HeaderText="Main Coordinator" Width="120px" />
+<f:RenderField ColumnID="EvaluateNum" DataField="EvaluateNum" HeaderText="Evaluations" Width="90px" />
+<f:GroupField HeaderText="Preparation"><Columns><f:RenderField ColumnID="AvgEvaScore1" DataField="AvgEvaScore1" HeaderText="Score1" Width="80px" /></Columns></f:GroupField>
+<f:RenderField ColumnID="AvgEvaScore2" DataField="AvgEvaScore2" HeaderText="Score2" Width="80px" />
+<f:RenderField ColumnID="AvgEvaScore3" DataField="AvgEvaScore3" HeaderText="Score3" Width="80px" />
+<f:RenderField ColumnID="AvgEvaScore4" DataField="AvgEvaScore4" HeaderText="Score4" Width="80px" />
+<f:RenderField ColumnID="AvgEvaScore5" DataField="AvgEvaScore5" HeaderText="Score5" Width="80px" />
+<f:RenderField ColumnID="AvgEvaScore6" DataField="AvgEvaScore6" HeaderText="Score6" Width="80px" />
 </Columns>
 <PageItems>
 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
