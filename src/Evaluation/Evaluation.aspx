@@ -35,12 +35,12 @@
 <f:TemplateField HeaderText="Contractor" Width="200px"><ItemTemplate><asp:Label ID="lblContractor" runat="server" /></ItemTemplate></f:TemplateField>
 <f:GroupField ID="wjsc" HeaderText="Evaluation">
 <Columns>
-<f:GroupField HeaderText="Score1"><Columns><f:TemplateField HeaderText="Score1" Width="90px"><ItemTemplate><div id="score1" runat="server"></div><%# Eval("Score1") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score2"><Columns><f:TemplateField HeaderText="Score2" Width="90px"><ItemTemplate><div id="score2" runat="server"></div><%# Eval("Score2") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score3"><Columns><f:TemplateField HeaderText="Score3" Width="90px"><ItemTemplate><div id="score3" runat="server"></div><%# Eval("Score3") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score4"><Columns><f:TemplateField HeaderText="Score4" Width="90px"><ItemTemplate><div id="score4" runat="server"></div><%# Eval("Score4") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score5"><Columns><f:TemplateField HeaderText="Score5" Width="90px"><ItemTemplate><div id="score5" runat="server"></div><%# Eval("Score5") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score6"><Columns><f:TemplateField HeaderText="Score6" Width="90px"><ItemTemplate><div id="score6" runat="server"></div><%# Eval("Score6") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score1"><Columns><f:TemplateField HeaderText="Score1" Width="90px"><ItemTemplate><div id="score1" runat="server"></div><f:HiddenField ID="hidisDepScore1" runat="server" /><%# Eval("Score1") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score2"><Columns><f:TemplateField HeaderText="Score2" Width="90px"><ItemTemplate><div id="score2" runat="server"></div><f:HiddenField ID="hidisDepScore2" runat="server" /><%# Eval("Score2") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score3"><Columns><f:TemplateField HeaderText="Score3" Width="90px"><ItemTemplate><div id="score3" runat="server"></div><f:HiddenField ID="hidisDepScore3" runat="server" /><%# Eval("Score3") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score4"><Columns><f:TemplateField HeaderText="Score4" Width="90px"><ItemTemplate><div id="score4" runat="server"></div><f:HiddenField ID="hidisDepScore4" runat="server" /><%# Eval("Score4") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score5"><Columns><f:TemplateField HeaderText="Score5" Width="90px"><ItemTemplate><div id="score5" runat="server"></div><f:HiddenField ID="hidisDepScore5" runat="server" /><%# Eval("Score5") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score6"><Columns><f:TemplateField HeaderText="Score6" Width="90px"><ItemTemplate><div id="score6" runat="server"></div><f:HiddenField ID="hidisDepScore6" runat="server" /><%# Eval("Score6") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
 </Columns>
 </f:GroupField>
 <f:GroupField ID="pg" HeaderText="Save"><Columns><f:TemplateField HeaderText="Save" Width="80px"><ItemTemplate><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" CommandArgument='<%# Container.DataItemIndex %>' /></ItemTemplate></f:TemplateField></Columns></f:GroupField>

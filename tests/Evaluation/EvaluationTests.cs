@@ -71,15 +71,17 @@ public class EvaluationTests
         using var web = new WebClient();
         await web.LogIn(account, WebClient.AdminPassword);
         var page = await web.Open("Evaluation/Evaluation.aspx");
-        Assert.True(Admin.RowIndexOf(page, fo) >= 0 || page.Text.Contains(fo), page.Text);
-        var refused = await Admin.Click(web, page, "btnSave", F(("hidSaveValue", $"{fo},7,3,3,3,3,3,0,User")));
+        Assert.True(Admin.RowIndexOf(page, fo) >= 0, page.Text);
+        string save = $"Grid1_r{Admin.RowIndexOf(page, fo)}$btnSave";
+        var refused = await web.PostBack(page, save, "", F(("hidSaveValue", $"{fo},7,3,3,3,3,3,0,User"), (save, "Save")));
         Assert.Contains("Invalid evaluation value!", Admin.Script(refused));
         Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo)));
-        var saved = await Admin.Click(web, page, "btnSave", F(("hidSaveValue", $"{fo},3,3,3,3,3,3,0,User")));
+        var saved = await web.PostBack(page, save, "", F(("hidSaveValue", $"{fo},3,3,3,3,3,3,0,User"), (save, "Save")));
         Assert.Contains("Evaluated successfully", Admin.Script(saved));
         Assert.Equal(6m, Admin.Sql("SELECT Score1 FROM FC_Score WHERE Contract_No = @fo AND Role = 'User'", ("@fo", fo)));
 
-        // The overview report of the month before shows the contract with its score.
+        // The overview report of the month before (scores entered from the 1st to the 13th of this month) shows it.
+        Admin.Sql("UPDATE FC_Score SET DateIn = @d WHERE Contract_No = @fo", ("@d", new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1)), ("@fo", fo));
         var report = await admin.Open("Evaluation/EvaluationReport.aspx");
         int row = Admin.RowIndexOf(report, fo);
         Assert.True(row >= 0 && Admin.RowIndexOf(report, "6.00") == row, report.Text);
