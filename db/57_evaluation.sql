@@ -210,8 +210,8 @@ CREATE PROCEDURE dbo.FN_OverviewReport
     @EndTime DATETIME
 AS
 SELECT fo.FO_NO, c.Contractor, fo.Contract_Title AS Work_Description, mc.UserName AS Main_Coordinator,
-       AVG(s.Score1) AS AvgEvaScore1, AVG(s.Score2) AS AvgEvaScore2, AVG(s.Score3) AS AvgEvaScore3,
-       AVG(s.Score4) AS AvgEvaScore4, AVG(s.Score5) AS AvgEvaScore5, AVG(s.Score6) AS AvgEvaScore6,
+       CAST(AVG(s.Score1) AS DECIMAL(18,2)) AS AvgEvaScore1, CAST(AVG(s.Score2) AS DECIMAL(18,2)) AS AvgEvaScore2, CAST(AVG(s.Score3) AS DECIMAL(18,2)) AS AvgEvaScore3,
+       CAST(AVG(s.Score4) AS DECIMAL(18,2)) AS AvgEvaScore4, CAST(AVG(s.Score5) AS DECIMAL(18,2)) AS AvgEvaScore5, CAST(AVG(s.Score6) AS DECIMAL(18,2)) AS AvgEvaScore6,
        COUNT(*) AS EvaluateNum
 FROM dbo.FC_Score AS s
 JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
@@ -219,4 +219,48 @@ LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
 LEFT JOIN dbo.Sys_User AS mc ON mc.UserId = fo.Main_Coordinator
 WHERE s.Role = 'User' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
 GROUP BY fo.FO_NO, c.Contractor, fo.Contract_Title, mc.UserName
+GO
+-- Every score entered between two dates, with its contract (EvaluationReport's extreme scores: the page keeps the extreme ones).
+CREATE PROCEDURE dbo.FN_ExtremeScoresReport
+    @StartTime DATETIME,
+    @EndTime DATETIME
+AS
+SELECT NEWID() AS NewGuid, fo.FO_NO, c.Contractor, fo.Contract_Title AS Work_Description, s.UserName, ca.UserName AS Contract_Admin,
+       s.DateIn, s.Role, s.Score1, s.Score2, s.Score3, s.Score4, s.Score5, s.Score6, (ISNULL(s.Timely, 0) + ISNULL(s.Honesty, 0)) AS Score7
+FROM dbo.FC_Score AS s
+JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
+LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
+LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
+WHERE s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+GO
+-- The monthly score of every contract between two dates (EvaluationReport's year to date).
+CREATE PROCEDURE dbo.FN_YearToDateReport
+    @StartTime DATETIME,
+    @EndTime DATETIME
+AS
+SELECT fo.FO_NO, fo.Contract_Title, c.Contractor, ca.UserName AS Contract_Admin, mc.UserName AS Main_Coordinator,
+       CONVERT(NVARCHAR(7), s.DateIn, 120) AS dataMonth,
+       AVG(ISNULL(s.Score1, 0) + ISNULL(s.Score2, 0) + ISNULL(s.Score3, 0) + ISNULL(s.Score4, 0) + ISNULL(s.Score5, 0) + ISNULL(s.Score6, 0)) AS SumScore
+FROM dbo.FC_Score AS s
+JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
+LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
+LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
+LEFT JOIN dbo.Sys_User AS mc ON mc.UserId = fo.Main_Coordinator
+WHERE s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+GROUP BY fo.FO_NO, fo.Contract_Title, c.Contractor, ca.UserName, mc.UserName, CONVERT(NVARCHAR(7), s.DateIn, 120)
+GO
+-- The evaluating users (user representatives) who have not scored their contract between two dates.
+CREATE PROCEDURE dbo.FN_NoEvaluationUsersReport
+    @StartDate DATETIME,
+    @EndDate DATETIME
+AS
+SELECT v.FO_NO AS Contract_No, u.Account AS Evaluate_UserName, u.UserName, '0' AS isEvaluate, 'User' AS RoleName, d.DepartName,
+       CAST(NULL AS NVARCHAR(50)) AS CTSSEva, CAST(NULL AS NVARCHAR(50)) AS CTSCEva, CAST(NULL AS NVARCHAR(50)) AS MainCEva,
+       CAST(NULL AS NVARCHAR(50)) AS UserREva, CAST(NULL AS NVARCHAR(50)) AS CTMT1Eva, CAST(NULL AS NVARCHAR(50)) AS CTMT2Eva,
+       CAST(NULL AS NVARCHAR(50)) AS ConAREva
+FROM dbo.EmailUserView AS v
+JOIN dbo.Sys_User AS u ON u.UserId = v.UserId
+LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
+WHERE NOT EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = v.FO_NO AND s.UserId = v.UserId
+                  AND s.DateIn >= @StartDate AND s.DateIn < DATEADD(DAY, 1, @EndDate))
 GO
