@@ -251,8 +251,8 @@ GROUP BY fo.FO_NO, fo.Contract_Title, c.Contractor, ca.UserName, mc.UserName, CO
 GO
 -- The evaluating users (user representatives) who have not scored their contract between two dates.
 CREATE PROCEDURE dbo.FN_NoEvaluationUsersReport
-    @StartDate DATETIME,
-    @EndDate DATETIME
+    @StartTime DATETIME,
+    @EndTime DATETIME
 AS
 SELECT v.FO_NO AS Contract_No, u.Account AS Evaluate_UserName, u.UserName, '0' AS isEvaluate, 'User' AS RoleName, d.DepartName,
        CAST(NULL AS NVARCHAR(50)) AS CTSSEva, CAST(NULL AS NVARCHAR(50)) AS CTSCEva, CAST(NULL AS NVARCHAR(50)) AS MainCEva,
@@ -262,5 +262,5 @@ FROM dbo.EmailUserView AS v
 JOIN dbo.Sys_User AS u ON u.UserId = v.UserId
 LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
 WHERE NOT EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = v.FO_NO AND s.UserId = v.UserId
-                  AND s.DateIn >= @StartDate AND s.DateIn < DATEADD(DAY, 1, @EndDate))
+                  AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime))
 GO
