@@ -18,17 +18,27 @@
                 <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PipelineManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PipelineId" DataIDField="PipelineId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RowNumberField />
-                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="PipelineCode" />
-                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="WorkAreaCode" />
-                        <f:RenderField ColumnID="UnitName" DataField="UnitName" FieldType="String" HeaderText="UnitName" />
-                        <f:RenderField ColumnID="MediumCode" DataField="MediumCode" FieldType="String" HeaderText="MediumCode" />
-                        <f:RenderField ColumnID="PipingClassCode" DataField="PipingClassCode" FieldType="String" HeaderText="PipingClassCode" />
-                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="MaterialCode" />
-                        <f:RenderField ColumnID="Specification" DataField="Specification" FieldType="String" HeaderText="Specification" />
-                        <f:RenderField ColumnID="SingleNumber" DataField="SingleNumber" FieldType="String" HeaderText="SingleNumber" />
-                        <f:RenderField ColumnID="JointCount" DataField="JointCount" FieldType="String" HeaderText="JointCount" />
-                        <f:RenderField ColumnID="TotalDin" DataField="TotalDin" FieldType="String" HeaderText="TotalDin" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" FieldType="String" HeaderText="Remark" />
+                        <f:RenderField ColumnID="PipelineCode" DataField="PipelineCode" FieldType="String" HeaderText="管线号" />
+                        <f:RenderField ColumnID="TotalDin" DataField="TotalDin" FieldType="String" HeaderText="总达因" />
+                        <f:RenderField ColumnID="JointCount" DataField="JointCount" FieldType="String" HeaderText="总焊口数" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" FieldType="String" HeaderText="单位名称" />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" FieldType="String" HeaderText="施工区域" />
+                        <f:RenderField ColumnID="MaterialCode" DataField="MaterialCode" FieldType="String" HeaderText="材质" />
+                        <f:RenderField ColumnID="Specification" DataField="Specification" FieldType="String" HeaderText="规格" />
+                        <f:RenderField ColumnID="MediumCode" DataField="MediumCode" FieldType="String" HeaderText="介质" />
+                        <f:RenderField ColumnID="PipingClassCode" DataField="PipingClassCode" FieldType="String" HeaderText="管道等级" />
+                        <f:RenderField ColumnID="SystemNumber" DataField="SystemNumber" FieldType="String" HeaderText="系统号" />
+                        <f:RenderField ColumnID="WorkPackageCode" DataField="WorkPackageCode" FieldType="String" HeaderText="工作包号" />
+                        <f:RenderField ColumnID="SingleNumber" DataField="SingleNumber" FieldType="String" HeaderText="单线图号" />
+                        <f:RenderField ColumnID="SubSystemNumber" DataField="SubSystemNumber" FieldType="String" HeaderText="子系统号" />
+                        <f:RenderField ColumnID="Sheet" DataField="Sheet" FieldType="String" HeaderText="总页数" />
+                        <f:RenderField ColumnID="PipeSegment" DataField="PipeSegment" FieldType="String" HeaderText="总管段数" />
+                        <f:RenderField ColumnID="DrawingsNum" DataField="DrawingsNum" FieldType="String" HeaderText="图纸版次" />
+                        <f:RenderField ColumnID="DesignTemperature" DataField="DesignTemperature" FieldType="String" HeaderText="设计温度" />
+                        <f:RenderField ColumnID="TestPressure" DataField="TestPressure" FieldType="String" HeaderText="试验压力" />
+                        <f:RenderField ColumnID="DesignPressure" DataField="DesignPressure" FieldType="String" HeaderText="设计压力" />
+                        <f:RenderField ColumnID="IfPicklingStr" DataField="IfPicklingStr" FieldType="String" HeaderText="是否酸洗" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" FieldType="String" HeaderText="备注" />
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
