@@ -1,19 +1,66 @@
 -- Project reports (src/Report): the report views and the procedures the report pages call.
--- The views give each project (Editor_EProject) with the columns its report reads; columns no editor keeps yet are NULL.
+-- The views give each project (Editor_EProject) with the columns its report reads, from the editors that keep them
+-- (FCR log, area concerns, cost reports, permits, TDC documents, PM schedule); columns no editor keeps are NULL.
+-- Documents (TDC) of a project: the received date (hard copy, else PDF) per type and discipline column.
+CREATE VIEW dbo.View_Report_TDCDisc
+AS
+SELECT t.EProjectId, t.Type,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%ALL%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS ALLS,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Architect%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Architectral,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Civil%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Civil,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Tele%' OR t.Disc LIKE '%Commun%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Communication,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Electric%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Electrical,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Equi%' OR t.Disc LIKE '%Mech%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Equipment,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%HSE%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS HSE,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%HVAC%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS HVAC,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Instrument%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Instrument,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Master%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS MasterpLanning,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Piping%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Piping,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Plumb%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Plumbling,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN t.Disc LIKE '%Process%' THEN COALESCE(t.ReceiveHC, t.ReceivePDF) END), 23) AS Process,
+       SUM(TRY_CAST(t.A1Pages AS DECIMAL(18,2))) AS A1Pages, MAX(t.ReceiveHC) AS ReceiveHC, MAX(t.ReceivePDF) AS ReceivePDF,
+       MAX(t.ReceiveNative) AS ReceiveNative, MAX(t.PublishPDF) AS PublishPDF, MAX(t.PublishNative) AS PublishNative
+FROM dbo.Editor_TDC AS t
+GROUP BY t.EProjectId, t.Type
+GO
+-- Schedule of a project's disciplines (PM editor / resource plan): civil and the mechanical, electrical and instrument ones.
+CREATE VIEW dbo.View_Report_PMDates
+AS
+SELECT p.EProjectId,
+       MIN(CASE WHEN p.DisciplinesWBSName LIKE '%Civil%' THEN p.SchStart END) AS CivilSchStart,
+       MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Civil%' THEN p.SchEnd END) AS CivilSchEnd,
+       MIN(CASE WHEN p.DisciplinesWBSName LIKE '%Civil%' THEN p.RevisedStart END) AS CivilRevisedStart,
+       MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Civil%' THEN p.RevisedEnd END) AS CivilRevisedEnd,
+       MIN(CASE WHEN p.DisciplinesWBSName NOT LIKE '%Civil%' THEN p.SchStart END) AS MechSchStart,
+       MAX(CASE WHEN p.DisciplinesWBSName NOT LIKE '%Civil%' THEN p.SchEnd END) AS MechSchEnd,
+       MIN(CASE WHEN p.DisciplinesWBSName NOT LIKE '%Civil%' THEN p.RevisedStart END) AS MechRevisedStart,
+       MAX(CASE WHEN p.DisciplinesWBSName NOT LIKE '%Civil%' THEN p.RevisedEnd END) AS MechRevisedEnd,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Civil%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanCivil,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Electric%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanElectrical,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Equi%' OR p.DisciplinesWBSName LIKE '%Mech%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanEquipment,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%HVAC%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanHVAC,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Instrument%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanInstrument,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Piping%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanPiping,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Plumb%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanPlumbing,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Process%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanProcess,
+       CONVERT(NVARCHAR(10), MAX(CASE WHEN p.DisciplinesWBSName LIKE '%Tele%' THEN ISNULL(p.RevisedEnd, p.SchEnd) END), 23) AS PlanTelecommunication
+FROM dbo.Editor_PM AS p
+GROUP BY p.EProjectId
+GO
 CREATE VIEW dbo.VIEW_Report_Overview
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS As_built_Received,
+SELECT CONVERT(NVARCHAR(10), ab.ReceiveHC, 23) AS As_built_Received,
        e.CAPEXPlanNo,
        e.CTEInvolved,
        CAST(NULL AS NVARCHAR(500)) AS Cost,
-       CAST(NULL AS NVARCHAR(500)) AS Date_of_Registeration,
-       CAST(NULL AS DECIMAL(18,2)) AS EstimatedFinalCost,
-       CAST(NULL AS NVARCHAR(500)) AS FC_Signed,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Received,
-       CAST(NULL AS NVARCHAR(500)) AS MCActual,
-       CAST(NULL AS NVARCHAR(500)) AS MCRevised,
-       CAST(NULL AS NVARCHAR(500)) AS MC_Signed,
-       CAST(NULL AS NVARCHAR(500)) AS MD_Received,
+       CONVERT(NVARCHAR(10), e.CM_Date_of_Registration, 23) AS Date_of_Registeration,
+       CAST(ISNULL(e.ProjectControl_Actual, 0) + ISNULL(e.ProjectControl_CommittedPRPO, 0) + ISNULL(e.ProjectControl_CommittedSSRs, 0) + ISNULL(e.PM_General_CostToComplete, 0) AS DECIMAL(18,2)) AS EstimatedFinalCost,
+       CONVERT(NVARCHAR(10), fc.ReceiveHC, 23) AS FC_Signed,
+       CONVERT(NVARCHAR(10), (SELECT MAX(t.ReceiveHC) FROM dbo.Editor_TDC AS t WHERE t.EProjectId = e.EProjectId AND t.Type = 'D01_IFC' AND t.Disc = '00_ALL'), 23) AS IFC_Received,
+       CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS MCActual,
+       CONVERT(NVARCHAR(10), e.CM_CM_RevisedEnd, 23) AS MCRevised,
+       CONVERT(NVARCHAR(10), mc.ReceiveHC, 23) AS MC_Signed,
+       CONVERT(NVARCHAR(10), md.ReceivePDF, 23) AS MD_Received,
        e.PM_General_CDI,
        e.PM_General_Category,
        e.PM_General_Priority,
@@ -37,20 +84,25 @@ SELECT CAST(NULL AS NVARCHAR(500)) AS As_built_Received,
        CONVERT(NVARCHAR(10), e.ProjectControl_PC_CancelDate, 23) AS ProjectControl_PC_CancelDate,
        CAST(e.ProjectControl_PVIPrediction AS NVARCHAR(500)) AS ProjectControl_PVIPrediction,
        e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS Punch_C_Killed,
-       CAST(NULL AS NVARCHAR(500)) AS RFSU,
+       CONVERT(NVARCHAR(10), e.CM_Punch_CKilledDate, 23) AS Punch_C_Killed,
+       CONVERT(NVARCHAR(10), rf.ReceiveHC, 23) AS RFSU,
        CAST(NULL AS NVARCHAR(500)) AS Schedule,
        CAST(NULL AS NVARCHAR(500)) AS Scope,
        e.StudyWo,
        CAST(NULL AS NVARCHAR(500)) AS Engineer
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS ab ON ab.EProjectId = e.EProjectId AND ab.Type = 'D02_AS-BUILT'
+LEFT JOIN dbo.View_Report_TDCDisc AS md ON md.EProjectId = e.EProjectId AND md.Type = 'D03_MD'
+LEFT JOIN dbo.View_Report_TDCDisc AS mc ON mc.EProjectId = e.EProjectId AND mc.Type = 'D11_MC'
+LEFT JOIN dbo.View_Report_TDCDisc AS rf ON rf.EProjectId = e.EProjectId AND rf.Type = 'D12_RFSU'
+LEFT JOIN dbo.View_Report_TDCDisc AS fc ON fc.EProjectId = e.EProjectId AND fc.Type = 'D30_FC'
 GO
 
 CREATE VIEW dbo.View_ConcernReport
 AS
 SELECT CONVERT(NVARCHAR(10), e.CM_CM_RevisedEnd, 23) AS CM_CM_RevisedEnd,
-       CAST(NULL AS NVARCHAR(500)) AS Descriptions,
-       CAST(NULL AS NVARCHAR(500)) AS EntryDate,
+       c.Remark AS Descriptions,
+       CONVERT(NVARCHAR(10), c.EntryDate, 23) AS EntryDate,
        e.PM_General_Category,
        e.PM_General_Priority,
        CONVERT(NVARCHAR(10), e.PM_MA_ProjectApproval, 23) AS PM_MA_ProjectApproval,
@@ -61,53 +113,55 @@ SELECT CONVERT(NVARCHAR(10), e.CM_CM_RevisedEnd, 23) AS CM_CM_RevisedEnd,
        e.ProjectControl_JobType,
        CONVERT(NVARCHAR(10), e.ProjectControl_MS_MC, 23) AS ProjectControl_MS_MC,
        e.ProjectControl_ProjectManager
-FROM dbo.Editor_EProject AS e
+FROM dbo.Editor_AreaConcern AS c
+JOIN dbo.Editor_EProject AS e ON e.EProjectId = c.EProjectId
 GO
 
 CREATE VIEW dbo.View_FCR_Report
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS Closed_Date,
-       CAST(NULL AS DATETIME) AS DATE_ISSUE,
-       CAST(NULL AS DATETIME) AS DATE_RECEIVE,
-       CAST(NULL AS DATETIME) AS DATE_RETURN,
-       CAST(NULL AS NVARCHAR(500)) AS Design_Reason_Related_With,
-       CAST(NULL AS NVARCHAR(500)) AS DisciplineName,
-       CAST(NULL AS NVARCHAR(500)) AS FCRNo,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_CATETORY,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_CDI,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_COST,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_COST_CNY,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_INITATOR,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_SCH,
-       CAST(NULL AS NVARCHAR(500)) AS FCR_SCH_DAY,
-       CAST(NULL AS NVARCHAR(500)) AS MC_Date,
+SELECT CONVERT(NVARCHAR(10), e.ProjectControl_ClosedDate, 23) AS Closed_Date,
+       f.FCRIssueDate AS DATE_ISSUE,
+       f.TDCRecDate AS DATE_RECEIVE,
+       f.ConReturnDate AS DATE_RETURN,
+       f.DesignReason AS Design_Reason_Related_With,
+       f.DisciplineName,
+       f.FCRNo,
+       f.CategoryName AS FCR_CATETORY,
+       f.CDIName AS FCR_CDI,
+       f.CostYorN AS FCR_COST,
+       CAST(CAST(f.CostCNY AS DECIMAL(18,2)) AS NVARCHAR(50)) AS FCR_COST_CNY,
+       f.InitiatorName AS FCR_INITATOR,
+       f.SchYorN AS FCR_SCH,
+       CAST(CAST(f.SchDays AS DECIMAL(18,2)) AS NVARCHAR(50)) AS FCR_SCH_DAY,
+       CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS MC_Date,
        e.ProjectControl_JobNo,
        e.ProjectControl_JobStatus,
        e.ProjectControl_LeadByName,
-       CAST(NULL AS NVARCHAR(500)) AS Remark
-FROM dbo.Editor_EProject AS e
+       f.Remark
+FROM dbo.Editor_FCRLog AS f
+LEFT JOIN dbo.Editor_EProject AS e ON e.EProjectId = f.EProjectId
 GO
 
 CREATE VIEW dbo.View_Job_List
 AS
 SELECT CAST(NULL AS DECIMAL(18,2)) AS Act_Plan_IFC,
        CAST(NULL AS DECIMAL(18,2)) AS Act_Plan_MC,
-       CAST(NULL AS NVARCHAR(500)) AS Cancel_Date,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Act_IFC,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Act_MC,
+       CONVERT(NVARCHAR(10), e.ProjectControl_PC_CancelDate, 23) AS Cancel_Date,
+       CONVERT(NVARCHAR(10), ifc.ReceiveHC, 23) AS Date_Act_IFC,
+       CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS Date_Act_MC,
        CAST(NULL AS NVARCHAR(500)) AS Date_Act_Teco_Execution,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Approval,
-       CAST(NULL AS NVARCHAR(500)) AS Date_As_Built,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Budget,
-       CAST(NULL AS NVARCHAR(500)) AS Date_EHS_Review_Files,
-       CAST(NULL AS NVARCHAR(500)) AS Date_EHS_Review_Meeting,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Estimate_Worksheet,
-       CAST(NULL AS NVARCHAR(500)) AS Date_FC,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Plan_EHS_Review_Files,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Plan_IFC,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Plan_MC,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Resource_Plan,
-       CAST(NULL AS NVARCHAR(500)) AS Date_Teco_Alarm_Study,
+       CONVERT(NVARCHAR(10), e.PM_MA_ProjectApproval, 23) AS Date_Approval,
+       CONVERT(NVARCHAR(10), ab.ReceiveHC, 23) AS Date_As_Built,
+       CONVERT(NVARCHAR(10), e.Job_Budget, 23) AS Date_Budget,
+       CONVERT(NVARCHAR(10), e.Job_EHSReview_Files, 23) AS Date_EHS_Review_Files,
+       CONVERT(NVARCHAR(10), e.Job_EHSReview_Meeting, 23) AS Date_EHS_Review_Meeting,
+       CONVERT(NVARCHAR(10), e.Job_Estimate_Worksheet, 23) AS Date_Estimate_Worksheet,
+       CONVERT(NVARCHAR(10), e.CM_FC, 23) AS Date_FC,
+       CONVERT(NVARCHAR(10), e.Job_PlanEHSReview_Files, 23) AS Date_Plan_EHS_Review_Files,
+       CONVERT(NVARCHAR(10), e.Job_Plan_IFC, 23) AS Date_Plan_IFC,
+       CONVERT(NVARCHAR(10), e.ProjectControl_MS_MC, 23) AS Date_Plan_MC,
+       CONVERT(NVARCHAR(10), e.ProjectControl_MS_ResourcePlanReceived, 23) AS Date_Resource_Plan,
+       CONVERT(NVARCHAR(10), e.Job_TecoAlarm_Study, 23) AS Date_Teco_Alarm_Study,
        CAST(NULL AS DECIMAL(18,2)) AS Duration_Act_Teco_Execution,
        CAST(NULL AS DECIMAL(18,2)) AS Duration_Approval,
        CAST(NULL AS DECIMAL(18,2)) AS Duration_As_Built,
@@ -119,18 +173,18 @@ SELECT CAST(NULL AS DECIMAL(18,2)) AS Act_Plan_IFC,
        CAST(NULL AS DECIMAL(18,2)) AS Duration_Resource_Plan,
        CAST(NULL AS DECIMAL(18,2)) AS Duration_Teco_Alarm_Study,
        CAST(NULL AS NVARCHAR(500)) AS Equivalent_Qty,
-       CAST(NULL AS NVARCHAR(500)) AS Hold_Date,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Architectral,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Civil,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Electrical,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_HVAC,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Instrument,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_MasterPlanning,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Mech_Equi,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Piping,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Plumbing,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Process,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Act_Telecommunication,
+       CONVERT(NVARCHAR(10), e.Job_Hold, 23) AS Hold_Date,
+       ifcd.Architectral AS IFC_Act_Architectral,
+       ifcd.Civil AS IFC_Act_Civil,
+       ifcd.Electrical AS IFC_Act_Electrical,
+       ifcd.HVAC AS IFC_Act_HVAC,
+       ifcd.Instrument AS IFC_Act_Instrument,
+       ifcd.MasterpLanning AS IFC_Act_MasterPlanning,
+       ifcd.Equipment AS IFC_Act_Mech_Equi,
+       ifcd.Piping AS IFC_Act_Piping,
+       ifcd.Plumbling AS IFC_Act_Plumbing,
+       ifcd.Process AS IFC_Act_Process,
+       ifcd.Communication AS IFC_Act_Telecommunication,
        CAST(NULL AS NVARCHAR(500)) AS IFC_End_Architectral,
        CAST(NULL AS NVARCHAR(500)) AS IFC_End_Civil,
        CAST(NULL AS NVARCHAR(500)) AS IFC_End_Electrical,
@@ -185,18 +239,21 @@ SELECT CAST(NULL AS DECIMAL(18,2)) AS Act_Plan_IFC,
        e.ProjectControl_OrginalBudget,
        e.ProjectControl_ProjectManager
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS ifcd ON ifcd.EProjectId = e.EProjectId AND ifcd.Type = 'D01_IFC'
+LEFT JOIN (SELECT EProjectId, MAX(ReceiveHC) AS ReceiveHC FROM dbo.Editor_TDC WHERE Type = 'D01_IFC' AND Disc = '00_ALL' GROUP BY EProjectId) AS ifc ON ifc.EProjectId = e.EProjectId
+LEFT JOIN dbo.View_Report_TDCDisc AS ab ON ab.EProjectId = e.EProjectId AND ab.Type = 'D02_AS-BUILT'
 GO
 
 CREATE VIEW dbo.View_ProjectListReport
 AS
 SELECT e.EProjectId,
        e.ProjectControl_JobNo,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_CIVIL_ACU_START_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_CIVIL_ACU_END_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Mech_EI_Sch_Start,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Mech_EI_Sch_End,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_ME_SCH_END_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_ME_ACU_END_DATE,
+       CONVERT(NVARCHAR(10), pm.CivilRevisedStart, 23) AS PROJ_DE_CIVIL_ACU_START_DATE,
+       CONVERT(NVARCHAR(10), pm.CivilRevisedEnd, 23) AS PROJ_DE_CIVIL_ACU_END_DATE,
+       CONVERT(NVARCHAR(10), pm.MechSchStart, 23) AS Detail_Eng_Mech_EI_Sch_Start,
+       CONVERT(NVARCHAR(10), pm.MechSchEnd, 23) AS Detail_Eng_Mech_EI_Sch_End,
+       CONVERT(NVARCHAR(10), pm.MechSchEnd, 23) AS PROJ_DE_ME_SCH_END_DATE,
+       CONVERT(NVARCHAR(10), pm.MechRevisedEnd, 23) AS PROJ_DE_ME_ACU_END_DATE,
        CONVERT(NVARCHAR(10), e.ProjectControl_LP_SchStart, 23) AS ProjectControl_LP_SchStart,
        CONVERT(NVARCHAR(10), e.ProjectControl_LP_SchEnd, 23) AS ProjectControl_LP_SchEnd,
        CONVERT(NVARCHAR(10), e.PM_LLEP_RevisedStart, 23) AS PM_LLEP_RevisedStart,
@@ -217,7 +274,7 @@ SELECT e.EProjectId,
        e.CTEInvolved,
        e.CAPEXPlanNo,
        e.OutSourceType,
-       CAST(NULL AS NVARCHAR(500)) AS MC_ReceivedDate,
+       CONVERT(NVARCHAR(10), mc.ReceiveHC, 23) AS MC_ReceivedDate,
        CONVERT(NVARCHAR(10), e.CM_KickOffMetting, 23) AS CM_KickOffMetting,
        e.ProjectControl_EMManager,
        ISNULL(CAST(e.PM_SC_ApprovedQty AS DECIMAL(18,2)), 0) AS PM_SC_ApprovedQty,
@@ -235,9 +292,9 @@ SELECT e.EProjectId,
        e.ProjectControl_LeadByName,
        e.ProjectControl_JobTitle,
        ISNULL(CAST(e.ProjectControl_OrginalBudget AS DECIMAL(18,2)), 0) AS OrginalBudget,
-       CAST(NULL AS DECIMAL(18,2)) AS ChangedBudget,
-       CAST(NULL AS DECIMAL(18,2)) AS CostToComplete,
-       CAST(NULL AS DECIMAL(18,2)) AS FinalCost,
+       CAST(e.ProjectControl_ChangedBudget AS DECIMAL(18,2)) AS ChangedBudget,
+       CAST(e.PM_General_CostToComplete AS DECIMAL(18,2)) AS CostToComplete,
+       CAST(ISNULL(e.ProjectControl_Actual, 0) + ISNULL(e.ProjectControl_CommittedPRPO, 0) + ISNULL(e.ProjectControl_CommittedSSRs, 0) + ISNULL(e.PM_General_CostToComplete, 0) AS DECIMAL(18,2)) AS FinalCost,
        e.ProjectControl_ConstManager,
        CAST(NULL AS NVARCHAR(500)) AS RECEIVES,
        CONVERT(NVARCHAR(10), e.ProjectControl_MS_Approval, 23) AS ProjectControl_MS_Approval,
@@ -245,7 +302,7 @@ SELECT e.EProjectId,
        CONVERT(NVARCHAR(10), e.ProjectControl_MS_MC, 23) AS ProjectControl_MS_MC,
        CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS CM_MA_MC,
        CONVERT(NVARCHAR(10), e.ProjectControl_MS_Close, 23) AS ProjectControl_MS_Close,
-       CAST(NULL AS NVARCHAR(500)) AS CloseAct,
+       CONVERT(NVARCHAR(10), e.ProjectControl_ClosedDate, 23) AS CloseAct,
        CONVERT(NVARCHAR(10), e.ProjectControl_PC_CancelDate, 23) AS ProjectControl_PC_CancelDate,
        CONVERT(NVARCHAR(10), e.ProjectControl_BC_CloseDate, 23) AS ProjectControl_BC_CloseDate,
        e.PM_General_Priority,
@@ -265,10 +322,12 @@ SELECT e.EProjectId,
        e.ProjectControl_CI_CivilName,
        e.PM_General_Category,
        e.PM_General_CDI,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Received,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Civil_Sch_Start,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Civil_Sch_End
+       CONVERT(NVARCHAR(10), (SELECT MAX(t.ReceiveHC) FROM dbo.Editor_TDC AS t WHERE t.EProjectId = e.EProjectId AND t.Type = 'D01_IFC' AND t.Disc = '00_ALL'), 23) AS IFC_Received,
+       CONVERT(NVARCHAR(10), pm.CivilSchStart, 23) AS Detail_Eng_Civil_Sch_Start,
+       CONVERT(NVARCHAR(10), pm.CivilSchEnd, 23) AS Detail_Eng_Civil_Sch_End
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_PMDates AS pm ON pm.EProjectId = e.EProjectId
+LEFT JOIN dbo.View_Report_TDCDisc AS mc ON mc.EProjectId = e.EProjectId AND mc.Type = 'D11_MC'
 GO
 
 CREATE VIEW dbo.View_Project_Closure_Report
@@ -280,213 +339,174 @@ SELECT e.ProjectControl_JobNo,
        e.ProjectControl_JobTitle,
        e.ProjectControl_OrginalBudget,
        e.ProjectControl_ProjectManager,
-       CAST(NULL AS DATETIME) AS CompletedDate,
-       CAST(NULL AS DATETIME) AS CloseDate,
-       CAST(NULL AS DATETIME) AS AsBuiltReceived,
-       CAST(NULL AS DATETIME) AS MC_Signed,
-       CAST(NULL AS DATETIME) AS RFSU,
-       CAST(NULL AS DATETIME) AS CM_Punch_CKilledDate1,
+       e.CM_MA_MC AS CompletedDate,
+       e.ProjectControl_ClosedDate AS CloseDate,
+       ab.ReceiveHC AS AsBuiltReceived,
+       mc.ReceiveHC AS MC_Signed,
+       rf.ReceiveHC AS RFSU,
+       e.CM_Punch_CKilledDate AS CM_Punch_CKilledDate1,
        e.CM_Punch_CKilledDate,
-       CAST(NULL AS DATETIME) AS FC_Signed,
-       CAST(NULL AS DATETIME) AS Business_Colsed,
-       CAST(NULL AS DATETIME) AS MD_Updated,
-       CAST(NULL AS DATETIME) AS Date_of_Registeration
+       fc.ReceiveHC AS FC_Signed,
+       e.ProjectControl_BC_CloseDate AS Business_Colsed,
+       md.ReceivePDF AS MD_Updated,
+       e.CM_Date_of_Registration AS Date_of_Registeration
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS ab ON ab.EProjectId = e.EProjectId AND ab.Type = 'D02_AS-BUILT'
+LEFT JOIN dbo.View_Report_TDCDisc AS md ON md.EProjectId = e.EProjectId AND md.Type = 'D03_MD'
+LEFT JOIN dbo.View_Report_TDCDisc AS mc ON mc.EProjectId = e.EProjectId AND mc.Type = 'D11_MC'
+LEFT JOIN dbo.View_Report_TDCDisc AS rf ON rf.EProjectId = e.EProjectId AND rf.Type = 'D12_RFSU'
+LEFT JOIN dbo.View_Report_TDCDisc AS fc ON fc.EProjectId = e.EProjectId AND fc.Type = 'D30_FC'
 GO
 
 CREATE VIEW dbo.View_Report_DocumentationStatusIFC
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS ALLS,
-       CAST(NULL AS NVARCHAR(500)) AS ArchHVAC,
-       CAST(NULL AS NVARCHAR(500)) AS CivilStruc,
-       CAST(NULL AS NVARCHAR(500)) AS Communication,
-       CAST(NULL AS NVARCHAR(500)) AS Electrical,
-       CAST(NULL AS NVARCHAR(500)) AS Equipment,
-       CAST(NULL AS NVARCHAR(500)) AS HSE,
-       CAST(NULL AS NVARCHAR(500)) AS Instrument,
-       CAST(NULL AS NVARCHAR(500)) AS MC,
-       e.PM_MA_JobReveive,
-       CAST(NULL AS NVARCHAR(500)) AS Phase,
-       CAST(NULL AS NVARCHAR(500)) AS Piping,
-       CAST(NULL AS NVARCHAR(500)) AS PlanCivil,
-       CAST(NULL AS NVARCHAR(500)) AS PlanElectrical,
-       CAST(NULL AS NVARCHAR(500)) AS PlanEquipment,
-       CAST(NULL AS NVARCHAR(500)) AS PlanHVAC,
-       CAST(NULL AS NVARCHAR(500)) AS PlanInstrument,
-       CAST(NULL AS NVARCHAR(500)) AS PlanPiping,
-       CAST(NULL AS NVARCHAR(500)) AS PlanPlumbing,
-       CAST(NULL AS NVARCHAR(500)) AS PlanProcess,
-       CAST(NULL AS NVARCHAR(500)) AS PlanTelecommunication,
-       CAST(NULL AS NVARCHAR(500)) AS Plumbling,
-       CAST(NULL AS NVARCHAR(500)) AS Process,
-       e.ProjectControl_BUCode,
-       e.ProjectControl_JobNo,
-       e.ProjectControl_JobStatus,
-       e.ProjectControl_JobType,
-       e.ProjectControl_LeadByName,
-       e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
+SELECT d.ALLS, CASE WHEN ISNULL(d.Architectral, '') > ISNULL(d.HVAC, '') THEN d.Architectral ELSE d.HVAC END AS ArchHVAC,
+       d.Civil AS CivilStruc, d.Communication, d.Electrical, d.Equipment, d.HSE, d.Instrument, CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS MC,
+       d.Type AS Phase, d.Piping, pm.PlanCivil, pm.PlanElectrical, pm.PlanEquipment, pm.PlanHVAC, pm.PlanInstrument, pm.PlanPiping,
+       pm.PlanPlumbing, pm.PlanProcess, pm.PlanTelecommunication, d.Plumbling, d.Process,
+       e.PM_MA_JobReveive, e.ProjectControl_BUCode, e.ProjectControl_JobNo, e.ProjectControl_JobStatus, e.ProjectControl_JobType,
+       e.ProjectControl_JobTitle, e.ProjectControl_LeadByName, e.ProjectControl_ProjectManager, CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS d ON d.EProjectId = e.EProjectId AND d.Type = 'D01_IFC'
+LEFT JOIN dbo.View_Report_PMDates AS pm ON pm.EProjectId = e.EProjectId
 GO
 
 CREATE VIEW dbo.View_Report_DocumentationStatusMC
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS ALLS,
-       CAST(NULL AS NVARCHAR(500)) AS Architectral,
-       CAST(NULL AS NVARCHAR(500)) AS Civil,
-       CAST(NULL AS NVARCHAR(500)) AS Communication,
-       CAST(NULL AS NVARCHAR(500)) AS Electrical,
-       CAST(NULL AS NVARCHAR(500)) AS Equipment,
-       CAST(NULL AS NVARCHAR(500)) AS HSE,
-       CAST(NULL AS NVARCHAR(500)) AS HVAC,
-       CAST(NULL AS NVARCHAR(500)) AS Instrument,
-       CAST(NULL AS NVARCHAR(500)) AS MC,
-       CAST(NULL AS NVARCHAR(500)) AS MasterpLanning,
-       e.PM_MA_JobReveive,
-       CAST(NULL AS NVARCHAR(500)) AS Phase,
-       CAST(NULL AS NVARCHAR(500)) AS Piping,
-       CAST(NULL AS NVARCHAR(500)) AS Plumbling,
-       CAST(NULL AS NVARCHAR(500)) AS Process,
-       e.ProjectControl_BUCode,
-       e.ProjectControl_JobNo,
-       e.ProjectControl_JobStatus,
-       e.ProjectControl_JobType,
-       e.ProjectControl_LeadByName,
-       e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
+SELECT d.ALLS, d.Architectral, d.Civil, d.Communication, d.Electrical, d.Equipment, d.HSE, d.HVAC, d.Instrument,
+       CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS MC, d.MasterpLanning, d.Type AS Phase, d.Piping, d.Plumbling, d.Process,
+       e.PM_MA_JobReveive, e.ProjectControl_BUCode, e.ProjectControl_JobNo, e.ProjectControl_JobStatus, e.ProjectControl_JobType,
+       e.ProjectControl_JobTitle, e.ProjectControl_LeadByName, e.ProjectControl_ProjectManager, CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS d ON d.EProjectId = e.EProjectId AND d.Type <> 'D01_IFC'
 GO
 
 CREATE VIEW dbo.View_Report_DocumentationStatusMC_OUT
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS A1_Instrument,
-       CAST(NULL AS NVARCHAR(500)) AS A2_Electrical,
-       CAST(NULL AS NVARCHAR(500)) AS A3_Telec,
-       CAST(NULL AS NVARCHAR(500)) AS ALLS,
-       CAST(NULL AS NVARCHAR(500)) AS ApprAct,
-       CAST(NULL AS NVARCHAR(500)) AS ApprSch,
-       CAST(NULL AS NVARCHAR(500)) AS Architectral,
-       CAST(NULL AS NVARCHAR(500)) AS C1_Civil,
-       CAST(NULL AS NVARCHAR(500)) AS C2_MasterPlanning,
-       CAST(NULL AS NVARCHAR(500)) AS C3_Architectral,
-       CAST(NULL AS NVARCHAR(500)) AS C4_HVAC,
-       CAST(NULL AS NVARCHAR(500)) AS Civil,
-       CAST(NULL AS NVARCHAR(500)) AS Communication,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Civil_Sch_End,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Civil_Sch_Start,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Mech_EI_Sch_End,
-       CAST(NULL AS NVARCHAR(500)) AS Detail_Eng_Mech_EI_Sch_Start,
-       CAST(NULL AS NVARCHAR(500)) AS Electrical,
-       CAST(NULL AS NVARCHAR(500)) AS Equipment,
-       CAST(NULL AS NVARCHAR(500)) AS HSE,
-       CAST(NULL AS NVARCHAR(500)) AS HVAC,
-       CAST(NULL AS NVARCHAR(500)) AS Instrument,
-       CAST(NULL AS NVARCHAR(500)) AS MC,
-       CAST(NULL AS NVARCHAR(500)) AS MasterpLanning,
-       e.OutSourceType,
-       CAST(NULL AS NVARCHAR(500)) AS P1_Process,
-       CAST(NULL AS NVARCHAR(500)) AS P2_Mech_Equi,
-       CAST(NULL AS NVARCHAR(500)) AS P3_Plumbing_FF,
-       CAST(NULL AS NVARCHAR(500)) AS P4_Piping,
-       e.PM_General_CDI,
-       e.PM_MA_JobReveive,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_CIVIL_ACU_END_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_CIVIL_ACU_START_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_ME_ACU_END_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS PROJ_DE_ME_SCH_END_DATE,
-       CAST(NULL AS NVARCHAR(500)) AS Phase,
-       CAST(NULL AS NVARCHAR(500)) AS Piping,
-       CAST(NULL AS NVARCHAR(500)) AS Plumbling,
-       CAST(NULL AS NVARCHAR(500)) AS Process,
-       e.ProjectControl_BUCode,
-       e.ProjectControl_JobNo,
-       e.ProjectControl_JobStatus,
-       e.ProjectControl_JobType,
-       e.ProjectControl_LeadByName,
-       e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
+SELECT d.Instrument AS A1_Instrument, d.Electrical AS A2_Electrical, d.Communication AS A3_Telec, d.ALLS,
+       CONVERT(NVARCHAR(10), e.ProjectControl_MS_Approval, 23) AS ApprSch, CONVERT(NVARCHAR(10), e.PM_MA_ProjectApproval, 23) AS ApprAct,
+       d.Architectral, d.Civil AS C1_Civil, d.MasterpLanning AS C2_MasterPlanning, d.Architectral AS C3_Architectral, d.HVAC AS C4_HVAC,
+       d.Civil, d.Communication,
+       CONVERT(NVARCHAR(10), pm.CivilSchEnd, 23) AS Detail_Eng_Civil_Sch_End, CONVERT(NVARCHAR(10), pm.CivilSchStart, 23) AS Detail_Eng_Civil_Sch_Start,
+       CONVERT(NVARCHAR(10), pm.MechSchEnd, 23) AS Detail_Eng_Mech_EI_Sch_End, CONVERT(NVARCHAR(10), pm.MechSchStart, 23) AS Detail_Eng_Mech_EI_Sch_Start,
+       d.Electrical, d.Equipment, d.HSE, d.HVAC, d.Instrument, CONVERT(NVARCHAR(10), e.CM_MA_MC, 23) AS MC, d.MasterpLanning, e.OutSourceType,
+       d.Process AS P1_Process, d.Equipment AS P2_Mech_Equi, d.Plumbling AS P3_Plumbing_FF, d.Piping AS P4_Piping, e.PM_General_CDI,
+       CONVERT(NVARCHAR(10), pm.CivilRevisedEnd, 23) AS PROJ_DE_CIVIL_ACU_END_DATE, CONVERT(NVARCHAR(10), pm.CivilRevisedStart, 23) AS PROJ_DE_CIVIL_ACU_START_DATE,
+       CONVERT(NVARCHAR(10), pm.MechRevisedEnd, 23) AS PROJ_DE_ME_ACU_END_DATE, CONVERT(NVARCHAR(10), pm.MechSchEnd, 23) AS PROJ_DE_ME_SCH_END_DATE,
+       d.Type AS Phase, d.Piping, d.Plumbling, d.Process,
+       e.PM_MA_JobReveive, e.ProjectControl_BUCode, e.ProjectControl_JobNo, e.ProjectControl_JobStatus, e.ProjectControl_JobType,
+       e.ProjectControl_JobTitle, e.ProjectControl_LeadByName, e.ProjectControl_ProjectManager, CAST(NULL AS NVARCHAR(500)) AS ProjectControl_TDCManager
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS d ON d.EProjectId = e.EProjectId AND d.Type = 'D01_IFC'
+LEFT JOIN dbo.View_Report_PMDates AS pm ON pm.EProjectId = e.EProjectId
 GO
 
 CREATE VIEW dbo.View_Report_DocumentationTakeoverReport
 AS
-SELECT CAST(NULL AS DECIMAL(18,2)) AS BUILT_HC_A1_Pages,
-       CAST(NULL AS NVARCHAR(500)) AS BUILT_Hard_Copy,
-       CAST(NULL AS NVARCHAR(500)) AS BUILT_Native_in_DCTM,
-       CAST(NULL AS NVARCHAR(500)) AS BUILT_Native_in_X_Drive,
-       CAST(NULL AS NVARCHAR(500)) AS BUILT_PDF_in_DCTM,
-       CAST(NULL AS NVARCHAR(500)) AS BUILT_PDF_in_X_Drive,
-       CAST(NULL AS NVARCHAR(500)) AS Construction_Hard_Copy,
-       CAST(NULL AS NVARCHAR(500)) AS Construction_PDF_in_X_Drive,
-       CAST(NULL AS DECIMAL(18,2)) AS IFC_HC_A1_Pages,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Hard_Copy,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_Native_in_X_Drive,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_PDF_in_DCTM,
-       CAST(NULL AS NVARCHAR(500)) AS IFC_PDF_in_X_Drive,
+SELECT ab.A1Pages AS BUILT_HC_A1_Pages,
+       CONVERT(NVARCHAR(10), ab.ReceiveHC, 23) AS BUILT_Hard_Copy,
+       CONVERT(NVARCHAR(10), ab.PublishNative, 23) AS BUILT_Native_in_DCTM,
+       CONVERT(NVARCHAR(10), ab.ReceiveNative, 23) AS BUILT_Native_in_X_Drive,
+       CONVERT(NVARCHAR(10), ab.PublishPDF, 23) AS BUILT_PDF_in_DCTM,
+       CONVERT(NVARCHAR(10), ab.ReceivePDF, 23) AS BUILT_PDF_in_X_Drive,
+       CONVERT(NVARCHAR(10), cn.ReceiveHC, 23) AS Construction_Hard_Copy,
+       CONVERT(NVARCHAR(10), cn.ReceivePDF, 23) AS Construction_PDF_in_X_Drive,
+       ifc.A1Pages AS IFC_HC_A1_Pages,
+       CONVERT(NVARCHAR(10), ifc.ReceiveHC, 23) AS IFC_Hard_Copy,
+       CONVERT(NVARCHAR(10), ifc.ReceiveNative, 23) AS IFC_Native_in_X_Drive,
+       CONVERT(NVARCHAR(10), ifc.PublishPDF, 23) AS IFC_PDF_in_DCTM,
+       CONVERT(NVARCHAR(10), ifc.ReceivePDF, 23) AS IFC_PDF_in_X_Drive,
        e.ProjectControl_BUCode,
        e.ProjectControl_JobNo,
        e.ProjectControl_JobStatus,
-       CAST(NULL AS NVARCHAR(500)) AS Vendor_Hard_Copy,
-       CAST(NULL AS NVARCHAR(500)) AS Vendor_Native_in_DCTM,
-       CAST(NULL AS NVARCHAR(500)) AS Vendor_Native_in_X_Drive,
-       CAST(NULL AS NVARCHAR(500)) AS Vendor_PDF_in_DCTM,
-       CAST(NULL AS NVARCHAR(500)) AS Vendor_PDF_in_X_Drive
+       e.ProjectControl_JobType,
+       e.ProjectControl_JobTitle,
+       CONVERT(NVARCHAR(10), vd.ReceiveHC, 23) AS Vendor_Hard_Copy,
+       CONVERT(NVARCHAR(10), vd.PublishNative, 23) AS Vendor_Native_in_DCTM,
+       CONVERT(NVARCHAR(10), vd.ReceiveNative, 23) AS Vendor_Native_in_X_Drive,
+       CONVERT(NVARCHAR(10), vd.PublishPDF, 23) AS Vendor_PDF_in_DCTM,
+       CONVERT(NVARCHAR(10), vd.ReceivePDF, 23) AS Vendor_PDF_in_X_Drive
 FROM dbo.Editor_EProject AS e
+LEFT JOIN dbo.View_Report_TDCDisc AS ifc ON ifc.EProjectId = e.EProjectId AND ifc.Type = 'D01_IFC'
+LEFT JOIN dbo.View_Report_TDCDisc AS ab ON ab.EProjectId = e.EProjectId AND ab.Type = 'D02_AS-BUILT'
+LEFT JOIN (SELECT EProjectId, MAX(ReceiveHC) AS ReceiveHC, MAX(ReceivePDF) AS ReceivePDF, MAX(ReceiveNative) AS ReceiveNative, MAX(PublishPDF) AS PublishPDF,
+                  MAX(PublishNative) AS PublishNative FROM dbo.Editor_TDC WHERE Type LIKE '%Vendor%' GROUP BY EProjectId) AS vd ON vd.EProjectId = e.EProjectId
+LEFT JOIN dbo.View_Report_TDCDisc AS cn ON cn.EProjectId = e.EProjectId AND cn.Type = 'D21_Construction'
 GO
 
 CREATE VIEW dbo.View_Report_PermitGeneral
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS CMStart,
-       CAST(NULL AS NVARCHAR(500)) AS ConstPermit,
-       CAST(NULL AS NVARCHAR(500)) AS EnergySaving,
-       CAST(NULL AS NVARCHAR(500)) AS EnvAssess,
-       CAST(NULL AS NVARCHAR(500)) AS EnvFinalAcc,
-       CAST(NULL AS NVARCHAR(500)) AS FFDesginReview,
-       CAST(NULL AS NVARCHAR(500)) AS FFFinalAcc,
-       CAST(NULL AS NVARCHAR(500)) AS MC,
-       CAST(NULL AS NVARCHAR(500)) AS PType,
-       CAST(NULL AS NVARCHAR(500)) AS PlanningPermit,
-       e.ProjectControl_JobNo,
-       e.ProjectControl_JobTitle,
-       e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS ProjectRegistr,
-       CAST(NULL AS NVARCHAR(500)) AS SafetyConReview,
-       CAST(NULL AS NVARCHAR(500)) AS SafetyDesginReview,
-       CAST(NULL AS NVARCHAR(500)) AS SafetyFinalAcc,
-       CAST(NULL AS NVARCHAR(500)) AS Usin
+SELECT N'计划' AS PType, e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_ProjectManager,
+       ISNULL(CONVERT(NVARCHAR(10), e.ProjectControl_CM_SchStart, 23), '-') AS CMStart,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_ConstPermit, 23), '-') AS ConstPermit,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_EnergySaving, 23), '-') AS EnergySaving,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_EnvAssess, 23), '-') AS EnvAssess,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_EnvFinalAcc, 23), '-') AS EnvFinalAcc,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_FFDesginReview, 23), '-') AS FFDesginReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_FFFinalAcc, 23), '-') AS FFFinalAcc,
+       ISNULL(CONVERT(NVARCHAR(10), e.ProjectControl_MS_MC, 23), '-') AS MC,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_PlanningPermit, 23), '-') AS PlanningPermit,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_ProjectRegistr, 23), '-') AS ProjectRegistr,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_SafetyConReview, 23), '-') AS SafetyConReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_SafetyDesginReview, 23), '-') AS SafetyDesginReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_SafetyFinalAcc, 23), '-') AS SafetyFinalAcc,
+       N'-' AS Usin
+FROM dbo.Editor_EProject AS e
+UNION ALL
+SELECT N'实际' AS PType, e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_ProjectManager,
+       ISNULL(CONVERT(NVARCHAR(10), e.CM_CM_RevisedStart, 23), '-') AS CMStart,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PA_ConstPermit, 23), '-') AS ConstPermit,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_EnergySaving, 23), '-') AS EnergySaving,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_EnvAssess, 23), '-') AS EnvAssess,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PA_EnvFinalACC, 23), '-') AS EnvFinalAcc,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_FFDesignReview, 23), '-') AS FFDesginReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PA_FFFinalACC, 23), '-') AS FFFinalAcc,
+       ISNULL(CONVERT(NVARCHAR(10), e.CM_MA_MC, 23), '-') AS MC,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_PlanningPermit, 23), '-') AS PlanningPermit,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_ProjectRegistration, 23), '-') AS ProjectRegistr,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_SafetyConRev, 23), '-') AS SafetyConReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PPA_SafetyDesignRev, 23), '-') AS SafetyDesginReview,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PA_SafetyFinalACC, 23), '-') AS SafetyFinalAcc,
+       N'-' AS Usin
 FROM dbo.Editor_EProject AS e
 GO
 
 CREATE VIEW dbo.View_Report_Permit_PressurePipingVesse
 AS
-SELECT CAST(NULL AS NVARCHAR(500)) AS ArchiveAccep,
-       CAST(NULL AS NVARCHAR(500)) AS PType,
-       CAST(NULL AS NVARCHAR(500)) AS PressurePiping,
-       CAST(NULL AS NVARCHAR(500)) AS PressureVessel,
-       e.ProjectControl_JobNo,
-       e.ProjectControl_JobTitle,
-       e.ProjectControl_ProjectManager,
-       CAST(NULL AS NVARCHAR(500)) AS SQIB,
-       CAST(NULL AS NVARCHAR(500)) AS ThrdConstJian
+SELECT N'计划' AS PType, e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_ProjectManager,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_ArchiveAccep, 23), '-') AS ArchiveAccep,
+       ISNULL(CONVERT(NVARCHAR(10), e.PM_PP_PressurePiping, 23), '-') AS PressurePiping,
+       ISNULL(CONVERT(NVARCHAR(10), e.PM_PP_PressureVessel, 23), '-') AS PressureVessel,
+       ISNULL(CONVERT(NVARCHAR(10), e.PM_PP_SQIB, 23), '-') AS SQIB,
+       ISNULL(CONVERT(NVARCHAR(10), e.Permit_PS_3rdConstJian, 23), '-') AS ThrdConstJian
+FROM dbo.Editor_EProject AS e
+UNION ALL
+SELECT N'实际' AS PType, e.ProjectControl_JobNo, e.ProjectControl_JobTitle, e.ProjectControl_ProjectManager,
+       N'-' AS ArchiveAccep,
+       ISNULL(CONVERT(NVARCHAR(10), e.SQIB_PressurePiping, 23), '-') AS PressurePiping,
+       ISNULL(CONVERT(NVARCHAR(10), e.SQIB_PressureVessel, 23), '-') AS PressureVessel,
+       ISNULL(CONVERT(NVARCHAR(10), e.SQIB_SQIB, 23), '-') AS SQIB,
+       N'-' AS ThrdConstJian
 FROM dbo.Editor_EProject AS e
 GO
 
 CREATE VIEW dbo.View_Report_ProjectCostReport
 AS
 SELECT e.ProjectControl_JobNo,
-       CAST(NULL AS NVARCHAR(500)) AS Monthly,
+       c.Monthly,
        e.ProjectControl_JobType,
        e.ProjectControl_BUCode,
        e.ProjectControl_JobTitle,
-       CAST(NULL AS DECIMAL(18,2)) AS OrginalBudget,
-       CAST(NULL AS DECIMAL(18,2)) AS ActualCost,
-       CAST(NULL AS DECIMAL(18,2)) AS Committeds,
-       CAST(NULL AS NVARCHAR(500)) AS CostCompetedRate,
+       ISNULL(c.OrginalBudget, 0) + ISNULL(c.ChangedBudget, 0) AS OrginalBudget,
+       ISNULL(c.ActualCost, 0) AS ActualCost,
+       ISNULL(c.CommittedPRPO, 0) + ISNULL(c.CommittedSSRs, 0) AS Committeds,
+       CASE WHEN c.OrginalBudget > 0 THEN CONVERT(NVARCHAR(10), CONVERT(DECIMAL(18,2), (ISNULL(c.CommittedPRPO, 0) + ISNULL(c.CommittedSSRs, 0) + ISNULL(c.ActualCost, 0)) / c.OrginalBudget * 100)) + '%' ELSE '0.00%' END AS CostCompetedRate,
        e.ProjectControl_ProjectManager,
        e.ProjectControl_ConstManager,
        e.ProjectControl_JobStatus,
        CONVERT(NVARCHAR(10), e.PM_MA_ProjectApproval, 23) AS PM_MA_ProjectApproval
-FROM dbo.Editor_EProject AS e
+FROM dbo.Editor_CostReport AS c
+JOIN dbo.Editor_EProject AS e ON e.EProjectId = c.EProjectId
 GO
 
 -- Project man-hour report: each man-hour plan row (project, engineer, role, account) with its planned hours, the hours of
