@@ -35,7 +35,7 @@
                         <f:RenderField ColumnID="ProjectControl_JobTitle" DataField="ProjectControl_JobTitle" SortField="ProjectControl_JobTitle" HeaderText="Job Title" Width="120px" />
                         <f:RenderField ColumnID="OrginalBudget" DataField="OrginalBudget" SortField="OrginalBudget" HeaderText="Original Budget" Width="120px" />
                         <f:RenderField ColumnID="ActualCost" DataField="ActualCost" SortField="ActualCost" HeaderText="Actual Cost" Width="120px" />
-                        <f:RenderField ColumnID="Committeds" DataField="Committeds" SortField="Committeds" HeaderText="Committed" Width="120px" />
+                        <f:RenderField ColumnID="Commitment" DataField="Commitment" SortField="Commitment" HeaderText="Committed" Width="120px" />
                     </Columns>
                     <PageItems>
                         <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

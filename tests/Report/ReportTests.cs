@@ -86,4 +86,62 @@ public class ReportTests
         Assert.Contains("Pipe rack repair", data.TextContent);
         Assert.Contains(fo, page.Document.QuerySelector("table.report-parameters")!.TextContent);
     }
+
+    /// <summary>A row of a base list (Base_Const) of this group; returns its id.</summary>
+    static string Const(string group, string text)
+    {
+        string id = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, @t, @t, @g, 1)", ("@id", id), ("@t", text), ("@g", group));
+        return id;
+    }
+
+    /// <summary>The text of an exported workbook's cells (its shared strings).</summary>
+    static string Workbook(byte[] xlsx)
+    {
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(xlsx));
+        return new StreamReader(zip.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+    }
+
+    [Fact]
+    public async Task ProjectReportsShowWhatTheEditorsEntered()
+    {
+        var (id, jobNo) = ManHoursTests.NewProject();
+        string discipline = Const("FCRLog-Discipline", "50_Piping " + Admin.Unique("")), fcrNo = jobNo + "-FCR-50-0001";
+        string category = Const("AreaCencerns-Category", Admin.Unique("Access ")), tdcType = "D02_AS-BUILT";
+        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='TDC-Type' AND ConstValue=@v", ("@v", tdcType)) is 0) Const("TDC-Type", tdcType);
+        using var web = await LogIn();
+        async Task Save(Page edit, Dictionary<string, string> fields) =>
+            Assert.Contains("Save Successfully", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)), StringComparison.OrdinalIgnoreCase);
+
+        var fcr = await web.Open("EditorManage/FCRLogEditorEdit.aspx?eProjectId=" + id);
+        fcr = await web.PostBack(fcr, fcr.NameOf("drpDiscipline"), "", new Dictionary<string, string> { [fcr.NameOf("drpDiscipline")] = discipline });
+        await Save(fcr, new() { ["txtCost"] = "1200", ["txtRemark"] = "Reroute line 12" });
+        await Save(await web.Open("EditorManage/AreaConcernEditorEdit.aspx?eProjectId=" + id), new() { ["drpCategoryCause"] = category, ["txtRemark"] = "Scaffold blocks the road" });
+        await Save(await web.Open("EditorManage/CostReportEdit.aspx"), new()
+        {
+            ["drpEProjectId"] = id, ["txtMonth"] = "2026-11", ["txtOrginalBudget"] = "50000", ["txtChangedBudget"] = "5000",
+            ["txtActualCost"] = "32000", ["txtCommittedPRPO"] = "8000", ["txtCommittedSSRs"] = "4000", ["txtCostToComplete"] = "11000",
+        });
+        var tdc = await web.Open("EditorManage/TDCEditorEdit.aspx?eProjectId=" + id);
+        string g = tdc.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        await Save(tdc, new() { [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = tdcType, [g + "$e$n0s$2"] = "12", [g + "$e$n0s$3"] = "2026-11-20" });
+
+        // FCR report: the grid (column filter postback) and its export
+        var report = await web.Open("Report/FCRReport.aspx");
+        report = await web.PostBack(report, report.NameOf("txtJobNo"), "FilterChange", new Dictionary<string, string> { [report.NameOf("txtJobNo")] = jobNo });
+        Assert.Contains("Reroute line 12", Cells(report, Admin.RowIndexOf(report, fcrNo)));
+        string sheet = Workbook(await web.PostBackForBytes(report, report.NameOf("btnExport"), ""));
+        Assert.True(sheet.Contains(fcrNo) && sheet.Contains("Reroute line 12"), sheet);
+
+        // Concern, cost and documentation takeover reports, searched by job number
+        var search = new Dictionary<string, string> { ["txtJobNo"] = jobNo };
+        report = await Admin.Click(web, await web.Open("Report/ConcernReport.aspx"), "btnSearch", search);
+        Assert.Contains("Scaffold blocks the road", Cells(report, Admin.RowIndexOf(report, jobNo)));
+        report = await Admin.Click(web, await web.Open("Report/ProjectCostReport.aspx"), "btnSearch", new Dictionary<string, string>(search) { ["txtMonth"] = "2026-11" });
+        var cells = Cells(report, Admin.RowIndexOf(report, jobNo));
+        Assert.True(cells.Any(c => c.StartsWith("55000")) && cells.Any(c => c.StartsWith("12000")), string.Join(" | ", cells));
+        Assert.Contains(jobNo, Workbook(await web.PostBackForBytes(report, report.NameOf("btnExport"), "")));
+        report = await Admin.Click(web, await web.Open("Report/DocumentationTakeoverReport.aspx"), "btnSearch", search);
+        Assert.Contains("2026-11-20", Cells(report, Admin.RowIndexOf(report, jobNo)));
+    }
 }
