@@ -144,4 +144,18 @@ public class ReportTests
         report = await Admin.Click(web, await web.Open("Report/DocumentationTakeoverReport.aspx"), "btnSearch", search);
         Assert.Contains("2026-11-20", Cells(report, Admin.RowIndexOf(report, jobNo)));
     }
+
+    [Fact]
+    public async Task TimeSheetExportWritesTheColumnsChosenInItsWindow()
+    {
+        using var web = await LogIn();
+        var pick = await web.Open("Report/TimeSheetReportSelectColumn.aspx");
+        pick = await web.PostBack(pick, pick.NameOf("ckAll"), "", new Dictionary<string, string> { [pick.NameOf("ckAll")] = "on" });
+        Assert.Contains("Month#Name#Work Center#Account#Job Title#Type#Op#Sub Op#Planned#Hours", Admin.Script(await Admin.Click(web, pick, "btnExport")));
+
+        var report = await web.Open("Report/TimeSheetReport.aspx");
+        var table = await web.PostBack(report, report.NameOf("Window1"), "Close$Month#Hours");
+        Assert.Contains("<td>Month</td><td>Hours</td>", table.Html);
+        Assert.DoesNotContain("<td>Name</td>", table.Html);
+    }
 }
