@@ -87,6 +87,24 @@ public class ReportTests
         Assert.Contains(fo, page.Document.QuerySelector("table.report-parameters")!.TextContent);
     }
 
+    [Fact]
+    public async Task ScoreReportPrintsTheContractsAveragedScores()
+    {
+        string fo = Admin.Unique("FO"), month = DateTime.Today.ToString("yyyy-MM");
+        Admin.Sql("INSERT INTO FC_SESRelatedData (FO_NO, Contract_Title) VALUES (@fo, 'Scaffolding services')", ("@fo", fo));
+        foreach (var (score, role) in new[] { (6, "User"), (8, "Dep") })
+            Admin.Sql("INSERT INTO FC_Score (Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, Role, DateIn) VALUES (@fo, @s, @s, @s, @s, @s, @s, @r, @d)",
+                ("@fo", fo), ("@s", score), ("@r", role), ("@d", DateTime.Today.AddDays(1 - DateTime.Today.Day)));
+        using var web = await LogIn();
+
+        var page = await web.Open($"Report/ReportPrint.aspx?report=4&fcid={fo}&sData={month}");
+        var data = page.Document.QuerySelector("table.report-data[data-name='ScoreDC']");
+        Assert.True(data != null, page.Text);
+        var parameters = page.Document.QuerySelector("table.report-parameters")!.TextContent;
+        Assert.Contains("Scaffolding services", parameters);
+        Assert.Contains("ScoreSum84", parameters.Replace(" ", "").Replace("\n", ""));
+    }
+
     /// <summary>A row of a base list (Base_Const) of this group; returns its id.</summary>
     static string Const(string group, string text)
     {
