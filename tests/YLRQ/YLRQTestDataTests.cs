@@ -79,12 +79,12 @@ public class YLRQRatingTests
 {
     /// <summary>A seam of a new vessel project welded and entrusted for RT (as the construction pages do it); returns the
     /// project, seam id and trust code.</summary>
-    static async Task<(string Project, string WeldingId, string Code)> EntrustedSeam(WebClient web)
+    static async Task<(string Project, string WeldingId, string Code)> EntrustedSeam(WebClient web, string ndtCode = "RT")
     {
         var p = YLRQTests.NewVesselProject();
         string code = Admin.Unique("W");
         await YLRQTests.SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
-        string weldingId = await YLRQTests.WeldOnReport(web, p, code);
+        string weldingId = await YLRQTests.WeldOnReport(web, p, code, ndtCode);
         var confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
         int row = Admin.RowIndexOf(confirm, code);
         confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{weldingId}|1");
@@ -234,6 +234,44 @@ public class YLRQRatingTests
         strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
         Assert.Contains(s.Code, strings);
         Assert.Contains("合格 II", strings);
+    }
+
+    [Theory]
+    [InlineData("UT", "txtProbeType", "UT_ProbeType", "2.5P13x13K2")]
+    [InlineData("MT", "txtCurrentType", "MT_CurrentType", "AC")]
+    [InlineData("PT", "txtPenetrantGrade", "PT_PenetrantGrade", "DPT-5")]
+    public async Task NonRTResultEnteredRatedAndPrinted(string ndt, string field, string column, string value)
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web, ndt);
+        Assert.Equal("待检测", Admin.Sql($"SELECT {ndt}_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // Rated on the non-RT rating window: its one default row is 合格 I.
+        var rating = await RatingWindow(web, "NonRTQualityRating", s.Project, s.Code);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rating, "btnSave")));
+        Assert.Equal("检测合格", Admin.Sql($"SELECT {ndt}_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The report entered on the method's own report window, printed with the result, and its file name shown.
+        string entrust = (string)Admin.Sql("SELECT EntrustId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var list = await web.PostBack(await web.Open("YLRQ/TestDataManagement/TestingReportPrint.aspx"), "tvControlItem", "Expand$" + s.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        int row = Admin.RowIndexOf(list, s.Code);
+        string url = Admin.WindowUrl(await web.PostBack(list, "Grid1", $"Command${row}$10"));
+        Assert.StartsWith(ndt + "ReportEdit.aspx", url);
+        var edit = await web.Open("YLRQ/TestDataManagement/" + url);
+        Assert.True(Admin.RowIndexOf(edit, s.Code) >= 0, edit.Text);
+        edit = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { [field] = value });
+        Assert.Contains("提交成功", Admin.Script(edit));
+        Assert.Equal(value, Admin.Sql($"SELECT {column} FROM PV_CH_TestingReportPrint WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackForBytes(list, "Grid1", $"Command${row}$11")));
+        string strings = new StreamReader(zip.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(s.Code, strings);
+        Assert.Contains(value, strings);
+        Assert.Contains("合格", strings);
+        var name = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", $"Command${row}$12")));
+        Assert.Contains($"-{ndt}-", name.Value("txtCode"));
     }
 
     [Fact]

@@ -68,10 +68,10 @@ public class YLRQTests
     }
 
     /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
-    internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code)
+    internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code, string ndtCode = "RT")
     {
         string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, 'RT', '射线', 20, 'Ⅱ', '4')", ("@id", ndt));
+        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, @c, @c, 20, 'Ⅱ', '4')", ("@id", ndt), ("@c", ndtCode));
         Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
         Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
         Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
@@ -82,7 +82,7 @@ public class YLRQTests
         Assert.True(row >= 0, method.Text);
         const string grid = "Grid1";
         method = await Admin.Click(web, method, "btnSave", new Dictionary<string, string> { [$"{grid}$e${row}$1"] = wme, [$"{grid}$e${row}$3"] = ndt });
-        Assert.Equal("RT", Admin.Sql("SELECT NdtCode FROM PV_ManagementMethod m JOIN PV_WeldInformation w ON w.WeldingId = m.WeldingId WHERE w.WeldingCode = @c", ("@c", code)));
+        Assert.Equal(ndtCode, Admin.Sql("SELECT NdtCode FROM PV_ManagementMethod m JOIN PV_WeldInformation w ON w.WeldingId = m.WeldingId WHERE w.WeldingCode = @c", ("@c", code)));
 
         var report = await web.Open("YLRQ/ConstructionManagement/WeldReportEdit.aspx");
         string weldingId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", code))!;

@@ -39,6 +39,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             head("管电压", reportPrint.TubeVoltage);
             head("曝光时间", reportPrint.ExposureTime);
             head("检测面", reportPrint.UT_DetectionSurface);
+            head("探头类型", reportPrint.UT_ProbeType);
+            head("电流种类", reportPrint.MT_CurrentType);
             head("检测方法(MT)", reportPrint.MT_TestMethod);
             head("渗透剂", reportPrint.PT_PenetrantGrade);
             r++;
