@@ -146,6 +146,16 @@ public class YLRQRatingTests
         confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
         Assert.Equal(1, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
 
+        // The rework commission lists the seam and prints (an Excel file); the commission is marked printed.
+        string reworkCode = (string)Admin.Sql("SELECT EntrustCode FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var print = await web.Open("YLRQ/EntrustedManagement/ReworkCommissionPrint.aspx");
+        print = await web.PostBack(print, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        row = Admin.RowIndexOf(print, reworkCode);
+        print = await web.PostBack(print, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(print, s.Code, "Grid2") >= 0, print.Text);
+        Assert.StartsWith("PK", (await Admin.Click(web, print, "btnExport", new Dictionary<string, string> { [Admin.Select(print, row).Key] = row.ToString() })).Html);
+        Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", reworkCode), ("@p", s.Project)));
+
         // The rework trust is listed for its result, then rated: passed.
         var input = await web.PostBack(await web.Open("YLRQ/TestDataManagement/ReworkInputTestResults.aspx"), "tvControlItem", "Command$" + s.Project);
         Assert.True(Admin.RowIndexOf(input, s.Code) >= 0, input.Text);
