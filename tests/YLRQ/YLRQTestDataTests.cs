@@ -4,7 +4,7 @@ using Xunit;
 namespace Sggl.Tests.YLRQ;
 
 /// <summary>Pressure vessels, test data (src/YLRQ/TestDataManagement, BaseInfo, ReportInputOut): every page opens; the
-/// base data; an RT result entered and rated; a failed rating's rework rated; the testing report prints the result.</summary>
+/// base data; an RT result entered and rated; a failed rating made a repair record whose rework is rated; the testing report prints the result.</summary>
 public class YLRQTestDataTests
 {
     static readonly string[] Pages =
@@ -124,13 +124,11 @@ public class YLRQRatingTests
         var view = await web.Open($"YLRQ/TestDataManagement/QualityRatingView.aspx?methodId={Admin.Sql("SELECT MethodId FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId))}&ndtId={Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))}");
         Assert.True(Admin.RowIndexOf(view, "不合格") >= 0, view.Text);
 
-        // The failed film becomes a repair record (R1), as the page that makes them from failed films would (it is not
-        // in the repository); the rework then goes through the rework pages.
-        Admin.Sql(@"INSERT INTO PV_CH_RepairItemRecord (RepairItemRecordId, FirstRepairItemRecordId, QualityRatingId, MethodId, WeldingId, ProjectId,
-            FilmNum, RepairMark, NdtId, EntrustId, WmeId, Confirmation) SELECT @r, @r, q.QualityRatingId, q.MethodId, q.WeldingId, e.ProjectId, q.FilmNum,
-            'R1', m.NdtId, m.EntrustId, w.WmeId, 0 FROM PV_BO_QualityRating q JOIN PV_ManagementMethod m ON m.MethodId = q.MethodId
-            JOIN PV_EntrustRecord e ON e.Id = m.EntrustId JOIN PV_WeldInformation w ON w.WeldingId = q.WeldingId WHERE q.WeldingId = @w",
-            ("@r", Guid.NewGuid().ToString()), ("@w", s.WeldingId));
+        // The window's 提交 under the ratings makes the failed film a repair record (R1); the rework goes through the rework pages.
+        rating = await Admin.Click(web, rating, "btnSubmit");
+        Assert.Contains("成功生成返修通知单", Admin.Script(rating));
+        Assert.True(Admin.RowIndexOf(rating, "R1", "Grid2") >= 0, rating.Text);
+        Assert.Equal("A", Admin.Sql("SELECT FilmNum FROM PV_CH_RepairItemRecord WHERE WeldingId = @w AND RepairMark = 'R1'", ("@w", s.WeldingId)));
         string ndt = (string)Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
         var method = await web.Open("YLRQ/ConstructionManagement/ReworkTestingMethod.aspx");
         method = await web.PostBack(method, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });

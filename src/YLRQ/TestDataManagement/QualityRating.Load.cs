@@ -52,6 +52,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     }
                 }
                 this.BindGrid();
+                this.BindGrid2();
             }
         }
 

@@ -153,19 +153,21 @@
                                 <f:LinkButtonField ColumnID="Delete" HeaderText="删除" Width="50px" Text="删除" />
                     </Columns>
                 </f:Grid>
-                <f:Panel ID="panel1" runat="server" ShowBorder="false" ShowHeader="false" Hidden="true">
+                <f:Panel ID="panel1" runat="server" ShowBorder="false" ShowHeader="false">
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:Button ID="btnSubmit" Text="提交" Icon="SystemSave" runat="server" />
+                                <f:Button ID="btnSubmit" Text="提交" Icon="SystemSave" runat="server" OnClick="btnSubmit_Click" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>
                     <Items>
-                        <f:Grid ID="Grid2" runat="server" ShowHeader="false">
+                        <f:Grid ID="Grid2" runat="server" Title="返修通知" DataKeyNames="RepairItemRecordId">
                             <Columns>
                                 <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" />
+                                <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="返修标识" />
+                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" />
                             </Columns>
                         </f:Grid>
                     </Items>
