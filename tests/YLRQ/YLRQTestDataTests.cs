@@ -4,7 +4,7 @@ using Xunit;
 namespace Sggl.Tests.YLRQ;
 
 /// <summary>Pressure vessels, test data (src/YLRQ/TestDataManagement, BaseInfo, ReportInputOut): every page opens; the
-/// base data; an RT result entered and rated; a failed rating's rework rated; the testing report prints the result.</summary>
+/// base data; an RT result entered and rated; a failed rating made a repair record whose rework is rated; the testing report prints the result.</summary>
 public class YLRQTestDataTests
 {
     static readonly string[] Pages =
@@ -79,12 +79,12 @@ public class YLRQRatingTests
 {
     /// <summary>A seam of a new vessel project welded and entrusted for RT (as the construction pages do it); returns the
     /// project, seam id and trust code.</summary>
-    static async Task<(string Project, string WeldingId, string Code)> EntrustedSeam(WebClient web)
+    static async Task<(string Project, string WeldingId, string Code)> EntrustedSeam(WebClient web, string ndtCode = "RT")
     {
         var p = YLRQTests.NewVesselProject();
         string code = Admin.Unique("W");
         await YLRQTests.SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
-        string weldingId = await YLRQTests.WeldOnReport(web, p, code);
+        string weldingId = await YLRQTests.WeldOnReport(web, p, code, ndtCode);
         var confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
         int row = Admin.RowIndexOf(confirm, code);
         confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{weldingId}|1");
@@ -124,13 +124,11 @@ public class YLRQRatingTests
         var view = await web.Open($"YLRQ/TestDataManagement/QualityRatingView.aspx?methodId={Admin.Sql("SELECT MethodId FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId))}&ndtId={Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))}");
         Assert.True(Admin.RowIndexOf(view, "不合格") >= 0, view.Text);
 
-        // The failed film becomes a repair record (R1), as the page that makes them from failed films would (it is not
-        // in the repository); the rework then goes through the rework pages.
-        Admin.Sql(@"INSERT INTO PV_CH_RepairItemRecord (RepairItemRecordId, FirstRepairItemRecordId, QualityRatingId, MethodId, WeldingId, ProjectId,
-            FilmNum, RepairMark, NdtId, EntrustId, WmeId, Confirmation) SELECT @r, @r, q.QualityRatingId, q.MethodId, q.WeldingId, e.ProjectId, q.FilmNum,
-            'R1', m.NdtId, m.EntrustId, w.WmeId, 0 FROM PV_BO_QualityRating q JOIN PV_ManagementMethod m ON m.MethodId = q.MethodId
-            JOIN PV_EntrustRecord e ON e.Id = m.EntrustId JOIN PV_WeldInformation w ON w.WeldingId = q.WeldingId WHERE q.WeldingId = @w",
-            ("@r", Guid.NewGuid().ToString()), ("@w", s.WeldingId));
+        // The window's 提交 under the ratings makes the failed film a repair record (R1); the rework goes through the rework pages.
+        rating = await Admin.Click(web, rating, "btnSubmit");
+        Assert.Contains("成功生成返修通知单", Admin.Script(rating));
+        Assert.True(Admin.RowIndexOf(rating, "R1", "Grid2") >= 0, rating.Text);
+        Assert.Equal("A", Admin.Sql("SELECT FilmNum FROM PV_CH_RepairItemRecord WHERE WeldingId = @w AND RepairMark = 'R1'", ("@w", s.WeldingId)));
         string ndt = (string)Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
         var method = await web.Open("YLRQ/ConstructionManagement/ReworkTestingMethod.aspx");
         method = await web.PostBack(method, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
@@ -145,6 +143,16 @@ public class YLRQRatingTests
         confirm = await web.PostBack(confirm, "Grid1", $"RowClick${Admin.RowIndexOf(confirm, s.Code)}");
         confirm = await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" });
         Assert.Equal(1, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The rework commission lists the seam and prints (an Excel file); the commission is marked printed.
+        string reworkCode = (string)Admin.Sql("SELECT EntrustCode FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var print = await web.Open("YLRQ/EntrustedManagement/ReworkCommissionPrint.aspx");
+        print = await web.PostBack(print, "drpProject", "", new Dictionary<string, string> { ["drpProject$value"] = s.Project });
+        row = Admin.RowIndexOf(print, reworkCode);
+        print = await web.PostBack(print, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(print, s.Code, "Grid2") >= 0, print.Text);
+        Assert.StartsWith("PK", (await Admin.Click(web, print, "btnExport", new Dictionary<string, string> { [Admin.Select(print, row).Key] = row.ToString() })).Html);
+        Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", reworkCode), ("@p", s.Project)));
 
         // The rework trust is listed for its result, then rated: passed.
         var input = await web.PostBack(await web.Open("YLRQ/TestDataManagement/ReworkInputTestResults.aspx"), "tvControlItem", "Command$" + s.Project);
@@ -234,6 +242,44 @@ public class YLRQRatingTests
         strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
         Assert.Contains(s.Code, strings);
         Assert.Contains("合格 II", strings);
+    }
+
+    [Theory]
+    [InlineData("UT", "txtProbeType", "UT_ProbeType", "2.5P13x13K2")]
+    [InlineData("MT", "txtCurrentType", "MT_CurrentType", "AC")]
+    [InlineData("PT", "txtPenetrantGrade", "PT_PenetrantGrade", "DPT-5")]
+    public async Task NonRTResultEnteredRatedAndPrinted(string ndt, string field, string column, string value)
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var s = await EntrustedSeam(web, ndt);
+        Assert.Equal("待检测", Admin.Sql($"SELECT {ndt}_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // Rated on the non-RT rating window: its one default row is 合格 I.
+        var rating = await RatingWindow(web, "NonRTQualityRating", s.Project, s.Code);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rating, "btnSave")));
+        Assert.Equal("检测合格", Admin.Sql($"SELECT {ndt}_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
+
+        // The report entered on the method's own report window, printed with the result, and its file name shown.
+        string entrust = (string)Admin.Sql("SELECT EntrustId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))!;
+        var list = await web.PostBack(await web.Open("YLRQ/TestDataManagement/TestingReportPrint.aspx"), "tvControlItem", "Expand$" + s.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        int row = Admin.RowIndexOf(list, s.Code);
+        string url = Admin.WindowUrl(await web.PostBack(list, "Grid1", $"Command${row}$10"));
+        Assert.StartsWith(ndt + "ReportEdit.aspx", url);
+        var edit = await web.Open("YLRQ/TestDataManagement/" + url);
+        Assert.True(Admin.RowIndexOf(edit, s.Code) >= 0, edit.Text);
+        edit = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { [field] = value });
+        Assert.Contains("提交成功", Admin.Script(edit));
+        Assert.Equal(value, Admin.Sql($"SELECT {column} FROM PV_CH_TestingReportPrint WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        list = await web.PostBack(list, "tvControlItem", "Command$" + entrust);
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackForBytes(list, "Grid1", $"Command${row}$11")));
+        string strings = new StreamReader(zip.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(s.Code, strings);
+        Assert.Contains(value, strings);
+        Assert.Contains("合格", strings);
+        var name = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", $"Command${row}$12")));
+        Assert.Contains($"-{ndt}-", name.Value("txtCode"));
     }
 
     [Fact]
