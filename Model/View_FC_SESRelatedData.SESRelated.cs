@@ -46,5 +46,6 @@ namespace Model
         [Column] public DateTime? Validate_Date { get; set; }
         [Column] public string Vendor_NO { get; set; }
         [Column] public decimal? VolumeAllocation { get; set; }
+        [Column] public string Contract_Title { get; set; }
     }
 }

@@ -677,7 +677,7 @@ namespace FineUIPro.Web.SES
             {
                 hdId.Text = SQLHelper.GetNewID(typeof(Model.EMC_Punishment));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/EMC_Punishment&menuId={1}", hdId.Text, "5308E9CC-FD36-42C6-871B-F4B3C11EABC6")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/EMC_Punishment&menuId={1}", hdId.Text, "5308E9CC-FD36-42C6-871B-F4B3C11EABC6")));
         }
         #endregion
         #region 权限按钮方法

@@ -155,7 +155,7 @@ namespace FineUIPro.Web.SES
             {
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.EMC_CTSalesSignedContracts));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/CTSalesContracts/SignedContracts&menuId={1}", this.hdId.Text, "A0E90E04-B5F4-4A7A-BD77-F509D9C27C32")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/CTSalesContracts/SignedContracts&menuId={1}", this.hdId.Text, "A0E90E04-B5F4-4A7A-BD77-F509D9C27C32")));
         }
         #endregion
     }

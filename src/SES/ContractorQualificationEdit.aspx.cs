@@ -126,7 +126,7 @@ namespace FineUIPro.Web.SES
                 // uploaded files stay linked to the new qualification.
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.EMC_Contractor_Qualification));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference("../AttachFile/webuploader2.aspx?type=0&toKeyId=" + this.hdId.Text + "&path=FileUpload/SES/ContractorQualification&menuId=" + "59DBA617-7903-4546-A776-6EAB434D25CE"));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId=" + this.hdId.Text + "&path=FileUpload/SES/ContractorQualification&menuId=" + "59DBA617-7903-4546-A776-6EAB434D25CE"));
         }
         #endregion
     }

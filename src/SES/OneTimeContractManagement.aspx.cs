@@ -143,7 +143,7 @@ namespace FineUIPro.Web.SES
             {
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.EMC_OneTimeContractManagement));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/OneTimeContracts/ContractManagement&menuId={1}", this.hdId.Text, "AAF9B6EA-4CD4-4923-81DE-46E5FDB99B2C")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/OneTimeContracts/ContractManagement&menuId={1}", this.hdId.Text, "AAF9B6EA-4CD4-4923-81DE-46E5FDB99B2C")));
         }
         #endregion
     }

@@ -160,7 +160,7 @@ namespace FineUIPro.Web.SES
             }
             // Opens the uploader with toKeyId set to hdId. The uploaded files are stored under the
             // SignedContracts path and checked against the same menu id as the edit page.
-            this.PageContext.RegisterStartupScript(WindowAtt.GetShowReference(string.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/OneTimeContracts/SignedContracts&menuId={1}", this.hdId.Text, "AAF9B6EA-4CD4-4923-81DE-46E5FDB99B2C")));
+            this.PageContext.RegisterStartupScript(WindowAtt.GetShowReference(string.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/OneTimeContracts/SignedContracts&menuId={1}", this.hdId.Text, "AAF9B6EA-4CD4-4923-81DE-46E5FDB99B2C")));
         }
     }
 }

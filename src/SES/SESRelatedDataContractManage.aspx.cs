@@ -218,7 +218,7 @@ namespace FineUIPro.Web.SES
             }
             string type = "0";
 
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(string.Format("../AttachFile/webuploader2.aspx?type={0}&toKeyId={1}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={2}", type, this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(string.Format("../AttachFile/webuploader.aspx?edit=1&type={0}&toKeyId={1}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={2}", type, this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744")));
 
 
         }

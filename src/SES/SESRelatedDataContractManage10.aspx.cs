@@ -271,7 +271,7 @@ namespace FineUIPro.Web.SES
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.FC_ContractManagement));
             }
 
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={1}&fcid={2}&fileTypeId={3}", hdId.Text, menuId, this.FC_ID, "10")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={1}&fcid={2}&fileTypeId={3}", hdId.Text, menuId, this.FC_ID, "10")));
         }
         #endregion
     }

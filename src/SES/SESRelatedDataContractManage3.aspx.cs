@@ -280,7 +280,7 @@ namespace FineUIPro.Web.SES
             }
             // The uploader receives the record key, the contract and file type "3", so the file is
             // stored against this record.
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={1}&fcid={2}&fileTypeId={3}", this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744", FC_ID,"3")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/ContractManagement&menuId={1}&fcid={2}&fileTypeId={3}", this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744", FC_ID,"3")));
         }
         #endregion
     }

@@ -242,7 +242,7 @@ namespace FineUIPro.Web.SES
             {
                 this.hdId.Text = BLL.SQLHelper.GetNewID(typeof(Model.FC_ContractManagement));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path={1}&menuId={2}&fcid={3}&fileTypeId={4}",
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path={1}&menuId={2}&fcid={3}&fileTypeId={4}",
                   this.hdId.Text, "FileUpload/SES/SESRelatedData/ContractManagement", "1F13D624-91E5-42FD-95F2-E77F0AF7B744", this.FC_ID, "9")));
         }
         #endregion

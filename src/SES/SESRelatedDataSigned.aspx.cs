@@ -152,7 +152,7 @@ namespace FineUIPro.Web.SES
             {
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.FC_SignedContracts));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/SignedContracts&menuId={1}", this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/SESRelatedData/SignedContracts&menuId={1}", this.hdId.Text, "1F13D624-91E5-42FD-95F2-E77F0AF7B744")));
         }
         #endregion
     }

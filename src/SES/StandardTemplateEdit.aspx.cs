@@ -133,7 +133,7 @@ namespace FineUIPro.Web.SES
             {
                 this.hdId.Text = SQLHelper.GetNewID(typeof(Model.StandardTemplate));
             }
-            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader2.aspx?type=0&toKeyId={0}&path=FileUpload/SES/StandardTemplate&menuId={1}", this.hdId.Text, "E59D41DB-1509-4236-9CC8-DA56E9E3E5D1")));
+            PageContext.RegisterStartupScript(WindowAtt.GetShowReference(String.Format("../AttachFile/webuploader.aspx?edit=1&type=0&toKeyId={0}&path=FileUpload/SES/StandardTemplate&menuId={1}", this.hdId.Text, "E59D41DB-1509-4236-9CC8-DA56E9E3E5D1")));
         }
         #endregion
     }

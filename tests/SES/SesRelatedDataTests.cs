@@ -164,11 +164,11 @@ public class SesRelatedDataTests
     }
 
     [Fact]
-    public async Task SesReportIsMovedToANewCptAndListed()
+    public async Task SesReportIsMovedToANewCptListedAndPaidByACcp()
     {
         string fo = Admin.Unique("FO"), ses = Admin.Unique("S"), directorRole = Guid.NewGuid().ToString();
-        using (var admin = await LogIn())
-            await AddContract(admin, fo, NewChoices(fo));
+        using var admin = await LogIn();
+        await AddContract(admin, fo, NewChoices(fo));
         Admin.Sql("INSERT INTO Base_TaxRate (TaxRateId, TaxRate) VALUES (@id, 0.06)", ("@id", Guid.NewGuid().ToString()));
         Admin.Sql("INSERT INTO Sys_Role (RoleId, RoleName) VALUES (@id, 'CT Director')", ("@id", directorRole));
         var director = NewUser(directorRole);
@@ -199,6 +199,38 @@ public class SesRelatedDataTests
         Assert.True(Admin.RowIndexOf(list, ses, "Grid2") >= 0, list.Text);
         var cptReport = await web.Open($"CPT/SESReportToCPTEdit.aspx?ID={Admin.Sql("SELECT ID FROM CPTList WHERE CPT_No = @c", ("@c", cpt))}");
         Assert.Contains(ses, cptReport.Text);
+
+        // Paid by a CCP made in the CCP list's Add window: the contract's SES is its line; listed, exported, given a file.
+        var ccps = await admin.Open("CCP/CcpList.aspx");
+        Assert.Contains("CcpEdit.aspx", ccps.Html);
+        var edit = await admin.Open("CCP/CcpEdit.aspx");
+        Assert.Contains("Please select the contract", Admin.Script(await Admin.Click(admin, edit, "btnSave", F(("drpContract", "null")))));
+        edit = await Admin.Click(admin, edit, "drpContract", F(("drpContract", Admin.Option(edit, "drpContract", fo))));
+        Assert.Equal("1", edit.Value("txtCCP_No"));
+        Assert.Contains("Please select at least one record", Admin.Script(await Admin.Click(admin, edit, "btnSave")));
+        await admin.PostBack(edit, edit.NameOf("btnSave"), "", new[] { Admin.Select(edit, Admin.RowIndexOf(edit, ses)), new(edit.NameOf("drpPayment_Term"), "0") });
+        int ccp = Convert.ToInt32(Admin.Sql("SELECT ID FROM CCP_List WHERE Contract_No = @fo AND CCP_No = 1 AND CPT_No = @c", ("@fo", fo), ("@c", cpt)));
+        Assert.Equal(1007m, Admin.Sql("SELECT Final_SettlementAmount FROM CCP_SESList WHERE CCP_Id = @id AND Ses_No = @s", ("@id", ccp), ("@s", ses)));
+        ccps = await Admin.Click(admin, ccps, "btnSearch", F(("txtContract_No", fo)));
+        row = Admin.RowIndexOf(ccps, fo);
+        ccps = await admin.PostBack(ccps, "Grid1", $"RowClick${row}");
+        Assert.True(Admin.RowIndexOf(ccps, ses, "Grid2") >= 0, ccps.Text);
+        using (var book = new System.IO.Compression.ZipArchive(new MemoryStream(await admin.PostBackForBytes(ccps, ccps.NameOf("btnExport"), ""))))
+        {
+            string strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+            Assert.Contains(ses, strings);
+            Assert.Contains(fo, strings);
+        }
+
+        var files = await admin.Open($"CCP/CCPUpload.aspx?id={ccp}&contractNo={fo}&ccpno=1&type=edit");
+        Assert.Contains($"CCPUpload.aspx?id={ccp}&amp;contractNo={fo}&amp;ccpno=1", ccps.Html);
+        files = await admin.PostBackFile(files, files.NameOf("btnSubmit"), "ccpFile", "ccp.pdf", System.Text.Encoding.UTF8.GetBytes("payment"),
+            F((files.NameOf("ddlType"), "CCP"), (files.NameOf("txtRemark"), "first payment")));
+        row = Admin.RowIndexOf(files, "ccp.pdf");
+        Assert.True(row >= 0 && Admin.RowIndexOf(files, "first payment") == row, files.Text);
+        files = await admin.PostBack(files, "Grid1", $"Command${row}$9");
+        Assert.Equal(-1, Admin.RowIndexOf(files, "ccp.pdf"));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FilesManagement WHERE FO = @fo", ("@fo", $"{ccp}_合同({fo})_类型(CCP)")));
     }
 
     [Fact]
@@ -217,8 +249,12 @@ public class SesRelatedDataTests
         Assert.True(row >= 0 && Admin.RowIndexOf(list, other) < 0, list.Text);
         var window = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnAddFile3"), "", new[] { Admin.Select(list, row) })));
         Assert.Equal(fo, window.Value("txtFO"));
+        // Its attachment, uploaded from the window's attachment window, goes with the file.
+        window = await Admin.Click(web, window, "btnAttach");
+        await SesTests.Upload(web, "SES/" + Admin.WindowUrl(window), "renewal.pdf", "renewal");
         await Admin.Click(web, window, "btnSave", F(("txtFileName", "Renewal " + fo), ("txtRemark", "one more year")));
         Assert.Equal("1", Admin.Sql("SELECT FileTypeId FROM FC_ContractManagement WHERE FileName = @n", ("@n", "Renewal " + fo)));
+        Assert.EndsWith("renewal.pdf", (string)Admin.Sql("SELECT AttachUrl FROM FC_ContractManagement WHERE FileName = @n", ("@n", "Renewal " + fo))!);
 
         // The renewal tab lists the files of the chosen contract only.
         var tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, row) });
@@ -226,26 +262,5 @@ public class SesRelatedDataTests
         list = await web.PostBack(list, grid, "Filter", F((grid + "$filter$FO_NO", other)));
         tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, Admin.RowIndexOf(list, other)) });
         Assert.Equal(-1, Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3"));
-    }
-
-    [Fact]
-    public async Task CcpFileIsUploadedListedAndDeleted()
-    {
-        using var web = await LogIn();
-        string contract = Admin.Unique("FO");
-        int ccp = Convert.ToInt32(Admin.Sql("INSERT INTO CCP_List (CCP_No, Contract_No, Created_UserId, Created_Time) SELECT 1, @c, UserId, GETDATE() FROM Sys_User WHERE Account = 'gly'; SELECT CAST(SCOPE_IDENTITY() AS INT)",
-            ("@c", contract)));
-        var list = await Admin.Click(web, await web.Open("CCP/CcpList.aspx"), "btnSearch", F(("txtContract_No", contract)));
-        Assert.True(Admin.RowIndexOf(list, contract) >= 0, list.Text);
-        Assert.Contains($"CCPUpload.aspx?id={ccp}&amp;contractNo={contract}&amp;ccpno=1", list.Html);
-
-        var files = await web.Open($"CCP/CCPUpload.aspx?id={ccp}&contractNo={contract}&ccpno=1&type=edit");
-        files = await web.PostBackFile(files, files.NameOf("btnSubmit"), "ccpFile", "ccp.pdf", System.Text.Encoding.UTF8.GetBytes("payment"),
-            F((files.NameOf("ddlType"), "CCP"), (files.NameOf("txtRemark"), "first payment")));
-        int row = Admin.RowIndexOf(files, "ccp.pdf");
-        Assert.True(row >= 0 && Admin.RowIndexOf(files, "first payment") == row, files.Text);
-        files = await web.PostBack(files, "Grid1", $"Command${row}$9");
-        Assert.Equal(-1, Admin.RowIndexOf(files, "ccp.pdf"));
-        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FilesManagement WHERE FO = @fo", ("@fo", $"{ccp}_合同({contract})_类型(CCP)")));
     }
 }
