@@ -94,6 +94,7 @@ namespace FineUIPro.Web.CCP
         /// </summary>
         protected void drpContract_SelectedIndexChanged(object sender, EventArgs e)
         {
+            this.Grid1.ClearSelection();
             int contractId;
             var fo = int.TryParse(this.drpContract.SelectedValue, out contractId)
                 ? Funs.DB.View_FC_SESRelatedData.FirstOrDefault(x => x.ID == contractId) : null;

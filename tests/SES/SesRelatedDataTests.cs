@@ -222,8 +222,8 @@ public class SesRelatedDataTests
             Assert.Contains(fo, strings);
         }
 
-        var files = await admin.Open($"CCP/CCPUpload.aspx?id={ccp}&contractNo={fo}&ccpno=1&type=edit");
         Assert.Contains($"CCPUpload.aspx?id={ccp}&amp;contractNo={fo}&amp;ccpno=1", ccps.Html);
+        var files = await admin.Open($"CCP/CCPUpload.aspx?id={ccp}&contractNo={fo}&ccpno=1&type=edit");
         files = await admin.PostBackFile(files, files.NameOf("btnSubmit"), "ccpFile", "ccp.pdf", System.Text.Encoding.UTF8.GetBytes("payment"),
             F((files.NameOf("ddlType"), "CCP"), (files.NameOf("txtRemark"), "first payment")));
         row = Admin.RowIndexOf(files, "ccp.pdf");
