@@ -18,7 +18,8 @@ namespace BLL
         }
 
         /// <summary>
-        /// A unit's roles in a project (Project_Unit.UnitType) for any other unit.
+        /// A unit's roles in a project (Project_Unit.UnitType) for any other unit; "8" is the unit a testing trust is
+        /// sent to (HJGL/YLRQ trusts list their check units by it).
         /// </summary>
         public static FineUIPro.ListItem[] UnitTypeNotSubSearchList()
         {
@@ -28,6 +29,7 @@ namespace BLL
                 new FineUIPro.ListItem("总包单位", "2"),
                 new FineUIPro.ListItem("监理单位", "3"),
                 new FineUIPro.ListItem("检测单位", "4"),
+                new FineUIPro.ListItem("无损检测单位", "8"),
             };
         }
 

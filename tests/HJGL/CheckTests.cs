@@ -44,12 +44,23 @@ public class CheckTests
     {
         var (s, web, isoId, jot1, trustId, itemId) = await Request();
         using var _ = web;
-        // The request lists its joint; its check unit is chosen in the request's window.
+        // The request lists its joint; its check unit is chosen in the request's window: none refused, then the project's
+        // testing unit (role 8, 无损检测单位, given in ProjectUnit's 选择单位) with a remark on the joint.
         var trust = await web.Open("HJGL/TrustManage/TrustManageEdit.aspx");
         trust = await web.PostBack(trust, "tvControlItem", "Command$" + trustId);
         Assert.True(Admin.RowIndexOf(trust, "ISO-" + s.Code) >= 0, trust.Text);
         var item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");
         Assert.Contains("请选择检测单位", Admin.Script(await Admin.Click(web, item, "btnSave")));
+        var units = await web.PostBack(await web.Open("Common/ProjectSet/ProjectUnit.aspx"), "tvProject", "Command$" + s.ProjectId);
+        var select = await web.Open("Common/ProjectSet/" + Admin.WindowUrl(await Admin.Click(web, units, "btnSelectUnit")));
+        await web.PostBack(select, select.NameOf("btnSave"), "", new List<KeyValuePair<string, string>>
+            { Admin.Select(select, Admin.RowIndexOf(select, "U04")), new(select.NameOf("drpUnitType"), "8") });
+        item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");
+        string tester = Admin.Option(item, "drpCH_CheckUnit", "检测单位");
+        var saved = await Admin.Click(web, item, "btnSave", new Dictionary<string, string> { ["drpCH_CheckUnit"] = tester, ["Grid1$e$0$10"] = "加急" });
+        Assert.Contains("提交成功", Admin.Script(saved));
+        Assert.Equal(tester, Admin.Sql("SELECT CH_CheckUnit FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trustId)));
+        Assert.Equal("加急", Admin.Sql("SELECT CH_Remark FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
 
         // The check result: joint 1 failed.
         var check = await web.Open("HJGL/CheckManage/CheckManage.aspx");
@@ -62,11 +73,16 @@ public class CheckTests
         Assert.NotNull(Admin.Sql("SELECT FeedbackDate FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)) as DateTime?);
         Assert.Equal("4", Admin.Sql("SELECT RT_States FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1)));
 
-        // Its film rated failed with a crack (the rating window, QualityRating, has no loading code: the row is written here);
-        // the repair notice records the repair of the joint.
-        string rating = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, @iso, @j, 'A', '不合格', 1)",
-            ("@q", rating), ("@i", itemId), ("@iso", isoId), ("@j", jot1));
+        // Its film rated IV, failed, with a crack in the rating window of the RT rating list; the repair notice records the
+        // repair of the joint.
+        var list = await web.PostBack(await web.Open("HJGL/CheckManage/RTQualityRating.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var sel = Admin.Select(list, Admin.RowIndexOf(list, "ISO-" + s.Code));
+        var win = await Admin.Click(web, list, "btnEdit", new Dictionary<string, string> { [sel.Key] = sel.Value });
+        var rate = await web.Open("HJGL/CheckManage/" + Admin.WindowUrl(win));
+        Assert.True(Admin.RowIndexOf(rate, "1") == 0, rate.Text);
+        rate = await Admin.Click(web, rate, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$11"] = "True", ["Grid1$e$0$31"] = "IV", ["Grid1$e$0$32"] = "不合格" });
+        Assert.Contains("提交成功", Admin.Script(rate));
+        string rating = (string)Admin.Sql("SELECT QualityRatingId FROM HJGL_BO_QualityRating WHERE CH_TrustItemID = @i AND FilmNum = 'A' AND IsPass = '不合格' AND Cack = 1", ("@i", itemId))!;
         // The film is shot again for back scattering: its remake reason, and the request's re-check record lists the joint.
         var remake = await web.Open($"HJGL/CheckManage/RemakeReasonEdit.aspx?qualityRatingId={rating}&shootMan=shooter");
         Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, remake, "btnSave", new Dictionary<string, string> { ["cbkBackScattering"] = "on" })));

@@ -2,137 +2,180 @@
 
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">
-<head id="Head1" runat="server">
+<head runat="server">
     <meta charset="utf-8" />
-    <title>QualityRating</title>
+    <title>质量评定</title>
 </head>
 <body>
     <form id="form1" runat="server">
-        <f:PageManager ID="PageManager1" runat="server" />
-        <f:Panel ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="panelCenterRegion" runat="server" />
+        <f:Panel ID="panelCenterRegion" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
+                    <Items>
+                        <f:DropDownList ID="drpEquipment" runat="server" Label="检测设备" LabelWidth="80px" Width="240px" />
+                        <f:TextBox ID="txtShootMan" runat="server" Label="检测人" LabelWidth="70px" Width="180px" />
+                        <f:DatePicker ID="txtShootDate" runat="server" Label="检测日期" LabelWidth="80px" Width="210px" />
+                        <f:RadioButtonList ID="rblIsFilm" runat="server" Width="160px">
+                            <f:RadioItem Text="有底片" Value="1" Selected="true" />
+                            <f:RadioItem Text="无底片" Value="0" />
+                        </f:RadioButtonList>
+                        <f:DropDownList ID="drpJointNo" runat="server" Label="焊口" LabelWidth="50px" Width="220px" />
+                        <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                        <f:Button ID="btnNew" Text="新增" Icon="Add" runat="server" OnClick="btnNew_Click" />
+                        <f:Button ID="btnSave" Text="提交" Icon="SystemSave" runat="server" OnClick="btnSave_Click" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
             <Items>
-                <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" />
-                <f:TextBox ID="txtShootMan" Label="txtShootMan" runat="server" />
-                <f:DatePicker ID="txtShootDate" Label="txtShootDate" runat="server" />
-                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server" />
-                <f:DropDownList ID="drpJointNo" Label="drpJointNo" runat="server" />
-                <f:ToolbarFill ID="ToolbarFill2" runat="server" />
-                <f:Button ID="btnNew" Text="btnNew" OnClick="btnNew_Click" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnPreDataBound="Grid1_PreDataBound" runat="server">
+                <f:Grid ID="Grid1" runat="server" Title="质量评定" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId"
+                    AllowCellEditing="true" ClicksToEdit="1" EnableCheckBoxSelect="true" AllowSorting="true" OnSort="Grid1_Sort"
+                    OnPreDataBound="Grid1_PreDataBound" OnRowCommand="Grid1_RowCommand">
                     <Columns>
-                        <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
-                        <f:RenderField ColumnID="Cack" DataField="Cack" HeaderText="Cack" Width="100px" />
-                        <f:RenderField ColumnID="CircularDefects" DataField="CircularDefects" HeaderText="CircularDefects" Width="100px" />
-                        <f:RenderField ColumnID="DeepHoleDefects" DataField="DeepHoleDefects" HeaderText="DeepHoleDefects" Width="100px" />
-                        <f:RenderField ColumnID="DefectHeight" DataField="DefectHeight" HeaderText="DefectHeight" Width="100px" />
-                        <f:RenderField ColumnID="DefectLength" DataField="DefectLength" HeaderText="DefectLength" Width="100px" />
-                        <f:RenderField ColumnID="DefectLocation" DataField="DefectLocation" HeaderText="DefectLocation" Width="100px" />
-                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="100px" />
-                        <f:RenderField ColumnID="DefectRation" DataField="DefectRation" HeaderText="DefectRation" Width="100px" />
-                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="DefectResult" Width="100px" />
-                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="DefectSize" Width="100px" />
-                        <f:RenderField ColumnID="DefectsHighSide" DataField="DefectsHighSide" HeaderText="DefectsHighSide" Width="100px" />
-                        <f:RenderField ColumnID="DepthDefect" DataField="DepthDefect" HeaderText="DepthDefect" Width="100px" />
-                        <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="100px" />
-                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
-                        <f:RenderField ColumnID="IndicatingLength" DataField="IndicatingLength" HeaderText="IndicatingLength" Width="100px" />
-                        <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="IsPass" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
-                        <f:RenderField ColumnID="NotFusion" DataField="NotFusion" HeaderText="NotFusion" Width="100px" />
-                        <f:RenderField ColumnID="NotPenetration" DataField="NotPenetration" HeaderText="NotPenetration" Width="100px" />
-                        <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="PeakAmplitude" Width="100px" />
-                        <f:RenderField ColumnID="PseudoDefects" DataField="PseudoDefects" HeaderText="PseudoDefects" Width="100px" />
-                        <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="QualityRatingId" Width="100px" />
-                        <f:RenderField ColumnID="RMaterial" DataField="RMaterial" HeaderText="RMaterial" Width="100px" />
-                        <f:RenderField ColumnID="Remake" DataField="Remake" HeaderText="Remake" Width="100px" />
-                        <f:RenderField ColumnID="RemakeResult" DataField="RemakeResult" HeaderText="RemakeResult" Width="100px" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="100px" />
-                        <f:RenderField ColumnID="RepairTag" DataField="RepairTag" HeaderText="RepairTag" Width="100px" />
-                        <f:RenderField ColumnID="RootsBiteEdge" DataField="RootsBiteEdge" HeaderText="RootsBiteEdge" Width="100px" />
-                        <f:RenderField ColumnID="RootsConcave" DataField="RootsConcave" HeaderText="RootsConcave" Width="100px" />
-                        <f:RenderField ColumnID="SignDate" DataField="SignDate" HeaderText="SignDate" Width="100px" />
-                        <f:RenderField ColumnID="StripDefects" DataField="StripDefects" HeaderText="StripDefects" Width="100px" />
-                        <f:RenderField ColumnID="counts" DataField="counts" HeaderText="counts" Width="100px" />
-                        <f:RenderField ColumnID="details" DataField="details" HeaderText="details" Width="100px" />
-                        <f:RenderField ColumnID="equipment" DataField="equipment" HeaderText="equipment" Width="100px" />
-                        <f:RenderField ColumnID="group" DataField="group" HeaderText="group" Width="100px" />
-                        <f:RenderField ColumnID="here" DataField="here" HeaderText="here" Width="100px" />
-                        <f:RenderField ColumnID="matches" DataField="matches" HeaderText="matches" Width="100px" />
-                        <f:RenderField ColumnID="row" DataField="row" HeaderText="row" Width="100px" />
+                                <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="委托明细" Width="10px" Hidden="true" />
+                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="项目号" Width="100px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                                <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工" Width="80px" />
+                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="70px">
+                                    <Editor>
+                                        <f:TextBox ID="txtFilmNum" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="JOT_QualifiedLevel" DataField="JOT_QualifiedLevel" HeaderText="合格级别" Width="70px">
+                                    <Editor>
+                                        <f:TextBox ID="txtLevel" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="RepairTag" DataField="RepairTag" HeaderText="返修标记" Width="70px">
+                                    <Editor>
+                                        <f:TextBox ID="txtRepairTag" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:CheckBoxField ColumnID="Remake" DataField="Remake" HeaderText="重拍" Width="60px" />
+                                <f:LinkButtonField ColumnID="RemakeResult" HeaderText="重拍记录" Width="70px" Text="编辑" CommandName="edit" />
+                                <f:CheckBoxField ColumnID="RMaterial" DataField="RMaterial" HeaderText="重照" Width="60px" />
+                                <f:CheckBoxField ColumnID="Cack" DataField="Cack" HeaderText="裂纹" Width="60px" />
+                                <f:CheckBoxField ColumnID="NotFusion" DataField="NotFusion" HeaderText="未熔合" Width="60px" />
+                                <f:CheckBoxField ColumnID="NotPenetration" DataField="NotPenetration" HeaderText="未焊透" Width="60px" />
+                                <f:CheckBoxField ColumnID="StripDefects" DataField="StripDefects" HeaderText="条状缺陷" Width="60px" />
+                                <f:CheckBoxField ColumnID="CircularDefects" DataField="CircularDefects" HeaderText="圆形缺陷" Width="60px" />
+                                <f:CheckBoxField ColumnID="DeepHoleDefects" DataField="DeepHoleDefects" HeaderText="深孔缺陷" Width="60px" />
+                                <f:CheckBoxField ColumnID="RootsConcave" DataField="RootsConcave" HeaderText="根部内凹" Width="60px" />
+                                <f:CheckBoxField ColumnID="RootsBiteEdge" DataField="RootsBiteEdge" HeaderText="根部咬边" Width="60px" />
+                                <f:CheckBoxField ColumnID="PseudoDefects" DataField="PseudoDefects" HeaderText="伪缺陷" Width="60px" />
+                                <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="探伤长度" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDetectLength" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="峰值幅度" Width="80px">
+                                    <Editor>
+                                        <f:TextBox ID="txtPeakAmplitude" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="90px">
+                                    <Editor>
+                                        <f:TextBox ID="txtDefectNature" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectRation" DataField="DefectRation" HeaderText="缺陷比" Width="70px">
+                                    <Editor>
+                                        <f:TextBox ID="txtDefectRation" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectLocation" DataField="DefectLocation" HeaderText="缺陷位置" Width="80px">
+                                    <Editor>
+                                        <f:TextBox ID="txtDefectLocation" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="缺陷尺寸" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDefectSize" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectLength" DataField="DefectLength" HeaderText="缺陷长度" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDefectLength" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DepthDefect" DataField="DepthDefect" HeaderText="缺陷深度" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDepthDefect" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectHeight" DataField="DefectHeight" HeaderText="缺陷高度" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDefectHeight" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectsHighSide" DataField="DefectsHighSide" HeaderText="缺陷至近侧" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtDefectsHighSide" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="IndicatingLength" DataField="IndicatingLength" HeaderText="指示长度" Width="80px">
+                                    <Editor>
+                                        <f:NumberBox ID="txtIndicatingLength" runat="server" NoNegative="true" DecimalPrecision="2" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="结论级别" Width="80px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpDefectResult" runat="server">
+                                            <f:ListItem Text="" Value="" />
+                                            <f:ListItem Text="I" Value="I" />
+                                            <f:ListItem Text="II" Value="II" />
+                                            <f:ListItem Text="III" Value="III" />
+                                            <f:ListItem Text="IV" Value="IV" />
+                                        </f:DropDownList>
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="是否合格" Width="80px">
+                                    <Editor>
+                                        <f:DropDownList ID="drpIsPass" runat="server">
+                                            <f:ListItem Text="" Value="" />
+                                            <f:ListItem Text="合格" Value="合格" />
+                                            <f:ListItem Text="不合格" Value="不合格" />
+                                        </f:DropDownList>
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="SignMan" DataField="SignMan" HeaderText="签字人" Width="80px" />
+                                <f:RenderField ColumnID="SignDate" DataField="SignDate" HeaderText="签字日期" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="100px">
+                                    <Editor>
+                                        <f:DatePicker ID="txtSignDate" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px">
+                                    <Editor>
+                                        <f:TextBox ID="txtRemark" runat="server" />
+                                    </Editor>
+                                </f:RenderField>
+                                <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="评定号" Width="10px" Hidden="true" />
+                                <f:LinkButtonField ColumnID="Delete" HeaderText="删除" Width="50px" Text="删除" />
                     </Columns>
                 </f:Grid>
-                <f:TextBox ID="txtLevel" Label="txtLevel" runat="server" />
-                <f:TextBox ID="txtFilmNum" Label="txtFilmNum" runat="server" />
-                <f:TextBox ID="txtRepairTag" Label="txtRepairTag" runat="server" />
-                <f:NumberBox ID="txtDetectLength" Label="txtDetectLength" runat="server" />
-                <f:TextBox ID="txtPeakAmplitude" Label="txtPeakAmplitude" runat="server" />
-                <f:TextBox ID="txtDefectNature" Label="txtDefectNature" runat="server" />
-                <f:TextBox ID="txtDefectRation" Label="txtDefectRation" runat="server" />
-                <f:TextBox ID="txtDefectLocation" Label="txtDefectLocation" runat="server" />
-                <f:NumberBox ID="txtDefectSize" Label="txtDefectSize" runat="server" />
-                <f:NumberBox ID="txtDefectLength" Label="txtDefectLength" runat="server" />
-                <f:NumberBox ID="txtDepthDefect" Label="txtDepthDefect" runat="server" />
-                <f:NumberBox ID="txtDefectHeight" Label="txtDefectHeight" runat="server" />
-                <f:NumberBox ID="txtDefectsHighSide" Label="txtDefectsHighSide" runat="server" />
-                <f:NumberBox ID="txtIndicatingLength" Label="txtIndicatingLength" runat="server" />
-                <f:DropDownList ID="drpDefectResult" Label="drpDefectResult" runat="server" />
-                <f:DropDownList ID="drpIsPass" Label="drpIsPass" runat="server" />
-                <f:DatePicker ID="txtSignDate" Label="txtSignDate" runat="server" />
-                <f:TextBox ID="txtRemark" Label="txtRemark" runat="server" />
-                <f:Button ID="btnSubmit" Text="btnSubmit" runat="server" />
-                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Grid ID="Grid2" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server">
-                    <Columns>
-                        <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
-                        <f:RenderField ColumnID="Cack" DataField="Cack" HeaderText="Cack" Width="100px" />
-                        <f:RenderField ColumnID="CircularDefects" DataField="CircularDefects" HeaderText="CircularDefects" Width="100px" />
-                        <f:RenderField ColumnID="DeepHoleDefects" DataField="DeepHoleDefects" HeaderText="DeepHoleDefects" Width="100px" />
-                        <f:RenderField ColumnID="DefectHeight" DataField="DefectHeight" HeaderText="DefectHeight" Width="100px" />
-                        <f:RenderField ColumnID="DefectLength" DataField="DefectLength" HeaderText="DefectLength" Width="100px" />
-                        <f:RenderField ColumnID="DefectLocation" DataField="DefectLocation" HeaderText="DefectLocation" Width="100px" />
-                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="100px" />
-                        <f:RenderField ColumnID="DefectRation" DataField="DefectRation" HeaderText="DefectRation" Width="100px" />
-                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="DefectResult" Width="100px" />
-                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="DefectSize" Width="100px" />
-                        <f:RenderField ColumnID="DefectsHighSide" DataField="DefectsHighSide" HeaderText="DefectsHighSide" Width="100px" />
-                        <f:RenderField ColumnID="DepthDefect" DataField="DepthDefect" HeaderText="DepthDefect" Width="100px" />
-                        <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="100px" />
-                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
-                        <f:RenderField ColumnID="IndicatingLength" DataField="IndicatingLength" HeaderText="IndicatingLength" Width="100px" />
-                        <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="IsPass" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
-                        <f:RenderField ColumnID="NotFusion" DataField="NotFusion" HeaderText="NotFusion" Width="100px" />
-                        <f:RenderField ColumnID="NotPenetration" DataField="NotPenetration" HeaderText="NotPenetration" Width="100px" />
-                        <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="PeakAmplitude" Width="100px" />
-                        <f:RenderField ColumnID="PseudoDefects" DataField="PseudoDefects" HeaderText="PseudoDefects" Width="100px" />
-                        <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="QualityRatingId" Width="100px" />
-                        <f:RenderField ColumnID="RMaterial" DataField="RMaterial" HeaderText="RMaterial" Width="100px" />
-                        <f:RenderField ColumnID="Remake" DataField="Remake" HeaderText="Remake" Width="100px" />
-                        <f:RenderField ColumnID="RemakeResult" DataField="RemakeResult" HeaderText="RemakeResult" Width="100px" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="100px" />
-                        <f:RenderField ColumnID="RepairTag" DataField="RepairTag" HeaderText="RepairTag" Width="100px" />
-                        <f:RenderField ColumnID="RootsBiteEdge" DataField="RootsBiteEdge" HeaderText="RootsBiteEdge" Width="100px" />
-                        <f:RenderField ColumnID="RootsConcave" DataField="RootsConcave" HeaderText="RootsConcave" Width="100px" />
-                        <f:RenderField ColumnID="SignDate" DataField="SignDate" HeaderText="SignDate" Width="100px" />
-                        <f:RenderField ColumnID="StripDefects" DataField="StripDefects" HeaderText="StripDefects" Width="100px" />
-                        <f:RenderField ColumnID="counts" DataField="counts" HeaderText="counts" Width="100px" />
-                        <f:RenderField ColumnID="details" DataField="details" HeaderText="details" Width="100px" />
-                        <f:RenderField ColumnID="equipment" DataField="equipment" HeaderText="equipment" Width="100px" />
-                        <f:RenderField ColumnID="group" DataField="group" HeaderText="group" Width="100px" />
-                        <f:RenderField ColumnID="here" DataField="here" HeaderText="here" Width="100px" />
-                        <f:RenderField ColumnID="matches" DataField="matches" HeaderText="matches" Width="100px" />
-                        <f:RenderField ColumnID="row" DataField="row" HeaderText="row" Width="100px" />
-                    </Columns>
-                </f:Grid>
-                <f:Label ID="txtJOT_JointNo" Label="txtJOT_JointNo" runat="server" />
+                <f:Panel ID="panel1" runat="server" ShowBorder="false" ShowHeader="false" Hidden="true">
+                    <Toolbars>
+                        <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                            <Items>
+                                <f:Button ID="btnSubmit" Text="提交" Icon="SystemSave" runat="server" />
+                                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                            </Items>
+                        </f:Toolbar>
+                    </Toolbars>
+                    <Items>
+                        <f:Grid ID="Grid2" runat="server" ShowHeader="false">
+                            <Columns>
+                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" />
+                            </Columns>
+                        </f:Grid>
+                    </Items>
+                </f:Panel>
             </Items>
         </f:Panel>
-        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" OnClose="Window1_Close" runat="server" />
-        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
-        <f:Window ID="WindowAtt" Title="WindowAtt" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />
+        <f:Window ID="Window1" Title="编辑" Hidden="true" EnableIFrame="true" runat="server" IsModal="true" Width="900px" Height="500px" OnClose="Window1_Close"></f:Window>
+        <f:Window ID="Window2" Title="重拍记录" Hidden="true" EnableIFrame="true" runat="server" IsModal="true" Width="900px" Height="560px"></f:Window>
+        <f:Window ID="WindowAtt" Title="附件" Hidden="true" EnableIFrame="true" runat="server" IsModal="true" Width="700px" Height="500px"></f:Window>
     </form>
 </body>
 </html>

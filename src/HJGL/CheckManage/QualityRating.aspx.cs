@@ -935,14 +935,5 @@ namespace FineUIPro.Web.HJGL.CheckManage
             return null;
         }
         #endregion
-
-        /// <summary>
-        /// 绑定评级行
-        /// </summary>
-        private void BindGrid()
-        {
-            this.Grid1.DataSource = qualityRatings;
-            this.Grid1.DataBind();
-        }
     }
 }

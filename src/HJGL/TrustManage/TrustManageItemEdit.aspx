@@ -4,67 +4,72 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>TrustManageItemEdit</title>
+    <title>委托单</title>
 </head>
 <body>
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                    <Items>
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="提交" Icon="SystemSave" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
             <Items>
-                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:Label ID="lblCH_TrustCode" Label="lblCH_TrustCode" runat="server" />
-                <f:Label ID="lblCH_TrustUnit" Label="lblCH_TrustUnit" runat="server" />
-                <f:Label ID="lblInstallationName" Label="lblInstallationName" runat="server" />
-                <f:HiddenField ID="hdCH_TrustUnitId" runat="server" />
-                <f:HiddenField ID="hdCH_InstallationId" runat="server" />
-                <f:Label ID="lblCH_TrustDate" Label="lblCH_TrustDate" runat="server" />
-                <f:Label ID="txtCH_TrustType" Label="txtCH_TrustType" runat="server" />
-                <f:Label ID="lblCH_TrustMan" Label="lblCH_TrustMan" runat="server" />
-                <f:Label ID="lblCH_NDTMethod" Label="lblCH_NDTMethod" runat="server" />
-                <f:Label ID="lblCH_NDTRate" Label="lblCH_NDTRate" runat="server" />
-                <f:DropDownList ID="drpCH_AcceptGrade" Label="drpCH_AcceptGrade" runat="server" />
-                <f:DropDownList ID="drpCH_NDTCriteria" Label="drpCH_NDTCriteria" runat="server" />
-                <f:DropDownList ID="drpCH_CheckUnit" Label="drpCH_CheckUnit" runat="server" />
-                <f:DropDownList ID="drpCH_SlopeType" Label="drpCH_SlopeType" runat="server" />
-                <f:DropDownList ID="drpCH_WeldMethod" Label="drpCH_WeldMethod" runat="server" />
-                <f:TextBox ID="txtCH_Remark" Label="txtCH_Remark" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:SimpleForm ID="SimpleForm1" ShowBorder="false" ShowHeader="false" LabelWidth="110px" LabelAlign="Right" runat="server">
+                    <Items>
+                        <f:Label ID="lblCH_TrustCode" Label="委托单号" runat="server" />
+                        <f:Label ID="lblCH_TrustUnit" Label="委托单位" runat="server" />
+                        <f:Label ID="lblInstallationName" Label="装置" runat="server" />
+                        <f:HiddenField ID="hdCH_TrustUnitId" runat="server" />
+                        <f:HiddenField ID="hdCH_InstallationId" runat="server" />
+                        <f:Label ID="lblCH_TrustDate" Label="委托日期" runat="server" />
+                        <f:Label ID="txtCH_TrustType" Label="委托类型" runat="server" />
+                        <f:Label ID="lblCH_TrustMan" Label="委托人" runat="server" />
+                        <f:Label ID="lblCH_NDTMethod" Label="检测方法" runat="server" />
+                        <f:Label ID="lblCH_NDTRate" Label="检测比例" runat="server" />
+                        <f:DropDownList ID="drpCH_AcceptGrade" Label="合格等级" runat="server" />
+                        <f:DropDownList ID="drpCH_NDTCriteria" Label="检测标准" runat="server" />
+                        <f:DropDownList ID="drpCH_CheckUnit" Label="检测单位" ShowRedStar="true" runat="server" />
+                        <f:DropDownList ID="drpCH_SlopeType" Label="坡口形式" runat="server" />
+                        <f:DropDownList ID="drpCH_WeldMethod" Label="焊接方法" runat="server" />
+                        <f:TextBox ID="txtCH_Remark" Label="备注" runat="server" />
+                    </Items>
+                </f:SimpleForm>
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" AllowCellEditing="true" ClicksToEdit="1" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Width="100px" />
-                        <f:RenderField ColumnID="CH_CheckMethod" DataField="CH_CheckMethod" HeaderText="CH_CheckMethod" Width="100px" />
-                        <f:RenderField ColumnID="CH_CheckResult" DataField="CH_CheckResult" HeaderText="CH_CheckResult" Width="100px" />
-                        <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" HeaderText="CH_Remark" Width="100px" />
-                        <f:RenderField ColumnID="CH_RepairLocation" DataField="CH_RepairLocation" HeaderText="CH_RepairLocation" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
-                        <f:RenderField ColumnID="CH_UnitNo" DataField="CH_UnitNo" HeaderText="CH_UnitNo" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
-                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
-                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="100px" />
-                        <f:RenderField ColumnID="Saving" DataField="Saving" HeaderText="Saving" Width="100px" />
-                        <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="WLO_Code" Width="100px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
-                        <f:RenderField ColumnID="first" DataField="first" HeaderText="first" Width="100px" />
-                        <f:RenderField ColumnID="installation" DataField="installation" HeaderText="installation" Width="100px" />
-                        <f:RenderField ColumnID="no" DataField="no" HeaderText="no" Width="100px" />
-                        <f:RenderField ColumnID="overwritten" DataField="overwritten" HeaderText="overwritten" Width="100px" />
-                        <f:RenderField ColumnID="record" DataField="record" HeaderText="record" Width="100px" />
-                        <f:RenderField ColumnID="required" DataField="required" HeaderText="required" Width="100px" />
-                        <f:RenderField ColumnID="standard" DataField="standard" HeaderText="standard" Width="100px" />
-                        <f:RenderField ColumnID="suffix" DataField="suffix" HeaderText="suffix" Width="100px" />
+                        <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="批号" Width="120px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="140px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="80px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="80px" />
+                        <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="焊接位置" Width="80px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="100px" />
+                        <f:RenderField ColumnID="CH_CheckMethod" DataField="CH_CheckMethod" HeaderText="检测方法" Width="90px" />
+                        <f:RenderField ColumnID="CH_CheckResult" DataField="CH_CheckResult" HeaderText="检测结果" Width="90px" />
+                        <f:RenderField ColumnID="CH_RepairLocation" DataField="CH_RepairLocation" HeaderText="返修位置" Width="90px" />
+                        <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" HeaderText="备注" Width="180px">
+                            <Editor>
+                                <f:TextBox ID="txtRemark" runat="server" />
+                            </Editor>
+                        </f:RenderField>
                     </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
                 </f:Grid>
-                <f:TextBox ID="txtRemark" Label="txtRemark" runat="server" />
-                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
-                <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
             </Items>
         </f:Panel>
-
     </form>
 </body>
 </html>
