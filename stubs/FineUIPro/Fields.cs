@@ -1106,6 +1106,12 @@ namespace FineUIPro
                 {
                     SelectedValue = item.Value;
                 }
+                else if (EnableEdit && !EnableMultiSelect)
+                {
+                    // An editable list takes text that matches no item as typed text.
+                    ClearSelection();
+                    EditText = value;
+                }
             }
         }
 

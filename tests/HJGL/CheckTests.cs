@@ -111,6 +111,35 @@ public class CheckTests
         Assert.True(Admin.RowIndexOf(print, "ISO-" + s.Code) >= 0, print.Text);
     }
 
+    /// <summary>The ultrasonic, magnetic and penetrant report windows (their list is not in the repository; opened by the
+    /// address it builds: pipeline|specification|method|batch|joints, steels and welding method) of a trust of that
+    /// method: prefilled from the trust, list the joint's rating, save the report under the method's code.</summary>
+    [Fact]
+    public async Task UtMtPtReportsOfTrustsOfTheirMethod()
+    {
+        var (s, web, isoId, jot1, trustId, itemId) = await Request();
+        using var _ = web;
+        string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trustId))!;
+        string desc = (string)Admin.Sql("SELECT JOT_JointDesc FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1))!;
+        Admin.Sql("UPDATE HJGL_PW_JointInfo SET WME_ID = @m WHERE JOT_ID = @j", ("@m", s.Method), ("@j", jot1));
+        var rate = await web.Open($"HJGL/CheckManage/QualityRating.aspx?BatchId={batchId}&ISO_ID={isoId}&NDT=20d2cbca-8b3d-434b-b1c1-181796986fa5");
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rate, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$22"] = "气孔" })));
+        foreach (var code in new[] { "UT", "MT", "PT" })
+        {
+            string ndt = Guid.NewGuid().ToString();
+            Admin.Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", ndt), ("@c", code));
+            Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = @n WHERE CH_TrustID = @t", ("@n", ndt), ("@t", trustId));
+            string id = Uri.EscapeDataString($"{isoId}|{desc}|{ndt}|{batchId}|1");
+            var report = await web.Open($"HJGL/CheckManage/{code}ReportEdit.aspx?reportPrintId={id}&STE_ID={s.Steel}&STE_ID2=&WME_ID={s.Method}");
+            Assert.Equal("ISO-" + s.Code, report.Document.QuerySelector($"[name='{report.NameOf("txtIsoNo")}']")?.GetAttribute("value"));
+            Assert.True(Admin.RowIndexOf(report, "气孔") >= 0, code + report.Text);
+            Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, report, "btnSave")));
+            // Saved under the method's code with the windows' defaults (tested after welding, stress relieved).
+            Assert.Equal(code + "|焊后|消应力", Admin.Sql("SELECT Type + '|' + TestingTime + '|' + HotProessState FROM HJGL_CH_TestingReportPrint WHERE NDT_ID = @n AND BatchId = @b AND ISO_ID = @i",
+                ("@n", ndt), ("@b", batchId), ("@i", isoId)));
+        }
+    }
+
     [Fact]
     public async Task TestPackageAudited()
     {

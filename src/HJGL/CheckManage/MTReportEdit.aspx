@@ -4,76 +4,78 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
-    <title>MTReportEdit</title>
+    <title>焊缝磁粉检测报告</title>
 </head>
 <body>
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+            <Toolbars>
+                <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
+                    <Items>
+                        <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                        <f:Button ID="btnSave" Text="提交" Icon="SystemSave" OnClick="btnSave_Click" runat="server" />
+                    </Items>
+                </f:Toolbar>
+            </Toolbars>
             <Items>
-                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:TextBox ID="txtCH_TrustUnit" Label="txtCH_TrustUnit" runat="server" />
-                <f:TextBox ID="txtMTReportCode" Label="txtMTReportCode" runat="server" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" />
-                <f:TextBox ID="txtContractUnit" Label="txtContractUnit" runat="server" />
-                <f:TextBox ID="txtIso_No" Label="txtIso_No" runat="server" />
-                <f:TextBox ID="txtSpecifications" Label="txtSpecifications" runat="server" />
-                <f:TextBox ID="txtSteelCode" Label="txtSteelCode" runat="server" />
-                <f:TextBox ID="txtCH_NDTCriteria" Label="txtCH_NDTCriteria" runat="server" />
-                <f:TextBox ID="txtNDTR_Name" Label="txtNDTR_Name" runat="server" />
-                <f:TextBox ID="txtCH_AcceptGrade" Label="txtCH_AcceptGrade" runat="server" />
-                <f:DropDownList ID="drpTestingTime" Label="drpTestingTime" runat="server" />
-                <f:TextBox ID="txtWME_Name" Label="txtWME_Name" runat="server" />
-                <f:DropDownList ID="drpHotProessState" Label="drpHotProessState" runat="server" />
-                <f:TextBox ID="txtSurfaceState" Label="txtSurfaceState" runat="server" />
-                <f:DropDownList ID="drpTestMethod" Label="drpTestMethod" runat="server" />
-                <f:DropDownList ID="drpEquipmentName" Label="drpEquipmentName" runat="server" />
-                <f:DropDownList ID="drpEquipmentModel" Label="drpEquipmentModel" runat="server" />
-                <f:DropDownList ID="drpSensitivityTestBlock" Label="drpSensitivityTestBlock" runat="server" />
-                <f:TextBox ID="txtCurrentType" Label="txtCurrentType" runat="server" />
-                <f:TextBox ID="txtLiftingPower" Label="txtLiftingPower" runat="server" />
-                <f:TextBox ID="txtMagnetizationTime" Label="txtMagnetizationTime" runat="server" />
-                <f:DropDownList ID="drpMagneticPowderType" Label="drpMagneticPowderType" runat="server" />
-                <f:DropDownList ID="drpConcentration" Label="drpConcentration" runat="server" />
-                <f:TextBox ID="txtImposingMethod" Label="txtImposingMethod" runat="server" />
-                <f:TextBox ID="txtPoleSpacing" Label="txtPoleSpacing" runat="server" />
-                <f:TextBox ID="txtPrinter" Label="txtPrinter" runat="server" />
-                <f:DatePicker ID="txtPrintTime" Label="txtPrintTime" runat="server" />
-                <f:CheckBox ID="cbIsPrint" Text="cbIsPrint" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" runat="server" />
-                <f:HiddenField ID="hdReportCode" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchDetailId" DataIDField="BatchDetailId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:SimpleForm ID="SimpleForm1" ShowBorder="false" ShowHeader="false" LabelWidth="110px" LabelAlign="Right" runat="server">
+                    <Items>
+                        <f:TextBox ID="txtCH_TrustUnit" Label="检测单位" runat="server" />
+                        <f:TextBox ID="txtMTReportCode" Label="报告编号" Readonly="true" runat="server" />
+                        <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" />
+                        <f:TextBox ID="txtContractUnit" Label="委托单位" runat="server" />
+                        <f:TextBox ID="txtIso_No" Label="接头型式" runat="server" />
+                        <f:TextBox ID="txtSpecifications" Label="规格" runat="server" />
+                        <f:TextBox ID="txtSteelCode" Label="母材牌号" runat="server" />
+                        <f:TextBox ID="txtCH_NDTCriteria" Label="检测标准" runat="server" />
+                        <f:TextBox ID="txtNDTR_Name" Label="检测比例" runat="server" />
+                        <f:TextBox ID="txtCH_AcceptGrade" Label="合格级别" runat="server" />
+                        <f:DropDownList ID="drpTestingTime" Label="检测时机" EnableEdit="true" runat="server" />
+                        <f:TextBox ID="txtWME_Name" Label="焊接方法" runat="server" />
+                        <f:DropDownList ID="drpHotProessState" Label="热处理状态" EnableEdit="true" runat="server" />
+                        <f:TextBox ID="txtSurfaceState" Label="表面状态" runat="server" />
+                        <f:DropDownList ID="drpTestMethod" Label="检测方法" EnableEdit="true" runat="server" />
+                        <f:DropDownList ID="drpEquipmentName" Label="设备名称" EnableEdit="true" runat="server" />
+                        <f:DropDownList ID="drpEquipmentModel" Label="设备型号" EnableEdit="true" runat="server" />
+                        <f:DropDownList ID="drpSensitivityTestBlock" Label="灵敏度试片" EnableEdit="true" runat="server" />
+                        <f:TextBox ID="txtCurrentType" Label="电流种类" runat="server" />
+                        <f:TextBox ID="txtLiftingPower" Label="提升力" runat="server" />
+                        <f:TextBox ID="txtMagnetizationTime" Label="磁化时间" runat="server" />
+                        <f:DropDownList ID="drpMagneticPowderType" Label="磁粉种类" EnableEdit="true" runat="server" />
+                        <f:DropDownList ID="drpConcentration" Label="磁悬液浓度" EnableEdit="true" runat="server" />
+                        <f:TextBox ID="txtImposingMethod" Label="施加方法" runat="server" />
+                        <f:TextBox ID="txtPoleSpacing" Label="磁极间距" runat="server" />
+                        <f:TextBox ID="txtPrinter" Label="打印人" runat="server" />
+                        <f:DatePicker ID="txtPrintTime" Label="打印日期" runat="server" />
+                        <f:CheckBox ID="cbIsPrint" Text="已打印" AutoPostBack="true" OnCheckedChanged="cbIsPrint_CheckedChanged" runat="server" />
+                        <f:HiddenField ID="hdReportCode" runat="server" />
+                    </Items>
+                </f:SimpleForm>
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="BatchDetailId" DataField="BatchDetailId" HeaderText="BatchDetailId" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
-                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="100px" />
-                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="DefectResult" Width="100px" />
-                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="DefectSize" Width="100px" />
-                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
-                        <f:RenderField ColumnID="NDT" DataField="NDT" HeaderText="NDT" Width="100px" />
-                        <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="QualityRatingId" Width="100px" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Width="100px" />
-                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="WED_Code" Width="100px" />
-                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Width="100px" />
-                        <f:RenderField ColumnID="batch" DataField="batch" HeaderText="batch" Width="100px" />
-                        <f:RenderField ColumnID="come" DataField="come" HeaderText="come" Width="100px" />
-                        <f:RenderField ColumnID="comes" DataField="comes" HeaderText="comes" Width="100px" />
-                        <f:RenderField ColumnID="drawing" DataField="drawing" HeaderText="drawing" Width="100px" />
-                        <f:RenderField ColumnID="method" DataField="method" HeaderText="method" Width="100px" />
-                        <f:RenderField ColumnID="specification" DataField="specification" HeaderText="specification" Width="100px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="70px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工" Width="90px" />
+                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="规格" Width="120px" />
+                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="100px" />
+                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="缺陷尺寸" Width="90px" />
+                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="评定级别" Width="90px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="150px" />
                     </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
                 </f:Grid>
-                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
-                <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
             </Items>
         </f:Panel>
-
     </form>
 </body>
 </html>
