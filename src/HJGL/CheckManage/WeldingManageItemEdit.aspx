@@ -25,23 +25,23 @@
                 <f:TextBox ID="txtTechnicalGrade" Label="txtTechnicalGrade" runat="server" />
                 <f:TextBox ID="txtNDTR_Name" Label="txtNDTR_Name" runat="server" />
                 <f:TextBox ID="txtCH_AcceptGrade" Label="txtCH_AcceptGrade" runat="server" />
-                <f:DropDownList ID="drpTestingTime" Label="drpTestingTime" runat="server" />
+                <f:DropDownList ID="drpTestingTime" EnableEdit="true" Label="drpTestingTime" runat="server" />
                 <f:TextBox ID="txtWME_Name" Label="txtWME_Name" runat="server" />
-                <f:DropDownList ID="drpHotProessState" Label="drpHotProessState" runat="server" />
-                <f:DropDownList ID="drpTransilluminationMode" Label="drpTransilluminationMode" runat="server" />
+                <f:DropDownList ID="drpHotProessState" EnableEdit="true" Label="drpHotProessState" runat="server" />
+                <f:DropDownList ID="drpTransilluminationMode" EnableEdit="true" Label="drpTransilluminationMode" runat="server" />
                 <f:DropDownList ID="drpEquipmentCode" Label="drpEquipmentCode" OnSelectedIndexChanged="drpEquipmentCode_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:TextBox ID="txtFocalSize" Label="txtFocalSize" runat="server" />
                 <f:TextBox ID="txtFilmModel" Label="txtFilmModel" runat="server" />
                 <f:TextBox ID="txtIntensifyingWay" Label="txtIntensifyingWay" runat="server" />
                 <f:TextBox ID="txtTubeVoltage" Label="txtTubeVoltage" runat="server" />
-                <f:DropDownList ID="drpTubeCurrent" Label="drpTubeCurrent" runat="server" />
-                <f:DropDownList ID="drpSourceType" Label="drpSourceType" runat="server" />
+                <f:DropDownList ID="drpTubeCurrent" EnableEdit="true" Label="drpTubeCurrent" runat="server" />
+                <f:DropDownList ID="drpSourceType" EnableEdit="true" Label="drpSourceType" runat="server" />
                 <f:TextBox ID="txtSourceActivity" Label="txtSourceActivity" runat="server" />
-                <f:DropDownList ID="drpImageQualityModel" Label="drpImageQualityModel" runat="server" />
+                <f:DropDownList ID="drpImageQualityModel" EnableEdit="true" Label="drpImageQualityModel" runat="server" />
                 <f:TextBox ID="txtWireDiameterCode" Label="txtWireDiameterCode" runat="server" />
                 <f:TextBox ID="txtFocalLength" Label="txtFocalLength" runat="server" />
                 <f:TextBox ID="txtExposureTime" Label="txtExposureTime" runat="server" />
-                <f:DropDownList ID="drpFilmDensity" Label="drpFilmDensity" runat="server" />
+                <f:DropDownList ID="drpFilmDensity" EnableEdit="true" Label="drpFilmDensity" runat="server" />
                 <f:TextBox ID="txtEffectiveLength" Label="txtEffectiveLength" runat="server" />
                 <f:TextBox ID="txtDeveloperTemperature" Label="txtDeveloperTemperature" runat="server" />
                 <f:TextBox ID="txtDeveloperTime" Label="txtDeveloperTime" runat="server" />
