@@ -1106,7 +1106,7 @@ namespace FineUIPro
                 {
                     SelectedValue = item.Value;
                 }
-                else if (EnableEdit && !EnableMultiSelect)
+                else if (EnableEdit && !EnableMultiSelect && !string.IsNullOrEmpty(value))
                 {
                     // An editable list takes text that matches no item as typed text.
                     ClearSelection();
