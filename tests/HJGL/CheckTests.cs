@@ -44,12 +44,23 @@ public class CheckTests
     {
         var (s, web, isoId, jot1, trustId, itemId) = await Request();
         using var _ = web;
-        // The request lists its joint; its check unit is chosen in the request's window.
+        // The request lists its joint; its check unit is chosen in the request's window: none refused, then the project's
+        // testing unit (role 8, 无损检测单位, given in ProjectUnit's 选择单位) with a remark on the joint.
         var trust = await web.Open("HJGL/TrustManage/TrustManageEdit.aspx");
         trust = await web.PostBack(trust, "tvControlItem", "Command$" + trustId);
         Assert.True(Admin.RowIndexOf(trust, "ISO-" + s.Code) >= 0, trust.Text);
         var item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");
         Assert.Contains("请选择检测单位", Admin.Script(await Admin.Click(web, item, "btnSave")));
+        var units = await web.PostBack(await web.Open("Common/ProjectSet/ProjectUnit.aspx"), "tvProject", "Command$" + s.ProjectId);
+        var select = await web.Open("Common/ProjectSet/" + Admin.WindowUrl(await Admin.Click(web, units, "btnSelectUnit")));
+        await web.PostBack(select, select.NameOf("btnSave"), "", new List<KeyValuePair<string, string>>
+            { Admin.Select(select, Admin.RowIndexOf(select, "U04")), new(select.NameOf("drpUnitType"), "8") });
+        item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");
+        string tester = Admin.Option(item, "drpCH_CheckUnit", "检测单位");
+        var saved = await Admin.Click(web, item, "btnSave", new Dictionary<string, string> { ["drpCH_CheckUnit"] = tester, ["Grid1$e$0$10"] = "加急" });
+        Assert.Contains("提交成功", Admin.Script(saved));
+        Assert.Equal(tester, Admin.Sql("SELECT CH_CheckUnit FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trustId)));
+        Assert.Equal("加急", Admin.Sql("SELECT CH_Remark FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
 
         // The check result: joint 1 failed.
         var check = await web.Open("HJGL/CheckManage/CheckManage.aspx");
@@ -62,11 +73,16 @@ public class CheckTests
         Assert.NotNull(Admin.Sql("SELECT FeedbackDate FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)) as DateTime?);
         Assert.Equal("4", Admin.Sql("SELECT RT_States FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1)));
 
-        // Its film rated failed with a crack (the rating window, QualityRating, has no loading code: the row is written here);
-        // the repair notice records the repair of the joint.
-        string rating = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, @iso, @j, 'A', '不合格', 1)",
-            ("@q", rating), ("@i", itemId), ("@iso", isoId), ("@j", jot1));
+        // Its film rated IV, failed, with a crack in the rating window of the RT rating list; the repair notice records the
+        // repair of the joint.
+        var list = await web.PostBack(await web.Open("HJGL/CheckManage/RTQualityRating.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var sel = Admin.Select(list, Admin.RowIndexOf(list, "ISO-" + s.Code));
+        var win = await Admin.Click(web, list, "btnEdit", new Dictionary<string, string> { [sel.Key] = sel.Value });
+        var rate = await web.Open("HJGL/CheckManage/" + Admin.WindowUrl(win));
+        Assert.True(Admin.RowIndexOf(rate, "1") == 0, rate.Text);
+        rate = await Admin.Click(web, rate, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$11"] = "True", ["Grid1$e$0$31"] = "IV", ["Grid1$e$0$32"] = "不合格" });
+        Assert.Contains("提交成功", Admin.Script(rate));
+        string rating = (string)Admin.Sql("SELECT QualityRatingId FROM HJGL_BO_QualityRating WHERE CH_TrustItemID = @i AND FilmNum = 'A' AND IsPass = '不合格' AND Cack = 1", ("@i", itemId))!;
         // The film is shot again for back scattering: its remake reason, and the request's re-check record lists the joint.
         var remake = await web.Open($"HJGL/CheckManage/RemakeReasonEdit.aspx?qualityRatingId={rating}&shootMan=shooter");
         Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, remake, "btnSave", new Dictionary<string, string> { ["cbkBackScattering"] = "on" })));
@@ -93,6 +109,35 @@ public class CheckTests
         Assert.True(row >= 0, rt.Text);
         var print = await web.PostBack(await web.Open("HJGL/CheckManage/CheckRecordPrint.aspx"), "tvControlItem", "Command$" + s.ProjectId);
         Assert.True(Admin.RowIndexOf(print, "ISO-" + s.Code) >= 0, print.Text);
+    }
+
+    /// <summary>The ultrasonic, magnetic and penetrant report windows (their list is not in the repository; opened by the
+    /// address it builds: pipeline|specification|method|batch|joints, steels and welding method) of a trust of that
+    /// method: prefilled from the trust, list the joint's rating, save the report under the method's code.</summary>
+    [Fact]
+    public async Task UtMtPtReportsOfTrustsOfTheirMethod()
+    {
+        var (s, web, isoId, jot1, trustId, itemId) = await Request();
+        using var _ = web;
+        string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trustId))!;
+        string desc = (string)Admin.Sql("SELECT JOT_JointDesc FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1))!;
+        Admin.Sql("UPDATE HJGL_PW_JointInfo SET WME_ID = @m WHERE JOT_ID = @j", ("@m", s.Method), ("@j", jot1));
+        var rate = await web.Open($"HJGL/CheckManage/QualityRating.aspx?BatchId={batchId}&ISO_ID={isoId}&NDT=20d2cbca-8b3d-434b-b1c1-181796986fa5");
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rate, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$22"] = "气孔" })));
+        foreach (var code in new[] { "UT", "MT", "PT" })
+        {
+            string ndt = Guid.NewGuid().ToString();
+            Admin.Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", ndt), ("@c", code));
+            Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = @n WHERE CH_TrustID = @t", ("@n", ndt), ("@t", trustId));
+            string id = Uri.EscapeDataString($"{isoId}|{desc}|{ndt}|{batchId}|1");
+            var report = await web.Open($"HJGL/CheckManage/{code}ReportEdit.aspx?reportPrintId={id}&STE_ID={s.Steel}&STE_ID2=&WME_ID={s.Method}");
+            Assert.Equal("ISO-" + s.Code, report.Document.QuerySelector($"[name='{report.NameOf("txtIsoNo")}']")?.GetAttribute("value"));
+            Assert.True(Admin.RowIndexOf(report, "气孔") >= 0, code + report.Text);
+            Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, report, "btnSave")));
+            // Saved under the method's code with the windows' defaults (tested after welding, stress relieved).
+            Assert.Equal(code + "|焊后|消应力", Admin.Sql("SELECT Type + '|' + TestingTime + '|' + HotProessState FROM HJGL_CH_TestingReportPrint WHERE NDT_ID = @n AND BatchId = @b AND ISO_ID = @i",
+                ("@n", ndt), ("@b", batchId), ("@i", isoId)));
+        }
     }
 
     [Fact]
