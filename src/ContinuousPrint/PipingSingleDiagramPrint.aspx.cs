@@ -181,7 +181,7 @@ namespace FineUIPro.Web.ContinuousPrint
         /// <param name="eRows"></param>
         private XSSFSheet ExcelCreateRowTitle(XSSFSheet ws, XSSFWorkbook hssfworkbook, int sRows, int eRows, NPOI.SS.UserModel.ICellStyle style, int cStart, int cEnd, bool xuTitle = false)
         {
-            NPOI.SS.UserModel.ICellStyle newStyle = CommonPrint.SetExcelStyle(hssfworkbook, NPOI.SS.UserModel.BorderStyle.NONE, NPOI.SS.UserModel.BorderStyle.NONE, NPOI.SS.UserModel.BorderStyle.NONE, NPOI.SS.UserModel.BorderStyle.NONE, NPOI.SS.UserModel.VerticalAlignment.CENTER, NPOI.SS.UserModel.HorizontalAlignment.CENTER, 7, true, false, "宋体");
+            NPOI.SS.UserModel.ICellStyle newStyle = CommonPrint.SetExcelStyle(hssfworkbook, NPOI.SS.UserModel.BorderStyle.None, NPOI.SS.UserModel.BorderStyle.None, NPOI.SS.UserModel.BorderStyle.None, NPOI.SS.UserModel.BorderStyle.None, NPOI.SS.UserModel.VerticalAlignment.Center, NPOI.SS.UserModel.HorizontalAlignment.Center, 7, true, false, "宋体");
 
             for (int i = sRows; i <= eRows; i++)
             {

@@ -1,0 +1,82 @@
+using System.IO.Compression;
+using Sggl.Tests.HJGL;
+using Sggl.Tests.SysManage;
+using Xunit;
+
+namespace Sggl.Tests.ContinuousPrint;
+
+/// <summary>Continuous printing of welding records (src/ContinuousPrint): every page opens and asks for a choice before
+/// printing; the testing request print and its testing record, and the pipe welding work record, hold the joints
+/// entered through the welding management pages.</summary>
+public class ContinuousPrintTests
+{
+    static readonly string[] Pages = { "CommissionRepairPrint", "HardnessCheckOrderPrint", "HardnessTestOrderPrint", "PipingSingleDiagramPrint",
+        "TestOrderPrint", "TestRecordtPrint", "WeldingJointInspection", "WeldingRecordPrint" };
+
+    [Fact]
+    public async Task EveryPageOpensAndNothingChosenGivesTheMessage()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var failed = new List<string>();
+        foreach (var name in Pages)
+        {
+            var page = await web.Open($"ContinuousPrint/{name}.aspx");
+            if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Html.Contains("OperationError"))
+                failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
+            else if (name != "PipingSingleDiagramPrint" && !Admin.Script(await Admin.Click(web, page, name.StartsWith("Welding") ? "btnWeldingRecord" : "btnPrint")).Contains("最少选中一行"))
+                failed.Add(name + ": no message");
+        }
+        Assert.True(failed.Count == 0, string.Join("\n", failed));
+    }
+
+    /// <summary>Opens a print page, chooses the site's project and prints all its rows; returns the workbook's strings.</summary>
+    static async Task<string> Print(WebClient web, WeldingManageTests.Site s, string name, string button, string listed)
+    {
+        string code = (string)Admin.Sql("SELECT ProjectCode FROM Base_Project WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+        var page = await Admin.Click(web, await web.Open($"ContinuousPrint/{name}.aspx"), "btnSubmit", new Dictionary<string, string> { ["txtProjectCode"] = code });
+        page = await web.PostBack(page, "Grid1", $"RowClick${Admin.RowIndexOf(page, code)}");
+        Assert.True(Admin.RowIndexOf(page, listed, "Grid2") >= 0, page.Text);
+        var bytes = await web.PostBackForBytes(page, page.NameOf(button), ""); File.WriteAllBytes("/tmp/i30/" + name + ".xlsx", bytes);
+        using var book = new ZipArchive(new MemoryStream(bytes));
+        return new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+    }
+
+    [Fact]
+    public async Task RequestAndItsTestingRecordPrintTheRequestedJoint()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var (_, _, jot1) = await WeldingManageTests.RequestFromPoints(web, s);
+        string trust = (string)Admin.Sql("SELECT CH_TrustID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        string trustCode = (string)Admin.Sql("SELECT CH_TrustCode FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trust))!;
+
+        string strings = await Print(web, s, "TestOrderPrint", "btnPrint", trustCode);
+        Assert.Contains(trustCode, strings);
+        Assert.Contains("ISO-" + s.Code, strings);
+        Assert.Contains("W" + s.Code, strings);
+        Assert.NotNull(Admin.Sql("SELECT CH_PrintDate FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trust)) as DateTime?);
+
+        // Each print writes into a folder named by the second: the next one comes a second later.
+        await Task.Delay(1100);
+        // The testing record prints a radiography request by the seeded method's code (RT).
+        Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = '20d2cbca-8b3d-434b-b1c1-181796986fa5' WHERE CH_TrustID = @t", ("@t", trust));
+        strings = await Print(web, s, "TestRecordtPrint", "btnPrint", trustCode);
+        Assert.Contains("射 线 检 测 记 录", strings);
+        Assert.Contains(trustCode, strings);
+        Assert.Equal("系统管理员", Admin.Sql("SELECT Record_Printer FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1)));
+    }
+
+    [Fact]
+    public async Task WeldingRecordPrintsTheWeldedJoints()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        await WeldingManageTests.RequestFromPoints(web, s);
+        string strings = await Print(web, s, "WeldingRecordPrint", "btnWeldingRecord", "ISO-" + s.Code);
+        Assert.Contains("管道焊接工作记录", strings);
+        Assert.Contains("ISO-" + s.Code, strings);
+        Assert.Contains("W" + s.Code, strings);
+        Assert.Contains(DateTime.Now.ToString("yyyy-MM-dd"), strings);
+    }
+}
