@@ -197,3 +197,87 @@ BEGIN
     EXEC dbo.HJGL_sp_rpt_TrustItemRecordRT @CH_TrustID, @ISO_ID, @IsRepair, @Desc, @Flag, @STE_Code, @STE_ID, @STE_ID2, @WME_Name
 END
 GO
+
+-- The header of a repair request (CommissionRepairPrint): project, request, the pipeline and joint it repairs, the
+-- method, rate, standard and grade of its re-test, who made it.
+CREATE PROCEDURE dbo.HJGL_sp_rpt_Repair
+    @CH_RepairID NVARCHAR(50)
+AS
+BEGIN
+    SELECT r.CH_RepairID, p.ProjectCode, p.ProjectName, r.CH_RepairNo, ISNULL(ins.InstallationCode, '') AS WorkAreaCode,
+           u.UnitName, iso.ISO_IsoNo, r.CH_ItemName, (CASE WHEN iso.IsHot = '1' THEN '是' ELSE '否' END) AS IsHot,
+           ndt.NDT_Code, wm.WME_Code, st.JST_Code, rate.NDTR_Name, r.CH_NDTCriteria, r.CH_AcceptGrade AS AcceptGrade,
+           tm.UserName AS TrustManName, '' AS AuditManName, CONVERT(VARCHAR(10), r.RepairTrustDate, 23) AS RepairTrustDate
+    FROM dbo.HJGL_CH_Repair r
+    LEFT JOIN dbo.Base_Project p ON p.ProjectId = r.ProjectId
+    LEFT JOIN dbo.Project_Installation ins ON ins.InstallationId = r.InstallationId
+    LEFT JOIN dbo.Base_Unit u ON u.UnitId = r.CH_TrustUnit
+    LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = r.ISO_ID
+    LEFT JOIN dbo.HJGL_BS_NDTType ndt ON ndt.NDT_ID = r.NDT_ID
+    LEFT JOIN dbo.HJGL_BS_WeldMethod wm ON wm.WME_ID = r.CH_WeldMethod
+    LEFT JOIN dbo.HJGL_BS_SlopeType st ON st.JST_ID = r.CH_SlopeType
+    LEFT JOIN dbo.HJGL_BO_Batch b ON b.BatchId = r.BatchId
+    LEFT JOIN dbo.HJGL_BS_NDTRate rate ON rate.NDTR_ID = b.NDTR_ID
+    LEFT JOIN dbo.Sys_User tm ON tm.UserId = r.CH_Tabler
+    WHERE r.CH_RepairID = @CH_RepairID
+END
+GO
+
+-- The joints of a repair request, numbered (CommissionRepairPrint).
+CREATE PROCEDURE dbo.HJGL_sp_rpt_RepairItem
+    @CH_RepairID NVARCHAR(50)
+AS
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY iso.ISO_IsoNo, dbo.Fun_GetParseInt(j.JOT_JointNo), j.JOT_JointNo) AS Number,
+           b.BatchCode, iso.ISO_IsoNo, j.JOT_JointNo,
+           ISNULL(cw.WED_Code, '') + (CASE WHEN fw.WED_ID IS NOT NULL AND fw.WED_ID <> cw.WED_ID THEN '/' + fw.WED_Code ELSE '' END) AS WED_Code,
+           j.JOT_JointDesc, ste.STE_Code, ISNULL(ri.Remark, '') AS CH_Remark
+    FROM dbo.HJGL_CH_RepairItem ri
+    JOIN dbo.HJGL_CH_Repair r ON r.CH_RepairID = ri.CH_RepairID
+    LEFT JOIN dbo.HJGL_BO_Batch b ON b.BatchId = r.BatchId
+    LEFT JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = ri.JOT_ID
+    LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+    LEFT JOIN dbo.HJGL_BS_Welder cw ON cw.WED_ID = j.JOT_CellWelder
+    LEFT JOIN dbo.HJGL_BS_Welder fw ON fw.WED_ID = j.JOT_FloorWelder
+    LEFT JOIN dbo.HJGL_BS_Steel ste ON ste.STE_ID = j.STE_ID
+    WHERE ri.CH_RepairID = @CH_RepairID
+END
+GO
+
+-- The header of a hardness test request (HardnessTestOrderPrint, HardnessCheckOrderPrint); the hardness standard is
+-- its material's.
+CREATE PROCEDURE dbo.HJGL_spCH_HardTestReport
+    @HardTestReportId NVARCHAR(50)
+AS
+BEGIN
+    SELECT h.HardTestReportId, p.ProjectCode, p.ProjectName, h.HotHardCode, u.UnitName AS TrustUnitName,
+           CONVERT(VARCHAR(10), h.TestDate, 23) AS TestDate, h.HotProessState, h.TestMethod, h.TestStandard,
+           ISNULL(ste.HardQuaStandard, '') AS HardQuaStandard
+    FROM dbo.HJGL_CH_HardTestReport h
+    LEFT JOIN dbo.Base_Project p ON p.ProjectId = h.ProjectId
+    LEFT JOIN dbo.Base_Unit u ON u.UnitId = h.TrustUnitId
+    LEFT JOIN dbo.HJGL_BS_Steel ste ON ste.STE_ID = h.STE_ID
+    WHERE h.HardTestReportId = @HardTestReportId
+END
+GO
+
+-- The joints of a hardness test request, each once (its items are a joint's test parts), numbered, with their batch
+-- and the remarks of their items.
+CREATE PROCEDURE dbo.HJGL_spCH_HardTestReportItemDistinct2
+    @HardTestReportId NVARCHAR(50)
+AS
+BEGIN
+    SELECT ROW_NUMBER() OVER (ORDER BY v.ISO_IsoNo, dbo.Fun_GetParseInt(v.JOT_JointNo), v.JOT_JointNo) AS Number, v.*
+    FROM (SELECT DISTINCT iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_JointDesc, ste.STE_Code,
+                 (SELECT TOP 1 b.BatchCode FROM dbo.HJGL_BO_BatchDetail d JOIN dbo.HJGL_BO_Batch b ON b.BatchId = d.BatchId
+                  WHERE d.JOT_ID = j.JOT_ID) AS BatchCode,
+                 ISNULL(STUFF((SELECT DISTINCT ',' + x.Remark FROM dbo.HJGL_CH_HardTestReportItem x
+                               WHERE x.HardTestReportId = @HardTestReportId AND x.JOT_ID = j.JOT_ID AND ISNULL(x.Remark, '') <> ''
+                               FOR XML PATH('')), 1, 1, ''), '') AS RemarkStr
+          FROM dbo.HJGL_CH_HardTestReportItem i
+          JOIN dbo.HJGL_PW_JointInfo j ON j.JOT_ID = i.JOT_ID
+          LEFT JOIN dbo.HJGL_PW_IsoInfo iso ON iso.ISO_ID = j.ISO_ID
+          LEFT JOIN dbo.HJGL_BS_Steel ste ON ste.STE_ID = j.STE_ID
+          WHERE i.HardTestReportId = @HardTestReportId) v
+END
+GO

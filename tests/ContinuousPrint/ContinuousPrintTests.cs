@@ -6,7 +6,7 @@ using Xunit;
 namespace Sggl.Tests.ContinuousPrint;
 
 /// <summary>Continuous printing of welding records (src/ContinuousPrint): every page opens and asks for a choice before
-/// printing; the testing request print and its testing record, and the pipe welding work record, hold the joints
+/// printing; the testing request print and its testing record, the pipe welding work record and the inspection record hold the joints
 /// entered through the welding management pages.</summary>
 public class ContinuousPrintTests
 {
@@ -37,8 +37,7 @@ public class ContinuousPrintTests
         var page = await Admin.Click(web, await web.Open($"ContinuousPrint/{name}.aspx"), "btnSubmit", new Dictionary<string, string> { ["txtProjectCode"] = code });
         page = await web.PostBack(page, "Grid1", $"RowClick${Admin.RowIndexOf(page, code)}");
         Assert.True(Admin.RowIndexOf(page, listed, "Grid2") >= 0, page.Text);
-        var bytes = await web.PostBackForBytes(page, page.NameOf(button), ""); File.WriteAllBytes("/tmp/i30/" + name + ".xlsx", bytes);
-        using var book = new ZipArchive(new MemoryStream(bytes));
+        using var book = new ZipArchive(new MemoryStream(await web.PostBackForBytes(page, page.NameOf(button), "")));
         return new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
     }
 
@@ -68,7 +67,7 @@ public class ContinuousPrintTests
     }
 
     [Fact]
-    public async Task WeldingRecordPrintsTheWeldedJoints()
+    public async Task WeldingRecordAndInspectionRecordPrintTheWeldedJoints()
     {
         var s = WeldingManageTests.NewSite();
         using var web = await WeldingManageTests.Enter(s);
@@ -78,5 +77,12 @@ public class ContinuousPrintTests
         Assert.Contains("ISO-" + s.Code, strings);
         Assert.Contains("W" + s.Code, strings);
         Assert.Contains(DateTime.Now.ToString("yyyy-MM-dd"), strings);
+
+        // Closing the batch checked its joints visually: the inspection record of that check ticks them passed.
+        await Task.Delay(1100);
+        strings = await Print(web, s, "WeldingJointInspection", "btnWeldingRecord", "对接焊缝");
+        Assert.Contains("ISO-" + s.Code, strings);
+        Assert.Contains("W" + s.Code, strings);
+        Assert.Contains("√", strings);
     }
 }
