@@ -11,5 +11,9 @@ namespace Model
         [Column] public string JOT_ID { get; set; }
         [Column] public string ProessTypes { get; set; }
         [Column] public bool? IsOK { get; set; }
-    }
+            [Column] public bool? IsNeedHardTest { get; set; }
+        [Column] public DateTime? ResultDate { get; set; }
+        [Column] public string HotProessCurveNo { get; set; }
+        [Column] public string Remark { get; set; }
+}
 }

@@ -18,5 +18,6 @@ namespace Model
         [Column] public string TrstManId { get; set; }
         [Column] public string TrustType { get; set; }
         [Column] public bool? IsPrint { get; set; }
-    }
+            [Column] public DateTime? CreateDate { get; set; }
+}
 }

@@ -12,5 +12,8 @@ namespace Model
         [Column] public string ProessTypes { get; set; }
         [Column] public DateTime? TrustDate { get; set; }
         [Column] public string HotProessTrustId { get; set; }
-    }
+            [Column] public string HardRepairMark { get; set; }
+        [Column] public string HardTestResultId { get; set; }
+        [Column] public string Remark { get; set; }
+}
 }

@@ -24,5 +24,9 @@ namespace Model
         [Column] public string ProjectId { get; set; }
         [Column] public DateTime? RepairTrustDate { get; set; }
         [Column] public string TrustItemID { get; set; }
-    }
+            [Column] public string CH_CheckUnit { get; set; }
+        [Column] public DateTime? CH_PrintDate { get; set; }
+        [Column] public string CH_Printer { get; set; }
+        [Column] public string CH_Remark { get; set; }
+}
 }

@@ -17,5 +17,11 @@ namespace Model
         [Column] public string RepairItemRecordId { get; set; }
         [Column] public string States { get; set; }
         [Column] public string Remark { get; set; }
-    }
+            [Column] public string EquipmentId { get; set; }
+        [Column] public DateTime? FeedbackDate { get; set; }
+        [Column] public string FeedbackMan { get; set; }
+        [Column] public DateTime? ReportNoticeDate { get; set; }
+        [Column] public DateTime? ShootDate { get; set; }
+        [Column] public string ShootMan { get; set; }
+}
 }

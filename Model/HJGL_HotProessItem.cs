@@ -24,5 +24,7 @@ namespace Model
         [Column] public DateTime? HotProessDate { get; set; }
         [Column] public string Remark { get; set; }
         [Column] public int? SortIndex { get; set; }
-    }
+            [Column] public bool? IsPrint { get; set; }
+        [Column] public DateTime? PrintDate { get; set; }
+}
 }

@@ -11,5 +11,13 @@ namespace Model
         [Column] public string ProjectId { get; set; }
         [Column] public DateTime? TrustDate { get; set; }
         [Column] public bool? IsOK { get; set; }
-    }
+            [Column] public string HotProessTrustId { get; set; }
+        [Column] public string ProessTypes { get; set; }
+        [Column] public string ISO_IsoNo { get; set; }
+        [Column] public string JOT_JointNo { get; set; }
+        [Column] public string TrustItemID { get; set; }
+        [Column] public string HardTestResultId { get; set; }
+        [Column] public string HardRepairMark { get; set; }
+        [Column] public string Remark { get; set; }
+}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using System.Linq;
 
 namespace BLL
@@ -36,5 +38,25 @@ namespace BLL
             db.HJGL_CH_RepairItemRecord.InsertOnSubmit(record);
             db.SubmitChanges();
         }
-    }
+    
+
+        public static void DeleteRepairItemRecordById(string id)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var r = db.HJGL_CH_RepairItemRecord.FirstOrDefault(x => x.RepairItemRecordId == id);
+            if (r != null)
+            {
+                db.HJGL_CH_RepairItemRecord.DeleteOnSubmit(r);
+                db.SubmitChanges();
+            }
+        }
+
+        /// <summary>
+        /// The repair record made for a repair item's film (null when none).
+        /// </summary>
+        public static Model.HJGL_CH_RepairItemRecord GetRepairItemRecordByCH_RepairItemIdAndFilmNum(string repairItemId, string filmNum)
+        {
+            return Funs.DB.HJGL_CH_RepairItemRecord.FirstOrDefault(x => x.TrustItemID == repairItemId && x.FilmNum == filmNum);
+        }
+}
 }

@@ -308,5 +308,43 @@ namespace BLL
                 db.SubmitChanges();
             }
         }
-    }
+    
+
+        /// <summary>
+        /// Sets a joint's columns through a setter and stores them (the write-backs below).
+        /// </summary>
+        private static void WriteBack(string jotId, Action<Model.HJGL_PW_JointInfo> set)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var j = db.HJGL_PW_JointInfo.FirstOrDefault(e => e.JOT_ID == jotId);
+            if (j != null)
+            {
+                set(j);
+                db.SubmitChanges();
+            }
+        }
+
+        public static void WriteBackHardTrustDate(string jotId, DateTime? date) { WriteBack(jotId, j => j.HardTrustDate = date); }
+        public static void WriteBackHardTestResultOKAndDate(string jotId, bool? ok) { WriteBack(jotId, j => { j.HardTestResultOK = ok; j.HardTestResultDate = ok.HasValue ? DateTime.Now : (DateTime?)null; }); }
+        public static void WriteBackHotProessTrustDate(string jotId, DateTime? date) { WriteBack(jotId, j => j.HotProessTrustDate = date); }
+        public static void WriteBackHotProessResultOKAndDate(string jotId, bool? ok) { WriteBack(jotId, j => { j.HotProessResultOK = ok; j.HotProessResultDate = ok.HasValue ? DateTime.Now : (DateTime?)null; }); }
+        public static void UpdateHotProessRemark(Model.HJGL_PW_JointInfo joint) { WriteBack(joint.JOT_ID, j => j.HotProessRemark = joint.HotProessRemark); }
+        public static void WriteBackMTIsRepair1(string jotId, bool? isRepair) { WriteBack(jotId, j => j.MT_IsRepair1 = isRepair); }
+        public static void WriteBackMTIsRepair2(string jotId, bool? isRepair) { WriteBack(jotId, j => j.MT_IsRepair2 = isRepair); }
+        public static void WriteBackMTIsRepair3(string jotId, bool? isRepair) { WriteBack(jotId, j => j.MT_IsRepair3 = isRepair); }
+        public static void WriteBackPTIsRepair1(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PT_IsRepair1 = isRepair); }
+        public static void WriteBackPTIsRepair2(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PT_IsRepair2 = isRepair); }
+        public static void WriteBackPTIsRepair3(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PT_IsRepair3 = isRepair); }
+        public static void WriteBackUTIsRepair1(string jotId, bool? isRepair) { WriteBack(jotId, j => j.UT_IsRepair1 = isRepair); }
+        public static void WriteBackUTIsRepair2(string jotId, bool? isRepair) { WriteBack(jotId, j => j.UT_IsRepair2 = isRepair); }
+        public static void WriteBackUTIsRepair3(string jotId, bool? isRepair) { WriteBack(jotId, j => j.UT_IsRepair3 = isRepair); }
+        public static void WriteBackPAUTIsRepair1(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PAUT_IsRepair1 = isRepair); }
+        public static void WriteBackPAUTIsRepair2(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PAUT_IsRepair2 = isRepair); }
+        public static void WriteBackPAUTIsRepair3(string jotId, bool? isRepair) { WriteBack(jotId, j => j.PAUT_IsRepair3 = isRepair); }
+        public static void WriteBackRT1RepairFilmAndNum(string jotId, string filmNum) { WriteBack(jotId, j => { j.RT1_RepairFilm = filmNum; j.RT1_RepairNum = string.IsNullOrEmpty(filmNum) ? (int?)null : filmNum.Split(',').Length; }); }
+        public static void WriteBackRT2RepairFilmAndNum(string jotId, string filmNum) { WriteBack(jotId, j => { j.RT2_RepairFilm = filmNum; j.RT2_RepairNum = string.IsNullOrEmpty(filmNum) ? (int?)null : filmNum.Split(',').Length; }); }
+        public static void WriteBackRT3RepairFilmAndNum(string jotId, string filmNum) { WriteBack(jotId, j => { j.RT3_RepairFilm = filmNum; j.RT3_RepairNum = string.IsNullOrEmpty(filmNum) ? (int?)null : filmNum.Split(',').Length; }); }
+        public static void DeleteWriteBackRT2RepairFilmAndNum(string jotId, string filmNum) { WriteBack(jotId, j => { j.RT2_RepairFilm = null; j.RT2_RepairNum = null; }); }
+        public static void DeleteWriteBackRT3RepairFilmAndNum(string jotId, string filmNum) { WriteBack(jotId, j => { j.RT3_RepairFilm = null; j.RT3_RepairNum = null; }); }
+}
 }

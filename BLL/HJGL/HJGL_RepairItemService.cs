@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using System.Linq;
 
 namespace BLL
@@ -22,5 +24,37 @@ namespace BLL
             db.HJGL_CH_RepairItem.InsertOnSubmit(item);
             db.SubmitChanges();
         }
-    }
+    
+
+        public static void UpdateCH_TrustItem(Model.HJGL_CH_RepairItem item)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var r = db.HJGL_CH_RepairItem.FirstOrDefault(x => x.CH_RepairItemId == item.CH_RepairItemId);
+            if (r != null)
+            {
+                HJGL_EntityCopy.CopyColumns(item, r);
+                db.SubmitChanges();
+            }
+        }
+
+        public static void DeleteCH_RepairItemByCH_RepairID(string repairId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            db.HJGL_CH_RepairItem.DeleteAllOnSubmit(db.HJGL_CH_RepairItem.Where(x => x.CH_RepairID == repairId));
+            db.SubmitChanges();
+        }
+
+        /// <summary>
+        /// A repair record passed: every repair item of it passes (state 2).
+        /// </summary>
+        public static void UpdateAllStates(string repairItemRecordId)
+        {
+            Model.SGGLDB db = Funs.DB;
+            foreach (var item in db.HJGL_CH_RepairItem.Where(x => x.RepairItemRecordId == repairItemRecordId))
+            {
+                item.States = "2";
+            }
+            db.SubmitChanges();
+        }
+}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using System.Linq;
 
 namespace BLL
@@ -38,5 +40,32 @@ namespace BLL
             }
             db.SubmitChanges();
         }
-    }
+    
+
+        /// <summary>
+        /// Stores a request's print mark, date and printer.
+        /// </summary>
+        public static void PrintCH_Repair(Model.HJGL_CH_Repair repair)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var r = db.HJGL_CH_Repair.FirstOrDefault(x => x.CH_RepairID == repair.CH_RepairID);
+            if (r != null)
+            {
+                r.CH_PrintDate = repair.CH_PrintDate;
+                r.CH_Printer = repair.CH_Printer;
+                db.SubmitChanges();
+            }
+        }
+
+        public static void UpdateCH_Trust(Model.HJGL_CH_Repair repair)
+        {
+            Model.SGGLDB db = Funs.DB;
+            var r = db.HJGL_CH_Repair.FirstOrDefault(x => x.CH_RepairID == repair.CH_RepairID);
+            if (r != null)
+            {
+                HJGL_EntityCopy.CopyColumns(repair, r);
+                db.SubmitChanges();
+            }
+        }
+}
 }

@@ -84,5 +84,14 @@ namespace BLL
             dropName.DataBind();
             if (isShowPlease) Funs.FineUIPleaseSelect(dropName, pleaseText);
         }
-    }
+    
+
+        /// <summary>
+        /// The project's installations for a unit; installations here keep no unit, so all of the project's.
+        /// </summary>
+        public static FineUIPro.ListItem[] GetInstallationList(string projectId, string unitId)
+        {
+            return GetInstallationList(projectId);
+        }
+}
 }

@@ -736,5 +736,60 @@ namespace FineUIPro.Web.HJGL.HotHardManage
 
         #endregion
 
-    }
+    
+
+        #region 加载树
+        /// <summary>
+        /// The projects of the user (command "项目名称") with their hardness reports (FileType "R") under them, as
+        /// the search boxes and the print choice narrow them. Written here: the page calls it and the source does
+        /// not hold it.
+        /// </summary>
+        private void InitTreeMenu()
+        {
+            this.tvControlItem.Nodes.Clear();
+            TreeNode rootNode = new TreeNode();
+            rootNode.Text = "项目";
+            rootNode.NodeID = "0";
+            rootNode.ToolTip = "红色表示施工号下存在未打印的硬度委托记录";
+            rootNode.Expanded = true;
+            rootNode.EnableClickEvent = true;
+            this.tvControlItem.Nodes.Add(rootNode);
+            var projects = BLL.Base_ProjectService.GetProjectListByUserIdAndState(this.CurrUser.UserId, this.drpIsProjectClosed.SelectedValue, "1");
+            if (this.drpProjectId.SelectedValue != BLL.Const._Null && !string.IsNullOrEmpty(this.drpProjectId.SelectedValue))
+            {
+                projects = projects.Where(x => x.ProjectId == this.drpProjectId.SelectedValue).ToList();
+            }
+            string searchNo = this.txtSearchNo.Text.Trim();
+            var reports = Funs.DB.HJGL_CH_HardTestReport.Where(x => x.FileType == "R" && (searchNo == "" || x.HardTestReportCode.Contains(searchNo))).ToList();
+            if (this.rblPrint.SelectedValue == "1")
+            {
+                reports = reports.Where(x => x.IsPrintReport == true).ToList();
+            }
+            else if (this.rblPrint.SelectedValue == "0")
+            {
+                reports = reports.Where(x => x.IsPrintReport != true).ToList();
+            }
+            string isoNo = this.txtTreeIsoNo.Text.Trim();
+            string jointNo = this.txtTreeJointNo.Text.Trim();
+            if (isoNo != "" || jointNo != "")
+            {
+                var ids = Funs.DB.HJGL_View_CH_HardTestReportItem.Where(x => (isoNo == "" || x.ISO_IsoNo.Contains(isoNo)) && (jointNo == "" || x.JOT_JointNo.Contains(jointNo))).Select(x => x.HardTestReportId).Distinct().ToList();
+                reports = reports.Where(x => ids.Contains(x.HardTestReportId)).ToList();
+            }
+            foreach (var project in projects)
+            {
+                TreeNode tn = new TreeNode();
+                var projectReports = reports.Where(x => x.ProjectId == project.ProjectId).OrderByDescending(x => x.HardTestReportCode).ToList();
+                tn.Text = projectReports.Any(x => x.IsPrintReport != true) ? "<font color='#FF7575'>" + project.ProjectCode + "</font>" : project.ProjectCode;
+                tn.NodeID = project.ProjectId;
+                tn.ToolTip = project.ProjectName;
+                tn.CommandName = "项目名称";
+                tn.EnableClickEvent = true;
+                tn.Expanded = true;
+                rootNode.Nodes.Add(tn);
+                this.BindNodes(tn, projectReports);
+            }
+        }
+        #endregion
+}
 }

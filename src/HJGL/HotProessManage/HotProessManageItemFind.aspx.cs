@@ -320,5 +320,35 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             }
         }
         #endregion
-    }
+    
+
+        #region 加载树
+        /// <summary>
+        /// The projects of the user (command "项目名称") with their pipelines (command "管线号") under them.
+        /// Written here: the page calls it and the source does not hold it.
+        /// </summary>
+        private void InitTreeMenu()
+        {
+            this.tvControlItem.Nodes.Clear();
+            FineUIPro.TreeNode rootNode = new FineUIPro.TreeNode();
+            rootNode.Text = "项目";
+            rootNode.NodeID = "0";
+            rootNode.Expanded = true;
+            this.tvControlItem.Nodes.Add(rootNode);
+            foreach (var project in BLL.Base_ProjectService.GetOnProjectListByUserId(this.CurrUser.UserId, "1"))
+            {
+                FineUIPro.TreeNode tn = new FineUIPro.TreeNode();
+                tn.Text = project.ProjectCode;
+                tn.NodeID = project.ProjectId;
+                tn.ToolTip = project.ProjectName;
+                tn.CommandName = "项目名称";
+                tn.EnableClickEvent = true;
+                tn.Expanded = true;
+                rootNode.Nodes.Add(tn);
+                var isos = Funs.DB.HJGL_PW_IsoInfo.Where(x => x.ProjectId == project.ProjectId).OrderBy(x => x.ISO_IsoNo).ToList();
+                this.BindNodes(tn, isos);
+            }
+        }
+        #endregion
+}
 }

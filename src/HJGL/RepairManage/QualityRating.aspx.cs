@@ -879,5 +879,93 @@ namespace FineUIPro.Web.HJGL.RepairManage
             BindGrid();
         }
         #endregion
-    }
+    
+
+        #region 加载
+        /// <summary>
+        /// Opens for the repairs of a batch, pipeline and testing type (BatchId, ISO_ID, NDT), or for the repair
+        /// of one repair item (repairItemId). Written here: the page's code holds no loading code.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.BatchId = Request.Params["BatchId"];
+                this.ISO_ID = Request.Params["ISO_ID"];
+                this.NDT = Request.Params["NDT"];
+                string repairItemId = Request.Params["repairItemId"];
+                if (!string.IsNullOrEmpty(repairItemId))
+                {
+                    var repairItem = BLL.HJGL_RepairItemService.GetRepairItemByID(repairItemId);
+                    if (repairItem != null)
+                    {
+                        var repair = BLL.HJGL_RepairService.GetCH_RepairByID(repairItem.CH_RepairID);
+                        if (repair != null)
+                        {
+                            this.BatchId = repair.BatchId;
+                            this.ISO_ID = repair.ISO_ID;
+                            this.NDT = repair.NDT_ID;
+                        }
+                    }
+                }
+                this.drpEquipment.DataTextField = "EquipmentCode";
+                this.drpEquipment.DataValueField = "EquipmentId";
+                this.drpEquipment.DataSource = BLL.HJGL_EquipmentService.GetEquipmentList();
+                this.drpEquipment.DataBind();
+                Funs.FineUIPleaseSelect(this.drpEquipment);
+                this.BindGrid();
+            }
+        }
+
+        /// <summary>
+        /// Grid1: a quality rating row for each repair item of the page's repairs (made when missing); Grid2:
+        /// the repair notices made of them.
+        /// </summary>
+        private void BindGrid()
+        {
+            var db = Funs.DB;
+            var repairItems = (from x in db.HJGL_CH_RepairItem
+                               join y in db.HJGL_CH_Repair on x.CH_RepairID equals y.CH_RepairID
+                               where y.BatchId == BatchId && y.ISO_ID == ISO_ID && y.NDT_ID == NDT
+                               select x).ToList();
+            foreach (var item in repairItems)
+            {
+                if (!db.HJGL_BO_QualityRatingRepair.Any(x => x.CH_RepairItemId == item.CH_RepairItemId))
+                {
+                    db.HJGL_BO_QualityRatingRepair.InsertOnSubmit(new Model.HJGL_BO_QualityRatingRepair
+                    {
+                        QualityRatingRepairId = SQLHelper.GetNewID(typeof(Model.HJGL_BO_QualityRatingRepair)),
+                        CH_RepairItemId = item.CH_RepairItemId,
+                        JOT_ID = item.JOT_ID,
+                        ISO_ID = ISO_ID,
+                        FilmNum = item.FilmNum
+                    });
+                    db.SubmitChanges();
+                }
+            }
+            var ids = repairItems.Select(x => x.CH_RepairItemId).ToList();
+            var ratings = (from x in db.HJGL_BO_QualityRatingRepair
+                           join y in db.HJGL_PW_JointInfo on x.JOT_ID equals y.JOT_ID into j
+                           from y in j.DefaultIfEmpty()
+                           where ids.Contains(x.CH_RepairItemId)
+                           select new
+                           {
+                               x.QualityRatingRepairId, x.CH_RepairItemId, x.JOT_ID, JOT_JointNo = y.JOT_JointNo, x.FilmNum, x.RepairTag,
+                               x.DetectLength, x.PeakAmplitude, x.DefectNature, x.DefectRation, x.DefectLocation, x.DefectSize, x.DefectLength,
+                               x.DepthDefect, x.DefectHeight, x.DefectsHighSide, x.IndicatingLength, x.DefectResult, x.IsPass, x.SignDate, x.Remark,
+                               x.Remake, x.RMaterial, x.Cack, x.NotFusion, x.NotPenetration, x.StripDefects, x.CircularDefects, x.RootsBiteEdge,
+                               x.RootsConcave, x.DeepHoleDefects, x.PseudoDefects
+                           }).ToList();
+            DataTable table = this.LINQToDataTable(ratings);
+            Grid1.RecordCount = table.Rows.Count;
+            Grid1.DataSource = table;
+            Grid1.DataBind();
+            Grid2.DataSource = (from x in db.HJGL_CH_RepairItemRecord
+                                join y in db.HJGL_PW_JointInfo on x.JOT_ID equals y.JOT_ID
+                                where ids.Contains(x.TrustItemID)
+                                select new { x.RepairItemRecordId, y.JOT_JointNo, x.FilmNum, x.DefectNature, x.TrustItemID }).ToList();
+            Grid2.DataBind();
+        }
+        #endregion
+}
 }
