@@ -1,5 +1,9 @@
 -- Continuous printing of welding records (src/ContinuousPrint): the procedures that fill the printed forms.
 
+-- The repair request list of CommissionRepairPrint shows when its record was printed.
+ALTER TABLE dbo.HJGL_CH_Repair ADD Record_PrintDate DATETIME NULL
+GO
+
 -- The header of a testing request (TestOrderPrint): project, request, the method, rate and standard it asks for,
 -- the welding method and groove of its joints, whether its pipeline is heat treated, who requested it.
 CREATE PROCEDURE dbo.HJGL_sp_rpt_Trust

@@ -245,6 +245,16 @@ CREATE OR REPLACE FUNCTION tsql_isnull(a double precision, b text) RETURNS doubl
 CREATE OR REPLACE FUNCTION tsql_isnull(a timestamp, b text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, tsql_datetime(b))';
 CREATE OR REPLACE FUNCTION tsql_isnull(a date, b text) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, tsql_datetime(b)::date)';
 CREATE OR REPLACE FUNCTION tsql_isnull(a uuid, b text) RETURNS uuid LANGUAGE sql IMMUTABLE AS 'SELECT coalesce(a, b::uuid)';
+-- ISNULL(datecol, '') <> '' (the translator types the literal as text): the string is read as a date
+CREATE OR REPLACE FUNCTION tsql_tseqtext(a timestamp, b text) RETURNS boolean LANGUAGE sql IMMUTABLE STRICT AS 'SELECT a = tsql_datetime(b)';
+CREATE OR REPLACE FUNCTION tsql_tsnetext(a timestamp, b text) RETURNS boolean LANGUAGE sql IMMUTABLE STRICT AS 'SELECT a <> tsql_datetime(b)';
+DO $$
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '=' AND oprleft = 'timestamp'::regtype AND oprright = 'text'::regtype) THEN
+    CREATE OPERATOR = (LEFTARG = timestamp, RIGHTARG = text, FUNCTION = tsql_tseqtext);
+    CREATE OPERATOR <> (LEFTARG = timestamp, RIGHTARG = text, FUNCTION = tsql_tsnetext);
+  END IF;
+END $$;
 
 CREATE OR REPLACE FUNCTION tsql_avgof(a numeric, t integer) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc(a)::integer';
 CREATE OR REPLACE FUNCTION tsql_avgof(a numeric, t smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc(a)::integer';

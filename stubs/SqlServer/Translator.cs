@@ -569,6 +569,10 @@ class Translator
 
     // ---------- predicates ----------
 
+    static bool IsNullOfString(ScalarExpression e) =>
+        e is FunctionCall f && f.FunctionName.Value.Equals("isnull", StringComparison.OrdinalIgnoreCase)
+        && f.Parameters.Count == 2 && f.Parameters[1] is StringLiteral;
+
     public string Bool(BooleanExpression b)
     {
         switch (b)
@@ -590,7 +594,12 @@ class Translator
                         BooleanComparisonType.IsNotDistinctFrom => "IS NOT DISTINCT FROM",
                         _ => throw NotSupported(c)
                     };
-                    return Expr(c.FirstExpression) + " " + op + " " + Expr(c.SecondExpression);
+                    // ISNULL(datecol, '') <> '': the literal goes as text, so that a date meets it through the timestamp/text
+                    // operators (the empty string is 1900-01-01, as in SQL Server) and a string column as before
+                    string first = Expr(c.FirstExpression), second = Expr(c.SecondExpression);
+                    if (IsNullOfString(c.FirstExpression) && c.SecondExpression is StringLiteral) second += "::text";
+                    if (IsNullOfString(c.SecondExpression) && c.FirstExpression is StringLiteral) first += "::text";
+                    return first + " " + op + " " + second;
                 }
             case BooleanBinaryExpression bb:
                 return Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression);
