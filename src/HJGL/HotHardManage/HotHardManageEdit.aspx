@@ -1,0 +1,66 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HotHardManageEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.HotHardManage.HotHardManageEdit" %>
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>硬度委托</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
+            <Items>
+                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DatePicker ID="txtDate" Label="txtDate" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeExpand="tvControlItem_NodeExpand" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:HiddenField ID="hdHardTestReportId" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnEdit" Text="btnEdit" runat="server" OnClick="btnEdit_Click" />
+                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnDelete_Click" />
+                <f:Button ID="btnPrint" Text="btnPrint" runat="server" OnClick="btnPrint_Click" />
+                <f:Button ID="btnPrint2" Text="btnPrint2" runat="server" OnClick="btnPrint2_Click" />
+                <f:CheckBox ID="cbIsPrint" Text="cbIsPrint" runat="server" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" />
+                <f:Label ID="txtHotHardCode" Label="txtHotHardCode" runat="server" />
+                <f:Label ID="txtCH_TrustUnit" Label="txtCH_TrustUnit" runat="server" />
+                <f:TextBox ID="txtTestMethod" Label="txtTestMethod" runat="server" />
+                <f:Label ID="txtTestDate" Label="txtTestDate" runat="server" />
+                <f:Label ID="txtInstrumentType" Label="txtInstrumentType" runat="server" />
+                <f:Label ID="txtEquipmentName" Label="txtEquipmentName" runat="server" />
+                <f:Label ID="txtTestStandard" Label="txtTestStandard" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HardTestReportItemId" DataIDField="HardTestReportItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="TestPart" DataField="TestPart" HeaderText="检测部位" Width="110px" />
+                        <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="110px" />
+                        <f:RenderField ColumnID="HardNessValue1" DataField="HardNessValue1" HeaderText="HardNessValue1" Width="110px" />
+                        <f:RenderField ColumnID="HardNessValue2" DataField="HardNessValue2" HeaderText="HardNessValue2" Width="110px" />
+                        <f:RenderField ColumnID="HardNessValue3" DataField="HardNessValue3" HeaderText="HardNessValue3" Width="110px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
+                    </Columns>
+                </f:Grid>
+                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtJointNo" Label="txtJointNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar1" runat="server" />
+        <f:Toolbar ID="Toolbar6" runat="server" />
+        <f:Toolbar ID="Toolbar5" runat="server" />
+        <f:Toolbar ID="Toolbar4" runat="server" />
+        <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar2" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar3" runat="server" />
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" OnClose="Window1_Close" />
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,43 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HotHardManageItemEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.HotHardManage.HotHardManageItemEdit" %>
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>硬度委托编辑</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
+            <Items>
+                <f:HiddenField ID="hdItemsString" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:TextBox ID="txtHotHardCode" Label="txtHotHardCode" runat="server" />
+                <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" />
+                <f:DatePicker ID="txtTestDate" Label="txtTestDate" runat="server" />
+                <f:DropDownList ID="ddlSTE" Label="ddlSTE" runat="server" OnSelectedIndexChanged="ddlSTE_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" OnSelectedIndexChanged="drpEquipment_SelectedIndexChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtInstrumentType" Label="txtInstrumentType" runat="server" />
+                <f:TextBox ID="txtTestStandard" Label="txtTestStandard" runat="server" />
+                <f:TextBox ID="txtMaterialStandard" Label="txtMaterialStandard" runat="server" />
+                <f:Label ID="Label1" Label="Label1" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HardTestReportItemId" DataIDField="HardTestReportItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="TestPart" DataField="TestPart" HeaderText="TestPart" Width="110px" />
+                        <f:RenderField ColumnID="SortIndex" DataField="SortIndex" HeaderText="SortIndex" Width="110px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
+                    </Columns>
+                </f:Grid>
+                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnMenuDelete_Click" />
+            </Items>
+        </f:Panel>
+        <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar2" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar1" runat="server" />
+    </form>
+</body>
+</html>

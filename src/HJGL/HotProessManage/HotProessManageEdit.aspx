@@ -1,0 +1,68 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HotProessManageEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.HotProessManage.HotProessManageEdit" %>
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>热处理记录</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
+            <Items>
+                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:HiddenField ID="hdHotProessId" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:RadioButtonList ID="rblIsPrint" Label="rblIsPrint" runat="server" OnSelectedIndexChanged="rblIsPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:Button ID="btnPrint" Text="btnPrint" runat="server" OnClick="btnPrint_Click" />
+                <f:Button ID="btnPrintNew" Text="btnPrintNew" runat="server" OnClick="btnPrintNew_Click" />
+                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:Label ID="txtHotProessNo" Label="txtHotProessNo" runat="server" />
+                <f:TextBox ID="txtUnit" Label="txtUnit" runat="server" />
+                <f:TextBox ID="txtProessMethod" Label="txtProessMethod" runat="server" />
+                <f:TextBox ID="txtProessEquipment" Label="txtProessEquipment" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HotProessItemId" DataIDField="HotProessItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
+                    <Columns>
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
+                        <f:RenderField ColumnID="HotProessTrustId" DataField="HotProessTrustId" HeaderText="HotProessTrustId" Hidden="true" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="110px" />
+                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                        <f:RenderField ColumnID="PointCount" DataField="PointCount" HeaderText="点数" Width="70px"><Editor><f:NumberBox ID="nbPointCount" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="RequiredT" DataField="RequiredT" HeaderText="要求温度" Width="90px"><Editor><f:TextBox ID="txtRequiredT" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="ActualT" DataField="ActualT" HeaderText="实际温度" Width="90px"><Editor><f:TextBox ID="txtActualT" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="RequestTime" DataField="RequestTime" HeaderText="要求时间" Width="90px"><Editor><f:TextBox ID="txtRequestTime" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="ActualTime" DataField="ActualTime" HeaderText="实际时间" Width="90px"><Editor><f:TextBox ID="txtActualTime" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="HotProessDate" DataField="HotProessDate" HeaderText="热处理日期" FieldType="Date" Renderer="Date" Width="110px"><Editor><f:DatePicker ID="txtHotProessDate" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="记录曲线图编号" Width="110px"><Editor><f:TextBox ID="txtRecordChartNo" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="100px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="HardTestReportCode" DataField="HardTestReportCode" HeaderText="HardTestReportCode" Width="110px" />
+                        <f:RenderField ColumnID="PrintDate" DataField="PrintDate" HeaderText="PrintDate" FieldType="Date" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="TextBox2_TextChanged" AutoPostBack="true" />
+                <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                <f:HiddenField ID="hdItemsString" runat="server" />
+                <f:Button ID="btnCopy" Text="btnCopy" runat="server" OnClick="btnCopy_Click" />
+                <f:Button ID="ckSelect" Text="ckSelect" runat="server" OnClick="ckSelect_Click" />
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar5" runat="server" />
+        <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar2" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar3" runat="server" />
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" OnClose="Window1_Close" />
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />
+        <f:Window ID="Window4" Title="Window4" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />
+        <f:Window ID="Window3" Title="Window3" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" OnClose="Window3_Close" />
+        <f:Menu ID="Menu1" runat="server"><Items><f:MenuButton ID="btnAdd" Text="btnAdd" runat="server" OnClick="btnAdd_Click" /><f:MenuButton ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnDelete_Click" /></Items></f:Menu>
+    </form>
+</body>
+</html>

@@ -1,0 +1,51 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="HotProessTrustEdit.aspx.cs" Inherits="FineUIPro.Web.HJGL.HotProessManage.HotProessTrustEdit" %>
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>热处理委托编辑</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
+            <Items>
+                <f:HiddenField ID="hdItemsString" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:TextBox ID="txtProjectName" Label="txtProjectName" runat="server" />
+                <f:TextBox ID="txtHotProessTrustCode" Label="txtHotProessTrustCode" runat="server" />
+                <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" />
+                <f:TextBox ID="txtConstructionNo" Label="txtConstructionNo" runat="server" />
+                <f:DropDownList ID="drpTrustMan" Label="drpTrustMan" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID,HotProessTrustItemId" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server">
+                    <Columns>
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
+                        <f:RenderField ColumnID="HotProessTrustItemId" DataField="HotProessTrustItemId" HeaderText="HotProessTrustItemId" Hidden="true" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="110px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="ProessTypes" Width="320px"><ItemTemplate><asp:CheckBoxList ID="cblProessTypes" RepeatDirection="Horizontal" runat="server" /></ItemTemplate></f:TemplateField>
+                        <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" HeaderText="TrustItemID" Hidden="true" />
+                        <f:RenderField ColumnID="HardTestResultId" DataField="HardTestResultId" HeaderText="HardTestResultId" Hidden="true" />
+                        <f:RenderField ColumnID="TrustItemID2" DataField="TrustItemID" HeaderText="TrustItemID2" Hidden="true" />
+                        <f:RenderField ColumnID="HardRepairMark" DataField="HardRepairMark" HeaderText="HardRepairMark" Hidden="true" />
+                        <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="委托日期" FieldType="Date" Renderer="Date" Width="120px"><Editor><f:DatePicker ID="txtTrustDate" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
+                    </Columns>
+                </f:Grid>
+                <f:Button ID="btnDelete" Text="btnDelete" runat="server" />
+                <f:Button ID="ckSelect" Text="ckSelect" runat="server" OnClick="ckSelect_Click" />
+            </Items>
+        </f:Panel>
+        <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar2" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar1" runat="server" />
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" OnClose="Window1_Close" />
+        <f:Menu ID="Menu1" runat="server"><Items><f:MenuButton ID="btnMenuDelete" Text="btnMenuDelete" runat="server" OnClick="btnMenuDelete_Click" /></Items></f:Menu>
+    </form>
+</body>
+</html>

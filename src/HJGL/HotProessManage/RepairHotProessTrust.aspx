@@ -1,0 +1,59 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="RepairHotProessTrust.aspx.cs" Inherits="FineUIPro.Web.HJGL.HotProessManage.RepairHotProessTrust" %>
+<!DOCTYPE html>
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head id="Head1" runat="server">
+    <meta charset="utf-8" />
+    <title>返修热处理委托</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
+        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
+            <Items>
+                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:HiddenField ID="hdTrustID" runat="server" />
+                <f:ToolbarFill ID="ToolbarFill1" runat="server" />
+                <f:Button ID="btnNew" Text="btnNew" runat="server" OnClick="btnNew_Click" />
+                <f:Button ID="btnEdit" Text="btnEdit" runat="server" OnClick="btnEdit_Click" />
+                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnDelete_Click" />
+                <f:Button ID="btnPrint" Text="btnPrint" runat="server" OnClick="btnPrint_Click" />
+                <f:Label ID="txtProjectName" Label="txtProjectName" runat="server" />
+                <f:CheckBox ID="cbIsPrint" Text="cbIsPrint" runat="server" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" />
+                <f:Label ID="txtHotProessTrustCode" Label="txtHotProessTrustCode" runat="server" />
+                <f:Label ID="drpCH_TrustUnit" Label="drpCH_TrustUnit" runat="server" />
+                <f:Label ID="txtConstructionNo" Label="txtConstructionNo" runat="server" />
+                <f:Label ID="drpCH_TrustMan" Label="drpCH_TrustMan" runat="server" />
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HotProessTrustItemId" DataIDField="HotProessTrustItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server">
+                    <Columns>
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="热处理类型" Width="110px" />
+                        <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="TrustDate" FieldType="Date" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
+                        <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Width="110px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
+                    </Columns>
+                </f:Grid>
+                <f:DropDownList ID="drpProessTypes" Label="drpProessTypes" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:ToolbarFill ID="ToolbarFill2" runat="server" />
+                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                <f:ToolbarText ID="ToolbarText1" runat="server" />
+                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+            </Items>
+        </f:Panel>
+        <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar1" runat="server" />
+        <f:Toolbar ID="Toolbar4" runat="server" />
+        <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar2" runat="server" />
+        <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />
+        <f:Toolbar ID="Toolbar3" runat="server" />
+        <asp:Label ID="Label8" runat="server" />
+        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" OnClose="Window1_Close" />
+        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />
+        <f:Window ID="Window3" Title="Window3" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />
+    </form>
+</body>
+</html>
