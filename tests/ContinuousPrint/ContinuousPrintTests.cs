@@ -30,13 +30,20 @@ public class ContinuousPrintTests
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
 
-    /// <summary>Opens a print page, chooses the site's project and prints all its rows; returns the workbook's strings.</summary>
-    static async Task<string> Print(WebClient web, WeldingManageTests.Site s, string name, string button, string listed)
+    /// <summary>Opens a print page and chooses the site's project: its rows are listed.</summary>
+    static async Task<Page> Choose(WebClient web, WeldingManageTests.Site s, string name, string listed)
     {
         string code = (string)Admin.Sql("SELECT ProjectCode FROM Base_Project WHERE ProjectId = @p", ("@p", s.ProjectId))!;
         var page = await Admin.Click(web, await web.Open($"ContinuousPrint/{name}.aspx"), "btnSubmit", new Dictionary<string, string> { ["txtProjectCode"] = code });
         page = await web.PostBack(page, "Grid1", $"RowClick${Admin.RowIndexOf(page, code)}");
         Assert.True(Admin.RowIndexOf(page, listed, "Grid2") >= 0, page.Text);
+        return page;
+    }
+
+    /// <summary>Prints all the rows of the site's project on a print page; returns the workbook's strings.</summary>
+    static async Task<string> Print(WebClient web, WeldingManageTests.Site s, string name, string button, string listed)
+    {
+        var page = await Choose(web, s, name, listed);
         using var book = new ZipArchive(new MemoryStream(await web.PostBackForBytes(page, page.NameOf(button), "")));
         return new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
     }
@@ -55,6 +62,11 @@ public class ContinuousPrintTests
         Assert.Contains("ISO-" + s.Code, strings);
         Assert.Contains("W" + s.Code, strings);
         Assert.NotNull(Admin.Sql("SELECT CH_PrintDate FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trust)) as DateTime?);
+        // Printed requests are listed under "printed", no longer under "not printed".
+        var page = await Choose(web, s, "TestOrderPrint", trustCode);
+        Task<Page> Printed(string v) => web.PostBack(page, page.NameOf("drpIsPrint"), "", new Dictionary<string, string> { [page.NameOf("drpIsPrint")] = v }.ToList());
+        Assert.True(Admin.RowIndexOf(await Printed("True"), trustCode, "Grid2") >= 0);
+        Assert.True(Admin.RowIndexOf(await Printed("False"), trustCode, "Grid2") < 0);
 
         // Each print writes into a folder named by the second: the next one comes a second later.
         await Task.Delay(1100);
