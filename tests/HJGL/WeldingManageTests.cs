@@ -236,4 +236,65 @@ public class WeldingManageTests
         found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = "none" + code }.ToList());
         Assert.True(Admin.RowIndexOf(found, code) < 0);
     }
+    /// <summary>Joint 1's request checked 不合格 (CheckManage), its film rated with a crack and the repair notice
+    /// opened: the repair record (R1) the repair pages list; returns it.</summary>
+    internal static async Task<string> RepairRecord(WebClient web, Site s, string jot1)
+    {
+        string itemId = (string)Admin.Sql("SELECT CH_TrustItemID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = '20d2cbca-8b3d-434b-b1c1-181796986fa5' WHERE CH_TrustID = (SELECT CH_TrustID FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i)", ("@i", itemId));
+        var check = await web.PostBack(await web.Open("HJGL/CheckManage/CheckManage.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var failed = check.Document.QuerySelectorAll("input[type=radio]")
+            .First(i => (i.GetAttribute("name") ?? "").EndsWith("cblCheckState") && i.GetAttribute("value") == "4");
+        await web.PostBack(check, check.NameOf("btnSave"), "", new Dictionary<string, string> { [failed.GetAttribute("name")!] = "4" }.ToList());
+        Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, (SELECT ISO_ID FROM HJGL_PW_JointInfo WHERE JOT_ID = @j), @j, 'A', '不合格', 1)",
+            ("@q", Guid.NewGuid().ToString()), ("@i", itemId), ("@j", jot1));
+        await web.Open($"HJGL/CheckManage/RepairNotice.aspx?trustItemID={itemId}");
+        return (string)Admin.Sql("SELECT RepairItemRecordId FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i", ("@i", itemId))!;
+    }
+
+    [Fact]
+    public async Task RepairRecordWeldedTrustedAndExtended()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var (isoId, batchId, jot1) = await RequestFromPoints(web, s);
+        string record = await RepairRecord(web, s, jot1);
+
+        // The repair list of the project: ticking 是否焊接 records the repair weld with the joint's welder.
+        var list = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecord.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int row = Admin.RowIndexOf(list, "R1");
+        Assert.True(row >= 0, list.Text);
+        list = await web.PostBack(list, "Grid1", $"Command${row}$10", new Dictionary<string, string> { ["Grid1$cb10"] = row.ToString() }.ToList());
+        Assert.Equal(true, Admin.Sql("SELECT IsWeld FROM HJGL_CH_RepairItemRecord WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.Equal(s.Welder, Admin.Sql("SELECT JOT_CellWelder FROM HJGL_CH_RepairItemRecord WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.Contains("检测中/不合格", list.Text);
+
+        // The repair trust: 是否委托 ticked and 委托 makes the repair request (RT-R-…) with its item.
+        var trust = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        row = Admin.RowIndexOf(trust, "R1");
+        Assert.True(row >= 0, trust.Text);
+        trust = await web.PostBack(trust, trust.NameOf("btnSave"), "", new Dictionary<string, string>
+            { ["Grid1$cb11"] = row.ToString(), [$"Grid1$e${row}$22"] = "焊缝", [$"Grid1$e${row}$27"] = "检测员" }.ToList());
+        Assert.Contains("提交成功", Script(trust));
+        string no = (string)Admin.Sql("SELECT r.CH_RepairNo FROM HJGL_CH_Repair r JOIN HJGL_CH_RepairItem i ON i.CH_RepairID = r.CH_RepairID WHERE i.RepairItemRecordId = @r", ("@r", record))!;
+        Assert.StartsWith("RT-R-", no);
+        Assert.Equal("检测员", Admin.Sql("SELECT CheckPerson FROM HJGL_CH_RepairItem WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.True(Admin.RowIndexOf(trust, no) >= 0, trust.Text);
+
+        // 扩拍 of the first repair: joint 2 of the batch (same welders) is trusted as an extended shot, then cancelled.
+        var ext = await web.PostBack(trust, trust.NameOf("btnMenuExtend"), "", new List<KeyValuePair<string, string>> { Admin.Select(trust, row) });
+        var win = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(ext));
+        int r2 = Admin.RowIndexOf(win, "2");
+        Assert.True(r2 >= 0, win.Text);
+        var done = await web.PostBack(win, win.NameOf("btnSave"), "", new Dictionary<string, string>
+            { ["Grid1$cb6"] = r2.ToString(), [$"Grid1$e${r2}$10"] = DateTime.Today.ToString("yyyy-MM-dd") }.ToList());
+        Assert.Contains("提交成功", Script(done));
+        string jot2 = JotId(isoId, "2");
+        Assert.Equal(record, Admin.Sql("SELECT ToRepairId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)));
+        Assert.StartsWith("RT-K-", (string)Admin.Sql("SELECT t.CH_TrustCode FROM HJGL_CH_Trust t JOIN HJGL_CH_TrustItem i ON i.CH_TrustID = t.CH_TrustID WHERE i.JOT_ID = @j", ("@j", jot2))!);
+        win = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(ext));
+        done = await web.PostBack(win, win.NameOf("btnCancel"), "", new Dictionary<string, string> { ["Grid1$cb6"] = "-1" }.ToList());
+        Assert.Contains("取消委托成功", Script(done));
+        Assert.Null(Admin.Sql("SELECT ToRepairId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)) as string);
+    }
 }

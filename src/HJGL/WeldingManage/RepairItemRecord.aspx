@@ -4,102 +4,93 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>RepairItemRecord</title>
+    <title>返修记录</title>
 </head>
 <body>
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
-        <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+        <f:Panel ID="Panel1" Layout="Region" ShowBorder="false" ShowHeader="false" runat="server">
             <Items>
-                <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+                <f:Panel ID="panelLeftRegion" RegionPosition="Left" RegionSplit="true" EnableCollapse="true" Width="260px" Title="项目" ShowBorder="true" ShowHeader="false" BodyPadding="5px" Layout="VBox" runat="server">
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpProjectId" Label="项目" LabelWidth="50px" Width="240px" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>
                     <Items>
-                        <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" EnableIcons="true" AutoScroll="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server">
+                        <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="false" EnableIcons="true" AutoScroll="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server">
                         </f:Tree>
                     </Items>
                 </f:Panel>
-                <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
+                <f:Panel ID="panelCenterRegion" RegionPosition="Center" ShowBorder="true" ShowHeader="false" Layout="Fit" runat="server">
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpIsoNo" Label="管线号" runat="server" />
-                                <f:RadioButtonList ID="rblIsWeld" Label="rblIsWeld" runat="server" />
+                                <f:DropDownList ID="drpIsoNo" Label="管线号" LabelWidth="60px" Width="240px" EnableEdit="true" AutoPostBack="true" OnSelectedIndexChanged="TextBox_TextChanged" runat="server" />
+                                <f:RadioButtonList ID="rblIsWeld" Label="是否焊接" LabelWidth="70px" Width="300px" AutoPostBack="true" OnSelectedIndexChanged="TextBox_TextChanged" runat="server">
+                                    <f:RadioItem Text="未焊接" Value="0" />
+                                    <f:RadioItem Text="已焊接" Value="1" />
+                                    <f:RadioItem Text="全部" Value="2" Selected="true" />
+                                </f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Button ID="btnSave" Text="保存" runat="server" />
-                                <f:Button ID="btnPrintNew" Text="btnPrintNew" OnClick="btnPrintNew_Click" runat="server" />
+                                <f:Button ID="btnSave" Text="保存" Icon="SystemSave" Hidden="true" runat="server" />
+                                <f:Button ID="btnPrintNew" Text="打印" ToolTip="返修焊接记录" Icon="Printer" OnClick="btnPrintNew_Click" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>
                     <Items>
-                        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="RepairItemRecordId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
+                        <f:Grid ID="Grid1" ShowBorder="false" ShowHeader="false" Title="返修记录" DataKeyNames="RepairItemRecordId" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="false" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ISO_IsoNo" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" OnRowDataBound="Grid1_RowDataBound" runat="server">
                             <Columns>
-                                <f:RenderField ColumnID="RepairItemRecordId" DataField="RepairItemRecordId" SortField="RepairItemRecordId" HeaderText="RepairItemRecordId" Width="110px" />
-                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
-                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="NDT_Code" Width="110px" />
-                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" SortField="FilmNum" HeaderText="FilmNum" Width="110px" />
-                                <f:RenderField ColumnID="RepairMark" DataField="RepairMark" SortField="RepairMark" HeaderText="RepairMark" Width="110px" />
-                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" SortField="DefectNature" HeaderText="DefectNature" Width="110px" />
-                                <f:RenderField ColumnID="CellWelderCode" DataField="CellWelderCode" SortField="CellWelderCode" HeaderText="CellWelderCode" Width="110px" />
-                                <f:RenderField ColumnID="FloorWelderCode" DataField="FloorWelderCode" SortField="FloorWelderCode" HeaderText="FloorWelderCode" Width="110px" />
-                                <f:RenderField ColumnID="WeldDate" DataField="WeldDate" SortField="WeldDate" HeaderText="WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                                <f:RenderField ColumnID="ConstructionPerson" DataField="ConstructionPerson" SortField="ConstructionPerson" HeaderText="ConstructionPerson" Width="110px" />
-                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" SortField="ConfirmDate" HeaderText="ConfirmDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                                <f:RenderField ColumnID="BatchCode" DataField="BatchCode" SortField="BatchCode" HeaderText="BatchCode" Width="110px" />
-                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
-                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" SortField="STE_Code" HeaderText="STE_Code" Width="110px" />
-                                <f:RenderField ColumnID="IsWeld" DataField="IsWeld" SortField="IsWeld" HeaderText="IsWeld" Width="110px" />
-                                <f:RenderField ColumnID="PrintMan" DataField="PrintMan" SortField="PrintMan" HeaderText="PrintMan" Width="110px" />
-                                <f:RenderField ColumnID="PrintDate" DataField="PrintDate" SortField="PrintDate" HeaderText="PrintDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                                <f:RenderField ColumnID="TrustRemark" DataField="TrustRemark" SortField="TrustRemark" HeaderText="TrustRemark" Width="110px" />
-                                <f:RenderField ColumnID="IsPrint" DataField="IsPrint" SortField="IsPrint" HeaderText="IsPrint" Width="110px" />
-                                <f:RenderField ColumnID="CbxIsHotProess" DataField="CbxIsHotProess" HeaderText="CbxIsHotProess" Width="100px">
-                                    <Editor>
-                                        <f:TemplateField ID="CbxIsHotProess" runat="server" />
-                                    </Editor>
-                                </f:RenderField>
-                                <f:TemplateField ColumnID="tfcbIsHotProess" HeaderText="cbIsHotProess" Width="100px">
-                                    <ItemTemplate>
-                                        <asp:CheckBox ID="cbIsHotProess" runat="server" />
-                                    </ItemTemplate>
-                                </f:TemplateField>
-                                <f:RenderField ColumnID="drpCellWelder" DataField="drpCellWelder" HeaderText="drpCellWelder" Width="100px">
+                                <f:RowNumberField HeaderText="序号" Width="50px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="130px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                                <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="70px" />
+                                <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="返修标记" Width="70px" />
+                                <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="90px" />
+                                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="检测方法" Width="70px" />
+                                <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="批号" Width="110px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="90px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="80px" />
+                                <f:CheckBoxField ColumnID="IsWeld" DataField="IsWeld" HeaderText="是否焊接" AutoPostBack="true" CommandName="CheckBox1" Width="70px" />
+                                <f:RenderField ColumnID="CellWelderCode" DataField="CellWelderCode" HeaderText="焊工" Width="80px">
                                     <Editor>
                                         <f:DropDownList ID="drpCellWelder" runat="server" />
                                     </Editor>
                                 </f:RenderField>
-                                <f:RenderField ColumnID="txtWeldDate" DataField="txtWeldDate" HeaderText="txtWeldDate" Width="100px">
+                                <f:RenderField ColumnID="FloorWelderCode" DataField="FloorWelderCode" HeaderText="打底焊工" Width="80px" />
+                                <f:RenderField ColumnID="WeldDate" DataField="WeldDate" HeaderText="焊接日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd">
                                     <Editor>
                                         <f:DatePicker ID="txtWeldDate" runat="server" />
                                     </Editor>
                                 </f:RenderField>
-                                <f:RenderField ColumnID="txtConstructionPerson" DataField="txtConstructionPerson" HeaderText="txtConstructionPerson" Width="100px">
+                                <f:RenderField ColumnID="ConstructionPerson" DataField="ConstructionPerson" HeaderText="施工人员" Width="80px">
                                     <Editor>
-                                        <f:TextBox ID="txtConstructionPerson" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                        <f:TextBox ID="txtConstructionPerson" runat="server" />
                                     </Editor>
                                 </f:RenderField>
-                                <f:RenderField ColumnID="txtConfirmDate" DataField="txtConfirmDate" HeaderText="txtConfirmDate" Width="100px">
+                                <f:CheckBoxField ColumnID="IsCheckPass" HeaderText="检测合格" RenderAsStaticField="true" Width="70px" />
+                                <f:RenderField ColumnID="ConfirmDate" DataField="ConfirmDate" HeaderText="确认日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd">
                                     <Editor>
                                         <f:DatePicker ID="txtConfirmDate" runat="server" />
                                     </Editor>
                                 </f:RenderField>
-                                <f:RenderField ColumnID="TemplateField1" DataField="TemplateField1" HeaderText="TemplateField1" Width="100px">
-                                    <Editor>
-                                        <f:TemplateField ID="TemplateField1" runat="server" />
-                                    </Editor>
-                                </f:RenderField>
-                                <f:TemplateField ColumnID="tfcbIsPrint" HeaderText="cbIsPrint" Width="100px">
+                                <f:CheckBoxField ColumnID="IsCheckNoPass" HeaderText="检测中/不合格" RenderAsStaticField="true" Width="90px" />
+                                <f:RenderField ColumnID="TrustRemark" DataField="TrustRemark" HeaderText="委托备注" Width="110px" />
+                                <f:TemplateField ID="CbxIsHotProess" ColumnID="CbxIsHotProess" HeaderText="热处理委托" Width="80px">
                                     <ItemTemplate>
-                                        <asp:CheckBox ID="cbIsPrint" runat="server" />
+                                        <asp:CheckBox ID="cbIsHotProess" Enabled="false" runat="server" />
                                     </ItemTemplate>
                                 </f:TemplateField>
+                                <f:RenderField ColumnID="HotProessTrustDate" HeaderText="热处理委托日期" Width="100px" />
+                                <f:TemplateField ID="TemplateField1" ColumnID="TemplateField1" HeaderText="是否打印" Width="70px">
+                                    <ItemTemplate>
+                                        <asp:CheckBox ID="cbIsPrint" AutoPostBack="true" OnCheckedChanged="cbIsPrint_OnCheckedChanged" runat="server" />
+                                    </ItemTemplate>
+                                </f:TemplateField>
+                                <f:RenderField ColumnID="PrintDate" DataField="PrintDate" HeaderText="打印日期" Width="90px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                <f:LinkButtonField ColumnID="print" HeaderText="返修通知单" Text="打印" CommandName="print" Width="80px" />
                             </Columns>
                             <PageItems>
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
@@ -116,13 +107,13 @@
                 </f:Panel>
             </Items>
         </f:Panel>
-        <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        <f:Window ID="Window1" Title="返修通知单" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
         </f:Window>
-        <f:Window ID="Window2" Title="Window2" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        <f:Window ID="Window2" Title="返修通知单" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
         </f:Window>
-        <f:Window ID="Window6" Title="Window6" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        <f:Window ID="Window6" Title="打印" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
         </f:Window>
-        <f:Window ID="Window7" Title="Window7" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
+        <f:Window ID="Window7" Title="打印" Hidden="true" EnableIFrame="true" EnableMaximize="true" Target="Parent" EnableResize="true" IsModal="true" Width="1000px" Height="620px" runat="server">
         </f:Window>
     </form>
 </body>
