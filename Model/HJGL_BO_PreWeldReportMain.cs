@@ -9,7 +9,6 @@ namespace Model
         [Column(IsPrimaryKey = true)] public string PreWeldReportId { get; set; }
         [Column] public DateTime? AuditDate { get; set; }
         [Column] public string ProjectId { get; set; }
-        [Column(IsPrimaryKey = true)] public string PreWeldReportMainId { get; set; }
         [Column] public string AuditMan { get; set; }
         [Column] public string ISO_ID { get; set; }
         [Column] public string JOT_ID { get; set; }

@@ -51,7 +51,6 @@ CREATE TABLE dbo.HJGL_BO_PreWeldReportMain (
     PreWeldReportId NVARCHAR(50) NOT NULL,
     AuditDate DATETIME NULL,
     ProjectId NVARCHAR(500) NULL,
-    PreWeldReportMainId NVARCHAR(50) NOT NULL,
     AuditMan NVARCHAR(500) NULL,
     ISO_ID NVARCHAR(500) NULL,
     JOT_ID NVARCHAR(500) NULL,
@@ -70,7 +69,7 @@ CREATE TABLE dbo.HJGL_BO_PreWeldReportMain (
     JOT_Remark NVARCHAR(MAX) NULL,
     AttachUrl NVARCHAR(MAX) NULL,
     WelderHardMan NVARCHAR(500) NULL,
-    CONSTRAINT PK_HJGL_BO_PreWeldReportMain PRIMARY KEY (PreWeldReportMainId)
+    CONSTRAINT PK_HJGL_BO_PreWeldReportMain PRIMARY KEY (PreWeldReportId)
 )
 GO
 
@@ -641,14 +640,12 @@ CREATE TABLE dbo.HJGL_WeldingProcedure_WeldingProcessCard (
 )
 GO
 
-CREATE TABLE dbo.Project_SysSet (
-    SysSetId NVARCHAR(50) NOT NULL,
-    SetId NVARCHAR(500) NULL,
-    ProjectId NVARCHAR(500) NULL,
-    SetName NVARCHAR(500) NULL,
-    SetValue NVARCHAR(500) NULL,
-    CONSTRAINT PK_Project_SysSet PRIMARY KEY (SysSetId)
-)
+-- The project settings that the HJGL pages read by number ("5" the batching condition, "4" DataIn's automatic
+-- import, "6" hardness): the rows of Project_Sys_Set, which ProjectSave copies from ProjectId '0' for a new project.
+CREATE VIEW dbo.Project_SysSet AS
+SELECT CAST(SetId AS NVARCHAR(50)) + '|' + ProjectId AS SysSetId, CAST(SetId AS NVARCHAR(50)) AS SetId, ProjectId, SetName,
+       SetValue, IsAuto
+FROM dbo.Project_Sys_Set
 GO
 
 -- Minimal result tables of heat treatment and hardness tests, as far as the point selection reads them.

@@ -258,8 +258,6 @@ ALTER TABLE dbo.HJGL_BS_SchTab ADD BST_DN NVARCHAR(50) NULL
 GO
 ALTER TABLE dbo.HJGL_BO_Batch ADD IsPrintRTTestingResult BIT NULL
 GO
-ALTER TABLE dbo.Project_SysSet ADD IsAuto BIT NULL
-GO
 -- The components each pipeline needs, with the component's code, name, standard and unit.
 CREATE VIEW dbo.HJGL_View_MatchPipeMaterial
 AS

@@ -14,13 +14,17 @@ namespace BLL
 
         public static Model.HJGL_BO_PreWeldReportMain GetPreWeldReportMainByIsoId(string projectId, string isoId)
         {
-            return Funs.DB.HJGL_BO_PreWeldReportMain.FirstOrDefault(x => x.ProjectId == projectId && x.ISO_ID == isoId);
+            // The records name their joint; the pipeline is the joint's.
+            return (from x in Funs.DB.HJGL_BO_PreWeldReportMain
+                    join j in Funs.DB.HJGL_PW_JointInfo on x.JOT_ID equals j.JOT_ID
+                    where x.ProjectId == projectId && j.ISO_ID == isoId
+                    select x).FirstOrDefault();
         }
 
         public static void UpdatePreWeldReport(Model.HJGL_BO_PreWeldReportMain report)
         {
             Model.SGGLDB db = Funs.DB;
-            var r = db.HJGL_BO_PreWeldReportMain.FirstOrDefault(x => x.PreWeldReportId == report.PreWeldReportMainId);
+            var r = db.HJGL_BO_PreWeldReportMain.FirstOrDefault(x => x.PreWeldReportId == report.PreWeldReportId);
             if (r != null)
             {
                 r.AuditDate = report.AuditDate;

@@ -9,14 +9,35 @@ namespace Sggl.Tests.HJGL;
 /// and found by the search.</summary>
 public class WeldingManageTests
 {
-    /// <summary>A project with an installation, the construction unit, a welder and the welding base data
-    /// (HJGLServer's pages make those; here they are rows), and the project's batching condition: by pipeline.</summary>
+    /// <summary>A project made by the project page (ProjectSave copies the default settings, among them the batching
+    /// condition), with an installation, the construction unit, a welder and the welding base data (HJGLServer's
+    /// pages make those; here they are rows).</summary>
     internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
 
+    /// <summary>The user named as the projects' creator (the project page lists users, not the administrator).</summary>
+    static readonly Lazy<string> Creator = new(() => Task.Run(async () =>
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string account = Admin.Unique("hj");
+        await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", Admin.Owner.Id, "13700003333");
+        return (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+    }).GetAwaiter().GetResult());
+
     internal static Site NewSite()
     {
-        var (pid, code) = Admin.NewProject();
+        string code = Admin.Unique("P");
+        string pid = Task.Run(async () =>
+        {
+            string creator = Creator.Value;
+            using var web = new WebClient();
+            await web.LogInAsAdmin();
+            var form = await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1");
+            await Admin.Click(web, form, "btnSave", new Dictionary<string, string>
+                { ["txtProjectCode"] = code, ["txtProjectName"] = "项目" + code, ["drpCreateMan"] = creator, ["drpCheckUnit"] = Admin.Owner.Id });
+            return (string)Admin.Sql("SELECT ProjectId FROM Base_Project WHERE ProjectCode = @c", ("@c", code))!;
+        }).GetAwaiter().GetResult();
         string Id() => Guid.NewGuid().ToString();
         var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
         void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
@@ -35,7 +56,6 @@ public class WeldingManageTests
         Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", s.Rt), ("@c", "RT" + code));
         Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard) VALUES (@i, @c, '焊工' + @c, @p, 1)",
             ("@i", s.Welder), ("@c", "W" + code), ("@p", pid));
-        Sql("INSERT INTO Project_SysSet (SysSetId, SetId, ProjectId, SetName, SetValue) VALUES (@i, '5', @p, '组批条件', '9')", ("@i", Id()), ("@p", pid));
         return s;
     }
 
