@@ -200,12 +200,19 @@ public class WeldingManageTests
             ("@j", jot1), ("@b", batchId))));
     }
 
+    /// <summary>A pipeline whose two joints a daily report records welded (and batches); returns the pipeline.</summary>
+    internal static async Task<string> WeldedPipeline(WebClient web, Site s)
+    {
+        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
+        Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
+        return isoId;
+    }
+
     /// <summary>A pipeline's two joints reported welded, their batch closed, joint 1 pointed for radiography and the
     /// testing request made from it (PointManage); returns the pipeline, the batch and joint 1.</summary>
     internal static async Task<(string IsoId, string BatchId, string Jot1)> RequestFromPoints(WebClient web, Site s)
     {
-        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
-        Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
+        string isoId = await WeldedPipeline(web, s);
         string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
 
         var page = await web.Open("HJGL/WeldingManage/PointManage.aspx");
