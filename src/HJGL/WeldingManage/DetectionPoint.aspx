@@ -25,12 +25,12 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblJot_JointNo" Label="lblJot_JointNo" runat="server" />
+                                        <f:Label ID="lblJot_JointNo" Label="焊口号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:CheckBoxList ID="ckbNDTType" Label="ckbNDTType" runat="server" />
+                                        <f:CheckBoxList ID="ckbNDTType" Label="检测类型" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>

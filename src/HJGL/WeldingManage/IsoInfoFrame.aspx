@@ -13,7 +13,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtIsono" Label="txtIsono" OnTextChanged="Tree_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtIsono" Label="管线号" OnTextChanged="Tree_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>

@@ -13,7 +13,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
                     <Items>
-                        <f:Label ID="txtJointNoS" Label="txtJointNoS" runat="server" />
+                        <f:Label ID="txtJointNoS" Label="焊口号" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                     </Items>
@@ -77,27 +77,27 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtJointDesc" Label="焊口规格" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                        <f:NumberBox ID="txtLastTemp" Label="后热温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                        <f:NumberBox ID="txtCellTemp" Label="层间温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                        <f:NumberBox ID="txtPrepareTemp" Label="预热温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtElectricity" Label="电流" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -110,17 +110,17 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpNDTR_ID" Label="drpNDTR_ID" runat="server" />
+                        <f:DropDownList ID="drpNDTR_ID" Label="检测比例" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="drpJOT_QualifiedLevel" runat="server" />
+                        <f:DropDownList ID="drpJOT_QualifiedLevel" Label="合格等级" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtHardQuaStandard" Label="硬度合格标准" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -167,12 +167,12 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtPressureTestPackageNo" Label="试压包号" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtWeldL" Label="txtWeldL" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:NumberBox ID="txtWeldL" Label="焊缝长度" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

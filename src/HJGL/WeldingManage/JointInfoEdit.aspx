@@ -13,8 +13,8 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
                     <Items>
-                        <f:TextBox ID="txtJointNoS" Label="txtJointNoS" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
+                        <f:TextBox ID="txtJointNoS" Label="焊口号" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:Button ID="btnCopy" Text="复制" OnClick="btnCopy_Click" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                     </Items>
@@ -83,27 +83,27 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlComponent1" Label="ddlComponent1" runat="server" />
+                        <f:DropDownList ID="ddlComponent1" Label="组件1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="ddlComponent2" Label="ddlComponent2" runat="server" />
+                        <f:DropDownList ID="ddlComponent2" Label="组件2" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtLastTemp" Label="txtLastTemp" runat="server" />
+                        <f:NumberBox ID="txtLastTemp" Label="后热温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtCellTemp" Label="txtCellTemp" runat="server" />
+                        <f:NumberBox ID="txtCellTemp" Label="层间温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtPrepareTemp" Label="txtPrepareTemp" runat="server" />
+                        <f:NumberBox ID="txtPrepareTemp" Label="预热温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -118,17 +118,17 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtElectricity" Label="txtElectricity" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtElectricity" Label="电流" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtVoltage" Label="txtVoltage" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtVoltage" Label="电压" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtPressureTestPackageNo" Label="试压包号" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -160,7 +160,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtJointDesc" Label="txtJointDesc" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtJointDesc" Label="焊口规格" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -183,12 +183,12 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtHardQuaStandard" Label="txtHardQuaStandard" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtHardQuaStandard" Label="硬度合格标准" OnTextChanged="txtText_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtWeldL" Label="txtWeldL" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:NumberBox ID="txtWeldL" Label="焊缝长度" OnTextChanged="txtWeldL_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -207,22 +207,22 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtReport" Label="txtReport" runat="server" />
+                        <f:Label ID="txtReport" Label="焊接状态" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtPoint" Label="txtPoint" runat="server" />
+                        <f:Label ID="txtPoint" Label="点口状态" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="ddlTrustFlag" Label="ddlTrustFlag" runat="server" />
+                        <f:Label ID="ddlTrustFlag" Label="委托状态" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="ddlCheckFlag" Label="ddlCheckFlag" runat="server" />
+                        <f:Label ID="ddlCheckFlag" Label="检测状态" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -232,57 +232,57 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbUnitName" Label="lbUnitName" runat="server" />
+                        <f:Label ID="lbUnitName" Label="单位" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbInstallationName" Label="lbInstallationName" runat="server" />
+                        <f:Label ID="lbInstallationName" Label="装置" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtISONO" Label="txtISONO" runat="server" />
+                        <f:Label ID="txtISONO" Label="管线号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="ddlReportCode" Label="ddlReportCode" runat="server" />
+                        <f:Label ID="ddlReportCode" Label="日报号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtReportDate" Label="txtReportDate" runat="server" />
+                        <f:Label ID="txtReportDate" Label="焊接日期" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtFloorWelder" Label="txtFloorWelder" runat="server" />
+                        <f:Label ID="txtFloorWelder" Label="打底焊工" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtFloorWelderName" Label="txtFloorWelderName" runat="server" />
+                        <f:Label ID="txtFloorWelderName" Label="打底焊工姓名" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtDoneDia" Label="txtDoneDia" runat="server" />
+                        <f:Label ID="txtDoneDia" Label="完成达因" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="ddlJointStatus" Label="ddlJointStatus" runat="server" />
+                        <f:Label ID="ddlJointStatus" Label="焊口状态" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtCellWelder" Label="txtCellWelder" runat="server" />
+                        <f:Label ID="txtCellWelder" Label="盖面焊工" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="txtCellWelderName" Label="txtCellWelderName" runat="server" />
+                        <f:Label ID="txtCellWelderName" Label="盖面焊工姓名" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

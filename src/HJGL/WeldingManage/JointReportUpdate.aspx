@@ -23,7 +23,7 @@
                     <Rows>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:DatePicker ID="txtWeldingDate" Label="txtWeldingDate" runat="server" />
+                                <f:DatePicker ID="txtWeldingDate" Label="焊接日期" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">

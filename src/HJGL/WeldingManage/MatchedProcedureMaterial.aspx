@@ -15,8 +15,8 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtSteels" Label="txtSteels" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:RadioButtonList ID="rbState" Label="rbState" OnSelectedIndexChanged="rbState_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSteels" Label="材质" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:RadioButtonList ID="rbState" Label="状态" OnSelectedIndexChanged="rbState_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                 <f:ToolbarText ID="ToolbarText1" runat="server" />

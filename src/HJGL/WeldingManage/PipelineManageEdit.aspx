@@ -19,8 +19,8 @@
                                     <Toolbars>
                                         <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtISO_IsoNoS" Label="txtISO_IsoNoS" runat="server" />
-                                                <f:Button ID="btnCopy" Text="btnCopy" OnClick="btnCopy_Click" runat="server" />
+                                                <f:TextBox ID="txtISO_IsoNoS" Label="管线号" runat="server" />
+                                                <f:Button ID="btnCopy" Text="复制" OnClick="btnCopy_Click" runat="server" />
                                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                                 <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                                             </Items>
@@ -64,12 +64,12 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtServiceAbbreviate" Label="txtServiceAbbreviate" runat="server" />
+                                                <f:TextBox ID="txtServiceAbbreviate" Label="介质代号" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtPressureTestPackageNo" Label="txtPressureTestPackageNo" runat="server" />
+                                                <f:TextBox ID="txtPressureTestPackageNo" Label="试压包号" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
@@ -168,7 +168,7 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:TextBox ID="txtISO_Remark" Label="txtISO_Remark" runat="server" />
+                                                <f:TextBox ID="txtISO_Remark" Label="备注" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                     </Rows>

@@ -15,12 +15,12 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpIsProjectClosed" Label="drpIsProjectClosed" OnSelectedIndexChanged="drpIsProjectClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpIsProjectClosed" Label="是否关闭" OnSelectedIndexChanged="drpIsProjectClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpInstallation" Label="装置" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownList ID="drpIsClosed" Label="drpIsClosed" OnSelectedIndexChanged="drpIsClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpIsClosed" Label="批是否关闭" OnSelectedIndexChanged="drpIsClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpIsQue" Label="drpIsQue" OnSelectedIndexChanged="drpIsQue_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownList ID="drpNDTRate" Label="drpNDTRate" runat="server" />
+                                <f:DropDownList ID="drpNDTRate" Label="检测比例" runat="server" />
                                 <f:DropDownList ID="drpIsDJ" Label="drpIsDJ" runat="server" />
                             </Items>
                         </f:Toolbar>
@@ -37,10 +37,10 @@
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                                 <f:Button ID="btnOpen" Text="打开" OnClick="btnOpen_Click" runat="server" />
-                                <f:Button ID="btnSystemClose" Text="btnSystemClose" OnClick="btnSystemClose_Click" runat="server" />
-                                <f:Button ID="btnNDTPoint" Text="btnNDTPoint" OnClick="btnNDTPoint_Click" runat="server" />
-                                <f:Button ID="btnGeneratingOrder" Text="btnGeneratingOrder" OnClick="btnGeneratingOrder_Click" runat="server" />
-                                <f:Button ID="btnAgainGenerating" Text="btnAgainGenerating" OnClick="btnAgainGenerating_Click" runat="server" />
+                                <f:Button ID="btnSystemClose" Text="关闭批" OnClick="btnSystemClose_Click" runat="server" />
+                                <f:Button ID="btnNDTPoint" Text="点口" OnClick="btnNDTPoint_Click" runat="server" />
+                                <f:Button ID="btnGeneratingOrder" Text="生成委托单" OnClick="btnGeneratingOrder_Click" runat="server" />
+                                <f:Button ID="btnAgainGenerating" Text="再委托" OnClick="btnAgainGenerating_Click" runat="server" />
                                 <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                                 <f:Button ID="btnDelete" Text="删除" ConfirmText="确定删除选中的记录？" OnClick="btnDelete_Click" runat="server" />
                             </Items>
@@ -51,57 +51,57 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblBatchCode" Label="lblBatchCode" runat="server" />
+                                        <f:Label ID="lblBatchCode" Label="批号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblInstallName" Label="lblInstallName" runat="server" />
+                                        <f:Label ID="lblInstallName" Label="装置" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblISC_Name" Label="lblISC_Name" runat="server" />
+                                        <f:Label ID="lblISC_Name" Label="管线类别" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblSTE_Name" Label="lblSTE_Name" runat="server" />
+                                        <f:Label ID="lblSTE_Name" Label="材质" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblExecStandardName" Label="lblExecStandardName" runat="server" />
+                                        <f:Label ID="lblExecStandardName" Label="执行标准" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblJOTY_Name" Label="lblJOTY_Name" runat="server" />
+                                        <f:Label ID="lblJOTY_Name" Label="焊缝类型" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblNDTR_Name" Label="lblNDTR_Name" runat="server" />
+                                        <f:Label ID="lblNDTR_Name" Label="检测比例" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:CheckBox ID="cbIsSpecial" Text="cbIsSpecial" runat="server" />
+                                        <f:CheckBox ID="cbIsSpecial" Text="特殊焊口" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DatePicker ID="txtBatchStartDate" Label="txtBatchStartDate" runat="server" />
+                                        <f:DatePicker ID="txtBatchStartDate" Label="批开始日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:CheckBox ID="cbBatchIsClosed" Text="cbBatchIsClosed" runat="server" />
+                                        <f:CheckBox ID="cbBatchIsClosed" Text="批已关闭" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lblBatchCloseDate" Label="lblBatchCloseDate" runat="server" />
+                                        <f:Label ID="lblBatchCloseDate" Label="批关闭日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>
@@ -111,7 +111,7 @@
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
                                         <f:DropDownList ID="drpIsoNo" Label="管线号" runat="server" />
-                                        <f:DropDownList ID="drpISO_Code" Label="drpISO_Code" runat="server" />
+                                        <f:DropDownList ID="drpISO_Code" Label="管线号" runat="server" />
                                         <f:DropDownList ID="drpWelder" Label="焊工" OnSelectedIndexChanged="drpWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
                                         <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                         <f:Button ID="btnSelectColumn" Text="选择显示列" OnClick="btnSelectColumn_Click" runat="server" />

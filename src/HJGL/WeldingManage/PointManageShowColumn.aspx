@@ -20,7 +20,7 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBox ID="ckAll" Text="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" runat="server" />
+                        <f:CheckBox ID="ckAll" Text="全选" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -30,7 +30,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBoxList ID="cblColumn" DataTextField="Text" DataValueField="Value" Label="cblColumn" runat="server" />
+                        <f:CheckBoxList ID="cblColumn" DataTextField="Text" DataValueField="Value" Label="显示列" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -13,9 +13,9 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Bottom" runat="server">
                     <Items>
-                        <f:Button ID="btnUpFile" Text="btnUpFile" OnClick="btnUpFile_Click" runat="server" />
+                        <f:Button ID="btnUpFile" Text="上传" OnClick="btnUpFile_Click" runat="server" />
                         <f:Button ID="btnDelete" Text="删除" ConfirmText="确定删除选中的记录？" OnClick="btnDelete_Click" runat="server" />
-                        <f:Button ID="btnSee" Text="btnSee" OnClick="btnSee_Click" runat="server" />
+                        <f:Button ID="btnSee" Text="查看" OnClick="btnSee_Click" runat="server" />
                     </Items>
                 </f:Toolbar>
                 <f:Toolbar ID="Toolbar1" Position="Bottom" runat="server">
@@ -32,32 +32,32 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpWeldingMethod" Label="drpWeldingMethod" runat="server" />
+                        <f:DropDownList ID="drpWeldingMethod" Label="焊接方法" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtThikness" Label="txtThikness" runat="server" />
+                        <f:NumberBox ID="txtThikness" Label="厚度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpJOTYID" Label="drpJOTYID" runat="server" />
+                        <f:DropDownList ID="drpJOTYID" Label="焊缝类型" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpJSTID" Label="drpJSTID" runat="server" />
+                        <f:DropDownList ID="drpJSTID" Label="坡口类型" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:FileUpload ID="fuAttachUrl" Label="fuAttachUrl" runat="server" />
+                        <f:FileUpload ID="fuAttachUrl" Label="附件" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbAttachUrl" Label="lbAttachUrl" runat="server" />
+                        <f:Label ID="lbAttachUrl" Label="附件" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -13,7 +13,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtImageContent" Label="txtImageContent" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtImageContent" Label="图片说明" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                         <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
                     </Items>
                 </f:Toolbar>

@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtStandardCode" Label="txtStandardCode" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtStandardCode" Label="标准" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Label ID="Label1" Label="Label1" runat="server" />
@@ -23,41 +23,41 @@
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass1" Label="txtMaterialClass1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckMaterialClass1" Text="ckMaterialClass1" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup1" Label="txtMaterialGroup1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckMaterialGroup1" Text="ckMaterialGroup1" runat="server" />
-                                <f:TextBox ID="txtSTE_Name1" Label="txtSTE_Name1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckSTE_Name1" Text="ckSTE_Name1" runat="server" />
+                                <f:TextBox ID="txtMaterialClass1" Label="材料类别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialClass1" Text="材料类别1" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup1" Label="材料组别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialGroup1" Text="材料组别1" runat="server" />
+                                <f:TextBox ID="txtSTE_Name1" Label="材质1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckSTE_Name1" Text="材质1" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass2" Label="txtMaterialClass2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckMaterialClass2" Text="ckMaterialClass2" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup2" Label="txtMaterialGroup2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckMaterialGroup2" Text="ckMaterialGroup2" runat="server" />
-                                <f:TextBox ID="txtSTE_Name2" Label="txtSTE_Name2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckSTE_Name2" Text="ckSTE_Name2" runat="server" />
+                                <f:TextBox ID="txtMaterialClass2" Label="材料类别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialClass2" Text="材料类别2" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup2" Label="材料组别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckMaterialGroup2" Text="材料组别2" runat="server" />
+                                <f:TextBox ID="txtSTE_Name2" Label="材质2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckSTE_Name2" Text="材质2" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckThickness" Text="ckThickness" runat="server" />
+                                <f:TextBox ID="txtThickness" Label="厚度" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckThickness" Text="厚度" runat="server" />
                                 <f:TextBox ID="txtDia" Label="外径" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckbDia" Text="ckbDia" runat="server" />
-                                <f:TextBox ID="txtWeldingPosition" Label="txtWeldingPosition" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckWeldingPosition" Text="ckWeldingPosition" runat="server" />
+                                <f:CheckBox ID="ckbDia" Text="外径" runat="server" />
+                                <f:TextBox ID="txtWeldingPosition" Label="焊接位置" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckWeldingPosition" Text="焊接位置" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar5" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtWME_Code" Label="txtWME_Code" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckWME_Code" Text="ckWME_Code" runat="server" />
-                                <f:TextBox ID="txtIsHotTreatment" Label="txtIsHotTreatment" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:CheckBox ID="ckIsHotTreatment" Text="ckIsHotTreatment" runat="server" />
-                                <f:CheckBox ID="ckImpact" Text="ckImpact" runat="server" />
+                                <f:TextBox ID="txtWME_Code" Label="焊接方法" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckWME_Code" Text="焊接方法" runat="server" />
+                                <f:TextBox ID="txtIsHotTreatment" Label="是否热处理" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:CheckBox ID="ckIsHotTreatment" Text="是否热处理" runat="server" />
+                                <f:CheckBox ID="ckImpact" Text="冲击" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                             </Items>
@@ -102,7 +102,7 @@
         </f:Panel>
         <f:Menu ID="Menu1" runat="server">
             <Items>
-                <f:MenuButton ID="btnMenuSelect" Text="btnMenuSelect" OnClick="btnMenuSelect_Click" runat="server" />
+                <f:MenuButton ID="btnMenuSelect" Text="选择" OnClick="btnMenuSelect_Click" runat="server" />
             </Items>
         </f:Menu>
     </form>

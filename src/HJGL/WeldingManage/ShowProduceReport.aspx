@@ -21,12 +21,12 @@
             <Items>
                 <f:ContentPanel ID="ContentPanel1" ShowBorder="false" ShowHeader="false" runat="server">
                     <table id="Table1" runat="server"><tr><td>
-                    <f:DropDownList ID="drpImage" Label="drpImage" OnSelectedIndexChanged="drpImage_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                    <f:DropDownList ID="drpImage" Label="图片" OnSelectedIndexChanged="drpImage_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     <asp:Label ID="Label7" runat="server" />
                     <asp:Label ID="Label2" runat="server" />
                     <asp:TextBox ID="txtProcedureCode" runat="server" />
                     <f:Image ID="imgURL" runat="server" />
-                    <f:DatePicker ID="txtProcedureDate" Label="txtProcedureDate" runat="server" />
+                    <f:DatePicker ID="txtProcedureDate" Label="评定日期" runat="server" />
                     <asp:Label ID="Label5" runat="server" />
                     <asp:TextBox ID="txtWeldedJoints" runat="server" />
                     <asp:Label ID="Label6" runat="server" />

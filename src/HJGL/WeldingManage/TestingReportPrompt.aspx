@@ -15,7 +15,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpNDT" Label="drpNDT" OnSelectedIndexChanged="drpNDT_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpNDT" Label="检测类型" OnSelectedIndexChanged="drpNDT_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

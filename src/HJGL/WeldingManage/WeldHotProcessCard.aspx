@@ -16,10 +16,10 @@
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
                                 <f:TextBox ID="txtHpcCode" Label="工艺卡编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtUnitName" Label="txtUnitName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtUnitName" Label="单位" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
-                                <f:Button ID="btnAddFinalFile" Text="btnAddFinalFile" OnClick="btnAddFinalFile_Click" runat="server" />
+                                <f:Button ID="btnAddFinalFile" Text="归档" OnClick="btnAddFinalFile_Click" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                             </Items>

@@ -20,7 +20,7 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtProjectName" Label="txtProjectName" runat="server" />
+                        <f:TextBox ID="txtProjectName" Label="项目名称" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -30,52 +30,52 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpUnitId" Label="drpUnitId" runat="server" />
+                        <f:DropDownList ID="drpUnitId" Label="单位" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpHpcId" Label="drpHpcId" OnSelectedIndexChanged="drpHpcId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpHpcId" Label="设计文件" OnSelectedIndexChanged="drpHpcId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpguandaocz" Label="drpguandaocz" runat="server" />
+                        <f:DropDownList ID="drpguandaocz" Label="管道材质" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtguandaogg" Label="txtguandaogg" runat="server" />
+                        <f:TextBox ID="txtguandaogg" Label="管道规格" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtjietouxs" Label="txtjietouxs" runat="server" />
+                        <f:TextBox ID="txtjietouxs" Label="接头形式" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtyijuhanpin" Label="txtyijuhanpin" runat="server" />
+                        <f:TextBox ID="txtyijuhanpin" Label="依据焊评" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtkzxtxh" Label="txtkzxtxh" runat="server" />
+                        <f:TextBox ID="txtkzxtxh" Label="控制系统型号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtjiareqixh" Label="txtjiareqixh" runat="server" />
+                        <f:TextBox ID="txtjiareqixh" Label="加热器型号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtcewenyq" Label="txtcewenyq" runat="server" />
+                        <f:TextBox ID="txtcewenyq" Label="测温要求" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbuchangdx" Label="txtbuchangdx" runat="server" />
+                        <f:TextBox ID="txtbuchangdx" Label="补偿导线" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -85,12 +85,12 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbwkuandu" Label="txtbwkuandu" runat="server" />
+                        <f:TextBox ID="txtbwkuandu" Label="保温宽度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbwcailao" Label="txtbwcailao" runat="server" />
+                        <f:TextBox ID="txtbwcailao" Label="保温材料" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -100,27 +100,27 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBoxList ID="cblhanhouchl" Label="cblhanhouchl" runat="server" />
+                        <f:CheckBoxList ID="cblhanhouchl" Label="焊后处理" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtjiaresd" Label="txtjiaresd" runat="server" />
+                        <f:TextBox ID="txtjiaresd" Label="加热速度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbwwendu" Label="txtbwwendu" runat="server" />
+                        <f:TextBox ID="txtbwwendu" Label="保温温度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbwshijian" Label="txtbwshijian" runat="server" />
+                        <f:TextBox ID="txtbwshijian" Label="保温时间" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtlenquesd" Label="txtlenquesd" runat="server" />
+                        <f:TextBox ID="txtlenquesd" Label="冷却速度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

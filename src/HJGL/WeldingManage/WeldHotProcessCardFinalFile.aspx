@@ -26,22 +26,22 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpUnitId" Label="drpUnitId" runat="server" />
+                        <f:DropDownList ID="drpUnitId" Label="单位" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpHpcId" Label="drpHpcId" OnSelectedIndexChanged="drpHpcId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpHpcId" Label="设计文件" OnSelectedIndexChanged="drpHpcId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpguandaocz" Label="drpguandaocz" runat="server" />
+                        <f:DropDownList ID="drpguandaocz" Label="管道材质" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbzPerson" Label="txtbzPerson" runat="server" />
+                        <f:TextBox ID="txtbzPerson" Label="编制人" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -14,7 +14,7 @@
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                        <f:Button ID="btnAddFinalFile" Text="btnAddFinalFile" OnClick="btnAddFinalFile_Click" runat="server" />
+                        <f:Button ID="btnAddFinalFile" Text="归档" OnClick="btnAddFinalFile_Click" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>

@@ -15,12 +15,12 @@
                     <Rows>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtProjectName" Label="txtProjectName" runat="server" />
+                                <f:TextBox ID="txtProjectName" Label="项目名称" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtWeldRepairCardCode" Label="txtWeldRepairCardCode" runat="server" />
+                                <f:TextBox ID="txtWeldRepairCardCode" Label="返修工艺卡编号" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
@@ -30,37 +30,37 @@
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtCHT_RepairLocation" Label="txtCHT_RepairLocation" runat="server" />
+                                <f:TextBox ID="txtCHT_RepairLocation" Label="返修部位" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtJOT_JointNo" Label="txtJOT_JointNo" runat="server" />
+                                <f:TextBox ID="txtJOT_JointNo" Label="焊口号" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtWED_Code" Label="txtWED_Code" runat="server" />
+                                <f:TextBox ID="txtWED_Code" Label="焊工号" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtSTE_Name" Label="txtSTE_Name" runat="server" />
+                                <f:TextBox ID="txtSTE_Name" Label="材质" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtRepairPart" Label="txtRepairPart" runat="server" />
+                                <f:TextBox ID="txtRepairPart" Label="返修部位" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtJOT_JointDesc" Label="txtJOT_JointDesc" runat="server" />
+                                <f:TextBox ID="txtJOT_JointDesc" Label="焊口规格" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtRepairLength" Label="txtRepairLength" runat="server" />
+                                <f:TextBox ID="txtRepairLength" Label="返修长度" runat="server" />
                             </Items>
                         </f:FormRow>
                         <f:FormRow runat="server">
@@ -70,7 +70,7 @@
                         </f:FormRow>
                         <f:FormRow runat="server">
                             <Items>
-                                <f:TextBox ID="txtRepairNum" Label="txtRepairNum" runat="server" />
+                                <f:TextBox ID="txtRepairNum" Label="返修次数" runat="server" />
                             </Items>
                         </f:FormRow>
                     </Rows>
@@ -106,102 +106,102 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtGrade1" Label="txtGrade1" runat="server" />
+                                        <f:TextBox ID="txtGrade1" Label="焊材牌号1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpecifications1" Label="txtSpecifications1" runat="server" />
+                                        <f:TextBox ID="txtSpecifications1" Label="规格1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtBakingSpecifications1" Label="txtBakingSpecifications1" runat="server" />
+                                        <f:TextBox ID="txtBakingSpecifications1" Label="烘干规范1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtTime1" Label="txtTime1" runat="server" />
+                                        <f:TextBox ID="txtTime1" Label="烘干时间1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDosage1" Label="txtDosage1" runat="server" />
+                                        <f:TextBox ID="txtDosage1" Label="用量1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtGrade2" Label="txtGrade2" runat="server" />
+                                        <f:TextBox ID="txtGrade2" Label="焊材牌号2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpecifications2" Label="txtSpecifications2" runat="server" />
+                                        <f:TextBox ID="txtSpecifications2" Label="规格2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtBakingSpecifications2" Label="txtBakingSpecifications2" runat="server" />
+                                        <f:TextBox ID="txtBakingSpecifications2" Label="烘干规范2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtTime2" Label="txtTime2" runat="server" />
+                                        <f:TextBox ID="txtTime2" Label="烘干时间2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDosage2" Label="txtDosage2" runat="server" />
+                                        <f:TextBox ID="txtDosage2" Label="用量2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtGrade3" Label="txtGrade3" runat="server" />
+                                        <f:TextBox ID="txtGrade3" Label="焊材牌号3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpecifications3" Label="txtSpecifications3" runat="server" />
+                                        <f:TextBox ID="txtSpecifications3" Label="规格3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtBakingSpecifications3" Label="txtBakingSpecifications3" runat="server" />
+                                        <f:TextBox ID="txtBakingSpecifications3" Label="烘干规范3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtTime3" Label="txtTime3" runat="server" />
+                                        <f:TextBox ID="txtTime3" Label="烘干时间3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDosage3" Label="txtDosage3" runat="server" />
+                                        <f:TextBox ID="txtDosage3" Label="用量3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtGrade4" Label="txtGrade4" runat="server" />
+                                        <f:TextBox ID="txtGrade4" Label="焊材牌号4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpecifications4" Label="txtSpecifications4" runat="server" />
+                                        <f:TextBox ID="txtSpecifications4" Label="规格4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtBakingSpecifications4" Label="txtBakingSpecifications4" runat="server" />
+                                        <f:TextBox ID="txtBakingSpecifications4" Label="烘干规范4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtTime4" Label="txtTime4" runat="server" />
+                                        <f:TextBox ID="txtTime4" Label="烘干时间4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDosage4" Label="txtDosage4" runat="server" />
+                                        <f:TextBox ID="txtDosage4" Label="用量4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>
@@ -214,27 +214,27 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtRepairStep1" Label="txtRepairStep1" runat="server" />
+                                        <f:TextBox ID="txtRepairStep1" Label="返修步骤1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtRepairStep2" Label="txtRepairStep2" runat="server" />
+                                        <f:TextBox ID="txtRepairStep2" Label="返修步骤2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtRepairStep3" Label="txtRepairStep3" runat="server" />
+                                        <f:TextBox ID="txtRepairStep3" Label="返修步骤3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtRepairStep4" Label="txtRepairStep4" runat="server" />
+                                        <f:TextBox ID="txtRepairStep4" Label="返修步骤4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtRepairStep5" Label="txtRepairStep5" runat="server" />
+                                        <f:TextBox ID="txtRepairStep5" Label="返修步骤5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>
@@ -247,7 +247,7 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpJointImageId" Label="drpJointImageId" OnSelectedIndexChanged="drpJointImageId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                        <f:DropDownList ID="drpJointImageId" Label="接头图片" OnSelectedIndexChanged="drpJointImageId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -312,332 +312,332 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer1" Label="txtLayer1" runat="server" />
+                                        <f:TextBox ID="txtLayer1" Label="焊层1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod1" Label="txtWeldMethod1" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod1" Label="焊接方法1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity1" Label="txtPowerPolarity1" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity1" Label="电源极性1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade1" Label="txtWeldGrade1" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade1" Label="焊材牌号1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia1" Label="txtDia1" runat="server" />
+                                        <f:TextBox ID="txtDia1" Label="焊材直径1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp1" Label="txtPreTemp1" runat="server" />
+                                        <f:TextBox ID="txtPreTemp1" Label="预热温度1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp1" Label="txtLayerTemp1" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp1" Label="层间温度1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent1" Label="txtCurrent1" runat="server" />
+                                        <f:TextBox ID="txtCurrent1" Label="电流1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage1" Label="txtVoltage1" runat="server" />
+                                        <f:TextBox ID="txtVoltage1" Label="电压1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed1" Label="txtSpeed1" runat="server" />
+                                        <f:TextBox ID="txtSpeed1" Label="焊接速度1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp1" Label="txtAfterTemp1" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp1" Label="后热温度1" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer2" Label="txtLayer2" runat="server" />
+                                        <f:TextBox ID="txtLayer2" Label="焊层2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod2" Label="txtWeldMethod2" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod2" Label="焊接方法2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity2" Label="txtPowerPolarity2" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity2" Label="电源极性2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade2" Label="txtWeldGrade2" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade2" Label="焊材牌号2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia2" Label="txtDia2" runat="server" />
+                                        <f:TextBox ID="txtDia2" Label="焊材直径2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp2" Label="txtPreTemp2" runat="server" />
+                                        <f:TextBox ID="txtPreTemp2" Label="预热温度2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp2" Label="txtLayerTemp2" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp2" Label="层间温度2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent2" Label="txtCurrent2" runat="server" />
+                                        <f:TextBox ID="txtCurrent2" Label="电流2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage2" Label="txtVoltage2" runat="server" />
+                                        <f:TextBox ID="txtVoltage2" Label="电压2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed2" Label="txtSpeed2" runat="server" />
+                                        <f:TextBox ID="txtSpeed2" Label="焊接速度2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp2" Label="txtAfterTemp2" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp2" Label="后热温度2" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer3" Label="txtLayer3" runat="server" />
+                                        <f:TextBox ID="txtLayer3" Label="焊层3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod3" Label="txtWeldMethod3" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod3" Label="焊接方法3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity3" Label="txtPowerPolarity3" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity3" Label="电源极性3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade3" Label="txtWeldGrade3" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade3" Label="焊材牌号3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia3" Label="txtDia3" runat="server" />
+                                        <f:TextBox ID="txtDia3" Label="焊材直径3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp3" Label="txtPreTemp3" runat="server" />
+                                        <f:TextBox ID="txtPreTemp3" Label="预热温度3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp3" Label="txtLayerTemp3" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp3" Label="层间温度3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent3" Label="txtCurrent3" runat="server" />
+                                        <f:TextBox ID="txtCurrent3" Label="电流3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage3" Label="txtVoltage3" runat="server" />
+                                        <f:TextBox ID="txtVoltage3" Label="电压3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed3" Label="txtSpeed3" runat="server" />
+                                        <f:TextBox ID="txtSpeed3" Label="焊接速度3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp3" Label="txtAfterTemp3" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp3" Label="后热温度3" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer4" Label="txtLayer4" runat="server" />
+                                        <f:TextBox ID="txtLayer4" Label="焊层4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod4" Label="txtWeldMethod4" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod4" Label="焊接方法4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity4" Label="txtPowerPolarity4" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity4" Label="电源极性4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade4" Label="txtWeldGrade4" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade4" Label="焊材牌号4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia4" Label="txtDia4" runat="server" />
+                                        <f:TextBox ID="txtDia4" Label="焊材直径4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp4" Label="txtPreTemp4" runat="server" />
+                                        <f:TextBox ID="txtPreTemp4" Label="预热温度4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp4" Label="txtLayerTemp4" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp4" Label="层间温度4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent4" Label="txtCurrent4" runat="server" />
+                                        <f:TextBox ID="txtCurrent4" Label="电流4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage4" Label="txtVoltage4" runat="server" />
+                                        <f:TextBox ID="txtVoltage4" Label="电压4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed4" Label="txtSpeed4" runat="server" />
+                                        <f:TextBox ID="txtSpeed4" Label="焊接速度4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp4" Label="txtAfterTemp4" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp4" Label="后热温度4" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer5" Label="txtLayer5" runat="server" />
+                                        <f:TextBox ID="txtLayer5" Label="焊层5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod5" Label="txtWeldMethod5" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod5" Label="焊接方法5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity5" Label="txtPowerPolarity5" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity5" Label="电源极性5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade5" Label="txtWeldGrade5" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade5" Label="焊材牌号5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia5" Label="txtDia5" runat="server" />
+                                        <f:TextBox ID="txtDia5" Label="焊材直径5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp5" Label="txtPreTemp5" runat="server" />
+                                        <f:TextBox ID="txtPreTemp5" Label="预热温度5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp5" Label="txtLayerTemp5" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp5" Label="层间温度5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent5" Label="txtCurrent5" runat="server" />
+                                        <f:TextBox ID="txtCurrent5" Label="电流5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage5" Label="txtVoltage5" runat="server" />
+                                        <f:TextBox ID="txtVoltage5" Label="电压5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed5" Label="txtSpeed5" runat="server" />
+                                        <f:TextBox ID="txtSpeed5" Label="焊接速度5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp5" Label="txtAfterTemp5" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp5" Label="后热温度5" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayer6" Label="txtLayer6" runat="server" />
+                                        <f:TextBox ID="txtLayer6" Label="焊层6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldMethod6" Label="txtWeldMethod6" runat="server" />
+                                        <f:TextBox ID="txtWeldMethod6" Label="焊接方法6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPowerPolarity6" Label="txtPowerPolarity6" runat="server" />
+                                        <f:TextBox ID="txtPowerPolarity6" Label="电源极性6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtWeldGrade6" Label="txtWeldGrade6" runat="server" />
+                                        <f:TextBox ID="txtWeldGrade6" Label="焊材牌号6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtDia6" Label="txtDia6" runat="server" />
+                                        <f:TextBox ID="txtDia6" Label="焊材直径6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtPreTemp6" Label="txtPreTemp6" runat="server" />
+                                        <f:TextBox ID="txtPreTemp6" Label="预热温度6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtLayerTemp6" Label="txtLayerTemp6" runat="server" />
+                                        <f:TextBox ID="txtLayerTemp6" Label="层间温度6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCurrent6" Label="txtCurrent6" runat="server" />
+                                        <f:TextBox ID="txtCurrent6" Label="电流6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtVoltage6" Label="txtVoltage6" runat="server" />
+                                        <f:TextBox ID="txtVoltage6" Label="电压6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtSpeed6" Label="txtSpeed6" runat="server" />
+                                        <f:TextBox ID="txtSpeed6" Label="焊接速度6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtAfterTemp6" Label="txtAfterTemp6" runat="server" />
+                                        <f:TextBox ID="txtAfterTemp6" Label="后热温度6" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>
@@ -654,22 +654,22 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtCompileMan" Label="txtCompileMan" runat="server" />
+                                        <f:TextBox ID="txtCompileMan" Label="编制人" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DatePicker ID="txtCompileDate" Label="txtCompileDate" runat="server" />
+                                        <f:DatePicker ID="txtCompileDate" Label="编制日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:TextBox ID="txtExamineMan" Label="txtExamineMan" runat="server" />
+                                        <f:TextBox ID="txtExamineMan" Label="审核人" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:DatePicker ID="txtExamineDate" Label="txtExamineDate" runat="server" />
+                                        <f:DatePicker ID="txtExamineDate" Label="审核日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>

@@ -21,22 +21,22 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldRepairCardCode" Label="txtWeldRepairCardCode" runat="server" />
+                        <f:TextBox ID="txtWeldRepairCardCode" Label="返修工艺卡编号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpJotId" Label="drpJotId" runat="server" />
+                        <f:DropDownList ID="drpJotId" Label="焊口号" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtCompileMan" Label="txtCompileMan" runat="server" />
+                        <f:TextBox ID="txtCompileMan" Label="编制人" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DatePicker ID="txtCompileDate" Label="txtCompileDate" runat="server" />
+                        <f:DatePicker ID="txtCompileDate" Label="编制日期" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

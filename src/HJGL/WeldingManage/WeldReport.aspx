@@ -42,7 +42,7 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="txtDReportID" Label="txtDReportID" runat="server" />
+                                        <f:Label ID="txtDReportID" Label="日报号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -52,7 +52,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="drpInstall" Label="drpInstall" runat="server" />
+                                        <f:Label ID="drpInstall" Label="装置" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -67,7 +67,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="txtJOT_WeldDate" Label="txtJOT_WeldDate" runat="server" />
+                                        <f:Label ID="txtJOT_WeldDate" Label="焊接日期" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">

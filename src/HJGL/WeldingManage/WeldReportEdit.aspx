@@ -71,7 +71,7 @@
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
                                         <f:Button ID="btnDelete" Text="删除" ConfirmText="确定删除选中的记录？" runat="server" />
-                                        <f:Button ID="ckSelect" Text="ckSelect" OnClick="ckSelect_Click" runat="server" />
+                                        <f:Button ID="ckSelect" Text="选择" OnClick="ckSelect_Click" runat="server" />
                                     </Items>
                                 </f:Toolbar>
                             </Toolbars>

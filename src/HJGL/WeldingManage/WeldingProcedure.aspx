@@ -17,7 +17,7 @@
                             <Items>
                                 <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Button ID="btnExport" Text="btnExport" OnClick="btnExport_Click" runat="server" />
+                                <f:Button ID="btnExport" Text="导出" OnClick="btnExport_Click" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                             </Items>

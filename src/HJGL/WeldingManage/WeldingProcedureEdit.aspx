@@ -30,32 +30,32 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldMethod" Label="txtWeldMethod" runat="server" />
+                        <f:TextBox ID="txtWeldMethod" Label="焊接方法" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldPositionCode" Label="txtWeldPositionCode" runat="server" />
+                        <f:TextBox ID="txtWeldPositionCode" Label="焊接位置" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpSte_Name" Label="drpSte_Name" OnTextChanged="drpSte_Name_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:DropDownList ID="drpSte_Name" Label="材质" OnTextChanged="drpSte_Name_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtMaterialType" Label="txtMaterialType" runat="server" />
+                        <f:TextBox ID="txtMaterialType" Label="材料类别" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtMaterialGroup" Label="txtMaterialGroup" runat="server" />
+                        <f:TextBox ID="txtMaterialGroup" Label="材料组别" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtSpecification" Label="txtSpecification" runat="server" />
+                        <f:TextBox ID="txtSpecification" Label="规格" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -65,7 +65,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtJointsForm" Label="txtJointsForm" runat="server" />
+                        <f:TextBox ID="txtJointsForm" Label="接头形式" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -75,22 +75,22 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:NumberBox ID="txtSpecimenThickness" Label="txtSpecimenThickness" runat="server" />
+                        <f:NumberBox ID="txtSpecimenThickness" Label="试件厚度" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtTubeDiameter" Label="txtTubeDiameter" runat="server" />
+                        <f:TextBox ID="txtTubeDiameter" Label="管径" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldPreheating" Label="txtWeldPreheating" runat="server" />
+                        <f:TextBox ID="txtWeldPreheating" Label="预热" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtPWHT" Label="txtPWHT" runat="server" />
+                        <f:TextBox ID="txtPWHT" Label="焊后热处理" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

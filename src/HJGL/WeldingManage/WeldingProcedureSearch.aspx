@@ -14,32 +14,32 @@
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
                         <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtSteelName1" Label="txtSteelName1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtSteelName2" Label="txtSteelName2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtSpecifications" Label="txtSpecifications" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtWeldingModel" Label="txtWeldingModel" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtSteelName1" Label="材质1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtSteelName2" Label="材质2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtSpecifications" Label="规格" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldingModel" Label="焊材型号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:Toolbar>
                 <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                     <Items>
-                        <f:TextBox ID="txtWeldingGrade" Label="txtWeldingGrade" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtWeldingSpecifications" Label="txtWeldingSpecifications" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtWeldingPosition" Label="txtWeldingPosition" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtWeldMethodName" Label="txtWeldMethodName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                        <f:TextBox ID="txtJointType" Label="txtJointType" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldingGrade" Label="焊材牌号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldingSpecifications" Label="焊材规格" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldingPosition" Label="焊接位置" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtWeldMethodName" Label="焊接方法" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                        <f:TextBox ID="txtJointType" Label="接头形式" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:Toolbar>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:NumberBox ID="txtMinImpactDia" Label="txtMinImpactDia" runat="server" />
+                        <f:NumberBox ID="txtMinImpactDia" Label="冲击最小直径" runat="server" />
                         <f:Label ID="lblTo" Label="lblTo" runat="server" />
-                        <f:NumberBox ID="txtMaxImpactDia" Label="txtMaxImpactDia" runat="server" />
-                        <f:NumberBox ID="txtMinImpactThickness" Label="txtMinImpactThickness" runat="server" />
+                        <f:NumberBox ID="txtMaxImpactDia" Label="冲击最大直径" runat="server" />
+                        <f:NumberBox ID="txtMinImpactThickness" Label="冲击最小厚度" runat="server" />
                         <f:Label ID="Label1" Label="Label1" runat="server" />
-                        <f:NumberBox ID="txtMaxImpactThickness" Label="txtMaxImpactThickness" runat="server" />
-                        <f:NumberBox ID="txtNoMinImpactThickness" Label="txtNoMinImpactThickness" runat="server" />
+                        <f:NumberBox ID="txtMaxImpactThickness" Label="冲击最大厚度" runat="server" />
+                        <f:NumberBox ID="txtNoMinImpactThickness" Label="无冲击最小厚度" runat="server" />
                         <f:Label ID="Label2" Label="Label2" runat="server" />
-                        <f:NumberBox ID="txtNoMaxImpactThickness" Label="txtNoMaxImpactThickness" runat="server" />
+                        <f:NumberBox ID="txtNoMaxImpactThickness" Label="无冲击最大厚度" runat="server" />
                     </Items>
                 </f:Toolbar>
             </Toolbars>

@@ -22,32 +22,32 @@
                                     <f:RadioItem Text="审批完成" Value="3" />
                                 </f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Button ID="btnFinalAdd" Text="btnFinalAdd" OnClick="btnFinalAdd_Click" runat="server" />
+                                <f:Button ID="btnFinalAdd" Text="归档" OnClick="btnFinalAdd_Click" runat="server" />
                                 <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
-                                <f:Button ID="btnExport" Text="btnExport" OnClick="btnExport_Click" runat="server" />
+                                <f:Button ID="btnExport" Text="导出" OnClick="btnExport_Click" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass1" Label="txtMaterialClass1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup1" Label="txtMaterialGroup1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSTE_Name1" Label="txtSTE_Name1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtWME_Code" Label="txtWME_Code" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSpecifications" Label="txtSpecifications" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialClass1" Label="材料类别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup1" Label="材料组别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSTE_Name1" Label="材质1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWME_Code" Label="焊接方法" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSpecifications" Label="规格" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass2" Label="txtMaterialClass2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup2" Label="txtMaterialGroup2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSTE_Name2" Label="txtSTE_Name2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialClass2" Label="材料类别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup2" Label="材料组别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSTE_Name2" Label="材质2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtThickness" Label="厚度" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtDia" Label="外径" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtIsHotTreatmentName" Label="txtIsHotTreatmentName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtIsHotTreatmentName" Label="是否热处理" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                 <f:Button ID="btnCancel" Text="取消" OnClick="btnCancel_Click" runat="server" />

@@ -21,17 +21,17 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpSTE_ID1" Label="drpSTE_ID1" runat="server" />
+                        <f:DropDownList ID="drpSTE_ID1" Label="材质" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtSpecifications" Label="txtSpecifications" runat="server" />
+                        <f:TextBox ID="txtSpecifications" Label="规格" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:DropDownList ID="drpWeldingMethodId" Label="drpWeldingMethodId" runat="server" />
+                        <f:DropDownList ID="drpWeldingMethodId" Label="焊接方法" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
