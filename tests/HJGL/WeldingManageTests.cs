@@ -324,4 +324,21 @@ public class WeldingManageTests
         Assert.Contains("取消委托成功", Script(done));
         Assert.Null(Admin.Sql("SELECT ToRepairId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)) as string);
     }
+    [Fact]
+    public async Task PointMovedIntoANewBatch()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoId = await WeldedPipeline(web, s);
+        string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+        var page = await web.Open("HJGL/WeldingManage/PointManageMove.aspx");
+        page = await web.PostBack(page, page.NameOf("drpLeftBatchId"), "", new Dictionary<string, string> { [page.NameOf("drpLeftBatchId")] = batchId }.ToList());
+        var row = page.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").First(tr => tr.TextContent.Contains("ISO-" + s.Code) && tr.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == "2"));
+        // 确认移动 posts the ticked rows of the left batch; no batch chosen on the right: a new batch takes them.
+        page = await web.PostBack(page, "PageManager1", "CheckSelectedClick$[{\"id\":\"" + row.GetAttribute("data-rowid") + "\"}]");
+        Assert.Contains("移动成功", Script(page));
+        string jot2 = JotId(isoId, "2");
+        Assert.NotEqual(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)));
+        Assert.Equal(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "1"))));
+    }
 }
