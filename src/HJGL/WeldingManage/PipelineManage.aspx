@@ -26,33 +26,33 @@
                     <Items>
                         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ISO_ID" DataIDField="ISO_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ISO_IsoNo" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
                             <Columns>
-                                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
-                                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
-                                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Width="110px" />
-                                <f:RenderField ColumnID="SER_ID" DataField="SER_ID" SortField="SER_ID" HeaderText="SER_ID" Width="110px" />
-                                <f:RenderField ColumnID="SERName" DataField="SERName" SortField="SERName" HeaderText="SERName" Width="110px" />
-                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                                <f:RenderField ColumnID="ISO_TotalDin" DataField="ISO_TotalDin" SortField="ISO_TotalDin" HeaderText="ISO_TotalDin" Width="110px" />
-                                <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="ISO_Insulator" Width="110px" />
-                                <f:RenderField ColumnID="STECode" DataField="STECode" SortField="STECode" HeaderText="STECode" Width="110px" />
+                                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="SER_ID" DataField="SER_ID" SortField="SER_ID" HeaderText="SER_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="SERName" DataField="SERName" SortField="SERName" HeaderText="介质" Width="110px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                                <f:RenderField ColumnID="ISO_TotalDin" DataField="ISO_TotalDin" SortField="ISO_TotalDin" HeaderText="总达因" Width="110px" />
+                                <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="绝热类别" Width="110px" />
+                                <f:RenderField ColumnID="STECode" DataField="STECode" SortField="STECode" HeaderText="材质" Width="110px" />
                                 <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="ISO_Executive" Width="110px" />
-                                <f:RenderField ColumnID="ISO_Specification" DataField="ISO_Specification" SortField="ISO_Specification" HeaderText="ISO_Specification" Width="110px" />
-                                <f:RenderField ColumnID="ISO_JointQty" DataField="ISO_JointQty" SortField="ISO_JointQty" HeaderText="ISO_JointQty" Width="110px" />
-                                <f:RenderField ColumnID="IDName" DataField="IDName" SortField="IDName" HeaderText="IDName" Width="110px" />
-                                <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" SortField="ISO_DesignPress" HeaderText="ISO_DesignPress" Width="110px" />
-                                <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" SortField="ISO_DesignTemperature" HeaderText="ISO_DesignTemperature" Width="110px" />
-                                <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" SortField="ISO_TestPress" HeaderText="ISO_TestPress" Width="110px" />
-                                <f:RenderField ColumnID="ISO_TestTemperature" DataField="ISO_TestTemperature" SortField="ISO_TestTemperature" HeaderText="ISO_TestTemperature" Width="110px" />
-                                <f:RenderField ColumnID="ISO_Remark" DataField="ISO_Remark" SortField="ISO_Remark" HeaderText="ISO_Remark" Width="110px" />
-                                <f:RenderField ColumnID="MaterialStandardId" DataField="MaterialStandardId" SortField="MaterialStandardId" HeaderText="MaterialStandardId" Width="110px" />
-                                <f:RenderField ColumnID="PressureTestPackageNo" DataField="PressureTestPackageNo" SortField="PressureTestPackageNo" HeaderText="PressureTestPackageNo" Width="110px" />
-                                <f:RenderField ColumnID="OperatingPressure" DataField="OperatingPressure" SortField="OperatingPressure" HeaderText="OperatingPressure" Width="110px" />
-                                <f:RenderField ColumnID="OperatingTemperature" DataField="OperatingTemperature" SortField="OperatingTemperature" HeaderText="OperatingTemperature" Width="110px" />
-                                <f:RenderField ColumnID="PipeLineClass" DataField="PipeLineClass" SortField="PipeLineClass" HeaderText="PipeLineClass" Width="110px" />
-                                <f:RenderField ColumnID="PipeLineLength" DataField="PipeLineLength" SortField="PipeLineLength" HeaderText="PipeLineLength" Width="110px" />
-                                <f:RenderField ColumnID="LeakageTest" DataField="LeakageTest" SortField="LeakageTest" HeaderText="LeakageTest" Width="110px" />
-                                <f:RenderField ColumnID="TestCategoryNum" DataField="TestCategoryNum" SortField="TestCategoryNum" HeaderText="TestCategoryNum" Width="110px" />
-                                <f:RenderField ColumnID="MaterialStandardCode" DataField="MaterialStandardCode" SortField="MaterialStandardCode" HeaderText="MaterialStandardCode" Width="110px" />
+                                <f:RenderField ColumnID="ISO_Specification" DataField="ISO_Specification" SortField="ISO_Specification" HeaderText="规格" Width="110px" />
+                                <f:RenderField ColumnID="ISO_JointQty" DataField="ISO_JointQty" SortField="ISO_JointQty" HeaderText="焊口数" Width="110px" />
+                                <f:RenderField ColumnID="IDName" DataField="IDName" SortField="IDName" HeaderText="管道等级" Width="110px" />
+                                <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" SortField="ISO_DesignPress" HeaderText="设计压力" Width="110px" />
+                                <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" SortField="ISO_DesignTemperature" HeaderText="设计温度" Width="110px" />
+                                <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" SortField="ISO_TestPress" HeaderText="耐压试验" Width="110px" />
+                                <f:RenderField ColumnID="ISO_TestTemperature" DataField="ISO_TestTemperature" SortField="ISO_TestTemperature" HeaderText="试验温度" Width="110px" />
+                                <f:RenderField ColumnID="ISO_Remark" DataField="ISO_Remark" SortField="ISO_Remark" HeaderText="备注" Width="110px" />
+                                <f:RenderField ColumnID="MaterialStandardId" DataField="MaterialStandardId" SortField="MaterialStandardId" HeaderText="MaterialStandardId" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="PressureTestPackageNo" DataField="PressureTestPackageNo" SortField="PressureTestPackageNo" HeaderText="试压包号" Width="110px" />
+                                <f:RenderField ColumnID="OperatingPressure" DataField="OperatingPressure" SortField="OperatingPressure" HeaderText="操作压力" Width="110px" />
+                                <f:RenderField ColumnID="OperatingTemperature" DataField="OperatingTemperature" SortField="OperatingTemperature" HeaderText="操作温度" Width="110px" />
+                                <f:RenderField ColumnID="PipeLineClass" DataField="PipeLineClass" SortField="PipeLineClass" HeaderText="管道类别" Width="110px" />
+                                <f:RenderField ColumnID="PipeLineLength" DataField="PipeLineLength" SortField="PipeLineLength" HeaderText="管线长度" Width="110px" />
+                                <f:RenderField ColumnID="LeakageTest" DataField="LeakageTest" SortField="LeakageTest" HeaderText="泄露性试验" Width="110px" />
+                                <f:RenderField ColumnID="TestCategoryNum" DataField="TestCategoryNum" SortField="TestCategoryNum" HeaderText="检测类别序号" Width="110px" />
+                                <f:RenderField ColumnID="MaterialStandardCode" DataField="MaterialStandardCode" SortField="MaterialStandardCode" HeaderText="材质标准" Width="110px" />
                             </Columns>
                             <PageItems>
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

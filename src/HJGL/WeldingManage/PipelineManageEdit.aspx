@@ -185,16 +185,16 @@
                             <Items>
                                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                                     <Columns>
-                                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
-                                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
-                                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
-                                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                                        <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="JOT_JointAttribute" Width="110px" />
-                                        <f:RenderField ColumnID="Is_hjName" DataField="Is_hjName" SortField="Is_hjName" HeaderText="Is_hjName" Width="110px" />
-                                        <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="JOT_WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                                        <f:RenderField ColumnID="WED_Name1" DataField="WED_Name1" SortField="WED_Name1" HeaderText="WED_Name1" Width="110px" />
-                                        <f:RenderField ColumnID="WED_Name2" DataField="WED_Name2" SortField="WED_Name2" HeaderText="WED_Name2" Width="110px" />
-                                        <f:RenderField ColumnID="JointStatusName" DataField="JointStatusName" SortField="JointStatusName" HeaderText="JointStatusName" Width="110px" />
+                                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Hidden="true" Width="110px" />
+                                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="焊口属性" Width="110px" />
+                                        <f:RenderField ColumnID="Is_hjName" DataField="Is_hjName" SortField="Is_hjName" HeaderText="是否焊接" Width="110px" />
+                                        <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="焊接日期" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                                        <f:RenderField ColumnID="WED_Name1" DataField="WED_Name1" SortField="WED_Name1" HeaderText="焊工1" Width="110px" />
+                                        <f:RenderField ColumnID="WED_Name2" DataField="WED_Name2" SortField="WED_Name2" HeaderText="焊工2" Width="110px" />
+                                        <f:RenderField ColumnID="JointStatusName" DataField="JointStatusName" SortField="JointStatusName" HeaderText="焊口状态" Width="110px" />
                                         <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
                                             <ItemTemplate>
                                                 <asp:Label ID="Label8" runat="server" />

@@ -21,16 +21,16 @@
             <Items>
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ImageId" DataIDField="ImageId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ImageId" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="ImageId" DataField="ImageId" SortField="ImageId" HeaderText="ImageId" Width="110px" />
-                        <f:RenderField ColumnID="ImageContent" DataField="ImageContent" SortField="ImageContent" HeaderText="ImageContent" Width="110px" />
-                        <f:RenderField ColumnID="AttachUrl" DataField="AttachUrl" SortField="AttachUrl" HeaderText="AttachUrl" Width="110px" />
-                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" SortField="WME_ID" HeaderText="WME_ID" Width="110px" />
-                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="Thickness" Width="110px" />
-                        <f:RenderField ColumnID="JOTY_ID" DataField="JOTY_ID" SortField="JOTY_ID" HeaderText="JOTY_ID" Width="110px" />
-                        <f:RenderField ColumnID="JST_ID" DataField="JST_ID" SortField="JST_ID" HeaderText="JST_ID" Width="110px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
-                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" SortField="JOTY_Name" HeaderText="JOTY_Name" Width="110px" />
-                        <f:RenderField ColumnID="JST_Name" DataField="JST_Name" SortField="JST_Name" HeaderText="JST_Name" Width="110px" />
+                        <f:RenderField ColumnID="ImageId" DataField="ImageId" SortField="ImageId" HeaderText="ImageId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="ImageContent" DataField="ImageContent" SortField="ImageContent" HeaderText="图片说明" Width="110px" />
+                        <f:RenderField ColumnID="AttachUrl" DataField="AttachUrl" SortField="AttachUrl" HeaderText="附件" Width="110px" />
+                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" SortField="WME_ID" HeaderText="WME_ID" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="厚度" Width="110px" />
+                        <f:RenderField ColumnID="JOTY_ID" DataField="JOTY_ID" SortField="JOTY_ID" HeaderText="JOTY_ID" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="JST_ID" DataField="JST_ID" SortField="JST_ID" HeaderText="JST_ID" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
+                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" SortField="JOTY_Name" HeaderText="焊缝类型" Width="110px" />
+                        <f:RenderField ColumnID="JST_Name" DataField="JST_Name" SortField="JST_Name" HeaderText="坡口类型" Width="110px" />
                         <f:TemplateField ColumnID="tflbtnUrl" HeaderText="lbtnUrl" Width="100px">
                             <ItemTemplate>
                                 <asp:LinkButton ID="lbtnUrl" runat="server" />

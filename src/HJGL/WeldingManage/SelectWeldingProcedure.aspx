@@ -64,25 +64,25 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        <f:RenderField ColumnID="WeldingProcedureId" DataField="WeldingProcedureId" SortField="WeldingProcedureId" HeaderText="WeldingProcedureId" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcedureCode" DataField="WeldingProcedureCode" SortField="WeldingProcedureCode" HeaderText="WeldingProcedureCode" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="MaterialClass1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="MaterialGroup1" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="STE_Name1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="MaterialClass2" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="MaterialGroup2" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="STE_Name2" Width="110px" />
-                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="Specifications" Width="110px" />
-                        <f:RenderField ColumnID="WeldMethodName" DataField="WeldMethodName" SortField="WeldMethodName" HeaderText="WeldMethodName" Width="110px" />
-                        <f:RenderField ColumnID="MinImpactDia" DataField="MinImpactDia" SortField="MinImpactDia" HeaderText="MinImpactDia" Width="110px" />
-                        <f:RenderField ColumnID="MaxImpactDia" DataField="MaxImpactDia" SortField="MaxImpactDia" HeaderText="MaxImpactDia" Width="110px" />
-                        <f:RenderField ColumnID="MinImpactThickness" DataField="MinImpactThickness" SortField="MinImpactThickness" HeaderText="MinImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="MaxImpactThickness" DataField="MaxImpactThickness" SortField="MaxImpactThickness" HeaderText="MaxImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="NoMinImpactThickness" DataField="NoMinImpactThickness" SortField="NoMinImpactThickness" HeaderText="NoMinImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="NoMaxImpactThickness" DataField="NoMaxImpactThickness" SortField="NoMaxImpactThickness" HeaderText="NoMaxImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="WeldingPosition" DataField="WeldingPosition" SortField="WeldingPosition" HeaderText="WeldingPosition" Width="110px" />
-                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="IsHotTreatmentName" Width="110px" />
-                        <f:RenderField ColumnID="StandardCode" DataField="StandardCode" SortField="StandardCode" HeaderText="StandardCode" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcedureId" DataField="WeldingProcedureId" SortField="WeldingProcedureId" HeaderText="WeldingProcedureId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcedureCode" DataField="WeldingProcedureCode" SortField="WeldingProcedureCode" HeaderText="焊接工艺评定编号" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="材料类别1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="材料组别1" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="材质1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="材料类别2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="材料组别2" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="材质2" Width="110px" />
+                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="规格" Width="110px" />
+                        <f:RenderField ColumnID="WeldMethodName" DataField="WeldMethodName" SortField="WeldMethodName" HeaderText="焊接方法" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactDia" DataField="MinImpactDia" SortField="MinImpactDia" HeaderText="冲击最小直径" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactDia" DataField="MaxImpactDia" SortField="MaxImpactDia" HeaderText="冲击最大直径" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactThickness" DataField="MinImpactThickness" SortField="MinImpactThickness" HeaderText="冲击最小厚度" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactThickness" DataField="MaxImpactThickness" SortField="MaxImpactThickness" HeaderText="冲击最大厚度" Width="110px" />
+                        <f:RenderField ColumnID="NoMinImpactThickness" DataField="NoMinImpactThickness" SortField="NoMinImpactThickness" HeaderText="无冲击最小厚度" Width="110px" />
+                        <f:RenderField ColumnID="NoMaxImpactThickness" DataField="NoMaxImpactThickness" SortField="NoMaxImpactThickness" HeaderText="无冲击最大厚度" Width="110px" />
+                        <f:RenderField ColumnID="WeldingPosition" DataField="WeldingPosition" SortField="WeldingPosition" HeaderText="焊接位置" Width="110px" />
+                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="是否热处理" Width="110px" />
+                        <f:RenderField ColumnID="StandardCode" DataField="StandardCode" SortField="StandardCode" HeaderText="标准" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

@@ -36,12 +36,12 @@
                     <Items>
                         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchDetailId" DataIDField="BatchDetailId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="BatchDetailId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                             <Columns>
-                                <f:RenderField ColumnID="BatchDetailId" DataField="BatchDetailId" SortField="BatchDetailId" HeaderText="BatchDetailId" Width="110px" />
-                                <f:RenderField ColumnID="BatchId" DataField="BatchId" SortField="BatchId" HeaderText="BatchId" Width="110px" />
-                                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
-                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
+                                <f:RenderField ColumnID="BatchDetailId" DataField="BatchDetailId" SortField="BatchDetailId" HeaderText="BatchDetailId" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="BatchId" DataField="BatchId" SortField="BatchId" HeaderText="BatchId" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
                                 <f:RenderField ColumnID="NDT" DataField="NDT" SortField="NDT" HeaderText="NDT" Width="110px" />
-                                <f:RenderField ColumnID="NDTName" DataField="NDTName" SortField="NDTName" HeaderText="NDTName" Width="110px" />
+                                <f:RenderField ColumnID="NDTName" DataField="NDTName" SortField="NDTName" HeaderText="检测类型" Width="110px" />
                                 <f:TemplateField ColumnID="tflabNumber" HeaderText="labNumber" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="labNumber" runat="server" />

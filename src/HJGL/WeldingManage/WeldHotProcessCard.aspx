@@ -26,12 +26,12 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        <f:RenderField ColumnID="HpcCode" DataField="HpcCode" SortField="HpcCode" HeaderText="HpcCode" Width="110px" />
-                        <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />
-                        <f:RenderField ColumnID="shejiwj" DataField="shejiwj" SortField="shejiwj" HeaderText="shejiwj" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" SortField="STE_Name" HeaderText="STE_Name" Width="110px" />
-                        <f:RenderField ColumnID="guandaogg" DataField="guandaogg" SortField="guandaogg" HeaderText="guandaogg" Width="110px" />
-                        <f:RenderField ColumnID="bzPersonName" DataField="bzPersonName" SortField="bzPersonName" HeaderText="bzPersonName" Width="110px" />
+                        <f:RenderField ColumnID="HpcCode" DataField="HpcCode" SortField="HpcCode" HeaderText="热处理工艺卡编号" Width="110px" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位" Width="110px" />
+                        <f:RenderField ColumnID="shejiwj" DataField="shejiwj" SortField="shejiwj" HeaderText="设计文件" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" SortField="STE_Name" HeaderText="材质" Width="110px" />
+                        <f:RenderField ColumnID="guandaogg" DataField="guandaogg" SortField="guandaogg" HeaderText="管道规格" Width="110px" />
+                        <f:RenderField ColumnID="bzPersonName" DataField="bzPersonName" SortField="bzPersonName" HeaderText="编制人" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

@@ -21,18 +21,18 @@
             <Items>
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WeldRepairCardId" DataIDField="WeldRepairCardId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WeldRepairCardId" OnFilterChange="Grid1_FilterChange" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="WeldRepairCardId" DataField="WeldRepairCardId" SortField="WeldRepairCardId" HeaderText="WeldRepairCardId" Width="110px" />
-                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
-                        <f:RenderField ColumnID="WeldRepairCardCode" DataField="WeldRepairCardCode" SortField="WeldRepairCardCode" HeaderText="WeldRepairCardCode" Width="110px" />
-                        <f:RenderField ColumnID="InstallationName" DataField="InstallationName" SortField="InstallationName" HeaderText="InstallationName" Width="110px" />
-                        <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />
-                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" SortField="WorkAreaCode" HeaderText="WorkAreaCode" Width="110px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" SortField="STE_Name" HeaderText="STE_Name" Width="110px" />
-                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="110px" />
-                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="WED_Code" Width="110px" />
-                        <f:RenderField ColumnID="CHT_RepairLocation" DataField="CHT_RepairLocation" SortField="CHT_RepairLocation" HeaderText="CHT_RepairLocation" Width="110px" />
+                        <f:RenderField ColumnID="WeldRepairCardId" DataField="WeldRepairCardId" SortField="WeldRepairCardId" HeaderText="WeldRepairCardId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="WeldRepairCardCode" DataField="WeldRepairCardCode" SortField="WeldRepairCardCode" HeaderText="返修工艺卡编号" Width="110px" />
+                        <f:RenderField ColumnID="InstallationName" DataField="InstallationName" SortField="InstallationName" HeaderText="装置" Width="110px" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位" Width="110px" />
+                        <f:RenderField ColumnID="WorkAreaCode" DataField="WorkAreaCode" SortField="WorkAreaCode" HeaderText="区域" Width="110px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" SortField="STE_Name" HeaderText="材质" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="焊口规格" Width="110px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="焊工号" Width="110px" />
+                        <f:RenderField ColumnID="CHT_RepairLocation" DataField="CHT_RepairLocation" SortField="CHT_RepairLocation" HeaderText="返修部位" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

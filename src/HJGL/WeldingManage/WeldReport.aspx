@@ -84,22 +84,22 @@
                         </f:Form>
                         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                             <Columns>
-                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
-                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                                <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" SortField="NDTR_Name" HeaderText="NDTR_Name" Width="110px" />
-                                <f:RenderField ColumnID="JOT_CellWelderCode" DataField="JOT_CellWelderCode" SortField="JOT_CellWelderCode" HeaderText="JOT_CellWelderCode" Width="110px" />
-                                <f:RenderField ColumnID="JOT_FloorWelderCode" DataField="JOT_FloorWelderCode" SortField="JOT_FloorWelderCode" HeaderText="JOT_FloorWelderCode" Width="110px" />
-                                <f:RenderField ColumnID="WLO_CodeName" DataField="WLO_CodeName" SortField="WLO_CodeName" HeaderText="WLO_CodeName" Width="110px" />
-                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="JOT_JointAttribute" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Location" DataField="JOT_Location" SortField="JOT_Location" HeaderText="JOT_Location" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Size" DataField="JOT_Size" SortField="JOT_Size" HeaderText="JOT_Size" Width="110px" />
-                                <f:RenderField ColumnID="JOT_DoneDin" DataField="JOT_DoneDin" SortField="JOT_DoneDin" HeaderText="JOT_DoneDin" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" SortField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" SortField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
-                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
-                                <f:RenderField ColumnID="WeldMatCode" DataField="WeldMatCode" SortField="WeldMatCode" HeaderText="WeldMatCode" Width="110px" />
-                                <f:RenderField ColumnID="WeldSilkCode" DataField="WeldSilkCode" SortField="WeldSilkCode" HeaderText="WeldSilkCode" Width="110px" />
+                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                                <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" SortField="NDTR_Name" HeaderText="检测比例" Width="110px" />
+                                <f:RenderField ColumnID="JOT_CellWelderCode" DataField="JOT_CellWelderCode" SortField="JOT_CellWelderCode" HeaderText="盖面焊工" Width="110px" />
+                                <f:RenderField ColumnID="JOT_FloorWelderCode" DataField="JOT_FloorWelderCode" SortField="JOT_FloorWelderCode" HeaderText="打底焊工" Width="110px" />
+                                <f:RenderField ColumnID="WLO_CodeName" DataField="WLO_CodeName" SortField="WLO_CodeName" HeaderText="焊接区域" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="焊口属性" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Location" DataField="JOT_Location" SortField="JOT_Location" HeaderText="焊接位置" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Size" DataField="JOT_Size" SortField="JOT_Size" HeaderText="寸径" Width="110px" />
+                                <f:RenderField ColumnID="JOT_DoneDin" DataField="JOT_DoneDin" SortField="JOT_DoneDin" HeaderText="完成达因" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" SortField="JOT_Dia" HeaderText="外径" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" SortField="JOT_Sch" HeaderText="壁厚" Width="110px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
+                                <f:RenderField ColumnID="WeldMatCode" DataField="WeldMatCode" SortField="WeldMatCode" HeaderText="焊条" Width="110px" />
+                                <f:RenderField ColumnID="WeldSilkCode" DataField="WeldSilkCode" SortField="WeldSilkCode" HeaderText="焊丝" Width="110px" />
                                 <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="Label8" runat="server" />

@@ -39,20 +39,20 @@
                                 </f:Toolbar>
                             </Toolbars>
                             <Columns>
-                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
-                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="JOT_JointAttribute" Width="110px" />
-                                <f:RenderField ColumnID="InstallationId" DataField="InstallationId" SortField="InstallationId" HeaderText="InstallationId" Width="110px" />
-                                <f:RenderField ColumnID="InstallationName" DataField="InstallationName" SortField="InstallationName" HeaderText="InstallationName" Width="110px" />
-                                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Width="110px" />
-                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" SortField="STE_Code" HeaderText="STE_Code" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" SortField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
-                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" SortField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
-                                <f:RenderField ColumnID="JOT_WeldMat" DataField="JOT_WeldMat" SortField="JOT_WeldMat" HeaderText="JOT_WeldMat" Width="110px" />
-                                <f:RenderField ColumnID="JOT_WeldSilk" DataField="JOT_WeldSilk" SortField="JOT_WeldSilk" HeaderText="JOT_WeldSilk" Width="110px" />
-                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
+                                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointAttribute" DataField="JOT_JointAttribute" SortField="JOT_JointAttribute" HeaderText="焊口属性" Width="110px" />
+                                <f:RenderField ColumnID="InstallationId" DataField="InstallationId" SortField="InstallationId" HeaderText="InstallationId" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="InstallationName" DataField="InstallationName" SortField="InstallationName" HeaderText="装置" Width="110px" />
+                                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="STE_Code" DataField="STE_Code" SortField="STE_Code" HeaderText="材质" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" SortField="JOT_Dia" HeaderText="外径" Width="110px" />
+                                <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" SortField="JOT_Sch" HeaderText="壁厚" Width="110px" />
+                                <f:RenderField ColumnID="JOT_WeldMat" DataField="JOT_WeldMat" SortField="JOT_WeldMat" HeaderText="焊条" Width="110px" />
+                                <f:RenderField ColumnID="JOT_WeldSilk" DataField="JOT_WeldSilk" SortField="JOT_WeldSilk" HeaderText="焊丝" Width="110px" />
+                                <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
                                 <f:RenderField ColumnID="IS_Proess" DataField="IS_Proess" SortField="IS_Proess" HeaderText="IS_Proess" Width="110px" />
-                                <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" SortField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                                <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" SortField="ProessTypes" HeaderText="热处理类型" Width="110px" />
                                 <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
                                     <ItemTemplate>
                                         <asp:Label ID="Label8" runat="server" />

@@ -46,41 +46,41 @@
             <Items>
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WeldingProcedureId" DataIDField="WeldingProcedureId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WeldingProcedureId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="WeldingProcedureId" DataField="WeldingProcedureId" SortField="WeldingProcedureId" HeaderText="WeldingProcedureId" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcedureCode" DataField="WeldingProcedureCode" SortField="WeldingProcedureCode" HeaderText="WeldingProcedureCode" Width="110px" />
-                        <f:RenderField ColumnID="CompileDate" DataField="CompileDate" SortField="CompileDate" HeaderText="CompileDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                        <f:RenderField ColumnID="STE_ID1" DataField="STE_ID1" SortField="STE_ID1" HeaderText="STE_ID1" Width="110px" />
-                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" SortField="STE_ID2" HeaderText="STE_ID2" Width="110px" />
-                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="Specifications" Width="110px" />
-                        <f:RenderField ColumnID="WeldingModel" DataField="WeldingModel" SortField="WeldingModel" HeaderText="WeldingModel" Width="110px" />
-                        <f:RenderField ColumnID="WeldingGrade" DataField="WeldingGrade" SortField="WeldingGrade" HeaderText="WeldingGrade" Width="110px" />
-                        <f:RenderField ColumnID="WeldingSpecifications" DataField="WeldingSpecifications" SortField="WeldingSpecifications" HeaderText="WeldingSpecifications" Width="110px" />
-                        <f:RenderField ColumnID="WeldingPosition" DataField="WeldingPosition" SortField="WeldingPosition" HeaderText="WeldingPosition" Width="110px" />
-                        <f:RenderField ColumnID="WeldingMethodId" DataField="WeldingMethodId" SortField="WeldingMethodId" HeaderText="WeldingMethodId" Width="110px" />
-                        <f:RenderField ColumnID="MinImpactDia" DataField="MinImpactDia" SortField="MinImpactDia" HeaderText="MinImpactDia" Width="110px" />
-                        <f:RenderField ColumnID="MaxImpactDia" DataField="MaxImpactDia" SortField="MaxImpactDia" HeaderText="MaxImpactDia" Width="110px" />
-                        <f:RenderField ColumnID="MinImpactThickness" DataField="MinImpactThickness" SortField="MinImpactThickness" HeaderText="MinImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="MaxImpactThickness" DataField="MaxImpactThickness" SortField="MaxImpactThickness" HeaderText="MaxImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="NoMinImpactThickness" DataField="NoMinImpactThickness" SortField="NoMinImpactThickness" HeaderText="NoMinImpactThickness" Width="110px" />
-                        <f:RenderField ColumnID="NoMaxImpactThickness" DataField="NoMaxImpactThickness" SortField="NoMaxImpactThickness" HeaderText="NoMaxImpactThickness" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcedureId" DataField="WeldingProcedureId" SortField="WeldingProcedureId" HeaderText="WeldingProcedureId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcedureCode" DataField="WeldingProcedureCode" SortField="WeldingProcedureCode" HeaderText="焊接工艺评定编号" Width="110px" />
+                        <f:RenderField ColumnID="CompileDate" DataField="CompileDate" SortField="CompileDate" HeaderText="编制日期" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                        <f:RenderField ColumnID="STE_ID1" DataField="STE_ID1" SortField="STE_ID1" HeaderText="STE_ID1" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" SortField="STE_ID2" HeaderText="STE_ID2" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="规格" Width="110px" />
+                        <f:RenderField ColumnID="WeldingModel" DataField="WeldingModel" SortField="WeldingModel" HeaderText="焊材型号" Width="110px" />
+                        <f:RenderField ColumnID="WeldingGrade" DataField="WeldingGrade" SortField="WeldingGrade" HeaderText="焊材牌号" Width="110px" />
+                        <f:RenderField ColumnID="WeldingSpecifications" DataField="WeldingSpecifications" SortField="WeldingSpecifications" HeaderText="焊材规格" Width="110px" />
+                        <f:RenderField ColumnID="WeldingPosition" DataField="WeldingPosition" SortField="WeldingPosition" HeaderText="焊接位置" Width="110px" />
+                        <f:RenderField ColumnID="WeldingMethodId" DataField="WeldingMethodId" SortField="WeldingMethodId" HeaderText="WeldingMethodId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactDia" DataField="MinImpactDia" SortField="MinImpactDia" HeaderText="冲击最小直径" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactDia" DataField="MaxImpactDia" SortField="MaxImpactDia" HeaderText="冲击最大直径" Width="110px" />
+                        <f:RenderField ColumnID="MinImpactThickness" DataField="MinImpactThickness" SortField="MinImpactThickness" HeaderText="冲击最小厚度" Width="110px" />
+                        <f:RenderField ColumnID="MaxImpactThickness" DataField="MaxImpactThickness" SortField="MaxImpactThickness" HeaderText="冲击最大厚度" Width="110px" />
+                        <f:RenderField ColumnID="NoMinImpactThickness" DataField="NoMinImpactThickness" SortField="NoMinImpactThickness" HeaderText="无冲击最小厚度" Width="110px" />
+                        <f:RenderField ColumnID="NoMaxImpactThickness" DataField="NoMaxImpactThickness" SortField="NoMaxImpactThickness" HeaderText="无冲击最大厚度" Width="110px" />
                         <f:RenderField ColumnID="IsHotTreatment" DataField="IsHotTreatment" SortField="IsHotTreatment" HeaderText="IsHotTreatment" Width="110px" />
-                        <f:RenderField ColumnID="StandardId" DataField="StandardId" SortField="StandardId" HeaderText="StandardId" Width="110px" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" SortField="Remark" HeaderText="Remark" Width="110px" />
-                        <f:RenderField ColumnID="JointType" DataField="JointType" SortField="JointType" HeaderText="JointType" Width="110px" />
-                        <f:RenderField ColumnID="Motorization" DataField="Motorization" SortField="Motorization" HeaderText="Motorization" Width="110px" />
-                        <f:RenderField ColumnID="ProtectiveGas" DataField="ProtectiveGas" SortField="ProtectiveGas" HeaderText="ProtectiveGas" Width="110px" />
-                        <f:RenderField ColumnID="Stretching" DataField="Stretching" SortField="Stretching" HeaderText="Stretching" Width="110px" />
-                        <f:RenderField ColumnID="Bend" DataField="Bend" SortField="Bend" HeaderText="Bend" Width="110px" />
-                        <f:RenderField ColumnID="ToAttack" DataField="ToAttack" SortField="ToAttack" HeaderText="ToAttack" Width="110px" />
-                        <f:RenderField ColumnID="Others" DataField="Others" SortField="Others" HeaderText="Others" Width="110px" />
-                        <f:RenderField ColumnID="SteelName1" DataField="SteelName1" SortField="SteelName1" HeaderText="SteelName1" Width="110px" />
-                        <f:RenderField ColumnID="SteelName2" DataField="SteelName2" SortField="SteelName2" HeaderText="SteelName2" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="MaterialClass1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="MaterialClass2" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="MaterialGroup1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="MaterialGroup2" Width="110px" />
-                        <f:RenderField ColumnID="WeldMethodName" DataField="WeldMethodName" SortField="WeldMethodName" HeaderText="WeldMethodName" Width="110px" />
-                        <f:RenderField ColumnID="StandardCode" DataField="StandardCode" SortField="StandardCode" HeaderText="StandardCode" Width="110px" />
+                        <f:RenderField ColumnID="StandardId" DataField="StandardId" SortField="StandardId" HeaderText="StandardId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" SortField="Remark" HeaderText="备注" Width="110px" />
+                        <f:RenderField ColumnID="JointType" DataField="JointType" SortField="JointType" HeaderText="接头形式" Width="110px" />
+                        <f:RenderField ColumnID="Motorization" DataField="Motorization" SortField="Motorization" HeaderText="机动化程度" Width="110px" />
+                        <f:RenderField ColumnID="ProtectiveGas" DataField="ProtectiveGas" SortField="ProtectiveGas" HeaderText="保护气体" Width="110px" />
+                        <f:RenderField ColumnID="Stretching" DataField="Stretching" SortField="Stretching" HeaderText="拉伸" Width="110px" />
+                        <f:RenderField ColumnID="Bend" DataField="Bend" SortField="Bend" HeaderText="弯曲" Width="110px" />
+                        <f:RenderField ColumnID="ToAttack" DataField="ToAttack" SortField="ToAttack" HeaderText="冲击" Width="110px" />
+                        <f:RenderField ColumnID="Others" DataField="Others" SortField="Others" HeaderText="其他" Width="110px" />
+                        <f:RenderField ColumnID="SteelName1" DataField="SteelName1" SortField="SteelName1" HeaderText="材质1" Width="110px" />
+                        <f:RenderField ColumnID="SteelName2" DataField="SteelName2" SortField="SteelName2" HeaderText="材质2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="材料类别1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="材料类别2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="材料组别1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="材料组别2" Width="110px" />
+                        <f:RenderField ColumnID="WeldMethodName" DataField="WeldMethodName" SortField="WeldMethodName" HeaderText="焊接方法" Width="110px" />
+                        <f:RenderField ColumnID="StandardCode" DataField="StandardCode" SortField="StandardCode" HeaderText="标准" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

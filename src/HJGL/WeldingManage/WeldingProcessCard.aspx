@@ -57,21 +57,21 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        <f:RenderField ColumnID="MatchedProcedureMaterialId" DataField="MatchedProcedureMaterialId" SortField="MatchedProcedureMaterialId" HeaderText="MatchedProcedureMaterialId" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="MaterialClass1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="MaterialGroup1" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="STE_Name1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="MaterialClass2" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="MaterialGroup2" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="STE_Name2" Width="110px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
-                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="Specifications" Width="110px" />
-                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="Thickness" Width="110px" />
-                        <f:RenderField ColumnID="Dia" DataField="Dia" SortField="Dia" HeaderText="Dia" Width="110px" />
-                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="IsHotTreatmentName" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcessCardCode" DataField="WeldingProcessCardCode" SortField="WeldingProcessCardCode" HeaderText="WeldingProcessCardCode" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcessCardId" DataField="WeldingProcessCardId" SortField="WeldingProcessCardId" HeaderText="WeldingProcessCardId" Width="110px" />
-                        <f:RenderField ColumnID="State" DataField="State" SortField="State" HeaderText="State" Width="110px" />
+                        <f:RenderField ColumnID="MatchedProcedureMaterialId" DataField="MatchedProcedureMaterialId" SortField="MatchedProcedureMaterialId" HeaderText="MatchedProcedureMaterialId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="材料类别1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="材料组别1" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="材质1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="材料类别2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="材料组别2" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="材质2" Width="110px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
+                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="规格" Width="110px" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="厚度" Width="110px" />
+                        <f:RenderField ColumnID="Dia" DataField="Dia" SortField="Dia" HeaderText="外径" Width="110px" />
+                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="是否热处理" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcessCardCode" DataField="WeldingProcessCardCode" SortField="WeldingProcessCardCode" HeaderText="焊接工艺卡编号" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcessCardId" DataField="WeldingProcessCardId" SortField="WeldingProcessCardId" HeaderText="WeldingProcessCardId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="State" DataField="State" SortField="State" HeaderText="状态" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />
