@@ -9,14 +9,35 @@ namespace Sggl.Tests.HJGL;
 /// and found by the search.</summary>
 public class WeldingManageTests
 {
-    /// <summary>A project with an installation, the construction unit, a welder and the welding base data
-    /// (HJGLServer's pages make those; here they are rows), and the project's batching condition: by pipeline.</summary>
+    /// <summary>A project made by the project page (ProjectSave copies the default settings, among them the batching
+    /// condition), with an installation, the construction unit, a welder and the welding base data (HJGLServer's
+    /// pages make those; here they are rows).</summary>
     internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
 
+    /// <summary>The user named as the projects' creator (the project page lists users, not the administrator).</summary>
+    static readonly Lazy<string> Creator = new(() => Task.Run(async () =>
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string account = Admin.Unique("hj");
+        await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", Admin.Owner.Id, "13700003333");
+        return (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+    }).GetAwaiter().GetResult());
+
     internal static Site NewSite()
     {
-        var (pid, code) = Admin.NewProject();
+        string code = Admin.Unique("P");
+        string pid = Task.Run(async () =>
+        {
+            string creator = Creator.Value;
+            using var web = new WebClient();
+            await web.LogInAsAdmin();
+            var form = await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1");
+            await Admin.Click(web, form, "btnSave", new Dictionary<string, string>
+                { ["txtProjectCode"] = code, ["txtProjectName"] = "项目" + code, ["drpCreateMan"] = creator, ["drpCheckUnit"] = Admin.Owner.Id });
+            return (string)Admin.Sql("SELECT ProjectId FROM Base_Project WHERE ProjectCode = @c", ("@c", code))!;
+        }).GetAwaiter().GetResult();
         string Id() => Guid.NewGuid().ToString();
         var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
         void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
@@ -35,7 +56,6 @@ public class WeldingManageTests
         Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", s.Rt), ("@c", "RT" + code));
         Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard) VALUES (@i, @c, '焊工' + @c, @p, 1)",
             ("@i", s.Welder), ("@c", "W" + code), ("@p", pid));
-        Sql("INSERT INTO Project_SysSet (SysSetId, SetId, ProjectId, SetName, SetValue) VALUES (@i, '5', @p, '组批条件', '9')", ("@i", Id()), ("@p", pid));
         return s;
     }
 
@@ -180,12 +200,19 @@ public class WeldingManageTests
             ("@j", jot1), ("@b", batchId))));
     }
 
+    /// <summary>A pipeline whose two joints a daily report records welded (and batches); returns the pipeline.</summary>
+    internal static async Task<string> WeldedPipeline(WebClient web, Site s)
+    {
+        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
+        Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
+        return isoId;
+    }
+
     /// <summary>A pipeline's two joints reported welded, their batch closed, joint 1 pointed for radiography and the
     /// testing request made from it (PointManage); returns the pipeline, the batch and joint 1.</summary>
     internal static async Task<(string IsoId, string BatchId, string Jot1)> RequestFromPoints(WebClient web, Site s)
     {
-        string isoId = await PipelineWithJoints(web, s, "ISO-" + s.Code);
-        Assert.Contains("提交成功", Script(await WeldReport(web, s, isoId)));
+        string isoId = await WeldedPipeline(web, s);
         string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
 
         var page = await web.Open("HJGL/WeldingManage/PointManage.aspx");
@@ -235,5 +262,83 @@ public class WeldingManageTests
         Assert.True(Admin.RowIndexOf(found, code) >= 0, found.Text);
         found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = "none" + code }.ToList());
         Assert.True(Admin.RowIndexOf(found, code) < 0);
+    }
+    /// <summary>Joint 1's request checked 不合格 (CheckManage), its film rated with a crack and the repair notice
+    /// opened: the repair record (R1) the repair pages list; returns it.</summary>
+    internal static async Task<string> RepairRecord(WebClient web, Site s, string jot1)
+    {
+        string itemId = (string)Admin.Sql("SELECT CH_TrustItemID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = '20d2cbca-8b3d-434b-b1c1-181796986fa5' WHERE CH_TrustID = (SELECT CH_TrustID FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i)", ("@i", itemId));
+        var check = await web.PostBack(await web.Open("HJGL/CheckManage/CheckManage.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var failed = check.Document.QuerySelectorAll("input[type=radio]")
+            .First(i => (i.GetAttribute("name") ?? "").EndsWith("cblCheckState") && i.GetAttribute("value") == "4");
+        await web.PostBack(check, check.NameOf("btnSave"), "", new Dictionary<string, string> { [failed.GetAttribute("name")!] = "4" }.ToList());
+        Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, ISO_ID, JOT_ID, FilmNum, IsPass, Cack) VALUES (@q, @i, (SELECT ISO_ID FROM HJGL_PW_JointInfo WHERE JOT_ID = @j), @j, 'A', '不合格', 1)",
+            ("@q", Guid.NewGuid().ToString()), ("@i", itemId), ("@j", jot1));
+        await web.Open($"HJGL/CheckManage/RepairNotice.aspx?trustItemID={itemId}");
+        return (string)Admin.Sql("SELECT RepairItemRecordId FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i", ("@i", itemId))!;
+    }
+
+    [Fact]
+    public async Task RepairRecordWeldedTrustedAndExtended()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var (isoId, batchId, jot1) = await RequestFromPoints(web, s);
+        string record = await RepairRecord(web, s, jot1);
+
+        // The repair list of the project: ticking 是否焊接 records the repair weld with the joint's welder.
+        var list = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecord.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int row = Admin.RowIndexOf(list, "R1");
+        Assert.True(row >= 0, list.Text);
+        list = await web.PostBack(list, "Grid1", $"Command${row}$10", new Dictionary<string, string> { ["Grid1$cb10"] = row.ToString() }.ToList());
+        Assert.Equal(true, Admin.Sql("SELECT IsWeld FROM HJGL_CH_RepairItemRecord WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.Equal(s.Welder, Admin.Sql("SELECT JOT_CellWelder FROM HJGL_CH_RepairItemRecord WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.Contains("检测中/不合格", list.Text);
+
+        // The repair trust: 是否委托 ticked and 委托 makes the repair request (RT-R-…) with its item.
+        var trust = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        row = Admin.RowIndexOf(trust, "R1");
+        Assert.True(row >= 0, trust.Text);
+        trust = await web.PostBack(trust, trust.NameOf("btnSave"), "", new Dictionary<string, string>
+            { ["Grid1$cb11"] = row.ToString(), [$"Grid1$e${row}$22"] = "焊缝", [$"Grid1$e${row}$27"] = "检测员" }.ToList());
+        Assert.Contains("提交成功", Script(trust));
+        string no = (string)Admin.Sql("SELECT r.CH_RepairNo FROM HJGL_CH_Repair r JOIN HJGL_CH_RepairItem i ON i.CH_RepairID = r.CH_RepairID WHERE i.RepairItemRecordId = @r", ("@r", record))!;
+        Assert.StartsWith("RT-R-", no);
+        Assert.Equal("检测员", Admin.Sql("SELECT CheckPerson FROM HJGL_CH_RepairItem WHERE RepairItemRecordId = @r", ("@r", record)));
+        Assert.True(Admin.RowIndexOf(trust, no) >= 0, trust.Text);
+
+        // 扩拍 of the first repair: joint 2 of the batch (same welders) is trusted as an extended shot, then cancelled.
+        var ext = await web.PostBack(trust, trust.NameOf("btnMenuExtend"), "", new List<KeyValuePair<string, string>> { Admin.Select(trust, row) });
+        var win = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(ext));
+        int r2 = Admin.RowIndexOf(win, "2");
+        Assert.True(r2 >= 0, win.Text);
+        var done = await web.PostBack(win, win.NameOf("btnSave"), "", new Dictionary<string, string>
+            { ["Grid1$cb6"] = r2.ToString(), [$"Grid1$e${r2}$10"] = DateTime.Today.ToString("yyyy-MM-dd") }.ToList());
+        Assert.Contains("提交成功", Script(done));
+        string jot2 = JotId(isoId, "2");
+        Assert.Equal(record, Admin.Sql("SELECT ToRepairId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)));
+        Assert.StartsWith("RT-K-", (string)Admin.Sql("SELECT t.CH_TrustCode FROM HJGL_CH_Trust t JOIN HJGL_CH_TrustItem i ON i.CH_TrustID = t.CH_TrustID WHERE i.JOT_ID = @j", ("@j", jot2))!);
+        win = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(ext));
+        done = await web.PostBack(win, win.NameOf("btnCancel"), "", new Dictionary<string, string> { ["Grid1$cb6"] = "-1" }.ToList());
+        Assert.Contains("取消委托成功", Script(done));
+        Assert.Null(Admin.Sql("SELECT ToRepairId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)) as string);
+    }
+    [Fact]
+    public async Task PointMovedIntoANewBatch()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoId = await WeldedPipeline(web, s);
+        string batchId = (string)Admin.Sql("SELECT BatchId FROM HJGL_BO_Batch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+        var page = await web.Open("HJGL/WeldingManage/PointManageMove.aspx");
+        page = await web.PostBack(page, page.NameOf("drpLeftBatchId"), "", new Dictionary<string, string> { [page.NameOf("drpLeftBatchId")] = batchId }.ToList());
+        var row = page.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").First(tr => tr.TextContent.Contains("ISO-" + s.Code) && tr.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == "2"));
+        // 确认移动 posts the ticked rows of the left batch; no batch chosen on the right: a new batch takes them.
+        page = await web.PostBack(page, "PageManager1", "CheckSelectedClick$[{\"id\":\"" + row.GetAttribute("data-rowid") + "\"}]");
+        Assert.Contains("移动成功", Script(page));
+        string jot2 = JotId(isoId, "2");
+        Assert.NotEqual(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)));
+        Assert.Equal(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "1"))));
     }
 }

@@ -22,32 +22,32 @@
                                     <f:RadioItem Text="审批完成" Value="3" />
                                 </f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Button ID="btnFinalAdd" Text="btnFinalAdd" OnClick="btnFinalAdd_Click" runat="server" />
+                                <f:Button ID="btnFinalAdd" Text="归档" OnClick="btnFinalAdd_Click" runat="server" />
                                 <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
-                                <f:Button ID="btnExport" Text="btnExport" OnClick="btnExport_Click" runat="server" />
+                                <f:Button ID="btnExport" Text="导出" OnClick="btnExport_Click" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass1" Label="txtMaterialClass1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup1" Label="txtMaterialGroup1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSTE_Name1" Label="txtSTE_Name1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtWME_Code" Label="txtWME_Code" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSpecifications" Label="txtSpecifications" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialClass1" Label="材料类别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup1" Label="材料组别1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSTE_Name1" Label="材质1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtWME_Code" Label="焊接方法" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSpecifications" Label="规格" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar3" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtMaterialClass2" Label="txtMaterialClass2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtMaterialGroup2" Label="txtMaterialGroup2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtSTE_Name2" Label="txtSTE_Name2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:TextBox ID="txtThickness" Label="txtThickness" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialClass2" Label="材料类别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtMaterialGroup2" Label="材料组别2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtSTE_Name2" Label="材质2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtThickness" Label="厚度" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtDia" Label="外径" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                             <Items>
-                                <f:TextBox ID="txtIsHotTreatmentName" Label="txtIsHotTreatmentName" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                <f:TextBox ID="txtIsHotTreatmentName" Label="是否热处理" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                 <f:Button ID="btnCancel" Text="取消" OnClick="btnCancel_Click" runat="server" />
@@ -57,21 +57,21 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        <f:RenderField ColumnID="MatchedProcedureMaterialId" DataField="MatchedProcedureMaterialId" SortField="MatchedProcedureMaterialId" HeaderText="MatchedProcedureMaterialId" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="MaterialClass1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="MaterialGroup1" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="STE_Name1" Width="110px" />
-                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="MaterialClass2" Width="110px" />
-                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="MaterialGroup2" Width="110px" />
-                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="STE_Name2" Width="110px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="WME_Name" Width="110px" />
-                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="Specifications" Width="110px" />
-                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="Thickness" Width="110px" />
-                        <f:RenderField ColumnID="Dia" DataField="Dia" SortField="Dia" HeaderText="Dia" Width="110px" />
-                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="IsHotTreatmentName" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcessCardCode" DataField="WeldingProcessCardCode" SortField="WeldingProcessCardCode" HeaderText="WeldingProcessCardCode" Width="110px" />
-                        <f:RenderField ColumnID="WeldingProcessCardId" DataField="WeldingProcessCardId" SortField="WeldingProcessCardId" HeaderText="WeldingProcessCardId" Width="110px" />
-                        <f:RenderField ColumnID="State" DataField="State" SortField="State" HeaderText="State" Width="110px" />
+                        <f:RenderField ColumnID="MatchedProcedureMaterialId" DataField="MatchedProcedureMaterialId" SortField="MatchedProcedureMaterialId" HeaderText="MatchedProcedureMaterialId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass1" DataField="MaterialClass1" SortField="MaterialClass1" HeaderText="材料类别1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup1" DataField="MaterialGroup1" SortField="MaterialGroup1" HeaderText="材料组别1" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="材质1" Width="110px" />
+                        <f:RenderField ColumnID="MaterialClass2" DataField="MaterialClass2" SortField="MaterialClass2" HeaderText="材料类别2" Width="110px" />
+                        <f:RenderField ColumnID="MaterialGroup2" DataField="MaterialGroup2" SortField="MaterialGroup2" HeaderText="材料组别2" Width="110px" />
+                        <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="材质2" Width="110px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
+                        <f:RenderField ColumnID="Specifications" DataField="Specifications" SortField="Specifications" HeaderText="规格" Width="110px" />
+                        <f:RenderField ColumnID="Thickness" DataField="Thickness" SortField="Thickness" HeaderText="厚度" Width="110px" />
+                        <f:RenderField ColumnID="Dia" DataField="Dia" SortField="Dia" HeaderText="外径" Width="110px" />
+                        <f:RenderField ColumnID="IsHotTreatmentName" DataField="IsHotTreatmentName" SortField="IsHotTreatmentName" HeaderText="是否热处理" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcessCardCode" DataField="WeldingProcessCardCode" SortField="WeldingProcessCardCode" HeaderText="焊接工艺卡编号" Width="110px" />
+                        <f:RenderField ColumnID="WeldingProcessCardId" DataField="WeldingProcessCardId" SortField="WeldingProcessCardId" HeaderText="WeldingProcessCardId" Hidden="true" Width="110px" />
+                        <f:RenderField ColumnID="State" DataField="State" SortField="State" HeaderText="状态" Width="110px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />
