@@ -66,9 +66,13 @@ namespace BLL
         }
 
         /// <summary>
-        /// The data context: one per request (kept in HttpContext.Items; a new one when a page disposed it),
-        /// a new one outside a request.
+        /// The data context: one per request (kept in HttpContext.Items; a new one when a page disposed it);
+        /// outside a request one per thread that a page starts (its DeleteAllOnSubmit/InsertAllOnSubmit and the
+        /// SubmitChanges after them go to the same context), a new one on a pool thread.
         /// </summary>
+        [ThreadStatic]
+        private static Model.SGGLDB threadDB;
+
         public static Model.SGGLDB DB
         {
             get
@@ -76,7 +80,15 @@ namespace BLL
                 HttpContext context = HttpContext.Current;
                 if (context == null)
                 {
-                    return new Model.SGGLDB(ConnString);
+                    if (System.Threading.Thread.CurrentThread.IsThreadPoolThread)
+                    {
+                        return new Model.SGGLDB(ConnString);
+                    }
+                    if (threadDB == null || threadDB.IsDisposed)
+                    {
+                        threadDB = new Model.SGGLDB(ConnString);
+                    }
+                    return threadDB;
                 }
                 Model.SGGLDB db = context.Items["DB"] as Model.SGGLDB;
                 if (db == null || db.IsDisposed)
