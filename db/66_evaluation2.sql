@@ -172,14 +172,15 @@ WHERE e.IsSafetyEvaluate = 0
 GROUP BY d.DepartCode
 ORDER BY 1
 GO
--- The participation rates of the month evaluated (PerformanceReport's extraction): each big department's (SubDepartCode
--- empty) and each of its teams' (the departments whose code goes on after the "/").
+-- The participation rates (a fraction: the performance report shows it times 100) of the month evaluated
+-- (PerformanceReport's extraction): each big department's (SubDepartCode empty) and each of its teams' (the departments
+-- whose code goes on after the "/").
 CREATE PROCEDURE dbo.sp_DepParticipationRate
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
+       CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
@@ -187,7 +188,7 @@ WHERE e.IsSafetyEvaluate = 0
 GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
 UNION ALL
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       d.DepartCode AS SubDepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
+       d.DepartCode AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
@@ -326,14 +327,15 @@ WHERE e.IsSafetyEvaluate = 1
 GROUP BY d.DepartCode
 ORDER BY 1
 GO
--- The participation rates of the month evaluated (PerformanceReport's extraction): each big department's (SubDepartCode
--- empty) and each of its teams' (the departments whose code goes on after the "/").
+-- The participation rates (a fraction: the performance report shows it times 100) of the month evaluated
+-- (PerformanceReport's extraction): each big department's (SubDepartCode empty) and each of its teams' (the departments
+-- whose code goes on after the "/").
 CREATE PROCEDURE dbo.sp_Safety_DepParticipationRate
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
+       CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
@@ -341,7 +343,7 @@ WHERE e.IsSafetyEvaluate = 1
 GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
 UNION ALL
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       d.DepartCode AS SubDepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
+       d.DepartCode AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId

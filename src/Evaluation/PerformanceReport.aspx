@@ -19,9 +19,9 @@
 <f:DatePicker ID="txtStartTime" runat="server" />
 <f:Button ID="btnExtract" Text="Extract" runat="server" OnClick="btnExtract_Click" />
 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-<f:Button ID="btnAllExtract" Text="AllExtract" runat="server" />
+<f:Button ID="btnAllExtract" Text="AllExtract" runat="server" OnClick="btnExtractMonth_Click" />
 <f:Button ID="btnExportCN" Text="ExportCN" runat="server" OnClick="btnExportCN_Click" />
-<f:Button ID="btnExportEn" Text="ExportEn" runat="server" />
+<f:Button ID="btnExportEn" Text="ExportEn" runat="server" OnClick="btnExportEN_Click" />
 </Items></f:Toolbar>
 </Toolbars>
 <Columns>
@@ -44,5 +44,30 @@
 <f:Window ID="WindowImport" runat="server" Hidden="true" IsModal="true" EnableIFrame="true" Width="900px" Height="600px" Target="Top" />
 <f:Window ID="WindowExport" runat="server" Hidden="true" IsModal="true" EnableIFrame="true" Width="900px" Height="600px" Target="Top" />
     </form>
+    <script>
+        // The export and extraction run on a server thread; these poll the page's web methods for their progress.
+        function pageMethod(name, data, done) {
+            var x = new XMLHttpRequest();
+            x.open('POST', window.location.pathname + '/' + name, true);
+            x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+            x.onload = function () { if (x.status == 200) { done(JSON.parse(x.responseText).d); } };
+            x.send(JSON.stringify(data));
+        }
+        function showProcessBar() {
+            var timer = setInterval(function () {
+                pageMethod('getUrl', {}, function (url) {
+                    if (url) { clearInterval(timer); window.location.href = '../' + encodeURI(url.replace(/\\/g, '/')); }
+                });
+            }, 1000);
+        }
+        function printX() {
+            var id = document.getElementsByName('id')[0].value;
+            var timer = setInterval(function () {
+                pageMethod('getPercentIn', { id: id }, function (p) {
+                    if (p >= 100) { clearInterval(timer); alert('Extracted'); }
+                });
+            }, 1000);
+        }
+    </script>
 </body>
 </html>

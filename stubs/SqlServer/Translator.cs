@@ -590,7 +590,10 @@ class Translator
                         BooleanComparisonType.IsNotDistinctFrom => "IS NOT DISTINCT FROM",
                         _ => throw NotSupported(c)
                     };
-                    return Expr(c.FirstExpression) + " " + op + " " + Expr(c.SecondExpression);
+                    // datecol = '': SQL Server converts '' to the datetime 1900-01-01; typed as text, the empty string
+                    // reaches the timestamp-text operators (an untyped '' would be read as a timestamp and refused).
+                    string Side(ScalarExpression e) => e is StringLiteral { Value: "" } ? "''::text" : Expr(e);
+                    return Side(c.FirstExpression) + " " + op + " " + Side(c.SecondExpression);
                 }
             case BooleanBinaryExpression bb:
                 return Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression);
