@@ -367,3 +367,26 @@ LEFT JOIN dbo.Sys_User AS u ON u.UserId = s.UserId
 WHERE s.DateIn >= @firstDay AND s.DateIn < DATEADD(DAY, 1, @lastDay)
 ORDER BY fo.FO_NO, s.DateIn
 GO
+-- The contract documents (SES contract management, FC_ContractManagement) with their file type and contract: the
+-- performance report lists the NCRs, contract interviews (合同约谈) and stop-work reports (停工整改报告) among them.
+DROP VIEW dbo.View_FC_ContractManagement
+GO
+CREATE VIEW dbo.View_FC_ContractManagement
+AS
+SELECT con.FileId AS ID, ft.FileType, con.OccurDate, fo.FO_NO,
+       d.Discipline, d.DisciplineCN, d.Discipline AS DisciplineEn, c.Contractor, c.ContractorCN,
+       c.Contractor AS ContractorEn, c.Contractor AS ContractorShortName, con.Remark, ca.UserName AS Contract_Admin,
+       mc.UserName AS Main_Coordinator, mcd.DepartName AS MCDept, ur.UserName AS User_Representative,
+       rd.DepartName AS RenvetraDept, con.UploadDate, bd.DepartName AS BycDept
+FROM dbo.FC_ContractManagement AS con
+JOIN dbo.FC_SESRelatedData AS fo ON fo.ID = con.FC_ID
+LEFT JOIN dbo.Base_FileType AS ft ON ft.FileTypeId = con.FileTypeId
+LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
+LEFT JOIN dbo.Base_Discipline AS d ON d.DisciplineId = fo.DisciplineId
+LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
+LEFT JOIN dbo.Sys_User AS mc ON mc.UserId = fo.Main_Coordinator
+LEFT JOIN dbo.Base_Depart AS mcd ON mcd.DepartId = mc.DepartId
+LEFT JOIN dbo.Sys_User AS ur ON ur.UserId = fo.User_Representative
+LEFT JOIN dbo.Base_Depart AS rd ON rd.DepartId = con.RenvetraDept
+LEFT JOIN dbo.Base_Depart AS bd ON bd.DepartId = con.BycDept
+GO

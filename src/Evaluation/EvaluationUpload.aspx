@@ -9,7 +9,7 @@
 <body>
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" runat="server" AutoSizePanelID="Panel1" />
-<f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox">
+<f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="true" Layout="VBox">
 <Items>
 <f:HiddenField ID="hidFo" runat="server" />
 <f:HiddenField ID="hidIsEvaluateType" runat="server" />
@@ -21,14 +21,20 @@
 </Items></f:Toolbar>
 </Toolbars>
 <Items>
-<f:FileUpload ID="foFile" runat="server" />
-<f:DropDownList ID="ddlType" runat="server" />
-<f:TextBox ID="txtRemark" runat="server" />
+<f:FileUpload ID="foFile" runat="server" Label="File" />
+<f:DropDownList ID="ddlType" runat="server" Label="Type"><f:ListItem Text="NCR" Value="NCR" /><f:ListItem Text="合同约谈" Value="合同约谈" /><f:ListItem Text="停工整改报告" Value="停工整改报告" /><f:ListItem Text="Other" Value="Other" /></f:DropDownList>
+<f:TextBox ID="txtRemark" runat="server" Label="Remark" />
 </Items>
 </f:Form>
-<f:Grid ID="Grid1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" OnRowCommand="Grid1_RowCommand" ShowHeader="false" EnableColumnLines="true">
+<f:Grid ID="Grid1" runat="server" DataKeyNames="FileId" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" OnRowCommand="Grid1_RowCommand" ShowHeader="false" EnableColumnLines="true">
 <Columns>
-
+<f:RowNumberField />
+<f:HyperLinkField HeaderText="File" DataTextField="FileName" DataNavigateUrlFields="FileUrl" DataNavigateUrlFormatString="../{0}" Target="_blank" Width="250px" />
+<f:RenderField ColumnID="FileType" DataField="FileType" HeaderText="Type" Width="110px" />
+<f:RenderField ColumnID="UploadUser" DataField="UploadUser" HeaderText="Uploaded by" Width="110px" />
+<f:RenderField ColumnID="UploadDate" DataField="UploadDate" HeaderText="Uploaded" Width="140px" />
+<f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="200px" />
+<f:LinkButtonField HeaderText="Delete" Text="Delete" CommandName="Delete" ConfirmText="Delete this file?" Width="70px" />
 </Columns>
 </f:Grid>
 </Items>

@@ -17,9 +17,9 @@
 <f:TextBox ID="txtFo" runat="server" />
 <f:Button ID="btnSearch" Text="Search" runat="server" OnClick="btnSearch_Click" />
 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-<f:DatePicker ID="StartTime" runat="server" />
+<f:DatePicker ID="StartTime" runat="server" DateFormatString="yyyy-MM" />
 <f:Label ID="lblto" runat="server" />
-<f:DatePicker ID="EndTime" runat="server" />
+<f:DatePicker ID="EndTime" runat="server" DateFormatString="yyyy-MM" />
 <f:Button ID="btnExport" Text="Export" runat="server" OnClick="btnExport_Click" />
 <f:Button ID="btnPrint" Text="Print" runat="server" OnClick="btnPrint_Click" />
 </Items></f:Toolbar>

@@ -14,7 +14,7 @@
 <f:Panel ID="panelLeftRegion" runat="server" ShowHeader="false">
 <Toolbars>
 <f:Toolbar ID="Toolbar1" runat="server"><Items>
-<f:TextBox ID="txtFO" runat="server" />
+<f:TextBox ID="txtFO" runat="server" EmptyText="FO" AutoPostBack="true" OnTextChanged="TextBox_TextChanged" />
 </Items></f:Toolbar>
 </Toolbars>
 <Items>
@@ -33,9 +33,15 @@
 
 </Items>
 </f:Panel>
-<f:Grid ID="Grid1" runat="server" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" ShowHeader="false" EnableColumnLines="true">
+<f:Grid ID="Grid1" runat="server" DataKeyNames="FileId" DataIDField="FileId" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" ShowHeader="false" EnableColumnLines="true">
 <Columns>
-
+<f:RowNumberField />
+<f:RenderField ColumnID="FileName" DataField="FileName" HeaderText="File" Width="250px" />
+<f:RenderField ColumnID="FileType" DataField="FileType" HeaderText="Type" Width="110px" />
+<f:RenderField ColumnID="FileLength" DataField="FileLength" HeaderText="Size" Width="90px" />
+<f:RenderField ColumnID="UploadUser" DataField="UploadUser" HeaderText="Uploaded by" Width="110px" />
+<f:RenderField ColumnID="UploadDate" DataField="UploadDate" HeaderText="Uploaded" Width="140px" />
+<f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="200px" />
 </Columns>
 <PageItems>
 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
