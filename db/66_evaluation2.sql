@@ -390,3 +390,37 @@ LEFT JOIN dbo.Sys_User AS ur ON ur.UserId = fo.User_Representative
 LEFT JOIN dbo.Base_Depart AS rd ON rd.DepartId = con.RenvetraDept
 LEFT JOIN dbo.Base_Depart AS bd ON bd.DepartId = con.BycDept
 GO
+-- The contract's evaluation sheet (ContractorEvaluation, ContractorEvaluationEdit) again, its text columns never NULL (the
+-- pages show them with ToString()): the SES cost spent, the contract's average monthly score of the last twelve months
+-- (YearAvg), counts 0 where nothing is recorded.
+DROP VIEW dbo.View_Contractor_Evaluation
+GO
+CREATE VIEW dbo.View_Contractor_Evaluation
+AS
+SELECT fo.ID, fo.NCRReviewNum AS NCRTimes, CAST(N'0' AS NVARCHAR(50)) AS RectificationTimes, CAST(N'0' AS NVARCHAR(50)) AS GreenTimes,
+       CAST(N'0' AS NVARCHAR(50)) AS YellowGreenTimes, CAST(N'0' AS NVARCHAR(50)) AS YellowTimes, CAST(N'0' AS NVARCHAR(50)) AS RedYellowTimes,
+       CAST(N'0' AS NVARCHAR(50)) AS RedTimes, CAST(NULL AS NVARCHAR(50)) AS NotAudit, ISNULL(CAST(fo.OthersNum AS NVARCHAR(50)), N'0') AS OthersNum,
+       CAST(NULL AS DECIMAL(18,2)) AS TechnicalBonusMalus, fo.Proposed, d.Discipline, fo.FO_NO, fo.Validate_Date, fo.Expire_Date,
+       c.Contractor, CAST(NULL AS NVARCHAR(50)) AS VolumeAllocation,
+       ISNULL((SELECT CAST(SUM(r.SSR_Actual_cost) AS NVARCHAR(50)) FROM dbo.FC_SESReport AS r WHERE r.FO = fo.FO_NO), N'0') AS Spending_commitment,
+       ISNULL(CAST(fo.Forecasted AS NVARCHAR(50)), N'') AS Forecasted, CAST(NULL AS DECIMAL(18,2)) AS Total,
+       ISNULL((SELECT CAST(CAST(AVG(ISNULL(s.Score1, 0) + ISNULL(s.Score2, 0) + ISNULL(s.Score3, 0) + ISNULL(s.Score4, 0) + ISNULL(s.Score5, 0) + ISNULL(s.Score6, 0)) AS DECIMAL(18,2)) AS NVARCHAR(50))
+               FROM dbo.FC_Score AS s WHERE s.Contract_No = fo.FO_NO AND s.DateIn >= DATEADD(MONTH, -12, GETDATE())), N'0') AS YearAvg,
+       CAST(fo.IfExtend AS NVARCHAR(50)) AS IfExtend, ISNULL(fo.PreviousFO, N'') AS PreviousFO, fo.FC_Status, fo.Contractor AS ContractorId, fo.Enumeration,
+       fo.PriceEvaluation1, fo.PriceEvaluation2, fo.PriceLevel, ISNULL(CAST(fo.InquiryNum AS NVARCHAR(50)), N'0') AS InterviewTimes, fo.ReviewOfFC,
+       ISNULL(CAST(DATEDIFF(YEAR, fo.Validate_Date, fo.Expire_Date) AS NVARCHAR(50)), N'0') AS YearDiff, fo.BuyerId, fo.Contract_Admin,
+       fo.Main_Coordinator AS Main_CoordinatorId
+FROM dbo.FC_SESRelatedData AS fo
+LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
+LEFT JOIN dbo.Base_Discipline AS d ON d.DisciplineId = fo.DisciplineId
+GO
+-- The four rows of ContractorEvaluationEdit's two-year score grid (month headers and scores of the first and second year;
+-- the page fills the cells).
+CREATE TABLE dbo.YearsScore (
+    RowNo INT NOT NULL,
+    YearName NVARCHAR(50) NULL,
+    M1 NVARCHAR(50) NULL, M2 NVARCHAR(50) NULL, M3 NVARCHAR(50) NULL, M4 NVARCHAR(50) NULL, M5 NVARCHAR(50) NULL, M6 NVARCHAR(50) NULL,
+    M7 NVARCHAR(50) NULL, M8 NVARCHAR(50) NULL, M9 NVARCHAR(50) NULL, M10 NVARCHAR(50) NULL, M11 NVARCHAR(50) NULL, M12 NVARCHAR(50) NULL,
+    CONSTRAINT PK_YearsScore PRIMARY KEY (RowNo)
+)
+GO

@@ -12,7 +12,7 @@
 <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox">
 <Items>
 <f:HiddenField ID="hdID" runat="server" />
-<f:Grid ID="Grid1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" OnRowSelect="Grid1_RowSelect" EnableRowSelectEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" ShowHeader="false" EnableColumnLines="true">
+<f:Grid ID="Grid1" runat="server" DataKeyNames="ID" DataIDField="ID" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" OnRowSelect="Grid1_RowSelect" EnableRowSelectEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" ShowHeader="false" EnableColumnLines="true">
 <Toolbars>
 <f:Toolbar ID="Toolbar2" runat="server"><Items>
 <f:TextBox ID="txtFO_NO" runat="server" />
@@ -26,6 +26,15 @@
 </Toolbars>
 <Columns>
 <f:TemplateField HeaderText=""><ItemTemplate><asp:Label ID="lblNumber" runat="server" /></ItemTemplate></f:TemplateField>
+<f:RenderField ColumnID="FO_NO" DataField="FO_NO" SortField="FO_NO" HeaderText="FO No." Width="120px" />
+<f:RenderField ColumnID="Discipline" DataField="Discipline" HeaderText="Discipline" Width="120px" />
+<f:RenderField ColumnID="Contractor" DataField="Contractor" HeaderText="Contractor" Width="200px" />
+<f:RenderField ColumnID="Validate_Date" DataField="Validate_Date" HeaderText="Validate Date" RendererArgument="yyyy-MM-dd" Renderer="Date" Width="100px" />
+<f:RenderField ColumnID="Expire_Date" DataField="Expire_Date" HeaderText="Expire Date" RendererArgument="yyyy-MM-dd" Renderer="Date" Width="100px" />
+<f:RenderField ColumnID="FC_Status" DataField="FC_Status" HeaderText="Status" Width="80px" />
+<f:RenderField ColumnID="NCRTimes" DataField="NCRTimes" HeaderText="NCR" Width="60px" />
+<f:RenderField ColumnID="Forecasted" DataField="Forecasted" HeaderText="Forecasted" Width="100px" />
+<f:RenderField ColumnID="Proposed" DataField="Proposed" HeaderText="Proposed" Width="120px" />
 </Columns>
 <PageItems>
 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

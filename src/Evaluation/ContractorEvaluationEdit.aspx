@@ -48,7 +48,19 @@
 </f:Panel>
 <f:Grid ID="Grid1" runat="server" ShowHeader="false" EnableColumnLines="true">
 <Columns>
-
+<f:RenderField ColumnID="YearName" DataField="YearName" HeaderText="" Width="80px" HtmlEncode="false" />
+<f:RenderField ColumnID="M1" DataField="M1" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M2" DataField="M2" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M3" DataField="M3" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M4" DataField="M4" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M5" DataField="M5" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M6" DataField="M6" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M7" DataField="M7" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M8" DataField="M8" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M9" DataField="M9" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M10" DataField="M10" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M11" DataField="M11" HeaderText="" Width="70px" HtmlEncode="false" />
+<f:RenderField ColumnID="M12" DataField="M12" HeaderText="" Width="70px" HtmlEncode="false" />
 </Columns>
 </f:Grid>
 <f:GroupPanel ID="GroupPanel3" runat="server" ShowHeader="false">
