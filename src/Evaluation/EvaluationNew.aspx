@@ -20,7 +20,7 @@
 
 </Items>
 </f:Panel>
-<f:Grid ID="Grid1" runat="server" OnRowCommand="Grid1_RowCommand" OnRowClick="Grid1_RowClick" ShowHeader="false" EnableColumnLines="true">
+<f:Grid ID="Grid1" runat="server" DataKeyNames="FO_NO,IsEvaluateType,EvaluateType,UserType" AllowCellEditing="true" OnRowCommand="Grid1_RowCommand" OnRowClick="Grid1_RowClick" ShowHeader="false" EnableColumnLines="true">
 <Toolbars>
 <f:Toolbar ID="Toolbar1" runat="server"><Items>
 <f:RadioButtonList ID="rdbUserType" runat="server" OnSelectedIndexChanged="rdbUserType_SelectedIndexChanged" AutoPostBack="true" Width="300px"><f:RadioItem Text="User" Value="1" Selected="true" /><f:RadioItem Text="Department" Value="2" /></f:RadioButtonList>
@@ -35,17 +35,18 @@
 <Columns>
 <f:RowNumberField />
 <f:TemplateField HeaderText="FO No." Width="150px"><ItemTemplate><asp:LinkButton ID="LinkFoNo" runat="server" Text='<%# Eval("FO_NO") %>' OnClick="LinkFoNo_Click" CommandArgument='<%# Eval("FO_NO") %>' /></ItemTemplate></f:TemplateField>
-<f:TemplateField HeaderText="Contractor" Width="200px"><ItemTemplate><asp:Label ID="lblContractor" runat="server" /></ItemTemplate></f:TemplateField>
+<f:TemplateField HeaderText="Contractor" Width="200px"><ItemTemplate><asp:Label ID="lblContractor" runat="server" /><f:HiddenField ID="hidMaxScore1" runat="server" /><f:HiddenField ID="hidMaxScore2" runat="server" /><f:HiddenField ID="hidMsg" runat="server" /></ItemTemplate></f:TemplateField>
 <f:GroupField ID="wjsc" HeaderText="Evaluation">
 <Columns>
-<f:GroupField HeaderText="Score1"><Columns><f:TemplateField HeaderText="Score1" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore1" runat="server" /><%# Eval("Score1") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score2"><Columns><f:TemplateField HeaderText="Score2" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore2" runat="server" /><%# Eval("Score2") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score3"><Columns><f:TemplateField HeaderText="Score3" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore3" runat="server" /><%# Eval("Score3") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score4"><Columns><f:TemplateField HeaderText="Score4" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore4" runat="server" /><%# Eval("Score4") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score5"><Columns><f:TemplateField HeaderText="Score5" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore5" runat="server" /><%# Eval("Score5") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
-<f:GroupField HeaderText="Score6"><Columns><f:TemplateField HeaderText="Score6" Width="90px"><ItemTemplate><f:HiddenField ID="hidisDepScore6" runat="server" /><%# Eval("Score6") %></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score1"><Columns><f:RenderField ColumnID="Score1" DataField="Score1" HeaderText="Score1" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore1" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore1" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score2"><Columns><f:RenderField ColumnID="Score2" DataField="Score2" HeaderText="Score2" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore2" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore2" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score3"><Columns><f:RenderField ColumnID="Score3" DataField="Score3" HeaderText="Score3" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore3" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore3" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score4"><Columns><f:RenderField ColumnID="Score4" DataField="Score4" HeaderText="Score4" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore4" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore4" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score5"><Columns><f:RenderField ColumnID="Score5" DataField="Score5" HeaderText="Score5" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore5" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore5" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
+<f:GroupField HeaderText="Score6"><Columns><f:RenderField ColumnID="Score6" DataField="Score6" HeaderText="Score6" FieldType="Float" Width="90px"><Editor><f:NumberBox ID="nbScore6" runat="server" MinValue="0" MaxValue="5" DecimalPrecision="1" /></Editor></f:RenderField><f:TemplateField HeaderText="" Width="1px"><ItemTemplate><f:HiddenField ID="hidisDepScore6" runat="server" /></ItemTemplate></f:TemplateField></Columns></f:GroupField>
 </Columns>
 </f:GroupField>
+<f:LinkButtonField HeaderText="" Text="Evaluate" CommandName="pg" Width="80px" />
 </Columns>
 </f:Grid>
 <f:Panel ID="panelBottomRegion" runat="server" ShowHeader="false">
