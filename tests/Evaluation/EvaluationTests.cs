@@ -42,17 +42,18 @@ public class EvaluationTests
 
     /// <summary>A contract added through SESRelatedDataEdit that ends in three months, whose contract admin and user
     /// representative is a new user with an e-mail address; returns that user's account.</summary>
-    static async Task<string> NewContract(WebClient web, string fo)
+    static async Task<string> NewContract(WebClient web, string fo, string? discipline = null)
     {
-        string d = Guid.NewGuid().ToString(), c = Guid.NewGuid().ToString(), user = Guid.NewGuid().ToString(), account = Admin.Unique("u");
-        Admin.Sql("INSERT INTO Base_Discipline (DisciplineId, Discipline) VALUES (@id, @n)", ("@id", d), ("@n", "Piping " + fo));
+        string d = discipline ?? Guid.NewGuid().ToString(), c = Guid.NewGuid().ToString(), user = Guid.NewGuid().ToString(), account = Admin.Unique("u");
+        if (discipline == null)
+            Admin.Sql("INSERT INTO Base_Discipline (DisciplineId, Discipline) VALUES (@id, @n)", ("@id", d), ("@n", "Piping " + fo));
         Admin.Sql("INSERT INTO Base_Contractor (ContractorId, Contractor) VALUES (@id, @n)", ("@id", c), ("@n", "Contractor " + fo));
         Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, IsPost, RoleId, Password, Email) SELECT @id, @a, @a, 1, RoleId, Password, @m FROM Sys_User WHERE Account = 'gly'",
             ("@id", user), ("@a", account), ("@m", account + "@example.com"));
         await Admin.Click(web, await web.Open("SES/SESRelatedDataEdit.aspx"), "btnSave",
             F(("drpDiscispline", d), ("drpContractor", c), ("txtFO_NO", fo), ("drpAllocation", "N"), ("txtActual_Budget", "1000"),
               ("txtValidate_Date", "2026-01-01"), ("txtExpire_Date", DateTime.Today.AddMonths(3).ToString("yyyy-MM-dd"))));
-        Admin.Sql("UPDATE FC_SESRelatedData SET Contract_Admin = @u, User_Representative = @u WHERE FO_NO = @fo", ("@u", user), ("@fo", fo));
+        Admin.Sql("UPDATE FC_SESRelatedData SET Contract_Admin = @u, User_Representative = @u, FC_Status = 'Valid' WHERE FO_NO = @fo", ("@u", user), ("@fo", fo));
         return account;
     }
 
@@ -95,5 +96,123 @@ public class EvaluationTests
         await NewContract(admin, fo);
         var list = await admin.Open("MyWebService.asmx/GetFCList");
         Assert.Contains(fo, list.Text);
+    }
+
+    const string SafetyDiscipline = "ddcd51c2-1059-4cc8-8f6f-8936da88a4c4";
+    static readonly string ThisMonth = DateTime.Today.ToString("yyyy-MM"), LastMonth = DateTime.Today.AddMonths(-1).ToString("yyyy-MM");
+    static readonly DateTime FirstOfMonth = new(DateTime.Today.Year, DateTime.Today.Month, 1);
+
+    /// <summary>A web method of a page (the progress the export and extraction scripts poll).</summary>
+    static async Task<string> PageMethod(string page, string name, string json = "{}")
+    {
+        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
+        var r = await http.PostAsync(page + "/" + name, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+        return System.Text.Json.JsonDocument.Parse(await r.Content.ReadAsStringAsync()).RootElement.GetProperty("d").ToString();
+    }
+
+    /// <summary>Waits for the export thread of a page and returns the file it wrote (its url comes from getUrl).</summary>
+    static async Task<byte[]> ExportedFile(string page)
+    {
+        for (int i = 0; i < 60; i++)
+        {
+            string url = await PageMethod(page, "getUrl");
+            if (url != "")
+                return await new HttpClient().GetByteArrayAsync(new Uri(new Uri(WebClient.BaseUrl), url.Replace('\\', '/')));
+            await Task.Delay(1000);
+        }
+        throw new TimeoutException(page + " wrote no file");
+    }
+
+    static string XlsxText(byte[] xlsx)
+    {
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(xlsx));
+        var strings = zip.GetEntry("xl/sharedStrings.xml");
+        return strings == null ? "" : new StreamReader(strings.Open()).ReadToEnd();
+    }
+
+    [Fact]
+    public async Task SafetyContractIsScoredShownInTheSafetyReportsTheInterfaceAndTheExtraction()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FOS");
+        string account = await NewContract(admin, fo, SafetyDiscipline);
+
+        // The safety evaluator scores it in SafetyEvaluation (not in EvaluationNew, which lists the other contracts).
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        Assert.True(Admin.RowIndexOf(await web.Open("Evaluation/EvaluationNew.aspx"), fo) < 0);
+        var page = await web.Open("Evaluation/SafetyEvaluation.aspx");
+        int row = Admin.RowIndexOf(page, fo);
+        Assert.True(row >= 0, page.Text);
+        var scores = new[] { 3, 5, 7, 11, 13 }.ToDictionary(c => $"Grid1$e${row}${c}", _ => "4");
+        Assert.Contains("Evaluated successfully", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15", scores)));
+        Assert.Equal(8m, Admin.Sql("SELECT Score2 FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo)));
+
+        // Entered from the 1st of this month: last month's safety overview and this month's interface show it.
+        Admin.Sql("UPDATE FC_Score SET DateIn = @d WHERE Contract_No = @fo", ("@d", FirstOfMonth), ("@fo", fo));
+        var report = await admin.Open("Evaluation/EvaluationReport.aspx");
+        Assert.True(Admin.RowIndexOf(report, fo) < 0);
+        report = await admin.PostBack(report, "drpIsSpecial", "", F(("drpIsSpecial", "1"), ("txtStartTime", LastMonth)));
+        Assert.True(Admin.RowIndexOf(report, fo) >= 0, report.Text);
+        Assert.Contains(fo, (await admin.Open("MyWebService.asmx/GetContractEvaluation?month=" + LastMonth)).Text);
+
+        // The extraction (a score a month earlier too) fills the safety overview of that month, and the server lives on.
+        Admin.Sql("INSERT INTO FC_Score (Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, DateIn) " +
+                  "SELECT Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, @d FROM FC_Score WHERE Contract_No = @fo",
+            ("@d", FirstOfMonth.AddMonths(-1)), ("@fo", fo));
+        await admin.PostBack(await admin.Open("Evaluation/PerformanceReport.aspx"), "btnExtract");
+        for (int i = 0; i < 60 && Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))) == 0; i++)
+            await Task.Delay(1000);
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))));
+        Assert.Equal(200, (await admin.Open("Evaluation/PerformanceReport.aspx")).Status);
+    }
+
+    [Fact]
+    public async Task ReportsAndSheetsAreExported()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        await NewContract(admin, fo);
+        Admin.Sql("INSERT INTO FC_Score (Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, DateIn) " +
+                  "SELECT FO_NO, 7, 8, 7, 7, 8, 10, User_Representative, 'u', 'User', @d FROM FC_SESRelatedData WHERE FO_NO = @fo", ("@d", FirstOfMonth), ("@fo", fo));
+
+        // The score report of the contract (FN_AveScore) and the month scores of ExportDetails.
+        var print = await admin.Open($"Report/ReportPrint.aspx?report=4&fcid={fo}&sData={ThisMonth}");
+        Assert.Matches("Preparation\\s*7", print.Text);
+        var details = await admin.Open("Evaluation/ExportDetails.aspx");
+        Assert.Contains(fo, XlsxText(await admin.PostBackForBytes(await admin.PostBack(details, "btnSearch", "", F(("StartTime", ThisMonth), ("EndTime", ThisMonth))), "btnExport", "")));
+
+        // The evaluation sheet of the contract, the evaluation report and the performance report.
+        var ce = await admin.Open("Evaluation/ContractorEvaluation.aspx");
+        ce = await admin.PostBack(ce, "btnSearch", "", F(("txtFO_NO", fo)));
+        Assert.Contains(fo, XlsxText(await admin.PostBackForBytes(await admin.PostBack(ce, "Grid1", "RowSelect$0", new[] { Admin.Select(ce, 0) }), "btnExport", "")));
+        await admin.PostBack(await admin.Open("Evaluation/EvaluationReport.aspx"), "btnExport", "", F(("txtStartTime", LastMonth)));
+        Assert.Contains(fo, XlsxText(await ExportedFile("Evaluation/EvaluationReport.aspx")));
+        await admin.PostBack(await admin.Open("Evaluation/PerformanceReport.aspx"), "btnExportCN");
+        Assert.Contains(fo, XlsxText(await ExportedFile("Evaluation/PerformanceReport.aspx")));
+    }
+
+    [Fact]
+    public async Task SafetyPrizesAndEvaluationFiles()
+    {
+        using var admin = await LogIn();
+        string c = Guid.NewGuid().ToString(), fo = Admin.Unique("FO"), year = "20" + Random.Shared.Next(30, 99);
+        Admin.Sql("INSERT INTO Base_Contractor (ContractorId, Contractor) VALUES (@id, @n)", ("@id", c), ("@n", "Prize " + fo));
+
+        // One first prize a year: a second one is refused.
+        var sp = await admin.Open("Evaluation/SafetyPerformance.aspx");
+        var prize = F(("dateYear", year), ("drpContractor", c), ("drpYearPrize", "一等奖"), ("numBonus", "2"));
+        Assert.Contains("保存成功", Admin.Script(await admin.PostBack(sp, "btnSave", "", prize)));
+        Assert.Contains("年度一等奖数量只有一名", Admin.Script(await admin.PostBack(sp, "btnSave", "", prize)));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM SafetyPerformance WHERE Years = @y", ("@y", year))));
+
+        // A file uploaded for a contract is listed under it in FilesManagement and downloads.
+        await NewContract(admin, fo);
+        var up = await admin.Open("Evaluation/EvaluationUpload.aspx?fo=" + fo);
+        up = await admin.PostBackFile(up, "btnSubmit", "foFile", "ncr.txt", "NCR 1"u8.ToArray(), F(("ddlType", "NCR"), ("txtRemark", "first")));
+        Assert.True(Admin.RowIndexOf(up, "ncr.txt") >= 0, up.Text);
+        var files = await admin.PostBack(await admin.Open("Evaluation/FilesManagement.aspx"), "tvFileManagement", "Command$" + fo);
+        Assert.True(Admin.RowIndexOf(files, "ncr.txt") >= 0, files.Text);
+        Assert.Equal("NCR 1"u8.ToArray(), await admin.PostBackForBytes(files, "Grid1", "RowDoubleClick$0"));
     }
 }
