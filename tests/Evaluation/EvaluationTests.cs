@@ -53,7 +53,7 @@ public class EvaluationTests
         await Admin.Click(web, await web.Open("SES/SESRelatedDataEdit.aspx"), "btnSave",
             F(("drpDiscispline", d), ("drpContractor", c), ("txtFO_NO", fo), ("drpAllocation", "N"), ("txtActual_Budget", "1000"),
               ("txtValidate_Date", "2026-01-01"), ("txtExpire_Date", DateTime.Today.AddMonths(3).ToString("yyyy-MM-dd"))));
-        Admin.Sql("UPDATE FC_SESRelatedData SET Contract_Admin = @u, User_Representative = @u, FC_Status = 'Valid' WHERE FO_NO = @fo", ("@u", user), ("@fo", fo));
+        Admin.Sql("UPDATE FC_SESRelatedData SET Contract_Admin = @u, User_Representative = @u WHERE FO_NO = @fo", ("@u", user), ("@fo", fo));
         return account;
     }
 
