@@ -424,3 +424,18 @@ CREATE TABLE dbo.YearsScore (
     CONSTRAINT PK_YearsScore PRIMARY KEY (RowNo)
 )
 GO
+-- The extreme scores of the contracts other than the safety ones (those are FN_Safety_ExtremeScoresReport's).
+DROP PROCEDURE dbo.FN_ExtremeScoresReport
+GO
+CREATE PROCEDURE dbo.FN_ExtremeScoresReport
+    @StartTime DATETIME,
+    @EndTime DATETIME
+AS
+SELECT NEWID() AS NewGuid, fo.FO_NO, c.Contractor, fo.Contract_Title AS Work_Description, s.UserName, ca.UserName AS Contract_Admin,
+       s.DateIn, s.Role, s.Score1, s.Score2, s.Score3, s.Score4, s.Score5, s.Score6, (ISNULL(s.Timely, 0) + ISNULL(s.Honesty, 0)) AS Score7
+FROM dbo.FC_Score AS s
+JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
+LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
+LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
+WHERE ISNULL(fo.DisciplineId, '') <> 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+GO
