@@ -569,10 +569,6 @@ class Translator
 
     // ---------- predicates ----------
 
-    static bool IsNullOfString(ScalarExpression e) =>
-        e is FunctionCall f && f.FunctionName.Value.Equals("isnull", StringComparison.OrdinalIgnoreCase)
-        && f.Parameters.Count == 2 && f.Parameters[1] is StringLiteral;
-
     public string Bool(BooleanExpression b)
     {
         switch (b)
@@ -594,12 +590,10 @@ class Translator
                         BooleanComparisonType.IsNotDistinctFrom => "IS NOT DISTINCT FROM",
                         _ => throw NotSupported(c)
                     };
-                    // ISNULL(datecol, '') <> '': the literal goes as text, so that a date meets it through the timestamp/text
-                    // operators (the empty string is 1900-01-01, as in SQL Server) and a string column as before
-                    string first = Expr(c.FirstExpression), second = Expr(c.SecondExpression);
-                    if (IsNullOfString(c.FirstExpression) && c.SecondExpression is StringLiteral) second += "::text";
-                    if (IsNullOfString(c.SecondExpression) && c.FirstExpression is StringLiteral) first += "::text";
-                    return first + " " + op + " " + second;
+                    // datecol = '': SQL Server converts '' to the datetime 1900-01-01; typed as text, the empty string
+                    // reaches the timestamp-text operators (an untyped '' would be read as a timestamp and refused).
+                    string Side(ScalarExpression e) => e is StringLiteral { Value: "" } ? "''::text" : Expr(e);
+                    return Side(c.FirstExpression) + " " + op + " " + Side(c.SecondExpression);
                 }
             case BooleanBinaryExpression bb:
                 return Bool(bb.FirstExpression) + (bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? " AND " : " OR ") + Bool(bb.SecondExpression);
