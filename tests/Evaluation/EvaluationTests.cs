@@ -84,8 +84,8 @@ public class EvaluationTests
         // The overview report of the month before (scores entered from the 1st to the 13th of this month) shows it.
         Admin.Sql("UPDATE FC_Score SET DateIn = @d WHERE Contract_No = @fo", ("@d", new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1)), ("@fo", fo));
         var report = await admin.Open("Evaluation/EvaluationReport.aspx");
-        int row = Admin.RowIndexOf(report, fo);
-        Assert.True(row >= 0 && Admin.RowIndexOf(report, "6.00") == row, report.Text);
+        var row = report.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").FirstOrDefault(tr => tr.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == fo));
+        Assert.True(row != null && row.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == "6.00"), report.Text);
     }
 
     [Fact]
