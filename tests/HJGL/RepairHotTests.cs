@@ -24,4 +24,66 @@ public class RepairHotTests
             }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
+
+    /// <summary>The value a window writes back to its opener (F.writeBack).</summary>
+    static string WrittenBack(Page page)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(Admin.Script(page), "\\[\"([^\"]*)\"\\]|\\(\"([^\"]*)\"\\)");
+        return m.Groups[1].Success && m.Groups[1].Value != "" ? m.Groups[1].Value : m.Groups[2].Value;
+    }
+
+    /// <summary>A pipeline whose joint 1 is welded and needs stress relief (its heat treatment types, "4"), put into a
+    /// heat treatment trust through HotProessTrustEdit and its joint window; returns the site, pipeline, joint and trust.</summary>
+    static async Task<(WeldingManageTests.Site S, WebClient Web, string IsoId, string Jot, string TrustId)> HeatTreatmentTrust()
+    {
+        var s = WeldingManageTests.NewSite();
+        var web = await WeldingManageTests.Enter(s);
+        string isoId = await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code);
+        string jot = WeldingManageTests.JotId(isoId, "1");
+        Admin.Sql("UPDATE HJGL_PW_JointInfo SET ProessTypes = '4', DReportID = 'R' + @c WHERE JOT_ID = @j", ("@c", s.Code), ("@j", jot));
+
+        var list = await web.PostBack(await web.Open("HJGL/HotProessManage/HotProessTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var edit = await web.Open("HJGL/HotProessManage/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
+        var unit = new Dictionary<string, string> { [edit.NameOf("drpUnit")] = Admin.Builder.Id };
+        var pick = await web.Open("HJGL/HotProessManage/" + Admin.WindowUrl(await web.PostBack(edit, edit.NameOf("ckSelect"), "", unit.ToList())));
+        pick = await web.PostBack(pick, pick.NameOf("btnAccept"), "", new[] { Admin.Select(pick, Admin.RowIndexOf(pick, "1")) }.ToList());
+        Assert.Equal(jot, WrittenBack(pick));
+        edit = await web.PostBack(edit, edit.NameOf("Window1"), "Close", new Dictionary<string, string>(unit) { [edit.NameOf("hdItemsString")] = jot }.ToList());
+        var box = edit.Document.QuerySelectorAll("input[type=checkbox]").First(i => (i.GetAttribute("name") ?? "").Contains("cblProessTypes") && i.GetAttribute("value") == "消应力热处理");
+        var saved = await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>(unit) { [box.GetAttribute("name")!] = "消应力热处理" }.ToList());
+        Assert.Contains("提交成功", Admin.Script(saved));
+        string trustId = (string)Admin.Sql("SELECT HotProessTrustId FROM HJGL_CH_HotProessTrustItem WHERE JOT_ID = @j AND ProessTypes = '4'", ("@j", jot))!;
+        return (s, web, isoId, jot, trustId);
+    }
+
+    [Fact]
+    public async Task HeatTreatmentRequestRecordAndResult()
+    {
+        var (s, web, _, jot, trustId) = await HeatTreatmentTrust();
+        using var _w = web;
+        var list = await web.Open("HJGL/HotProessManage/HotProessTrust.aspx");
+        list = await web.PostBack(list, "tvControlItem", "Expand$" + s.ProjectId);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + trustId);
+        Assert.True(Admin.RowIndexOf(list, "1") >= 0, list.Text);
+
+        // The record: the joint's points (column 7), date (12) and curve number (13) entered in the project's heat treatment rows.
+        var record = await web.PostBack(await web.Open("HJGL/HotProessManage/HotProessManageEdit.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int row = Admin.RowIndexOf(record, "ISO-" + s.Code);
+        Assert.True(row >= 0, record.Text);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, record, "btnSave", new Dictionary<string, string>
+            { [$"Grid1$e${row}$7"] = "4", [$"Grid1$e${row}$12"] = DateTime.Today.ToString("yyyy-MM-dd"), [$"Grid1$e${row}$13"] = "QX-" + s.Code })));
+        Assert.Equal("QX-" + s.Code, Admin.Sql("SELECT RecordChartNo FROM HJGL_HotProessItem WHERE JOT_ID = @j AND ProessTypes = '4'", ("@j", jot)));
+        Assert.Equal(true, Admin.Sql("SELECT IsNeedHardTest FROM HJGL_CH_HotProessResult WHERE JOT_ID = @j", ("@j", jot)));
+
+        // The result: passed.
+        var result = await web.Open("HJGL/HotProessManage/HotProessResult.aspx");
+        row = Admin.RowIndexOf(result, "ISO-" + s.Code);
+        Assert.True(row >= 0, result.Text);
+        var ok = result.Document.QuerySelectorAll("input[type=checkbox]").Where(i => (i.GetAttribute("name") ?? "").EndsWith("cbIsOK")).ElementAt(row);
+        var need = result.Document.QuerySelectorAll("input[type=checkbox]").Where(i => (i.GetAttribute("name") ?? "").EndsWith("cbIsNeedHardTest")).ElementAt(row);
+        var saved = await Admin.Click(web, result, "btnSave", new Dictionary<string, string> { [ok.GetAttribute("name")!] = "on", [need.GetAttribute("name")!] = "on" });
+        Assert.Contains("提交成功", Admin.Script(saved));
+        Assert.Equal(true, Admin.Sql("SELECT IsOK FROM HJGL_CH_HotProessResult WHERE JOT_ID = @j", ("@j", jot)));
+        Assert.Equal(true, Admin.Sql("SELECT HotProessResultOK FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot)));
+    }
 }

@@ -23,7 +23,7 @@
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
-                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" DataTextField="ISO_IsoNo" DataValueField="ISO_ID" />
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:DatePicker ID="txtCheckDate" Label="txtCheckDate" runat="server" />

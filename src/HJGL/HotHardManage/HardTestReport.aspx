@@ -15,7 +15,7 @@
                 <f:TextBox ID="txtTreeIsoNo" Label="txtTreeIsoNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtTreeJointNo" Label="txtTreeJointNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdTrustID" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />

@@ -26,7 +26,7 @@
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="110px" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" DataTextField="ISO_IsoNo" DataValueField="ISO_ID" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />

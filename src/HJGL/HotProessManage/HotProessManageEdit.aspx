@@ -14,7 +14,7 @@
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdHotProessId" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:RadioButtonList ID="rblIsPrint" Label="rblIsPrint" runat="server" OnSelectedIndexChanged="rblIsPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblIsPrint" Label="rblIsPrint" runat="server" OnSelectedIndexChanged="rblIsPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="未打印" Value="0" Selected="true" /><f:RadioItem Text="已打印" Value="1" /></f:RadioButtonList>
                 <f:Button ID="btnPrint" Text="btnPrint" runat="server" OnClick="btnPrint_Click" />
                 <f:Button ID="btnPrintNew" Text="btnPrintNew" runat="server" OnClick="btnPrintNew_Click" />
                 <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
@@ -26,9 +26,11 @@
                     <Columns>
                         <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
                         <f:RenderField ColumnID="HotProessTrustId" DataField="HotProessTrustId" HeaderText="HotProessTrustId" Hidden="true" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                        <f:TemplateField ColumnID="JOT_JointNo" HeaderText="焊口号" Width="100px"><ItemTemplate><asp:Label ID="lbJOT_JointNo" ClientIDMode="AutoID" runat="server" Text='<%# Eval("JOT_JointNo") %>' /></ItemTemplate></f:TemplateField>
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="110px" />
                         <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="110px" />
                         <f:RenderField ColumnID="PointCount" DataField="PointCount" HeaderText="点数" Width="70px"><Editor><f:NumberBox ID="nbPointCount" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="RequiredT" DataField="RequiredT" HeaderText="要求温度" Width="90px"><Editor><f:TextBox ID="txtRequiredT" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="ActualT" DataField="ActualT" HeaderText="实际温度" Width="90px"><Editor><f:TextBox ID="txtActualT" runat="server" /></Editor></f:RenderField>
@@ -37,11 +39,11 @@
                         <f:RenderField ColumnID="HotProessDate" DataField="HotProessDate" HeaderText="热处理日期" FieldType="Date" Renderer="Date" Width="110px"><Editor><f:DatePicker ID="txtHotProessDate" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="记录曲线图编号" Width="110px"><Editor><f:TextBox ID="txtRecordChartNo" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="100px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
-                        <f:RenderField ColumnID="HardTestReportCode" DataField="HardTestReportCode" HeaderText="HardTestReportCode" Width="110px" />
+                        <f:RenderField ColumnID="HardnessReportNo" DataField="HardnessReportNo" HeaderText="HardnessReportNo" Width="110px" />
                         <f:RenderField ColumnID="PrintDate" DataField="PrintDate" HeaderText="PrintDate" FieldType="Date" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpIsoNo" Label="drpIsoNo" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" DataTextField="ISO_IsoNo" DataValueField="ISO_ID" />
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="TextBox2_TextChanged" AutoPostBack="true" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:HiddenField ID="hdItemsString" runat="server" />

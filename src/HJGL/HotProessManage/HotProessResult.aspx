@@ -11,7 +11,7 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblIsOK" Label="rblIsOK" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblIsOK" Label="rblIsOK" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvHotProessTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHotProessTrust_NodeCommand" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HotProessResultId" DataIDField="HotProessResultId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
@@ -21,8 +21,8 @@
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
                         <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="RecordChartNo" Width="110px" />
-                        <f:TemplateField ColumnID="IsNeedHardTest" HeaderText="需硬度检测" Width="90px"><ItemTemplate><asp:CheckBox ID="cbIsNeedHardTest" runat="server" Checked='<%# Eval("IsNeedHardTest") is bool && (bool)Eval("IsNeedHardTest") %>' /></ItemTemplate></f:TemplateField>
-                        <f:TemplateField ColumnID="IsOK" HeaderText="合格" Width="60px"><ItemTemplate><asp:CheckBox ID="cbIsOK" runat="server" Checked='<%# Eval("IsOK") is bool && (bool)Eval("IsOK") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="IsNeedHardTest" HeaderText="需硬度检测" Width="90px"><ItemTemplate><asp:CheckBox ID="cbIsNeedHardTest" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsNeedHardTest") is bool && (bool)Eval("IsNeedHardTest") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="IsOK" HeaderText="合格" Width="60px"><ItemTemplate><asp:CheckBox ID="cbIsOK" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsOK") is bool && (bool)Eval("IsOK") %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>

@@ -12,7 +12,7 @@
             <Items>
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeExpand="tvControlItem_NodeExpand" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdTrustID" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />

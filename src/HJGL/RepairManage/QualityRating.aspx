@@ -13,7 +13,7 @@
                 <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" />
                 <f:TextBox ID="txtShootMan" Label="txtShootMan" runat="server" />
                 <f:DatePicker ID="txtShootDate" Label="txtShootDate" runat="server" />
-                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server"><f:RadioItem Text="是" Value="1" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server"><f:RadioItem Text="是" Value="1" Selected="true" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
                 <f:DropDownList ID="drpJointNo" Label="drpJointNo" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />

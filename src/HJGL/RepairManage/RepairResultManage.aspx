@@ -38,7 +38,7 @@
                         <f:RenderField ColumnID="EquipmentName" DataField="EquipmentName" HeaderText="EquipmentName" Width="110px" />
                         <f:RenderField ColumnID="CheckAddress" DataField="CheckAddress" HeaderText="CheckAddress" Width="110px" />
                         <f:RenderField ColumnID="Checker" DataField="Checker" HeaderText="Checker" Width="110px" />
-                        <f:TemplateField ColumnID="CheckState" HeaderText="CheckState" Width="160px"><ItemTemplate><asp:RadioButtonList ID="cblCheckState" RepeatDirection="Horizontal" runat="server"><asp:ListItem Text="合格" Value="2" /><asp:ListItem Text="不合格" Value="4" /></asp:RadioButtonList></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="CheckState" HeaderText="CheckState" Width="160px"><ItemTemplate><asp:RadioButtonList ID="cblCheckState" ClientIDMode="AutoID" RepeatDirection="Horizontal" runat="server"><asp:ListItem Text="合格" Value="2" /><asp:ListItem Text="不合格" Value="4" /></asp:RadioButtonList></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="FeedbackMan" DataField="FeedbackMan" HeaderText="反馈人" Width="100px"><Editor><f:TextBox ID="TextBox1" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="States" DataField="States" HeaderText="States" Width="110px" />
                         <f:RenderField ColumnID="FeedbackDate" DataField="FeedbackDate" HeaderText="反馈日期" FieldType="Date" Renderer="Date" Width="110px"><Editor><f:DatePicker ID="DatePicker1" runat="server" /></Editor></f:RenderField>
