@@ -19,7 +19,6 @@ namespace Model
         [Column] public string JOT_JointAttribute { get; set; }
         [Column] public string JOT_CellWelder { get; set; }
         [Column] public string JOT_FloorWelder { get; set; }
-        [Column] public System.DateTime? JOT_WeldDate { get; set; }
         [Column] public System.DateTime? Jot_WeldingDate { get; set; }
         [Column] public string JOT_QualifiedLevel { get; set; }
         [Column] public string JOT_WeldSilk { get; set; }

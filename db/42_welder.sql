@@ -144,18 +144,19 @@ CREATE PROCEDURE dbo.HJGL_sp_FilmInfo
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT j.JOT_ID, iso.ISO_IsoNo, j.JOT_JointNo, j.JOT_WeldDate,
+    SELECT j.JOT_ID, iso.ISO_IsoNo, j.JOT_JointNo, rep.JOT_WeldDate,
            cell.WED_Code AS CellWelderCode, cell.WED_Name AS CellWelderName,
            floor1.WED_Code AS FloorWelderCode, floor1.WED_Name AS FloorWelderName,
            unit.UnitName
     FROM HJGL_PW_JointInfo AS j
     LEFT JOIN HJGL_PW_IsoInfo AS iso ON iso.ISO_ID = j.ISO_ID
+    LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
     LEFT JOIN HJGL_BS_Welder AS cell ON cell.WED_ID = j.JOT_CellWelder
     LEFT JOIN HJGL_BS_Welder AS floor1 ON floor1.WED_ID = j.JOT_FloorWelder
     LEFT JOIN Base_Unit AS unit ON unit.UnitId = ISNULL(cell.WED_Unit, floor1.WED_Unit)
     WHERE (@unitId IS NULL OR cell.WED_Unit = @unitId OR floor1.WED_Unit = @unitId)
-      AND (@date1 IS NULL OR j.JOT_WeldDate >= @date1)
-      AND (@date2 IS NULL OR j.JOT_WeldDate <= @date2)
+      AND (@date1 IS NULL OR rep.JOT_WeldDate >= @date1)
+      AND (@date2 IS NULL OR rep.JOT_WeldDate <= @date2)
     ORDER BY iso.ISO_IsoNo, j.JOT_JointNo
 END
 GO
@@ -176,11 +177,12 @@ BEGIN
     SELECT w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName, COUNT(j.JOT_ID) AS JointNum
     FROM HJGL_BS_Welder AS w
     JOIN HJGL_PW_JointInfo AS j ON j.JOT_CellWelder = w.WED_ID OR j.JOT_FloorWelder = w.WED_ID
+    LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
     LEFT JOIN Base_Unit AS unit ON unit.UnitId = w.WED_Unit
     WHERE (@unitcode IS NULL OR w.WED_Unit = @unitcode)
       AND (@WED_ID IS NULL OR w.WED_ID = @WED_ID)
-      AND (@date1 IS NULL OR j.JOT_WeldDate >= @date1)
-      AND (@date2 IS NULL OR j.JOT_WeldDate <= @date2)
+      AND (@date1 IS NULL OR rep.JOT_WeldDate >= @date1)
+      AND (@date2 IS NULL OR rep.JOT_WeldDate <= @date2)
       AND (@projectId IS NULL OR CHARINDEX(j.ProjectId + ',', @projectId) > 0)
     GROUP BY w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName
     ORDER BY w.WED_Code

@@ -274,7 +274,6 @@ CREATE TABLE dbo.HJGL_PW_JointInfo (
     JOT_JointAttribute NVARCHAR(500) NULL,
     JOT_CellWelder NVARCHAR(500) NULL,
     JOT_FloorWelder NVARCHAR(500) NULL,
-    JOT_WeldDate DATETIME NULL,
     Jot_WeldingDate DATETIME NULL,
     JOT_QualifiedLevel NVARCHAR(500) NULL,
     JOT_WeldSilk NVARCHAR(500) NULL,

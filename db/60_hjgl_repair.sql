@@ -276,7 +276,7 @@ CREATE VIEW dbo.HJGL_View_CH_HotProessTrustItem AS
 SELECT i.HotProessTrustItemId, i.HotProessTrustId, i.JOT_ID, i.TrustItemID, i.ProessTypes, i.TrustDate, i.Remark, i.HardTestResultId,
        i.HardRepairMark, r.IsOK, t.ProjectId, t.HotProessTrustCode, t.TrustType, iso.ISO_ID, iso.ISO_IsoNo,
        j.JOT_JointNo + ISNULL(rec.RepairMark, '') + ISNULL(i.HardRepairMark, '') AS JOT_JointNo, j.JOT_JointDesc, j.JOT_Dia, j.JOT_Sch,
-       s.STE_Code, wm.WME_Name, w.WED_Code, j.JOT_WeldDate, rec.RepairMark
+       s.STE_Code, wm.WME_Name, w.WED_Code, rep.JOT_WeldDate, rec.RepairMark
 FROM dbo.HJGL_CH_HotProessTrustItem i
 LEFT JOIN dbo.HJGL_CH_HotProessTrust t ON t.HotProessTrustId = i.HotProessTrustId
 LEFT JOIN dbo.HJGL_CH_HotProessResult r ON r.JOT_ID = i.JOT_ID AND r.HotProessTrustId = i.HotProessTrustId AND r.ProessTypes = i.ProessTypes
@@ -286,6 +286,7 @@ LEFT JOIN dbo.HJGL_BS_Steel s ON s.STE_ID = j.STE_ID
 LEFT JOIN dbo.HJGL_BS_WeldMethod wm ON wm.WME_ID = j.WME_ID
 LEFT JOIN dbo.HJGL_BS_Welder w ON w.WED_ID = j.JOT_CellWelder
 LEFT JOIN dbo.HJGL_CH_RepairItemRecord rec ON rec.RepairItemRecordId = i.TrustItemID
+LEFT JOIN dbo.HJGL_BO_WeldReportMain rep ON rep.DReportID = j.DReportID
 GO
 
 -- Heat treatment results with their joint and trust.

@@ -86,4 +86,57 @@ public class RepairHotTests
         Assert.Equal(true, Admin.Sql("SELECT IsOK FROM HJGL_CH_HotProessResult WHERE JOT_ID = @j", ("@j", jot)));
         Assert.Equal(true, Admin.Sql("SELECT HotProessResultOK FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot)));
     }
+
+    [Fact]
+    public async Task HardnessRequestWithResultsShowsInItsReport()
+    {
+        var (s, web, _, jot, trustId) = await HeatTreatmentTrust();
+        using var _w = web;
+        // The stress relief recorded (its curve number: HeatTreatmentRequestRecordAndResult enters it through the page).
+        Admin.Sql("UPDATE HJGL_HotProessItem SET RecordChartNo = 'QX' WHERE JOT_ID = @j", ("@j", jot));
+        string iso = "ISO-" + s.Code;
+
+        // The hardness request of the joint: its weld and heat affected zone.
+        var set = await web.PostBack(await web.Open("HJGL/HotHardManage/HotHardSet.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var made = await Admin.Click(web, set, "btnGenerating", new Dictionary<string, string>(new[] { Admin.Select(set, Admin.RowIndexOf(set, iso)) }));
+        Assert.Contains("成功生成硬度检测记录", Admin.Script(made));
+        string requestId = (string)Admin.Sql("SELECT HardTestReportId FROM HJGL_CH_HardTestReport WHERE ProjectId = @p AND FileType = 'T'", ("@p", s.ProjectId))!;
+        var requests = await web.Open("HJGL/HotHardManage/HotHardManageEdit.aspx");
+        requests = await web.PostBack(requests, requests.NameOf("drpProjectId"), "", new Dictionary<string, string> { [requests.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        requests = await web.PostBack(requests, "tvControlItem", "Expand$" + s.ProjectId);
+        requests = await web.PostBack(requests, "tvControlItem", "Command$" + requestId);
+        Assert.True(Admin.RowIndexOf(requests, "热影响区") >= 0, requests.Text);
+
+        // Its values (columns 9 to 11 of each part) and its result: passed.
+        var values = await web.Open($"HJGL/HotHardManage/HardTestReportEdit.aspx?HardTestReportId={requestId}");
+        var fields = new Dictionary<string, string> { ["ddlSTE"] = s.Steel, ["txtMaterialStandard"] = "HB≤200" };
+        for (int row = 0; row < 2; row++)
+            for (int col = 9; col <= 11; col++)
+                fields[$"Grid1$e${row}${col}"] = (150 + col).ToString();
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, values, "btnSave", fields)));
+        Assert.Equal(6, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_HardTestReportItem WHERE HardTestReportId = @r AND HardNessValue IS NOT NULL", ("@r", requestId))));
+
+        var result = await web.Open("HJGL/HotHardManage/HardTestResult.aspx");
+        result = await web.PostBack(result, result.NameOf("drpProjectId"), "", new Dictionary<string, string> { [result.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        result = await web.PostBack(result, "tvHardTestTrust", "Expand$" + s.ProjectId);
+        result = await web.PostBack(result, "tvHardTestTrust", "Command$" + requestId);
+        int r = Admin.RowIndexOf(result, "1");
+        Assert.True(r >= 0, result.Text);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, result, "btnSave", new Dictionary<string, string> { ["Grid1$cb4$shown"] = r.ToString(), ["Grid1$cb4"] = r.ToString() })));
+        Assert.Equal(true, Admin.Sql("SELECT IsOK FROM HJGL_CH_HardTestResult WHERE HardTestReportId = @r AND JOT_ID = @j", ("@r", requestId), ("@j", jot)));
+        Assert.Equal(true, Admin.Sql("SELECT HardTestResultOK FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot)));
+
+        // The report made of the joint's rows lists it with its values.
+        var report = await web.PostBack(await web.Open("HJGL/HotHardManage/HardReportSet.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int weld = Admin.RowIndexOf(report, "焊缝");
+        var pick = new Dictionary<string, string>(new[] { Admin.Select(report, weld) })
+            { [$"Grid1$e${weld}$4"] = "171", [$"Grid1$e${weld}$5"] = "172", [$"Grid1$e${weld}$6"] = "173" };
+        Assert.Contains("成功生成硬度检测报告", Admin.Script(await Admin.Click(web, report, "btnGenerating", pick)));
+        string reportId = (string)Admin.Sql("SELECT HardTestReportId FROM HJGL_CH_HardTestReport WHERE ProjectId = @p AND FileType = 'R'", ("@p", s.ProjectId))!;
+        var reports = await web.Open("HJGL/HotHardManage/HardTestReport.aspx");
+        reports = await web.PostBack(reports, reports.NameOf("drpProjectId"), "", new Dictionary<string, string> { [reports.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        reports = await web.PostBack(reports, "tvControlItem", "Command$" + reportId);
+        int line = Admin.RowIndexOf(reports, "焊缝");
+        Assert.True(line >= 0 && Admin.RowIndexOf(reports, "172") == line, reports.Text);
+    }
 }

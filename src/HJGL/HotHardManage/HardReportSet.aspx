@@ -27,6 +27,8 @@
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:DatePicker ID="txtCheckDate" Label="txtCheckDate" runat="server" />
+                <f:Button ID="btnGenerating" Text="生成报告" OnClick="btnGenerating_Click" runat="server" />
+                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
             </Items>
         </f:Panel>
     </form>

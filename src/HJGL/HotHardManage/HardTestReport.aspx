@@ -49,6 +49,7 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />

@@ -44,6 +44,8 @@
                 <f:TextBox ID="txtTestMethod" Label="txtTestMethod" runat="server" />
                 <f:TextBox ID="txtTestRate" Label="txtTestRate" runat="server" />
                 <f:TextBox ID="txtTestStandard" Label="txtTestStandard" runat="server" />
+                <f:Button ID="btnMenuDelete" Text="删除行" OnClick="btnMenuDelete_Click" runat="server" />
+                <f:Button ID="btnClearRow" Text="清空行" OnClick="btnClearRow_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />

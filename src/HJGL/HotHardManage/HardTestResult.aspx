@@ -12,7 +12,7 @@
             <Items>
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:Tree ID="tvHardTestTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHardTestTrust_NodeCommand" />
+                <f:Tree ID="tvHardTestTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHardTestTrust_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID,HardTestReportId" DataIDField="New_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnRowCommand="Grid1_RowCommand" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:TemplateField ColumnID="Number" HeaderText="Number" Width="50px"><ItemTemplate><asp:Label ID="labNumber" ClientIDMode="AutoID" runat="server" /></ItemTemplate></f:TemplateField>
@@ -32,7 +32,7 @@
                 <f:Button ID="btnOut" Text="btnOut" runat="server" OnClick="btnOut_Click" />
                 <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtJointNo" Label="txtJointNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblState" Label="rblState" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="3" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="不合格" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblState" Label="rblState" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="不合格" Value="0" /><f:RadioItem Text="未反馈" Value="3" /></f:RadioButtonList>
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />

@@ -29,6 +29,9 @@
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:TextBox ID="txtBatchCode" Label="txtBatchCode" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:Button ID="btnEdit" Text="评定" OnClick="btnEdit_Click" runat="server" />
+                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                <f:Button ID="btnSee" Text="查看" OnClick="btnSee_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="1000px" Height="600px" runat="server" />

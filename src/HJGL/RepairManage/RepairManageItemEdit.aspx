@@ -22,7 +22,7 @@
                 <f:Label ID="lblCH_NDTMethod" Label="lblCH_NDTMethod" runat="server" />
                 <f:Label ID="lblIsoNo" Label="lblIsoNo" runat="server" />
                 <f:Label ID="lblCH_NDTRate" Label="lblCH_NDTRate" runat="server" />
-                <f:DropDownList ID="drpCH_AcceptGrade" Label="drpCH_AcceptGrade" runat="server" />
+                <f:DropDownList ID="drpCH_AcceptGrade" Label="drpCH_AcceptGrade" runat="server" OnSelectedIndexChanged="drpCH_AcceptGrade_SelectedIndexChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtCH_NDTCriteria" Label="txtCH_NDTCriteria" runat="server" />
                 <f:DropDownList ID="drpCH_CheckUnit" Label="drpCH_CheckUnit" runat="server" />
                 <f:DropDownList ID="drpCH_SlopeType" Label="drpCH_SlopeType" runat="server" />

@@ -47,6 +47,8 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator2" runat="server" />
                 <f:ToolbarText ID="ToolbarText2" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:Button ID="btnMenuQualityRating" Text="质量评定" OnClick="btnMenuQualityRating_Click" runat="server" />
+                <f:Button ID="btnMenuRepairNotice" Text="返修通知" OnClick="btnMenuRepairNotice_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />
