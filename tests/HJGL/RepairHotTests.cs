@@ -139,4 +139,40 @@ public class RepairHotTests
         int line = Admin.RowIndexOf(reports, "焊缝");
         Assert.True(line >= 0 && Admin.RowIndexOf(reports, "172") == line, reports.Text);
     }
+
+    [Fact]
+    public async Task RepairOfRejectedJointRequestedAndItsResultEntered()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var (isoId, batchId, jot) = await WeldingManageTests.RequestFromPoints(web, s);
+        string itemId = (string)Admin.Sql("SELECT CH_TrustItemID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot))!;
+        // The joint rejected and its repair record, as CheckManage and its RepairNotice make them (CheckTests); the
+        // project's check unit (type 8).
+        Admin.Sql("UPDATE HJGL_CH_TrustItem SET States = '4' WHERE CH_TrustItemID = @i", ("@i", itemId));
+        Admin.Sql("INSERT INTO HJGL_CH_RepairItemRecord (RepairItemRecordId, ProjectId, ISO_ID, JOT_ID, FilmNum, TrustItemID, BatchId, NDT_ID, RepairMark, DefectNature) " +
+            "VALUES (@r, @p, @iso, @j, '1', @i, @b, @n, 'R1', '裂纹')", ("@r", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@iso", isoId), ("@j", jot), ("@i", itemId), ("@b", batchId), ("@n", s.Rt));
+        Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '8')", ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@u", Admin.Owner.Id));
+
+        // The repair request of the record (welding management's RepairItemRecordTrust), listed by 返修委托.
+        var records = await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx");
+        string box = records.Document.QuerySelector("input[type=checkbox][name^='Grid1$cb']")!.GetAttribute("name")!;
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, records, "btnSave", new Dictionary<string, string> { [box + "$shown"] = "0", [box] = "0" })));
+        string repairId = (string)Admin.Sql("SELECT CH_RepairID FROM HJGL_CH_Repair WHERE JOT_ID = @j", ("@j", jot))!;
+        var list = await web.PostBack(await web.Open("HJGL/RepairManage/RepairManageEdit.aspx"), "tvControlItem", "Command$" + repairId);
+        Assert.True(Admin.RowIndexOf(list, "裂纹") >= 0, list.Text);
+        var edit = await web.Open("HJGL/RepairManage/" + Admin.WindowUrl(await Admin.Click(web, list, "btnEdit")));
+        Assert.Contains("请选择检测单位", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpCH_AcceptGrade"] = "Ⅱ" })));
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpCH_AcceptGrade"] = "Ⅱ", ["drpCH_CheckUnit"] = Admin.Owner.Id })));
+        Assert.Equal(Admin.Owner.Id, Admin.Sql("SELECT CH_CheckUnit FROM HJGL_CH_Repair WHERE CH_RepairID = @r", ("@r", repairId)));
+
+        // Its result: the repaired joint passed; the rejected check item passes with it.
+        var result = await web.PostBack(await web.Open("HJGL/RepairManage/RepairResultManage.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        Assert.True(Admin.RowIndexOf(result, "裂纹") >= 0, result.Text);
+        var passed = result.Document.QuerySelectorAll("input[type=radio]").First(i => (i.GetAttribute("name") ?? "").EndsWith("cblCheckState") && i.GetAttribute("value") == "2");
+        await web.PostBack(result, result.NameOf("btnSave"), "", new Dictionary<string, string> { [passed.GetAttribute("name")!] = "2" }.ToList());
+        Assert.Equal("2", Admin.Sql("SELECT States FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId)));
+        Assert.Equal("2", Admin.Sql("SELECT States FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
+        Assert.NotNull(Admin.Sql("SELECT FeedbackDate FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId)) as DateTime?);
+    }
 }

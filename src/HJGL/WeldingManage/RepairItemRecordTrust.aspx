@@ -122,6 +122,7 @@
                                         <f:TextBox ID="txtCheckPerson" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                     </Editor>
                                 </f:RenderField>
+                                <f:CheckBoxField ColumnID="IsRepairTrust" HeaderText="委托" RenderAsStaticField="false" Width="60px" />
                             </Columns>
                             <PageItems>
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
