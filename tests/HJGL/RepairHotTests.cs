@@ -166,6 +166,18 @@ public class RepairHotTests
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpCH_AcceptGrade"] = "Ⅱ", ["drpCH_CheckUnit"] = Admin.Owner.Id })));
         Assert.Equal(Admin.Owner.Id, Admin.Sql("SELECT CH_CheckUnit FROM HJGL_CH_Repair WHERE CH_RepairID = @r", ("@r", repairId)));
 
+        // The repaired film rated again (column 17 pass, 20 crack): failed, so its submit makes the second repair's notice,
+        // which prints.
+        var rating = await web.Open($"HJGL/RepairManage/QualityRating.aspx?repairItemId={Admin.Sql("SELECT CH_RepairItemId FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId))}");
+        Assert.True(Admin.RowIndexOf(rating, "1") >= 0, rating.Text);
+        rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$17"] = "不合格", ["Grid1$cb20$shown"] = "0", ["Grid1$cb20"] = "0" });
+        Assert.Contains("提交成功", Admin.Script(rating));
+        rating = await Admin.Click(web, rating, "btnSubmit");
+        string notice = (string)Admin.Sql("SELECT RepairItemRecordId FROM HJGL_CH_RepairItemRecord WHERE JOT_ID = @j AND RepairMark = 'R2'", ("@j", jot))!;
+        Assert.Equal("裂纹", Admin.Sql("SELECT DefectNature FROM HJGL_CH_RepairItemRecord WHERE RepairItemRecordId = @r", ("@r", notice)));
+        var print = await web.Open($"HJGL/RepairManage/RepairNoticePrint.aspx?repairItemRecordId={notice}");
+        Assert.Contains("R2", print.Text);
+
         // Its result: the repaired joint passed; the rejected check item passes with it.
         var result = await web.PostBack(await web.Open("HJGL/RepairManage/RepairResultManage.aspx"), "tvControlItem", "Command$" + s.ProjectId);
         Assert.True(Admin.RowIndexOf(result, "裂纹") >= 0, result.Text);

@@ -23,7 +23,7 @@
                         <f:RenderField ColumnID="CH_RepairItemId" DataField="CH_RepairItemId" HeaderText="CH_RepairItemId" Hidden="true" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px"><Editor><f:TextBox ID="edFilmNum" runat="server" /></Editor></f:RenderField>
-                        <f:RenderField ColumnID="RepairTag" DataField="RepairTag" HeaderText="RepairTag" Width="110px"><Editor><f:TextBox ID="edRepairTag" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="RepairMark" DataField="RepairTag" HeaderText="返修标记" Width="90px"><Editor><f:TextBox ID="edRepairMark" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="110px"><Editor><f:NumberBox ID="edDetectLength" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="PeakAmplitude" Width="110px"><Editor><f:TextBox ID="edPeakAmplitude" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px"><Editor><f:TextBox ID="edDefectNature" runat="server" /></Editor></f:RenderField>
