@@ -20,7 +20,7 @@ public class RepairHotTests
                 string name = Path.GetFileNameWithoutExtension(file);
                 var page = await web.Open($"HJGL/{folder}/{name}.aspx");
                 if (page.Status != 200 || page.Document.QuerySelector("#form1") == null || page.Html.Contains("OperationError"))
-                    failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}" + (Environment.GetEnvironmentVariable("I15DBG") != null ? page.Text.Substring(0, Math.Min(1500, page.Text.Length)) : ""));
+                    failed.Add($"{name}: {page.Status} {page.Text.Trim().Split('\n')[0]}");
             }
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
@@ -186,5 +186,30 @@ public class RepairHotTests
         Assert.Equal("2", Admin.Sql("SELECT States FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId)));
         Assert.Equal("2", Admin.Sql("SELECT States FROM HJGL_CH_TrustItem WHERE CH_TrustItemID = @i", ("@i", itemId)));
         Assert.NotNull(Admin.Sql("SELECT FeedbackDate FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId)) as DateTime?);
+    }
+
+    [Fact]
+    public async Task RepairHeatTreatmentTrustTakesTheRepairedJoint()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        string isoId = await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code);
+        string jot = WeldingManageTests.JotId(isoId, "1"), record = Guid.NewGuid().ToString();
+        Admin.Sql("UPDATE HJGL_PW_JointInfo SET ProessTypes = '4', DReportID = 'R' + @c WHERE JOT_ID = @j", ("@c", s.Code), ("@j", jot));
+        // The joint's first repair (the record CheckManage's RepairNotice makes).
+        Admin.Sql("INSERT INTO HJGL_CH_RepairItemRecord (RepairItemRecordId, ProjectId, ISO_ID, JOT_ID, RepairMark) VALUES (@r, @p, @i, @j, 'R1')",
+            ("@r", record), ("@p", s.ProjectId), ("@i", isoId), ("@j", jot));
+
+        var list = await web.PostBack(await web.Open("HJGL/HotProessManage/RepairHotProessTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var edit = await web.Open("HJGL/HotProessManage/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
+        var unit = new Dictionary<string, string> { [edit.NameOf("drpUnit")] = Admin.Builder.Id };
+        var pick = await web.Open("HJGL/HotProessManage/" + Admin.WindowUrl(await web.PostBack(edit, edit.NameOf("ckSelect"), "", unit.ToList())));
+        pick = await web.PostBack(pick, pick.NameOf("btnAccept"), "", new[] { Admin.Select(pick, Admin.RowIndexOf(pick, "1R1")) }.ToList());
+        Assert.Equal(jot + "," + record, WrittenBack(pick));
+        edit = await web.PostBack(edit, edit.NameOf("Window1"), "Close", new Dictionary<string, string>(unit) { [edit.NameOf("hdItemsString")] = jot + "," + record }.ToList());
+        var box = edit.Document.QuerySelectorAll("input[type=checkbox]").First(i => (i.GetAttribute("name") ?? "").Contains("cblProessTypes") && i.GetAttribute("value") == "消应力热处理");
+        var saved = await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>(unit) { [box.GetAttribute("name")!] = "消应力热处理" }.ToList());
+        Assert.Contains("提交成功", Admin.Script(saved));
+        Assert.Equal("2", Admin.Sql("SELECT t.TrustType FROM HJGL_CH_HotProessTrust t JOIN HJGL_CH_HotProessTrustItem i ON i.HotProessTrustId = t.HotProessTrustId WHERE i.TrustItemID = @r AND i.ProessTypes = '4'", ("@r", record)));
     }
 }

@@ -28,6 +28,7 @@
                         <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
                         <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
                         <f:TemplateField ColumnID="ProessTypes" HeaderText="ProessTypes" Width="320px"><ItemTemplate><asp:CheckBoxList ID="cblProessTypes" ClientIDMode="AutoID" RepeatDirection="Horizontal" runat="server" /></ItemTemplate></f:TemplateField>
+                        <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Hidden="true" />
                         <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" HeaderText="TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="HardTestResultId" DataField="HardTestResultId" HeaderText="HardTestResultId" Hidden="true" />
                         <f:RenderField ColumnID="TrustItemID2" DataField="TrustItemID" HeaderText="TrustItemID2" Hidden="true" />

@@ -29,8 +29,8 @@
                         <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
                         <f:TemplateField ColumnID="ProessTypes" HeaderText="ProessTypes" Width="320px"><ItemTemplate><asp:CheckBoxList ID="cblProessTypes" ClientIDMode="AutoID" RepeatDirection="Horizontal" runat="server" /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="Col8" DataField="RepairMark" HeaderText="Col8" Hidden="true" />
-                        <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" HeaderText="TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="委托日期" FieldType="Date" Renderer="Date" Width="120px"><Editor><f:DatePicker ID="txtTrustDate" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" HeaderText="TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>
