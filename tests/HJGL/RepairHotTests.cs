@@ -65,6 +65,10 @@ public class RepairHotTests
         list = await web.PostBack(list, "tvControlItem", "Expand$" + s.ProjectId);
         list = await web.PostBack(list, "tvControlItem", "Command$" + trustId);
         Assert.True(Admin.RowIndexOf(list, "1") >= 0, list.Text);
+        // A second trust under the same code is refused.
+        var again = await web.Open($"HJGL/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId=&ProjectId={s.ProjectId}");
+        string code = (string)Admin.Sql("SELECT HotProessTrustCode FROM HJGL_CH_HotProessTrust WHERE HotProessTrustId = @t", ("@t", trustId))!;
+        Assert.Contains("委托单号已存在", Admin.Script(await Admin.Click(web, again, "btnSave", new Dictionary<string, string> { ["txtHotProessTrustCode"] = code })));
 
         // The record: the joint's points (column 7), date (12) and curve number (13) entered in the project's heat treatment rows.
         var record = await web.PostBack(await web.Open("HJGL/HotProessManage/HotProessManageEdit.aspx"), "tvControlItem", "Command$" + s.ProjectId);
@@ -115,6 +119,8 @@ public class RepairHotTests
                 fields[$"Grid1$e${row}${col}"] = (150 + col).ToString();
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, values, "btnSave", fields)));
         Assert.Equal(6, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_HardTestReportItem WHERE HardTestReportId = @r AND HardNessValue IS NOT NULL", ("@r", requestId))));
+        // A request with values is kept.
+        Assert.Contains("已录入数据，无法删除", Admin.Script(await Admin.Click(web, requests, "btnDelete")));
 
         var result = await web.Open("HJGL/HotHardManage/HardTestResult.aspx");
         result = await web.PostBack(result, result.NameOf("drpProjectId"), "", new Dictionary<string, string> { [result.NameOf("drpProjectId")] = s.ProjectId }.ToList());
