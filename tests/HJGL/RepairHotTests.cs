@@ -64,7 +64,7 @@ public class RepairHotTests
         var list = await web.Open("HJGL/HotProessManage/HotProessTrust.aspx");
         list = await web.PostBack(list, "tvControlItem", "Expand$" + s.ProjectId);
         list = await web.PostBack(list, "tvControlItem", "Command$" + trustId);
-        Assert.True(Admin.RowIndexOf(list, "1") >= 0, list.Text);
+        Assert.True(Admin.RowIndexOf(list, "消应力热处理") >= 0, list.Text);
         // A second trust under the same code is refused.
         var again = await web.Open($"HJGL/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId=&ProjectId={s.ProjectId}");
         string code = (string)Admin.Sql("SELECT HotProessTrustCode FROM HJGL_CH_HotProessTrust WHERE HotProessTrustId = @t", ("@t", trustId))!;

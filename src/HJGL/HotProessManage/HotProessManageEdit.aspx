@@ -29,7 +29,7 @@
                         <f:TemplateField ColumnID="JOT_JointNo" HeaderText="焊口号" Width="100px"><ItemTemplate><asp:Label ID="lbJOT_JointNo" ClientIDMode="AutoID" runat="server" Text='<%# Eval("JOT_JointNo") %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="110px" />
-                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="120px"><ItemTemplate><asp:Label ID="lbProessTypes" ClientIDMode="AutoID" runat="server" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="110px" />
                         <f:RenderField ColumnID="PointCount" DataField="PointCount" HeaderText="点数" Width="70px"><Editor><f:NumberBox ID="nbPointCount" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="RequiredT" DataField="RequiredT" HeaderText="要求温度" Width="90px"><Editor><f:TextBox ID="txtRequiredT" runat="server" /></Editor></f:RenderField>

@@ -19,10 +19,11 @@
                         <f:RenderField ColumnID="HotProessTrustId" DataField="HotProessTrustId" HeaderText="HotProessTrustId" Hidden="true" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
-                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="120px"><ItemTemplate><asp:Label ID="lbProessTypes" ClientIDMode="AutoID" runat="server" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="RecordChartNo" Width="110px" />
                         <f:TemplateField ColumnID="IsNeedHardTest" HeaderText="需硬度检测" Width="90px"><ItemTemplate><asp:CheckBox ID="cbIsNeedHardTest" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsNeedHardTest") is bool && (bool)Eval("IsNeedHardTest") %>' /></ItemTemplate></f:TemplateField>
                         <f:TemplateField ColumnID="IsOK" HeaderText="合格" Width="60px"><ItemTemplate><asp:CheckBox ID="cbIsOK" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsOK") is bool && (bool)Eval("IsOK") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="HardIsOK" HeaderText="硬度结果" Width="90px"><ItemTemplate><asp:Label ID="Label1" ClientIDMode="AutoID" runat="server" Text='<%# ConvertHardTestResult(Eval("HotProessResultId")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>

@@ -29,7 +29,7 @@
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
-                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="热处理类型" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="120px"><ItemTemplate><asp:Label ID="lbProessTypes" ClientIDMode="AutoID" runat="server" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="TrustDate" FieldType="Date" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
                         <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Width="110px" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />

@@ -32,6 +32,7 @@
                         <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="委托日期" FieldType="Date" Renderer="Date" Width="120px"><Editor><f:DatePicker ID="txtTrustDate" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="TrustItemID" DataField="TrustItemID" HeaderText="TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
+                        <f:TemplateField ColumnID="IsRepair" HeaderText="返修" Width="60px"><ItemTemplate><asp:Label ID="lbIsRepair" ClientIDMode="AutoID" runat="server" Text='<%# ConvertIsRepair(Eval("TrustItemID")) %>' /></ItemTemplate></f:TemplateField>
                     </Columns>
                 </f:Grid>
                 <f:Button ID="btnDelete" Text="btnDelete" runat="server" />

@@ -58,7 +58,7 @@
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Grid ID="Grid2" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId,TrustItemID" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnRowCommand="Grid2_RowCommand">
                     <Columns>
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                        <f:TemplateField ColumnID="JOT_JointNo" HeaderText="焊口号" Width="120px"><ItemTemplate><asp:Label ID="lbJOT_JointNo" ClientIDMode="AutoID" runat="server" Text='<%# ConvertJOT_JointNo(Eval("RepairItemRecordId")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px" />
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px" />
                         <f:LinkButtonField ColumnID="print" CommandName="print" Text="打印" HeaderText="打印" Width="80px" />
