@@ -202,7 +202,16 @@ namespace FineUIPro
 
         public string RowID
         {
-            get { return DataKeys.Length > 0 && DataKeys[0] != null ? DataKeys[0].ToString() : RowIndex.ToString(); }
+            get
+            {
+                // The row's id is its DataIDField value when that field is one of the keys, else its first key.
+                int k = string.IsNullOrEmpty(Grid.DataIDField) ? -1 : Array.IndexOf(Grid.DataKeyNames, Grid.DataIDField);
+                if (k < 0 || k >= DataKeys.Length)
+                {
+                    k = 0;
+                }
+                return DataKeys.Length > 0 && DataKeys[k] != null ? DataKeys[k].ToString() : RowIndex.ToString();
+            }
         }
 
         public int DataItemIndex
