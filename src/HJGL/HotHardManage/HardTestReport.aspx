@@ -15,7 +15,7 @@
                 <f:TextBox ID="txtTreeIsoNo" Label="txtTreeIsoNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtTreeJointNo" Label="txtTreeJointNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdTrustID" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
@@ -49,6 +49,7 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />

@@ -11,7 +11,7 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
                 <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblIsOK" Label="rblIsOK" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblIsOK" Label="rblIsOK" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvHotProessTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHotProessTrust_NodeCommand" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HotProessResultId" DataIDField="HotProessResultId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
@@ -19,10 +19,11 @@
                         <f:RenderField ColumnID="HotProessTrustId" DataField="HotProessTrustId" HeaderText="HotProessTrustId" Hidden="true" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
-                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="120px"><ItemTemplate><asp:Label ID="lbProessTypes" ClientIDMode="AutoID" runat="server" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="RecordChartNo" Width="110px" />
-                        <f:TemplateField ColumnID="IsNeedHardTest" HeaderText="需硬度检测" Width="90px"><ItemTemplate><asp:CheckBox ID="cbIsNeedHardTest" runat="server" Checked='<%# Eval("IsNeedHardTest") is bool && (bool)Eval("IsNeedHardTest") %>' /></ItemTemplate></f:TemplateField>
-                        <f:TemplateField ColumnID="IsOK" HeaderText="合格" Width="60px"><ItemTemplate><asp:CheckBox ID="cbIsOK" runat="server" Checked='<%# Eval("IsOK") is bool && (bool)Eval("IsOK") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="IsNeedHardTest" HeaderText="需硬度检测" Width="90px"><ItemTemplate><asp:CheckBox ID="cbIsNeedHardTest" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsNeedHardTest") is bool && (bool)Eval("IsNeedHardTest") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="IsOK" HeaderText="合格" Width="60px"><ItemTemplate><asp:CheckBox ID="cbIsOK" ClientIDMode="AutoID" runat="server" Checked='<%# Eval("IsOK") is bool && (bool)Eval("IsOK") %>' /></ItemTemplate></f:TemplateField>
+                        <f:TemplateField ColumnID="HardIsOK" HeaderText="硬度结果" Width="90px"><ItemTemplate><asp:Label ID="Label1" ClientIDMode="AutoID" runat="server" Text='<%# ConvertHardTestResult(Eval("HotProessResultId")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>
@@ -33,6 +34,7 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:Button ID="btnView" Text="查看" OnClick="btnView_Click" runat="server" />
             </Items>
         </f:Panel>
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />

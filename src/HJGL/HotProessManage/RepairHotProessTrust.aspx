@@ -11,7 +11,7 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
                 <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdTrustID" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
@@ -29,7 +29,7 @@
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
-                        <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="热处理类型" Width="110px" />
+                        <f:TemplateField ColumnID="ProessTypes" HeaderText="热处理类型" Width="120px"><ItemTemplate><asp:Label ID="lbProessTypes" ClientIDMode="AutoID" runat="server" Text='<%# ConvertProessTypes(Eval("ProessTypes")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="TrustDate" DataField="TrustDate" HeaderText="TrustDate" FieldType="Date" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
                         <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Width="110px" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />

@@ -13,7 +13,7 @@
                 <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" />
                 <f:TextBox ID="txtShootMan" Label="txtShootMan" runat="server" />
                 <f:DatePicker ID="txtShootDate" Label="txtShootDate" runat="server" />
-                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server"><f:RadioItem Text="是" Value="1" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
+                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server"><f:RadioItem Text="是" Value="1" Selected="true" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
                 <f:DropDownList ID="drpJointNo" Label="drpJointNo" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
@@ -23,7 +23,7 @@
                         <f:RenderField ColumnID="CH_RepairItemId" DataField="CH_RepairItemId" HeaderText="CH_RepairItemId" Hidden="true" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px"><Editor><f:TextBox ID="edFilmNum" runat="server" /></Editor></f:RenderField>
-                        <f:RenderField ColumnID="RepairTag" DataField="RepairTag" HeaderText="RepairTag" Width="110px"><Editor><f:TextBox ID="edRepairTag" runat="server" /></Editor></f:RenderField>
+                        <f:RenderField ColumnID="RepairMark" DataField="RepairTag" HeaderText="返修标记" Width="90px"><Editor><f:TextBox ID="edRepairMark" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="110px"><Editor><f:NumberBox ID="edDetectLength" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="PeakAmplitude" Width="110px"><Editor><f:TextBox ID="edPeakAmplitude" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px"><Editor><f:TextBox ID="edDefectNature" runat="server" /></Editor></f:RenderField>
@@ -58,7 +58,7 @@
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Grid ID="Grid2" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId,TrustItemID" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnRowCommand="Grid2_RowCommand">
                     <Columns>
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                        <f:TemplateField ColumnID="JOT_JointNo" HeaderText="焊口号" Width="120px"><ItemTemplate><asp:Label ID="lbJOT_JointNo" ClientIDMode="AutoID" runat="server" Text='<%# ConvertJOT_JointNo(Eval("RepairItemRecordId")) %>' /></ItemTemplate></f:TemplateField>
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px" />
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px" />
                         <f:LinkButtonField ColumnID="print" CommandName="print" Text="打印" HeaderText="打印" Width="80px" />
