@@ -161,9 +161,8 @@ public class RepairHotTests
         Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '8')", ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@u", Admin.Owner.Id));
 
         // The repair request of the record (welding management's RepairItemRecordTrust), listed by 返修委托.
-        var records = await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx");
-        string box = records.Document.QuerySelector("input[type=checkbox][name^='Grid1$cb']")!.GetAttribute("name")!;
-        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, records, "btnSave", new Dictionary<string, string> { [box + "$shown"] = "0", [box] = "0" })));
+        var records = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, records, "btnSave", new Dictionary<string, string> { ["Grid1$cb11"] = Admin.RowIndexOf(records, "R1").ToString() })));
         string repairId = (string)Admin.Sql("SELECT CH_RepairID FROM HJGL_CH_Repair WHERE JOT_ID = @j", ("@j", jot))!;
         var list = await web.PostBack(await web.Open("HJGL/RepairManage/RepairManageEdit.aspx"), "tvControlItem", "Command$" + repairId);
         Assert.True(Admin.RowIndexOf(list, "裂纹") >= 0, list.Text);
