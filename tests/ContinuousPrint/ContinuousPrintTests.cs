@@ -7,7 +7,7 @@ namespace Sggl.Tests.ContinuousPrint;
 
 /// <summary>Continuous printing of welding records (src/ContinuousPrint): every page opens and asks for a choice before
 /// printing; the testing request print and its testing record, the pipe welding work record and the inspection record hold the joints
-/// entered through the welding management pages.</summary>
+/// entered through the welding management pages; the repair and hardness requests print as their pages made them.</summary>
 public class ContinuousPrintTests
 {
     static readonly string[] Pages = { "CommissionRepairPrint", "HardnessCheckOrderPrint", "HardnessTestOrderPrint", "PipingSingleDiagramPrint",
@@ -96,5 +96,36 @@ public class ContinuousPrintTests
         Assert.Contains("ISO-" + s.Code, strings);
         Assert.Contains("W" + s.Code, strings);
         Assert.Contains("√", strings);
+    }
+
+    [Fact]
+    public async Task RepairAndHardnessRequestsMadeThroughTheirPagesPrint()
+    {
+        // The rejected joint's repair request, made by welding management's RepairItemRecordTrust.
+        var s = WeldingManageTests.NewSite();
+        using (var web = await WeldingManageTests.Enter(s))
+        {
+            var (_, _, jot1) = await WeldingManageTests.RequestFromPoints(web, s);
+            await WeldingManageTests.RepairRecord(web, s, jot1);
+            var records = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+            Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, records, "btnSave", new Dictionary<string, string> { ["Grid1$cb11"] = Admin.RowIndexOf(records, "R1").ToString() })));
+            string no = (string)Admin.Sql("SELECT CH_RepairNo FROM HJGL_CH_Repair WHERE JOT_ID = @j", ("@j", jot1))!;
+            string strings = await Print(web, s, "CommissionRepairPrint", "btnPrint", no);
+            Assert.Contains(no, strings);
+            Assert.Contains("ISO-" + s.Code, strings);
+            Assert.Contains("W" + s.Code, strings);
+        }
+
+        // The heat treated joint's hardness request, made by HotHardSet: its request and its check order.
+        var (h, web2, _, requestId) = await RepairHotTests.HardnessRequest();
+        using var _w = web2;
+        string code = (string)Admin.Sql("SELECT HotHardCode FROM HJGL_CH_HardTestReport WHERE HardTestReportId = @r", ("@r", requestId))!;
+        foreach (var name in new[] { "HardnessTestOrderPrint", "HardnessCheckOrderPrint" })
+        {
+            string strings = await Print(web2, h, name, "btnPrint", "里氏硬度");
+            Assert.Contains(code, strings);
+            Assert.Contains("ISO-" + h.Code, strings);
+            await Task.Delay(1100);
+        }
     }
 }

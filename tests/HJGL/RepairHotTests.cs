@@ -34,7 +34,7 @@ public class RepairHotTests
 
     /// <summary>A pipeline whose joint 1 is welded and needs stress relief (its heat treatment types, "4"), put into a
     /// heat treatment trust through HotProessTrustEdit and its joint window; returns the site, pipeline, joint and trust.</summary>
-    static async Task<(WeldingManageTests.Site S, WebClient Web, string IsoId, string Jot, string TrustId)> HeatTreatmentTrust()
+    internal static async Task<(WeldingManageTests.Site S, WebClient Web, string IsoId, string Jot, string TrustId)> HeatTreatmentTrust()
     {
         var s = WeldingManageTests.NewSite();
         var web = await WeldingManageTests.Enter(s);
@@ -91,20 +91,24 @@ public class RepairHotTests
         Assert.Equal(true, Admin.Sql("SELECT HotProessResultOK FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot)));
     }
 
+    /// <summary>The heat treated joint's hardness request (its weld and heat affected zone) made by HotHardSet; returns
+    /// the site, client, joint and request.</summary>
+    internal static async Task<(WeldingManageTests.Site S, WebClient Web, string Jot, string RequestId)> HardnessRequest()
+    {
+        var (s, web, _, jot, _) = await HeatTreatmentTrust();
+        // The stress relief recorded (its curve number: HeatTreatmentRequestRecordAndResult enters it through the page).
+        Admin.Sql("UPDATE HJGL_HotProessItem SET RecordChartNo = 'QX' WHERE JOT_ID = @j", ("@j", jot));
+        var set = await web.PostBack(await web.Open("HJGL/HotHardManage/HotHardSet.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var made = await Admin.Click(web, set, "btnGenerating", new Dictionary<string, string>(new[] { Admin.Select(set, Admin.RowIndexOf(set, "ISO-" + s.Code)) }));
+        Assert.Contains("成功生成硬度检测记录", Admin.Script(made));
+        return (s, web, jot, (string)Admin.Sql("SELECT HardTestReportId FROM HJGL_CH_HardTestReport WHERE ProjectId = @p AND FileType = 'T'", ("@p", s.ProjectId))!);
+    }
+
     [Fact]
     public async Task HardnessRequestWithResultsShowsInItsReport()
     {
-        var (s, web, _, jot, trustId) = await HeatTreatmentTrust();
+        var (s, web, jot, requestId) = await HardnessRequest();
         using var _w = web;
-        // The stress relief recorded (its curve number: HeatTreatmentRequestRecordAndResult enters it through the page).
-        Admin.Sql("UPDATE HJGL_HotProessItem SET RecordChartNo = 'QX' WHERE JOT_ID = @j", ("@j", jot));
-        string iso = "ISO-" + s.Code;
-
-        // The hardness request of the joint: its weld and heat affected zone.
-        var set = await web.PostBack(await web.Open("HJGL/HotHardManage/HotHardSet.aspx"), "tvControlItem", "Command$" + s.ProjectId);
-        var made = await Admin.Click(web, set, "btnGenerating", new Dictionary<string, string>(new[] { Admin.Select(set, Admin.RowIndexOf(set, iso)) }));
-        Assert.Contains("成功生成硬度检测记录", Admin.Script(made));
-        string requestId = (string)Admin.Sql("SELECT HardTestReportId FROM HJGL_CH_HardTestReport WHERE ProjectId = @p AND FileType = 'T'", ("@p", s.ProjectId))!;
         var requests = await web.Open("HJGL/HotHardManage/HotHardManageEdit.aspx");
         requests = await web.PostBack(requests, requests.NameOf("drpProjectId"), "", new Dictionary<string, string> { [requests.NameOf("drpProjectId")] = s.ProjectId }.ToList());
         requests = await web.PostBack(requests, "tvControlItem", "Expand$" + s.ProjectId);
