@@ -203,6 +203,12 @@ namespace FineUIPro
             {
                 return null;
             }
+            // A DataRow (a DataRow[] data source, as DataTable.Select gives) by its column.
+            if (item is System.Data.DataRow)
+            {
+                var r = (System.Data.DataRow)item;
+                return r.Table.Columns.Contains(field) && r[field] != DBNull.Value ? r[field] : null;
+            }
             try
             {
                 object v = DataBinder.GetPropertyValue(item, field);

@@ -12,8 +12,9 @@ public class CheckTests
     [Fact]
     public async Task EveryPageOpens()
     {
-        using var web = new WebClient();
-        await web.LogInAsAdmin();
+        // With the project of a request entered (module 3).
+        var (_, web, _, _, _, _) = await Request();
+        using var _w = web;
         var failed = new List<string>();
         foreach (var folder in new[] { "CheckManage", "TrustManage", "TestPackageManage" })
             foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/HJGL", folder), "*.aspx"))
@@ -103,6 +104,12 @@ public class CheckTests
         Assert.Contains("1/1", sum.Html);
         Assert.True(Admin.RowIndexOf(sum, "不合格") >= 0, sum.Text);
 
+        // The check quantity statistics of the joint's installation: the pipeline with its failed joint (last column).
+        var stat = await web.PostBack(await web.Open("HJGL/CheckManage/CheckQuantityStatistics.aspx"), "tvControlItem", "Expand$" + s.ProjectId);
+        stat = await web.PostBack(stat, "tvControlItem", "Command$" + Admin.Sql("SELECT InstallationId FROM HJGL_PW_JointInfo WHERE JOT_ID = @j", ("@j", jot1)));
+        var line = stat.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Select(tr => tr.TextContent).ToList();
+        Assert.True(line.Count == 1 && line[0].StartsWith("ISO-" + s.Code) && line[0].EndsWith("1"), stat.Text);
+
         // The radiographic report of the project and its check record print list the pipeline.
         var rt = await web.PostBack(await web.Open("HJGL/CheckManage/RTReport.aspx"), "tvControlItem", "Command$" + s.ProjectId);
         int row = Admin.RowIndexOf(rt, "ISO-" + s.Code);
@@ -111,11 +118,12 @@ public class CheckTests
         Assert.True(Admin.RowIndexOf(print, "ISO-" + s.Code) >= 0, print.Text);
     }
 
-    /// <summary>The ultrasonic, magnetic and penetrant report windows (their list is not in the repository; opened by the
-    /// address it builds: pipeline|specification|method|batch|joints, steels and welding method) of a trust of that
-    /// method: prefilled from the trust, list the joint's rating, save the report under the method's code.</summary>
+    /// <summary>The radiographic, ultrasonic, magnetic and penetrant report windows (their list is not in the repository;
+    /// opened by the address it builds: pipeline|specification|method|batch|joints, steels and welding method) of a trust
+    /// of that method: prefilled from the trust, list the joint's rating (RT also its repair's), save the report under the
+    /// method's code.</summary>
     [Fact]
-    public async Task UtMtPtReportsOfTrustsOfTheirMethod()
+    public async Task RtUtMtPtReportsOfTrustsOfTheirMethod()
     {
         var (s, web, isoId, jot1, trustId, itemId) = await Request();
         using var _ = web;
@@ -124,15 +132,24 @@ public class CheckTests
         Admin.Sql("UPDATE HJGL_PW_JointInfo SET WME_ID = @m WHERE JOT_ID = @j", ("@m", s.Method), ("@j", jot1));
         var rate = await web.Open($"HJGL/CheckManage/QualityRating.aspx?BatchId={batchId}&ISO_ID={isoId}&NDT=20d2cbca-8b3d-434b-b1c1-181796986fa5");
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rate, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$22"] = "气孔" })));
-        foreach (var code in new[] { "UT", "MT", "PT" })
+        // The joint's repair (as RepairManage makes it, RepairHotTests), its film rated with slag.
+        string record = Guid.NewGuid().ToString(), repair = Guid.NewGuid().ToString(), repairItem = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO HJGL_CH_RepairItemRecord (RepairItemRecordId, JOT_ID, RepairMark) VALUES (@r, @j, 'R1')", ("@r", record), ("@j", jot1));
+        Admin.Sql("INSERT INTO HJGL_CH_Repair (CH_RepairID, BatchId, JOT_ID) VALUES (@r, @b, @j)", ("@r", repair), ("@b", batchId), ("@j", jot1));
+        Admin.Sql("INSERT INTO HJGL_CH_RepairItem (CH_RepairItemId, CH_RepairID, JOT_ID, RepairItemRecordId) VALUES (@i, @r, @j, @c)", ("@i", repairItem), ("@r", repair), ("@j", jot1), ("@c", record));
+        Admin.Sql("INSERT INTO HJGL_BO_QualityRatingRepair (QualityRatingRepairId, CH_RepairItemId, JOT_ID, ISO_ID, FilmNum, DefectNature) VALUES (@q, @i, @j, @iso, 'A', '夹渣')",
+            ("@q", Guid.NewGuid().ToString()), ("@i", repairItem), ("@j", jot1), ("@iso", isoId));
+        foreach (var code in new[] { "RT", "UT", "MT", "PT" })
         {
             string ndt = Guid.NewGuid().ToString();
             Admin.Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", ndt), ("@c", code));
             Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = @n WHERE CH_TrustID = @t", ("@n", ndt), ("@t", trustId));
+            Admin.Sql("UPDATE HJGL_CH_Repair SET NDT_ID = @n WHERE CH_RepairID = @r", ("@n", ndt), ("@r", repair));
             string id = Uri.EscapeDataString($"{isoId}|{desc}|{ndt}|{batchId}|1");
-            var report = await web.Open($"HJGL/CheckManage/{code}ReportEdit.aspx?reportPrintId={id}&STE_ID={s.Steel}&STE_ID2=&WME_ID={s.Method}");
+            var report = await web.Open($"HJGL/CheckManage/{(code == "RT" ? "WeldingManageItem" : code + "Report")}Edit.aspx?reportPrintId={id}&STE_ID={s.Steel}&STE_ID2=&WME_ID={s.Method}");
             Assert.Equal("ISO-" + s.Code, report.Document.QuerySelector($"[name='{report.NameOf("txtIsoNo")}']")?.GetAttribute("value"));
             Assert.True(Admin.RowIndexOf(report, "气孔") >= 0, code + report.Text);
+            Assert.Equal(code == "RT", Admin.RowIndexOf(report, "AR1") >= 0);
             Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, report, "btnSave")));
             // Saved under the method's code with the windows' defaults (tested after welding, stress relieved).
             Assert.Equal(code + "|焊后|消应力", Admin.Sql("SELECT Type + '|' + TestingTime + '|' + HotProessState FROM HJGL_CH_TestingReportPrint WHERE NDT_ID = @n AND BatchId = @b AND ISO_ID = @i",

@@ -19,15 +19,13 @@
                 <f:Label ID="txtTestCategoryNumber" Label="txtTestCategoryNumber" runat="server" />
                 <f:Label ID="txtAcceptanceCriteria" Label="txtAcceptanceCriteria" runat="server" />
                 <f:Label ID="txtTestingStandard" Label="txtTestingStandard" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ID" DataIDField="ID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ISO_ID" DataIDField="ISO_ID" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="ID" DataField="ID" HeaderText="ID" Width="100px" />
-                        <f:RenderField ColumnID="Node" DataField="Node" HeaderText="Node" Width="100px" />
-                        <f:RenderField ColumnID="node" DataField="node" HeaderText="node" Width="100px" />
-                        <f:RenderField ColumnID="null" DataField="null" HeaderText="null" Width="100px" />
-                        <f:RenderField ColumnID="references" DataField="references" HeaderText="references" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="twice" DataField="twice" HeaderText="twice" Width="100px" />
+                        <f:RenderField ColumnID="IsoNo" DataField="IsoNo" HeaderText="管线号" Width="150px" />
+                        <f:RenderField ColumnID="JointNum" DataField="JointNum" HeaderText="焊口数" Width="90px" />
+                        <f:RenderField ColumnID="TrustNum" DataField="TrustNum" HeaderText="委托数" Width="90px" />
+                        <f:RenderField ColumnID="PassNum" DataField="PassNum" HeaderText="合格数" Width="90px" />
+                        <f:RenderField ColumnID="FailNum" DataField="FailNum" HeaderText="不合格数" Width="90px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -32,9 +32,6 @@
                         <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Width="100px" />
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="100px" />
                         <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="WED_Code" Width="100px" />
-                        <f:RenderField ColumnID="false" DataField="false" HeaderText="false" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="together" DataField="together" HeaderText="together" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:TextBox ID="txtIsoNo" Label="管线号" OnTextChanged="Text_TextChanged" AutoPostBack="true" runat="server" />

@@ -51,35 +51,29 @@
                 <f:DatePicker ID="txtPrintTime" Label="txtPrintTime" runat="server" />
                 <f:Label ID="lb1" Label="lb1" runat="server" />
                 <f:HiddenField ID="hdReportCode" runat="server" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId" DataIDField="BatchId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
-                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="100px" />
-                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="DefectResult" Width="100px" />
-                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="DefectSize" Width="100px" />
-                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
-                        <f:RenderField ColumnID="NDT_ID" DataField="NDT_ID" HeaderText="NDT_ID" Width="100px" />
-                        <f:RenderField ColumnID="Number" DataField="Number" HeaderText="Number" Width="100px" />
-                        <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="QualityRatingId" Width="100px" />
-                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Width="100px" />
-                        <f:RenderField ColumnID="Specifications" DataField="Specifications" HeaderText="Specifications" Width="100px" />
-                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="WED_Code" Width="100px" />
-                        <f:RenderField ColumnID="above" DataField="above" HeaderText="above" Width="100px" />
-                        <f:RenderField ColumnID="comes" DataField="comes" HeaderText="comes" Width="100px" />
-                        <f:RenderField ColumnID="method" DataField="method" HeaderText="method" Width="100px" />
-                        <f:RenderField ColumnID="pipeline" DataField="pipeline" HeaderText="pipeline" Width="100px" />
-                        <f:RenderField ColumnID="refreshed" DataField="refreshed" HeaderText="refreshed" Width="100px" />
-                        <f:RenderField ColumnID="search" DataField="search" HeaderText="search" Width="100px" />
-                        <f:RenderField ColumnID="specification" DataField="specification" HeaderText="specification" Width="100px" />
-                        <f:RenderField ColumnID="used" DataField="used" HeaderText="used" Width="100px" />
+                        <f:RenderField ColumnID="Number" DataField="Number" HeaderText="序号" Width="60px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="80px" />
+                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="70px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工" Width="90px" />
+                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="规格" Width="120px" />
+                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="100px" />
+                        <f:RenderField ColumnID="DefectSize" DataField="DefectSize" HeaderText="缺陷尺寸" Width="90px" />
+                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="评定级别" Width="90px" />
+                        <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="150px" />
                     </Columns>
+                    <PageItems>
+                        <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+                        <f:ToolbarText ID="ToolbarText1" Text="每页记录数：" runat="server" />
+                        <f:DropDownList ID="ddlPageSize" Width="80px" AutoPostBack="true" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" runat="server">
+                            <f:ListItem Text="10" Value="10" />
+                            <f:ListItem Text="15" Value="15" />
+                            <f:ListItem Text="20" Value="20" />
+                            <f:ListItem Text="50" Value="50" />
+                        </f:DropDownList>
+                    </PageItems>
                 </f:Grid>
-                <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
-                <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
             </Items>
         </f:Panel>
 

@@ -24,7 +24,6 @@
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
                         <f:RenderField ColumnID="ReportFeedback" DataField="ReportFeedback" HeaderText="ReportFeedback" Width="100px" />
                         <f:RenderField ColumnID="SubmitAskDate" DataField="SubmitAskDate" HeaderText="SubmitAskDate" Width="100px" />
-                        <f:RenderField ColumnID="number" DataField="number" HeaderText="number" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:Grid ID="Grid2" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId" DataIDField="BatchId" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid2_Sort" runat="server">
@@ -39,7 +38,6 @@
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
                         <f:RenderField ColumnID="ReportFeedback" DataField="ReportFeedback" HeaderText="ReportFeedback" Width="100px" />
                         <f:RenderField ColumnID="SubmitAskDate" DataField="SubmitAskDate" HeaderText="SubmitAskDate" Width="100px" />
-                        <f:RenderField ColumnID="number" DataField="number" HeaderText="number" Width="100px" />
                     </Columns>
                 </f:Grid>
             </Items>

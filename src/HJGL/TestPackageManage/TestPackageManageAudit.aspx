@@ -58,9 +58,6 @@
                         <f:RenderField ColumnID="PressureTestPackageNo" DataField="PressureTestPackageNo" HeaderText="PressureTestPackageNo" Width="100px" />
                         <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Width="100px" />
                         <f:RenderField ColumnID="STE_Name" DataField="STE_Name" HeaderText="STE_Name" Width="100px" />
-                        <f:RenderField ColumnID="number" DataField="number" HeaderText="number" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="text" DataField="text" HeaderText="text" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -64,23 +64,6 @@
                         <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
                         <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="WLO_Code" Width="100px" />
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
-                        <f:RenderField ColumnID="comes" DataField="comes" HeaderText="comes" Width="100px" />
-                        <f:RenderField ColumnID="date" DataField="date" HeaderText="date" Width="100px" />
-                        <f:RenderField ColumnID="example" DataField="example" HeaderText="example" Width="100px" />
-                        <f:RenderField ColumnID="exists" DataField="exists" HeaderText="exists" Width="100px" />
-                        <f:RenderField ColumnID="first" DataField="first" HeaderText="first" Width="100px" />
-                        <f:RenderField ColumnID="header" DataField="header" HeaderText="header" Width="100px" />
-                        <f:RenderField ColumnID="id" DataField="id" HeaderText="id" Width="100px" />
-                        <f:RenderField ColumnID="ids" DataField="ids" HeaderText="ids" Width="100px" />
-                        <f:RenderField ColumnID="key" DataField="key" HeaderText="key" Width="100px" />
-                        <f:RenderField ColumnID="node" DataField="node" HeaderText="node" Width="100px" />
-                        <f:RenderField ColumnID="once" DataField="once" HeaderText="once" Width="100px" />
-                        <f:RenderField ColumnID="order" DataField="order" HeaderText="order" Width="100px" />
-                        <f:RenderField ColumnID="projects" DataField="projects" HeaderText="projects" Width="100px" />
-                        <f:RenderField ColumnID="sender" DataField="sender" HeaderText="sender" Width="100px" />
-                        <f:RenderField ColumnID="text" DataField="text" HeaderText="text" Width="100px" />
-                        <f:RenderField ColumnID="this" DataField="this" HeaderText="this" Width="100px" />
-                        <f:RenderField ColumnID="type" DataField="type" HeaderText="type" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
