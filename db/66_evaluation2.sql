@@ -67,12 +67,13 @@ SELECT l.UserId, l.FO_NO, CAST(N'Dep' AS NVARCHAR(50)) AS RoleName, l.IsSafetyEv
 GO
 DROP PROCEDURE dbo.FN_OverviewReport
 GO
--- The overview of the scores entered between two dates (contracts other than the safety ones), per contract: the users' average of each
+-- The overview of the scores entered between two dates (contracts other than the safety ones; with @Safety 1 the safety ones), per contract: the users' average of each
 -- score (AvgEvaScore), every evaluator's (TotalAvgScore), each kind of evaluator's average total, the evaluators who
 -- scored of those who evaluate it (participation). ReportMonth is the month evaluated (the one before the dates).
 CREATE PROCEDURE dbo.FN_OverviewReport
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, fo.FO_NO, c.Contractor, c.ContractorCN,
        c.Contractor AS ContractorEN, c.Contractor AS ContractorShortName, fo.Contract_Title AS Work_Description,
@@ -102,16 +103,17 @@ JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
 LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
 LEFT JOIN dbo.Sys_User AS mc ON mc.UserId = fo.Main_Coordinator
 LEFT JOIN dbo.Sys_Role AS r ON r.RoleId = s.RoleId
-WHERE ISNULL(fo.DisciplineId, '') <> 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+WHERE CASE WHEN fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' THEN 1 ELSE 0 END = @Safety AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
 GROUP BY fo.FO_NO, c.Contractor, c.ContractorCN, fo.Contract_Title, mc.UserName, fo.Main_Coordinator, fo.User_Representative
 GO
 DROP PROCEDURE dbo.FN_NoEvaluationUsersReport
 GO
--- The evaluators (user representatives "User"; main coordinators "Dep", named "AutoDep" and given in MainCEva) of contracts other than the safety ones who
+-- The evaluators (user representatives "User"; main coordinators "Dep", named "AutoDep" and given in MainCEva) of contracts other than the safety ones (with @Safety 1 the safety ones) who
 -- have not scored them between two dates.
 CREATE PROCEDURE dbo.FN_NoEvaluationUsersReport
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, e.FO_NO AS Contract_No,
        CASE WHEN e.RoleName = 'Dep' THEN 'AutoDep' ELSE u.Account END AS Evaluate_UserName, u.UserName, '0' AS isEvaluate, e.RoleName, d.DepartName,
@@ -122,15 +124,16 @@ SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth,
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0
+WHERE e.IsSafetyEvaluate = @Safety
   AND NOT EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName
                   AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime))
 GO
--- The evaluators (user representatives "User"; main coordinators "Dep", named "AutoDep" and given in MainCEva) of contracts other than the safety ones who
+-- The evaluators (user representatives "User"; main coordinators "Dep", named "AutoDep" and given in MainCEva) of contracts other than the safety ones (with @Safety 1 the safety ones) who
 -- have scored them between two dates.
 CREATE PROCEDURE dbo.FN_EvaluationUsersReport
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, e.FO_NO AS Contract_No,
        CASE WHEN e.RoleName = 'Dep' THEN 'AutoDep' ELSE u.Account END AS Evaluate_UserName, u.UserName, '1' AS isEvaluate, e.RoleName, d.DepartName,
@@ -141,34 +144,36 @@ SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth,
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0
+WHERE e.IsSafetyEvaluate = @Safety
   AND EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName
                   AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime))
 GO
--- The evaluation rate of each big department (contracts other than the safety ones): of its people's evaluations to make (one per
+-- The evaluation rate of each big department (contracts other than the safety ones; with @Safety 1 the safety ones): of its people's evaluations to make (one per
 -- contract and evaluator), the percentage made between two dates. A big department is the department code up to its "/".
 CREATE PROCEDURE dbo.sp_BigDepartEvaRate
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0
+WHERE e.IsSafetyEvaluate = @Safety
 GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
 ORDER BY 1
 GO
 -- The same rate of each department.
 CREATE PROCEDURE dbo.sp_DepartEvaRate
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT d.DepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0
+WHERE e.IsSafetyEvaluate = @Safety
 GROUP BY d.DepartCode
 ORDER BY 1
 GO
@@ -177,14 +182,15 @@ GO
 -- whose code goes on after the "/").
 CREATE PROCEDURE dbo.sp_DepParticipationRate
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
        CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0
+WHERE e.IsSafetyEvaluate = @Safety
 GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
 UNION ALL
 SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
@@ -192,59 +198,22 @@ SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth,
 FROM dbo.View_FC_Evaluator AS e
 JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
 JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 0 AND CHARINDEX('/', d.DepartCode) > 0
+WHERE e.IsSafetyEvaluate = @Safety AND CHARINDEX('/', d.DepartCode) > 0
 GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END, d.DepartCode
 GO
--- The overview of the scores entered between two dates (safety contracts), per contract: the users' average of each
--- score (AvgEvaScore), every evaluator's (TotalAvgScore), each kind of evaluator's average total, the evaluators who
--- scored of those who evaluate it (participation). ReportMonth is the month evaluated (the one before the dates).
+-- FN_OverviewReport of the safety contracts.
 CREATE PROCEDURE dbo.FN_Safety_OverviewReport
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, fo.FO_NO, c.Contractor, c.ContractorCN,
-       c.Contractor AS ContractorEN, c.Contractor AS ContractorShortName, fo.Contract_Title AS Work_Description,
-       mc.UserName AS Main_Coordinator,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score1 END) AS DECIMAL(18,2)) AS AvgEvaScore1,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score2 END) AS DECIMAL(18,2)) AS AvgEvaScore2,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score3 END) AS DECIMAL(18,2)) AS AvgEvaScore3,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score4 END) AS DECIMAL(18,2)) AS AvgEvaScore4,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score5 END) AS DECIMAL(18,2)) AS AvgEvaScore5,
-       CAST(AVG(CASE WHEN s.Role = 'User' THEN s.Score6 END) AS DECIMAL(18,2)) AS AvgEvaScore6,
-       CAST(AVG(s.Score1) AS DECIMAL(18,2)) AS TotalAvgScore1, CAST(AVG(s.Score2) AS DECIMAL(18,2)) AS TotalAvgScore2,
-       CAST(AVG(s.Score3) AS DECIMAL(18,2)) AS TotalAvgScore3, CAST(AVG(s.Score4) AS DECIMAL(18,2)) AS TotalAvgScore4,
-       CAST(AVG(s.Score5) AS DECIMAL(18,2)) AS TotalAvgScore5, CAST(AVG(s.Score6) AS DECIMAL(18,2)) AS TotalAvgScore6,
-       CAST(AVG(s.Timely) AS DECIMAL(18,2)) AS TimelyAvgSocre, CAST(AVG(s.Honesty) AS DECIMAL(18,2)) AS HonestyAvgScore,
-       CAST(AVG(CASE WHEN r.RoleName LIKE 'CTSS%' THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS CTSSAvgScore,
-       CAST(AVG(CASE WHEN r.RoleName LIKE 'CTSC%' THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS CTSCAvgScore,
-       CAST(AVG(CASE WHEN s.UserId = fo.Main_Coordinator THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS MainCoordinatorAvgScore,
-       CAST(AVG(CASE WHEN s.UserId = fo.User_Representative THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS UserRepresentativeAvgScore,
-       CAST(AVG(CASE WHEN r.RoleName LIKE 'CTS/T%' THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS CTSTAvgScore,
-       CAST(AVG(CASE WHEN r.RoleName LIKE 'CTE/D%' THEN s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6 END) AS DECIMAL(18,2)) AS CTEDAvgScore,
-       CAST(ISNULL(AVG(s.Score1 + s.Score2 + s.Score3 + s.Score4 + s.Score5 + s.Score6), 0) AS DECIMAL(18,2)) AS Total,
-       COUNT(DISTINCT s.UserId) AS EvaluateNum,
-       (SELECT COUNT(*) FROM dbo.View_FC_Evaluator AS e WHERE e.FO_NO = fo.FO_NO) AS UserNum,
-       CAST(ISNULL(100.0 * COUNT(DISTINCT s.UserId) / NULLIF((SELECT COUNT(*) FROM dbo.View_FC_Evaluator AS e WHERE e.FO_NO = fo.FO_NO), 0), 0) AS DECIMAL(18,2)) AS Participation_Rate
-FROM dbo.FC_Score AS s
-JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
-LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
-LEFT JOIN dbo.Sys_User AS mc ON mc.UserId = fo.Main_Coordinator
-LEFT JOIN dbo.Sys_Role AS r ON r.RoleId = s.RoleId
-WHERE fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
-GROUP BY fo.FO_NO, c.Contractor, c.ContractorCN, fo.Contract_Title, mc.UserName, fo.Main_Coordinator, fo.User_Representative
+EXEC dbo.FN_OverviewReport @StartTime, @EndTime, 1
 GO
 -- Every score entered between two dates on a safety contract, with its contract (EvaluationReport's extreme scores).
 CREATE PROCEDURE dbo.FN_Safety_ExtremeScoresReport
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT NEWID() AS NewGuid, fo.FO_NO, c.Contractor, fo.Contract_Title AS Work_Description, s.UserName, ca.UserName AS Contract_Admin,
-       s.DateIn, s.Role, s.Score1, s.Score2, s.Score3, s.Score4, s.Score5, s.Score6, (ISNULL(s.Timely, 0) + ISNULL(s.Honesty, 0)) AS Score7
-FROM dbo.FC_Score AS s
-JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
-LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
-LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
-WHERE fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+EXEC dbo.FN_ExtremeScoresReport @StartTime, @EndTime, 1
 GO
 -- The monthly score of every safety contract between two dates (EvaluationReport's year to date).
 CREATE PROCEDURE dbo.FN_Safety_YearToDateReport
@@ -268,18 +237,7 @@ CREATE PROCEDURE dbo.FN_Safety_NoEvaluationUsersReport
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, e.FO_NO AS Contract_No,
-       CASE WHEN e.RoleName = 'Dep' THEN 'AutoDep' ELSE u.Account END AS Evaluate_UserName, u.UserName, '0' AS isEvaluate, e.RoleName, d.DepartName,
-       CAST(NULL AS NVARCHAR(50)) AS CTSSEva, CAST(NULL AS NVARCHAR(50)) AS CTSCEva,
-       CASE WHEN e.RoleName = 'Dep' THEN u.UserId END AS MainCEva,
-       CAST(NULL AS NVARCHAR(50)) AS UserREva, CAST(NULL AS NVARCHAR(50)) AS CTMT1Eva, CAST(NULL AS NVARCHAR(50)) AS CTMT2Eva,
-       CAST(NULL AS NVARCHAR(50)) AS ConAREva
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1
-  AND NOT EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName
-                  AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime))
+EXEC dbo.FN_NoEvaluationUsersReport @StartTime, @EndTime, 1
 GO
 -- The evaluators (user representatives "User"; main coordinators "Dep", named "AutoDep" and given in MainCEva) of safety contracts who
 -- have scored them between two dates.
@@ -287,18 +245,7 @@ CREATE PROCEDURE dbo.FN_Safety_EvaluationUsersReport
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, e.FO_NO AS Contract_No,
-       CASE WHEN e.RoleName = 'Dep' THEN 'AutoDep' ELSE u.Account END AS Evaluate_UserName, u.UserName, '1' AS isEvaluate, e.RoleName, d.DepartName,
-       CAST(NULL AS NVARCHAR(50)) AS CTSSEva, CAST(NULL AS NVARCHAR(50)) AS CTSCEva,
-       CASE WHEN e.RoleName = 'Dep' THEN u.UserId END AS MainCEva,
-       CAST(NULL AS NVARCHAR(50)) AS UserREva, CAST(NULL AS NVARCHAR(50)) AS CTMT1Eva, CAST(NULL AS NVARCHAR(50)) AS CTMT2Eva,
-       CAST(NULL AS NVARCHAR(50)) AS ConAREva
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1
-  AND EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName
-                  AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime))
+EXEC dbo.FN_EvaluationUsersReport @StartTime, @EndTime, 1
 GO
 -- The evaluation rate of each big department (safety contracts): of its people's evaluations to make (one per
 -- contract and evaluator), the percentage made between two dates. A big department is the department code up to its "/".
@@ -306,49 +253,21 @@ CREATE PROCEDURE dbo.sp_Safety_BigDepartEvaRate
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1
-GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
-ORDER BY 1
+EXEC dbo.sp_BigDepartEvaRate @StartTime, @EndTime, 1
 GO
 -- The same rate of each department.
 CREATE PROCEDURE dbo.sp_Safety_DepartEvaRate
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT d.DepartCode, CAST(100.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1
-GROUP BY d.DepartCode
-ORDER BY 1
+EXEC dbo.sp_DepartEvaRate @StartTime, @EndTime, 1
 GO
--- The participation rates (a fraction: the performance report shows it times 100) of the month evaluated
--- (PerformanceReport's extraction): each big department's (SubDepartCode empty) and each of its teams' (the departments
--- whose code goes on after the "/").
+-- sp_DepParticipationRate of the safety contracts' evaluators.
 CREATE PROCEDURE dbo.sp_Safety_DepParticipationRate
     @StartTime DATETIME,
     @EndTime DATETIME
 AS
-SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       CAST(N'' AS NVARCHAR(500)) AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1
-GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END
-UNION ALL
-SELECT CONVERT(NVARCHAR(7), DATEADD(MONTH, -1, @StartTime), 120) AS ReportMonth, CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END AS DepartCode,
-       d.DepartCode AS SubDepartCode, CAST(1.0 * SUM(CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = e.FO_NO AND s.UserId = e.UserId AND s.Role = e.RoleName AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)) THEN 1 ELSE 0 END) / COUNT(*) AS DECIMAL(18,2)) AS Rate
-FROM dbo.View_FC_Evaluator AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
-WHERE e.IsSafetyEvaluate = 1 AND CHARINDEX('/', d.DepartCode) > 0
-GROUP BY CASE WHEN CHARINDEX('/', d.DepartCode) > 0 THEN LEFT(d.DepartCode, CHARINDEX('/', d.DepartCode) - 1) ELSE d.DepartCode END, d.DepartCode
+EXEC dbo.sp_DepParticipationRate @StartTime, @EndTime, 1
 GO
 -- The evaluations entered between two dates (MyWebService.GetContractEvaluation, for another system): each score
 -- with its contract, contractor and evaluator.
@@ -424,12 +343,13 @@ CREATE TABLE dbo.YearsScore (
     CONSTRAINT PK_YearsScore PRIMARY KEY (RowNo)
 )
 GO
--- The extreme scores of the contracts other than the safety ones (those are FN_Safety_ExtremeScoresReport's).
+-- The extreme scores of the contracts other than the safety ones (with @Safety 1, FN_Safety_ExtremeScoresReport's, the safety ones).
 DROP PROCEDURE dbo.FN_ExtremeScoresReport
 GO
 CREATE PROCEDURE dbo.FN_ExtremeScoresReport
     @StartTime DATETIME,
-    @EndTime DATETIME
+    @EndTime DATETIME,
+    @Safety INT = 0
 AS
 SELECT NEWID() AS NewGuid, fo.FO_NO, c.Contractor, fo.Contract_Title AS Work_Description, s.UserName, ca.UserName AS Contract_Admin,
        s.DateIn, s.Role, s.Score1, s.Score2, s.Score3, s.Score4, s.Score5, s.Score6, (ISNULL(s.Timely, 0) + ISNULL(s.Honesty, 0)) AS Score7
@@ -437,5 +357,5 @@ FROM dbo.FC_Score AS s
 JOIN dbo.FC_SESRelatedData AS fo ON fo.FO_NO = s.Contract_No
 LEFT JOIN dbo.Base_Contractor AS c ON c.ContractorId = fo.Contractor
 LEFT JOIN dbo.Sys_User AS ca ON ca.UserId = fo.Contract_Admin
-WHERE ISNULL(fo.DisciplineId, '') <> 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
+WHERE CASE WHEN fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' THEN 1 ELSE 0 END = @Safety AND s.DateIn >= @StartTime AND s.DateIn < DATEADD(DAY, 1, @EndTime)
 GO
