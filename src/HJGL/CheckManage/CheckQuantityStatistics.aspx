@@ -11,14 +11,14 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
-                <f:Label ID="txtWorkAreaCode" Label="txtWorkAreaCode" runat="server" />
-                <f:Label ID="txtTestCategoryNumber" Label="txtTestCategoryNumber" runat="server" />
-                <f:Label ID="txtAcceptanceCriteria" Label="txtAcceptanceCriteria" runat="server" />
-                <f:Label ID="txtTestingStandard" Label="txtTestingStandard" runat="server" />
+                <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
+                <f:Label ID="txtWorkAreaCode" Label="区域编号" runat="server" />
+                <f:Label ID="txtTestCategoryNumber" Label="检测类别序号" runat="server" />
+                <f:Label ID="txtAcceptanceCriteria" Label="验收标准" runat="server" />
+                <f:Label ID="txtTestingStandard" Label="检测标准" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ISO_ID" DataIDField="ISO_ID" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="IsoNo" DataField="IsoNo" HeaderText="管线号" Width="150px" />

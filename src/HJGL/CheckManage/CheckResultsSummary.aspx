@@ -11,18 +11,18 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
-                <f:Button ID="btnOut" Text="btnOut" OnClick="btnOut_Click" runat="server" />
-                <f:Label ID="txtSupervisionUnit" Label="txtSupervisionUnit" runat="server" />
-                <f:Label ID="txtConstructionUnit" Label="txtConstructionUnit" runat="server" />
-                <f:Label ID="txtTestingStandard" Label="txtTestingStandard" runat="server" />
-                <f:Label ID="txtPipeClass" Label="txtPipeClass" runat="server" />
-                <f:Label ID="txtWorkAreaCode" Label="txtWorkAreaCode" runat="server" />
-                <f:Label ID="txtTestCategoryCode" Label="txtTestCategoryCode" runat="server" />
-                <f:Label ID="txtPipelineCode" Label="txtPipelineCode" runat="server" />
+                <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
+                <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
+                <f:Label ID="txtSupervisionUnit" Label="监理单位" runat="server" />
+                <f:Label ID="txtConstructionUnit" Label="施工单位" runat="server" />
+                <f:Label ID="txtTestingStandard" Label="检测标准" runat="server" />
+                <f:Label ID="txtPipeClass" Label="管道等级" runat="server" />
+                <f:Label ID="txtWorkAreaCode" Label="区域编号" runat="server" />
+                <f:Label ID="txtTestCategoryCode" Label="检测类别序号" runat="server" />
+                <f:Label ID="txtPipelineCode" Label="管线号" runat="server" />
                 <f:Label ID="Label1" Label="Label1" runat="server" />
                 <f:Label ID="Label2" Label="Label2" runat="server" />
                 <f:Label ID="Label3" Label="Label3" runat="server" />
@@ -37,41 +37,41 @@
                 <f:Label ID="Label12" Label="Label12" runat="server" />
                 <f:Label ID="Label13" Label="Label13" runat="server" />
                 <f:Label ID="Label14" Label="Label14" runat="server" />
-                <f:Label ID="lblRT1" Label="lblRT1" runat="server" />
-                <f:Label ID="lblRT2" Label="lblRT2" runat="server" />
-                <f:Label ID="lblRT3" Label="lblRT3" runat="server" />
-                <f:Label ID="lblRT4" Label="lblRT4" runat="server" />
-                <f:Label ID="lblUnRT1" Label="lblUnRT1" runat="server" />
-                <f:Label ID="lblUnRT2" Label="lblUnRT2" runat="server" />
-                <f:Label ID="lblUnRT3" Label="lblUnRT3" runat="server" />
-                <f:Label ID="lblUnRT4" Label="lblUnRT4" runat="server" />
+                <f:Label ID="lblRT1" Label="射线检测(1组)" runat="server" />
+                <f:Label ID="lblRT2" Label="射线检测(2组)" runat="server" />
+                <f:Label ID="lblRT3" Label="射线检测(3组)" runat="server" />
+                <f:Label ID="lblRT4" Label="射线检测(4组)" runat="server" />
+                <f:Label ID="lblUnRT1" Label="射线检测不合格(1组)" runat="server" />
+                <f:Label ID="lblUnRT2" Label="射线检测不合格(2组)" runat="server" />
+                <f:Label ID="lblUnRT3" Label="射线检测不合格(3组)" runat="server" />
+                <f:Label ID="lblUnRT4" Label="射线检测不合格(4组)" runat="server" />
                 <f:Label ID="Label23" Label="Label23" runat="server" />
-                <f:Label ID="lblUT1" Label="lblUT1" runat="server" />
-                <f:Label ID="lblUT2" Label="lblUT2" runat="server" />
-                <f:Label ID="lblUT3" Label="lblUT3" runat="server" />
-                <f:Label ID="lblUT4" Label="lblUT4" runat="server" />
-                <f:Label ID="lblUnUT1" Label="lblUnUT1" runat="server" />
-                <f:Label ID="lblUnUT2" Label="lblUnUT2" runat="server" />
-                <f:Label ID="lblUnUT3" Label="lblUnUT3" runat="server" />
-                <f:Label ID="lblUnUT4" Label="lblUnUT4" runat="server" />
+                <f:Label ID="lblUT1" Label="超声检测(1组)" runat="server" />
+                <f:Label ID="lblUT2" Label="超声检测(2组)" runat="server" />
+                <f:Label ID="lblUT3" Label="超声检测(3组)" runat="server" />
+                <f:Label ID="lblUT4" Label="超声检测(4组)" runat="server" />
+                <f:Label ID="lblUnUT1" Label="超声检测不合格(1组)" runat="server" />
+                <f:Label ID="lblUnUT2" Label="超声检测不合格(2组)" runat="server" />
+                <f:Label ID="lblUnUT3" Label="超声检测不合格(3组)" runat="server" />
+                <f:Label ID="lblUnUT4" Label="超声检测不合格(4组)" runat="server" />
                 <f:Label ID="Label32" Label="Label32" runat="server" />
-                <f:Label ID="lblMT1" Label="lblMT1" runat="server" />
-                <f:Label ID="lblMT2" Label="lblMT2" runat="server" />
-                <f:Label ID="lblMT3" Label="lblMT3" runat="server" />
-                <f:Label ID="lblMT4" Label="lblMT4" runat="server" />
-                <f:Label ID="lblUnMT1" Label="lblUnMT1" runat="server" />
-                <f:Label ID="lblUnMT2" Label="lblUnMT2" runat="server" />
-                <f:Label ID="lblUnMT3" Label="lblUnMT3" runat="server" />
-                <f:Label ID="lblUnMT4" Label="lblUnMT4" runat="server" />
+                <f:Label ID="lblMT1" Label="磁粉检测(1组)" runat="server" />
+                <f:Label ID="lblMT2" Label="磁粉检测(2组)" runat="server" />
+                <f:Label ID="lblMT3" Label="磁粉检测(3组)" runat="server" />
+                <f:Label ID="lblMT4" Label="磁粉检测(4组)" runat="server" />
+                <f:Label ID="lblUnMT1" Label="磁粉检测不合格(1组)" runat="server" />
+                <f:Label ID="lblUnMT2" Label="磁粉检测不合格(2组)" runat="server" />
+                <f:Label ID="lblUnMT3" Label="磁粉检测不合格(3组)" runat="server" />
+                <f:Label ID="lblUnMT4" Label="磁粉检测不合格(4组)" runat="server" />
                 <f:Label ID="Label41" Label="Label41" runat="server" />
-                <f:Label ID="lblPT1" Label="lblPT1" runat="server" />
-                <f:Label ID="lblPT2" Label="lblPT2" runat="server" />
-                <f:Label ID="lblPT3" Label="lblPT3" runat="server" />
-                <f:Label ID="lblPT4" Label="lblPT4" runat="server" />
-                <f:Label ID="lblUnPT1" Label="lblUnPT1" runat="server" />
-                <f:Label ID="lblUnPT2" Label="lblUnPT2" runat="server" />
-                <f:Label ID="lblUnPT3" Label="lblUnPT3" runat="server" />
-                <f:Label ID="lblUnPT4" Label="lblUnPT4" runat="server" />
+                <f:Label ID="lblPT1" Label="渗透检测(1组)" runat="server" />
+                <f:Label ID="lblPT2" Label="渗透检测(2组)" runat="server" />
+                <f:Label ID="lblPT3" Label="渗透检测(3组)" runat="server" />
+                <f:Label ID="lblPT4" Label="渗透检测(4组)" runat="server" />
+                <f:Label ID="lblUnPT1" Label="渗透检测不合格(1组)" runat="server" />
+                <f:Label ID="lblUnPT2" Label="渗透检测不合格(2组)" runat="server" />
+                <f:Label ID="lblUnPT3" Label="渗透检测不合格(3组)" runat="server" />
+                <f:Label ID="lblUnPT4" Label="渗透检测不合格(4组)" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="120px" />

@@ -29,11 +29,11 @@
                         <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="100px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="IndicatingLength" DataField="IndicatingLength" HeaderText="IndicatingLength" Width="100px" />
                         <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="IsPass" Width="100px" />
                         <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="100px" />
                         <f:RenderField ColumnID="NotFusion" DataField="NotFusion" HeaderText="NotFusion" Width="100px" />
                         <f:RenderField ColumnID="NotPenetration" DataField="NotPenetration" HeaderText="NotPenetration" Width="100px" />
                         <f:RenderField ColumnID="PeakAmplitude" DataField="PeakAmplitude" HeaderText="PeakAmplitude" Width="100px" />
@@ -50,7 +50,7 @@
                         <f:RenderField ColumnID="SignDate" DataField="SignDate" HeaderText="SignDate" Width="100px" />
                         <f:RenderField ColumnID="SignMan" DataField="SignMan" HeaderText="SignMan" Width="100px" />
                         <f:RenderField ColumnID="StripDefects" DataField="StripDefects" HeaderText="StripDefects" Width="100px" />
-                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="WED_Code" Width="100px" />
+                        <f:RenderField ColumnID="WED_Code" DataField="WED_Code" HeaderText="焊工号" Width="100px" />
                     </Columns>
                 </f:Grid>
             </Items>

@@ -11,23 +11,23 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
                 <f:HiddenField ID="hdItemsString" runat="server" />
-                <f:TextBox ID="txtBatchCode" Label="txtBatchCode" runat="server" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" />
-                <f:CheckBox ID="ckbShowAll" Text="ckbShowAll" runat="server" />
-                <f:Button ID="btnSearch" Text="btnSearch" OnClick="btnSearch_Click" runat="server" />
+                <f:TextBox ID="txtBatchCode" Label="批号" runat="server" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" />
+                <f:CheckBox ID="ckbShowAll" Text="显示全部" runat="server" />
+                <f:Button ID="btnSearch" Text="查询" OnClick="btnSearch_Click" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnEdit" Text="btnEdit" OnClick="btnEdit_Click" runat="server" />
+                <f:Button ID="btnEdit" Text="编辑" OnClick="btnEdit_Click" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId,ISO_ID,CH_NDTMethod" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
-                        <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
+                        <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="检测方法" Width="100px" />
                         <f:RenderField ColumnID="DESC" DataField="DESC" HeaderText="DESC" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="Number" DataField="Number" HeaderText="Number" Width="100px" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
                         <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Width="100px" />

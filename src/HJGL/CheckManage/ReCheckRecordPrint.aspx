@@ -11,28 +11,28 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="NewIds" DataIDField="NewIds" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="CH_TrustCode" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="CH_TrustDate" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="委托单号" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="委托日期" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="100px" />
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
-                        <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="NDT_Code" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
+                        <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="规格" Width="100px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="100px" />
+                        <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="检测方法" Width="100px" />
                         <f:RenderField ColumnID="NewIds" DataField="NewIds" HeaderText="NewIds" Width="100px" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
-                        <f:RenderField ColumnID="ReRecord_PrintDate" DataField="ReRecord_PrintDate" HeaderText="ReRecord_PrintDate" Width="100px" />
-                        <f:RenderField ColumnID="ReRecord_Printer" DataField="ReRecord_Printer" HeaderText="ReRecord_Printer" Width="100px" />
-                        <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="100px" />
+                        <f:RenderField ColumnID="ReRecord_PrintDate" DataField="ReRecord_PrintDate" HeaderText="打印日期" Width="100px" />
+                        <f:RenderField ColumnID="ReRecord_Printer" DataField="ReRecord_Printer" HeaderText="打印人" Width="100px" />
+                        <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="100px" />
                         <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Width="100px" />
                         <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" HeaderText="STE_ID2" Width="100px" />
                         <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Width="100px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

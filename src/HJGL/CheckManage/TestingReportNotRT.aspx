@@ -11,16 +11,16 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
-                <f:Label ID="lblTrustUnit" Label="lblTrustUnit" runat="server" />
-                <f:Label ID="lblConstructionUnit" Label="lblConstructionUnit" runat="server" />
-                <f:Label ID="lblProjectCode" Label="lblProjectCode" runat="server" />
-                <f:Label ID="lblProjectName" Label="lblProjectName" runat="server" />
-                <f:Label ID="lblProjectCodes" Label="lblProjectCodes" runat="server" />
-                <f:Label ID="lblCH_NDTCriteria" Label="lblCH_NDTCriteria" runat="server" />
+                <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
+                <f:Label ID="lblTrustUnit" Label="委托单位" runat="server" />
+                <f:Label ID="lblConstructionUnit" Label="施工单位" runat="server" />
+                <f:Label ID="lblProjectCode" Label="工程编号" runat="server" />
+                <f:Label ID="lblProjectName" Label="工程名称" runat="server" />
+                <f:Label ID="lblProjectCodes" Label="施工号" runat="server" />
+                <f:Label ID="lblCH_NDTCriteria" Label="检测标准" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="140px" />

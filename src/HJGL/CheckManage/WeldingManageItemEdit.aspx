@@ -12,43 +12,43 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:TextBox ID="txtCH_TrustUnit" Label="txtCH_TrustUnit" runat="server" />
-                <f:TextBox ID="txtRTReportCode" Label="txtRTReportCode" runat="server" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" />
+                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                <f:TextBox ID="txtCH_TrustUnit" Label="检测单位" runat="server" />
+                <f:TextBox ID="txtRTReportCode" Label="报告编号" runat="server" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" />
                 <f:Label ID="Label1" Label="Label1" runat="server" />
-                <f:TextBox ID="txtContractUnit" Label="txtContractUnit" runat="server" />
-                <f:TextBox ID="txtIso_No" Label="txtIso_No" runat="server" />
-                <f:TextBox ID="txtSpecifications" Label="txtSpecifications" runat="server" />
-                <f:TextBox ID="txtSteelCode" Label="txtSteelCode" runat="server" />
-                <f:TextBox ID="txtCH_NDTCriteria" Label="txtCH_NDTCriteria" runat="server" />
-                <f:TextBox ID="txtTechnicalGrade" Label="txtTechnicalGrade" runat="server" />
-                <f:TextBox ID="txtNDTR_Name" Label="txtNDTR_Name" runat="server" />
-                <f:TextBox ID="txtCH_AcceptGrade" Label="txtCH_AcceptGrade" runat="server" />
-                <f:DropDownList ID="drpTestingTime" EnableEdit="true" Label="drpTestingTime" runat="server" />
-                <f:TextBox ID="txtWME_Name" Label="txtWME_Name" runat="server" />
-                <f:DropDownList ID="drpHotProessState" EnableEdit="true" Label="drpHotProessState" runat="server" />
-                <f:DropDownList ID="drpTransilluminationMode" EnableEdit="true" Label="drpTransilluminationMode" runat="server" />
-                <f:DropDownList ID="drpEquipmentCode" Label="drpEquipmentCode" OnSelectedIndexChanged="drpEquipmentCode_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                <f:TextBox ID="txtFocalSize" Label="txtFocalSize" runat="server" />
-                <f:TextBox ID="txtFilmModel" Label="txtFilmModel" runat="server" />
-                <f:TextBox ID="txtIntensifyingWay" Label="txtIntensifyingWay" runat="server" />
-                <f:TextBox ID="txtTubeVoltage" Label="txtTubeVoltage" runat="server" />
-                <f:DropDownList ID="drpTubeCurrent" EnableEdit="true" Label="drpTubeCurrent" runat="server" />
-                <f:DropDownList ID="drpSourceType" EnableEdit="true" Label="drpSourceType" runat="server" />
-                <f:TextBox ID="txtSourceActivity" Label="txtSourceActivity" runat="server" />
-                <f:DropDownList ID="drpImageQualityModel" EnableEdit="true" Label="drpImageQualityModel" runat="server" />
-                <f:TextBox ID="txtWireDiameterCode" Label="txtWireDiameterCode" runat="server" />
-                <f:TextBox ID="txtFocalLength" Label="txtFocalLength" runat="server" />
-                <f:TextBox ID="txtExposureTime" Label="txtExposureTime" runat="server" />
-                <f:DropDownList ID="drpFilmDensity" EnableEdit="true" Label="drpFilmDensity" runat="server" />
-                <f:TextBox ID="txtEffectiveLength" Label="txtEffectiveLength" runat="server" />
-                <f:TextBox ID="txtDeveloperTemperature" Label="txtDeveloperTemperature" runat="server" />
-                <f:TextBox ID="txtDeveloperTime" Label="txtDeveloperTime" runat="server" />
-                <f:TextBox ID="txtLineEnergy" Label="txtLineEnergy" runat="server" />
-                <f:CheckBox ID="cbIsPrint" Text="cbIsPrint" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" runat="server" />
-                <f:TextBox ID="txtPrinter" Label="txtPrinter" runat="server" />
-                <f:DatePicker ID="txtPrintTime" Label="txtPrintTime" runat="server" />
+                <f:TextBox ID="txtContractUnit" Label="委托单位" runat="server" />
+                <f:TextBox ID="txtIso_No" Label="接头型式" runat="server" />
+                <f:TextBox ID="txtSpecifications" Label="规格" runat="server" />
+                <f:TextBox ID="txtSteelCode" Label="母材牌号" runat="server" />
+                <f:TextBox ID="txtCH_NDTCriteria" Label="检测标准" runat="server" />
+                <f:TextBox ID="txtTechnicalGrade" Label="技术等级" runat="server" />
+                <f:TextBox ID="txtNDTR_Name" Label="检测比例" runat="server" />
+                <f:TextBox ID="txtCH_AcceptGrade" Label="合格级别" runat="server" />
+                <f:DropDownList ID="drpTestingTime" EnableEdit="true" Label="检测时机" runat="server" />
+                <f:TextBox ID="txtWME_Name" Label="焊接方法" runat="server" />
+                <f:DropDownList ID="drpHotProessState" EnableEdit="true" Label="热处理状态" runat="server" />
+                <f:DropDownList ID="drpTransilluminationMode" EnableEdit="true" Label="透照方式" runat="server" />
+                <f:DropDownList ID="drpEquipmentCode" Label="设备编号" OnSelectedIndexChanged="drpEquipmentCode_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                <f:TextBox ID="txtFocalSize" Label="焦点尺寸" runat="server" />
+                <f:TextBox ID="txtFilmModel" Label="胶片型号" runat="server" />
+                <f:TextBox ID="txtIntensifyingWay" Label="增感方式" runat="server" />
+                <f:TextBox ID="txtTubeVoltage" Label="管电压" runat="server" />
+                <f:DropDownList ID="drpTubeCurrent" EnableEdit="true" Label="管电流" runat="server" />
+                <f:DropDownList ID="drpSourceType" EnableEdit="true" Label="源种类" runat="server" />
+                <f:TextBox ID="txtSourceActivity" Label="源活度" runat="server" />
+                <f:DropDownList ID="drpImageQualityModel" EnableEdit="true" Label="像质计型号" runat="server" />
+                <f:TextBox ID="txtWireDiameterCode" Label="线径编号" runat="server" />
+                <f:TextBox ID="txtFocalLength" Label="焦距" runat="server" />
+                <f:TextBox ID="txtExposureTime" Label="曝光时间" runat="server" />
+                <f:DropDownList ID="drpFilmDensity" EnableEdit="true" Label="底片黑度" runat="server" />
+                <f:TextBox ID="txtEffectiveLength" Label="有效长度" runat="server" />
+                <f:TextBox ID="txtDeveloperTemperature" Label="显影温度" runat="server" />
+                <f:TextBox ID="txtDeveloperTime" Label="显影时间" runat="server" />
+                <f:TextBox ID="txtLineEnergy" Label="线能量" runat="server" />
+                <f:CheckBox ID="cbIsPrint" Text="已打印" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" runat="server" />
+                <f:TextBox ID="txtPrinter" Label="打印人" runat="server" />
+                <f:DatePicker ID="txtPrintTime" Label="打印日期" runat="server" />
                 <f:Label ID="lb1" Label="lb1" runat="server" />
                 <f:HiddenField ID="hdReportCode" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
