@@ -27,23 +27,23 @@
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px"><Editor><f:TextBox ID="edRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:DropDownList ID="ddlSTE" Label="ddlSTE" runat="server" OnSelectedIndexChanged="ddlSTE_SelectedIndexChanged" AutoPostBack="true" />
-                <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" />
-                <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:DropDownList ID="ddlSTE" Label="材质" runat="server" OnSelectedIndexChanged="ddlSTE_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpEquipment" Label="检测设备" runat="server" />
+                <f:DropDownList ID="drpUnit" Label="单位" runat="server" />
                 <f:HiddenField ID="hdItemsString" runat="server" />
-                <f:TextBox ID="txtContractUnit" Label="txtContractUnit" runat="server" />
-                <f:TextBox ID="txtExecStandard" Label="txtExecStandard" runat="server" />
-                <f:TextBox ID="txtHardTestReportCode" Label="txtHardTestReportCode" runat="server" />
-                <f:TextBox ID="txtHotProessState" Label="txtHotProessState" runat="server" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" />
-                <f:TextBox ID="txtIsoNo2" Label="txtIsoNo2" runat="server" />
-                <f:TextBox ID="txtMaterialStandard" Label="txtMaterialStandard" runat="server" />
-                <f:TextBox ID="txtSurfaceAppearance" Label="txtSurfaceAppearance" runat="server" />
-                <f:NumberBox ID="txtTestCount" Label="txtTestCount" runat="server" />
-                <f:TextBox ID="txtTestMethod" Label="txtTestMethod" runat="server" />
-                <f:TextBox ID="txtTestRate" Label="txtTestRate" runat="server" />
-                <f:TextBox ID="txtTestStandard" Label="txtTestStandard" runat="server" />
+                <f:TextBox ID="txtContractUnit" Label="委托单位" runat="server" />
+                <f:TextBox ID="txtExecStandard" Label="执行标准" runat="server" />
+                <f:TextBox ID="txtHardTestReportCode" Label="报告编号" runat="server" />
+                <f:TextBox ID="txtHotProessState" Label="热处理状态" runat="server" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" />
+                <f:TextBox ID="txtIsoNo2" Label="管线号" runat="server" />
+                <f:TextBox ID="txtMaterialStandard" Label="材料硬度标准" runat="server" />
+                <f:TextBox ID="txtSurfaceAppearance" Label="表面外观" runat="server" />
+                <f:NumberBox ID="txtTestCount" Label="检测数量" runat="server" />
+                <f:TextBox ID="txtTestMethod" Label="检测方法" runat="server" />
+                <f:TextBox ID="txtTestRate" Label="检测比例" runat="server" />
+                <f:TextBox ID="txtTestStandard" Label="检测标准" runat="server" />
                 <f:Button ID="btnMenuDelete" Text="删除行" OnClick="btnMenuDelete_Click" runat="server" />
                 <f:Button ID="btnClearRow" Text="清空行" OnClick="btnClearRow_Click" runat="server" />
             </Items>

@@ -10,8 +10,8 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" OnCustomEvent="PageManager1_CustomEvent" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
-                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtSearchNo" Label="委托单号" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpProjectId" Label="项目" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
                 <f:Tree ID="tvHardTestTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHardTestTrust_NodeCommand" OnNodeExpand="tvControlItem_NodeExpand" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID,HardTestReportId" DataIDField="New_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnRowCommand="Grid1_RowCommand" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
@@ -27,16 +27,16 @@
                     </Columns>
                 </f:Grid>
                 <f:HiddenField ID="hdIndex" runat="server" />
-                <f:Button ID="btnView" Text="btnView" runat="server" OnClick="btnView_Click" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:Button ID="btnOut" Text="btnOut" runat="server" OnClick="btnOut_Click" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtJointNo" Label="txtJointNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblState" Label="rblState" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="不合格" Value="0" /><f:RadioItem Text="未反馈" Value="3" /></f:RadioButtonList>
+                <f:Button ID="btnView" Text="查看" runat="server" OnClick="btnView_Click" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnOut" Text="导出" runat="server" OnClick="btnOut_Click" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtJointNo" Label="焊口号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:RadioButtonList ID="rblState" Label="检测结果" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="不合格" Value="0" /><f:RadioItem Text="未反馈" Value="3" /></f:RadioButtonList>
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
             </Items>
         </f:Panel>
         <f:Panel ID="panelLeftRegion" ShowBorder="false" ShowHeader="false" runat="server" />

@@ -10,26 +10,26 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
-                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:DatePicker ID="txtDate" Label="txtDate" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblPrint" Label="rblPrint" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
+                <f:TextBox ID="txtSearchNo" Label="委托单号" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpProjectId" Label="项目" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DatePicker ID="txtDate" Label="检测日期" runat="server" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:RadioButtonList ID="rblPrint" Label="打印状态" runat="server" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="已打印" Value="1" /><f:RadioItem Text="未打印" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeExpand="tvControlItem_NodeExpand" OnNodeCommand="tvControlItem_NodeCommand" />
                 <f:HiddenField ID="hdHardTestReportId" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:Button ID="btnEdit" Text="btnEdit" runat="server" OnClick="btnEdit_Click" />
-                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnDelete_Click" />
-                <f:Button ID="btnPrint" Text="btnPrint" runat="server" OnClick="btnPrint_Click" />
-                <f:Button ID="btnPrint2" Text="btnPrint2" runat="server" OnClick="btnPrint2_Click" />
-                <f:CheckBox ID="cbIsPrint" Text="cbIsPrint" runat="server" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" />
-                <f:Label ID="txtHotHardCode" Label="txtHotHardCode" runat="server" />
-                <f:Label ID="txtCH_TrustUnit" Label="txtCH_TrustUnit" runat="server" />
-                <f:TextBox ID="txtTestMethod" Label="txtTestMethod" runat="server" />
-                <f:Label ID="txtTestDate" Label="txtTestDate" runat="server" />
-                <f:Label ID="txtInstrumentType" Label="txtInstrumentType" runat="server" />
-                <f:Label ID="txtEquipmentName" Label="txtEquipmentName" runat="server" />
-                <f:Label ID="txtTestStandard" Label="txtTestStandard" runat="server" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnEdit" Text="编辑" runat="server" OnClick="btnEdit_Click" />
+                <f:Button ID="btnDelete" Text="删除" runat="server" OnClick="btnDelete_Click" />
+                <f:Button ID="btnPrint" Text="打印" runat="server" OnClick="btnPrint_Click" />
+                <f:Button ID="btnPrint2" Text="打印(按日期)" runat="server" OnClick="btnPrint2_Click" />
+                <f:CheckBox ID="cbIsPrint" Text="已打印" runat="server" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" />
+                <f:Label ID="txtHotHardCode" Label="委托单号" runat="server" />
+                <f:Label ID="txtCH_TrustUnit" Label="检测单位" runat="server" />
+                <f:TextBox ID="txtTestMethod" Label="检测方法" runat="server" />
+                <f:Label ID="txtTestDate" Label="检测日期" runat="server" />
+                <f:Label ID="txtInstrumentType" Label="仪器型号" runat="server" />
+                <f:Label ID="txtEquipmentName" Label="设备名称" runat="server" />
+                <f:Label ID="txtTestStandard" Label="检测标准" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HardTestReportItemId" DataIDField="HardTestReportItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
@@ -42,12 +42,12 @@
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
                     </Columns>
                 </f:Grid>
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtJointNo" Label="txtJointNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtJointNo" Label="焊口号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
                 <f:Button ID="btnNew" Text="新增" OnClick="btnNew_Click" runat="server" />
             </Items>
         </f:Panel>

@@ -12,15 +12,15 @@
             <Items>
                 <f:HiddenField ID="hdItemsString" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:TextBox ID="txtHotHardCode" Label="txtHotHardCode" runat="server" />
-                <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" />
-                <f:DatePicker ID="txtTestDate" Label="txtTestDate" runat="server" />
-                <f:DropDownList ID="ddlSTE" Label="ddlSTE" runat="server" OnSelectedIndexChanged="ddlSTE_SelectedIndexChanged" AutoPostBack="true" />
-                <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" OnSelectedIndexChanged="drpEquipment_SelectedIndexChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtInstrumentType" Label="txtInstrumentType" runat="server" />
-                <f:TextBox ID="txtTestStandard" Label="txtTestStandard" runat="server" />
-                <f:TextBox ID="txtMaterialStandard" Label="txtMaterialStandard" runat="server" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:TextBox ID="txtHotHardCode" Label="委托单号" runat="server" />
+                <f:DropDownList ID="drpUnit" Label="单位" runat="server" />
+                <f:DatePicker ID="txtTestDate" Label="检测日期" runat="server" />
+                <f:DropDownList ID="ddlSTE" Label="材质" runat="server" OnSelectedIndexChanged="ddlSTE_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpEquipment" Label="检测设备" runat="server" OnSelectedIndexChanged="drpEquipment_SelectedIndexChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtInstrumentType" Label="仪器型号" runat="server" />
+                <f:TextBox ID="txtTestStandard" Label="检测标准" runat="server" />
+                <f:TextBox ID="txtMaterialStandard" Label="材料硬度标准" runat="server" />
                 <f:Label ID="Label1" Label="Label1" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HardTestReportItemId" DataIDField="HardTestReportItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnSort="Grid1_Sort">
                     <Columns>
@@ -31,7 +31,7 @@
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
                     </Columns>
                 </f:Grid>
-                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnMenuDelete_Click" />
+                <f:Button ID="btnDelete" Text="删除" runat="server" OnClick="btnMenuDelete_Click" />
             </Items>
         </f:Panel>
         <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />

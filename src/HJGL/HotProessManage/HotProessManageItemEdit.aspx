@@ -21,34 +21,34 @@
                         <f:RenderField ColumnID="ActualTime" DataField="ActualTime" HeaderText="ActualTime" Width="110px"><Editor><f:TextBox ID="edActualTime" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="RecordChartNo" DataField="RecordChartNo" HeaderText="RecordChartNo" Width="110px"><Editor><f:TextBox ID="edRecordChartNo" runat="server" /></Editor></f:RenderField>
                         <f:RenderField ColumnID="HardnessReportNo" DataField="HardnessReportNo" HeaderText="HardnessReportNo" Width="110px"><Editor><f:TextBox ID="edHardnessReportNo" runat="server" /></Editor></f:RenderField>
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" HeaderText="ProessTypes" Width="110px" />
                         <f:RenderField ColumnID="HotProessTrustId" DataField="HotProessTrustId" HeaderText="HotProessTrustId" Width="110px" />
                         <f:RenderField ColumnID="SortIndex" DataField="SortIndex" HeaderText="SortIndex" Width="110px" />
                         <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
                     </Columns>
                 </f:Grid>
-                <f:Button ID="btnDelete" Text="btnDelete" runat="server" OnClick="btnDelete_Click" />
-                <f:Button ID="btnFind" Text="btnFind" runat="server" OnClick="btnFind_Click" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:DropDownList ID="drpCheckUnit" Label="drpCheckUnit" runat="server" />
-                <f:DropDownList ID="drpInstall" Label="drpInstall" runat="server" />
-                <f:DropDownList ID="drpTabler" Label="drpTabler" runat="server" />
-                <f:DropDownList ID="drpUnit" Label="drpUnit" runat="server" OnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" AutoPostBack="true" />
+                <f:Button ID="btnDelete" Text="删除" runat="server" OnClick="btnDelete_Click" />
+                <f:Button ID="btnFind" Text="查询" runat="server" OnClick="btnFind_Click" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:DropDownList ID="drpCheckUnit" Label="检测单位" runat="server" />
+                <f:DropDownList ID="drpInstall" Label="装置" runat="server" />
+                <f:DropDownList ID="drpTabler" Label="制表人" runat="server" />
+                <f:DropDownList ID="drpUnit" Label="单位" runat="server" OnSelectedIndexChanged="drpUnit_OnSelectedIndexChanged" AutoPostBack="true" />
                 <f:HiddenField ID="hdHotProessTrustId" runat="server" />
                 <f:HiddenField ID="hdItemsString" runat="server" />
-                <f:TextBox ID="txtCheckNum" Label="txtCheckNum" runat="server" />
-                <f:TextBox ID="txtHotProessNo" Label="txtHotProessNo" runat="server" />
-                <f:TextBox ID="txtInspectionNum" Label="txtInspectionNum" runat="server" />
-                <f:TextBox ID="txtNDTMethod" Label="txtNDTMethod" runat="server" />
-                <f:TextBox ID="txtNDTRate" Label="txtNDTRate" runat="server" />
-                <f:DatePicker ID="txtProessDate" Label="txtProessDate" runat="server" />
-                <f:TextBox ID="txtProessEquipment" Label="txtProessEquipment" runat="server" />
-                <f:TextBox ID="txtProessMethod" Label="txtProessMethod" runat="server" />
-                <f:TextBox ID="txtRemark" Label="txtRemark" runat="server" />
-                <f:TextBox ID="txtSendee" Label="txtSendee" runat="server" />
-                <f:TextBox ID="txtStandards" Label="txtStandards" runat="server" />
-                <f:TextBox ID="txtTestWeldNum" Label="txtTestWeldNum" runat="server" />
+                <f:TextBox ID="txtCheckNum" Label="检测数" runat="server" />
+                <f:TextBox ID="txtHotProessNo" Label="热处理编号" runat="server" />
+                <f:TextBox ID="txtInspectionNum" Label="检验数" runat="server" />
+                <f:TextBox ID="txtNDTMethod" Label="检测方法" runat="server" />
+                <f:TextBox ID="txtNDTRate" Label="检测比例" runat="server" />
+                <f:DatePicker ID="txtProessDate" Label="热处理日期" runat="server" />
+                <f:TextBox ID="txtProessEquipment" Label="热处理设备" runat="server" />
+                <f:TextBox ID="txtProessMethod" Label="热处理方法" runat="server" />
+                <f:TextBox ID="txtRemark" Label="备注" runat="server" />
+                <f:TextBox ID="txtSendee" Label="接收人" runat="server" />
+                <f:TextBox ID="txtStandards" Label="执行标准" runat="server" />
+                <f:TextBox ID="txtTestWeldNum" Label="试验焊口数" runat="server" />
             </Items>
         </f:Panel>
         <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" runat="server" />

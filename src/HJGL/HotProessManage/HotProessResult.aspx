@@ -10,8 +10,8 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:RadioButtonList ID="rblIsOK" Label="rblIsOK" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
+                <f:DropDownList ID="drpProjectId" Label="项目" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:RadioButtonList ID="rblIsOK" Label="热处理结果" runat="server" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:RadioItem Text="全部" Value="2" Selected="true" /><f:RadioItem Text="合格" Value="1" /><f:RadioItem Text="未合格" Value="0" /></f:RadioButtonList>
                 <f:Tree ID="tvHotProessTrust" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvHotProessTrust_NodeCommand" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HotProessResultId" DataIDField="HotProessResultId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
@@ -27,13 +27,13 @@
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="备注" Width="120px"><Editor><f:TextBox ID="txtRemark" runat="server" /></Editor></f:RenderField>
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpProessTypes" Label="drpProessTypes" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtSearchNo" Label="txtSearchNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpProessTypes" Label="热处理类型" runat="server" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtSearchNo" Label="委托单号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnSave" Text="提交" runat="server" OnClick="btnSave_Click" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
                 <f:Button ID="btnView" Text="查看" OnClick="btnView_Click" runat="server" />
             </Items>
         </f:Panel>
