@@ -10,13 +10,13 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="panel1" runat="server" />
         <f:Panel ID="panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
-                <f:DropDownList ID="drpEquipment" Label="drpEquipment" runat="server" />
-                <f:TextBox ID="txtShootMan" Label="txtShootMan" runat="server" />
-                <f:DatePicker ID="txtShootDate" Label="txtShootDate" runat="server" />
-                <f:RadioButtonList ID="rblIsFilm" Label="rblIsFilm" runat="server"><f:RadioItem Text="是" Value="1" Selected="true" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
-                <f:DropDownList ID="drpJointNo" Label="drpJointNo" runat="server" />
+                <f:DropDownList ID="drpEquipment" Label="检测设备" runat="server" />
+                <f:TextBox ID="txtShootMan" Label="检测人" runat="server" />
+                <f:DatePicker ID="txtShootDate" Label="检测日期" runat="server" />
+                <f:RadioButtonList ID="rblIsFilm" Label="返修片" runat="server"><f:RadioItem Text="是" Value="1" Selected="true" /><f:RadioItem Text="否" Value="0" /></f:RadioButtonList>
+                <f:DropDownList ID="drpJointNo" Label="焊口" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnSave" Text="提交" runat="server" OnClick="btnSave_Click" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingRepairId" DataIDField="QualityRatingRepairId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" runat="server" OnSort="Grid1_Sort" OnRowCommand="Grid1_RowCommand">
                     <Columns>
                         <f:RenderField ColumnID="QualityRatingRepairId" DataField="QualityRatingRepairId" HeaderText="QualityRatingRepairId" Hidden="true" />
@@ -54,7 +54,7 @@
                         <f:LinkButtonField ColumnID="Delete" CommandName="Delete" Text="删除" HeaderText="删除" Width="80px" />
                     </Columns>
                 </f:Grid>
-                <f:Button ID="btnSubmit" Text="btnSubmit" runat="server" OnClick="btnSubmit_Click" />
+                <f:Button ID="btnSubmit" Text="提交" runat="server" OnClick="btnSubmit_Click" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Grid ID="Grid2" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId,TrustItemID" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnRowCommand="Grid2_RowCommand">
                     <Columns>

@@ -17,18 +17,18 @@
                         <f:RenderField ColumnID="NDT_ID" DataField="NDT_ID" HeaderText="NDT_ID" Hidden="true" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="110px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="UnitName" Width="110px" />
                         <f:RenderField ColumnID="NDT" DataField="NDT" HeaderText="NDT" Width="110px" />
                     </Columns>
                 </f:Grid>
-                <f:CheckBox ID="ckbShowAll" Text="ckbShowAll" runat="server" OnCheckedChanged="ckbShowAll_OnCheckedChanged" AutoPostBack="true" />
-                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
-                <f:DropDownList ID="drpProjectId" Label="drpProjectId" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
-                <f:DropDownList ID="drpState" Label="drpState" runat="server" OnSelectedIndexChanged="drpState_OnSelectedIndexChanged" AutoPostBack="true" />
+                <f:CheckBox ID="ckbShowAll" Text="显示全部" runat="server" OnCheckedChanged="ckbShowAll_OnCheckedChanged" AutoPostBack="true" />
+                <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="drpProjectId" Label="项目" runat="server" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpState" Label="检测结果" runat="server" OnSelectedIndexChanged="drpState_OnSelectedIndexChanged" AutoPostBack="true" />
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
-                <f:TextBox ID="txtBatchCode" Label="txtBatchCode" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtIsoNo" Label="txtIsoNo" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtBatchCode" Label="批号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:Button ID="btnEdit" Text="评定" OnClick="btnEdit_Click" runat="server" />
                 <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                 <f:Button ID="btnSee" Text="查看" OnClick="btnSee_Click" runat="server" />

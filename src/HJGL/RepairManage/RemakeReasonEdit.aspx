@@ -11,31 +11,31 @@
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true" runat="server">
             <Items>
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:CheckBox ID="cbkTypeNum_Error" Text="cbkTypeNum_Error" runat="server" />
-                <f:CheckBox ID="cbkTypeNum_Defect" Text="cbkTypeNum_Defect" runat="server" />
-                <f:CheckBox ID="cbkTypeNum_Position" Text="cbkTypeNum_Position" runat="server" />
-                <f:CheckBox ID="cbkTypeNum_Displacement" Text="cbkTypeNum_Displacement" runat="server" />
-                <f:CheckBox ID="cbkImageQualityMeter_Error" Text="cbkImageQualityMeter_Error" runat="server" />
-                <f:CheckBox ID="cbkImageQualityMeter_Defect" Text="cbkImageQualityMeter_Defect" runat="server" />
-                <f:CheckBox ID="cbkRayField_Tilt" Text="cbkRayField_Tilt" runat="server" />
-                <f:CheckBox ID="cbkRayField_Whitehead" Text="cbkRayField_Whitehead" runat="server" />
-                <f:CheckBox ID="cbkRayField_FocalLengthSmall" Text="cbkRayField_FocalLengthSmall" runat="server" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:CheckBox ID="cbkTypeNum_Error" Text="编号错误" runat="server" />
+                <f:CheckBox ID="cbkTypeNum_Defect" Text="编号缺损" runat="server" />
+                <f:CheckBox ID="cbkTypeNum_Position" Text="编号位置" runat="server" />
+                <f:CheckBox ID="cbkTypeNum_Displacement" Text="编号移位" runat="server" />
+                <f:CheckBox ID="cbkImageQualityMeter_Error" Text="像质计错误" runat="server" />
+                <f:CheckBox ID="cbkImageQualityMeter_Defect" Text="像质计缺陷" runat="server" />
+                <f:CheckBox ID="cbkRayField_Tilt" Text="射线倾斜" runat="server" />
+                <f:CheckBox ID="cbkRayField_Whitehead" Text="白头" runat="server" />
+                <f:CheckBox ID="cbkRayField_FocalLengthSmall" Text="焦距过小" runat="server" />
                 <f:Label ID="Label3" Label="Label3" runat="server" />
-                <f:CheckBox ID="cbkBlackness_TooHigh" Text="cbkBlackness_TooHigh" runat="server" />
-                <f:CheckBox ID="cbkBlackness_TooLow" Text="cbkBlackness_TooLow" runat="server" />
-                <f:CheckBox ID="cbkEllipticalOpening_TooMuch" Text="cbkEllipticalOpening_TooMuch" runat="server" />
-                <f:CheckBox ID="cbkEllipticalOpening_TooSmall" Text="cbkEllipticalOpening_TooSmall" runat="server" />
+                <f:CheckBox ID="cbkBlackness_TooHigh" Text="黑度过高" runat="server" />
+                <f:CheckBox ID="cbkBlackness_TooLow" Text="黑度过低" runat="server" />
+                <f:CheckBox ID="cbkEllipticalOpening_TooMuch" Text="椭圆开口过大" runat="server" />
+                <f:CheckBox ID="cbkEllipticalOpening_TooSmall" Text="椭圆开口过小" runat="server" />
                 <f:Label ID="Label6" Label="Label6" runat="server" />
                 <f:Label ID="Label7" Label="Label7" runat="server" />
-                <f:CheckBox ID="cbkPseudoDefects_Obstacles" Text="cbkPseudoDefects_Obstacles" runat="server" />
-                <f:CheckBox ID="cbkPseudoDefects_Mark" Text="cbkPseudoDefects_Mark" runat="server" />
-                <f:CheckBox ID="cbkNegativeOffset" Text="cbkNegativeOffset" runat="server" />
-                <f:CheckBox ID="cbkGhosting" Text="cbkGhosting" runat="server" />
-                <f:CheckBox ID="cbkLocationIsNot" Text="cbkLocationIsNot" runat="server" />
-                <f:CheckBox ID="cbkBackScattering" Text="cbkBackScattering" runat="server" />
-                <f:CheckBox ID="cbkFilmSensitizingScreen" Text="cbkFilmSensitizingScreen" runat="server" />
-                <f:CheckBox ID="cbkWashPiece" Text="cbkWashPiece" runat="server" />
+                <f:CheckBox ID="cbkPseudoDefects_Obstacles" Text="伪缺陷(障碍)" runat="server" />
+                <f:CheckBox ID="cbkPseudoDefects_Mark" Text="伪缺陷(标记)" runat="server" />
+                <f:CheckBox ID="cbkNegativeOffset" Text="底片偏移" runat="server" />
+                <f:CheckBox ID="cbkGhosting" Text="重影" runat="server" />
+                <f:CheckBox ID="cbkLocationIsNot" Text="位置不对" runat="server" />
+                <f:CheckBox ID="cbkBackScattering" Text="背散射" runat="server" />
+                <f:CheckBox ID="cbkFilmSensitizingScreen" Text="胶片增感屏" runat="server" />
+                <f:CheckBox ID="cbkWashPiece" Text="冲洗问题" runat="server" />
             </Items>
         </f:Panel>
         <f:Toolbar ID="Toolbar2" runat="server" />

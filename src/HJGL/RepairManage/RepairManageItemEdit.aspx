@@ -12,38 +12,38 @@
             <Items>
                 <f:HiddenField ID="hdItemsString" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
-                <f:Label ID="txtCH_RepairNo" Label="txtCH_RepairNo" runat="server" />
-                <f:Label ID="drpCH_TrustUnit" Label="drpCH_TrustUnit" runat="server" />
-                <f:Label ID="drpInstallationId" Label="drpInstallationId" runat="server" />
-                <f:Label ID="lblRepairTrustDate" Label="lblRepairTrustDate" runat="server" />
-                <f:Label ID="txtCH_TrustType" Label="txtCH_TrustType" runat="server" />
-                <f:Label ID="drpCH_Tabler" Label="drpCH_Tabler" runat="server" />
-                <f:Label ID="lblCH_NDTMethod" Label="lblCH_NDTMethod" runat="server" />
-                <f:Label ID="lblIsoNo" Label="lblIsoNo" runat="server" />
-                <f:Label ID="lblCH_NDTRate" Label="lblCH_NDTRate" runat="server" />
-                <f:DropDownList ID="drpCH_AcceptGrade" Label="drpCH_AcceptGrade" runat="server" OnSelectedIndexChanged="drpCH_AcceptGrade_SelectedIndexChanged" AutoPostBack="true" />
-                <f:TextBox ID="txtCH_NDTCriteria" Label="txtCH_NDTCriteria" runat="server" />
-                <f:DropDownList ID="drpCH_CheckUnit" Label="drpCH_CheckUnit" runat="server" />
-                <f:DropDownList ID="drpCH_SlopeType" Label="drpCH_SlopeType" runat="server" />
-                <f:DropDownList ID="drpCH_WeldMethod" Label="drpCH_WeldMethod" runat="server" />
-                <f:TextBox ID="txtCH_Remark" Label="txtCH_Remark" runat="server" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
+                <f:Label ID="txtCH_RepairNo" Label="返修委托单号" runat="server" />
+                <f:Label ID="drpCH_TrustUnit" Label="委托单位" runat="server" />
+                <f:Label ID="drpInstallationId" Label="装置" runat="server" />
+                <f:Label ID="lblRepairTrustDate" Label="委托日期" runat="server" />
+                <f:Label ID="txtCH_TrustType" Label="委托类型" runat="server" />
+                <f:Label ID="drpCH_Tabler" Label="制表人" runat="server" />
+                <f:Label ID="lblCH_NDTMethod" Label="检测方法" runat="server" />
+                <f:Label ID="lblIsoNo" Label="检测项目" runat="server" />
+                <f:Label ID="lblCH_NDTRate" Label="检测比例" runat="server" />
+                <f:DropDownList ID="drpCH_AcceptGrade" Label="合格等级" runat="server" OnSelectedIndexChanged="drpCH_AcceptGrade_SelectedIndexChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtCH_NDTCriteria" Label="检测标准" runat="server" />
+                <f:DropDownList ID="drpCH_CheckUnit" Label="检测单位" runat="server" />
+                <f:DropDownList ID="drpCH_SlopeType" Label="坡口形式" runat="server" />
+                <f:DropDownList ID="drpCH_WeldMethod" Label="焊接方法" runat="server" />
+                <f:TextBox ID="txtCH_Remark" Label="备注" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_RepairItemId" DataIDField="CH_RepairItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px" />
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px" />
-                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="110px" />
-                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="110px" />
-                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="110px" />
+                        <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="110px" />
+                        <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="110px" />
+                        <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="110px" />
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="110px" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />
-                <f:DropDownList ID="ddlPageSize" Label="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+                <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
             </Items>
         </f:Panel>
         <f:Panel ID="panelCenterRegion" ShowBorder="false" ShowHeader="false" runat="server" />

@@ -12,7 +12,7 @@
             <Items>
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="RepairItemRecordId" DataIDField="RepairItemRecordId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnRowCommand="Grid1_RowCommand">
                     <Columns>
-                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                        <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="110px" />
                         <f:RenderField ColumnID="RepairMark" DataField="RepairMark" HeaderText="RepairMark" Width="110px" />
                         <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="DefectNature" Width="110px" />
@@ -20,7 +20,7 @@
                         <f:LinkButtonField ColumnID="attchUrl" CommandName="attchUrl" Text="附件" HeaderText="附件" Width="80px" />
                     </Columns>
                 </f:Grid>
-                <f:Button ID="btnSave" Text="btnSave" runat="server" OnClick="btnSave_Click" />
+                <f:Button ID="btnSave" Text="保存" runat="server" OnClick="btnSave_Click" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
             </Items>
         </f:Panel>
