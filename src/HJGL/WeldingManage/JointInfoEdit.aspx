@@ -150,12 +150,12 @@
             <Rows>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="Label10" Label="Label10" runat="server" />
+                        <f:Label ID="Label10" Label="请选择热处理类型：" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBoxList ID="RadioButtonList1" Label="RadioButtonList1" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                        <f:CheckBoxList ID="RadioButtonList1" Label="热处理类型" OnSelectedIndexChanged="RadioButtonList1_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -35,7 +35,7 @@
                                 <f:RenderField ColumnID="ISO_TotalDin" DataField="ISO_TotalDin" SortField="ISO_TotalDin" HeaderText="总达因" Width="110px" />
                                 <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="绝热类别" Width="110px" />
                                 <f:RenderField ColumnID="STECode" DataField="STECode" SortField="STECode" HeaderText="材质" Width="110px" />
-                                <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="ISO_Executive" Width="110px" />
+                                <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="执行标准" Width="110px" />
                                 <f:RenderField ColumnID="ISO_Specification" DataField="ISO_Specification" SortField="ISO_Specification" HeaderText="规格" Width="110px" />
                                 <f:RenderField ColumnID="ISO_JointQty" DataField="ISO_JointQty" SortField="ISO_JointQty" HeaderText="焊口数" Width="110px" />
                                 <f:RenderField ColumnID="IDName" DataField="IDName" SortField="IDName" HeaderText="管道等级" Width="110px" />

@@ -19,9 +19,9 @@
                                 <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="drpProjectId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpInstallation" Label="装置" OnSelectedIndexChanged="drpInstallation_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpIsClosed" Label="批是否关闭" OnSelectedIndexChanged="drpIsClosed_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DropDownList ID="drpIsQue" Label="drpIsQue" OnSelectedIndexChanged="drpIsQue_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpIsQue" Label="是否选取" OnSelectedIndexChanged="drpIsQue_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:DropDownList ID="drpNDTRate" Label="检测比例" runat="server" />
-                                <f:DropDownList ID="drpIsDJ" Label="drpIsDJ" runat="server" />
+                                <f:DropDownList ID="drpIsDJ" Label="单焊道" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

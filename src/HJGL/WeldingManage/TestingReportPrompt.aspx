@@ -28,7 +28,7 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:DropDownList ID="drpCompleteReport" Label="drpCompleteReport" OnSelectedIndexChanged="drpCompleteReport_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:DropDownList ID="drpCompleteReport" Label="报告是否完成" OnSelectedIndexChanged="drpCompleteReport_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                                 <f:Button ID="btnOut" Text="导出" OnClick="btnOut_Click" runat="server" />
                             </Items>
                         </f:Toolbar>

@@ -80,7 +80,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtjiaredaigd" Label="txtjiaredaigd" runat="server" />
+                        <f:TextBox ID="txtjiaredaigd" Label="加热带规格" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -95,7 +95,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtbwdianshu" Label="txtbwdianshu" runat="server" />
+                        <f:TextBox ID="txtbwdianshu" Label="测温点数" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -125,22 +125,22 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtewailq" Label="txtewailq" runat="server" />
+                        <f:TextBox ID="txtewailq" Label="额外冷却" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtqishuyq" Label="txtqishuyq" runat="server" />
+                        <f:TextBox ID="txtqishuyq" Label="其他要求" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:FileUpload ID="FileUpload1" Label="FileUpload1" OnClick="FileUpload1_Click" runat="server" />
+                        <f:FileUpload ID="FileUpload1" Label="测温点示例图" OnClick="FileUpload1_Click" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:FileUpload ID="FileUpload2" Label="FileUpload2" OnClick="FileUpload2_Click" runat="server" />
+                        <f:FileUpload ID="FileUpload2" Label="理论后热带示例图" OnClick="FileUpload2_Click" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

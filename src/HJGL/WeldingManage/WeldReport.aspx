@@ -77,7 +77,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lbAmountInfo" Label="lbAmountInfo" runat="server" />
+                                        <f:Label ID="lbAmountInfo" Label="日产量" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>

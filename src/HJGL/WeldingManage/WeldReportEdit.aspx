@@ -61,7 +61,7 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="lbAmount" Label="lbAmount" runat="server" />
+                                        <f:Label ID="lbAmount" Label="超量焊工" runat="server" />
                                     </Items>
                                 </f:FormRow>
                             </Rows>

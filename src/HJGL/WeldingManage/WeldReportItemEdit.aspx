@@ -51,7 +51,7 @@
                                 <f:RenderField ColumnID="JOT_WeldMat" DataField="JOT_WeldMat" SortField="JOT_WeldMat" HeaderText="焊条" Width="110px" />
                                 <f:RenderField ColumnID="JOT_WeldSilk" DataField="JOT_WeldSilk" SortField="JOT_WeldSilk" HeaderText="焊丝" Width="110px" />
                                 <f:RenderField ColumnID="WME_Name" DataField="WME_Name" SortField="WME_Name" HeaderText="焊接方法" Width="110px" />
-                                <f:RenderField ColumnID="IS_Proess" DataField="IS_Proess" SortField="IS_Proess" HeaderText="IS_Proess" Width="110px" />
+                                <f:RenderField ColumnID="IS_Proess" DataField="IS_Proess" SortField="IS_Proess" HeaderText="是否热处理" Width="110px" />
                                 <f:RenderField ColumnID="ProessTypes" DataField="ProessTypes" SortField="ProessTypes" HeaderText="热处理类型" Width="110px" />
                                 <f:TemplateField ColumnID="tfLabel8" HeaderText="Label8" Width="100px">
                                     <ItemTemplate>

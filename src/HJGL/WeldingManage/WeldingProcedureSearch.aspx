@@ -32,7 +32,7 @@
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
                         <f:NumberBox ID="txtMinImpactDia" Label="冲击最小直径" runat="server" />
-                        <f:Label ID="lblTo" Label="lblTo" runat="server" />
+                        <f:Label ID="lblTo" Label="至" runat="server" />
                         <f:NumberBox ID="txtMaxImpactDia" Label="冲击最大直径" runat="server" />
                         <f:NumberBox ID="txtMinImpactThickness" Label="冲击最小厚度" runat="server" />
                         <f:Label ID="Label1" Label="Label1" runat="server" />
