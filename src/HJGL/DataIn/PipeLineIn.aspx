@@ -26,23 +26,23 @@
                 <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
                 <f:RenderField ColumnID="SER_ID" DataField="SER_ID" SortField="SER_ID" HeaderText="SER_ID" Width="110px" />
                 <f:RenderField ColumnID="SERName" DataField="SERName" SortField="SERName" HeaderText="SERName" Width="110px" />
-                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="ISO_Insulator" Width="110px" />
+                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="绝热类别" Width="110px" />
                 <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Width="110px" />
                 <f:RenderField ColumnID="STECode" DataField="STECode" SortField="STECode" HeaderText="STECode" Width="110px" />
-                <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="ISO_Executive" Width="110px" />
-                <f:RenderField ColumnID="ISO_Modifier" DataField="ISO_Modifier" SortField="ISO_Modifier" HeaderText="ISO_Modifier" Width="110px" />
-                <f:RenderField ColumnID="ISO_ModifyDate" DataField="ISO_ModifyDate" SortField="ISO_ModifyDate" HeaderText="ISO_ModifyDate" Width="110px" />
-                <f:RenderField ColumnID="ISO_Creator" DataField="ISO_Creator" SortField="ISO_Creator" HeaderText="ISO_Creator" Width="110px" />
-                <f:RenderField ColumnID="ISO_CreateDate" DataField="ISO_CreateDate" SortField="ISO_CreateDate" HeaderText="ISO_CreateDate" Width="110px" />
-                <f:RenderField ColumnID="ISO_Dia" DataField="ISO_Dia" SortField="ISO_Dia" HeaderText="ISO_Dia" Width="110px" />
-                <f:RenderField ColumnID="ISO_Sch" DataField="ISO_Sch" SortField="ISO_Sch" HeaderText="ISO_Sch" Width="110px" />
-                <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" SortField="ISO_DesignPress" HeaderText="ISO_DesignPress" Width="110px" />
-                <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" SortField="ISO_DesignTemperature" HeaderText="ISO_DesignTemperature" Width="110px" />
-                <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" SortField="ISO_TestPress" HeaderText="ISO_TestPress" Width="110px" />
-                <f:RenderField ColumnID="ISO_TestTemperature" DataField="ISO_TestTemperature" SortField="ISO_TestTemperature" HeaderText="ISO_TestTemperature" Width="110px" />
+                <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="执行标准" Width="110px" />
+                <f:RenderField ColumnID="ISO_Modifier" DataField="ISO_Modifier" SortField="ISO_Modifier" HeaderText="修改人" Width="110px" />
+                <f:RenderField ColumnID="ISO_ModifyDate" DataField="ISO_ModifyDate" SortField="ISO_ModifyDate" HeaderText="修改日期" Width="110px" />
+                <f:RenderField ColumnID="ISO_Creator" DataField="ISO_Creator" SortField="ISO_Creator" HeaderText="创建人" Width="110px" />
+                <f:RenderField ColumnID="ISO_CreateDate" DataField="ISO_CreateDate" SortField="ISO_CreateDate" HeaderText="创建日期" Width="110px" />
+                <f:RenderField ColumnID="ISO_Dia" DataField="ISO_Dia" SortField="ISO_Dia" HeaderText="外径" Width="110px" />
+                <f:RenderField ColumnID="ISO_Sch" DataField="ISO_Sch" SortField="ISO_Sch" HeaderText="壁厚" Width="110px" />
+                <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" SortField="ISO_DesignPress" HeaderText="设计压力" Width="110px" />
+                <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" SortField="ISO_DesignTemperature" HeaderText="设计温度" Width="110px" />
+                <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" SortField="ISO_TestPress" HeaderText="试验压力" Width="110px" />
+                <f:RenderField ColumnID="ISO_TestTemperature" DataField="ISO_TestTemperature" SortField="ISO_TestTemperature" HeaderText="试验温度" Width="110px" />
                 <f:RenderField ColumnID="IDName" DataField="IDName" SortField="IDName" HeaderText="IDName" Width="110px" />
-                <f:RenderField ColumnID="ISO_Remark" DataField="ISO_Remark" SortField="ISO_Remark" HeaderText="ISO_Remark" Width="110px" />
+                <f:RenderField ColumnID="ISO_Remark" DataField="ISO_Remark" SortField="ISO_Remark" HeaderText="备注" Width="110px" />
                 <f:RenderField ColumnID="MaterialStandardId" DataField="MaterialStandardId" SortField="MaterialStandardId" HeaderText="MaterialStandardId" Width="110px" />
                 <f:RenderField ColumnID="PressureTestPackageNo" DataField="PressureTestPackageNo" SortField="PressureTestPackageNo" HeaderText="PressureTestPackageNo" Width="110px" />
                 <f:RenderField ColumnID="OperatingPressure" DataField="OperatingPressure" SortField="OperatingPressure" HeaderText="OperatingPressure" Width="110px" />

@@ -27,7 +27,7 @@
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="PipeMaterialId" DataIDField="PipeMaterialId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="PipeMaterialId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" runat="server">
             <Columns>
                 <f:RenderField ColumnID="PipeMaterialId" DataField="PipeMaterialId" SortField="PipeMaterialId" HeaderText="PipeMaterialId" Width="110px" />
-                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
+                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                 <f:RenderField ColumnID="Code" DataField="Code" SortField="Code" HeaderText="Code" Width="110px" />
                 <f:RenderField ColumnID="Name" DataField="Name" SortField="Name" HeaderText="Name" Width="110px" />
                 <f:RenderField ColumnID="Standard" DataField="Standard" SortField="Standard" HeaderText="Standard" Width="110px" />

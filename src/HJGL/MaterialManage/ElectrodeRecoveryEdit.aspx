@@ -51,7 +51,7 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="WMT_MatName" DataField="WMT_MatName" FieldType="String" HeaderText="WMT_MatName" Width="110px">
+                <f:RenderField ColumnID="WMT_MatName" DataField="WMT_MatName" FieldType="String" HeaderText="焊材牌号" Width="110px">
                     <Editor>
                         <f:DropDownList ID="drpWME_ID" runat="server" />
                     </Editor>

@@ -31,7 +31,7 @@
         </f:Toolbar>
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ElectrodeRecoveryItemID" DataIDField="ElectrodeRecoveryItemID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" SortField="ElectrodeRecoveryItemID" OnSort="Grid1_Sort" runat="server">
             <Columns>
-                <f:RenderField ColumnID="WMT_MatName" DataField="WMT_MatName" SortField="WMT_MatName" HeaderText="WMT_MatName" Width="110px" />
+                <f:RenderField ColumnID="WMT_MatName" DataField="WMT_MatName" SortField="WMT_MatName" HeaderText="焊材牌号" Width="110px" />
                 <f:RenderField ColumnID="ElectrodeRecoveryModel" DataField="ElectrodeRecoveryModel" SortField="ElectrodeRecoveryModel" HeaderText="ElectrodeRecoveryModel" Width="110px" />
                 <f:RenderField ColumnID="ElectrodeGrade" DataField="ElectrodeGrade" SortField="ElectrodeGrade" HeaderText="ElectrodeGrade" Width="110px" />
                 <f:RenderField ColumnID="BatchNumber" DataField="BatchNumber" SortField="BatchNumber" HeaderText="BatchNumber" Width="110px" />

@@ -23,8 +23,8 @@
             </Toolbars>
             <Columns>
                 <f:RenderField ColumnID="WelderQualifiedProjectId" DataField="WelderQualifiedProjectId" SortField="WelderQualifiedProjectId" HeaderText="WelderQualifiedProjectId" Width="110px" />
-                <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="WED_Name" Width="110px" />
-                <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="WED_Code" Width="110px" />
+                <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="焊工姓名" Width="110px" />
+                <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="焊工号" Width="110px" />
                 <f:RenderField ColumnID="QualifiedProjectCode" DataField="QualifiedProjectCode" SortField="QualifiedProjectCode" HeaderText="QualifiedProjectCode" Width="110px" />
                 <f:RenderField ColumnID="LimitDate" DataField="LimitDate" SortField="LimitDate" HeaderText="LimitDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
             </Columns>

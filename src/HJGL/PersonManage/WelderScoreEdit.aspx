@@ -23,7 +23,7 @@
             </Toolbars>
             <Columns>
                 <f:RenderField ColumnID="WelderScoreId" DataField="WelderScoreId" SortField="WelderScoreId" HeaderText="WelderScoreId" Width="110px" />
-                <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="WED_Name" Width="110px" />
+                <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="焊工姓名" Width="110px" />
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
                 <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />
                 <f:RenderField ColumnID="TotalJot" DataField="TotalJot" SortField="TotalJot" HeaderText="TotalJot" Width="110px" />

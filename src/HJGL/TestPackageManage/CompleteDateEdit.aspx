@@ -11,8 +11,8 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:DatePicker ID="txtAskCompleteDate" Label="txtAskCompleteDate" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
+                <f:DatePicker ID="txtAskCompleteDate" Label="要求完成日期" runat="server" />
+                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
             </Items>
         </f:Panel>
 

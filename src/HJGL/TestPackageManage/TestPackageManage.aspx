@@ -18,9 +18,9 @@
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
-                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="JOTY_Name" Width="100px" />
-                        <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="NDTR_Name" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
+                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="焊缝类型" Width="100px" />
+                        <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="检测比例" Width="100px" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
                         <f:RenderField ColumnID="ReportFeedback" DataField="ReportFeedback" HeaderText="ReportFeedback" Width="100px" />
                         <f:RenderField ColumnID="SubmitAskDate" DataField="SubmitAskDate" HeaderText="SubmitAskDate" Width="100px" />
@@ -32,9 +32,9 @@
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
-                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="JOTY_Name" Width="100px" />
-                        <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="NDTR_Name" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
+                        <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="焊缝类型" Width="100px" />
+                        <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="检测比例" Width="100px" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
                         <f:RenderField ColumnID="ReportFeedback" DataField="ReportFeedback" HeaderText="ReportFeedback" Width="100px" />
                         <f:RenderField ColumnID="SubmitAskDate" DataField="SubmitAskDate" HeaderText="SubmitAskDate" Width="100px" />

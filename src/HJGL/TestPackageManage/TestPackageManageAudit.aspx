@@ -13,51 +13,51 @@
             <Items>
                 <f:Tree ID="tvControlItem" ShowHeader="false" ShowBorder="true" OnNodeCommand="tvControlItem_NodeCommand" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                <f:DropDownList ID="drpTestPackagePrintType" Label="drpTestPackagePrintType" runat="server" />
-                <f:Button ID="btnPrint" Text="btnPrint" OnClick="btnPrint_Click" runat="server" />
-                <f:Button ID="btnSave" Text="btnSave" OnClick="btnSave_Click" runat="server" />
-                <f:TextBox ID="txtPTP_TestPackageNo" Label="txtPTP_TestPackageNo" runat="server" />
-                <f:TextBox ID="txtPTP_TestPackageName" Label="txtPTP_TestPackageName" runat="server" />
-                <f:DropDownList ID="drpInstallationId" Label="drpInstallationId" runat="server" />
-                <f:TextBox ID="txtPTP_TestAmbientTemp" Label="txtPTP_TestAmbientTemp" runat="server" />
-                <f:TextBox ID="txtPTP_TestService" Label="txtPTP_TestService" runat="server" />
-                <f:TextBox ID="txtPTP_TestMediumTemp" Label="txtPTP_TestMediumTemp" runat="server" />
-                <f:TextBox ID="txtPTP_OperationMedium" Label="txtPTP_OperationMedium" runat="server" />
-                <f:TextBox ID="txtPTP_PurgingMedium" Label="txtPTP_PurgingMedium" runat="server" />
-                <f:TextBox ID="txtPTP_CleaningMedium" Label="txtPTP_CleaningMedium" runat="server" />
-                <f:TextBox ID="txtInstallationSpecification" Label="txtInstallationSpecification" runat="server" />
-                <f:TextBox ID="txtCover" Label="txtCover" runat="server" />
-                <f:TextBox ID="txtIsolationRemoval" Label="txtIsolationRemoval" runat="server" />
-                <f:TextBox ID="txtConstructionPlanAsk" Label="txtConstructionPlanAsk" runat="server" />
-                <f:TextBox ID="txtMeetRequirements" Label="txtMeetRequirements" runat="server" />
-                <f:DropDownList ID="drpPressureTest" Label="drpPressureTest" runat="server" />
-                <f:DropDownList ID="drpOpenValve" Label="drpOpenValve" runat="server" />
-                <f:DropDownList ID="drpComponentReinspection" Label="drpComponentReinspection" runat="server" />
-                <f:TextBox ID="txtWorkRecord" Label="txtWorkRecord" runat="server" />
-                <f:TextBox ID="txtInstallationCorrectness" Label="txtInstallationCorrectness" runat="server" />
-                <f:TextBox ID="txtIsolationOpening" Label="txtIsolationOpening" runat="server" />
-                <f:CheckBox ID="cbNDTConform" Text="cbNDTConform" runat="server" />
-                <f:CheckBox ID="cbStainlessTestWater" Text="cbStainlessTestWater" runat="server" />
-                <f:CheckBox ID="cbHotConform" Text="cbHotConform" runat="server" />
-                <f:CheckBox ID="cbWaterSpecification" Text="cbWaterSpecification" runat="server" />
-                <f:CheckBox ID="cbMarkClearly" Text="cbMarkClearly" runat="server" />
+                <f:DropDownList ID="drpTestPackagePrintType" Label="打印类型" runat="server" />
+                <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
+                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
+                <f:TextBox ID="txtPTP_TestPackageNo" Label="试压包号" runat="server" />
+                <f:TextBox ID="txtPTP_TestPackageName" Label="试压包名称" runat="server" />
+                <f:DropDownList ID="drpInstallationId" Label="装置" runat="server" />
+                <f:TextBox ID="txtPTP_TestAmbientTemp" Label="试验环境温度" runat="server" />
+                <f:TextBox ID="txtPTP_TestService" Label="试验介质" runat="server" />
+                <f:TextBox ID="txtPTP_TestMediumTemp" Label="试验介质温度" runat="server" />
+                <f:TextBox ID="txtPTP_OperationMedium" Label="操作介质" runat="server" />
+                <f:TextBox ID="txtPTP_PurgingMedium" Label="吹扫介质" runat="server" />
+                <f:TextBox ID="txtPTP_CleaningMedium" Label="清洗介质" runat="server" />
+                <f:TextBox ID="txtInstallationSpecification" Label="管道安装符合设计及规范" runat="server" />
+                <f:TextBox ID="txtCover" Label="焊缝及待检部位覆盖" runat="server" />
+                <f:TextBox ID="txtIsolationRemoval" Label="不参与试验件隔离和拆除" runat="server" />
+                <f:TextBox ID="txtConstructionPlanAsk" Label="试验方案要求" runat="server" />
+                <f:TextBox ID="txtMeetRequirements" Label="试验条件要求" runat="server" />
+                <f:DropDownList ID="drpPressureTest" Label="压力试验" runat="server" />
+                <f:DropDownList ID="drpOpenValve" Label="阀门开启" runat="server" />
+                <f:DropDownList ID="drpComponentReinspection" Label="组成件复检" runat="server" />
+                <f:TextBox ID="txtWorkRecord" Label="施工记录" runat="server" />
+                <f:TextBox ID="txtInstallationCorrectness" Label="安装正确性" runat="server" />
+                <f:TextBox ID="txtIsolationOpening" Label="隔离和开启" runat="server" />
+                <f:CheckBox ID="cbNDTConform" Text="无损检测合格" runat="server" />
+                <f:CheckBox ID="cbStainlessTestWater" Text="不锈钢试验用水" runat="server" />
+                <f:CheckBox ID="cbHotConform" Text="热处理合格" runat="server" />
+                <f:CheckBox ID="cbWaterSpecification" Text="试验用水符合规范" runat="server" />
+                <f:CheckBox ID="cbMarkClearly" Text="标识清晰" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ISO_ID" DataIDField="ISO_ID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" HeaderText="ISO_DesignPress" Width="100px" />
-                        <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" HeaderText="ISO_DesignTemperature" Width="100px" />
+                        <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" HeaderText="设计压力" Width="100px" />
+                        <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" HeaderText="设计温度" Width="100px" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
-                        <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" HeaderText="ISO_TestPress" Width="100px" />
+                        <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
+                        <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" HeaderText="试验压力" Width="100px" />
                         <f:RenderField ColumnID="LeakageTest" DataField="LeakageTest" HeaderText="LeakageTest" Width="100px" />
-                        <f:RenderField ColumnID="PTP_CleaningMedium" DataField="PTP_CleaningMedium" HeaderText="PTP_CleaningMedium" Width="100px" />
-                        <f:RenderField ColumnID="PTP_OperationMedium" DataField="PTP_OperationMedium" HeaderText="PTP_OperationMedium" Width="100px" />
-                        <f:RenderField ColumnID="PTP_PurgingMedium" DataField="PTP_PurgingMedium" HeaderText="PTP_PurgingMedium" Width="100px" />
-                        <f:RenderField ColumnID="PTP_TestAmbientTemp" DataField="PTP_TestAmbientTemp" HeaderText="PTP_TestAmbientTemp" Width="100px" />
-                        <f:RenderField ColumnID="PTP_TestMediumTemp" DataField="PTP_TestMediumTemp" HeaderText="PTP_TestMediumTemp" Width="100px" />
-                        <f:RenderField ColumnID="PTP_TestService" DataField="PTP_TestService" HeaderText="PTP_TestService" Width="100px" />
+                        <f:RenderField ColumnID="PTP_CleaningMedium" DataField="PTP_CleaningMedium" HeaderText="清洗介质" Width="100px" />
+                        <f:RenderField ColumnID="PTP_OperationMedium" DataField="PTP_OperationMedium" HeaderText="操作介质" Width="100px" />
+                        <f:RenderField ColumnID="PTP_PurgingMedium" DataField="PTP_PurgingMedium" HeaderText="吹扫介质" Width="100px" />
+                        <f:RenderField ColumnID="PTP_TestAmbientTemp" DataField="PTP_TestAmbientTemp" HeaderText="试验环境温度" Width="100px" />
+                        <f:RenderField ColumnID="PTP_TestMediumTemp" DataField="PTP_TestMediumTemp" HeaderText="试验介质温度" Width="100px" />
+                        <f:RenderField ColumnID="PTP_TestService" DataField="PTP_TestService" HeaderText="试验介质" Width="100px" />
                         <f:RenderField ColumnID="PressureTestPackageNo" DataField="PressureTestPackageNo" HeaderText="PressureTestPackageNo" Width="100px" />
                         <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Width="100px" />
-                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" HeaderText="STE_Name" Width="100px" />
+                        <f:RenderField ColumnID="STE_Name" DataField="STE_Name" HeaderText="材质" Width="100px" />
                     </Columns>
                 </f:Grid>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -34,15 +34,15 @@
         </f:Toolbar>
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchDetailId" DataIDField="BatchDetailId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="BatchDetailId" OnSort="Grid1_Sort" runat="server">
             <Columns>
-                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
+                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                 <f:RenderField ColumnID="WelderCode" DataField="WelderCode" SortField="WelderCode" HeaderText="WelderCode" Width="110px" />
-                <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="110px" />
-                <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="JOT_WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" SortField="CH_TrustCode" HeaderText="CH_TrustCode" Width="110px" />
-                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="NDT_Code" Width="110px" />
+                <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="规格" Width="110px" />
+                <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="焊接日期" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" SortField="CH_TrustCode" HeaderText="委托单号" Width="110px" />
+                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="检测方法" Width="110px" />
                 <f:RenderField ColumnID="PointType" DataField="PointType" SortField="PointType" HeaderText="PointType" Width="110px" />
-                <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" SortField="CH_Remark" HeaderText="CH_Remark" Width="110px" />
+                <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" SortField="CH_Remark" HeaderText="备注" Width="110px" />
                 <f:RenderField ColumnID="FeedbackDate" DataField="FeedbackDate" SortField="FeedbackDate" HeaderText="FeedbackDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
                 <f:RenderField ColumnID="CheckResult" DataField="CheckResult" SortField="CheckResult" HeaderText="CheckResult" Width="110px" />
             </Columns>

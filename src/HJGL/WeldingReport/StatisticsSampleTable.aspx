@@ -65,13 +65,13 @@
             <Columns>
                 <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
                 <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
-                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="110px" />
-                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="JOT_JointNo" Width="110px" />
-                <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="110px" />
+                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" SortField="JOT_JointDesc" HeaderText="规格" Width="110px" />
                 <f:RenderField ColumnID="WeldedState" DataField="WeldedState" SortField="WeldedState" HeaderText="WeldedState" Width="110px" />
-                <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="JOT_WeldDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
+                <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="焊接日期" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
                 <f:RenderField ColumnID="IsHotPress" DataField="IsHotPress" SortField="IsHotPress" HeaderText="IsHotPress" Width="110px" />
-                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="NDT_Code" Width="110px" />
+                <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" SortField="NDT_Code" HeaderText="检测方法" Width="110px" />
                 <f:RenderField ColumnID="CheckResult" DataField="CheckResult" SortField="CheckResult" HeaderText="CheckResult" Width="110px" />
             </Columns>
             <PageItems>

@@ -29,7 +29,7 @@
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
                 <f:RenderField ColumnID="JointType" DataField="JointType" SortField="JointType" HeaderText="JointType" Width="110px" />
                 <f:RenderField ColumnID="VICheckDate" DataField="VICheckDate" SortField="VICheckDate" HeaderText="VICheckDate" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
-                <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" SortField="NDTR_Name" HeaderText="NDTR_Name" Width="110px" />
+                <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" SortField="NDTR_Name" HeaderText="检测比例" Width="110px" />
             </Columns>
             <PageItems>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
