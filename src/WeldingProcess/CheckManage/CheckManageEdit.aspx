@@ -87,11 +87,11 @@
                         <f:RenderField ColumnID="NDEItemID" DataField="NDEItemID" FieldType="String" HeaderText="NDEItemID" />
                     </Columns>
                 </f:Grid>
-                <f:CheckBox ID="ckAllFilmDate" runat="server" Label="ckAllFilmDate" />
-                <f:CheckBox ID="ckAllReportDate" runat="server" Label="ckAllReportDate" />
-                <f:TextBox ID="changeFilmDate" runat="server" Label="changeFilmDate" />
-                <f:TextBox ID="changeReportDate" runat="server" Label="changeReportDate" />
-                <f:TextBox ID="changeId" runat="server" Label="changeId" />
+                <f:CheckBox ID="ckAllFilmDate" runat="server" Label="拍片日期用于全部" />
+                <f:CheckBox ID="ckAllReportDate" runat="server" Label="报告日期用于全部" />
+                <f:TextBox ID="changeFilmDate" runat="server" Label="修改的拍片日期" />
+                <f:TextBox ID="changeReportDate" runat="server" Label="修改的报告日期" />
+                <f:TextBox ID="changeId" runat="server" Label="修改的行" />
             </Items>
         </f:Panel>
     </form>

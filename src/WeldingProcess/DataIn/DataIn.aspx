@@ -13,12 +13,12 @@
             <Items>
                 <f:DropDownList ID="drpInstallation" runat="server" Label="Installation" />
                 <f:FileUpload ID="FileExcel" runat="server" />
-                <f:Button ID="imgbtnImport" runat="server" Text="imgbtnImport" OnClick="imgbtnImport_Click" />
-                <f:CheckBox ID="ckUpdate" runat="server" Label="ckUpdate" />
+                <f:Button ID="imgbtnImport" runat="server" Text="导入" OnClick="imgbtnImport_Click" />
+                <f:CheckBox ID="ckUpdate" runat="server" Label="更新已有" />
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
                 <f:Button ID="btnAllDelete" runat="server" Text="AllDelete" OnClick="btnAllDelete_Click" />
-                <f:Button ID="imgbtnUpload" runat="server" Text="imgbtnUpload" OnClick="imgbtnUpload_Click" />
-                <f:Button ID="lkAchievements" runat="server" Text="lkAchievements" OnClick="lkAchievements_Click" />
+                <f:Button ID="imgbtnUpload" runat="server" Text="模板下载" OnClick="imgbtnUpload_Click" />
+                <f:Button ID="lkAchievements" runat="server" Text="模板" OnClick="lkAchievements_Click" />
                 <f:TextBox ID="txtValue1" runat="server" Label="Value1" />
                 <f:TextBox ID="txtValue2" runat="server" Label="Value2" />
                 <f:TextBox ID="txtValue3" runat="server" Label="Value3" />

@@ -11,7 +11,7 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:CheckBox ID="ckAll" runat="server" Label="ckAll" />
+                <f:CheckBox ID="ckAll" runat="server" Label="全选" />
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
                 <f:TextArea ID="lbErrCout" runat="server" Label="ErrCout" />
                 <f:TextBox ID="txtValue1" runat="server" Label="Value1" />

@@ -39,18 +39,18 @@
                 <f:CheckBox ID="ckbIsCancel" runat="server" Label="IsCancel" OnCheckedChanged="ckbIsCancel_OnCheckedChanged" AutoPostBack="true" />
                 <f:Label ID="txtReport" runat="server" Label="Report" />
                 <f:Label ID="txtPoint" runat="server" Label="Point" />
-                <f:Label ID="ddlTrustFlag" runat="server" Label="ddlTrustFlag" />
-                <f:Label ID="ddlCheckFlag" runat="server" Label="ddlCheckFlag" />
+                <f:Label ID="ddlTrustFlag" runat="server" Label="委托状态" />
+                <f:Label ID="ddlCheckFlag" runat="server" Label="检测状态" />
                 <f:Label ID="lbUnitName" runat="server" Label="UnitName" />
                 <f:Label ID="lbInstallationName" runat="server" Label="InstallationName" />
                 <f:Label ID="txtWorkAreaId" runat="server" Label="WorkAreaId" />
                 <f:Label ID="txtPipelineCode" runat="server" Label="PipelineCode" />
-                <f:Label ID="ddlReportCode" runat="server" Label="ddlReportCode" />
+                <f:Label ID="ddlReportCode" runat="server" Label="日报号" />
                 <f:Label ID="txtReportDate" runat="server" Label="ReportDate" />
                 <f:Label ID="txtBackingWelder" runat="server" Label="BackingWelder" />
                 <f:Label ID="txtBackingWelderName" runat="server" Label="BackingWelderName" />
                 <f:Label ID="txtDoneDia" runat="server" Label="DoneDia" />
-                <f:Label ID="ddlJointStatus" runat="server" Label="ddlJointStatus" />
+                <f:Label ID="ddlJointStatus" runat="server" Label="焊口状态" />
                 <f:Label ID="txtCoverWelder" runat="server" Label="CoverWelder" />
                 <f:Label ID="txtCoverWelderName" runat="server" Label="CoverWelderName" />
             </Items>

@@ -12,7 +12,7 @@
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
-                <f:CheckBox ID="ckAll" runat="server" Label="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
+                <f:CheckBox ID="ckAll" runat="server" Label="全选" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
                 <f:Label ID="Label1" runat="server" Label="Label1" />
                 <f:CheckBoxList ID="cblColumn" runat="server" Label="lColumn" />
             </Items>

@@ -69,7 +69,7 @@
                         <f:RenderField ColumnID="BackingWelderId" DataField="BackingWelderId" FieldType="String" HeaderText="BackingWelderId" />
                     </Columns>
                 </f:Grid>
-                <f:Button ID="ckSelect" runat="server" Text="ckSelect" OnClick="ckSelect_Click" />
+                <f:Button ID="ckSelect" runat="server" Text="选择焊缝" OnClick="ckSelect_Click" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" runat="server" Hidden="true" IsModal="true" Target="Parent" EnableIFrame="true" Width="900px" Height="600px" OnClose="Window1_Close" />

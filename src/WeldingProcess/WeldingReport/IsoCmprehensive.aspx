@@ -32,7 +32,7 @@
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" OnSelectedIndexChanged="drpUnitId_SelectedIndexChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpWorkAreaId" runat="server" Label="WorkAreaId" />
                 <f:DropDownList ID="drpMaterialId" runat="server" Label="MaterialId" />
-                <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
+                <f:Button ID="BtnAnalyse" runat="server" Text="统计" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">

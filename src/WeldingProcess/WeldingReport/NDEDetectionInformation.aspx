@@ -12,7 +12,7 @@
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
                 <f:DatePicker ID="txtDate" runat="server" Label="Date" />
-                <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
+                <f:Button ID="BtnAnalyse" runat="server" Text="统计" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
             </Items>
         </f:Panel>

@@ -27,7 +27,7 @@
                     </Columns>
                 </f:Grid>
                 <f:DropDownList ID="drpInstallationId" runat="server" Label="InstallationId" />
-                <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
+                <f:Button ID="BtnAnalyse" runat="server" Text="统计" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
                     <f:ListItem Text="10" Value="10" />

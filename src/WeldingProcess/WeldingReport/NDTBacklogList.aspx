@@ -26,7 +26,7 @@
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" />
                 <f:DropDownList ID="drpInstallationId" runat="server" Label="InstallationId" />
                 <f:DropDownList ID="drpNDEType" runat="server" Label="NDEType" />
-                <f:Button ID="BtnAnalyse" runat="server" Text="BtnAnalyse" OnClick="BtnAnalyse_Click" />
+                <f:Button ID="BtnAnalyse" runat="server" Text="统计" OnClick="BtnAnalyse_Click" />
                 <f:Button ID="btnOut" runat="server" Text="Out" OnClick="btnOut_Click" />
                 <f:DropDownList ID="ddlPageSize" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true">
                     <f:ListItem Text="10" Value="10" />
