@@ -26,38 +26,38 @@
 </Toolbars>
 <Columns>
 <f:RowNumberField />
-<f:RenderField ColumnID="FO_NO" DataField="FO_NO" HeaderText="FO_NO" Width="110px" />
+<f:RenderField ColumnID="FO_NO" DataField="FO_NO" HeaderText="FO No." Width="110px" />
 <f:RenderField ColumnID="Contractor" DataField="Contractor" HeaderText="Contractor" Width="110px" />
 <f:RenderField ColumnID="Discipline" DataField="Discipline" HeaderText="Discipline" Width="110px" />
-<f:RenderField ColumnID="Contract_Admin" DataField="Contract_Admin" HeaderText="Contract_Admin" Width="110px" />
-<f:RenderField ColumnID="Main_Coordinator" DataField="Main_Coordinator" HeaderText="Main_Coordinator" Width="110px" />
-<f:RenderField ColumnID="User_Representative" DataField="User_Representative" HeaderText="User_Representative" Width="110px" />
+<f:RenderField ColumnID="Contract_Admin" DataField="Contract_Admin" HeaderText="Contract Admin" Width="110px" />
+<f:RenderField ColumnID="Main_Coordinator" DataField="Main_Coordinator" HeaderText="Main Coordinator" Width="110px" />
+<f:RenderField ColumnID="User_Representative" DataField="User_Representative" HeaderText="User Representative" Width="110px" />
 <f:RenderField ColumnID="MCDept" DataField="MCDept" HeaderText="MCDept" Width="110px" />
-<f:RenderField ColumnID="FC_Status" DataField="FC_Status" HeaderText="FC_Status" Width="110px" />
+<f:RenderField ColumnID="FC_Status" DataField="FC_Status" HeaderText="FC Status" Width="110px" />
 <f:RenderField ColumnID="Type" DataField="Type" HeaderText="Type" Width="110px" />
-<f:RenderField ColumnID="Actual_Budget" DataField="Actual_Budget" HeaderText="Actual_Budget" Width="110px" />
+<f:RenderField ColumnID="Actual_Budget" DataField="Actual_Budget" HeaderText="Actual Budget" Width="110px" />
 <f:RenderField ColumnID="Allocation" DataField="Allocation" HeaderText="Allocation" Width="110px" />
 <f:RenderField ColumnID="Buyer" DataField="Buyer" HeaderText="Buyer" Width="110px" />
 <f:RenderField ColumnID="ConstRecords" DataField="ConstRecords" HeaderText="ConstRecords" Width="110px" />
-<f:RenderField ColumnID="Contract_Person" DataField="Contract_Person" HeaderText="Contract_Person" Width="110px" />
-<f:RenderField ColumnID="Contract_Tel" DataField="Contract_Tel" HeaderText="Contract_Tel" Width="110px" />
-<f:RenderField ColumnID="Contractor_Eng" DataField="Contractor_Eng" HeaderText="Contractor_Eng" Width="110px" />
-<f:RenderField ColumnID="Cost_Checker" DataField="Cost_Checker" HeaderText="Cost_Checker" Width="110px" />
-<f:RenderField ColumnID="Cost_Element" DataField="Cost_Element" HeaderText="Cost_Element" Width="110px" />
+<f:RenderField ColumnID="Contract_Person" DataField="Contract_Person" HeaderText="Contact Person" Width="110px" />
+<f:RenderField ColumnID="Contract_Tel" DataField="Contract_Tel" HeaderText="Tel" Width="110px" />
+<f:RenderField ColumnID="Contractor_Eng" DataField="Contractor_Eng" HeaderText="Contractor (Eng)" Width="110px" />
+<f:RenderField ColumnID="Cost_Checker" DataField="Cost_Checker" HeaderText="Cost Checker" Width="110px" />
+<f:RenderField ColumnID="Cost_Element" DataField="Cost_Element" HeaderText="Cost Element" Width="110px" />
 <f:RenderField ColumnID="Currency" DataField="Currency" HeaderText="Currency" Width="110px" />
 <f:RenderField ColumnID="Email" DataField="Email" HeaderText="Email" Width="110px" />
 <f:RenderField ColumnID="ExceedLimit" DataField="ExceedLimit" HeaderText="ExceedLimit" Width="110px" />
 <f:RenderField ColumnID="FOType" DataField="FOType" HeaderText="FOType" Width="110px" />
 <f:RenderField ColumnID="Item" DataField="Item" HeaderText="Item" Width="110px" />
 <f:RenderField ColumnID="MainHead" DataField="MainHead" HeaderText="MainHead" Width="110px" />
-<f:RenderField ColumnID="Material_Group" DataField="Material_Group" HeaderText="Material_Group" Width="110px" />
-<f:RenderField ColumnID="Pricing_Scheme" DataField="Pricing_Scheme" HeaderText="Pricing_Scheme" Width="110px" />
+<f:RenderField ColumnID="Material_Group" DataField="Material_Group" HeaderText="Material Group" Width="110px" />
+<f:RenderField ColumnID="Pricing_Scheme" DataField="Pricing_Scheme" HeaderText="Pricing Scheme" Width="110px" />
 <f:RenderField ColumnID="ProjectManager" DataField="ProjectManager" HeaderText="ProjectManager" Width="110px" />
-<f:RenderField ColumnID="Purchase_Group" DataField="Purchase_Group" HeaderText="Purchase_Group" Width="110px" />
+<f:RenderField ColumnID="Purchase_Group" DataField="Purchase_Group" HeaderText="Purchase Group" Width="110px" />
 <f:RenderField ColumnID="VolumeAllocation" DataField="VolumeAllocation" HeaderText="VolumeAllocation" Width="110px" />
 <f:RenderField ColumnID="RemainingDuration" DataField="RemainingDuration" HeaderText="RemainingDuration" Width="110px" />
-<f:RenderField ColumnID="Validate_Date" DataField="Validate_Date" HeaderText="Validate_Date" Width="110px" />
-<f:RenderField ColumnID="Expire_Date" DataField="Expire_Date" HeaderText="Expire_Date" Width="110px" />
+<f:RenderField ColumnID="Validate_Date" DataField="Validate_Date" HeaderText="Validate Date" Width="110px" />
+<f:RenderField ColumnID="Expire_Date" DataField="Expire_Date" HeaderText="Expire Date" Width="110px" />
 <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px" />
 </Columns>
 <PageItems>

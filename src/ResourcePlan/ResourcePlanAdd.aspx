@@ -103,10 +103,10 @@
                         <f:RenderField ColumnID="NetworkOper" DataField="NetworkOper" HeaderText="Network Oper" Width="90px" />
                         <f:RenderField ColumnID="WorkorderOper" DataField="WorkorderOper" HeaderText="Workorder Oper" Width="90px" />
                         <f:RenderField ColumnID="Roles" DataField="Roles" HeaderText="Roles" Width="80px" />
-                        <f:RenderField ColumnID="Sch_Start" DataField="Sch_Start" HeaderText="Sch_Start" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                        <f:RenderField ColumnID="Sch_Start" DataField="Sch_Start" HeaderText="Sch Start" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
                             <Editor><f:DatePicker ID="DatePicker10" DateFormatString="yyyy-MM-dd" runat="server" /></Editor>
                         </f:RenderField>
-                        <f:RenderField ColumnID="Sch_End" DataField="Sch_End" HeaderText="Sch_End" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
+                        <f:RenderField ColumnID="Sch_End" DataField="Sch_End" HeaderText="Sch End" Width="100px" Renderer="Date" RendererArgument="yyyy-MM-dd">
                             <Editor><f:DatePicker ID="DatePicker11" DateFormatString="yyyy-MM-dd" runat="server" /></Editor>
                         </f:RenderField>
                         <f:RenderField ColumnID="Designer" DataField="Designer" HeaderText="Designer" Width="100px">

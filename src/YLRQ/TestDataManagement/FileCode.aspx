@@ -11,7 +11,7 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server">
             <Items>
-                <f:TextBox ID="txtCode" Label="txtCode" runat="server" />
+                <f:TextBox ID="txtCode" Label="文件编号" runat="server" />
             </Items>
         </f:Panel>
 
