@@ -135,11 +135,20 @@ namespace BLL
         }
     
         /// <summary>
-        /// The welders of the project (HJGL_BS_Welder.ProjectId) as a list: name, welder id.
+        /// The welders of the project: saved in it (HJGL_BS_Welder.ProjectId) or given to it (Project_Welder, SelectWelder).
+        /// </summary>
+        static IQueryable<Model.HJGL_BS_Welder> ProjectWelders(string projectId)
+        {
+            var db = Funs.DB;
+            return db.HJGL_BS_Welder.Where(x => x.ProjectId == projectId || db.Project_Welder.Any(p => p.ProjectId == projectId && p.WED_ID == x.WED_ID));
+        }
+
+        /// <summary>
+        /// The welders of the project as a list: name, welder id.
         /// </summary>
         public static FineUIPro.ListItem[] GetProjectWelderList(string projectId)
         {
-            return Funs.DB.HJGL_BS_Welder.Where(x => x.ProjectId == projectId).OrderBy(x => x.WED_Code).ToList()
+            return ProjectWelders(projectId).OrderBy(x => x.WED_Code).ToList()
                 .Select(x => new FineUIPro.ListItem(x.WED_Name, x.WED_ID)).ToArray();
         }
 
@@ -148,7 +157,7 @@ namespace BLL
         /// </summary>
         public static FineUIPro.ListItem[] GetProjectWelderCodeList(string projectId)
         {
-            return Funs.DB.HJGL_BS_Welder.Where(x => x.ProjectId == projectId).OrderBy(x => x.WED_Code).ToList()
+            return ProjectWelders(projectId).OrderBy(x => x.WED_Code).ToList()
                 .Select(x => new FineUIPro.ListItem(x.WED_Code, x.WED_ID)).ToArray();
         }
     }

@@ -25,7 +25,7 @@ public class WeldingManageTests
         return (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
     }).GetAwaiter().GetResult());
 
-    internal static Site NewSite()
+    internal static Site NewSite(string? checkUnit = null)
     {
         string code = Admin.Unique("P");
         string pid = Task.Run(async () =>
@@ -35,20 +35,19 @@ public class WeldingManageTests
             await web.LogInAsAdmin();
             var form = await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1");
             await Admin.Click(web, form, "btnSave", new Dictionary<string, string>
-                { ["txtProjectCode"] = code, ["txtProjectName"] = "项目" + code, ["drpCreateMan"] = creator, ["drpCheckUnit"] = Admin.Owner.Id });
+                { ["txtProjectCode"] = code, ["txtProjectName"] = "项目" + code, ["drpCreateMan"] = creator, ["drpCheckUnit"] = checkUnit ?? Admin.Owner.Id });
             return (string)Admin.Sql("SELECT ProjectId FROM Base_Project WHERE ProjectCode = @c", ("@c", code))!;
         }).GetAwaiter().GetResult();
         string Id() => Guid.NewGuid().ToString();
-        var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
+        // 介质 and 材质标准 come from the seed (db/99_seed_weld_data.sql).
+        var s = new Site(pid, code, Id(), Id(), Id(), "3C7E9D20-0001-4B2A-8C11-000000000001", Id(), "3C7E9D20-0002-4B2A-8C11-000000000001", Id(), Id(), Id(), Id(), Id(), Id());
         void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
         Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
             ("@i", s.Inst), ("@p", pid), ("@c", code));
         Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '4')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, STE_SteelType) VALUES (@i, @c, @c, '碳钢')", ("@i", s.Steel), ("@c", "S" + code));
         Sql("INSERT INTO HJGL_BS_IsoClass (ISC_ID, ISC_IsoCode, ISC_IsoName) VALUES (@i, @c, @c)", ("@i", s.IsoClass), ("@c", "C" + code));
-        Sql("INSERT INTO HJGL_BS_Service (SER_ID, SER_Code, SER_Name, SER_Abbreviate) VALUES (@i, @c, @c, 'W')", ("@i", s.Service), ("@c", "M" + code));
         Sql("INSERT INTO HJGL_BS_ExecStandard (ExecStandardId, ExecStandardCode, ExecStandardName) VALUES (@i, @c, @c)", ("@i", s.Exec), ("@c", "E" + code));
-        Sql("INSERT INTO HJGL_BS_MaterialStandard (MaterialStandardId, MaterialStandardCode) VALUES (@i, @c)", ("@i", s.MatStd), ("@c", "MS" + code));
         Sql("INSERT INTO HJGL_BS_JointType (JOTY_ID, JOTY_Name, JOTY_Group, ProjectSoft) VALUES (@i, @c, '1', '2')", ("@i", s.JointType), ("@c", "B" + code));
         Sql("INSERT INTO HJGL_BS_SlopeType (JST_ID, JST_Code, JST_Name) VALUES (@i, @c, @c)", ("@i", s.Slope), ("@c", "V" + code));
         Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@i, @c, @c)", ("@i", s.Method), ("@c", "G" + code));

@@ -93,6 +93,18 @@ internal static class Admin
         web.PostBack(page, page.NameOf(id), "", (fields ?? new Dictionary<string, string>())
             .Select(kv => new KeyValuePair<string, string>(kv.Key.Contains('$') ? kv.Key : page.NameOf(kv.Key), kv.Value)).ToList());
 
+    /// <summary>The other system's welder code (seed rows standing in for it, db/99_seed_weld_data.sql) taken over by
+    /// Welder/WelderManage's 同步 and given to the project entered through Common/ProjectSet/SelectWelder; returns its WED_ID.</summary>
+    public static async Task<string> GiveSyncedWelder(WebClient web, string code = "OA001")
+    {
+        await Click(web, await web.Open("Welder/WelderManage.aspx"), "btnSync");
+        var page = await web.Open("Common/ProjectSet/SelectWelder.aspx");
+        int row = RowIndexOf(page, code);
+        Assert.True(row >= 0, page.Text);
+        Assert.Contains("F.activeHide('postback'", Script(await web.PostBack(page, page.NameOf("btnEdit"), "", new List<KeyValuePair<string, string>> { Select(page, row) })));
+        return (string)Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_Code = @c", ("@c", code))!;
+    }
+
     /// <summary>Creates a role through RoleList's editor; returns its id (from RolePower's role tree).</summary>
     public static async Task<string> NewRole(WebClient web, string name)
     {

@@ -118,21 +118,16 @@ public class WelderTests
     [Fact]
     public async Task SyncTakesOverWeldersAndTheirQualifiedItems()
     {
+        // The other system's records are seed rows standing in for it (db/99_seed_weld_data.sql): OA002 holds two items.
         using var web = new WebClient();
         await web.LogInAsAdmin();
-        var unit = Admin.Builder;
-        string code = Admin.Unique("S");
-        long id = Random.Shared.NextInt64(1, long.MaxValue);
-        Admin.Sql("INSERT INTO OAM_User (MID_ID, MID_Code, MID_Name, MID_Unit, MID_IdentityCard) VALUES (@i, @c, @n, @u, @c)", ("@i", id), ("@c", code), ("@n", "同步" + code), ("@u", unit.Id));
-        Admin.Sql("INSERT INTO OAM_UesrQualified (MIDWelder_ID, MIDWelder_Code, MIDWelder_QualifiedProjectCode, MIDWelder_LimitDate) VALUES (@i, @c, 'SMAW-FeII-5G-6/60+GTAW-FeI-6G', '2030-01-01')", ("@i", id), ("@c", code));
-
         var page = await web.Open("Welder/WelderManage.aspx");
-        Assert.Contains("插入焊工记录1条", Admin.Script(await Admin.Click(web, page, "btnSync")));
+        Assert.Contains("插入焊工记录", Admin.Script(await Admin.Click(web, page, "btnSync")));
         page = await web.Open("Welder/WelderManage.aspx");
-        page = await web.PostBack(page, "tvControlItem", "Command$" + unit.Id);
-        Assert.True(Admin.RowIndexOf(page, code) >= 0, page.Text);
-        Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM HJGL_BS_WelderQualifiedProject q JOIN HJGL_BS_Welder w ON q.WED_ID = w.WED_ID WHERE w.WED_Code = @c", ("@c", code)));
-        Assert.Equal(true, Admin.Sql("SELECT IsSync FROM OAM_UesrQualified WHERE MIDWelder_ID = @i", ("@i", id)));
+        page = await web.PostBack(page, "tvControlItem", "Command$" + Admin.Builder.Id);
+        Assert.True(Admin.RowIndexOf(page, "OA002") >= 0, page.Text);
+        Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM HJGL_BS_WelderQualifiedProject q JOIN HJGL_BS_Welder w ON q.WED_ID = w.WED_ID WHERE w.WED_Code = 'OA002'"));
+        Assert.Equal(true, Admin.Sql("SELECT IsSync FROM OAM_UesrQualified WHERE MIDWelder_ID = 2"));
     }
 
     [Fact]

@@ -9,41 +9,36 @@ namespace Sggl.Tests.WeldingProcess;
 /// rejected rate report; the joint comprehensive report lists the joints entered.</summary>
 public class WeldingProcessTests
 {
-    /// <summary>A project with an installation, a work area of the construction unit, a qualified welder and the
-    /// welding base data (PublicInfo's pages make those; here they are rows); the piping class asks RT at 10 %.</summary>
-    sealed record Site(string ProjectId, string Code, string Inst, string WorkArea, string Welder, string WeldType,
+    /// <summary>A project with an installation, a work area of the construction unit and the welding base data
+    /// (PublicInfo's pages make those; here they are rows); the piping class asks RT at 10 %. The qualified welder
+    /// (WQ01), materials, media and positions come from the seed (db/99_seed_weld_data.sql).</summary>
+    internal sealed record Site(string ProjectId, string Code, string Inst, string WorkArea, string Welder, string WeldType,
         string Method, string Location, string Material, string Rt, string Rate, string PipingClass, string Medium);
 
-    static Site NewSite()
+    internal static Site NewSite()
     {
         var (pid, code) = Admin.NewProject();
         string Id() => Guid.NewGuid().ToString();
-        var s = new Site(pid, code, Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id(), Id());
+        var s = new Site(pid, code, Id(), Id(), "3C7E9D20-0006-4B2A-8C11-000000000001", Id(), Id(), "3C7E9D20-0005-4B2A-8C11-000000000003",
+            "3C7E9D20-0003-4B2A-8C11-000000000001", Id(), Id(), Id(), "3C7E9D20-0004-4B2A-8C11-000000000001");
         void Sql(string sql, params (string, object)[] ps) => Admin.Sql(sql, ps);
         Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
             ("@i", s.Inst), ("@p", pid), ("@c", code));
         Sql("INSERT INTO Project_WorkArea (WorkAreaId, ProjectId, InstallationId, WorkAreaCode, UnitId) VALUES (@i, @p, @n, 'WA1', @u)",
             ("@i", s.WorkArea), ("@p", pid), ("@n", s.Inst), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '5')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
-        Sql("INSERT INTO Welder_Welder (WelderId, WelderCode, WelderName, UnitId, IsOnDuty) VALUES (@i, @c, '焊工', @u, 1)",
-            ("@i", s.Welder), ("@c", "W" + code), ("@u", Admin.Builder.Id));
         Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '5')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
-        Sql("INSERT INTO Welder_WelderQualify (WelderQualifyId, WelderId, WeldingMethod, MaterialType, WeldType, WeldingLocation, ThicknessMax, SizesMin, LimitDate) VALUES (@i, @w, 'GTAW', '碳钢', 'B', '5G', 100, 1, '2099-01-01')",
-            ("@i", Id()), ("@w", s.Welder));
         Sql("INSERT INTO Base_WeldType (WeldTypeId, WeldTypeCode, WeldTypeName, WeldTypeGroup) VALUES (@i, @c, '对接', 'B')", ("@i", s.WeldType), ("@c", "BW" + code));
         Sql("INSERT INTO Base_WeldingMethod (WeldingMethodId, WeldingMethodCode) VALUES (@i, 'GTAW')", ("@i", s.Method));
-        Sql("INSERT INTO Base_WeldingLocation (WeldingLocationId, WeldingLocationCode) VALUES (@i, '5G')", ("@i", s.Location));
-        Sql("INSERT INTO Base_Material (MaterialId, MaterialCode, MaterialType) VALUES (@i, @c, '碳钢')", ("@i", s.Material), ("@c", "20#" + code));
         Sql("INSERT INTO Base_DetectionType (DetectionTypeId, DetectionTypeCode, DetectionTypeName, SysType) VALUES (@i, 'RT', '射线', 'RT')", ("@i", s.Rt));
         Sql("INSERT INTO Base_DetectionRate (DetectionRateId, DetectionRateCode, DetectionRateValue) VALUES (@i, @c, 10)", ("@i", s.Rate), ("@c", "10%" + code));
-        Sql("INSERT INTO Base_Medium (MediumId, MediumCode) VALUES (@i, @c)", ("@i", s.Medium), ("@c", "W" + code));
         Sql("INSERT INTO Base_PipingClass (PipingClassId, PipingClassCode, PipingClassName) VALUES (@i, @c, @c)", ("@i", s.PipingClass), ("@c", "A1" + code));
         Sql("INSERT INTO Base_PipingClassDetail (PipingClassDetailId, PipingClassId, WeldTypeId, DetectionTypeId, DetectionRateId) VALUES (@i, @c, @w, @t, @r)",
             ("@i", Id()), ("@c", s.PipingClass), ("@w", s.WeldType), ("@t", s.Rt), ("@r", s.Rate));
         return s;
     }
 
-    static async Task<WebClient> Enter(Site s)
+    internal static async Task<WebClient> Enter(Site s)
     {
         var web = new WebClient();
         await web.LogInAsAdmin();
@@ -54,7 +49,7 @@ public class WeldingProcessTests
     static string Script(Page page) => Admin.Script(page) + page.Html;
 
     /// <summary>A pipeline of the work area with its piping class (which adds the class's detection types).</summary>
-    static async Task<Page> SavePipeline(WebClient web, Site s, string code)
+    internal static async Task<Page> SavePipeline(WebClient web, Site s, string code)
     {
         var edit = await web.Open($"WeldingProcess/WeldingManage/PipelineManageEdit.aspx?workAreaId={s.WorkArea}");
         // Choosing the piping class saves the pipeline and gives it the class's detection types.
@@ -66,10 +61,10 @@ public class WeldingProcessTests
         return edit;
     }
 
-    static string? PipelineId(Site s, string code) =>
+    internal static string? PipelineId(Site s, string code) =>
         Admin.Sql("SELECT PipelineId FROM Pipeline_Pipeline WHERE ProjectId = @p AND PipelineCode = @c", ("@p", s.ProjectId), ("@c", code)) as string;
 
-    static async Task<Page> SaveJoint(WebClient web, Site s, string pipelineId, string code)
+    internal static async Task<Page> SaveJoint(WebClient web, Site s, string pipelineId, string code)
     {
         var edit = await web.Open($"WeldingProcess/WeldingManage/JointInfoEdit.aspx?PipelineId={pipelineId}");
         return await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>

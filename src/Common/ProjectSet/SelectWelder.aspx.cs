@@ -26,9 +26,9 @@ namespace FineUIPro.Web.common.ProjectSet
         {
             if (!IsPostBack)
             {
-                // The project id is read from the query string only on first load and kept in
-                // ViewState for later postbacks.
-                this.ProjectId = Request.Params["projectId"];
+                // The project id is read from the query string (else the project entered) only on
+                // first load and kept in ViewState for later postbacks.
+                this.ProjectId = Request.Params["projectId"] ?? this.CurrUser.LoginProjectId;
                 this.BindGrid();
             }
         }

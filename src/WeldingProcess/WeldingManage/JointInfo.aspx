@@ -13,7 +13,7 @@
             <Items>
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:Button ID="btnTreeSearch" runat="server" Text="TreeSearch" OnClick="btnTreeSearch_Click" />
-                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
                 <f:TextBox ID="txtWeldJointCode" runat="server" Label="WeldJointCode" />
                 <f:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
                 <f:Button ID="btnSelectColumn" runat="server" Text="SelectColumn" OnClick="btnSelectColumn_Click" />

@@ -13,7 +13,7 @@
             <Items>
                 <f:TextBox ID="txtPipelineCode" runat="server" Label="PipelineCode" />
                 <f:Button ID="btnQuery" runat="server" Text="Query" OnClick="btnQuery_Click" />
-                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
                 <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="WeldReportItemEdit" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="WeldJointId" DataIDField="WeldJointId" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />
@@ -27,8 +27,11 @@
                         <f:RenderField ColumnID="Material1Code" DataField="Material1Code" FieldType="String" HeaderText="Material1Code" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpWeldType" runat="server" Label="WeldType" />
-                <f:DropDownList ID="drpCoverWelderId" runat="server" Label="CoverWelderId" />
+                <f:DropDownList ID="drpWeldType" runat="server" Label="WeldType" AutoPostBack="true" OnSelectedIndexChanged="drpWeldType_OnSelectedIndexChanged">
+                    <f:ListItem Text="焊口" Value="0" Selected="true" />
+                    <f:ListItem Text="SOB" Value="1" />
+                </f:DropDownList>
+                <f:DropDownList ID="drpCoverWelderId" runat="server" Label="CoverWelderId" AutoPostBack="true" OnSelectedIndexChanged="drpCoverWelderId_OnSelectedIndexChanged" />
                 <f:DropDownList ID="drpBackingWelderId" runat="server" Label="BackingWelderId" />
                 <f:Button ID="btnAccept" runat="server" Text="Accept" OnClick="btnAccept_Click" />
             </Items>
