@@ -118,7 +118,7 @@ public class MaterialTests
         using var web = await WeldingManageTests.Enter(s);
         string isoNo = "ISO-" + s.Code;
         string isoId = await WeldingManageTests.PipelineWithJoints(web, s, isoNo);
-        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@i, @p, @w)", ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@w", s.Welder));
+        await Admin.GiveSyncedWelder(web, "W" + s.Code);
 
         // The statistics sample table lists both entered joints, none welded yet.
         var stats = await web.Open("HJGL/WeldingReport/StatisticsSampleTable.aspx");

@@ -10,8 +10,8 @@ namespace Sggl.Tests.HJGL;
 public class WeldingManageTests
 {
     /// <summary>A project made by the project page (ProjectSave copies the default settings, among them the batching
-    /// condition), with an installation, the construction unit, a welder and the welding base data (HJGLServer's
-    /// pages make those; here they are rows).</summary>
+    /// condition), with an installation, the construction unit, a welder (as synced from the other system) and the
+    /// welding base data (HJGLServer's pages make those; here they are rows).</summary>
     internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
 
@@ -53,7 +53,7 @@ public class WeldingManageTests
         Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@i, @c, @c)", ("@i", s.Method), ("@c", "G" + code));
         Sql("INSERT INTO HJGL_BS_NDTRate (NDTR_ID, NDTR_Code, NDTR_Name, NDTR_Rate) VALUES (@i, @c, @c, 50)", ("@i", s.Rate), ("@c", "R" + code));
         Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", s.Rt), ("@c", "RT" + code));
-        Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard) VALUES (@i, @c, '焊工' + @c, @p, 1)",
+        Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard, IsOAM) VALUES (@i, @c, '焊工' + @c, @p, 1, 1)",
             ("@i", s.Welder), ("@c", "W" + code), ("@p", pid));
         return s;
     }

@@ -94,11 +94,11 @@ internal static class Admin
             .Select(kv => new KeyValuePair<string, string>(kv.Key.Contains('$') ? kv.Key : page.NameOf(kv.Key), kv.Value)).ToList());
 
     /// <summary>The other system's welder code (seed rows standing in for it, db/99_seed_weld_data.sql) taken over by
-    /// Welder/WelderManage's 同步 and given to the project entered through Common/ProjectSet/SelectWelder; returns its WED_ID.</summary>
-    public static async Task<string> GiveSyncedWelder(WebClient web, string code = "OA001")
+    /// Welder/WelderManage's 同步 and given to the project entered (or projectId) through Common/ProjectSet/SelectWelder; returns its WED_ID.</summary>
+    public static async Task<string> GiveSyncedWelder(WebClient web, string code = "OA001", string? projectId = null)
     {
         await Click(web, await web.Open("Welder/WelderManage.aspx"), "btnSync");
-        var page = await web.Open("Common/ProjectSet/SelectWelder.aspx");
+        var page = await web.Open("Common/ProjectSet/SelectWelder.aspx" + (projectId == null ? "" : "?projectId=" + projectId));
         int row = RowIndexOf(page, code);
         Assert.True(row >= 0, page.Text);
         Assert.Contains("F.activeHide('postback'", Script(await web.PostBack(page, page.NameOf("btnEdit"), "", new List<KeyValuePair<string, string>> { Select(page, row) })));

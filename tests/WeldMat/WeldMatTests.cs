@@ -107,7 +107,7 @@ public class WeldMatTests
         string card = Admin.Unique("ID");
         Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit, WED_IfOnGuard, IsOAM, IdentityCard) VALUES (@w, @c, '焊工甲', @u, 1, 1, @card)",
             ("@w", welderId), ("@c", welderCode), ("@u", Admin.Builder.Id), ("@card", card));
-        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (NEWID(), @p, @w)", ("@p", project.Id), ("@w", welderId));
+        await Admin.GiveSyncedWelder(admin, welderCode, project.Id);
         Admin.Sql("INSERT INTO HJGL_BS_WelderQualifiedProject (WelderQualifiedProjectId, WED_ID, LimitDate, MaterialType) VALUES (NEWID(), @w, @d, '碳钢')",
             ("@w", welderId), ("@d", DateTime.Today.AddYears(1)));
 

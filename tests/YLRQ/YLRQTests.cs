@@ -70,12 +70,11 @@ public class YLRQTests
     /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
     internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code, string ndtCode = "RT")
     {
-        string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
+        string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, @c, @c, 20, 'Ⅱ', '4')", ("@id", ndt), ("@c", ndtCode));
         Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
-        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
-        Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
         await web.Open($"default.aspx?menuModule=5&projectId={p.Project}");
+        string welder = await Admin.GiveSyncedWelder(web);
 
         var method = await web.Open("YLRQ/ConstructionManagement/WeldingMethod.aspx");
         int row = Admin.RowIndexOf(method, code);
