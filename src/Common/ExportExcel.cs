@@ -204,5 +204,40 @@ namespace FineUIPro.Web.common
             HttpContext.Current.Response.BinaryWrite(WriteToStream().GetBuffer());
             HttpContext.Current.Response.End();
         }
+
+        /// <summary>
+        /// 导出: a workbook of one sheet per table (the table's name), a header row of its column names, then its rows.
+        /// </summary>
+        public static void TablesToExcel(string fileName, params System.Data.DataTable[] tables)
+        {
+            XSSFWorkbook workbook = new XSSFWorkbook();
+            foreach (System.Data.DataTable table in tables)
+            {
+                ISheet sheet = workbook.CreateSheet(table.TableName);
+                IRow header = sheet.CreateRow(0);
+                for (int c = 0; c < table.Columns.Count; c++)
+                {
+                    header.CreateCell(c).SetCellValue(table.Columns[c].ColumnName);
+                }
+                for (int r = 0; r < table.Rows.Count; r++)
+                {
+                    IRow row = sheet.CreateRow(r + 1);
+                    for (int c = 0; c < table.Columns.Count; c++)
+                    {
+                        row.CreateCell(c).SetCellValue(table.Rows[r][c].ToString());
+                    }
+                }
+            }
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+            response.AddHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName + BLL.Funs.GetNewFileName() + ".xlsx", System.Text.Encoding.UTF8));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                workbook.Write(stream);
+                response.BinaryWrite(stream.ToArray());
+            }
+            response.End();
+        }
     }
 }

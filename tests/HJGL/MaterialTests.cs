@@ -68,7 +68,13 @@ public class MaterialTests
         saved = await Admin.Click(web, receipt, "btnSubmit", new Dictionary<string, string>
             { ["txtInStorageCode"] = "IN-" + s.Code, [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = code, [g + "$e$n0s$5"] = "5" });
         Assert.Contains("F.activeHide", Script(saved));
-        Assert.True(Admin.RowIndexOf(await web.Open("HJGL/Match/InStorage.aspx"), "IN-" + s.Code) >= 0);
+        var receipts = await web.Open("HJGL/Match/InStorage.aspx");
+        // Submitted, it opens read-only (InStorageView) with its components.
+        var view = await web.Open("HJGL/Match/" + Admin.WindowUrl(await web.PostBack(receipts, receipts.NameOf("btnMenuEdit"), "",
+            new List<KeyValuePair<string, string>> { Admin.Select(receipts, Admin.RowIndexOf(receipts, "IN-" + s.Code)) })));
+        Assert.Contains("InStorageView.aspx", view.Url.AbsolutePath);
+        Assert.Contains("IN-" + s.Code, view.Text);
+        Assert.True(Admin.RowIndexOf(view, code) >= 0, view.Text);
         Assert.Equal(5m, Convert.ToDecimal(Admin.Sql("SELECT InCount FROM HJGL_Match_Storage WHERE MaterialId = @m", ("@m", materialId))));
 
         // A component is added to a pipeline chosen in the tree; without one the page asks for it.
@@ -101,6 +107,27 @@ public class MaterialTests
         Assert.True(Admin.RowIndexOf(list, "HK-" + code) >= 0, list.Text);
         string id = (string)Admin.Sql("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @c", ("@c", "HK-" + code))!;
         Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+    }
+
+    [Fact]
+    public async Task ImportedRowIsEdited()
+    {
+        var (pid, code) = Admin.NewProject();
+        using var web = await Enter(pid);
+        // Loading the Excel file goes through OleDb, which cannot run here (README): the row a load leaves is made as a row.
+        string tempId = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO HJGL_Sys_DataInTemp (TempId, ProjectId, UserId, Type, RowNo, ToopValue, Value1, Value4) SELECT @t, @p, UserId, '0', 1, '单位代码[X]不存在；', 'X', '1' FROM Sys_User WHERE Account = @a",
+            ("@t", tempId), ("@p", pid), ("@a", WebClient.AdminAccount));
+        var list = await web.Open("HJGL/DataIn/DataIn.aspx");
+        var edit = await web.Open("HJGL/DataIn/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "",
+            new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, tempId)) })));
+        Assert.Equal("X", edit.Value("txtValue1"));
+        Assert.Contains("F.activeHide", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtValue1"] = "U" + code })));
+        // The corrected row shows in the list, its error notes gone.
+        list = await web.Open("HJGL/DataIn/DataIn.aspx");
+        Assert.True(Admin.RowIndexOf(list, "U" + code) >= 0, list.Text);
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT ToopValue FROM HJGL_Sys_DataInTemp WHERE TempId = @t", ("@t", tempId)) ?? DBNull.Value);
+        Assert.Equal("1", Admin.Sql("SELECT Value4 FROM HJGL_Sys_DataInTemp WHERE TempId = @t", ("@t", tempId)));
     }
 
     static async Task<string> Call(string method, params (string Name, string Value)[] args)

@@ -125,7 +125,7 @@ public class WeldingManageTests
         var s = NewSite();
         using var web = await Enter(s);
         // Pages that need a record or a configured audit flow to open are opened from their lists below.
-        var skip = new[] { "RepairItemRecordTrustExtend", "WeldingProcessCard", "WeldingProcessCardEdit", "TestingReportPrompt" };
+        var skip = new[] { "RepairItemRecordTrustExtend", "WeldingProcessCard", "WeldingProcessCardEdit", "TestingReportPrompt", "PipelineManageOut", "PipelineManageOut2" };
         var failed = new List<string>();
         foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/HJGL/WeldingManage"), "*.aspx"))
         {
@@ -153,6 +153,35 @@ public class WeldingManageTests
         Assert.Contains("该单线图号已存在", Script(await SavePipeline(web, s, isoNo)));
         Assert.Contains("该管线焊口号已存在", Script(await SaveJoint(web, s, isoId, "1")));
         Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", isoId))));
+    }
+
+    [Fact]
+    public async Task PipelinesAndJointsExported()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoNo = "ISO-" + s.Code;
+        await PipelineWithJoints(web, s, isoNo);
+        var list = await web.Open("HJGL/WeldingManage/PipelineManage.aspx");
+        Assert.Contains("请选择要导出的表", Script(await Admin.Click(web, list, "btnOut")));
+        // Both choices of drpOut open a window that sends the workbook: a sheet of the pipelines, one of their joints.
+        foreach (var choice in new[] { "1", "2" })
+        {
+            string url = Admin.WindowUrl(await Admin.Click(web, list, "btnOut", new Dictionary<string, string> { ["drpOut"] = choice }));
+            var sheets = await Workbook(web, "HJGL/WeldingManage/" + url);
+            Assert.Contains(isoNo, sheets[0]);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(sheets[1], "<row ").Count);
+            Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(sheets[2], "<row ").Count);
+        }
+    }
+
+    /// <summary>The workbook a window's page sends (as the browser's GET): its shared strings, then each sheet's XML.</summary>
+    internal static async Task<List<string>> Workbook(WebClient web, string url)
+    {
+        var bytes = await web.PostBackForBytes(new Page(new Uri(new Uri(WebClient.BaseUrl), url), 200, ""), "", "");
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(bytes));
+        return new[] { "xl/sharedStrings.xml" }.Concat(zip.Entries.Select(e => e.FullName).Where(n => n.StartsWith("xl/worksheets/sheet")).Order())
+            .Select(n => new StreamReader(zip.GetEntry(n)!.Open()).ReadToEnd()).ToList();
     }
 
     /// <summary>A daily report of the two joints by the site's welder; returns the report page after saving.</summary>

@@ -14,7 +14,7 @@ public class HJGLServerTests
         "BaseInfo/MaterialCompare", "BaseInfo/MaterialGroup", "BaseInfo/Standard", "BaseInfo/TestStandard",
         "BaseInfo/Testing", "BaseInfo/Weld", "BaseInfo/WeldControl", "BaseInfo/WeldingMethod",
         "WeldingManage/TestingParameters", "WeldingManage/TestingParametersEdit",
-        "WeldingManage/WeldingProcedure", "WeldingManage/WeldingProcedureEdit",
+        "WeldingManage/WeldingProcedure", "WeldingManage/WeldingProcedureEdit", "WeldingManage/WeldingProcedureIn",
     };
 
     [Fact]
@@ -114,6 +114,27 @@ public class HJGLServerTests
 
         list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, row) });
         Assert.True(Admin.RowIndexOf(list, code + "E") < 0, list.Text);
+    }
+
+    [Fact]
+    public async Task WeldingProceduresAreImported()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("WPI");
+        await Save(web, await web.Open("HJGLServer/BaseInfo/Material.aspx"), new() { ["txtSte_Code"] = code, ["txtSte_Name"] = "钢" + code });
+        var list = await web.Open("HJGLServer/WeldingManage/WeldingProcedure.aspx");
+        var import = await web.Open("HJGLServer/WeldingManage/" + Admin.WindowUrl(await Admin.Click(web, list, "btnImport")));
+        // The sheet has the list's columns (序号, 焊评编号, 编制日期, 材质1 ...); a row of a 材质 not known is left out and told.
+        var sheet = BaseInfo.Xlsx.Sheet(new[] { "序号", "焊评编号", "编制日期", "材质1" },
+            new[] { "1", code, "2024-05-06", "钢" + code }, new[] { "2", code + "X", "", "无此钢" + code });
+        var done = await web.PostBackFile(import, import.NameOf("imgbtnImport"), "FileExcel", "wps.xlsx", sheet);
+        Assert.Contains("导入1条", Admin.Script(done));
+        Assert.Contains("第3行：材质1[无此钢" + code + "]不存在", Admin.Script(done));
+        list = await web.Open("HJGLServer/WeldingManage/WeldingProcedure.aspx");
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+        Assert.True(Admin.RowIndexOf(list, "钢" + code) >= 0, list.Text);
+        Assert.True(Admin.RowIndexOf(list, code + "X") < 0, list.Text);
     }
 
     [Fact]

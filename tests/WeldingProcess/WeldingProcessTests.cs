@@ -82,6 +82,45 @@ public class WeldingProcessTests
         });
     }
 
+    [Fact]
+    public async Task PipelineDetectionTypeAddedAndEdited()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "L-" + s.Code);
+        string pipelineId = PipelineId(s, "L-" + s.Code)!;
+        var edit = await web.Open($"WeldingProcess/WeldingManage/PipelineManageEdit.aspx?PipelineId={pipelineId}");
+        var window = await web.Open("WeldingProcess/WeldingManage/" + Admin.WindowUrl(await Admin.Click(web, edit, "btnNew")));
+        Assert.Contains("F.activeHide('postback'", Script(await Admin.Click(web, window, "btnSave", new Dictionary<string, string>
+            { ["drpWeldType"] = s.WeldType, ["drpDetectionType"] = s.Rt, ["drpDetectionRate"] = s.Rate, ["drpAcceptLevel"] = "Ⅱ", ["txtMinDia"] = "50" })));
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_PipelineDetectionType WHERE PipelineId = @p", ("@p", pipelineId))));
+        // A row of the pipeline's list opens on its values; saved, it keeps its id.
+        edit = await web.Open($"WeldingProcess/WeldingManage/PipelineManageEdit.aspx?PipelineId={pipelineId}");
+        string url = Admin.WindowUrl(await web.PostBack(edit, edit.NameOf("btnMenuEdit"), "", new List<KeyValuePair<string, string>> { Admin.Select(edit, 0) }));
+        window = await web.Open("WeldingProcess/WeldingManage/" + url);
+        Assert.Equal(s.Rt, window.Value("drpDetectionType"));
+        Assert.Contains("F.activeHide('postback'", Script(await Admin.Click(web, window, "btnSave", new Dictionary<string, string> { ["txtMaxDia"] = "200" })));
+        Assert.Equal(200m, Convert.ToDecimal(Admin.Sql("SELECT MaxDia FROM Pipeline_PipelineDetectionType WHERE PipelineDetectionTypeId = @i", ("@i", url.Split('=')[1]))));
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_PipelineDetectionType WHERE PipelineId = @p", ("@p", pipelineId))));
+    }
+
+    [Fact]
+    public async Task JointsOfAWorkAreaExported()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "L-" + s.Code);
+        string pipelineId = PipelineId(s, "L-" + s.Code)!;
+        await SaveJoint(web, s, pipelineId, "J1");
+        await SaveJoint(web, s, pipelineId, "J2");
+        var list = await web.PostBack(await web.Open("WeldingProcess/WeldingManage/JointInfo.aspx"), "tvControlItem", "Command$" + s.WorkArea);
+        string url = Admin.WindowUrl(await Admin.Click(web, list, "btnOut"));
+        Assert.Contains("JointInfoOut.aspx?WorkAreaId=" + s.WorkArea, url);
+        var sheets = await HJGL.WeldingManageTests.Workbook(web, "WeldingProcess/WeldingManage/" + url);
+        Assert.Contains("L-" + s.Code, sheets[0]);
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(sheets[1], "<row ").Count);
+    }
+
     /// <summary>A pipeline with two joints, welded on one weld report by the site's welder.</summary>
     static async Task<(string Pipeline, string Daily)> Welded(WebClient web, Site s)
     {

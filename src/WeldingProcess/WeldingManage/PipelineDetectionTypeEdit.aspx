@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PipelineDetectionType.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.WeldingManage.PipelineDetectionTypeEdit" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PipelineDetectionTypeEdit.aspx.cs" Inherits="FineUIPro.Web.WeldingProcess.WeldingManage.PipelineDetectionTypeEdit" %>
 
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">

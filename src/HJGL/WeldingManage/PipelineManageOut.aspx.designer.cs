@@ -1,0 +1,7 @@
+namespace FineUIPro.Web.HJGL.WeldingManage
+{
+    public partial class PipelineManageOut
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
