@@ -375,7 +375,7 @@ namespace FineUIPro
             w.Write("<li class=\"f-node" + (n.NodeID == SelectedNodeID ? " f-selected" : "") + "\" data-id=\"" + Util.Attr(n.NodeID) + "\">");
             if (hasChildren)
             {
-                string expand = n.EnableExpandEvent && n.Nodes.Count == 0 ? Util.PostBack(this, "Expand$" + n.NodeID) : "F.treeToggle(this);";
+                string expand = n.EnableExpandEvent && !n.Expanded ? Util.PostBack(this, "Expand$" + n.NodeID) : "F.treeToggle(this);";
                 w.Write("<a href=\"javascript:;\" class=\"f-expander\" onclick=\"" + Util.Attr(expand) + "\">" + (n.Expanded ? "&#9662;" : "&#9656;") + "</a>");
             }
             else

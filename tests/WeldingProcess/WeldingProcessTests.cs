@@ -5,7 +5,7 @@ namespace Sggl.Tests.WeldingProcess;
 
 /// <summary>The pipe welding process of module 3 (src/WeldingProcess): every page opens; a pipeline with joints
 /// (duplicate pipeline and joint numbers refused) and a weld report that puts its joints into point batches;
-/// a trust made from the chosen points and one of its joints cancelled; a test result that changes the RT
+/// a trust made from the chosen points, listed from the trust tree and one of its joints cancelled; a test result that changes the RT
 /// rejected rate report; the joint comprehensive report lists the joints entered.</summary>
 public class WeldingProcessTests
 {
@@ -173,8 +173,15 @@ public class WeldingProcessTests
         using var web = await Enter(s);
         var trust = await Trusted(web, s);
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Batch_BatchTrustItem WHERE TrustBatchId = @t", ("@t", trust))));
-        var item = (string)Admin.Sql("SELECT TrustBatchItemId FROM Batch_BatchTrustItem WHERE TrustBatchId = @t", ("@t", trust))!;
-        var cancel = await web.Open($"WeldingProcess/TrustManage/CancelTrust.aspx?trustBatchItemId={item}");
+        // The trust is listed under its detection type, whose node loads the month's trusts when expanded.
+        var batches = await web.Open("WeldingProcess/TrustManage/TrustBatchManage.aspx");
+        var expand = System.Text.RegularExpressions.Regex.Match(batches.Html, @"Expand\$[^&""]+").Value;
+        batches = await web.PostBack(batches, "tvControlItem", expand);
+        batches = await web.PostBack(batches, "tvControlItem", "Command$" + trust);
+        Assert.True(Admin.RowIndexOf(batches, "J1") >= 0 && Admin.RowIndexOf(batches, "J2") >= 0, batches.Text);
+        var url = Admin.WindowUrl(await web.PostBack(batches, "Grid1", "RowDoubleClick$0"));
+        string item = url.Split('=')[1];
+        var cancel = await web.Open("WeldingProcess/TrustManage/" + url);
         await web.PostBack(cancel, cancel.NameOf("btnSave"), "", new Dictionary<string, string>
         {
             [cancel.NameOf("ckbCancelTrust")] = "on", [cancel.NameOf("txtCancelReason")] = "管线改线",

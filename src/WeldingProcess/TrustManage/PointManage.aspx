@@ -13,10 +13,10 @@
             <Items>
                 <f:DropDownList ID="drpState" runat="server" Label="State" />
                 <f:DropDownList ID="drpTrust" runat="server" Label="Trust" />
-                <f:TextBox ID="txtWelderCode" runat="server" Label="WelderCode" />
-                <f:TextBox ID="txtPointBatchCode" runat="server" Label="PointBatchCode" />
-                <f:DatePicker ID="txtJotDate" runat="server" Label="JotDate" />
-                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:TextBox ID="txtWelderCode" runat="server" Label="WelderCode" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtPointBatchCode" runat="server" Label="PointBatchCode" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:DatePicker ID="txtJotDate" runat="server" Label="JotDate" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
                 <f:Button ID="btnGenerate" runat="server" Text="Generate" OnClick="btnGenerate_Click" />
                 <f:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
                 <f:Button ID="btnClose" runat="server" Text="Close" OnClick="btnClose_Click" />

@@ -11,10 +11,10 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:DatePicker ID="txtTrustDateMonth" runat="server" Label="TrustDateMonth" />
+                <f:DatePicker ID="txtTrustDateMonth" runat="server" Label="TrustDateMonth" DateFormatString="yyyy-MM" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
                 <f:DropDownList ID="drpSelectDay" runat="server" Label="SelectDay" />
-                <f:TextBox ID="txtSearchCode" runat="server" Label="SearchCode" />
-                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:TextBox ID="txtSearchCode" runat="server" Label="SearchCode" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
                 <f:DropDownList ID="drpNDEUnit" runat="server" Label="NDEUnit" />
                 <f:DropDownList ID="drpTestStandard" runat="server" Label="TestStandard" />
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
