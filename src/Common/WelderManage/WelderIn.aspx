@@ -37,7 +37,9 @@
                         <f:RenderField ColumnID="WED_Remark" DataField="WED_Remark" HeaderText="备注" ExpandUnusedSpace="true" />
                     </Columns>
                 </f:Grid>
-                <asp:Label ID="Label2" runat="server" />
+                <f:ContentPanel ID="ContentPanel1" runat="server" ShowBorder="false" ShowHeader="false">
+                    <asp:Label ID="Label2" runat="server" />
+                </f:ContentPanel>
                 <f:HiddenField ID="hdFileName" runat="server" />
                 <f:Label ID="lblBottom" runat="server" Text="导入前先审核文件；身份证号、焊工代号不能重复。" />
             </Items>
