@@ -89,6 +89,25 @@ public class EvaluationTests
     }
 
     [Fact]
+    public async Task FiveStarScoreIsSavedOnlyOnceConfirmed()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        string account = await NewContract(admin, fo);
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        var page = await web.Open("Evaluation/Evaluation.aspx");
+        int row = Admin.RowIndexOf(page, fo);
+        string save = $"Grid1_r{row}$btnSave", value = $"{fo},5,3,3,3,3,3,0,User";
+        var asked = await web.PostBack(page, save, "", F(("hidSaveValue", value), (save, "Save")));
+        Assert.Contains("是否确认保存", Admin.Script(asked));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo)));
+        var saved = await web.PostBack(asked, "PageManager1", $"Confirm_OK|{row}");
+        Assert.Contains("Evaluated successfully", Admin.Script(saved));
+        Assert.Equal(10m, Admin.Sql("SELECT Score1 FROM FC_Score WHERE Contract_No = @fo AND Role = 'User'", ("@fo", fo)));
+    }
+
+    [Fact]
     public async Task WebServiceListsTheContracts()
     {
         using var admin = await LogIn();
