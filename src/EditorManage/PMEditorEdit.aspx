@@ -49,13 +49,13 @@
                     <Items>
                         <f:Label ID="Label6" runat="server" Label="Label6" />
                         <f:CheckBox ID="cbPM_PressureVessel" runat="server" AutoPostBack="true" OnCheckedChanged="PressureVessel_OnCheckedChanged" Text="PM Pressure Vessel" />
-                        <f:DatePicker ID="txtPM_PressureVessel" runat="server" Label="PM Pressure Vessel" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtPM_PressureVessel" runat="server" OnTextChanged="txtPM_PressureVessel_TextChanged" AutoPostBack="true" Label="PM Pressure Vessel" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label7" runat="server" Label="Label7" />
                         <f:CheckBox ID="cbPM_PressurePiping" runat="server" AutoPostBack="true" OnCheckedChanged="PressurePiping_OnCheckedChanged" Text="PM Pressure Piping" />
-                        <f:DatePicker ID="txtPM_PressurePiping" runat="server" Label="PM Pressure Piping" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtPM_PressurePiping" runat="server" OnTextChanged="txtPM_PressurePiping_TextChanged" AutoPostBack="true" Label="PM Pressure Piping" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label4" runat="server" Label="Label4" />
                         <f:CheckBox ID="cbPM_SQIB" runat="server" AutoPostBack="true" OnCheckedChanged="SQIB_OnCheckedChanged" Text="PM SQIB" />
-                        <f:DatePicker ID="txtPM_SQIB" runat="server" Label="PM SQIB" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtPM_SQIB" runat="server" OnTextChanged="txtPM_SQIB_TextChanged" AutoPostBack="true" Label="PM SQIB" DateFormatString="yyyy-MM-dd" />
                         <f:Label ID="Label26" runat="server" Label="Label26" />
                     </Items>
                 </f:Form>

@@ -127,7 +127,7 @@
                     <Items>
                         <f:DatePicker ID="txtMS_SR" runat="server" Label="MS SR" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtMS_Approval" runat="server" Label="MS Approval" DateFormatString="yyyy-MM-dd" />
-                        <f:DatePicker ID="txtMS_MC" runat="server" Label="MS MC" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtMS_MC" runat="server" OnTextChanged="txtMS_MC_OnTextChanged" AutoPostBack="true" Label="MS MC" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtMS_Close" runat="server" Label="MS Close" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>

@@ -15,7 +15,7 @@
 <f:Grid ID="Grid1" runat="server" DataKeyNames="ID" DataIDField="ID" OnPageIndexChange="Grid1_PageIndexChange" AllowPaging="true" PageSize="15" OnSort="Grid1_Sort" AllowSorting="true" OnRowSelect="Grid1_RowSelect" EnableRowSelectEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" EnableRowDoubleClickEvent="true" ShowHeader="false" EnableColumnLines="true">
 <Toolbars>
 <f:Toolbar ID="Toolbar2" runat="server"><Items>
-<f:TextBox ID="txtFO_NO" runat="server" />
+<f:TextBox ID="txtFO_NO" runat="server" OnTextChanged="Text_TextChanged" AutoPostBack="true" />
 <f:Button ID="btnSearch" Text="Search" runat="server" OnClick="btnSearch_Click" />
 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
 <f:Button ID="btnEdit" Text="Edit" runat="server" OnClick="btnEdit_Click" />

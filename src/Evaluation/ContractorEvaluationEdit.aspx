@@ -27,7 +27,7 @@
 <f:TextBox ID="txtContractor" runat="server" />
 <f:TextBox ID="txtPercentage" runat="server" />
 <f:TextBox ID="txtSpending_commitment" runat="server" />
-<f:NumberBox ID="txtForecasted" runat="server" />
+<f:NumberBox ID="txtForecasted" runat="server" OnTextChanged="Forecasted_OnTextChanged" AutoPostBack="true" />
 <f:TextBox ID="txtTotal" runat="server" />
 <f:TextBox ID="txtYearAvg" runat="server" />
 <f:CheckBox ID="cbIfExtend" runat="server" />

@@ -14,6 +14,8 @@ namespace FineUIPro.Web.Report
 
         protected global::FineUIPro.TextBox txtJobNo;
 
+        protected global::FineUIPro.Button btnSearch;
+
         protected global::FineUIPro.ToolbarFill ToolbarFill1;
 
         protected global::FineUIPro.Button btnExport;

@@ -14,7 +14,7 @@
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
                         <f:TextBox ID="txtJobNo" EmptyText="Job No" Width="150px" runat="server" />
-                        <f:DropDownList ID="drpProjectManager" Label="ProjectManager" LabelWidth="90px" Width="240px" runat="server" />
+                        <f:DropDownList ID="drpProjectManager" Label="ProjectManager" LabelWidth="90px" Width="240px" OnSelectedIndexChanged="DropDownList_SelectedIndexChanged" AutoPostBack="true" runat="server" />
                         <f:Button ID="btnSearch" Text="Search" Icon="SystemSearch" OnClick="btnSearch_Click" runat="server" />
                         <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                         <f:Button ID="btnExport" Text="Export" Icon="FolderUp" Hidden="true" OnClick="btnExport_Click" runat="server" />

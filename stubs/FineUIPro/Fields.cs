@@ -134,7 +134,8 @@ namespace FineUIPro
 
         protected string PostBackOnChange()
         {
-            return AutoPostBack ? " onchange=\"" + Util.Attr(Util.PostBack(this, "")) + "\"" : "";
+            bool blur = this is TextFieldBase && ((TextFieldBase)this).EnableBlurEvent;
+            return AutoPostBack || blur ? " onchange=\"" + Util.Attr(Util.PostBack(this, "")) + "\"" : "";
         }
 
         public override void Focus()
@@ -278,6 +279,10 @@ namespace FineUIPro
         public void RaisePostDataChangedEvent()
         {
             OnTextChanged(EventArgs.Empty);
+            if (EnableBlurEvent)
+            {
+                RaiseBlur();
+            }
         }
 
         protected virtual void OnTextChanged(EventArgs e)

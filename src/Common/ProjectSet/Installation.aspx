@@ -52,6 +52,14 @@
             Target="Parent" EnableResize="true" runat="server" OnClose="Window3_Close" IsModal="true"
             CloseAction="HidePostBack" Width="600px" Height="320px">
         </f:Window>
+        <f:Window ID="Window1" Title="装置" Hidden="true" EnableIFrame="true" EnableMaximize="true"
+            Target="Parent" EnableResize="true" runat="server" OnClose="Window1_Close" IsModal="true"
+            CloseAction="HidePostBack" Width="600px" Height="320px">
+        </f:Window>
+        <f:Window ID="Window2" Title="装置" Hidden="true" EnableIFrame="true" EnableMaximize="true"
+            Target="Parent" EnableResize="true" runat="server" OnClose="Window2_Close" IsModal="true"
+            CloseAction="HidePostBack" Width="600px" Height="320px">
+        </f:Window>
     </form>
 </body>
 </html>

@@ -19,5 +19,9 @@ namespace FineUIPro.Web.common.ProjectSet
         protected global::FineUIPro.Button btnDelete;
 
         protected global::FineUIPro.Window Window3;
+
+        protected global::FineUIPro.Window Window1;
+
+        protected global::FineUIPro.Window Window2;
     }
 }

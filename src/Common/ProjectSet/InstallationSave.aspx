@@ -34,6 +34,10 @@
                 </f:Toolbar>
             </Toolbars>
         </f:Form>
+        <f:Window ID="Window1" Title="装置" Hidden="true" EnableIFrame="true" EnableMaximize="true"
+            Target="Parent" EnableResize="true" runat="server" OnClose="Window1_Close" IsModal="true"
+            CloseAction="HidePostBack" Width="600px" Height="320px">
+        </f:Window>
     </form>
 </body>
 </html>

@@ -13,5 +13,7 @@ namespace FineUIPro.Web.common.ProjectSet
         protected global::FineUIPro.TextArea txtRemark;
 
         protected global::FineUIPro.Button btnSave;
+
+        protected global::FineUIPro.Window Window1;
     }
 }

@@ -32,7 +32,7 @@
                 </f:FormRow>
                 <f:FormRow>
                     <Items>
-                        <f:TextBox ID="txtConfirmPassword" Label="确认密码" TextMode="Password" Required="true" ShowRedStar="true" runat="server" />
+                        <f:TextBox ID="txtConfirmPassword" Label="确认密码" TextMode="Password" Required="true" ShowRedStar="true" EnableBlurEvent="true" OnBlur="txtConfirmPassword_Blur" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

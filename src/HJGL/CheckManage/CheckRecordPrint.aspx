@@ -38,7 +38,7 @@
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
                     </Columns>
                 </f:Grid>
-                <f:DropDownList ID="drpIsPrint" Label="drpIsPrint" runat="server" />
+                <f:DropDownList ID="drpIsPrint" Label="drpIsPrint" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                 <f:ToolbarText ID="ToolbarText1" runat="server" />

@@ -10,7 +10,7 @@
     <form id="form1" runat="server">
         <f:PageManager ID="PageManager1" runat="server" />
         <f:Panel ID="Panel1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" runat="server" />
-        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WelderScoreId" DataIDField="WelderScoreId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WelderScoreId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
+        <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="WelderScoreId" DataIDField="WelderScoreId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="WelderScoreId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnFilterChange="Grid1_FilterChange" runat="server">
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>

@@ -110,8 +110,8 @@
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                                     <Items>
-                                        <f:DropDownList ID="drpIsoNo" Label="管线号" runat="server" />
-                                        <f:DropDownList ID="drpISO_Code" Label="管线号" runat="server" />
+                                        <f:DropDownList ID="drpIsoNo" Label="管线号" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
+                                        <f:DropDownList ID="drpISO_Code" Label="管线号" OnSelectedIndexChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                         <f:DropDownList ID="drpWelder" Label="焊工" OnSelectedIndexChanged="drpWelder_OnSelectedIndexChanged" AutoPostBack="true" runat="server" />
                                         <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                         <f:Button ID="btnSelectColumn" Text="选择显示列" OnClick="btnSelectColumn_Click" runat="server" />

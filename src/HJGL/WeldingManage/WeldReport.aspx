@@ -16,7 +16,7 @@
                         <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                             <Items>
                                 <f:DropDownList ID="drpProject" Label="项目" OnSelectedIndexChanged="drpProject_SelectedIndexChanged" AutoPostBack="true" runat="server" />
-                                <f:DatePicker ID="txtReportDate" Label="日报月份" runat="server" />
+                                <f:DatePicker ID="txtReportDate" Label="日报月份" DateFormatString="yyyy-MM" OnTextChanged="Tree_TextChanged" AutoPostBack="true" runat="server" />
                             </Items>
                         </f:Toolbar>
                     </Toolbars>

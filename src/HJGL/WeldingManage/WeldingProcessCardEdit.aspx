@@ -23,7 +23,7 @@
             <asp:TextBox ID="txtWeldingProcedureCode" runat="server" />
             <asp:DropDownList ID="drpWeldMethod" runat="server" />
             <asp:TextBox ID="txtWeldingPosition" runat="server" />
-            <asp:DropDownList ID="drpJointImageId" runat="server" />
+            <asp:DropDownList ID="drpJointImageId" OnSelectedIndexChanged="drpJointImageId_SelectedIndexChanged" AutoPostBack="true" runat="server" />
             <asp:TextBox ID="txtBaseGrade" runat="server" />
             <asp:TextBox ID="txtBaseSpecifications" runat="server" />
             <asp:TextBox ID="txtBaseWeldThickness" runat="server" />

@@ -19,11 +19,11 @@
                 <f:Button ID="btnAllDelete" runat="server" Text="AllDelete" OnClick="btnAllDelete_Click" />
                 <f:Button ID="imgbtnUpload" runat="server" Text="imgbtnUpload" OnClick="imgbtnUpload_Click" />
                 <f:Button ID="lkAchievements" runat="server" Text="lkAchievements" OnClick="lkAchievements_Click" />
-                <f:TextBox ID="txtValue1" runat="server" Label="Value1" />
-                <f:TextBox ID="txtValue2" runat="server" Label="Value2" />
-                <f:TextBox ID="txtValue3" runat="server" Label="Value3" />
-                <f:TextBox ID="txtValue4" runat="server" Label="Value4" />
-                <f:TextBox ID="txtToopValue" runat="server" Label="ToopValue" />
+                <f:TextBox ID="txtValue1" runat="server" Label="Value1" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtValue2" runat="server" Label="Value2" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtValue3" runat="server" Label="Value3" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtValue4" runat="server" Label="Value4" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtToopValue" runat="server" Label="ToopValue" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="DataIn" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="TempId" DataIDField="TempId" OnRowDoubleClick="Grid1_RowDoubleClick" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />

@@ -21,10 +21,10 @@
                     </Columns>
                 </f:Grid>
                 <f:Label ID="lbTitle" runat="server" Label="Title" />
-                <f:DropDownList ID="drpPointBatch" runat="server" Label="PointBatch" />
-                <f:DropDownList ID="drpPointBatchItem" runat="server" Label="PointBatchItem" />
+                <f:DropDownList ID="drpPointBatch" runat="server" Label="PointBatch" OnSelectedIndexChanged="drpPointBatch_OnSelectedIndexChanged" AutoPostBack="true" />
+                <f:DropDownList ID="drpPointBatchItem" runat="server" Label="PointBatchItem" OnSelectedIndexChanged="drpPointBatchItem_OnSelectedIndexChanged" AutoPostBack="true" />
                 <f:Button ID="btnAccept" runat="server" Text="Accept" OnClick="btnAccept_Click" />
-                <f:TextBox ID="txtMark" runat="server" Label="Mark" />
+                <f:TextBox ID="txtMark" runat="server" Label="Mark" EnableBlurEvent="true" OnBlur="txtMark_OnBlur" />
                 <f:TextBox ID="txtTrustCode" runat="server" Label="TrustCode" />
                 <f:TextBox ID="txtRemark" runat="server" Label="Remark" />
             </Items>

@@ -20,8 +20,8 @@
                 <f:DropDownList ID="drpMaterial2" runat="server" Label="Material2" />
                 <f:DropDownList ID="drpWeldingMethod" runat="server" Label="WeldingMethod" />
                 <f:NumberBox ID="txtSize" runat="server" Label="Size" />
-                <f:NumberBox ID="txtDia" runat="server" Label="Dia" />
-                <f:NumberBox ID="txtThickness" runat="server" Label="Thickness" />
+                <f:NumberBox ID="txtDia" runat="server" Label="Dia" OnTextChanged="txtText_TextChanged" AutoPostBack="true" />
+                <f:NumberBox ID="txtThickness" runat="server" Label="Thickness" OnTextChanged="txtText_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtSpecification" runat="server" Label="Specification" />
                 <f:DropDownList ID="drpJointAttribute" runat="server" Label="JointAttribute" />
                 <f:DropDownList ID="drpGrooveType" runat="server" Label="GrooveType" />

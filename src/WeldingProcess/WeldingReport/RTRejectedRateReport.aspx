@@ -22,7 +22,7 @@
             </Items>
         </f:Panel>
         <table id="Table8" runat="server"></table>
-        <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" />
+        <asp:GridView ID="gvRtRepairRate" runat="server" AutoGenerateColumns="true" OnRowCreated="gvRtRepairRate_RowCreated" OnDataBound="gvRtRepairRate_DataBound" />
         <asp:Chart ID="Chart1" runat="server" />
     </form>
 </body>

@@ -37,7 +37,7 @@
                     <Items>
                         <f:Grid ID="Grid1" runat="server" Title="焊缝管理" ShowHeader="false" DataKeyNames="WeldingId" DataIDField="WeldingId" EnableCheckBoxSelect="true" EnableMultiSelect="true"
                             EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick"
-                            AllowPaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" SortField="SortField" OnSort="Grid1_Sort">
+                            AllowPaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange" AllowSorting="true" SortField="SortField" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound">
                             <Columns>
                                 <f:RenderField ColumnID="WeldingCode" DataField="WeldingCode" SortField="WeldingCode" HeaderText="焊缝编号" Width="140px" />
                                 <f:RenderField ColumnID="STE_Code1" DataField="STE_Code1" HeaderText="材质1" Width="100px" />
