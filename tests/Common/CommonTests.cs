@@ -172,6 +172,49 @@ public class CommonTests
     }
 
     [Fact]
+    public async Task OrganizationChartListsTheUnitsOfAType()
+    {
+        using var web = await LogIn();
+        var project = Admin.NewProject();
+        // The owner given to the project in ProjectUnit's 选择单位 as 建设单位 (role 1): its type's units are listed.
+        var units = await web.PostBack(await web.Open("Common/ProjectSet/ProjectUnit.aspx"), "tvProject", "Command$" + project.Id);
+        var select = await web.Open("Common/ProjectSet/" + Admin.WindowUrl(await Admin.Click(web, units, "btnSelectUnit")));
+        await web.PostBack(select, select.NameOf("btnSave"), "", new List<KeyValuePair<string, string>>
+            { Admin.Select(select, Admin.RowIndexOf(select, Admin.Owner.Code)), new(select.NameOf("drpUnitType"), "1") });
+        var chart = await web.Open("Common/BaseInfo/OrganizationChart.aspx?ProjectId=" + project.Id);
+        var list = await web.PostBack(chart, "", "", new Dictionary<string, string> { ["btnOrganization1"] = "业主单位组织" });
+        Assert.Contains("OrganizationParticular.aspx?unitType=1", list.Url.ToString());
+        Assert.True(Admin.RowIndexOf(list, Admin.Owner.Code) >= 0 && Admin.RowIndexOf(list, "U05") < 0, list.Text);
+    }
+
+    [Fact]
+    public async Task ProjectTestStandardIsViewed()
+    {
+        using var web = await LogIn();
+        var project = Admin.NewProject();
+        string ut = "8F2C6A10-0002-4C1E-9A51-000000000002", standard = Admin.Unique("NB/T 47013-");
+        await Admin.Click(web, await web.Open("PublicInfo/BaseInfo/TestStandardEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = standard });
+        var edit = await web.Open("Common/ProjectSet/ProjectTestStandardEdit.aspx?projectId=" + project.Id);
+        var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+            { ["drpDetectionType"] = ut, ["drpTestStandard"] = Admin.Option(edit, "drpTestStandard", standard) });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(saved));
+        var id = Admin.Sql("SELECT ProjectTestStandardId FROM Project_TestStandard WHERE ProjectId = @p", ("@p", project.Id));
+        var view = await web.Open("Common/ProjectSet/ProjectTestStandardView.aspx?projectTestStandardId=" + id);
+        Assert.Equal("项目" + project.Code, view.Value("txtProject"));
+        Assert.Equal("超声检测", view.Value("txtDetectionType"));
+        Assert.Equal(standard, view.Value("txtTestStandardNames"));
+        Assert.Null(view.Document.QuerySelector("[id$='btnSave']"));
+    }
+
+    [Fact]
+    public async Task WrongShowsTheMessage()
+    {
+        using var web = await LogIn();
+        Assert.Contains("请求已被拒绝", (await web.Open("Wrong.aspx?Message=0")).Text);
+        Assert.Contains("<b>Not allowed</b>", (await web.Open("Wrong.aspx?MessageText=" + Uri.EscapeDataString("<b>Not allowed</b>"))).Text);
+    }
+
+    [Fact]
     public async Task EveryPageOfTheCommonPartsOpens()
     {
         using var web = await LogIn();
