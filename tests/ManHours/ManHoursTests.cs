@@ -229,4 +229,36 @@ public class ManHoursTests
         await Admin.Click(receiving, await receiving.Open(edit), "btnConfirm", new Dictionary<string, string> { ["txtReceivedManDef"] = "Received" });
         Assert.Equal(true, Admin.Sql("SELECT IsComplete FROM Design_Input WHERE DesignInputId=@i", ("@i", inputId)));
     }
+
+    [Fact]
+    public async Task ManHoursAreAddedToAPlanProjectAndTheirAccountDisabled()
+    {
+        var (projectId, jobNo) = NewProject();
+        string engineer = NewEngineer(), other = NewEngineer(), account = Admin.Unique("WO-");
+        NewPlan(projectId, engineer, 40);
+        using var web = await LogIn();
+        var list = await web.PostBack(await web.Open("ManHours/ManHours.aspx"), "tvUser", "Command$U@" + engineer);
+        var sel = Admin.Select(list, Admin.RowIndexOf(list, jobNo));
+
+        // Add ManHours on the engineer's plan row: the window of its project gives the other engineer 16 hours on Civil.
+        string url = Admin.WindowUrl(await web.PostBack(list, list.NameOf("MenuAdd"), "", new[] { sel }));
+        Assert.Equal("AddManHours.aspx?eprojectId=" + projectId, url);
+        var add = await web.Open("ManHours/" + url);
+        var saved = await Admin.Click(web, add, "btnSave", new Dictionary<string, string>
+            { ["drpDiscipline"] = "5D1A0000-0000-4000-8000-000000000003", ["drpEngineer"] = other, ["txtAccount"] = account, ["txtManHours"] = "16" });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(saved));
+        var plan = (string)Admin.Sql("SELECT ManHoursPlanId FROM ManHours_Plan WHERE EProjectId = @p AND EngineerId = @e AND Discipline = 'Civil' AND ManHours = 16", ("@p", projectId), ("@e", other))!;
+        list = await web.PostBack(await web.Open("ManHours/ManHours.aspx"), "tvUser", "Command$U@" + other);
+        int row = Admin.RowIndexOf(list, account);
+        Assert.True(row >= 0, list.Text);
+
+        // Account Disabled: the row is closed and leaves the list of open accounts.
+        url = Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "", new[] { Admin.Select(list, row) }));
+        var disable = await web.Open("ManHours/" + url);
+        Assert.Equal(account, disable.Value("txtAccount"));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, disable, "btnSave", new Dictionary<string, string> { ["rblAccountDisabled"] = "1" })));
+        Assert.Equal(1, Admin.Sql("SELECT AccountDisabled FROM ManHours_Plan WHERE ManHoursPlanId = @p", ("@p", plan)));
+        list = await web.PostBack(list, "Window3", "Close$");
+        Assert.Equal(-1, Admin.RowIndexOf(list, account));
+    }
 }
