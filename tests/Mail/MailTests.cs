@@ -15,7 +15,7 @@ public class MailTests
         "Email_Send/Email_Pop_Edit", "Email_Send/Email_Params_List", "Email_Send/Email_Params_Edit", "Email_Send/Email_SendLog_List",
         "Email_Send/Email_SendTemplate_List", "Email_Send/Email_SendTemplate_Edit", "Email_Send/Email_Send_Edit",
         "SendEmail/SendEmail", "SendEmail/SendEmailLog", "ContractorQuality/IncidentInvestigation",
-        "ContractorQuality/IncidentInvestigationReport", "ContractorQuality/NoPassEdit", "ContractorQuality/ReturnReason",
+        "ContractorQuality/IncidentInvestigationReport", "ContractorQuality/IncidentInvestigationEdit", "ContractorQuality/NoPassEdit", "ContractorQuality/ReturnReason",
         "SupportDocument/GuideManual", "SupportDocument/Template",
     };
 
@@ -175,15 +175,29 @@ public class MailTests
         Assert.True(Admin.RowIndexOf(log, address) >= 0, log.Text);
     }
 
-    /// <summary>A quality incident (Flag 2) in state 2, recorded by a user with this address, waiting on the administrator.</summary>
-    static string NewIncident(string inspectorId, string description)
+    /// <summary>The window the incident list's 编辑 opens for the user on the incident.</summary>
+    static async Task<Page> OpenIncident(WebClient web, string description)
     {
-        string id = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO EMC_Punishment (PunishmentId, PunishDate, Location, Description, Violation_Inspector, CreateDate, Flag, States, SeType, IsFrame) " +
-                  "VALUES (@id, GETDATE(), N'Unit 3', @d, @v, GETDATE(), '2', '2', '2', 0)", ("@id", id), ("@d", description), ("@v", inspectorId));
-        Admin.Sql("INSERT INTO EMC_PunishmentAudit (AuditId, PunishmentId, AuditMan) SELECT @a, @id, UserId FROM Sys_User WHERE Account = 'gly'",
-            ("@a", Guid.NewGuid().ToString()), ("@id", id));
-        return id;
+        var list = await web.Open("ContractorQuality/IncidentInvestigation.aspx");
+        var sel = new[] { Admin.Select(list, Admin.RowIndexOf(list, description)) };
+        return await web.Open("ContractorQuality/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnEdit"), "", sel)));
+    }
+
+    /// <summary>A quality incident recorded in the incident list's window (提交: to the SSR), then passed on by the SSR
+    /// (the administrator) to its PVT requester (state 2); returns its id.</summary>
+    static async Task<string> RecordIncident(WebClient web, string inspectorId, string requesterId, string description)
+    {
+        var edit = await web.Open("ContractorQuality/IncidentInvestigationEdit.aspx");
+        var submitted = await Admin.Click(web, edit, "btnSubmit", new Dictionary<string, string>
+        {
+            ["txtPunishDate"] = DateTime.Today.ToString("yyyy-MM-dd"), ["txtLocation"] = "Unit 3", ["txtDescription"] = description,
+            ["drpViolationInspector"] = inspectorId, ["rblSeType"] = "2", ["drpPVTRequester"] = requesterId,
+        });
+        Assert.Contains("F.activeHide('postback'", Admin.Script(submitted));
+        edit = await OpenIncident(web, description);
+        Assert.Equal(description, edit.Value("txtDescription"));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSubmit")));
+        return (string)Admin.Sql("SELECT PunishmentId FROM EMC_Punishment WHERE Description = @d AND States = '2'", ("@d", description))!;
     }
 
     [Fact]
@@ -192,7 +206,12 @@ public class MailTests
         using var web = await LogIn();
         string inspector = Admin.Unique("qi") + "@example.test", inspectorId = NewUser(inspector);
         string refused = Admin.Unique("Weld crack "), returned = Admin.Unique("Wrong flange ");
-        string refusedId = NewIncident(inspectorId, refused), returnedId = NewIncident(inspectorId, returned);
+        string requester = Admin.Unique("rq") + "@example.test", requesterId = NewUser(requester);
+        Admin.Sql("UPDATE u SET Password = g.Password, AllowLoginSystem = g.AllowLoginSystem, LoginSystemId = g.LoginSystemId FROM Sys_User u, Sys_User g WHERE g.Account = 'gly' AND u.UserId = @u", ("@u", requesterId));
+        string refusedId = await RecordIncident(web, inspectorId, requesterId, refused);
+        string returnedId = await RecordIncident(web, inspectorId, requesterId, returned);
+        using var requesterWeb = new WebClient();
+        await requesterWeb.LogIn((string)Admin.Sql("SELECT Account FROM Sys_User WHERE UserId = @u", ("@u", requesterId))!, WebClient.AdminPassword);
         var list = await web.Open("ContractorQuality/IncidentInvestigation.aspx");
         Assert.True(Admin.RowIndexOf(list, refused) >= 0 && Admin.RowIndexOf(list, returned) >= 0, list.Text);
         var report = await web.Open("ContractorQuality/IncidentInvestigationReport.aspx");
@@ -202,11 +221,12 @@ public class MailTests
         // Not passed: the incident is refused (state 7), the step is closed, and its people get the refusal.
         if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%填写完成后拒绝通知%'") is 0)
             NewTemplate("填写完成后拒绝通知", "质量事件描述 was refused: 拒绝原因");
-        var noPass = await web.Open("ContractorQuality/NoPassEdit.aspx?punishmentId=" + refusedId);
-        noPass = await Admin.Click(web, noPass, "btnSure", new Dictionary<string, string> { ["txtContents"] = "No photos" });
+        var step = await OpenIncident(requesterWeb, refused);
+        var noPass = await requesterWeb.Open("ContractorQuality/" + Admin.WindowUrl(await Admin.Click(requesterWeb, step, "btnNoPass")));
+        noPass = await Admin.Click(requesterWeb, noPass, "btnSure", new Dictionary<string, string> { ["txtContents"] = "No photos" });
         Assert.Contains("F.activeHide('postback'", Admin.Script(noPass));
         Assert.Equal("7", Admin.Sql("SELECT States FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", refusedId)));
-        Assert.Equal("No photos", Admin.Sql("SELECT AuditResult FROM EMC_PunishmentAudit WHERE PunishmentId = @id AND AuditDate IS NOT NULL", ("@id", refusedId)));
+        Assert.Equal("No photos", Admin.Sql("SELECT AuditResult FROM EMC_PunishmentAudit WHERE PunishmentId = @id AND AuditMan = @r AND AuditDate IS NOT NULL", ("@id", refusedId), ("@r", requesterId)));
         Assert.Contains(MailsTo(inspector), m => Body(m).Contains(refused + " was refused: No photos"));
 
         // Returned with a reason: back to the SSR step (state 1), the SSRC users get the notice, the recorder a copy.
@@ -215,8 +235,9 @@ public class MailTests
         Admin.Sql("UPDATE Sys_User SET RoleId = @r WHERE UserId = @u", ("@r", roleId), ("@u", ssrcId));
         if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE N'%填写完成后退回上一流程通知%'") is 0)
             NewTemplate("填写完成后退回上一流程通知", "质量事件描述 is returned: 拒绝原因");
-        var back = await web.Open("ContractorQuality/ReturnReason.aspx?punishmentId=" + returnedId);
-        back = await Admin.Click(web, back, "btnSure", new Dictionary<string, string> { ["txtContents"] = "Wrong contractor" });
+        step = await OpenIncident(requesterWeb, returned);
+        var back = await requesterWeb.Open("ContractorQuality/" + Admin.WindowUrl(await Admin.Click(requesterWeb, step, "btnReturn")));
+        back = await Admin.Click(requesterWeb, back, "btnSure", new Dictionary<string, string> { ["txtContents"] = "Wrong contractor" });
         Assert.Contains("操作成功", Admin.Script(back));
         Assert.Equal("1", Admin.Sql("SELECT States FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", returnedId)));
         Assert.NotNull(Admin.Sql("SELECT AuditId FROM EMC_PunishmentAudit WHERE PunishmentId = @id AND AuditMan = 'SSR'", ("@id", returnedId)));
