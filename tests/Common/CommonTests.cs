@@ -188,6 +188,28 @@ public class CommonTests
     }
 
     [Fact]
+    public async Task ProjectPlanHoldsTheWeldingMaterialsPicked()
+    {
+        using var web = await LogIn();
+        var (_, weldId, name) = await WeldMat.WeldMatTests.NewMaterial(web);
+        var project = Admin.NewProject();
+        var list = await web.Open("Common/BaseInfo/Project.aspx");
+        list = await web.PostBack(list, list.NameOf("btnProjectPlan"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, project.Code)) });
+        var plan = await OpenWindow(web, "Common/BaseInfo/", list);
+        // 新增 opens the material picker; its double click writes the material back and closes it.
+        var picker = await web.Open("Common/BaseInfo/ProjectWeldMat.aspx");
+        picker = await web.PostBack(picker, "Grid1", "RowDoubleClick$" + Admin.RowIndexOf(picker, name));
+        Assert.Contains($"F.writeBack([\"{weldId}\"])", Admin.Script(picker));
+        plan = await web.PostBack(plan, "Window1", "Close$", new Dictionary<string, string> { [plan.NameOf("hdWeldId")] = weldId });
+        Assert.True(Admin.RowIndexOf(plan, name) == 0, plan.Text);
+        string uid = plan.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        plan = await Admin.Click(web, plan, "btnSave", new Dictionary<string, string> { [uid + "$e$0$4"] = "for unit 3" });
+        Assert.Equal("for unit 3", Admin.Sql("SELECT Remark FROM Weld_ProjectPlan WHERE ProjectId = @p AND WeldId = @w", ("@p", project.Id), ("@w", weldId)));
+        plan = await web.PostBack(plan, plan.NameOf("btnDelete"), "", new[] { Admin.Select(plan, 0) });
+        Assert.Equal(-1, Admin.RowIndexOf(plan, name));
+    }
+
+    [Fact]
     public async Task ProjectTestStandardIsViewed()
     {
         using var web = await LogIn();

@@ -14,7 +14,7 @@ public class WeldMatTests
     static string Id(string sql, string value) => (string)Admin.Sql(sql, ("@v", value))!;
 
     /// <summary>A type (unit 根), its spec and a material of both through the base pages; returns the material's id.</summary>
-    static async Task<(string TypeId, string WeldId, string Name)> NewMaterial(WebClient web)
+    internal static async Task<(string TypeId, string WeldId, string Name)> NewMaterial(WebClient web)
     {
         string type = Admin.Unique("焊条"), name = Admin.Unique("J"), spec = "3.2";
         var page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
