@@ -68,7 +68,7 @@ namespace Model
         [Column] public int? ManHours { get; set; }
         [Column] public int? AccountDisabled { get; set; }
         [Column] public int? IsClose { get; set; }
-        [Column] public bool? IsCalculated { get; set; }
+        [Column] public int? IsCalculated { get; set; }
         [Column] public string ProjectControl_JobNo { get; set; }
         [Column] public string ProjectControl_JobTitle { get; set; }
         [Column] public string ProjectControl_JobType { get; set; }
