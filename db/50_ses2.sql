@@ -110,7 +110,7 @@ GO
 CREATE VIEW dbo.View_FC_SESRelatedData
 AS
 SELECT fo.ID, fo.FO_NO, c.Contractor, d.Discipline, ca.UserName AS Contract_Admin, mc.UserName AS Main_Coordinator,
-       fo.User_Representative, mcd.DepartName AS MCDept, fo.FC_Status, fo.Type,
+       ur.UserName AS User_Representative, mcd.DepartName AS MCDept, fo.FC_Status, t.Type,
        fo.Contract_Title, fo.Contractor AS ContractorId, c.Contractor AS Contractor_Eng, c.ContractorCN AS Contraor_CN,
        fo.DisciplineId, fo.Original_WC AS DisciplineCategory, fo.Contract_Admin AS Contract_AdminId,
        fo.Main_Coordinator AS Main_CoordinatorId, fo.Buyer, cc.UserName AS Cost_Checker, fo.FOTypeId, ft.FOType,
@@ -133,6 +133,8 @@ LEFT JOIN dbo.Base_FOType AS ft ON ft.FOTypeId = fo.FOTypeId
 LEFT JOIN dbo.Base_PriceScheme AS ps ON ps.PriceSchemeId = fo.Pricing_Scheme
 LEFT JOIN dbo.Base_Item AS it ON it.ItemId = fo.Item
 LEFT JOIN dbo.Base_Currency AS cu ON cu.CurrencyId = fo.Currency
+LEFT JOIN dbo.Sys_User AS ur ON ur.UserId = fo.User_Representative
+LEFT JOIN dbo.Base_Type AS t ON t.TypeId = fo.Type
 GO
 -- The contract management files with their contract and names (SESRelatedData's management export).
 CREATE VIEW dbo.View_FC_ContractManagementLists

@@ -92,6 +92,28 @@ public class SesRelatedDataTests
         Assert.Equal(-1, Admin.RowIndexOf(list, fo));
     }
 
+    [Fact]
+    public async Task ContractTypeAndUserRepresentativeShowByNameAndAFieldServiceContractIsInTheExportReport()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FO"), account = Admin.Unique("rep");
+        await Admin.NewUser(web, account, "Rep " + account, Admin.AdminRoleId, Admin.Builder.Id, "13900001234");
+        await Admin.Click(web, await web.Open("BaseInfo/Type.aspx"), "btnSave", F(("txtType", "现场服务类")));
+        string type = (string)Admin.Sql("SELECT TypeId FROM Base_Type WHERE Type = N'现场服务类'")!;
+        var ch = NewChoices(fo);
+        await Admin.Click(web, await web.Open("SES/SESRelatedDataEdit.aspx"), "btnSave",
+            F(("drpDiscispline", ch.Discipline), ("drpContractor", ch.Contractor), ("txtFO_NO", fo), ("drpAllocation", "N"), ("txtActual_Budget", "1000"),
+              ("txtValidate_Date", "2026-01-01"), ("txtExpire_Date", "2030-12-31"), ("drpType", type), ("drpFCStatus", "Valid"),
+              ("drpUser_Representative", (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!)));
+        var list = await Admin.Click(web, await web.Open("SES/SESRelatedData.aspx"), "txtFO", F(("txtFO", fo)));
+        int row = Admin.RowIndexOf(list, fo);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "现场服务类") == row && Admin.RowIndexOf(list, "Rep " + account) == row, list.Text);
+        using var book = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackForBytes(list, list.NameOf("btnExport1"), "")));
+        string strings = new StreamReader(book.GetEntry("xl/sharedStrings.xml")!.Open()).ReadToEnd();
+        Assert.Contains(fo, strings);
+        Assert.Contains("现场服务类", strings);
+    }
+
     static readonly string[] SesColumns =
     {
         "SES No.", "Short Descrption", "Start Date", "End Date", "Created by", "Created on", "TECO Date", "Requisitioner", "FO", "Item",
