@@ -16,25 +16,25 @@
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="NewIds" DataIDField="NewIds" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
+                        <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Hidden="true" />
                         <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="CH_TrustCode" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="CH_TrustDate" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Hidden="true" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
                         <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="JOT_JointDesc" Width="100px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
                         <f:RenderField ColumnID="NDT_Code" DataField="NDT_Code" HeaderText="NDT_Code" Width="100px" />
-                        <f:RenderField ColumnID="NewIds" DataField="NewIds" HeaderText="NewIds" Width="100px" />
+                        <f:RenderField ColumnID="NewIds" DataField="NewIds" HeaderText="NewIds" Hidden="true" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
-                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Width="100px" />
+                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Hidden="true" />
                         <f:RenderField ColumnID="Record_PrintDate" DataField="Record_PrintDate" HeaderText="Record_PrintDate" Width="100px" />
                         <f:RenderField ColumnID="Record_Printer" DataField="Record_Printer" HeaderText="Record_Printer" Width="100px" />
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="STE_Code" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" HeaderText="STE_ID2" Width="100px" />
-                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Width="100px" />
+                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Hidden="true" />
+                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" HeaderText="STE_ID2" Hidden="true" />
+                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Hidden="true" />
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
                     </Columns>
                 </f:Grid>

@@ -23,14 +23,14 @@
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId,ISO_ID,CH_NDTMethod" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDoubleClick="Grid1_RowDoubleClick" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
+                        <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Hidden="true" />
                         <f:RenderField ColumnID="CH_NDTMethod" DataField="CH_NDTMethod" HeaderText="CH_NDTMethod" Width="100px" />
                         <f:RenderField ColumnID="DESC" DataField="DESC" HeaderText="DESC" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
                         <f:RenderField ColumnID="Number" DataField="Number" HeaderText="Number" Width="100px" />
                         <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" HeaderText="ProjectCode" Width="100px" />
-                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Width="100px" />
+                        <f:RenderField ColumnID="ProjectId" DataField="ProjectId" HeaderText="ProjectId" Hidden="true" />
                         <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="UnitName" Width="100px" />
                     </Columns>
                 </f:Grid>

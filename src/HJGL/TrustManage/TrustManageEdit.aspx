@@ -42,26 +42,26 @@
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Width="100px" />
+                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Hidden="true" />
                         <f:RenderField ColumnID="CH_CheckMethod" DataField="CH_CheckMethod" HeaderText="CH_CheckMethod" Width="100px" />
                         <f:RenderField ColumnID="CH_CheckResult" DataField="CH_CheckResult" HeaderText="CH_CheckResult" Width="100px" />
                         <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" HeaderText="CH_Remark" Width="100px" />
                         <f:RenderField ColumnID="CH_RepairLocation" DataField="CH_RepairLocation" HeaderText="CH_RepairLocation" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Hidden="true" />
+                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="CH_UnitNo" DataField="CH_UnitNo" HeaderText="CH_UnitNo" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="ISO_IsoNo" Width="100px" />
                         <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="JOT_Dia" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="JOT_JointNo" Width="100px" />
                         <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="JOT_Sch" Width="100px" />
-                        <f:RenderField ColumnID="LoginProjectId" DataField="LoginProjectId" HeaderText="LoginProjectId" Width="100px" />
+                        <f:RenderField ColumnID="LoginProjectId" DataField="LoginProjectId" HeaderText="LoginProjectId" Hidden="true" />
                         <f:RenderField ColumnID="Sort1" DataField="Sort1" HeaderText="Sort1" Width="100px" />
                         <f:RenderField ColumnID="Sort2" DataField="Sort2" HeaderText="Sort2" Width="100px" />
                         <f:RenderField ColumnID="Sort3" DataField="Sort3" HeaderText="Sort3" Width="100px" />
                         <f:RenderField ColumnID="Sort4" DataField="Sort4" HeaderText="Sort4" Width="100px" />
                         <f:RenderField ColumnID="Sort5" DataField="Sort5" HeaderText="Sort5" Width="100px" />
-                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
+                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Hidden="true" />
                         <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="WLO_Code" Width="100px" />
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="WME_Name" Width="100px" />
                     </Columns>
