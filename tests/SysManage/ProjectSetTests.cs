@@ -5,6 +5,34 @@ namespace Sggl.Tests.SysManage;
 /// <summary>The project set-up pages (Common/ProjectSet): a project gets units, users, an installation and a work area.</summary>
 public class ProjectSetTests
 {
+    /// <summary>ProjectEdit and ProjectSave each hold part of a project's fields: an edit in one keeps the others'.</summary>
+    [Fact]
+    public async Task ProjectEditedInProjectEditStaysListedWithTheFieldsItsFormDoesNotHold()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("GD"), account = Admin.Unique("c"), typeName = Admin.Unique("类型");
+        await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", Admin.Owner.Id, "13700003333");
+        string userId = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1"), "btnSave", new Dictionary<string, string>
+            { ["txtProjectCode"] = code, ["txtProjectName"] = "管道项目", ["drpCreateMan"] = userId, ["drpCheckUnit"] = Admin.Owner.Id });
+        string id = (string)Admin.Sql("SELECT ProjectId FROM Base_Project WHERE ProjectCode = @c", ("@c", code))!;
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectTypeEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtProjectTypeName"] = typeName });
+        string type = (string)Admin.Sql("SELECT ProjectTypeId FROM Base_ProjectType WHERE ProjectTypeName = @n", ("@n", typeName))!;
+
+        var edit = await web.Open("Common/BaseInfo/ProjectEdit.aspx?ProjectId=" + id);
+        Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtProjectName"] = "管道项目改", ["drpProjectType"] = type })));
+        var list = await web.Open("Common/BaseInfo/Project.aspx");
+        int row = Admin.RowIndexOf(list, code);
+        Assert.True(row >= 0 && Admin.RowIndexOf(list, "管道项目改") == row, list.Text);
+        Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM Base_Project WHERE ProjectId = @id AND ProjectSoft = '1' AND CreateManId = @u AND CheckUnitId = @c",
+            ("@id", id), ("@u", userId), ("@c", Admin.Owner.Id)));
+
+        // ProjectSave's edit keeps the type it does not hold.
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1&ProjectId=" + id), "btnSave", new Dictionary<string, string> { ["txtRemark"] = "改" });
+        Assert.Equal(type, Admin.Sql("SELECT ProjectTypeId FROM Base_Project WHERE ProjectId = @id AND Remark = N'改'", ("@id", id)));
+    }
+
     [Fact]
     public async Task ProjectGetsUnitsUsersInstallationsAndWorkAreas()
     {
