@@ -68,11 +68,17 @@ public class YLRQTests
     }
 
     /// <summary>The seam's testing method set on WeldingMethod, then the seam put on a daily weld report with its welders.</summary>
-    internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code, string ndtCode = "RT")
+    /// (With ndt and wme given, the seam takes that testing and welding method, as a seam welded before it.)
+    internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code, string ndtCode = "RT",
+        string? ndt = null, string? wme = null)
     {
-        string ndt = Guid.NewGuid().ToString(), wme = Guid.NewGuid().ToString(), welder = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft) VALUES (@id, @c, @c, 20, 'Ⅱ', '4')", ("@id", ndt), ("@c", ndtCode));
-        Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme));
+        string welder = Guid.NewGuid().ToString();
+        if (ndt == null)
+        {
+            Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft, Ndt_TestStandardId) VALUES (@id, @c, @c, 20, 'Ⅱ', '4', 'NB/T 47013')",
+                ("@id", ndt = Guid.NewGuid().ToString()), ("@c", ndtCode));
+            Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme = Guid.NewGuid().ToString()));
+        }
         Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name) VALUES (@id, @c, @c)", ("@id", welder), ("@c", "H" + code));
         Admin.Sql("INSERT INTO Project_Welder (ProjectWelderId, ProjectId, WED_ID) VALUES (@id, @p, @w)", ("@id", Guid.NewGuid().ToString()), ("@p", p.Project), ("@w", welder));
         await web.Open($"default.aspx?menuModule=5&projectId={p.Project}");
@@ -122,6 +128,18 @@ public class YLRQTests
         Assert.Contains("操作成功", Admin.Script(confirm));
         string entrustCode = $"{DateTime.Today:yyyy-MM-dd}_RT_001";
         Assert.Equal("待检测", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+
+        // A second seam of the same methods joins that commission: it too waits for testing under its code.
+        string second = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), second, p);
+        string secondId = await WeldOnReport(web, p, second, "RT", (string)Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", weldingId))!,
+            (string)Admin.Sql("SELECT WmeId FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId))!);
+        confirm = await web.Open("YLRQ/EntrustedManagement/WeldingConfirmation.aspx");
+        confirm = await web.PostBack(confirm, "PageManager1", $"Confirm_OK|{secondId}|1");
+        confirm = await web.PostBack(confirm, "Grid1", $"RowClick${Admin.RowIndexOf(confirm, second)}");
+        Assert.Contains("操作成功", Admin.Script(await Admin.Click(web, confirm, "btnSubmit", new Dictionary<string, string> { ["Grid2$e$0$1"] = "True" })));
+        Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM PV_WeldInformation WHERE WeldingId IN (@a, @b) AND RT_States = N'待检测' AND RT_TrustCode = @c",
+            ("@a", weldingId), ("@b", secondId), ("@c", entrustCode)));
 
         // The inspection commission lists the seam and prints (an Excel file); the commission is marked printed.
         var print = await web.Open("YLRQ/EntrustedManagement/InspectionCommissionPrint.aspx");

@@ -335,44 +335,43 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
                                 newES.CreateTime = DateTime.Now;
                                 Funs.DB.PV_EntrustRecord.InsertOnSubmit(newES);
                                 manageMethod.EntrustId = newES.Id;
-
-                                if (manageMethod.NdtCode == "RT")
-                                {
-                                    weldInfo.RT_TrustDate = newES.EntrustData;
-                                    weldInfo.RT_States = "待检测";
-                                    weldInfo.RT_TrustCode = newES.EntrustCode;
-                                }
-                                if (manageMethod.NdtCode == "PT")
-                                {
-                                    weldInfo.PT_TrustDate = newES.EntrustData;
-                                    weldInfo.PT_States = "待检测";
-                                    weldInfo.PT_TrustCode = newES.EntrustCode;
-                                }
-                                if (manageMethod.NdtCode == "UT")
-                                {
-                                    weldInfo.UT_TrustDate = newES.EntrustData;
-                                    weldInfo.UT_States = "待检测";
-                                    weldInfo.UT_TrustCode = newES.EntrustCode;
-                                }
-                                if (manageMethod.NdtCode == "PAUT")
-                                {
-                                    weldInfo.PAUT_TrustDate = newES.EntrustData;
-                                    weldInfo.PAUT_States = "待检测";
-                                    weldInfo.PAUT_TrustCode = newES.EntrustCode;
-                                }
-                                if (manageMethod.NdtCode == "TOFD")
-                                {
-                                    weldInfo.TOFD_TrustDate = newES.EntrustData;
-                                    weldInfo.TOFD_States = "待检测";
-                                    weldInfo.TOFD_TrustCode = newES.EntrustCode;
-                                }
-                                if (manageMethod.NdtCode == "MT")
-                                {
-                                    weldInfo.MT_TrustDate = newES.EntrustData;
-                                    weldInfo.MT_States = "待检测";
-                                    weldInfo.MT_TrustCode = newES.EntrustCode;
-                                }
                                 Funs.DB.SubmitChanges();
+                            }
+                            if (manageMethod.NdtCode == "RT")
+                            {
+                                weldInfo.RT_TrustDate = manageMethod.EntrustData;
+                                weldInfo.RT_States = "待检测";
+                                weldInfo.RT_TrustCode = manageMethod.EntrustCode;
+                            }
+                            if (manageMethod.NdtCode == "PT")
+                            {
+                                weldInfo.PT_TrustDate = manageMethod.EntrustData;
+                                weldInfo.PT_States = "待检测";
+                                weldInfo.PT_TrustCode = manageMethod.EntrustCode;
+                            }
+                            if (manageMethod.NdtCode == "UT")
+                            {
+                                weldInfo.UT_TrustDate = manageMethod.EntrustData;
+                                weldInfo.UT_States = "待检测";
+                                weldInfo.UT_TrustCode = manageMethod.EntrustCode;
+                            }
+                            if (manageMethod.NdtCode == "PAUT")
+                            {
+                                weldInfo.PAUT_TrustDate = manageMethod.EntrustData;
+                                weldInfo.PAUT_States = "待检测";
+                                weldInfo.PAUT_TrustCode = manageMethod.EntrustCode;
+                            }
+                            if (manageMethod.NdtCode == "TOFD")
+                            {
+                                weldInfo.TOFD_TrustDate = manageMethod.EntrustData;
+                                weldInfo.TOFD_States = "待检测";
+                                weldInfo.TOFD_TrustCode = manageMethod.EntrustCode;
+                            }
+                            if (manageMethod.NdtCode == "MT")
+                            {
+                                weldInfo.MT_TrustDate = manageMethod.EntrustData;
+                                weldInfo.MT_States = "待检测";
+                                weldInfo.MT_TrustCode = manageMethod.EntrustCode;
                             }
                             #endregion
                             manageMethod.DetectionStatus = 1;
