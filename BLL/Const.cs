@@ -123,9 +123,9 @@ namespace BLL
         #region 文件
         public const string TempFileTemplate = "Template";
 
-        public const string WelderFilePath = "FileUpLoad\\Welder\\";
+        public const string WelderFilePath = "FileUpload\\Welder\\";
 
-        public const string HJGL_ImageUrl = "FileUpLoad\\HJGL\\JointImage\\";
+        public const string HJGL_ImageUrl = "FileUpload\\HJGL\\JointImage\\";
 
         /// <summary>
         /// Menu id of the weld record import page.

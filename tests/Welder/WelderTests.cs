@@ -85,6 +85,45 @@ public class WelderTests
         Assert.Equal(code, result?.Text);
     }
 
+    /// <summary>A grey picture of random dots (as the camera would post one), its own among the trained faces.</summary>
+    static byte[] Face()
+    {
+        var ms = new MemoryStream();
+        var c = new jpeg_compress_struct(new jpeg_error_mgr()) { Image_width = 32, Image_height = 32, Input_components = 1, In_color_space = J_COLOR_SPACE.JCS_GRAYSCALE };
+        c.jpeg_stdio_dest(ms);
+        c.jpeg_set_defaults();
+        c.jpeg_start_compress(true);
+        var row = new[] { new byte[32] };
+        while (c.Next_scanline < 32) { Random.Shared.NextBytes(row[0]); c.jpeg_write_scanlines(row, 1); }
+        c.jpeg_finish_compress();
+        return ms.ToArray();
+    }
+
+    /// <summary>Posts the picture to the camera's address (with the form fields given), as the camera pages' forms do; the answer.</summary>
+    static async Task<string> PostPicture(WebClient web, string url, byte[] picture, string fields = "") =>
+        (await web.PostBackFile(new Page(new Uri(new Uri(WebClient.BaseUrl), url), 200, $"<form>{fields}<input type='file' id='file' name='file'/></form>"),
+            "", "file", "face.jpg", picture)).Html;
+
+    [Fact]
+    public async Task FaceTrainsChecksAndConfirmsAfterAJointImageAndAWelderPhotoWereUploaded()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string card = Admin.Unique("ID");
+        var (id, _) = await NewWelder(web, Admin.Builder.Id, card);
+        var image = await web.Open("HJGL/WeldingManage/ProcedureImageEdit.aspx?ImageId=");
+        Assert.Contains("文件上传成功", Admin.Script(await web.PostBackFile(image, image.NameOf("btnUpFile"), "fuAttachUrl", "joint.jpg", Face())));
+        var edit = await web.Open("Common/WelderManage/WelderManageEdit.aspx?welderId=" + id);
+        Assert.Contains("FileUpload/Welder/", (await web.PostBackFile(edit, edit.NameOf("filePhoto"), "filePhoto", "photo.jpg", Face())).Html.Replace('\\', '/'));
+
+        // 人脸采集 (WelderSave) opens the training form for the welder's card; the picture trains, is recognised, confirms.
+        Assert.Contains("RLSB/WelderTrain.aspx?identityCard=" + card, Admin.Script(await Admin.Click(web, await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=" + id), "btnWelderFaceRead")));
+        byte[] face = Face();
+        Assert.Contains("人脸采集成功", await PostPicture(web, "RNSB/UploadImageTrain.aspx", face, $"<input name='label' value='{card}'/>"));
+        Assert.StartsWith(card + "#", await PostPicture(web, "RNSB/UploadImageCheck.aspx", face));
+        Assert.Contains("焊工已确认", (await web.Open($"RLSB/CheckConfirm.aspx?keyId=&flag=1&grid=1&identityCard={card}")).Html);
+    }
+
     [Fact]
     public async Task QualifiedProjectAddedToAWelderShowsInItsList()
     {
