@@ -43,27 +43,6 @@ SELECT u.UserId, u.UserName, u.Email, u.DepartId, d.DepartCode, d.DepartName, u.
 FROM dbo.Sys_User AS u
 LEFT JOIN dbo.Base_Depart AS d ON d.DepartId = u.DepartId
 GO
--- The receivers of the evaluation reminder (SendEmail): the users of Sys_UserToEMial, leaders apart.
-CREATE VIEW dbo.View_EmailUser_Send
-AS
-SELECT NEWID() AS ConGuid, u.UserId, u.UserName, CAST(NULL AS NVARCHAR(50)) AS FO_NO, u.Email,
-       CAST('User' AS NVARCHAR(50)) AS UserType, YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth,
-       0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName, 0 AS IsEvaluateType,
-       CAST(NULL AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
-FROM dbo.Sys_UserToEMial AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-WHERE ISNULL(e.IsLeader, 0) = 0
-GO
-CREATE VIEW dbo.View_EmailUserLeader_Send
-AS
-SELECT NEWID() AS ConGuid, u.UserId, u.UserName, CAST(NULL AS NVARCHAR(50)) AS FO_NO, u.Email,
-       CAST('Leader' AS NVARCHAR(50)) AS UserType, YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth,
-       0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName, 0 AS IsEvaluateType,
-       CAST(NULL AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
-FROM dbo.Sys_UserToEMial AS e
-JOIN dbo.Sys_User AS u ON u.UserId = e.UserId
-WHERE e.IsLeader = 1
-GO
 -- The contracts (SES data), as far as the quality incident and send-mail pages read them.
 CREATE TABLE dbo.FC_SESRelatedData (
     ID INT IDENTITY(1,1) NOT NULL,

@@ -36,6 +36,16 @@ namespace BLL.Common
                                       string mailAttch, string mailCode, string mailPriority, string[] mailCC,
                                       out string resultMessage)
         {
+            return Send(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, null, out resultMessage);
+        }
+
+        /// <summary>
+        /// Sends and logs each receiver; a receiver among users is logged by the user's name (else by the address).
+        /// </summary>
+        private static bool Send(Model.Email_Pop ps, string mailFrom, string[] mailTo, string mailSubject, string mailBody,
+                                 string mailAttch, string mailCode, string mailPriority, string[] mailCC,
+                                 List<Model.EmailUser> users, out string resultMessage)
+        {
             resultMessage = "";
             if (string.IsNullOrEmpty(ps.EmailYx) || mailTo == null)
             {
@@ -122,7 +132,7 @@ namespace BLL.Common
                                 EmailTile = mailSubject,
                                 EmailContent = mailBody,
                                 EmailURL = item,
-                                EmailName = item,
+                                EmailName = users?.FirstOrDefault(u => u.Email == item)?.UserName ?? item,
                                 EmailStatus = "发送成功",
                                 CreateTime = DateTime.Now,
                                 CreateName = "sys"
@@ -148,7 +158,7 @@ namespace BLL.Common
                                 EmailTile = mailSubject,
                                 EmailContent = mailBody,
                                 EmailURL = item,
-                                EmailName = item,
+                                EmailName = users?.FirstOrDefault(u => u.Email == item)?.UserName ?? item,
                                 EmailStatus = "发送失败",
                                 CreateTime = DateTime.Now,
                                 CreateName = "sys"
@@ -187,15 +197,16 @@ namespace BLL.Common
             return q;
         }
             /// <summary>
-        /// Sends as SendNetMail does (the To list, mailCC the copy list) and logs it; users are the receivers'
-        /// records of the pages that pick them (not needed for the sending).
+        /// Sends as SendNetMail does (the To list, mailCC the copy list) and logs it; users are the receivers the page
+        /// picked them from (the evaluation reminder's): each one reached is logged by name, which marks the user as
+        /// reminded this month (View_EmailUser_Send's EmailType 2).
         /// </summary>
         public static bool SendNetMail(Model.Email_Pop ps, string mailFrom, string[] mailTo, string mailSubject, string mailBody,
                                        string mailAttch, string mailCode, string mailPriority, string[] mailCC,
                                        List<Model.EmailUser> users, ref string resultMessage)
         {
             string message;
-            bool sent = SendNetMail(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, out message);
+            bool sent = Send(ps, mailFrom, mailTo, mailSubject, mailBody, mailAttch, mailCode, mailPriority, mailCC, users, out message);
             resultMessage = message;
             return sent;
         }

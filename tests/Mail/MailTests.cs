@@ -30,7 +30,7 @@ public class MailTests
     static string NewUser(string email)
     {
         string id = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId) VALUES (@id, @a, @n, @n, @e, 1, @r)",
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, ChineseName, Email, IsPost, RoleId, Password) SELECT @id, @a, @n, @n, @e, 1, @r, Password FROM Sys_User WHERE Account = 'gly'",
             ("@id", id), ("@a", Admin.Unique("m")), ("@n", Admin.Unique("Mail User ")), ("@e", email), ("@r", Admin.AdminRoleId));
         return id;
     }
@@ -156,21 +156,37 @@ public class MailTests
         Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EailTiaoJian, EmailContext, EmailUserYN) VALUES (@id, @p, @n, '', @c, 0)",
             ("@id", Guid.NewGuid().ToString()), ("@p", Admin.Unique("T")), ("@n", name), ("@c", content));
 
+    /// <summary>The reminder's receivers (SysManage/SelectUserToEMail) are listed with the contracts they still have to evaluate
+    /// this month: the one who scored his is not, and the one reminded is not listed again.</summary>
     [Fact]
-    public async Task EvaluationReminderIsSentToTheChosenUsers()
+    public async Task EvaluationReminderReachesOnlyTheUsersWithAContractStillToEvaluate()
     {
         using var web = await LogIn();
-        string address = Admin.Unique("ev") + "@example.test", userId = NewUser(address);
-        Admin.Sql("INSERT INTO Sys_UserToEMial (UserToEmailId, UserId, IsLeader) VALUES (@id, @u, 0)", ("@id", Guid.NewGuid().ToString()), ("@u", userId));
+        string address = Admin.Unique("ev") + "@example.test", userId = NewUser(address), scored = Admin.Unique("sc") + "@example.test", scorer = NewUser(scored);
+        string fo = Admin.Unique("FO"), done = Admin.Unique("FO");
+        foreach (var (contract, rep) in new[] { (fo, userId), (done, scorer) })
+            Admin.Sql("INSERT INTO FC_SESRelatedData (FO_NO, User_Representative) VALUES (@fo, @u)", ("@fo", contract), ("@u", rep));
+        var select = await web.Open("SysManage/SelectUserToEMail.aspx");
+        await web.PostBack(select, select.NameOf("btnSave"), "", new[] { Admin.Select(select, Admin.RowIndexOf(select, address)), Admin.Select(select, Admin.RowIndexOf(select, scored)) });
         if (Admin.Sql("SELECT COUNT(*) FROM Email_SendTemplate WHERE EmailTitle LIKE '%Evaluation%' AND EmailTitle NOT LIKE '%Safety%'") is 0)
             NewTemplate("Contractor Evaluation", "Please fill in the contractor evaluation.");
+
+        // The scorer evaluates his contract this month.
+        using var user = new WebClient();
+        await user.LogIn((string)Admin.Sql("SELECT Account FROM Sys_User WHERE UserId = @u", ("@u", scorer))!, WebClient.AdminPassword);
+        var evaluation = await user.Open("Evaluation/Evaluation.aspx");
+        string save = $"Grid1_r{Admin.RowIndexOf(evaluation, done)}$btnSave";
+        Assert.Contains("Evaluated successfully", Admin.Script(await user.PostBack(evaluation, save, "", new Dictionary<string, string>
+            { [evaluation.NameOf("hidSaveValue")] = $"{done},3,3,3,3,3,3,0,User", [save] = "Save" })));
+
         var page = await web.Open("SendEmail/SendEmail.aspx");
         Assert.Contains(address, page.Text);
-        page = await web.PostBack(page, page.NameOf("btnSave"), "", new List<KeyValuePair<string, string>> { new("tvMenu$chk", userId) });
+        Assert.DoesNotContain(scored, page.Text);
+        page = await web.PostBack(page, page.NameOf("btnSave"), "", new List<KeyValuePair<string, string>> { new("tvMenu$chk", userId), new("tvMenu$chk", scorer) });
         Assert.Contains("Send Successfully", Admin.Script(page));
-        var mail = Assert.Single(MailsTo(address));
-        Assert.Contains("contractor evaluation", Body(mail));
-        Assert.Equal("发送成功", Admin.Sql("SELECT EmailStatus FROM Email_SendLog WHERE EmailTile = @s AND EmailURL = @a", ("@s", "［提醒］承包商绩效评估"), ("@a", address)));
+        Assert.Contains("contractor evaluation", Body(Assert.Single(MailsTo(address))));
+        Assert.Empty(MailsTo(scored));
+        Assert.DoesNotContain(address, page.Text);
         var log = await web.Open("SendEmail/SendEmailLog.aspx");
         Assert.True(Admin.RowIndexOf(log, address) >= 0, log.Text);
     }
