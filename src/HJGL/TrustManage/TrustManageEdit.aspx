@@ -42,26 +42,26 @@
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
-                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Width="100px" />
+                        <f:RenderField ColumnID="CHT_CheckItemId" DataField="CHT_CheckItemId" HeaderText="CHT_CheckItemId" Hidden="true" />
                         <f:RenderField ColumnID="CH_CheckMethod" DataField="CH_CheckMethod" HeaderText="检测方法" Width="100px" />
                         <f:RenderField ColumnID="CH_CheckResult" DataField="CH_CheckResult" HeaderText="检测结果" Width="100px" />
                         <f:RenderField ColumnID="CH_Remark" DataField="CH_Remark" HeaderText="备注" Width="100px" />
                         <f:RenderField ColumnID="CH_RepairLocation" DataField="CH_RepairLocation" HeaderText="返修位置" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Hidden="true" />
+                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Hidden="true" />
                         <f:RenderField ColumnID="CH_UnitNo" DataField="CH_UnitNo" HeaderText="单元号" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="JOT_Dia" DataField="JOT_Dia" HeaderText="外径" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="100px" />
                         <f:RenderField ColumnID="JOT_Sch" DataField="JOT_Sch" HeaderText="壁厚" Width="100px" />
-                        <f:RenderField ColumnID="LoginProjectId" DataField="LoginProjectId" HeaderText="LoginProjectId" Width="100px" />
+                        <f:RenderField ColumnID="LoginProjectId" DataField="LoginProjectId" HeaderText="LoginProjectId" Hidden="true" />
                         <f:RenderField ColumnID="Sort1" DataField="Sort1" HeaderText="Sort1" Width="100px" />
                         <f:RenderField ColumnID="Sort2" DataField="Sort2" HeaderText="Sort2" Width="100px" />
                         <f:RenderField ColumnID="Sort3" DataField="Sort3" HeaderText="Sort3" Width="100px" />
                         <f:RenderField ColumnID="Sort4" DataField="Sort4" HeaderText="Sort4" Width="100px" />
                         <f:RenderField ColumnID="Sort5" DataField="Sort5" HeaderText="Sort5" Width="100px" />
-                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Width="100px" />
+                        <f:RenderField ColumnID="UserId" DataField="UserId" HeaderText="UserId" Hidden="true" />
                         <f:RenderField ColumnID="WLO_Code" DataField="WLO_Code" HeaderText="焊接位置" Width="100px" />
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="100px" />
                     </Columns>
