@@ -72,14 +72,16 @@ public class YLRQTests
     internal static async Task<string> WeldOnReport(WebClient web, (string Project, string Steel, string Groove) p, string code, string ndtCode = "RT",
         string? ndt = null, string? wme = null)
     {
-        if (ndt == null)
+        // A second seam of the same project (ndt given) is welded by the welder given for the first.
+        bool first = ndt == null;
+        if (first)
         {
             Admin.Sql("INSERT INTO PV_TestMethod (Ndt_Id, Ndt_NdtCode, Ndt_NdtName, Ndt_NdtrRate, Ndt_Level, Ndt_ProjectSoft, Ndt_TestStandardId) VALUES (@id, @c, @c, 20, 'Ⅱ', '4', 'NB/T 47013')",
                 ("@id", ndt = Guid.NewGuid().ToString()), ("@c", ndtCode));
             Admin.Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@id, 'GTAW', '氩弧焊')", ("@id", wme = Guid.NewGuid().ToString()));
         }
         await web.Open($"default.aspx?menuModule=5&projectId={p.Project}");
-        string welder = await Admin.GiveSyncedWelder(web);
+        string welder = first ? await Admin.GiveSyncedWelder(web) : (string)Admin.Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_Code = 'OA001'")!;
 
         var method = await web.Open("YLRQ/ConstructionManagement/WeldingMethod.aspx");
         int row = Admin.RowIndexOf(method, code);
