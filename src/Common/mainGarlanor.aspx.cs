@@ -14,6 +14,17 @@ namespace FineUIPro.Web.common
     {
 
         #region 加载页面
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.drpProject.DataTextField = "ProjectCode";
+                this.drpProject.DataValueField = "ProjectId";
+                this.drpProject.DataSource = BLL.Base_ProjectService.GetOnProjectListByUser(this.CurrUser.UserId, "1");
+                this.drpProject.DataBind();
+            }
+        }
+
         //加载项目List
         private void BindProject()
         {

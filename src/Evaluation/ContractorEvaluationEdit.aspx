@@ -69,7 +69,7 @@
 <f:Label ID="lbPriceEvaluation" runat="server" />
 <f:TextBox ID="txtPriceEvaluation1" runat="server" />
 <f:TextBox ID="txtPriceEvaluation2" runat="server" />
-<f:CheckBoxList ID="cbPriceLevel" runat="server"></f:CheckBoxList>
+<f:CheckBoxList ID="cbPriceLevel" runat="server"><f:CheckItem Text="1" Value="1" /><f:CheckItem Text="2" Value="2" /><f:CheckItem Text="3" Value="3" /><f:CheckItem Text="4" Value="4" /><f:CheckItem Text="5" Value="5" /></f:CheckBoxList>
 <f:TextArea ID="txtEnumeration" runat="server" />
 </Items>
 </f:GroupPanel>

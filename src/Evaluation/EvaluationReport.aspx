@@ -12,9 +12,9 @@
 <asp:ScriptManager ID="ScriptManager2" runat="server" />
 <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" Layout="VBox">
 <Items>
-<f:DropDownList ID="ddlPageSize2" runat="server" OnSelectedIndexChanged="ddlPageSize2_SelectedIndexChanged" AutoPostBack="true" />
-<f:DropDownList ID="ddlPageSize3" runat="server" OnSelectedIndexChanged="ddlPageSize3_SelectedIndexChanged" AutoPostBack="true" />
-<f:DropDownList ID="ddlPageSize4" runat="server" OnSelectedIndexChanged="ddlPageSize4_SelectedIndexChanged" AutoPostBack="true" />
+<f:DropDownList ID="ddlPageSize2" runat="server" OnSelectedIndexChanged="ddlPageSize2_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+<f:DropDownList ID="ddlPageSize3" runat="server" OnSelectedIndexChanged="ddlPageSize3_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
+<f:DropDownList ID="ddlPageSize4" runat="server" OnSelectedIndexChanged="ddlPageSize4_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
 <f:TabStrip ID="TabStrip1" runat="server" OnTabIndexChanged="TabStrip1_TabIndexChanged">
 <Toolbars>
 <f:Toolbar ID="Toolbar1" runat="server"><Items>

@@ -25,6 +25,11 @@ namespace FineUIPro.Web.Report
                 // Sync the page-size dropdown with the grid's configured PageSize so the two agree
                 // on first display.
                 this.ddlPageSize.SelectedValue = this.Grid1.PageSize.ToString();
+                this.drpJobStatus.DataTextField = "ConstText";
+                this.drpJobStatus.DataValueField = "ConstValue";
+                this.drpJobStatus.DataSource = BLL.ConstService.GetConstListByGroupId("ProjectPlanner-JobStatus");
+                this.drpJobStatus.DataBind();
+                BLL.Funs.FineUIPleaseSelectJobStatus(this.drpJobStatus);
                 this.BindGrid();
             }
         }
@@ -39,7 +44,7 @@ namespace FineUIPro.Web.Report
             // "WHERE 1=1" lets each optional filter below be appended as " AND ..." without
             // tracking whether it is the first condition.
             List<SqlParameter> listStr = new List<SqlParameter>();
-            if (!string.IsNullOrEmpty(this.drpJobStatus.SelectedValue))
+            if (this.drpJobStatus.SelectedValue != "null" && !string.IsNullOrEmpty(this.drpJobStatus.SelectedValue))
             {
                 strSql += " AND ProjectControl_JobStatus = @JobStatus ";
                 // The status filter compares the column with the item's display text, trimmed, not

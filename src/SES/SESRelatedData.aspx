@@ -55,7 +55,7 @@
                         <f:Toolbar ID="Toolbar6" Position="Top" runat="server">
                             <Items>
                                 <f:Button ID="btnSelectAll" Text="Select All" OnClick="btnSelectAll_Click" runat="server" />
-                                <f:DropDownList ID="drpDownloadType" runat="server" Label="Download" LabelWidth="70px" Width="240px" AutoPostBack="true" OnSelectedIndexChanged="drpDownloadType_SelectedIndexChanged" />
+                                <f:DropDownList ID="drpDownloadType" runat="server" Label="Download" LabelWidth="70px" Width="240px" AutoPostBack="true" OnSelectedIndexChanged="drpDownloadType_SelectedIndexChanged"><f:ListItem Text="- Download -" Value="0" Selected="true" /><f:ListItem Text="Signed Contracts" Value="1" /><f:ListItem Text="Contract Management" Value="2" /></f:DropDownList>
                                 <f:Button ID="btnBatchDownload" Text="Batch Download" Icon="FolderGo" EnableAjax="false" DisableControlBeforePostBack="false" OnClick="btnBatchDownload_Click" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill4" runat="server" />
                                 <f:DropDownList ID="drpExportFileType" runat="server" Label="File Type" LabelWidth="70px" Width="240px" />

@@ -15,6 +15,20 @@ namespace FineUIPro.Web.Welder
     public partial class FilmInfoQuery : PageBase
     {
         #region 加载
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                var units = from x in Funs.DB.HJGL_PW_IsoInfo.Select(x => x.BSU_ID).Distinct()
+                            join y in Funs.DB.Base_Unit on x equals y.UnitId
+                            select new { y.UnitId, y.UnitName };
+                this.drpUnit.DataTextField = "UnitName";
+                this.drpUnit.DataValueField = "UnitId";
+                this.drpUnit.DataSource = units;
+                this.drpUnit.DataBind();
+                Funs.FineUIPleaseSelect(this.drpUnit);
+            }
+        }
 
         /// <summary>
         /// 绑定数据

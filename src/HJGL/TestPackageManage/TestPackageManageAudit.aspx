@@ -30,9 +30,9 @@
                 <f:TextBox ID="txtIsolationRemoval" Label="txtIsolationRemoval" runat="server" />
                 <f:TextBox ID="txtConstructionPlanAsk" Label="txtConstructionPlanAsk" runat="server" />
                 <f:TextBox ID="txtMeetRequirements" Label="txtMeetRequirements" runat="server" />
-                <f:DropDownList ID="drpPressureTest" Label="drpPressureTest" runat="server" />
-                <f:DropDownList ID="drpOpenValve" Label="drpOpenValve" runat="server" />
-                <f:DropDownList ID="drpComponentReinspection" Label="drpComponentReinspection" runat="server" />
+                <f:DropDownList ID="drpPressureTest" Label="drpPressureTest" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
+                <f:DropDownList ID="drpOpenValve" Label="drpOpenValve" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
+                <f:DropDownList ID="drpComponentReinspection" Label="drpComponentReinspection" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
                 <f:TextBox ID="txtWorkRecord" Label="txtWorkRecord" runat="server" />
                 <f:TextBox ID="txtInstallationCorrectness" Label="txtInstallationCorrectness" runat="server" />
                 <f:TextBox ID="txtIsolationOpening" Label="txtIsolationOpening" runat="server" />

@@ -16,7 +16,7 @@
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
                                 <f:TextBox ID="txtSteels" Label="材质" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
-                                <f:RadioButtonList ID="rbState" Label="状态" OnSelectedIndexChanged="rbState_SelectedIndexChanged" AutoPostBack="true" runat="server" />
+                                <f:RadioButtonList ID="rbState" Label="状态" OnSelectedIndexChanged="rbState_SelectedIndexChanged" AutoPostBack="true" runat="server"><f:RadioItem Text="未匹配" Value="0" Selected="true" /><f:RadioItem Text="已匹配" Value="1" /></f:RadioButtonList>
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
                                 <f:ToolbarText ID="ToolbarText1" runat="server" />

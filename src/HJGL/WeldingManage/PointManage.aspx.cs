@@ -508,6 +508,17 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 BLL.Funs.FineUIPleaseSelect(this.drpISO_Code);
                 this.drpISO_Code.SelectedValue = "null";
             }
+            //置焊工下拉框
+            if (this.drpWelder.SelectedValue == null || this.drpWelder.SelectedValue == "null")
+            {
+                this.drpWelder.Items.Clear();
+                foreach (var w in tb.AsEnumerable().Select(x => new { Value = x.Field<string>("WED_ID") + "," + x.Field<string>("WED_ID2"), Text = x.Field<string>("WED_Code") }).Distinct())
+                {
+                    this.drpWelder.Items.Add(new ListItem(w.Text, w.Value));
+                }
+                BLL.Funs.FineUIPleaseSelect(this.drpWelder);
+                this.drpWelder.SelectedValue = "null";
+            }
         }
 
         /// <summary>

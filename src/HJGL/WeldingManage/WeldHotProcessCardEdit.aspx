@@ -100,7 +100,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:CheckBoxList ID="cblhanhouchl" Label="焊后处理" runat="server" />
+                        <f:CheckBoxList ID="cblhanhouchl" Label="焊后处理" runat="server"><f:CheckItem Text="后热" Value="后热" /><f:CheckItem Text="消氢" Value="消氢" /><f:CheckItem Text="热处理" Value="热处理" /></f:CheckBoxList>
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -11,8 +11,8 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:DropDownList ID="drpState" runat="server" Label="State" />
-                <f:DropDownList ID="drpTrust" runat="server" Label="Trust" />
+                <f:DropDownList ID="drpState" runat="server" Label="State"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未关闭批" Value="2" /><f:ListItem Text="已关闭批" Value="3" /><f:ListItem Text="未结束批" Value="4" /><f:ListItem Text="已结束批" Value="5" /></f:DropDownList>
+                <f:DropDownList ID="drpTrust" runat="server" Label="Trust"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未委托" Value="2" /><f:ListItem Text="已委托" Value="3" /><f:ListItem Text="已检测" Value="4" /></f:DropDownList>
                 <f:TextBox ID="txtWelderCode" runat="server" Label="WelderCode" />
                 <f:TextBox ID="txtPointBatchCode" runat="server" Label="PointBatchCode" />
                 <f:DatePicker ID="txtJotDate" runat="server" Label="JotDate" />

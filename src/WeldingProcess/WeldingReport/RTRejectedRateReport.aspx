@@ -16,7 +16,7 @@
                 <f:DatePicker ID="txtStarTime" runat="server" Label="StarTime" OnTextChanged="txtStarTime_TextChanged" AutoPostBack="true" />
                 <f:Label ID="Label1" runat="server" Label="Label1" />
                 <f:DatePicker ID="txtEndTime" runat="server" Label="EndTime" />
-                <f:DropDownList ID="drpChartType" runat="server" Label="ChartType" />
+                <f:DropDownList ID="drpChartType" runat="server" Label="ChartType"><f:ListItem Text="柱状图" Value="Column" Selected="true" /><f:ListItem Text="折线图" Value="Line" /><f:ListItem Text="条形图" Value="Bar" /><f:ListItem Text="饼图" Value="Pie" /></f:DropDownList>
                 <f:CheckBox ID="ckb" runat="server" Label="" />
                 <f:Button ID="btnSure" runat="server" Text="Sure" OnClick="btnSure_Click" />
             </Items>
