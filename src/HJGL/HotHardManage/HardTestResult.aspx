@@ -19,8 +19,8 @@
                         <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
-                        <f:CheckBoxField ColumnID="IsOK1" DataField="IsOK1" HeaderText="IsOK1" RenderAsStaticField="false" Width="80px" />
-                        <f:CheckBoxField ColumnID="IsOK2" DataField="IsOK2" HeaderText="IsOK2" RenderAsStaticField="false" Width="80px" />
+                        <f:CheckBoxField ColumnID="IsOK1" DataField="IsOK1" HeaderText="IsOK1" RenderAsStaticField="false" AutoPostBack="true" CommandName="CheckBox1" Width="80px" />
+                        <f:CheckBoxField ColumnID="IsOK2" DataField="IsOK2" HeaderText="IsOK2" RenderAsStaticField="false" AutoPostBack="true" CommandName="CheckBox2" Width="80px" />
                         <f:CheckBoxField ColumnID="CannotCheck" DataField="CannotCheck" HeaderText="CannotCheck" RenderAsStaticField="false" Width="80px" />
                         <f:RenderField ColumnID="HotHardCode" DataField="HotHardCode" HeaderText="HotHardCode" Width="110px" />
                         <f:RenderField ColumnID="Remark" DataField="Remark" HeaderText="Remark" Width="110px"><Editor><f:TextBox ID="edRemark" runat="server" /></Editor></f:RenderField>

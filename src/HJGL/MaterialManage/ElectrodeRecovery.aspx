@@ -26,15 +26,16 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="ElectrodeRecoveryId" DataField="ElectrodeRecoveryId" SortField="ElectrodeRecoveryId" HeaderText="ElectrodeRecoveryId" Width="110px" />
+                <f:RenderField ColumnID="ElectrodeRecoveryId" DataField="ElectrodeRecoveryId" SortField="ElectrodeRecoveryId" HeaderText="ElectrodeRecoveryId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="ElectrodeRecoveryCode" DataField="ElectrodeRecoveryCode" SortField="ElectrodeRecoveryCode" HeaderText="ElectrodeRecoveryCode" Width="110px" />
                 <f:RenderField ColumnID="ElectrodeRecoveryDate" DataField="ElectrodeRecoveryDate" SortField="ElectrodeRecoveryDate" HeaderText="ElectrodeRecoveryDate" Width="110px" />
                 <f:RenderField ColumnID="CompileDate" DataField="CompileDate" SortField="CompileDate" HeaderText="CompileDate" Width="110px" />
                 <f:RenderField ColumnID="CompileManName" DataField="CompileManName" SortField="CompileManName" HeaderText="CompileManName" Width="110px" />
-                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
                 <f:RenderField ColumnID="AuditDate" DataField="AuditDate" SortField="AuditDate" HeaderText="AuditDate" Width="110px" />
                 <f:RenderField ColumnID="AuditManName" DataField="AuditManName" SortField="AuditManName" HeaderText="AuditManName" Width="110px" />
+                <f:LinkButtonField ID="lbtnPrint" ColumnID="print" CommandName="print" Text="打印" HeaderText="打印" Width="80px" runat="server" />
             </Columns>
             <PageItems>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
@@ -52,7 +53,6 @@
                 <f:TextBox ID="txtElectrodeRecoveryCode" Label="编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                 <f:DatePicker ID="txtStartTime" Label="开始日期" runat="server" />
                 <f:DatePicker ID="txtEndTime" Label="结束日期" runat="server" />
-                <f:LinkButtonField ID="lbtnPrint" runat="server" />
             </Items>
         </f:Toolbar>
         <f:Window ID="WindowEdit" Title="编辑" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />

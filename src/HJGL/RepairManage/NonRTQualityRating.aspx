@@ -21,7 +21,7 @@
                 <f:CheckBox ID="ckbIsFilm" Text="ckbIsFilm" runat="server" OnCheckedChanged="ckbIsFilm_OnCheckedChanged" AutoPostBack="true" />
                 <f:ToolbarFill ID="ToolbarFill3" runat="server" />
                 <f:Button ID="btnEdit" Text="btnEdit" runat="server" OnClick="btnEdit_Click" />
-                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="NEWID,BatchId,ISO_ID,NDT_ID" DataIDField="NEWID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" OnRowDoubleClick="Grid1_RowDoubleClick">
+                <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="BatchId,ISO_ID,NDT_ID,NEWID" DataIDField="NEWID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" runat="server" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" OnRowDataBound="Grid1_RowDataBound" OnRowDoubleClick="Grid1_RowDoubleClick">
                     <Columns>
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Hidden="true" />
                         <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" />

@@ -72,6 +72,7 @@
                         <f:RenderField ColumnID="WeldingProcessCardCode" DataField="WeldingProcessCardCode" SortField="WeldingProcessCardCode" HeaderText="焊接工艺卡编号" Width="110px" />
                         <f:RenderField ColumnID="WeldingProcessCardId" DataField="WeldingProcessCardId" SortField="WeldingProcessCardId" HeaderText="WeldingProcessCardId" Hidden="true" Width="110px" />
                         <f:RenderField ColumnID="State" DataField="State" SortField="State" HeaderText="状态" Width="110px" />
+                        <f:LinkButtonField ColumnID="finalFile" CommandName="finalFile" Text="定稿文件" HeaderText="定稿文件" Width="80px" />
                         <f:TemplateField ColumnID="tflblNumber" HeaderText="lblNumber" Width="100px">
                             <ItemTemplate>
                                 <asp:Label ID="lblNumber" runat="server" />

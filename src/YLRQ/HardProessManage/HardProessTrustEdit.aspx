@@ -39,7 +39,7 @@
                                 </f:FormRow>
                             </Rows>
                         </f:Form>
-                        <f:Grid ID="Grid1" runat="server" Title="硬度委托明细" DataKeyNames="HardProessTrustId,HotProessTrustItemId,HotProessTrustId,HotId,WeldingCode" DataIDField="HotId"
+                        <f:Grid ID="Grid1" runat="server" Title="硬度委托明细" DataKeyNames="HotId,HotProessTrustItemId,HotProessTrustId,HardProessTrustId,WeldingCode" DataIDField="HotId"
                             AllowCellEditing="true" EnableCheckBoxSelect="true" EnableMultiSelect="true">
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">

@@ -25,7 +25,7 @@
                 </f:Panel>
                 <f:Panel ID="panelCenterRegion" runat="server" RegionPosition="Center" ShowHeader="false">
                     <Items>
-                        <f:Grid ID="Grid1" runat="server" Title="需硬度检测的焊缝" ShowHeader="false" DataKeyNames="HotId,HotProessTrustId,HotProessTrustItemId" DataIDField="HotId"
+                        <f:Grid ID="Grid1" runat="server" Title="需硬度检测的焊缝" ShowHeader="false" DataKeyNames="HotId,HotProessTrustId,HotProessTrustItemId,HardProessTrustId" DataIDField="HotId"
                             EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" OnSort="Grid1_Sort">
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">

@@ -150,7 +150,7 @@
                                     </Editor>
                                 </f:RenderField>
                                 <f:RenderField ColumnID="QualityRatingId" DataField="QualityRatingId" HeaderText="评定号" Width="10px" Hidden="true" />
-                                <f:LinkButtonField ColumnID="Delete" HeaderText="删除" Width="50px" Text="删除" />
+                                <f:LinkButtonField ColumnID="Delete" HeaderText="删除" Width="50px" Text="删除" CommandName="Delete" />
                     </Columns>
                 </f:Grid>
                 <f:Panel ID="panel1" runat="server" ShowBorder="false" ShowHeader="false">
