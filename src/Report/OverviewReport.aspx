@@ -99,5 +99,22 @@
             </Items>
         </f:Window>
     </form>
+    <script>
+        // The export runs on a server thread; these poll the page's web methods for their progress.
+        function pageMethod(name, data, done) {
+            var x = new XMLHttpRequest();
+            x.open('POST', window.location.pathname + '/' + name, true);
+            x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+            x.onload = function () { if (x.status == 200) { done(JSON.parse(x.responseText).d); } };
+            x.send(JSON.stringify(data));
+        }
+        function showProcessBar() {
+            var timer = setInterval(function () {
+                pageMethod('getUrl', {}, function (url) {
+                    if (url) { clearInterval(timer); window.location.href = '../' + encodeURI(url.replace(/\\/g, '/')); }
+                });
+            }, 1000);
+        }
+    </script>
 </body>
 </html>

@@ -702,6 +702,17 @@ namespace FineUIPro
     [PersistChildren(true)]
     public class ContentPanel : PanelBase
     {
+        // <Toolbars> written inside the content: its toolbars are the panel's, drawn above or below its body.
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is Toolbar)
+            {
+                Toolbars.Add((Toolbar)obj);
+                return;
+            }
+            base.AddParsedSubObject(obj);
+        }
+
         protected override void RenderBody(HtmlTextWriter w)
         {
             foreach (Control c in Controls)

@@ -22,14 +22,14 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="EMaterialRegistId" DataField="EMaterialRegistId" SortField="EMaterialRegistId" HeaderText="EMaterialRegistId" Width="110px" />
+                <f:RenderField ColumnID="EMaterialRegistId" DataField="EMaterialRegistId" SortField="EMaterialRegistId" HeaderText="EMaterialRegistId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="EMaterialRegistCode" DataField="EMaterialRegistCode" SortField="EMaterialRegistCode" HeaderText="EMaterialRegistCode" Width="110px" />
                 <f:RenderField ColumnID="EMaterialRegistDate" DataField="EMaterialRegistDate" SortField="EMaterialRegistDate" HeaderText="EMaterialRegistDate" Width="110px" />
                 <f:RenderField ColumnID="DeliveryMan" DataField="DeliveryMan" SortField="DeliveryMan" HeaderText="DeliveryMan" Width="110px" />
                 <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />
                 <f:RenderField ColumnID="CompileDate" DataField="CompileDate" SortField="CompileDate" HeaderText="CompileDate" Width="110px" />
                 <f:RenderField ColumnID="CompileManName" DataField="CompileManName" SortField="CompileManName" HeaderText="CompileManName" Width="110px" />
-                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
             </Columns>
             <PageItems>

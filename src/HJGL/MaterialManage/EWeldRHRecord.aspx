@@ -22,12 +22,12 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="EWeldRHRecordId" DataField="EWeldRHRecordId" SortField="EWeldRHRecordId" HeaderText="EWeldRHRecordId" Width="110px" />
+                <f:RenderField ColumnID="EWeldRHRecordId" DataField="EWeldRHRecordId" SortField="EWeldRHRecordId" HeaderText="EWeldRHRecordId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="EWeldRHRecordCode" DataField="EWeldRHRecordCode" SortField="EWeldRHRecordCode" HeaderText="EWeldRHRecordCode" Width="110px" />
                 <f:RenderField ColumnID="EWeldRHRecordDate" DataField="EWeldRHRecordDate" SortField="EWeldRHRecordDate" HeaderText="EWeldRHRecordDate" Width="110px" />
                 <f:RenderField ColumnID="CompileDate" DataField="CompileDate" SortField="CompileDate" HeaderText="CompileDate" Width="110px" />
                 <f:RenderField ColumnID="CompileManName" DataField="CompileManName" SortField="CompileManName" HeaderText="CompileManName" Width="110px" />
-                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="ProjectName" Width="110px" />
             </Columns>
             <PageItems>

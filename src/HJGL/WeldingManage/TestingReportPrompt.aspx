@@ -40,13 +40,20 @@
                                 <f:RenderField ColumnID="BatchId" DataField="BatchId" SortField="BatchId" HeaderText="BatchId" Hidden="true" Width="110px" />
                                 <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
                                 <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
-                                <f:RenderField ColumnID="NDT" DataField="NDT" SortField="NDT" HeaderText="NDT" Width="110px" />
-                                <f:RenderField ColumnID="NDTName" DataField="NDTName" SortField="NDTName" HeaderText="检测类型" Width="110px" />
-                                <f:TemplateField ColumnID="tflabNumber" HeaderText="labNumber" Width="100px">
+                                <f:TemplateField ColumnID="tfNumber" HeaderText="序号" Width="60px">
                                     <ItemTemplate>
-                                        <asp:Label ID="labNumber" runat="server" />
+                                        <asp:Label ID="labNumber" runat="server" Text='<%# Grid1.PageIndex * Grid1.PageSize + Container.DataItemIndex + 1 %>' />
                                     </ItemTemplate>
                                 </f:TemplateField>
+                                <f:RenderField ColumnID="NDT" DataField="NDT" SortField="NDT" HeaderText="NDT" Hidden="true" Width="110px" />
+                                <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="项目号" Width="110px" />
+                                <f:RenderField ColumnID="BatchCode" DataField="BatchCode" SortField="BatchCode" HeaderText="批号" Width="110px" />
+                                <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
+                                <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
+                                <f:RenderField ColumnID="NDTName" DataField="NDTName" SortField="NDTName" HeaderText="检测类型" Width="110px" />
+                                <f:RenderField ColumnID="SubmitAskDate" DataField="SubmitAskDate" SortField="SubmitAskDate" HeaderText="提交日期" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
+                                <f:RenderField ColumnID="AskCompleteDate" DataField="AskCompleteDate" SortField="AskCompleteDate" HeaderText="要求完成日期" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
+                                <f:RenderField ColumnID="ReportFeedback" DataField="ReportFeedback" SortField="ReportFeedback" HeaderText="报告反馈" Renderer="Date" RendererArgument="yyyy-MM-dd" Width="110px" />
                             </Columns>
                             <PageItems>
                                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

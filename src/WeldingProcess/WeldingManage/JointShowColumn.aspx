@@ -14,7 +14,7 @@
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
                 <f:CheckBox ID="ckAll" runat="server" Label="ckAll" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
                 <f:Label ID="Label1" runat="server" Label="Label1" />
-                <f:CheckBoxList ID="cblColumn" runat="server" Label="lColumn" />
+                <f:CheckBoxList ID="cblColumn" runat="server" Label="lColumn" DataTextField="Text" DataValueField="Value" />
             </Items>
         </f:Panel>
     </form>

@@ -27,7 +27,7 @@
                 </f:FormRow>
                 <f:FormRow>
                     <Items>
-                        <f:CheckBoxList ID="cblColumn" runat="server" ColumnNumber="5" />
+                        <f:CheckBoxList ID="cblColumn" runat="server" ColumnNumber="5" DataTextField="Text" DataValueField="Value" />
                     </Items>
                 </f:FormRow>
             </Rows>
