@@ -10,7 +10,7 @@ namespace Model
         [Column] public string STE_Name { get; set; }
         [Column] public string MaterialClass { get; set; }
         [Column] public string MaterialGroup { get; set; }
-        [Column] public string Dia { get; set; }
+        [Column] public decimal? Dia { get; set; }
         [Column] public string IsHotTreatmentName { get; set; }
         [Column] public string MaterialClass1 { get; set; }
         [Column] public string MaterialClass2 { get; set; }

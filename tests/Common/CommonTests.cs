@@ -5,6 +5,8 @@ using Xunit;
 namespace Sggl.Tests.Common;
 
 /// <summary>The common parts of module 1: projects, departments, approval flows, notices and attachments.</summary>
+// The welding process card's approval flow is shared with WeldingManageTests, whose card needs one.
+[Collection("WeldingProcessCardFlow")]
 public class CommonTests
 {
     const string WeldingProcessCardMenu = "F9F110BD-C417-4B4C-B61B-14046644521F";
@@ -78,6 +80,7 @@ public class CommonTests
     public async Task ApprovalFlowEndsAtTheStepMarkedLast()
     {
         using var web = await LogIn();
+        Admin.Sql("DELETE FROM AudiFlow WHERE FlowModule = @m", ("@m", WeldingProcessCardMenu));
         var set = await web.Open("Common/BaseInfo/AudiFlowSet.aspx");
         set = await web.PostBack(set, "tvAudiFlow", "Command$" + WeldingProcessCardMenu);
 

@@ -7,6 +7,7 @@ namespace Sggl.Tests.HJGL;
 /// (duplicate pipeline and joint numbers refused); a daily weld report that marks its joints welded and batches
 /// them; points chosen from the closed batch and the testing request made from them; a welding procedure added
 /// and found by the search.</summary>
+[Collection("WeldingProcessCardFlow")]
 public class WeldingManageTests
 {
     /// <summary>A project made by the project page (ProjectSave copies the default settings, among them the batching
@@ -263,6 +264,52 @@ public class WeldingManageTests
         found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = "none" + code }.ToList());
         Assert.True(Admin.RowIndexOf(found, code) < 0);
     }
+    [Fact]
+    public async Task UnmatchedMaterialMatchedCardShownAndFinalCardFileOpened()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var procedure = await web.Open("HJGLServer/WeldingManage/WeldingProcedureEdit.aspx");
+        await Admin.Click(web, procedure, "btnSave", new Dictionary<string, string> { ["txtWeldingProcedureCode"] = "WPS-" + s.Code, ["drpSteel1"] = s.Steel });
+        // The materials to match come from the field client: no page makes them.
+        string id = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO HJGL_WeldingProcedure_MatchedProcedureMaterial (MatchedProcedureMaterialId, ProjectId, STE_ID1, Specifications) VALUES (@i, @p, @s, '114*6')",
+            ("@i", id), ("@p", s.ProjectId), ("@s", s.Steel));
+        var list = await web.Open("HJGL/WeldingManage/MatchedProcedureMaterial.aspx");
+        int row = Admin.RowIndexOf(list, "S" + s.Code);
+        Assert.True(row >= 0, list.Text);
+        var pick = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", "RowDoubleClick$" + row)));
+        pick = await Admin.Click(web, pick, "btnMenuSelect", new Dictionary<string, string>(new[] { Admin.Select(pick, Admin.RowIndexOf(pick, "WPS-" + s.Code)) }));
+        Assert.Contains("匹配成功", Admin.Script(pick));
+        list = await web.PostBack(list, list.NameOf("rbState"), "", new Dictionary<string, string> { [list.NameOf("rbState")] = "1" }.ToList());
+        Assert.True(Admin.RowIndexOf(list, "WPS-" + s.Code) >= 0, list.Text);
+
+        // Its welding process card (its menu's approval flow set first, if none): 保存 and 提交 stand in the card's toolbar.
+        const string cardMenu = "F9F110BD-C417-4B4C-B61B-14046644521F";
+        if (Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM AudiFlow WHERE FlowModule = @m", ("@m", cardMenu))) == 0)
+        {
+            var set = await web.PostBack(await web.Open("Common/BaseInfo/AudiFlowSet.aspx"), "tvAudiFlow", "Command$" + cardMenu);
+            foreach (var (name, end) in new[] { ("编制", false), ("审批完成", true) })
+            {
+                var step = await web.Open("Common/BaseInfo/" + Admin.WindowUrl(await Admin.Click(web, set, "btnNew")));
+                var fields = new Dictionary<string, string> { ["txtAuditFlowName"] = name, ["DropDownBox1$value"] = Admin.AdminRoleId };
+                if (end) fields["IsFlowEnd"] = "on";
+                await Admin.Click(web, step, "btnSave", fields);
+            }
+        }
+        var card = await web.Open($"HJGL/WeldingManage/WeldingProcessCardEdit.aspx?MatchedProcedureMaterialId={id}");
+        Assert.Equal(new[] { "保存", "提交" }, card.Document.QuerySelectorAll(".f-toolbar [id$='btnSave'], .f-toolbar [id$='btnSubmit']").Select(b => b.TextContent.Trim()));
+
+        // A final card filed (归档) is listed with its file: 定稿文件 (column 15) opens it.
+        await Admin.Click(web, await web.Open("HJGL/WeldingManage/WeldingProcessCardFinalFile.aspx"), "btnSave", new Dictionary<string, string> { ["drpSTE_ID1"] = s.Steel, ["txtSpecifications"] = "F-" + s.Code });
+        var cards = await web.Open("HJGL/WeldingManage/WeldingProcessCard.aspx");
+        cards = await web.PostBack(cards, cards.NameOf("txtSTE_Name1"), "", new Dictionary<string, string> { [cards.NameOf("txtSTE_Name1")] = "S" + s.Code }.ToList());
+        row = Admin.RowIndexOf(cards, "F-" + s.Code);
+        Assert.True(row >= 0, cards.Text);
+        string final = (string)Admin.Sql("SELECT MatchedProcedureMaterialId FROM HJGL_WeldingProcedure_MatchedProcedureMaterial WHERE Specifications = @f", ("@f", "F-" + s.Code))!;
+        Assert.Contains("webuploader.aspx?toKeyId=" + final, Admin.WindowUrl(await web.PostBack(cards, "Grid1", $"Command${row}$15")));
+    }
+
     /// <summary>Joint 1's request checked 不合格 (CheckManage), its film rated with a crack and the repair notice
     /// opened: the repair record (R1) the repair pages list; returns it.</summary>
     internal static async Task<string> RepairRecord(WebClient web, Site s, string jot1)
