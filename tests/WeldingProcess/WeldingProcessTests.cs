@@ -119,6 +119,44 @@ public class WeldingProcessTests
         }
     }
 
+    /// <summary>The visible header texts of a page's Grid1.</summary>
+    internal static string[] Headers(Page page) =>
+        page.Document.QuerySelectorAll("[id$='Grid1_t'] th").Select(th => th.TextContent.Trim()).Where(t => t != "").ToArray();
+
+    /// <summary>Logs in as a new user (its column choices are its own).</summary>
+    internal static async Task<WebClient> NewUser()
+    {
+        string account = Admin.Unique("c");
+        using (var admin = new WebClient())
+        {
+            await admin.LogInAsAdmin();
+            await Admin.NewUser(admin, account, "用户" + account, Admin.AdminRoleId, Admin.Owner.Id, "13700004444");
+        }
+        var web = new WebClient();
+        await web.LogIn(account, Admin.Owner.Code + "4444");
+        return web;
+    }
+
+    /// <summary>Ticks the column choice window's boxes of these values and saves.</summary>
+    internal static async Task ChooseColumns(WebClient web, string url, params string[] values)
+    {
+        var choice = await web.Open(url);
+        await web.PostBack(choice, choice.NameOf("btnSave"), "", choice.Document.QuerySelectorAll("input[type=checkbox]")
+            .Where(i => (i.GetAttribute("name") ?? "").Contains("cblColumn") && values.Contains(i.GetAttribute("value")))
+            .Select(i => new KeyValuePair<string, string>(i.GetAttribute("name")!, i.GetAttribute("value")!)).ToList());
+    }
+
+    [Fact]
+    public async Task JointColumnChoiceAppliedToTheJointList()
+    {
+        using var web = await NewUser();
+        // 焊口号 (1) and 管道等级 (3) chosen.
+        await ChooseColumns(web, "WeldingProcess/WeldingManage/JointShowColumn.aspx", "1", "3");
+        var headers = Headers(await web.Open("WeldingProcess/WeldingManage/JointInfo.aspx"));
+        Assert.Equal(new[] { "焊口号", "管道等级" }, headers.Take(2));
+        Assert.DoesNotContain("是否焊接", headers);
+    }
+
     [Fact]
     public async Task PipelineWithJointsAndWeldReport()
     {

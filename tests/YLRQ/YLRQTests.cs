@@ -28,6 +28,17 @@ public class YLRQTests
         Assert.True(failed.Count == 0, string.Join("\n", failed));
     }
 
+    [Fact]
+    public async Task FeedbackColumnChoiceAppliedToTheFeedbackList()
+    {
+        using var web = await WeldingProcess.WeldingProcessTests.NewUser();
+        // 施工号 (1) and 焊缝编号 (2) chosen.
+        await WeldingProcess.WeldingProcessTests.ChooseColumns(web, "YLRQ/WeldingReport/FeedbackResultShowColumn.aspx", "1", "2");
+        var headers = WeldingProcess.WeldingProcessTests.Headers(await web.Open("YLRQ/WeldingReport/FeedbackResultSelect.aspx"));
+        Assert.Equal(new[] { "序号", "施工号", "焊缝编号" }, headers.Take(3));
+        Assert.DoesNotContain("焊工号", headers);
+    }
+
     /// <summary>A pressure-vessel project (ProjectSoft 2) with the seed's construction unit, a steel and a groove type.</summary>
     internal static (string Project, string Steel, string Groove) NewVesselProject()
     {
