@@ -111,7 +111,7 @@ public class EvaluationTests
     }
 
     /// <summary>Waits for the export thread of a page and returns the file it wrote (its url comes from getUrl).</summary>
-    static async Task<byte[]> ExportedFile(string page)
+    internal static async Task<byte[]> ExportedFile(string page)
     {
         for (int i = 0; i < 60; i++)
         {

@@ -164,6 +164,18 @@ public class ReportTests
     }
 
     [Fact]
+    public async Task OverviewExportReachesTheBrowser()
+    {
+        using var web = await LogIn();
+        // The click starts the export's thread; the page's script polls getUrl and sends the browser to the workbook.
+        var clicked = await Admin.Click(web, await web.Open("Report/OverviewReport.aspx"), "btnExport");
+        Assert.Contains("showProcessBar()", Admin.Script(clicked));
+        Assert.Contains("function showProcessBar", clicked.Html);
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await Evaluation.EvaluationTests.ExportedFile("Report/OverviewReport.aspx")));
+        Assert.Contains("sheet name=\"Overview\"", new StreamReader(zip.GetEntry("xl/workbook.xml")!.Open()).ReadToEnd());
+    }
+
+    [Fact]
     public async Task TimeSheetExportWritesTheColumnsChosenInItsWindow()
     {
         using var web = await LogIn();
