@@ -198,6 +198,29 @@ public class RepairHotTests
     }
 
     [Fact]
+    public async Task NonRtRepairListOpensTheRatingWindowOfItsBatchPipelineAndMethod()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var (isoId, batchId, jot) = await WeldingManageTests.RequestFromPoints(web, s);
+        string itemId = (string)Admin.Sql("SELECT CH_TrustItemID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot))!, ut = Guid.NewGuid().ToString();
+        // An ultrasonic repair record (as RepairNotice makes them) requested through RepairItemRecordTrust.
+        Admin.Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", ut), ("@c", "UT" + s.Code));
+        Admin.Sql("INSERT INTO HJGL_CH_RepairItemRecord (RepairItemRecordId, ProjectId, ISO_ID, JOT_ID, FilmNum, TrustItemID, BatchId, NDT_ID, RepairMark, DefectNature) " +
+            "VALUES (@r, @p, @iso, @j, '1', @i, @b, @n, 'R1', '裂纹')", ("@r", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@iso", isoId), ("@j", jot), ("@i", itemId), ("@b", batchId), ("@n", ut));
+        var records = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        await Admin.Click(web, records, "btnSave", new Dictionary<string, string> { ["Grid1$cb11"] = Admin.RowIndexOf(records, "R1").ToString() });
+
+        var list = await web.PostBack(await web.Open("HJGL/RepairManage/NonRTQualityRating.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        int row = Admin.RowIndexOf(list, "UT" + s.Code);
+        Assert.True(row >= 0, list.Text);
+        string window = Admin.WindowUrl(await Admin.Click(web, list, "btnEdit", new Dictionary<string, string>(new[] { Admin.Select(list, row) })));
+        Assert.Equal($"QualityRating.aspx?BatchId={batchId}&ISO_ID={isoId}&NDT={ut}", System.Net.WebUtility.HtmlDecode(window));
+        var rating = await web.Open("HJGL/RepairManage/" + System.Net.WebUtility.HtmlDecode(window));
+        Assert.True(Admin.RowIndexOf(rating, "1") >= 0, rating.Text);
+    }
+
+    [Fact]
     public async Task RepairHeatTreatmentTrustTakesTheRepairedJoint()
     {
         var s = WeldingManageTests.NewSite();

@@ -146,10 +146,11 @@ public class YLRQTests
         Assert.Equal(1, Admin.Sql("SELECT IsPrint FROM PV_EntrustRecord WHERE EntrustCode = @c AND ProjectId = @p", ("@c", entrustCode), ("@p", p.Project)));
     }
 
-    [Fact]
-    public async Task HardnessRequestWithItsResult()
+    /// <summary>A seam that needs a hardness test, stress relieved, confirmed into a hardness request (its result not yet
+    /// fed back); returns the client, project, seam and request.</summary>
+    static async Task<(WebClient Web, (string Project, string Steel, string Groove) P, string Code, string WeldingId, string Trust)> HardnessRequest()
     {
-        using var web = new WebClient();
+        var web = new WebClient();
         await web.LogInAsAdmin();
         var p = NewVesselProject();
         string code = Admin.Unique("W");
@@ -181,11 +182,32 @@ public class YLRQTests
             [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
         });
         string trust = (string)Admin.Sql("SELECT HardProessTrustId FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))!;
+        return (web, p, code, weldingId, trust);
+    }
+
+    [Fact]
+    public async Task SeamRemovedFromAHardnessRequest()
+    {
+        var (web, p, code, weldingId, trust) = await HardnessRequest();
+        using var _w = web;
+        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={trust}&ProjectId={p.Project}");
+        int row = Admin.RowIndexOf(edit, code);
+        edit = await Admin.Click(web, edit, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(edit, row) }));
+        Assert.Contains("操作完成", Admin.Script(edit));
+        Assert.Equal(-1, Admin.RowIndexOf(edit, code));
+        Assert.Equal(0L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM PV_CH_HardProessResult WHERE HotId = @w", ("@w", weldingId))));
+    }
+
+    [Fact]
+    public async Task HardnessRequestWithItsResult()
+    {
+        var (web, p, code, weldingId, trust) = await HardnessRequest();
+        using var _w = web;
         var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={trust}&ProjectId={p.Project}");
         Assert.True(Admin.RowIndexOf(edit, code) >= 0, edit.Text);
 
         var result = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
-        row = Admin.RowIndexOf(result, code);
+        int row = Admin.RowIndexOf(result, code);
         Assert.True(row >= 0, result.Text);
         result = await Admin.Click(web, result, "btnSave", new Dictionary<string, string>
         {
