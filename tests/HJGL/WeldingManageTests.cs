@@ -126,7 +126,7 @@ public class WeldingManageTests
         var s = NewSite();
         using var web = await Enter(s);
         // Pages that need a record or a configured audit flow to open are opened from their lists below.
-        var skip = new[] { "RepairItemRecordTrustExtend", "WeldingProcessCard", "WeldingProcessCardEdit", "TestingReportPrompt" };
+        var skip = new[] { "RepairItemRecordTrustExtend", "WeldingProcessCard", "WeldingProcessCardEdit" };
         var failed = new List<string>();
         foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/HJGL/WeldingManage"), "*.aspx"))
         {
