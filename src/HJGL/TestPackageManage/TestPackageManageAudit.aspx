@@ -30,9 +30,9 @@
                 <f:TextBox ID="txtIsolationRemoval" Label="不参与试验件隔离和拆除" runat="server" />
                 <f:TextBox ID="txtConstructionPlanAsk" Label="试验方案要求" runat="server" />
                 <f:TextBox ID="txtMeetRequirements" Label="试验条件要求" runat="server" />
-                <f:DropDownList ID="drpPressureTest" Label="压力试验" runat="server" />
-                <f:DropDownList ID="drpOpenValve" Label="阀门开启" runat="server" />
-                <f:DropDownList ID="drpComponentReinspection" Label="组成件复检" runat="server" />
+                <f:DropDownList ID="drpPressureTest" Label="压力试验" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
+                <f:DropDownList ID="drpOpenValve" Label="阀门开启" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
+                <f:DropDownList ID="drpComponentReinspection" Label="组成件复检" runat="server"><f:ListItem Text="是" Value="True" /><f:ListItem Text="否" Value="False" /></f:DropDownList>
                 <f:TextBox ID="txtWorkRecord" Label="施工记录" runat="server" />
                 <f:TextBox ID="txtInstallationCorrectness" Label="安装正确性" runat="server" />
                 <f:TextBox ID="txtIsolationOpening" Label="隔离和开启" runat="server" />
