@@ -181,7 +181,7 @@ namespace BLL
             {
                 return 2;
             }
-            if (procName.Contains("Code3"))
+            if (procName.EndsWith("3"))
             {
                 return 3;
             }

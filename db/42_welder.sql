@@ -136,7 +136,8 @@ CREATE TABLE dbo.Sp_WelderOKRateStatistics (
 )
 GO
 
--- Film information: the joints welded in the period by the unit's welders (cover or root pass).
+-- Film information: the films (quality ratings) of the checked joints welded in the period by the unit's welders (cover or
+-- root pass), with their request, shooting and result.
 CREATE PROCEDURE dbo.HJGL_sp_FilmInfo
     @unitId NVARCHAR(50) = NULL,
     @date1 DATETIME = NULL,
@@ -147,8 +148,11 @@ BEGIN
     SELECT j.JOT_ID, iso.ISO_IsoNo, j.JOT_JointNo, rep.JOT_WeldDate,
            cell.WED_Code AS CellWelderCode, cell.WED_Name AS CellWelderName,
            floor1.WED_Code AS FloorWelderCode, floor1.WED_Name AS FloorWelderName,
-           unit.UnitName
-    FROM HJGL_PW_JointInfo AS j
+           unit.UnitName, t.CH_TrustCode, ti.ShootDate, q.FilmNum, q.DefectNature, q.DefectResult, q.IsPass
+    FROM HJGL_BO_QualityRating AS q
+    JOIN HJGL_CH_TrustItem AS ti ON ti.CH_TrustItemID = q.CH_TrustItemID
+    JOIN HJGL_CH_Trust AS t ON t.CH_TrustID = ti.CH_TrustID
+    JOIN HJGL_PW_JointInfo AS j ON j.JOT_ID = ti.JOT_ID
     LEFT JOIN HJGL_PW_IsoInfo AS iso ON iso.ISO_ID = j.ISO_ID
     LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
     LEFT JOIN HJGL_BS_Welder AS cell ON cell.WED_ID = j.JOT_CellWelder
@@ -157,12 +161,12 @@ BEGIN
     WHERE (@unitId IS NULL OR cell.WED_Unit = @unitId OR floor1.WED_Unit = @unitId)
       AND (@date1 IS NULL OR rep.JOT_WeldDate >= @date1)
       AND (@date2 IS NULL OR rep.JOT_WeldDate <= @date2)
-    ORDER BY iso.ISO_IsoNo, j.JOT_JointNo
+    ORDER BY iso.ISO_IsoNo, j.JOT_JointNo, q.FilmNum
 END
 GO
 
--- Welder performance: per welder, the joints welded (cover or root pass) in the period, the projects (a comma-ended list
--- of ids) and the unit given; @steel and @installationId are taken and not used.
+-- Welder performance: per welder, the joints welded (cover or root pass) in the period, their inches, films and films
+-- passed, of the projects (a comma-ended list of ids), installation, steel and unit given.
 CREATE PROCEDURE dbo.HJGL_sp_rpt_welderPerformance
     @unitcode NVARCHAR(50) = NULL,
     @steel NVARCHAR(50) = NULL,
@@ -174,13 +178,18 @@ CREATE PROCEDURE dbo.HJGL_sp_rpt_welderPerformance
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName, COUNT(j.JOT_ID) AS JointNum
+    SELECT w.WED_ID, w.WED_Code, w.WED_Name, unit.UnitName, COUNT(j.JOT_ID) AS JointNum, SUM(j.JOT_DoneDin) AS DoneDin,
+           SUM(ISNULL(f.FilmNum, 0)) AS FilmNum, SUM(ISNULL(f.PassFilmNum, 0)) AS PassFilmNum
     FROM HJGL_BS_Welder AS w
     JOIN HJGL_PW_JointInfo AS j ON j.JOT_CellWelder = w.WED_ID OR j.JOT_FloorWelder = w.WED_ID
     LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
+    LEFT JOIN (SELECT JOT_ID, COUNT(*) AS FilmNum, SUM(CASE WHEN IsPass = N'合格' THEN 1 ELSE 0 END) AS PassFilmNum
+               FROM HJGL_BO_QualityRating GROUP BY JOT_ID) AS f ON f.JOT_ID = j.JOT_ID
     LEFT JOIN Base_Unit AS unit ON unit.UnitId = w.WED_Unit
     WHERE (@unitcode IS NULL OR w.WED_Unit = @unitcode)
       AND (@WED_ID IS NULL OR w.WED_ID = @WED_ID)
+      AND (@steel IS NULL OR j.STE_ID = @steel)
+      AND (@installationId IS NULL OR j.InstallationId = @installationId)
       AND (@date1 IS NULL OR rep.JOT_WeldDate >= @date1)
       AND (@date2 IS NULL OR rep.JOT_WeldDate <= @date2)
       AND (@projectId IS NULL OR CHARINDEX(j.ProjectId + ',', @projectId) > 0)

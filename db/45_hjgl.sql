@@ -291,7 +291,8 @@ ALTER TABLE dbo.HJGL_PW_IsoInfo ADD
     SER_ID NVARCHAR(500) NULL,
     TestCategoryNum NVARCHAR(500) NULL,
     ISO_Specification NVARCHAR(500) NULL,
-    ISO_TestTemperature NVARCHAR(500) NULL
+    ISO_TestTemperature NVARCHAR(500) NULL,
+    FileName NVARCHAR(500) NULL
 GO
 
 ALTER TABLE dbo.HJGL_PW_JointInfo ADD

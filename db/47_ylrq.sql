@@ -657,6 +657,7 @@ GO
 -- with the result of the chosen testing method.
 CREATE PROCEDURE dbo.PV_sp_StatisticsSampleTable
     @projectId NVARCHAR(50) = NULL,
+    @weldingCode NVARCHAR(50) = NULL,
     @isHotPress BIT = NULL,
     @Welded NVARCHAR(10) = NULL,
     @ndtType NVARCHAR(50) = NULL,
@@ -664,6 +665,9 @@ CREATE PROCEDURE dbo.PV_sp_StatisticsSampleTable
 AS
 BEGIN
     SET NOCOUNT ON
+    -- The result list's texts (合格/不合格/待检测) as the check pages write the states.
+    DECLARE @state NVARCHAR(50)
+    SET @state = CASE @ndtResult WHEN N'合格' THEN N'检测合格' WHEN N'不合格' THEN N'待返修' ELSE @ndtResult END
     SELECT w.WeldingId, p.ProjectCode, w.WeldingCode, w.JointDesc, s1.STE_Code AS STE_Code1, s2.STE_Code AS STE_Code2, w.Thickness,
            w.WeldLength, wm.WME_Name, w.HeatTreatmentType, r.ReportDate,
            CASE WHEN w.DReportID IS NULL THEN '未焊' ELSE '已焊' END AS WeldedState,
@@ -675,10 +679,11 @@ BEGIN
     LEFT JOIN dbo.HJGL_BS_Steel AS s2 ON s2.STE_ID = w.TextureMaterial2
     LEFT JOIN dbo.HJGL_BS_WeldMethod AS wm ON wm.WME_ID = w.WmeId
     WHERE (@projectId IS NULL OR w.ProjectId = @projectId)
+      AND (@weldingCode IS NULL OR w.WeldingCode LIKE '%' + @weldingCode + '%')
       AND (@isHotPress IS NULL OR ISNULL(w.HeatTreatmentType, '') <> '')
       AND (@Welded IS NULL OR (@Welded = '1' AND w.DReportID IS NOT NULL) OR (@Welded = '0' AND w.DReportID IS NULL))
-      AND (@ndtResult IS NULL OR (@ndtType LIKE '%RT%' AND w.RT_States = @ndtResult) OR (@ndtType LIKE '%PT%' AND w.PT_States = @ndtResult)
-           OR (@ndtType LIKE '%MT%' AND w.MT_States = @ndtResult) OR (@ndtType LIKE '%UT%' AND w.UT_States = @ndtResult))
+      AND (@ndtResult IS NULL OR (@ndtType LIKE '%RT%' AND w.RT_States = @state) OR (@ndtType LIKE '%PT%' AND w.PT_States = @state)
+           OR (@ndtType LIKE '%MT%' AND w.MT_States = @state) OR (@ndtType LIKE '%UT%' AND w.UT_States = @state))
     ORDER BY w.WeldingCode
 END
 GO

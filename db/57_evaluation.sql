@@ -118,7 +118,9 @@ CREATE VIEW dbo.EmailUserView
 AS
 SELECT NEWID() AS ConGuid, u.UserId, u.UserName, u.Email, fo.FO_NO, d.Discipline, 1 AS UserType,
        YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth, 0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName,
-       1 AS IsEvaluateType, CAST(N'User' AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
+       CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = fo.FO_NO AND s.UserId = u.UserId AND s.Role = N'User'
+           AND YEAR(s.DateIn) = YEAR(GETDATE()) AND MONTH(s.DateIn) = MONTH(GETDATE())) THEN 1 ELSE 0 END AS IsEvaluateType,
+       CAST(N'User' AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
 FROM dbo.FC_SESRelatedData AS fo
 JOIN dbo.Sys_User AS u ON u.UserId = fo.User_Representative
 LEFT JOIN dbo.Base_Discipline AS d ON d.DisciplineId = fo.DisciplineId
@@ -128,7 +130,9 @@ CREATE VIEW dbo.EmailUserLeaderView
 AS
 SELECT NEWID() AS ConGuid, u.UserId, u.UserName, u.Email, fo.FO_NO, d.Discipline, 2 AS UserType,
        YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth, 0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName,
-       1 AS IsEvaluateType, CAST(N'Dep' AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
+       CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = fo.FO_NO AND s.UserId = u.UserId AND s.Role = N'Dep'
+           AND YEAR(s.DateIn) = YEAR(GETDATE()) AND MONTH(s.DateIn) = MONTH(GETDATE())) THEN 1 ELSE 0 END AS IsEvaluateType,
+       CAST(N'Dep' AS NVARCHAR(50)) AS IsEvaluateName, 0 AS IsSafetyEvaluate
 FROM dbo.FC_SESRelatedData AS fo
 JOIN dbo.Sys_User AS u ON u.UserId = fo.Main_Coordinator
 LEFT JOIN dbo.Base_Discipline AS d ON d.DisciplineId = fo.DisciplineId

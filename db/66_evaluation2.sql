@@ -40,7 +40,9 @@ CREATE VIEW dbo.EmailUserView
 AS
 SELECT NEWID() AS ConGuid, u.UserId, u.UserName, u.Email, fo.FO_NO, d.Discipline, 1 AS UserType,
        YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth, 0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName,
-       1 AS IsEvaluateType, CAST(N'User' AS NVARCHAR(50)) AS IsEvaluateName,
+       CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = fo.FO_NO AND s.UserId = u.UserId AND s.Role = N'User'
+           AND YEAR(s.DateIn) = YEAR(GETDATE()) AND MONTH(s.DateIn) = MONTH(GETDATE())) THEN 1 ELSE 0 END AS IsEvaluateType,
+       CAST(N'User' AS NVARCHAR(50)) AS IsEvaluateName,
        CASE WHEN fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' THEN 1 ELSE 0 END AS IsSafetyEvaluate
 FROM dbo.FC_SESRelatedData AS fo
 JOIN dbo.Sys_User AS u ON u.UserId = fo.User_Representative
@@ -52,7 +54,9 @@ CREATE VIEW dbo.EmailUserLeaderView
 AS
 SELECT NEWID() AS ConGuid, u.UserId, u.UserName, u.Email, fo.FO_NO, d.Discipline, 2 AS UserType,
        YEAR(GETDATE()) AS DateYear, MONTH(GETDATE()) AS DateMonth, 0 AS EmailType, CAST(NULL AS NVARCHAR(50)) AS EmailName,
-       1 AS IsEvaluateType, CAST(N'Dep' AS NVARCHAR(50)) AS IsEvaluateName,
+       CASE WHEN EXISTS (SELECT 1 FROM dbo.FC_Score AS s WHERE s.Contract_No = fo.FO_NO AND s.UserId = u.UserId AND s.Role = N'Dep'
+           AND YEAR(s.DateIn) = YEAR(GETDATE()) AND MONTH(s.DateIn) = MONTH(GETDATE())) THEN 1 ELSE 0 END AS IsEvaluateType,
+       CAST(N'Dep' AS NVARCHAR(50)) AS IsEvaluateName,
        CASE WHEN fo.DisciplineId = 'ddcd51c2-1059-4cc8-8f6f-8936da88a4c4' THEN 1 ELSE 0 END AS IsSafetyEvaluate
 FROM dbo.FC_SESRelatedData AS fo
 JOIN dbo.Sys_User AS u ON u.UserId = fo.Main_Coordinator

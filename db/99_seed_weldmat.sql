@@ -1,5 +1,6 @@
 -- Weld materials store: menu rows of its pages that name no menu id of their own (the administrator role gets each),
--- and a store for each seed unit (no page adds stores; stock is taken in into them).
+-- and a store for each seed unit, two for the construction unit (no page adds stores; stock is taken in into them and
+-- moved between them).
 INSERT INTO dbo.Sys_Menu (MenuId, MenuName, Url, SuperMenu, MenuModule, SortIndex, IsEnd) VALUES
     (N'9941C68A-3564-57E8-9337-C425B6450875', N'移库', N'WeldMat/Stock/StockMove.aspx', N'5893B71F-E1B4-5C61-BC14-968545C7C6DB', N'7', 190, 1),
     (N'66628B24-DC23-50FE-9707-2C80C43B24B1', N'库存查询', N'WeldMat/Stock/StockSelect.aspx', N'5893B71F-E1B4-5C61-BC14-968545C7C6DB', N'7', 191, 1),
@@ -24,5 +25,6 @@ INSERT INTO dbo.Sys_RolePower (RolePowerId, RoleId, MenuId) VALUES
     (N'5F002DF4-38BC-55E5-820A-09654C9860C3', N'0A0B5B3E-0000-4000-8000-000000000001', N'89E0501B-4264-5C47-9026-9D21824C07BE');
 INSERT INTO dbo.Weld_UnitStore (UnitStoreId, UnitId, UnitStoreCode, UnitStoreName, IsUse) VALUES
     (N'38EDF026-C5E7-574F-936C-4C4F13D52EA8', N'6B1D3C2A-0000-4000-8000-000000000001', N'K01', N'建设单位焊材库', 1),
-    (N'0513471B-2437-5811-95E1-897F2C12AC0F', N'6B1D3C2A-0000-4000-8000-000000000005', N'K05', N'施工单位焊材库', 1);
+    (N'0513471B-2437-5811-95E1-897F2C12AC0F', N'6B1D3C2A-0000-4000-8000-000000000005', N'K05', N'施工单位焊材库', 1),
+    (N'AEDE05AB-73FA-4236-9E02-B865F297E1E3', N'6B1D3C2A-0000-4000-8000-000000000005', N'K06', N'施工单位焊材二库', 1);
 GO

@@ -21,7 +21,7 @@ namespace BLL
         }
 
         /// <summary>
-        /// Saves the values item carries (those left null keep what is stored) on the record of its id.
+        /// Saves the values of the edit form that item carries (blank ones too) on the record of its id.
         /// </summary>
         public static void UpdateFCList(Model.FC_List item)
         {
@@ -29,7 +29,38 @@ namespace BLL
             var old = db.FC_List.FirstOrDefault(x => x.FCListId == item.FCListId);
             if (old != null)
             {
-                EntityCopy.SetValues(item, old);
+                old.No = item.No;
+                old.ContractTitle = item.ContractTitle;
+                old.Contractor = item.Contractor;
+                old.FO_No = item.FO_No;
+                old.Contract_Admin = item.Contract_Admin;
+                old.Cost_Checker = item.Cost_Checker;
+                old.Buyer = item.Buyer;
+                old.Main_Coordinator = item.Main_Coordinator;
+                old.Pricing_Scheme = item.Pricing_Scheme;
+                old.Item = item.Item;
+                old.Material_Group = item.Material_Group;
+                old.Purchase_Group = item.Purchase_Group;
+                old.Cost_Element = item.Cost_Element;
+                old.Vendor_No = item.Vendor_No;
+                old.Currency = item.Currency;
+                old.OriginalW = item.OriginalW;
+                old.Type = item.Type;
+                old.User_Representative = item.User_Representative;
+                old.Applicant = item.Applicant;
+                old.Validate_Date = item.Validate_Date;
+                old.Expire_Date = item.Expire_Date;
+                old.FC_Status = item.FC_Status;
+                old.Contact_Person = item.Contact_Person;
+                old.Tel = item.Tel;
+                old.Total_Budget = item.Total_Budget;
+                old.FC_Definition = item.FC_Definition;
+                old.Actual_Budget = item.Actual_Budget;
+                old.Key_Contractor = item.Key_Contractor;
+                old.First_Meeting = item.First_Meeting;
+                old.Second_Meeting = item.Second_Meeting;
+                old.Third_Meeting = item.Third_Meeting;
+                old.Fourth_Meeting = item.Fourth_Meeting;
                 db.SubmitChanges();
             }
         }

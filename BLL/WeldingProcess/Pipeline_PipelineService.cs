@@ -141,14 +141,16 @@ namespace BLL
             return Funs.DB.Pipeline_WeldJoint.Any(x => x.WeldJointCode == weldJointCode && x.PipelineId == pipelineId && (weldJointId == null || x.WeldJointId != weldJointId));
         }
 
-        /// <summary>Adds the joint (the edit page leaves its id to the service).</summary>
+        /// <summary>Adds a joint with the values of joint (the edit pages leave its id to the service; the batch page passes
+        /// one object for each number of its range).</summary>
         public static void AddWeldJoint(Model.Pipeline_WeldJoint joint)
         {
-            if (string.IsNullOrEmpty(joint.WeldJointId))
+            var newJoint = new Model.Pipeline_WeldJoint
             {
-                joint.WeldJointId = SQLHelper.GetNewID(typeof(Model.Pipeline_WeldJoint));
-            }
-            Funs.DB.Pipeline_WeldJoint.InsertOnSubmit(joint);
+                WeldJointId = string.IsNullOrEmpty(joint.WeldJointId) ? SQLHelper.GetNewID(typeof(Model.Pipeline_WeldJoint)) : joint.WeldJointId
+            };
+            EntityCopy.SetValues(joint, newJoint);
+            Funs.DB.Pipeline_WeldJoint.InsertOnSubmit(newJoint);
             Funs.DB.SubmitChanges();
         }
 

@@ -470,7 +470,7 @@ namespace FineUIPro.Web.SES
 
                 if (rbIsPass.SelectedValue == "1")
                 {
-                    List<Model.EMC_Punishment> punishmentItems = Funs.DB.EMC_Punishment.Where(x => x.PunishmentId == punishmentId && x.IsFrame == true && x.BYC_RU != null && x.BYC_RU.ToUpper() != "NA" && string.IsNullOrEmpty(x.ViolationRelatedSes)).ToList();
+                    List<Model.EMC_Punishment> punishmentItems = Funs.DB.EMC_Punishment.Where(x => x.PunishmentId == punishmentId && x.IsFrame == true && x.BYC_RU != null && x.BYC_RU.ToUpper() != "NA" && (x.ViolationRelatedSes == null || x.ViolationRelatedSes == "")).ToList();
                     //判断BYC/RU单位是否有“NA”，有则不发送邮件
                     if (punishmentItems.Count() > 0)
                     {

@@ -31,7 +31,13 @@
                         <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" HeaderText="焊接日期" Width="100px" Renderer="Date" FieldType="Date" />
                         <f:RenderField ColumnID="CellWelderCode" DataField="CellWelderCode" HeaderText="盖面焊工" Width="100px" />
                         <f:RenderField ColumnID="FloorWelderCode" DataField="FloorWelderCode" HeaderText="打底焊工" Width="100px" />
-                        <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="单位" ExpandUnusedSpace="true" />
+                        <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="单位" Width="150px" />
+                        <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="委托单号" Width="120px" />
+                        <f:RenderField ColumnID="ShootDate" DataField="ShootDate" HeaderText="拍片日期" Width="100px" Renderer="Date" FieldType="Date" />
+                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="底片号" Width="80px" />
+                        <f:RenderField ColumnID="DefectNature" DataField="DefectNature" HeaderText="缺陷性质" Width="100px" />
+                        <f:RenderField ColumnID="DefectResult" DataField="DefectResult" HeaderText="结论级别" Width="80px" />
+                        <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="检测结果" ExpandUnusedSpace="true" />
                     </Columns>
                     <PageItems>
                         <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

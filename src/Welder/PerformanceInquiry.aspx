@@ -37,7 +37,10 @@
                         <f:RenderField ColumnID="WED_Code" DataField="WED_Code" SortField="WED_Code" HeaderText="焊工代号" Width="100px" />
                         <f:RenderField ColumnID="WED_Name" DataField="WED_Name" SortField="WED_Name" HeaderText="焊工姓名" Width="100px" />
                         <f:RenderField ColumnID="UnitName" DataField="UnitName" HeaderText="单位" Width="200px" />
-                        <f:RenderField ColumnID="JointNum" DataField="JointNum" SortField="JointNum" HeaderText="焊口数" ExpandUnusedSpace="true" />
+                        <f:RenderField ColumnID="JointNum" DataField="JointNum" SortField="JointNum" HeaderText="焊口数" Width="80px" />
+                        <f:RenderField ColumnID="DoneDin" DataField="DoneDin" SortField="DoneDin" HeaderText="达因数" Width="80px" />
+                        <f:RenderField ColumnID="FilmNum" DataField="FilmNum" SortField="FilmNum" HeaderText="拍片数" Width="80px" />
+                        <f:RenderField ColumnID="PassFilmNum" DataField="PassFilmNum" SortField="PassFilmNum" HeaderText="合格片数" ExpandUnusedSpace="true" />
                     </Columns>
                     <PageItems>
                         <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
