@@ -89,6 +89,25 @@ public class EvaluationTests
     }
 
     [Fact]
+    public async Task UnscoredContractAsksForStarsThenScoredOnceIsEvaluated()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        string account = await NewContract(admin, fo);
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        var page = await web.Open("Evaluation/EvaluationNew.aspx");
+        int row = Admin.RowIndexOf(page, fo);
+        Assert.True(row >= 0, page.Text);
+        Assert.Contains("请点击星星评价!", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15")));
+        var scores = new[] { 3, 5, 7, 9, 11, 13 }.ToDictionary(c => $"Grid1$e${row}${c}", _ => "3");
+        Assert.Contains("Evaluated successfully", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15", scores)));
+        page = await web.Open("Evaluation/EvaluationNew.aspx");
+        Assert.Contains("已评价，无法继续评价!", Admin.Script(await web.PostBack(page, "Grid1", $"Command${Admin.RowIndexOf(page, fo)}$15")));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo))));
+    }
+
+    [Fact]
     public async Task WebServiceListsTheContracts()
     {
         using var admin = await LogIn();
