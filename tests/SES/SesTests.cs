@@ -286,6 +286,30 @@ public class SesTests
     }
 
     [Fact]
+    public async Task PassedQualityPunishmentOfAFrameworkContractAsksTheByCRuLeaderForItsSes()
+    {
+        using var web = await LogIn();
+        string fo = Admin.Unique("FQ"), depart = Guid.NewGuid().ToString(), clause = Guid.NewGuid().ToString(), description = Admin.Unique("Slag ");
+        NewFc(fo, Guid.NewGuid().ToString());
+        string leaderMail = Admin.Unique("lead") + "@example.test", leader = NewUser(leaderMail);
+        Admin.Sql("INSERT INTO Base_Depart (DepartId, DepartCode, DepartName, DepartLeader) VALUES (@d, @c, @c, @l)", ("@d", depart), ("@c", Admin.Unique("D")), ("@l", leader));
+        Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, SortIndex) VALUES (@t, '0', N'Q', 1)", ("@t", depart));
+        Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, DeductionComPany1, DeductionIndividual1, DeductionComPany2, DeductionComPany3, SortIndex) " +
+                  "VALUES (@c, @t, @d, 100, 0, 0, 0, 2)", ("@c", clause), ("@t", depart), ("@d", description));
+        Template("承包商质量违规审核通过", "Passed: ItemNo");
+        Template("承包商质量违规关联SES号的填写通知", "Fill in the SES of ContractNo: Violation Description");
+        var page = await Admin.Click(web, await web.Open("SES/CQualityPunishEdit.aspx"), "txtFO_No", F(("txtFO_No", fo)));
+        var saved = await Admin.Click(web, page, "btnSave", F(("txtFO_No", fo), ("txtPunishDate", "2026-02-05"), ("txtPunishTime", "11:00"), ("txtDescription", description), ("txtContractor", "Sub B"),
+            ("drpViolationClause", clause), ("drpRequisitioner", leader), ("rbIsFrame", "1"), ("drpBYC_RU", depart), ("drpViolationInspector", leader)));
+        Assert.Contains("Save successfully", Admin.Script(saved));
+        var list = await Admin.Click(web, await web.Open("SES/CQualityPunish.aspx"), "btnSearch", F(("txtFO_NO", fo)));
+        var audit = await web.Open("SES/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnAudit"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, description)) })));
+        Assert.DoesNotContain("OperationError", (await Admin.Click(web, audit, "btnSave", F(("rbIsPass", "1"), ("txtAuditResult", "Agreed")))).Html);
+        Assert.Equal(true, Admin.Sql("SELECT AuditEmailIsSend FROM EMC_Punishment WHERE Description = @d", ("@d", description)));
+        Assert.Contains(fo + ": " + description, BodyOf(Assert.Single(MailsTo(leaderMail), m => m.Contains("SES"))));
+    }
+
+    [Fact]
     public async Task GuideManualAndTemplateFilesAreUploadedThroughTheWindow()
     {
         using var web = await LogIn();
