@@ -132,20 +132,22 @@ public class SesRelatedDataTests
         await AddContract(web, fo, NewChoices(fo), "1000");
         var report = await web.Open("SES/SESReport.aspx");
         report = await web.PostBackFile(report, report.NameOf("btnAudit"), "fuAttachUrl", "ses.xlsx",
-            SesSheet(F(("SES No.", ses), ("FO", fo), ("SSR budget", "1000"), ("SSR Actual cost", "950"), ("Tax rate", "0.06"))));
+            SesSheet(F(("SES No.", ses), ("FO", fo), ("SSR budget", "1000"), ("SSR Actual cost", "950"), ("Tax rate", "0.06"), ("End Date", "2026-01-31"))));
         Assert.Contains("Import success", Admin.Script(report));
         int id = Convert.ToInt32(Admin.Sql("SELECT ID FROM FC_SESReport WHERE SES_No = @s", ("@s", ses)));
         report = await Admin.Click(web, report, "txtSES_No", F(("txtSES_No", ses)));
         Assert.True(Admin.RowIndexOf(report, ses) >= 0, report.Text);
         Assert.StartsWith("PK", (await Admin.Click(web, report, "btnExport")).Html);
 
-        // Edited: its edit window saves every field it shows.
+        // Edited: its edit window saves every field it shows, an emptied end date too.
         var edit = await web.Open($"SES/SESReportEdit.aspx?id={id}");
         Assert.Equal(fo, edit.Value("txtFO"));
+        Assert.Equal("2026-01-31", edit.Value("txtEnd_Date"));
         var numbers = new[] { "txtItem", "txtContractor_quotation", "txtDeviation", "txtDeviation_Percentage", "txtWork_Order", "txtContractor_duration",
             "txtBoQ_confirmation_dur", "txtSettlement_duration", "txtInvoice_duration", "txtPayment_duration" };
-        await Admin.Click(web, edit, "btnSave", numbers.Select(n => (n, "0")).Append(("txtSSR_Actual_cost", "960")).ToDictionary(x => x.Item1, x => x.Item2));
+        await Admin.Click(web, edit, "btnSave", numbers.Select(n => (n, "0")).Append(("txtSSR_Actual_cost", "960")).Append(("txtEnd_Date", "")).ToDictionary(x => x.Item1, x => x.Item2));
         Assert.Equal(960m, Admin.Sql("SELECT SSR_Actual_cost FROM FC_SESReport WHERE ID = @id", ("@id", id)));
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT End_Date FROM FC_SESReport WHERE ID = @id", ("@id", id)));
 
         // The contract's list shows what is left of its budget after the SES costs (1000 - 960), marked red below 10%.
         var list = await Admin.Click(web, await web.Open("SES/SESRelatedData.aspx"), "txtFO", F(("txtFO", fo)));
