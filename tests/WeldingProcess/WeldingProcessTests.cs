@@ -140,6 +140,25 @@ public class WeldingProcessTests
     }
 
     [Fact]
+    public async Task JointRangeOfThreeStoresThreeJoints()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "R-" + s.Code);
+        var pipelineId = PipelineId(s, "R-" + s.Code)!;
+        var edit = await web.Open($"WeldingProcess/WeldingManage/JointInfoBatchEdit.aspx?PipelineId={pipelineId}");
+        edit = await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>
+        {
+            [edit.NameOf("txtWeldJointCode")] = "B", [edit.NameOf("txtWeldJointCode1")] = "1", [edit.NameOf("txtWeldJointCode2")] = "3",
+            [edit.NameOf("txtSpecification")] = "Φ60×5", [edit.NameOf("drpMaterial1")] = s.Material, [edit.NameOf("drpWeldType")] = s.WeldType,
+            [edit.NameOf("drpJointAttribute")] = "固定", [edit.NameOf("drpWeldingMethod")] = s.Method,
+            [edit.NameOf("txtSize")] = "2", [edit.NameOf("txtDia")] = "60", [edit.NameOf("txtThickness")] = "5",
+        });
+        var codes = string.Join(",", Enumerable.Range(0, 3).Select(i => Admin.Sql("SELECT WeldJointCode FROM Pipeline_WeldJoint WHERE PipelineId = @p ORDER BY WeldJointCode OFFSET @i ROWS FETCH NEXT 1 ROWS ONLY", ("@p", pipelineId), ("@i", i))));
+        Assert.True(codes == "B01,B02,B03", codes + Script(edit));
+    }
+
+    [Fact]
     public async Task JointComprehensiveListsTheJoints()
     {
         var s = NewSite();
