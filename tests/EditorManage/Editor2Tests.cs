@@ -100,7 +100,7 @@ public class Editor2Tests
         var (id, jobNo) = NewProject();
         using var web = await LogIn();
         var edit = await web.Open("EditorManage/LessonsLearnedEditorEdit.aspx?eProjectId=" + id);
-        string lessonId = jobNo + "-0001";
+        string lessonId = jobNo + "-001";
         Assert.Equal(lessonId, edit.Value("txtId"));
         await Save(web, edit, new() { ["txtDescription"] = "Valve delivered late", ["txtLessonLearned"] = "Order long-lead valves at FEED" });
         Assert.Equal("Order long-lead valves at FEED", Admin.Sql("SELECT LessonLearned FROM Editor_LessonsLearned WHERE EProjectId=@p", ("@p", id)));
@@ -136,6 +136,7 @@ public class Editor2Tests
         Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_Punch WHERE EProjectId=@p", ("@p", id))));
 
         Assert.Contains("Import success", await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile(url, "fuAttachUrl", "punch.xlsx", xlsx, "btnImport"));
+        Assert.Equal(jobNo + "-001", Admin.Sql("SELECT TagNo FROM Editor_Punch WHERE EProjectId=@p AND Description='Missing gasket'", ("@p", id)));
         Assert.Equal(jobNo + "-002", Admin.Sql("SELECT TagNo FROM Editor_Punch WHERE EProjectId=@p AND Description='Loose bolt'", ("@p", id)));
 
         using var web = await LogIn();
@@ -144,7 +145,7 @@ public class Editor2Tests
 
         var export = await Admin.Click(web, await web.Open("EditorManage/PunchEditorOut.aspx"), "btnExport");
         Assert.Contains("Missing gasket", export.Html);
-        Assert.Contains(jobNo + "-0001", export.Html);
+        Assert.Contains(jobNo + "-001", export.Html);
         var report = await Admin.Click(web, await web.Open("EditorManage/PunchEditor.aspx"), "btnExport", new Dictionary<string, string> { ["txtJobNos"] = jobNo });
         Assert.StartsWith("PK", report.Html);
     }

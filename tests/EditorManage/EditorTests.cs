@@ -82,7 +82,7 @@ public class EditorTests
         string category = NewConst("AreaCencerns-Category", Admin.Unique("Access "));
         using var web = await LogIn();
         var edit = await web.Open("EditorManage/AreaConcernEditorEdit.aspx?eProjectId=" + id);
-        Assert.Equal(jobNo + "-0001", edit.Value("txtSN"));
+        Assert.Equal(jobNo + "-001", edit.Value("txtSN"));
         await Save(web, edit, new() { ["drpCategoryCause"] = category, ["txtRemark"] = "Scaffold blocks the road" });
         Assert.Equal("Scaffold blocks the road", Admin.Sql("SELECT Remark FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id)));
 
@@ -90,15 +90,15 @@ public class EditorTests
         var master = await Admin.Click(web, await web.Open("EditorManage/AreaConcernEditor.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
         master = await web.PostBack(master, Admin.Select(master, 0, "Grid1").Key.Replace("$sel", ""), "RowSelect$0",
             new Dictionary<string, string> { [Admin.Select(master, 0).Key] = "0" });
-        Assert.True(Admin.RowIndexOf(master, jobNo + "-0001", "Grid2") >= 0, master.Text);
+        Assert.True(Admin.RowIndexOf(master, jobNo + "-001", "Grid2") >= 0, master.Text);
 
         string list = "EditorManage/AreaConcernEditorList.aspx?eProjectId=" + id;
-        edit = await OnRow(web, list, jobNo + "-0001", "btnEdit");
+        edit = await OnRow(web, list, jobNo + "-001", "btnEdit");
         await Save(web, edit, new() { ["txtRemark"] = "Road cleared" });
         Assert.Equal("Road cleared", Admin.Sql("SELECT Remark FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id)));
 
-        var after = await OnRow(web, list, jobNo + "-0001", "btnDelete");
-        Assert.Equal(-1, Admin.RowIndexOf(after, jobNo + "-0001"));
+        var after = await OnRow(web, list, jobNo + "-001", "btnDelete");
+        Assert.Equal(-1, Admin.RowIndexOf(after, jobNo + "-001"));
         Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_AreaConcern WHERE EProjectId=@p", ("@p", id))));
     }
 
@@ -116,7 +116,7 @@ public class EditorTests
         Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_FCRLog WHERE EProjectId=@p", ("@p", id))));
 
         edit = await web.PostBack(edit, edit.NameOf("drpDiscipline"), "", new Dictionary<string, string> { [edit.NameOf("drpDiscipline")] = discipline });
-        string fcrNo = jobNo + "-FCR-50-0001";
+        string fcrNo = jobNo + "-FCR-50-001";
         Assert.Equal(fcrNo, edit.Value("txtFCRNo"));
         await Save(web, edit, new() { ["txtCost"] = "1200", ["txtRemark"] = "Reroute line 12" });
         Assert.Equal(1200m, Convert.ToDecimal(Admin.Sql("SELECT CostCNY FROM Editor_FCRLog WHERE FCRNo=@n", ("@n", fcrNo))));
