@@ -136,7 +136,7 @@ CREATE TABLE dbo.Sp_WelderOKRateStatistics (
 )
 GO
 
--- Film information: the films (quality ratings) of the checked joints welded in the period by the unit's welders (cover or
+-- Film information: the RT films (quality ratings) of the checked joints welded in the period by the unit's welders (cover or
 -- root pass), with their request, shooting and result.
 CREATE PROCEDURE dbo.HJGL_sp_FilmInfo
     @unitId NVARCHAR(50) = NULL,
@@ -152,20 +152,22 @@ BEGIN
     FROM HJGL_BO_QualityRating AS q
     JOIN HJGL_CH_TrustItem AS ti ON ti.CH_TrustItemID = q.CH_TrustItemID
     JOIN HJGL_CH_Trust AS t ON t.CH_TrustID = ti.CH_TrustID
+    JOIN HJGL_BS_NDTType AS ndt ON ndt.NDT_ID = t.CH_NDTMethod
     JOIN HJGL_PW_JointInfo AS j ON j.JOT_ID = ti.JOT_ID
     LEFT JOIN HJGL_PW_IsoInfo AS iso ON iso.ISO_ID = j.ISO_ID
     LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
     LEFT JOIN HJGL_BS_Welder AS cell ON cell.WED_ID = j.JOT_CellWelder
     LEFT JOIN HJGL_BS_Welder AS floor1 ON floor1.WED_ID = j.JOT_FloorWelder
     LEFT JOIN Base_Unit AS unit ON unit.UnitId = ISNULL(cell.WED_Unit, floor1.WED_Unit)
-    WHERE (@unitId IS NULL OR cell.WED_Unit = @unitId OR floor1.WED_Unit = @unitId)
+    WHERE ndt.NDT_Code LIKE 'RT%'
+      AND (@unitId IS NULL OR cell.WED_Unit = @unitId OR floor1.WED_Unit = @unitId)
       AND (@date1 IS NULL OR rep.JOT_WeldDate >= @date1)
       AND (@date2 IS NULL OR rep.JOT_WeldDate <= @date2)
     ORDER BY iso.ISO_IsoNo, j.JOT_JointNo, q.FilmNum
 END
 GO
 
--- Welder performance: per welder, the joints welded (cover or root pass) in the period, their inches, films and films
+-- Welder performance: per welder, the joints welded (cover or root pass) in the period, their inches, RT films and films
 -- passed, of the projects (a comma-ended list of ids), installation, steel and unit given.
 CREATE PROCEDURE dbo.HJGL_sp_rpt_welderPerformance
     @unitcode NVARCHAR(50) = NULL,
@@ -183,8 +185,12 @@ BEGIN
     FROM HJGL_BS_Welder AS w
     JOIN HJGL_PW_JointInfo AS j ON j.JOT_CellWelder = w.WED_ID OR j.JOT_FloorWelder = w.WED_ID
     LEFT JOIN HJGL_BO_WeldReportMain AS rep ON rep.DReportID = j.DReportID
-    LEFT JOIN (SELECT JOT_ID, COUNT(*) AS FilmNum, SUM(CASE WHEN IsPass = N'合格' THEN 1 ELSE 0 END) AS PassFilmNum
-               FROM HJGL_BO_QualityRating GROUP BY JOT_ID) AS f ON f.JOT_ID = j.JOT_ID
+    LEFT JOIN (SELECT q.JOT_ID, COUNT(*) AS FilmNum, SUM(CASE WHEN q.IsPass = N'合格' THEN 1 ELSE 0 END) AS PassFilmNum
+               FROM HJGL_BO_QualityRating AS q
+               JOIN HJGL_CH_TrustItem AS ti ON ti.CH_TrustItemID = q.CH_TrustItemID
+               JOIN HJGL_CH_Trust AS t ON t.CH_TrustID = ti.CH_TrustID
+               JOIN HJGL_BS_NDTType AS ndt ON ndt.NDT_ID = t.CH_NDTMethod
+               WHERE ndt.NDT_Code LIKE 'RT%' GROUP BY q.JOT_ID) AS f ON f.JOT_ID = j.JOT_ID
     LEFT JOIN Base_Unit AS unit ON unit.UnitId = w.WED_Unit
     WHERE (@unitcode IS NULL OR w.WED_Unit = @unitcode)
       AND (@WED_ID IS NULL OR w.WED_ID = @WED_ID)

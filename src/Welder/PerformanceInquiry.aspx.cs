@@ -199,7 +199,8 @@ namespace FineUIPro.Web.Welder
                     }
                 }
                 drpProjectIdS.SelectedValueArray = projectIds.ToArray();
-                if (drpProjectIdS.SelectedValueArray.Length > 0 && drpProjectIdS.SelectedValueArray[0] != "null" && drpProjectIdS.SelectedValue != null)
+                // The installation and unit lists follow the project list (a change of another list keeps their choice).
+                if (sender == this.drpProjectIdS && drpProjectIdS.SelectedValueArray.Length > 0 && drpProjectIdS.SelectedValueArray[0] != "null" && drpProjectIdS.SelectedValue != null)
                 {
                     // Installations are reloaded only when exactly one project is chosen;
                     // otherwise the previous installation list stays.

@@ -124,7 +124,7 @@ public class ReportTests
     public async Task ProjectReportsShowWhatTheEditorsEntered()
     {
         var (id, jobNo) = ManHoursTests.NewProject();
-        string discipline = Const("FCRLog-Discipline", "50_Piping " + Admin.Unique("")), fcrNo = jobNo + "-FCR-50-0001";
+        string discipline = Const("FCRLog-Discipline", "50_Piping " + Admin.Unique("")), fcrNo = jobNo + "-FCR-50-001";
         string category = Const("AreaCencerns-Category", Admin.Unique("Access ")), tdcType = "D02_AS-BUILT";
         if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='TDC-Type' AND ConstValue=@v", ("@v", tdcType)) is 0) Const("TDC-Type", tdcType);
         using var web = await LogIn();
