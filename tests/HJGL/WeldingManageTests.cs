@@ -171,6 +171,26 @@ public class WeldingManageTests
     }
 
     [Fact]
+    public async Task CadDrawingIsSavedToItsPipelineAndReadBack()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "CAD-" + s.Code);
+        string isoId = IsoId(s, "CAD-" + s.Code), name = s.Code + ".dwg";
+        // The form the CAD control would post to SaveCAD: editCAD's fields and the drawing.
+        var cad = await web.Open("FileManage/editCAD.aspx?url=" + isoId);
+        using var form = new MultipartFormDataContent();
+        foreach (var kv in cad.Fields.Where(f => f.Key.StartsWith("txt")))
+            form.Add(new StringContent(kv.Value), kv.Key);
+        form.Add(new StringContent(name), "filename");
+        form.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("AC1015 drawing")), "ntkofile", name);
+        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
+        Assert.Contains("成功", await (await http.PostAsync("FileManage/SaveCAD.aspx", form)).Content.ReadAsStringAsync());
+        Assert.Equal(name, Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
+        Assert.Equal("AC1015 drawing", await http.GetStringAsync("FileManage/uploadCADFile/" + name));
+    }
+
+    [Fact]
     public async Task WeldReportMarksItsJointsWelded()
     {
         var s = NewSite();
