@@ -13,7 +13,7 @@
             <Items>
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="CH_TrustItemID" DataIDField="CH_TrustItemID" EnableCheckBoxSelect="true" AllowPaging="true" PageSize="15" AllowSorting="true" OnSort="Grid1_Sort" runat="server">
                     <Columns>
-                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustItemID" DataField="CH_TrustItemID" HeaderText="CH_TrustItemID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="Cack" DataField="Cack" HeaderText="Cack" Width="100px" />
                         <f:RenderField ColumnID="CircularDefects" DataField="CircularDefects" HeaderText="CircularDefects" Width="100px" />
                         <f:RenderField ColumnID="DeepHoleDefects" DataField="DeepHoleDefects" HeaderText="DeepHoleDefects" Width="100px" />
@@ -28,11 +28,11 @@
                         <f:RenderField ColumnID="DepthDefect" DataField="DepthDefect" HeaderText="DepthDefect" Width="100px" />
                         <f:RenderField ColumnID="DetectLength" DataField="DetectLength" HeaderText="DetectLength" Width="100px" />
                         <f:RenderField ColumnID="FilmNum" DataField="FilmNum" HeaderText="FilmNum" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="IndicatingLength" DataField="IndicatingLength" HeaderText="IndicatingLength" Width="100px" />
                         <f:RenderField ColumnID="IsPass" DataField="IsPass" HeaderText="IsPass" Width="100px" />
-                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Width="100px" />
+                        <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="100px" />
                         <f:RenderField ColumnID="NotFusion" DataField="NotFusion" HeaderText="NotFusion" Width="100px" />
                         <f:RenderField ColumnID="NotPenetration" DataField="NotPenetration" HeaderText="NotPenetration" Width="100px" />

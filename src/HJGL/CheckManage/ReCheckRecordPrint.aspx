@@ -18,8 +18,8 @@
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustCode" DataField="CH_TrustCode" HeaderText="委托单号" Width="100px" />
                         <f:RenderField ColumnID="CH_TrustDate" DataField="CH_TrustDate" HeaderText="委托日期" Width="100px" />
-                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="CH_TrustID" DataField="CH_TrustID" HeaderText="CH_TrustID" Hidden="true" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="JOT_JointDesc" DataField="JOT_JointDesc" HeaderText="规格" Width="100px" />
                         <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" HeaderText="焊口号" Width="100px" />
@@ -29,9 +29,9 @@
                         <f:RenderField ColumnID="ReRecord_PrintDate" DataField="ReRecord_PrintDate" HeaderText="打印日期" Width="100px" />
                         <f:RenderField ColumnID="ReRecord_Printer" DataField="ReRecord_Printer" HeaderText="打印人" Width="100px" />
                         <f:RenderField ColumnID="STE_Code" DataField="STE_Code" HeaderText="材质" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Width="100px" />
-                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" HeaderText="STE_ID2" Width="100px" />
-                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Width="100px" />
+                        <f:RenderField ColumnID="STE_ID" DataField="STE_ID" HeaderText="STE_ID" Hidden="true" Width="100px" />
+                        <f:RenderField ColumnID="STE_ID2" DataField="STE_ID2" HeaderText="STE_ID2" Hidden="true" Width="100px" />
+                        <f:RenderField ColumnID="WME_ID" DataField="WME_ID" HeaderText="WME_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="WME_Name" DataField="WME_Name" HeaderText="焊接方法" Width="100px" />
                     </Columns>
                 </f:Grid>

@@ -21,7 +21,7 @@
         </f:Toolbar>
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" runat="server">
             <Columns>
-                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Width="110px" />
+                <f:RenderField ColumnID="JOT_ID" DataField="JOT_ID" SortField="JOT_ID" HeaderText="JOT_ID" Hidden="true" Width="110px" />
                 <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
                 <f:RenderField ColumnID="ProjectCode" DataField="ProjectCode" SortField="ProjectCode" HeaderText="ProjectCode" Width="110px" />
                 <f:RenderField ColumnID="JOT_JointNo" DataField="JOT_JointNo" SortField="JOT_JointNo" HeaderText="焊口号" Width="110px" />
@@ -29,7 +29,7 @@
                 <f:RenderField ColumnID="ConvertJointNo" DataField="ConvertJointNo" SortField="ConvertJointNo" HeaderText="ConvertJointNo" Width="110px" />
                 <f:RenderField ColumnID="JOT_DailyReportNo" DataField="JOT_DailyReportNo" SortField="JOT_DailyReportNo" HeaderText="日报号" Width="110px" />
                 <f:RenderField ColumnID="JOT_WeldDate" DataField="JOT_WeldDate" SortField="JOT_WeldDate" HeaderText="焊接日期" Width="110px" />
-                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
+                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
                 <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                 <f:RenderField ColumnID="STE_Name1" DataField="STE_Name1" SortField="STE_Name1" HeaderText="材质1" Width="110px" />
                 <f:RenderField ColumnID="STE_Name2" DataField="STE_Name2" SortField="STE_Name2" HeaderText="材质2" Width="110px" />

@@ -21,14 +21,14 @@
         </f:Toolbar>
         <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="ISO_ID" DataIDField="ISO_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="ISO_ID" OnPageIndexChange="Grid1_PageIndexChange" runat="server">
             <Columns>
-                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Width="110px" />
-                <f:RenderField ColumnID="BSU_ID" DataField="BSU_ID" SortField="BSU_ID" HeaderText="BSU_ID" Width="110px" />
+                <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" SortField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="110px" />
+                <f:RenderField ColumnID="BSU_ID" DataField="BSU_ID" SortField="BSU_ID" HeaderText="BSU_ID" Hidden="true" Width="110px" />
                 <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
-                <f:RenderField ColumnID="SER_ID" DataField="SER_ID" SortField="SER_ID" HeaderText="SER_ID" Width="110px" />
+                <f:RenderField ColumnID="SER_ID" DataField="SER_ID" SortField="SER_ID" HeaderText="SER_ID" Hidden="true" Width="110px" />
                 <f:RenderField ColumnID="SERName" DataField="SERName" SortField="SERName" HeaderText="SERName" Width="110px" />
                 <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" SortField="ISO_IsoNo" HeaderText="管线号" Width="110px" />
                 <f:RenderField ColumnID="ISO_Insulator" DataField="ISO_Insulator" SortField="ISO_Insulator" HeaderText="绝热类别" Width="110px" />
-                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Width="110px" />
+                <f:RenderField ColumnID="STE_ID" DataField="STE_ID" SortField="STE_ID" HeaderText="STE_ID" Hidden="true" Width="110px" />
                 <f:RenderField ColumnID="STECode" DataField="STECode" SortField="STECode" HeaderText="STECode" Width="110px" />
                 <f:RenderField ColumnID="ISO_Executive" DataField="ISO_Executive" SortField="ISO_Executive" HeaderText="执行标准" Width="110px" />
                 <f:RenderField ColumnID="ISO_Modifier" DataField="ISO_Modifier" SortField="ISO_Modifier" HeaderText="修改人" Width="110px" />

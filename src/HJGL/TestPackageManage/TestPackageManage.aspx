@@ -17,7 +17,7 @@
                         <f:RenderField ColumnID="AskCompleteDate" DataField="AskCompleteDate" HeaderText="AskCompleteDate" Width="100px" />
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="焊缝类型" Width="100px" />
                         <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="检测比例" Width="100px" />
@@ -31,7 +31,7 @@
                         <f:RenderField ColumnID="AskCompleteDate" DataField="AskCompleteDate" HeaderText="AskCompleteDate" Width="100px" />
                         <f:RenderField ColumnID="BatchCode" DataField="BatchCode" HeaderText="BatchCode" Width="100px" />
                         <f:RenderField ColumnID="BatchId" DataField="BatchId" HeaderText="BatchId" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="JOTY_Name" DataField="JOTY_Name" HeaderText="焊缝类型" Width="100px" />
                         <f:RenderField ColumnID="NDTR_Name" DataField="NDTR_Name" HeaderText="检测比例" Width="100px" />

@@ -45,7 +45,7 @@
                     <Columns>
                         <f:RenderField ColumnID="ISO_DesignPress" DataField="ISO_DesignPress" HeaderText="设计压力" Width="100px" />
                         <f:RenderField ColumnID="ISO_DesignTemperature" DataField="ISO_DesignTemperature" HeaderText="设计温度" Width="100px" />
-                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Width="100px" />
+                        <f:RenderField ColumnID="ISO_ID" DataField="ISO_ID" HeaderText="ISO_ID" Hidden="true" Width="100px" />
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="100px" />
                         <f:RenderField ColumnID="ISO_TestPress" DataField="ISO_TestPress" HeaderText="试验压力" Width="100px" />
                         <f:RenderField ColumnID="LeakageTest" DataField="LeakageTest" HeaderText="LeakageTest" Width="100px" />
