@@ -18,7 +18,7 @@
                 <f:DropDownList ID="drpPostBy" runat="server" Label="Post By" />
                 <f:DropDownList ID="drpKeyword" runat="server" Label="Keyword" />
                 <f:DatePicker ID="txtEntryDate" runat="server" Label="Entry Date" DateFormatString="yyyy-MM-dd" />
-                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:Label ID="Label1" runat="server" />
                 <f:TextArea ID="txtDescription" runat="server" Label="Description" Height="60px" />
                 <f:TextArea ID="txtRootCause" runat="server" Label="Root Cause" Height="60px" />
                 <f:TextArea ID="txtLessonLearned" runat="server" Label="Lesson Learned" Height="60px" />

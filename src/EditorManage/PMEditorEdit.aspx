@@ -47,16 +47,16 @@
                 </f:GroupPanel>
                 <f:Form ID="Form18" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:Label ID="Label6" runat="server" Label="Label6" />
+                        <f:Label ID="Label6" runat="server" />
                         <f:CheckBox ID="cbPM_PressureVessel" runat="server" AutoPostBack="true" OnCheckedChanged="PressureVessel_OnCheckedChanged" Text="PM Pressure Vessel" />
                         <f:DatePicker ID="txtPM_PressureVessel" runat="server" OnTextChanged="txtPM_PressureVessel_TextChanged" AutoPostBack="true" Label="PM Pressure Vessel" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label7" runat="server" Label="Label7" />
+                        <f:Label ID="Label7" runat="server" />
                         <f:CheckBox ID="cbPM_PressurePiping" runat="server" AutoPostBack="true" OnCheckedChanged="PressurePiping_OnCheckedChanged" Text="PM Pressure Piping" />
                         <f:DatePicker ID="txtPM_PressurePiping" runat="server" OnTextChanged="txtPM_PressurePiping_TextChanged" AutoPostBack="true" Label="PM Pressure Piping" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label4" runat="server" Label="Label4" />
+                        <f:Label ID="Label4" runat="server" />
                         <f:CheckBox ID="cbPM_SQIB" runat="server" AutoPostBack="true" OnCheckedChanged="SQIB_OnCheckedChanged" Text="PM SQIB" />
                         <f:DatePicker ID="txtPM_SQIB" runat="server" OnTextChanged="txtPM_SQIB_TextChanged" AutoPostBack="true" Label="PM SQIB" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label26" runat="server" Label="Label26" />
+                        <f:Label ID="Label26" runat="server" />
                     </Items>
                 </f:Form>
                 <f:GroupPanel ID="GroupPanel8" runat="server" Title="Group Panel8">
@@ -97,8 +97,8 @@
                     <Items>
                         <f:DatePicker ID="txtStartDate" runat="server" Label="Start Date" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtEndDate" runat="server" Label="End Date" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label2" runat="server" Label="Label2" />
-                        <f:Label ID="Label1" runat="server" Label="Label1" />
+                        <f:Label ID="Label2" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:Form>
                 <f:GroupPanel ID="GroupPanel6" runat="server" Title="Group Panel6">
@@ -138,7 +138,7 @@
                 </f:Panel>
                 <f:Panel ID="Panel2" runat="server" ShowBorder="false" ShowHeader="false">
                     <Items>
-                        <f:Label ID="Label5" runat="server" Label="Label5" />
+                        <f:Label ID="Label5" runat="server" />
                         <f:Label ID="lblCMProcurement" runat="server" Label="CMProcurement" />
                     </Items>
                 </f:Panel>

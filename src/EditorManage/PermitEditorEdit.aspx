@@ -13,9 +13,9 @@
             <Items>
                 <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:Label ID="Label1" runat="server" Label="Label1" />
-                        <f:Label ID="Label2" runat="server" Label="Label2" />
-                        <f:Label ID="Label3" runat="server" Label="Label3" />
+                        <f:Label ID="Label1" runat="server" />
+                        <f:Label ID="Label2" runat="server" />
+                        <f:Label ID="Label3" runat="server" />
                         <f:CheckBox ID="chkPermit_PS_EnvAssess" runat="server" AutoPostBack="true" OnCheckedChanged="CheckBox_CheckedChanged" Text="chk Permit PS Env Assess" />
                         <f:DatePicker ID="txtPermit_PS_EnvAssess" runat="server" Label="Permit PS Env Assess" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPermit_PPA_EnvAssess" runat="server" Label="Permit PPA Env Assess" DateFormatString="yyyy-MM-dd" />
@@ -51,10 +51,10 @@
                         <f:DatePicker ID="txtPermit_PA_EnvFinalACC" runat="server" Label="Permit PA Env Final ACC" DateFormatString="yyyy-MM-dd" />
                         <f:CheckBox ID="chkPermit_PS_ArchiveAccep" runat="server" Text="chk Permit PS Archive Accep" />
                         <f:DatePicker ID="txtPermit_PS_ArchiveAccep" runat="server" Label="Permit PS Archive Accep" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label4" runat="server" Label="Label4" />
+                        <f:Label ID="Label4" runat="server" />
                         <f:CheckBox ID="chkPermit_PS_3rdConstJian" runat="server" Text="chk Permit PS 3rd Const Jian" />
                         <f:DatePicker ID="txtPermit_PS_3rdConstJian" runat="server" Label="Permit PS 3rd Const Jian" DateFormatString="yyyy-MM-dd" />
-                        <f:Label ID="Label5" runat="server" Label="Label5" />
+                        <f:Label ID="Label5" runat="server" />
                     </Items>
                 </f:Form>
             </Items>

@@ -62,7 +62,7 @@
                         <f:DatePicker ID="txtLPSchStart" runat="server" Label="LPSch Start" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtLPSchEnd" runat="server" Label="LPSch End" DateFormatString="yyyy-MM-dd" />
                         <f:NumberBox ID="txtLPProgress" runat="server" Label="LPProgress" NoDecimal="false" />
-                        <f:Label ID="Label1" runat="server" Label="Label1" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:Form>
                 <f:GroupPanel ID="GroupPanel3" runat="server" Title="Group Panel3">
@@ -75,7 +75,7 @@
                         <f:DatePicker ID="txtCCSchStart" runat="server" Label="CCSch Start" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtCCSchEnd" runat="server" Label="CCSch End" DateFormatString="yyyy-MM-dd" />
                         <f:NumberBox ID="txtCCProgress" runat="server" Label="CCProgress" NoDecimal="false" />
-                        <f:Label ID="Label10" runat="server" Label="Label10" />
+                        <f:Label ID="Label10" runat="server" />
                     </Items>
                 </f:Form>
                 <f:GroupPanel ID="GroupPanel4" runat="server" Title="Group Panel4">
@@ -88,7 +88,7 @@
                         <f:DatePicker ID="txtCMSchStart" runat="server" Label="CMSch Start" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtCMSchEnd" runat="server" Label="CMSch End" DateFormatString="yyyy-MM-dd" />
                         <f:NumberBox ID="txtCMProgress" runat="server" Label="CMProgress" NoDecimal="false" />
-                        <f:Label ID="Label11" runat="server" Label="Label11" />
+                        <f:Label ID="Label11" runat="server" />
                     </Items>
                 </f:Form>
                 <f:GroupPanel ID="GroupPanel5" runat="server" Title="Group Panel5">

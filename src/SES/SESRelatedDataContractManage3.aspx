@@ -32,7 +32,7 @@
                 <f:FormRow>
                     <Items>
                         <f:NumberBox ID="txtCurrentAllocation" Label="Current Allocation" runat="server" />
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" Text="%" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow>

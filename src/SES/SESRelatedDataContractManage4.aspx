@@ -32,7 +32,7 @@
                 <f:FormRow>
                     <Items>
                         <f:DatePicker ID="txtEndDate" Label="End Date" DateFormatString="yyyy-MM-dd" runat="server" />
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow>

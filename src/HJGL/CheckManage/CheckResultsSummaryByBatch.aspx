@@ -20,19 +20,19 @@
                 <f:Label ID="txtConstructionUnit" Label="施工单位" runat="server" />
                 <f:Label ID="txtTestingStandard" Label="检测标准" runat="server" />
                 <f:Label ID="txtWorkAreaCode" Label="区域编号" runat="server" />
-                <f:Label ID="Label2" Label="Label2" runat="server" />
-                <f:Label ID="Label3" Label="Label3" runat="server" />
-                <f:Label ID="Label4" Label="Label4" runat="server" />
-                <f:Label ID="Label5" Label="Label5" runat="server" />
-                <f:Label ID="Label6" Label="Label6" runat="server" />
-                <f:Label ID="Label7" Label="Label7" runat="server" />
-                <f:Label ID="Label8" Label="Label8" runat="server" />
-                <f:Label ID="Label9" Label="Label9" runat="server" />
-                <f:Label ID="Label10" Label="Label10" runat="server" />
-                <f:Label ID="Label11" Label="Label11" runat="server" />
-                <f:Label ID="Label12" Label="Label12" runat="server" />
-                <f:Label ID="Label13" Label="Label13" runat="server" />
-                <f:Label ID="Label14" Label="Label14" runat="server" />
+                <f:Label ID="Label2" runat="server" />
+                <f:Label ID="Label3" runat="server" />
+                <f:Label ID="Label4" runat="server" />
+                <f:Label ID="Label5" runat="server" />
+                <f:Label ID="Label6" runat="server" />
+                <f:Label ID="Label7" runat="server" />
+                <f:Label ID="Label8" runat="server" />
+                <f:Label ID="Label9" runat="server" />
+                <f:Label ID="Label10" runat="server" />
+                <f:Label ID="Label11" runat="server" />
+                <f:Label ID="Label12" runat="server" />
+                <f:Label ID="Label13" runat="server" />
+                <f:Label ID="Label14" Label="射线检测" runat="server" />
                 <f:Label ID="lblRT1" Label="射线检测(1组)" runat="server" />
                 <f:Label ID="lblRT2" Label="射线检测(2组)" runat="server" />
                 <f:Label ID="lblRT3" Label="射线检测(3组)" runat="server" />
@@ -41,7 +41,7 @@
                 <f:Label ID="lblUnRT2" Label="射线检测不合格(2组)" runat="server" />
                 <f:Label ID="lblUnRT3" Label="射线检测不合格(3组)" runat="server" />
                 <f:Label ID="lblUnRT4" Label="射线检测不合格(4组)" runat="server" />
-                <f:Label ID="Label23" Label="Label23" runat="server" />
+                <f:Label ID="Label23" Label="超声检测" runat="server" />
                 <f:Label ID="lblUT1" Label="超声检测(1组)" runat="server" />
                 <f:Label ID="lblUT2" Label="超声检测(2组)" runat="server" />
                 <f:Label ID="lblUT3" Label="超声检测(3组)" runat="server" />
@@ -50,7 +50,7 @@
                 <f:Label ID="lblUnUT2" Label="超声检测不合格(2组)" runat="server" />
                 <f:Label ID="lblUnUT3" Label="超声检测不合格(3组)" runat="server" />
                 <f:Label ID="lblUnUT4" Label="超声检测不合格(4组)" runat="server" />
-                <f:Label ID="Label32" Label="Label32" runat="server" />
+                <f:Label ID="Label32" Label="磁粉检测" runat="server" />
                 <f:Label ID="lblMT1" Label="磁粉检测(1组)" runat="server" />
                 <f:Label ID="lblMT2" Label="磁粉检测(2组)" runat="server" />
                 <f:Label ID="lblMT3" Label="磁粉检测(3组)" runat="server" />
@@ -59,7 +59,7 @@
                 <f:Label ID="lblUnMT2" Label="磁粉检测不合格(2组)" runat="server" />
                 <f:Label ID="lblUnMT3" Label="磁粉检测不合格(3组)" runat="server" />
                 <f:Label ID="lblUnMT4" Label="磁粉检测不合格(4组)" runat="server" />
-                <f:Label ID="Label41" Label="Label41" runat="server" />
+                <f:Label ID="Label41" Label="渗透检测" runat="server" />
                 <f:Label ID="lblPT1" Label="渗透检测(1组)" runat="server" />
                 <f:Label ID="lblPT2" Label="渗透检测(2组)" runat="server" />
                 <f:Label ID="lblPT3" Label="渗透检测(3组)" runat="server" />

@@ -30,7 +30,7 @@
                         <f:RenderField ColumnID="NoPassNum" DataField="NoPassNum" HeaderText="不合格数" Width="80px" />
                     </Columns>
                 </f:Grid>
-                <f:Label ID="labNumber" Label="labNumber" runat="server" />
+                <f:Label ID="labNumber" runat="server" />
             </Items>
         </f:Panel>
         <f:Window ID="Window1" Title="Window1" Hidden="true" EnableIFrame="true" IsModal="true" Width="900px" Height="560px" runat="server" />

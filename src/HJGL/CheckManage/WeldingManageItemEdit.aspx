@@ -16,7 +16,7 @@
                 <f:TextBox ID="txtCH_TrustUnit" Label="检测单位" runat="server" />
                 <f:TextBox ID="txtRTReportCode" Label="报告编号" runat="server" />
                 <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" />
-                <f:Label ID="Label1" Label="Label1" runat="server" />
+                <f:Label ID="Label1" runat="server" />
                 <f:TextBox ID="txtContractUnit" Label="委托单位" runat="server" />
                 <f:TextBox ID="txtIso_No" Label="接头型式" runat="server" />
                 <f:TextBox ID="txtSpecifications" Label="规格" runat="server" />
@@ -49,7 +49,7 @@
                 <f:CheckBox ID="cbIsPrint" Text="已打印" OnCheckedChanged="cbIsPrint_CheckedChanged" AutoPostBack="true" runat="server" />
                 <f:TextBox ID="txtPrinter" Label="打印人" runat="server" />
                 <f:DatePicker ID="txtPrintTime" Label="打印日期" runat="server" />
-                <f:Label ID="lb1" Label="lb1" runat="server" />
+                <f:Label ID="lb1" runat="server" />
                 <f:HiddenField ID="hdReportCode" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="QualityRatingId" DataIDField="QualityRatingId" AllowPaging="true" PageSize="15" AllowSorting="true" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                     <Columns>

@@ -21,7 +21,7 @@
                 <f:TextBox ID="txtInstrumentType" Label="仪器型号" runat="server" />
                 <f:TextBox ID="txtTestStandard" Label="检测标准" runat="server" />
                 <f:TextBox ID="txtMaterialStandard" Label="材料硬度标准" runat="server" />
-                <f:Label ID="Label1" Label="Label1" runat="server" />
+                <f:Label ID="Label1" runat="server" />
                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="HardTestReportItemId" DataIDField="HardTestReportItemId" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="false" PageSize="15" AllowSorting="true" runat="server" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RenderField ColumnID="ISO_IsoNo" DataField="ISO_IsoNo" HeaderText="管线号" Width="110px" />

@@ -38,7 +38,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="tempLable" Label="tempLable" runat="server" />
+                        <f:Label ID="tempLable" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

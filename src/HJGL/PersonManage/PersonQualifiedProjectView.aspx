@@ -35,7 +35,7 @@
         </f:Form>
         <f:Toolbar ID="Toolbar1" runat="server">
             <Items>
-                <f:Label ID="lbTemp" Label="lbTemp" runat="server" />
+                <f:Label ID="lbTemp" runat="server" />
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnClose" Text="关闭" runat="server" />
             </Items>

@@ -21,13 +21,13 @@
                 <f:CheckBox ID="cbkRayField_Tilt" Text="射线倾斜" runat="server" />
                 <f:CheckBox ID="cbkRayField_Whitehead" Text="白头" runat="server" />
                 <f:CheckBox ID="cbkRayField_FocalLengthSmall" Text="焦距过小" runat="server" />
-                <f:Label ID="Label3" Label="Label3" runat="server" />
+                <f:Label ID="Label3" runat="server" />
                 <f:CheckBox ID="cbkBlackness_TooHigh" Text="黑度过高" runat="server" />
                 <f:CheckBox ID="cbkBlackness_TooLow" Text="黑度过低" runat="server" />
                 <f:CheckBox ID="cbkEllipticalOpening_TooMuch" Text="椭圆开口过大" runat="server" />
                 <f:CheckBox ID="cbkEllipticalOpening_TooSmall" Text="椭圆开口过小" runat="server" />
-                <f:Label ID="Label6" Label="Label6" runat="server" />
-                <f:Label ID="Label7" Label="Label7" runat="server" />
+                <f:Label ID="Label6" runat="server" />
+                <f:Label ID="Label7" runat="server" />
                 <f:CheckBox ID="cbkPseudoDefects_Obstacles" Text="伪缺陷(障碍)" runat="server" />
                 <f:CheckBox ID="cbkPseudoDefects_Mark" Text="伪缺陷(标记)" runat="server" />
                 <f:CheckBox ID="cbkNegativeOffset" Text="底片偏移" runat="server" />

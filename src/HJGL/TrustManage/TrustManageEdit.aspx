@@ -19,7 +19,7 @@
                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <f:Button ID="btnPrint" Text="打印" OnClick="btnPrint_Click" runat="server" />
                 <f:Button ID="btnPrint2" Text="打印(按日期)" OnClick="btnPrint2_Click" runat="server" />
-                <f:Button ID="Button1" Text="Button1" runat="server" />
+                <f:Button ID="Button1" runat="server" />
                 <f:Button ID="btnEdit" Text="编辑" OnClick="btnEdit_Click" runat="server" />
                 <f:Button ID="btnDelete" Text="删除" OnClick="btnDelete_Click" runat="server" />
                 <f:Label ID="txtCH_TrustCode" Label="委托单号" runat="server" />

@@ -38,7 +38,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -183,7 +183,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lb1" Label="lb1" runat="server" />
+                        <f:Label ID="lb1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -198,7 +198,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                        <f:Label ID="lbDef" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -162,7 +162,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lb1" Label="lb1" runat="server" />
+                        <f:Label ID="lb1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -177,7 +177,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                        <f:Label ID="lbDef" runat="server" />
                     </Items>
                 </f:FormRow>
             </Rows>

@@ -193,7 +193,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="lbDef" Label="lbDef" runat="server" />
+                        <f:Label ID="lbDef" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -227,7 +227,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -13,7 +13,7 @@
             <Items>
                 <f:TabStrip ID="TabStrip1" ShowBorder="true" ActiveTabIndex="0" OnTabIndexChanged="TabStrip1_TabIndexChanged" runat="server">
                     <Tabs>
-                        <f:Tab ID="Tab1" Title="Tab1" BodyPadding="5px" runat="server">
+                        <f:Tab ID="Tab1" Title="管线信息" BodyPadding="5px" runat="server">
                             <Items>
                                 <f:Form ID="SimpleForm1" ShowBorder="false" ShowHeader="false" BodyPadding="5px" LabelWidth="110px" runat="server">
                                     <Toolbars>
@@ -153,7 +153,7 @@
                                     <Rows>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:Label ID="Label10" Label="Label10" runat="server" />
+                                                <f:Label ID="Label10" Label="请选择热处理类型：" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
@@ -163,7 +163,7 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:Label ID="lbl" Label="lbl" runat="server" />
+                                                <f:Label ID="lbl" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">
@@ -181,7 +181,7 @@
                                 </f:Form>
                             </Items>
                         </f:Tab>
-                        <f:Tab ID="Tab2" Title="Tab2" BodyPadding="5px" runat="server">
+                        <f:Tab ID="Tab2" Title="焊口信息" BodyPadding="5px" runat="server">
                             <Items>
                                 <f:Grid ID="Grid1" ShowBorder="true" ShowHeader="false" DataKeyNames="JOT_ID" DataIDField="JOT_ID" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowPaging="true" IsDatabasePaging="true" PageSize="15" AllowSorting="true" SortField="JOT_ID" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort" runat="server">
                                     <Columns>
@@ -246,7 +246,7 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:Label ID="Label3" Label="Label3" runat="server" />
+                                                <f:Label ID="Label3" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                     </Rows>

@@ -18,7 +18,7 @@
                                 <f:TextBox ID="txtStandardCode" Label="标准" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:TextBox ID="txtWeldingProcedureCode" Label="焊评编号" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" runat="server" />
                                 <f:ToolbarFill ID="ToolbarFill1" runat="server" />
-                                <f:Label ID="Label1" Label="Label1" runat="server" />
+                                <f:Label ID="Label1" runat="server" />
                             </Items>
                         </f:Toolbar>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">

@@ -13,7 +13,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar1" Position="Top" runat="server">
                     <Items>
-                        <f:Label ID="labWWI" Label="labWWI" runat="server" />
+                        <f:Label ID="labWWI" runat="server" />
                         <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                     </Items>
                 </f:Toolbar>

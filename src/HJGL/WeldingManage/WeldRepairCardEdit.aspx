@@ -81,27 +81,27 @@
                             <Rows>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                                        <f:Label ID="Label1" Label="焊材牌号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label2" Label="Label2" runat="server" />
+                                        <f:Label ID="Label2" Label="规格" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label3" Label="Label3" runat="server" />
+                                        <f:Label ID="Label3" Label="烘干规范" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label4" Label="Label4" runat="server" />
+                                        <f:Label ID="Label4" Label="烘干时间" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label5" Label="Label5" runat="server" />
+                                        <f:Label ID="Label5" Label="用量" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
@@ -252,62 +252,62 @@
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label17" Label="Label17" runat="server" />
+                                        <f:Label ID="Label17" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label6" Label="Label6" runat="server" />
+                                        <f:Label ID="Label6" Label="焊层" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label7" Label="Label7" runat="server" />
+                                        <f:Label ID="Label7" Label="焊接方法" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label8" Label="Label8" runat="server" />
+                                        <f:Label ID="Label8" Label="电源极性" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label9" Label="Label9" runat="server" />
+                                        <f:Label ID="Label9" Label="焊材牌号" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label10" Label="Label10" runat="server" />
+                                        <f:Label ID="Label10" Label="焊材直径" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label11" Label="Label11" runat="server" />
+                                        <f:Label ID="Label11" Label="预热温度" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label12" Label="Label12" runat="server" />
+                                        <f:Label ID="Label12" Label="层间温度" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label13" Label="Label13" runat="server" />
+                                        <f:Label ID="Label13" Label="电流" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label14" Label="Label14" runat="server" />
+                                        <f:Label ID="Label14" Label="电压" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label15" Label="Label15" runat="server" />
+                                        <f:Label ID="Label15" Label="焊接速度" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">
                                     <Items>
-                                        <f:Label ID="Label16" Label="Label16" runat="server" />
+                                        <f:Label ID="Label16" Label="后热温度" runat="server" />
                                     </Items>
                                 </f:FormRow>
                                 <f:FormRow runat="server">

@@ -25,7 +25,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWtype" Label="txtWtype" runat="server" />
+                        <f:TextBox ID="txtWtype" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -60,7 +60,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWelding" Label="txtWelding" runat="server" />
+                        <f:TextBox ID="txtWelding" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">
@@ -70,7 +70,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtWRange" Label="txtWRange" runat="server" />
+                        <f:TextBox ID="txtWRange" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

@@ -35,10 +35,10 @@
                         <f:Label ID="lblTo" Label="至" runat="server" />
                         <f:NumberBox ID="txtMaxImpactDia" Label="冲击最大直径" runat="server" />
                         <f:NumberBox ID="txtMinImpactThickness" Label="冲击最小厚度" runat="server" />
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" Label="至" runat="server" />
                         <f:NumberBox ID="txtMaxImpactThickness" Label="冲击最大厚度" runat="server" />
                         <f:NumberBox ID="txtNoMinImpactThickness" Label="无冲击最小厚度" runat="server" />
-                        <f:Label ID="Label2" Label="Label2" runat="server" />
+                        <f:Label ID="Label2" Label="至" runat="server" />
                         <f:NumberBox ID="txtNoMaxImpactThickness" Label="无冲击最大厚度" runat="server" />
                     </Items>
                 </f:Toolbar>

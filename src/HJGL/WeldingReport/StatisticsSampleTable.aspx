@@ -45,7 +45,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

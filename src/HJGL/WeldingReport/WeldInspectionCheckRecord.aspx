@@ -14,7 +14,7 @@
             <Toolbars>
                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                     <Items>
-                        <f:Label ID="Label1" Label="Label1" runat="server" />
+                        <f:Label ID="Label1" runat="server" />
                         <f:DropDownList ID="drpProjectId" Label="项目" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
                         <f:DropDownList ID="drpJointType" Label="焊缝类型" OnSelectedIndexChanged="Text_TextChanged" AutoPostBack="true" runat="server" />
                         <f:DatePicker ID="txtStartDate" Label="开始日期" OnDateSelect="TextBox_TextChanged" AutoPostBack="true" runat="server" />

@@ -28,7 +28,7 @@
                 <f:Label ID="txtState" runat="server" Label="State" />
                 <f:Label ID="txtClearDate" runat="server" Label="ClearDate" />
                 <f:Label ID="txtClearState" runat="server" Label="ClearState" />
-                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:Label ID="Label1" runat="server" />
                 <f:Grid ID="Grid1" runat="server" ShowHeader="true" Title="PointManage" AllowPaging="true" PageSize="15" EnableCheckBoxSelect="true" EnableMultiSelect="true" AllowSorting="true" AllowCellEditing="true" ClicksToEdit="1" DataKeyNames="PointBatchItemId" DataIDField="PointBatchItemId" OnPageIndexChange="Grid1_PageIndexChange" OnSort="Grid1_Sort">
                     <Columns>
                         <f:RowNumberField />

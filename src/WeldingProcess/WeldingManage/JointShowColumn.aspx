@@ -13,7 +13,7 @@
             <Items>
                 <f:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
                 <f:CheckBox ID="ckAll" runat="server" Label="全选" OnCheckedChanged="ckAll_CheckedChanged" AutoPostBack="true" />
-                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:Label ID="Label1" runat="server" />
                 <f:CheckBoxList ID="cblColumn" runat="server" Label="lColumn" DataTextField="Text" DataValueField="Value" />
             </Items>
         </f:Panel>

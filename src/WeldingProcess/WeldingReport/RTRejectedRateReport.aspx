@@ -14,7 +14,7 @@
             <Items>
                 <f:DropDownList ID="drpUnitId" runat="server" Label="UnitId" EnableMultiSelect="true" />
                 <f:DatePicker ID="txtStarTime" runat="server" Label="StarTime" OnTextChanged="txtStarTime_TextChanged" AutoPostBack="true" />
-                <f:Label ID="Label1" runat="server" Label="Label1" />
+                <f:Label ID="Label1" runat="server" Label="至" />
                 <f:DatePicker ID="txtEndTime" runat="server" Label="EndTime" />
                 <f:DropDownList ID="drpChartType" runat="server" Label="ChartType"><f:ListItem Text="柱状图" Value="Column" Selected="true" /><f:ListItem Text="折线图" Value="Line" /><f:ListItem Text="条形图" Value="Bar" /><f:ListItem Text="饼图" Value="Pie" /></f:DropDownList>
                 <f:CheckBox ID="ckb" runat="server" Label="" />
