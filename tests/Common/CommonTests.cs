@@ -197,6 +197,9 @@ public class CommonTests
         var (_, weldId, name) = await WeldMat.WeldMatTests.NewMaterial(web);
         var project = Admin.NewProject();
         var list = await web.Open("Common/BaseInfo/Project.aspx");
+        // The list shows 15 projects a page, by code: the project's page is found by paging.
+        for (int i = 1; Admin.RowIndexOf(list, project.Code) < 0 && i < 100; i++)
+            list = await web.PostBack(list, list.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!, "Page$" + i);
         list = await web.PostBack(list, list.NameOf("btnProjectPlan"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, project.Code)) });
         var plan = await OpenWindow(web, "Common/BaseInfo/", list);
         // 新增 opens the material picker; its double click writes the material back and closes it.
