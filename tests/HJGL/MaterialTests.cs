@@ -145,7 +145,6 @@ public class MaterialTests
         using var web = await WeldingManageTests.Enter(s);
         string isoNo = "ISO-" + s.Code;
         string isoId = await WeldingManageTests.PipelineWithJoints(web, s, isoNo);
-        await Admin.GiveSyncedWelder(web, "W" + s.Code);
 
         // The statistics sample table lists both entered joints, none welded yet.
         var stats = await web.Open("HJGL/WeldingReport/StatisticsSampleTable.aspx");

@@ -11,7 +11,7 @@ namespace Sggl.Tests.HJGL;
 public class WeldingManageTests
 {
     /// <summary>A project made by the project page (ProjectSave copies the default settings, among them the batching
-    /// condition), with an installation, the construction unit, a welder (as synced from the other system) and the
+    /// condition), with an installation, the construction unit, a welder synced from the other system and given to it, and the
     /// welding base data (HJGLServer's pages make those; here they are rows).</summary>
     internal sealed record Site(string ProjectId, string Code, string Inst, string Steel, string IsoClass, string Service,
         string Exec, string MatStd, string JointType, string Slope, string Method, string Rate, string Rt, string Welder);
@@ -54,9 +54,21 @@ public class WeldingManageTests
         Sql("INSERT INTO HJGL_BS_WeldMethod (WME_ID, WME_Code, WME_Name) VALUES (@i, @c, @c)", ("@i", s.Method), ("@c", "G" + code));
         Sql("INSERT INTO HJGL_BS_NDTRate (NDTR_ID, NDTR_Code, NDTR_Name, NDTR_Rate) VALUES (@i, @c, @c, 50)", ("@i", s.Rate), ("@c", "R" + code));
         Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name) VALUES (@i, @c, @c)", ("@i", s.Rt), ("@c", "RT" + code));
-        Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, ProjectId, WED_IfOnGuard, IsOAM) VALUES (@i, @c, '焊工' + @c, @p, 1, 1)",
-            ("@i", s.Welder), ("@c", "W" + code), ("@p", pid));
-        return s;
+        return s with { Welder = SyncedWelder("W" + code, pid) };
+    }
+
+    /// <summary>A welder of the other system's records (OAM_User, a row: that system stands outside), synced by
+    /// Welder/WelderManage and given to the project through SelectWelder; returns its id.</summary>
+    internal static string SyncedWelder(string code, string projectId)
+    {
+        Admin.Sql("INSERT INTO OAM_User (MID_ID, MID_Code, MID_Name, MID_Unit, MID_IdentityCard, MID_IfOnGuard) VALUES (@i, @c, '焊工' + @c, @u, @c, 1)",
+            ("@i", Random.Shared.NextInt64(1000, 1L << 52)), ("@c", code), ("@u", Admin.Builder.Id));
+        return Task.Run(async () =>
+        {
+            using var web = new WebClient();
+            await web.LogInAsAdmin();
+            return await Admin.GiveSyncedWelder(web, code, projectId);
+        }).GetAwaiter().GetResult();
     }
 
     /// <summary>Logs in and enters module 3 with the site's project.</summary>

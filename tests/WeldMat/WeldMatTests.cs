@@ -97,19 +97,20 @@ public class WeldMatTests
         await admin.LogInAsAdmin();
         var (typeId, weldId, name) = await NewMaterial(admin);
 
-        // A project of the construction unit with a team group, a steel and a welder on duty (their own pages are elsewhere).
+        // A project of the construction unit with a team group and a steel (their own pages are elsewhere).
         var project = Admin.NewProject();
-        string welderId = Guid.NewGuid().ToString(), welderCode = Admin.Unique("H"), team = Guid.NewGuid().ToString(), steel = Guid.NewGuid().ToString();
+        string welderCode = Admin.Unique("H"), card = welderCode, team = Guid.NewGuid().ToString(), steel = Guid.NewGuid().ToString();
         Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (NEWID(), @p, @u, '2')", ("@p", project.Id), ("@u", Admin.Builder.Id));
         Admin.Sql("INSERT INTO Base_TeamGroup (TeamGroupId, ProjectId, UnitId, TeamGroupCode, TeamGroupName) VALUES (@t, @p, @u, 'T1', '一班')",
             ("@t", team), ("@p", project.Id), ("@u", Admin.Builder.Id));
         Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, '20#')", ("@s", steel), ("@c", Admin.Unique("S")));
-        string card = Admin.Unique("ID");
-        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit, WED_IfOnGuard, IsOAM, IdentityCard) VALUES (@w, @c, '焊工甲', @u, 1, 1, @card)",
-            ("@w", welderId), ("@c", welderCode), ("@u", Admin.Builder.Id), ("@card", card));
-        await Admin.GiveSyncedWelder(admin, welderCode, project.Id);
-        Admin.Sql("INSERT INTO HJGL_BS_WelderQualifiedProject (WelderQualifiedProjectId, WED_ID, LimitDate, MaterialType) VALUES (NEWID(), @w, @d, '碳钢')",
-            ("@w", welderId), ("@d", DateTime.Today.AddYears(1)));
+        // The welder (identity card = code) is synced from the other system's records and given to the project; his
+        // carbon steel item is added in Welder/QualifiedProject and analysed by choosing him in its tree.
+        string welderId = HJGL.WeldingManageTests.SyncedWelder(welderCode, project.Id);
+        var item = await admin.Open("Welder/QualifiedProjectEdit.aspx?WED_ID=" + welderId);
+        Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(admin, item, "btnSave",
+            F(("txtQualifiedProjectCode", "GTAW-FeI-6G-3/60"), ("txtLimitDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"))))));
+        await admin.PostBack(await admin.Open("Welder/QualifiedProject.aspx"), "tvControlItem", "Command$" + welderId);
 
         // A keeper of the unit (administrator role) takes 100 in into the unit's store and confirms the warranty book.
         var (keeper, _) = await NewUser(admin, Admin.AdminRoleId, project.Id);
