@@ -34,16 +34,17 @@ namespace BLL
         }
 
         /// <summary>
-        /// Steel types (HJGL_BS_Steel.STE_SteelType); welder qualifications name them in their material types.
+        /// Steel types (HJGL_BS_Steel.STE_SteelType, Weld_WeldInfo.SteelType): the codes the weld material import takes
+        /// and welder qualifications hold in their material types (MaterialType), named as their analysis names them.
         /// </summary>
         public static FineUIPro.ListItem[] HJGL_GetSteTypeList()
         {
             return new FineUIPro.ListItem[]
             {
-                new FineUIPro.ListItem("碳钢", "碳钢"),
-                new FineUIPro.ListItem("低合金钢", "低合金钢"),
-                new FineUIPro.ListItem("不锈钢", "不锈钢"),
-                new FineUIPro.ListItem("铬钼钢", "铬钼钢"),
+                new FineUIPro.ListItem("碳钢", "FeⅠ"),
+                new FineUIPro.ListItem("不锈钢", "FeⅡ"),
+                new FineUIPro.ListItem("合金钢", "FeⅢ"),
+                new FineUIPro.ListItem("铬钼钢", "FeⅣ"),
                 new FineUIPro.ListItem("其他", "其他"),
             };
         }

@@ -46,7 +46,7 @@ public class WeldingManageTests
         Sql("INSERT INTO Project_Installation (InstallationId, ProjectId, InstallationCode, InstallationName) VALUES (@i, @p, 'I1', '装置' + @c)",
             ("@i", s.Inst), ("@p", pid), ("@c", code));
         Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (@i, @p, @u, '4')", ("@i", Id()), ("@p", pid), ("@u", Admin.Builder.Id));
-        Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, STE_SteelType) VALUES (@i, @c, @c, '碳钢')", ("@i", s.Steel), ("@c", "S" + code));
+        Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, STE_SteelType) VALUES (@i, @c, @c, 'FeⅠ')", ("@i", s.Steel), ("@c", "S" + code));
         Sql("INSERT INTO HJGL_BS_IsoClass (ISC_ID, ISC_IsoCode, ISC_IsoName) VALUES (@i, @c, @c)", ("@i", s.IsoClass), ("@c", "C" + code));
         Sql("INSERT INTO HJGL_BS_ExecStandard (ExecStandardId, ExecStandardCode, ExecStandardName) VALUES (@i, @c, @c)", ("@i", s.Exec), ("@c", "E" + code));
         Sql("INSERT INTO HJGL_BS_JointType (JOTY_ID, JOTY_Name, JOTY_Group, ProjectSoft) VALUES (@i, @c, '1', '2')", ("@i", s.JointType), ("@c", "B" + code));

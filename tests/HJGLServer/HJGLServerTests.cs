@@ -64,7 +64,7 @@ public class HJGLServerTests
         Assert.Equal(2, steels.Document.QuerySelectorAll($"select[name='{steels.NameOf("drpMaterialGroup")}'] option").Length);
         steels = await Save(web, steels, new()
         {
-            ["txtSte_Code"] = code, ["txtSte_Name"] = "Q235" + code, ["ddlSteType"] = "碳钢",
+            ["txtSte_Code"] = code, ["txtSte_Name"] = "Q235" + code, ["ddlSteType"] = "FeⅠ",
             ["drpMaterialClass"] = Admin.Option(steels, "drpMaterialClass", "类别" + code),
             ["drpMaterialGroup"] = Admin.Option(steels, "drpMaterialGroup", "组别" + code),
         });

@@ -653,22 +653,22 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
             if (isSteelStru==true)
             {
                welderQue = (from x in Funs.DB.HJGL_BS_WelderQualifiedProject
-                                     where x.WED_ID == welderId && x.LimitDate >= DateTime.Now && x.MaterialTypeName != null
+                                     where x.WED_ID == welderId && x.LimitDate >= DateTime.Now && x.MaterialType != null
                                      select x).ToList();
             }
             else
             {
                   welderQue= (from x in Funs.DB.HJGL_BS_WelderQualifiedProject
-                            where x.WED_ID == welderId && x.LimitDate >= DateTime.Now && x.MaterialTypeName != null &&
+                            where x.WED_ID == welderId && x.LimitDate >= DateTime.Now && x.MaterialType != null &&
                             (x.IsSteelStru == false || x.IsSteelStru == null)
                             select x).ToList();
             }
             foreach (var item in welderQue)
             {
 
-                // Substring match, so a MaterialTypeName listing several types, e.g. "A,B", passes for
+                // Substring match, so a MaterialType listing several types, e.g. "A,B", passes for
                 // steelType "A".
-                if (item.MaterialTypeName.Contains(steelType))
+                if (item.MaterialType.Contains(steelType))
                 {
                     isCan = true;
                     break;

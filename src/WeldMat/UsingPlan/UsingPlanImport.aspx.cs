@@ -539,7 +539,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
         }
 
         /// <summary>
-        /// Returns true if the welder holds at least one unexpired qualification whose MaterialTypeName
+        /// Returns true if the welder holds at least one unexpired qualification whose MaterialType
         /// contains the material's steel type.
         /// </summary>
         private bool WelderQueIsPass(string welderId, string steelType, bool? isSteelStru)
@@ -552,17 +552,17 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
             // qualifications that are not steel-structure ones (false or null) count.
             if (isSteelStru == true)
             {
-                welderQues = Funs.DB.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId1 && x.LimitDate >= DateTime.Now && x.MaterialTypeName != null).ToList();
+                welderQues = Funs.DB.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId1 && x.LimitDate >= DateTime.Now && x.MaterialType != null).ToList();
             }
             else
             {
-                welderQues = Funs.DB.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId1 && x.LimitDate >= DateTime.Now && x.MaterialTypeName != null && (x.IsSteelStru == false || x.IsSteelStru == null)).ToList();
+                welderQues = Funs.DB.HJGL_BS_WelderQualifiedProject.Where(x => x.WED_ID == welderId1 && x.LimitDate >= DateTime.Now && x.MaterialType != null && (x.IsSteelStru == false || x.IsSteelStru == null)).ToList();
             }
             foreach (var item in welderQues)
             {
-                // This is a substring match, so a MaterialTypeName listing several types passes if any
+                // This is a substring match, so a MaterialType listing several types passes if any
                 // of them contains steelType.
-                if (item.MaterialTypeName.Contains(steelType))
+                if (item.MaterialType.Contains(steelType))
                 {
                     result = true;
                     break;
