@@ -137,7 +137,7 @@ public class BaseInfoPagesTests
         var name = Unique("Contractor");
         var crud = await BaseInfoCrud.Open("ContractorList");
         var page = await crud.Click("btnSave", new Dictionary<string, string>
-            { ["txtVendorNumber"] = vendor, ["txtContractor"] = name, ["txtContractorCN"] = "", ["txtContractorShortName"] = "C" + vendor });
+            { ["txtVendorNum"] = vendor, ["txtVendorNumber"] = vendor, ["txtContractor"] = name, ["txtContractorCN"] = "", ["txtContractorShortName"] = "C" + vendor });
         Assert.True(crud.RowIndexOf(vendor) >= 0, page.Text);
 
         page = await crud.Click("btnSave", new Dictionary<string, string> { ["txtVendorNumber"] = "x" + vendor, ["txtContractor"] = name });
@@ -152,6 +152,7 @@ public class BaseInfoPagesTests
         Assert.StartsWith("PK", export.Html);
 
         crud = await BaseInfoCrud.Open("ContractorList");
+        await crud.Click("btnSelect", new Dictionary<string, string> { ["txtVendorNum"] = vendor });
         await crud.SelectRow(vendor);
         page = await crud.Click("btnDelete");
         Assert.True(crud.RowIndexOf(vendor) < 0, page.Text);
