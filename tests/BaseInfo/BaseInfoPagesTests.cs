@@ -200,7 +200,7 @@ public class BaseInfoPagesTests
         var name = Unique("WBS");
         var crud = await BaseInfoCrud.Open("DisciplinesWBS");
         var page = await crud.Click("btnSave", new Dictionary<string, string>
-            { ["txtDisciplinesWBSCode"] = "W1", ["txtDisciplinesWBSName"] = name, ["drpType"] = "1" });
+            { ["txtDisciplinesWBSNameS"] = name, ["txtDisciplinesWBSCode"] = "W1", ["txtDisciplinesWBSName"] = name, ["drpType"] = "1" });
         Assert.Contains("Save Successfully!", page.Html);
         Assert.True(crud.RowIndexOf(name) >= 0, page.Text);
 

@@ -23,6 +23,7 @@ public class ProjectSetTests
         var edit = await web.Open("Common/BaseInfo/ProjectEdit.aspx?ProjectId=" + id);
         Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtProjectName"] = "管道项目改", ["drpProjectType"] = type })));
         var list = await web.Open("Common/BaseInfo/Project.aspx");
+        list = await Admin.Click(web, list, "drpCreateMan", new Dictionary<string, string> { ["drpCreateMan"] = userId });
         int row = Admin.RowIndexOf(list, code);
         Assert.True(row >= 0 && Admin.RowIndexOf(list, "管道项目改") == row, list.Text);
         Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM Base_Project WHERE ProjectId = @id AND ProjectSoft = '1' AND CreateManId = @u AND CheckUnitId = @c",
