@@ -44,6 +44,9 @@ internal sealed class BaseInfoCrud
     /// <summary>Index on the page of the first grid row with a cell equal to text, or -1.</summary>
     public int RowIndexOf(string text, string grid = "Grid1") => SysManage.Admin.RowIndexOf(Page, text, grid);
 
+    /// <summary>Pages the grid on until a row with this cell text shows.</summary>
+    public async Task<Page> PageTo(string text, string grid = "Grid1") => Page = await SysManage.Admin.PageTo(web, Page, text, grid);
+
     /// <summary>Selects the row with this cell text (a row click with select event): the page loads it into the form.</summary>
     public async Task<Page> SelectRow(string text, string grid = "Grid1", string eventName = "RowSelect")
     {

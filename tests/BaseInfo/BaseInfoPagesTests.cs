@@ -86,12 +86,14 @@ public class BaseInfoPagesTests
         {
             var crud = await BaseInfoCrud.Open(c.Page);
             var fields = new Dictionary<string, string>(c.More) { [c.Field] = c.Value };
-            var page = await crud.Click("btnSave", fields);
+            await crud.Click("btnSave", fields);
+            var page = await crud.PageTo(c.Value);
             Assert.True(crud.RowIndexOf(c.Value) >= 0, $"{c.Page}: {c.Value} not listed\n{page.Text}");
 
             page = await crud.Click("btnSave", fields);
             Assert.True(page.Html.Contains(c.Message), $"{c.Page}: no duplicate message\n{page.Text}");
 
+            await crud.PageTo(c.Value);
             page = await crud.SelectRow(c.Value);
             Assert.Equal(c.Value, page.Value(c.Field));
             page = await crud.Click("btnDelete");
@@ -298,6 +300,7 @@ public class BaseInfoPagesTests
         Assert.StartsWith("PK", (await crud.Click("btnExport")).Html);
 
         crud = await BaseInfoCrud.Open("Discipline");
+        await crud.Click("btnSelect", new Dictionary<string, string> { ["txtDisciplineS"] = name });
         await crud.SelectRow(name);
         page = await crud.Click("btnDelete");
         Assert.True(crud.RowIndexOf(name) < 0, page.Text);

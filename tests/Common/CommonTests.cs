@@ -196,14 +196,12 @@ public class CommonTests
         using var web = await LogIn();
         var (_, weldId, name) = await WeldMat.WeldMatTests.NewMaterial(web);
         var project = Admin.NewProject();
-        var list = await web.Open("Common/BaseInfo/Project.aspx");
-        // The list shows 15 projects a page, by code: the project's page is found by paging.
-        for (int i = 1; Admin.RowIndexOf(list, project.Code) < 0 && i < 100; i++)
-            list = await web.PostBack(list, list.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!, "Page$" + i);
+        var list = await Admin.PageTo(web, await web.Open("Common/BaseInfo/Project.aspx"), project.Code);
         list = await web.PostBack(list, list.NameOf("btnProjectPlan"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, project.Code)) });
         var plan = await OpenWindow(web, "Common/BaseInfo/", list);
         // 新增 opens the material picker; its double click writes the material back and closes it.
         var picker = await web.Open("Common/BaseInfo/ProjectWeldMat.aspx");
+        picker = await Admin.Click(web, picker, "txtName", new Dictionary<string, string> { ["txtName"] = name });
         picker = await web.PostBack(picker, "Grid1", "RowDoubleClick$" + Admin.RowIndexOf(picker, name));
         Assert.Contains($"F.writeBack([\"{weldId}\"])", Admin.Script(picker));
         plan = await web.PostBack(plan, "Window1", "Close$", new Dictionary<string, string> { [plan.NameOf("hdWeldId")] = weldId });

@@ -62,6 +62,14 @@ internal static class Admin
         return -1;
     }
 
+    /// <summary>The list paged on (its pages show 15 rows) until a row with this cell text shows.</summary>
+    public static async Task<Page> PageTo(WebClient web, Page page, string text, string grid = "Grid1")
+    {
+        for (int i = 1; RowIndexOf(page, text, grid) < 0 && i < 100; i++)
+            page = await web.PostBack(page, page.Document.QuerySelector($"[id$='{grid}_t']")!.GetAttribute("data-uid")!, "Page$" + i);
+        return page;
+    }
+
     /// <summary>Field of a grid row selection (posted with a button click).</summary>
     public static KeyValuePair<string, string> Select(Page page, int row, string grid = "Grid1") =>
         new(page.Document.QuerySelector($"[id$='{grid}_t']")!.GetAttribute("data-uid") + "$sel", row.ToString());

@@ -59,7 +59,7 @@ public class SysManageTests
         var menus = shell.Document.QuerySelectorAll("a[data-id]").Select(a => a.GetAttribute("data-id")).ToList();
         Assert.Equal(new[] { Admin.RoleListMenu }, menus);
 
-        var page = await user.Open("Common/SysManage/RoleList.aspx");
+        var page = await Admin.PageTo(user, await user.Open("Common/SysManage/RoleList.aspx"), roleName);
         int row = Admin.RowIndexOf(page, roleName);
         var sel = Admin.Select(page, row);
         var deleted = await user.PostBack(page, page.NameOf("btnDelete"), "", new List<KeyValuePair<string, string>> { sel });
