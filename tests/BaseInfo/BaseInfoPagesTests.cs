@@ -167,7 +167,8 @@ public class BaseInfoPagesTests
     {
         var code = "D" + Guid.NewGuid().ToString("N")[..6];
         var crud = await BaseInfoCrud.Open("Department");
-        var page = await crud.Click("btnSave", new Dictionary<string, string> { ["txtDepartCode"] = code, ["txtDepartName"] = "Dept " + code });
+        await crud.Click("btnSave", new Dictionary<string, string> { ["txtDepartCode"] = code, ["txtDepartName"] = "Dept " + code });
+        var page = await crud.PageTo(code);
         int row = crud.RowIndexOf(code);
         Assert.True(row >= 0, page.Text);
         Assert.DoesNotContain("系统管理员", crud.Rows()[row]);
@@ -180,6 +181,7 @@ public class BaseInfoPagesTests
             Xlsx.Sheet(new[] { "DepartmentCode", "Manager" }, new[] { code, "gly" }), "btnImport");
         Assert.Contains("Import success!", html);
         crud = await BaseInfoCrud.Open("Department");
+        await crud.PageTo(code);
         Assert.Contains("系统管理员", crud.Rows()[crud.RowIndexOf(code)]);
 
         page = await crud.Click("btnDownLoad");
@@ -189,6 +191,7 @@ public class BaseInfoPagesTests
         Assert.StartsWith("PK", file.Html);
 
         crud = await BaseInfoCrud.Open("Department");
+        await crud.PageTo(code);
         await crud.SelectRow(code);
         page = await crud.Click("btnDelete");
         Assert.True(crud.RowIndexOf(code) < 0, page.Text);

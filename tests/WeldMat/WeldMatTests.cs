@@ -51,20 +51,20 @@ public class WeldMatTests
             F(("txtWeldName", name), ("drpWeldSpec", Admin.Option(page, "drpWeldSpec", "3.2")), ("ddlSteelType", Admin.Option(page, "ddlSteelType", "碳钢"))))));
 
         // Edit the type from its row menu; a type that a material uses is not deleted.
-        page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldType.aspx"), typeName);
         int row = Admin.RowIndexOf(page, typeName);
         page = await web.PostBack(page, page.NameOf("btnMenuEdit"), "", new[] { Admin.Select(page, row) });
         Assert.Equal(typeName, page.Value("txtWeldTypeName"));
-        page = await Admin.Click(web, page, "btnSave", F(("txtWeldTypeName", typeName + "改")));
+        page = await Admin.PageTo(web, await Admin.Click(web, page, "btnSave", F(("txtWeldTypeName", typeName + "改"))), typeName + "改");
         Assert.True(Admin.RowIndexOf(page, typeName + "改") >= 0, page.Text);
         page = await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, typeName + "改")) });
         Assert.NotNull(Admin.Sql("SELECT WeldTypeId FROM Weld_WeldType WHERE WeldTypeId = @v", ("@v", typeId)));
 
         // The material goes, then its type can.
-        page = await web.Open("WeldMat/BaseInfo/WeldInfo.aspx");
+        page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldInfo.aspx"), name);
         await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, name)) });
         Assert.Null(Admin.Sql("SELECT WeldId FROM Weld_WeldInfo WHERE WeldId = @v", ("@v", weldId)));
-        page = await web.Open("WeldMat/BaseInfo/WeldType.aspx");
+        page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldType.aspx"), typeName + "改");
         await web.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, typeName + "改")) });
         Assert.Null(Admin.Sql("SELECT WeldTypeId FROM Weld_WeldType WHERE WeldTypeId = @v", ("@v", typeId)));
     }
