@@ -314,7 +314,7 @@ public class WeldingManageTests
         var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
             { ["txtWeldingProcedureCode"] = code, ["drpSteel1"] = s.Steel, ["txtSpecifications"] = "114*6" });
         Assert.Contains("提交成功", Script(saved));
-        var list = await web.Open("HJGL/WeldingManage/WeldingProcedure.aspx");
+        var list = await Admin.PageTo(web, await web.Open("HJGL/WeldingManage/WeldingProcedure.aspx"), code);
         Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
 
         var search = await web.Open("HJGL/WeldingManage/WeldingProcedureSearch.aspx");

@@ -29,7 +29,7 @@ public class WelderTests
         var unit = Admin.Builder;
         string card = Admin.Unique("ID");
         var (id, code) = await NewWelder(web, unit.Id, card);
-        var list = await web.Open(List);
+        var list = await Admin.PageTo(web, await web.Open(List), code);
         Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
 
         // Empty fields and a second welder with the same code or identity card are refused.
@@ -44,7 +44,7 @@ public class WelderTests
         form = await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID=" + id);
         Assert.Equal(code, form.Value("txtCode"));
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtName"] = "改名" + code })));
-        list = await web.Open(List);
+        list = await Admin.PageTo(web, await web.Open(List), code);
         Assert.True(Admin.RowIndexOf(list, "改名" + code) >= 0, list.Text);
 
         // Delete from the row menu.
