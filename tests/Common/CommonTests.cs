@@ -73,7 +73,7 @@ public class CommonTests
         form = await web.Open("Common/BaseInfo/DepartEdit.aspx");
         fields["txtDepartCode"] = Admin.Unique("D");
         Assert.Contains("部门编号或名称已存在", Saved(await Admin.Click(web, form, "btnSave", fields)));
-        Assert.True(Admin.RowIndexOf(await web.Open("Common/BaseInfo/DepartList.aspx"), name) >= 0);
+        Assert.True(Admin.RowIndexOf(await Admin.PageTo(web, await web.Open("Common/BaseInfo/DepartList.aspx"), name), name) >= 0);
     }
 
     [Fact]

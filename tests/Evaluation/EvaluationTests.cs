@@ -83,7 +83,7 @@ public class EvaluationTests
 
         // The overview report of the month before (scores entered from the 1st to the 13th of this month) shows it.
         Admin.Sql("UPDATE FC_Score SET DateIn = @d WHERE Contract_No = @fo", ("@d", new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1)), ("@fo", fo));
-        var report = await admin.Open("Evaluation/EvaluationReport.aspx");
+        var report = await Admin.PageTo(admin, await admin.Open("Evaluation/EvaluationReport.aspx"), fo);
         var row = report.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").FirstOrDefault(tr => tr.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == fo));
         Assert.True(row != null && row.QuerySelectorAll("td").Any(td => td.TextContent.Trim() == "6.00"), report.Text);
     }
@@ -190,7 +190,7 @@ public class EvaluationTests
         Admin.Sql("UPDATE FC_Score SET DateIn = @d WHERE Contract_No = @fo", ("@d", FirstOfMonth), ("@fo", fo));
         var report = await admin.Open("Evaluation/EvaluationReport.aspx");
         Assert.True(Admin.RowIndexOf(report, fo) < 0);
-        report = await admin.PostBack(report, "drpIsSpecial", "", F(("drpIsSpecial", "1"), ("txtStartTime", LastMonth)));
+        report = await Admin.PageTo(admin, await admin.PostBack(report, "drpIsSpecial", "", F(("drpIsSpecial", "1"), ("txtStartTime", LastMonth))), fo);
         Assert.True(Admin.RowIndexOf(report, fo) >= 0, report.Text);
         Assert.Contains(fo, (await admin.Open("MyWebService.asmx/GetContractEvaluation?month=" + LastMonth)).Text);
 

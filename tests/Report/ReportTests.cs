@@ -60,7 +60,7 @@ public class ReportTests
         // The time sheet summary of this month: the engineer's hours, all normal work; an empty month lists nothing.
         string name = (string)Admin.Sql("SELECT UserName FROM Sys_User WHERE UserId=@u", ("@u", engineer))!;
         var summary = await web.Open("Report/TimeSheetSummary.aspx");
-        summary = await web.PostBack(summary, "txtMonth", "", new Dictionary<string, string> { ["txtMonth"] = DateTime.Now.ToString("yyyyMM") });
+        summary = await Admin.PageTo(web, await web.PostBack(summary, "txtMonth", "", new Dictionary<string, string> { ["txtMonth"] = DateTime.Now.ToString("yyyyMM") }), name);
         int r = Admin.RowIndexOf(summary, name);
         Assert.True(r >= 0, summary.Text);
         Assert.Equal(2, Cells(summary, r).Count(c => c == "7.5"));
