@@ -117,12 +117,14 @@ public class BaseInfoPagesTests
             var value = Guid.NewGuid().ToString("N")[..10];
             var text = Unique(name);
             var crud = await BaseInfoCrud.Open(name);
-            var page = await crud.Click("btnSave", new Dictionary<string, string> { ["txtConstValue"] = value, ["txtConstText"] = text });
+            await crud.Click("btnSave", new Dictionary<string, string> { ["txtConstValue"] = value, ["txtConstText"] = text });
+            var page = await crud.PageTo(text);
             Assert.True(crud.RowIndexOf(text) >= 0, $"{name}: {text} not listed\n{page.Text}");
 
             page = await crud.Click("btnSave", new Dictionary<string, string> { ["txtConstValue"] = value, ["txtConstText"] = Unique("other") });
             Assert.True(page.Html.Contains("The value or name already exists"), $"{name}: no duplicate message\n{page.Text}");
 
+            await crud.PageTo(text);
             page = await crud.SelectRow(text);
             Assert.Equal(value, page.Value("txtConstValue"));
             page = await crud.Click("btnMenuDelete");

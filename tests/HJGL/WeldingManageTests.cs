@@ -338,7 +338,7 @@ public class WeldingManageTests
         var list = await web.Open("HJGL/WeldingManage/MatchedProcedureMaterial.aspx");
         int row = Admin.RowIndexOf(list, "S" + s.Code);
         Assert.True(row >= 0, list.Text);
-        var pick = await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", "RowDoubleClick$" + row)));
+        var pick = await Admin.PageTo(web, await web.Open("HJGL/WeldingManage/" + Admin.WindowUrl(await web.PostBack(list, "Grid1", "RowDoubleClick$" + row))), "WPS-" + s.Code);
         pick = await Admin.Click(web, pick, "btnMenuSelect", new Dictionary<string, string>(new[] { Admin.Select(pick, Admin.RowIndexOf(pick, "WPS-" + s.Code)) }));
         Assert.Contains("匹配成功", Admin.Script(pick));
         list = await web.PostBack(list, list.NameOf("rbState"), "", new Dictionary<string, string> { [list.NameOf("rbState")] = "1" }.ToList());

@@ -319,7 +319,7 @@ public class SesTests
             var list = await web.Open($"SupportDocument/{page}.aspx");
             await Upload(web, "SupportDocument/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")), name + ".pdf", "guide");
             Assert.Contains(name + ".pdf", (string)Admin.Sql($"SELECT AttachUrl FROM {table} WHERE {column} = @n", ("@n", name))!);
-            Assert.True(Admin.RowIndexOf(await web.Open($"SupportDocument/{page}.aspx"), name) >= 0);
+            Assert.True(Admin.RowIndexOf(await Admin.PageTo(web, await web.Open($"SupportDocument/{page}.aspx"), name), name) >= 0);
         }
     }
 }
