@@ -157,17 +157,18 @@ public class WeldingProcessTests
     internal static string[] Headers(Page page) =>
         page.Document.QuerySelectorAll("[id$='Grid1_t'] th").Select(th => th.TextContent.Trim()).Where(t => t != "").ToArray();
 
-    /// <summary>Logs in as a new user (its column choices are its own).</summary>
-    internal static async Task<WebClient> NewUser()
+    /// <summary>Logs in as a new user of the unit, the owner unless named (its column choices are its own).</summary>
+    internal static async Task<WebClient> NewUser((string Id, string Code)? of = null)
     {
         string account = Admin.Unique("c");
+        var unit = of ?? Admin.Owner;
         using (var admin = new WebClient())
         {
             await admin.LogInAsAdmin();
-            await Admin.NewUser(admin, account, "用户" + account, Admin.AdminRoleId, Admin.Owner.Id, "13700004444");
+            await Admin.NewUser(admin, account, "用户" + account, Admin.AdminRoleId, unit.Id, "13700004444");
         }
         var web = new WebClient();
-        await web.LogIn(account, Admin.Owner.Code + "4444");
+        await web.LogIn(account, unit.Code + "4444");
         return web;
     }
 
@@ -240,6 +241,35 @@ public class WeldingProcessTests
         report = await web.PostBack(report, report.NameOf("BtnAnalyse"), "", new Dictionary<string, string> { [report.NameOf("txtPipelineCode")] = "L-" + s.Code });
         Assert.True(Admin.RowIndexOf(report, "J1") >= 0 && Admin.RowIndexOf(report, "J2") >= 0, report.Text);
         Assert.True(Admin.RowIndexOf(report, "D-" + s.Code) >= 0, report.Text);
+    }
+
+    [Fact]
+    public async Task PointTreeExpandsToTheBatchAndFilters()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await Welded(web, s);
+        var batch = (string)Admin.Sql("SELECT PointBatchId FROM Batch_PointBatch WHERE ProjectId = @p", ("@p", s.ProjectId))!;
+        // The tree shows a construction unit's batches to its own users.
+        using var builder = await NewUser(Admin.Builder);
+        await builder.Open($"default.aspx?menuModule=3&projectId={s.ProjectId}");
+        string inst = s.Inst + "|" + Admin.Builder.Id, rate = s.Rate + "|" + s.Rt + "|" + inst;
+        async Task<Page> Down(Page p)
+        {
+            foreach (var node in new[] { inst, s.Rt + "|" + inst, rate })
+                if (p.Html.Contains("Expand$" + node)) p = await builder.PostBack(p, "tvControlItem", "Expand$" + node);
+            return p;
+        }
+        var points = await Down(await builder.Open("WeldingProcess/TrustManage/PointManage.aspx"));
+        Assert.Contains("Command$" + batch, points.Html);
+        points = await builder.PostBack(points, "tvControlItem", "Command$" + batch);
+        Assert.True(Admin.RowIndexOf(points, "J1") >= 0 && Admin.RowIndexOf(points, "J2") >= 0, points.Text);
+        // 已关闭批: the open batch is left out; so is every batch of last month.
+        points = await Down(await builder.PostBack(points, points.NameOf("drpState"), "", new Dictionary<string, string> { [points.NameOf("drpState")] = "3" }));
+        Assert.True(points.Html.Contains($"data-id=\"{rate}\"") && !points.Html.Contains("Command$" + batch), points.Html);
+        points = await Down(await builder.PostBack(points, points.NameOf("txtJotDate"), "", new Dictionary<string, string>
+            { [points.NameOf("drpState")] = "1", [points.NameOf("txtJotDate")] = DateTime.Today.AddMonths(-1).ToString("yyyy-MM-dd") }));
+        Assert.True(points.Html.Contains($"data-id=\"{inst}\"") && !points.Html.Contains($"data-id=\"{s.Rt}|{inst}\""), points.Html);
     }
 
     /// <summary>The site's welded joints chosen as points (the batch closed by hand) and the trust made from them.</summary>

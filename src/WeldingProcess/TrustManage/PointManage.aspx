@@ -11,12 +11,12 @@
         <f:PageManager ID="PageManager1" AutoSizePanelID="Panel1" runat="server" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px">
             <Items>
-                <f:DropDownList ID="drpState" runat="server" Label="State"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未关闭批" Value="2" /><f:ListItem Text="已关闭批" Value="3" /><f:ListItem Text="未结束批" Value="4" /><f:ListItem Text="已结束批" Value="5" /></f:DropDownList>
-                <f:DropDownList ID="drpTrust" runat="server" Label="Trust"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未委托" Value="2" /><f:ListItem Text="已委托" Value="3" /><f:ListItem Text="已检测" Value="4" /></f:DropDownList>
-                <f:TextBox ID="txtWelderCode" runat="server" Label="WelderCode" />
-                <f:TextBox ID="txtPointBatchCode" runat="server" Label="PointBatchCode" />
-                <f:DatePicker ID="txtJotDate" runat="server" Label="JotDate" />
-                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" />
+                <f:DropDownList ID="drpState" runat="server" Label="State" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未关闭批" Value="2" /><f:ListItem Text="已关闭批" Value="3" /><f:ListItem Text="未结束批" Value="4" /><f:ListItem Text="已结束批" Value="5" /></f:DropDownList>
+                <f:DropDownList ID="drpTrust" runat="server" Label="Trust" OnSelectedIndexChanged="Tree_TextChanged" AutoPostBack="true"><f:ListItem Text="全部" Value="1" Selected="true" /><f:ListItem Text="未委托" Value="2" /><f:ListItem Text="已委托" Value="3" /><f:ListItem Text="已检测" Value="4" /></f:DropDownList>
+                <f:TextBox ID="txtWelderCode" runat="server" Label="WelderCode" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:TextBox ID="txtPointBatchCode" runat="server" Label="PointBatchCode" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:DatePicker ID="txtJotDate" runat="server" Label="JotDate" OnTextChanged="Tree_TextChanged" AutoPostBack="true" />
+                <f:Tree ID="tvControlItem" runat="server" OnNodeCommand="tvControlItem_NodeCommand" OnNodeExpand="tvControlItem_TreeNodeExpanded" />
                 <f:Button ID="btnGenerate" runat="server" Text="Generate" OnClick="btnGenerate_Click" />
                 <f:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" />
                 <f:Button ID="btnClose" runat="server" Text="Close" OnClick="btnClose_Click" />
