@@ -97,7 +97,7 @@ namespace Resources
         public static string RTButtWelds { get { return "RT对接焊口"; } }
         public static string Remark { get { return "备注"; } }
         public static string RequestMethod { get { return "委托方式"; } }
-        public static string RequestPages { get { return "请选择要委托的记录！"; } }
+        public static string RequestPages { get { return "焊口信息不完整，请填写必填项！"; } }
         public static string SCTD { get { return "提交失败："; } }
         public static string SaveSuccessfully { get { return "保存成功！"; } }
         public static string SelectEndDate { get { return "请选择结束日期！"; } }

@@ -17,25 +17,25 @@
                     <Items>
                         <f:Form ID="Form2" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtJobNo" Label="JobNo" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtNotesLink" Label="NotesLink" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtProjectManager" Label="ProjectManager" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtJobNo" Label="Job No" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtNotesLink" Label="Notes Link" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtProjectManager" Label="Project Manager" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtAccount" Label="Account" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtJobType" Label="JobType" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtFilesLink" Label="FilesLink" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtEMManger" Label="EMManger" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtNetworkNo" Label="NetworkNo" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtJobStatus" Label="JobStatus" Readonly="true" runat="server" />
-                                <f:NumberBox ID="txtOrginalBudget" Label="OrginalBudget" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtConstManger" Label="ConstManger" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtMOCFormNO" Label="MOCFormNO" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtJobTitle" Label="JobTitle" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCostEffectvitity" Label="CostEffectvitity" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtLeadBy" Label="LeadBy" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCAPEXPlanNo" Label="CAPEXPlanNo" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtBuCode" Label="BuCode" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtPVIPrediction" Label="PVIPrediction" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtOprerationRep" Label="OprerationRep" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtJobType" Label="Job Type" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtFilesLink" Label="Files Link" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtEMManger" Label="EM Manager" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtNetworkNo" Label="Network No" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtJobStatus" Label="Job Status" Readonly="true" runat="server" />
+                                <f:NumberBox ID="txtOrginalBudget" Label="Orginal Budget" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtConstManger" Label="Const Manager" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtMOCFormNO" Label="MOC Form No" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtJobTitle" Label="Job Title" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCostEffectvitity" Label="Cost Effectvitity" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLeadBy" Label="Lead By" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCAPEXPlanNo" Label="CAPEX Plan No" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtBuCode" Label="Bu Code" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtPVIPrediction" Label="PVI Prediction" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtOprerationRep" Label="Operation Rep" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtRemark" Label="Remark" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
@@ -45,9 +45,9 @@
                     <Items>
                         <f:Form ID="Form3" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtLPSchStart" Label="LPSchStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtLPSchEnd" Label="LPSchEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtLPProgress" Label="LPProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLPSchStart" Label="LP Sch Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLPSchEnd" Label="LP Sch End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLPProgress" Label="LP Progress" Readonly="true" runat="server" />
                                 <f:Label ID="Label1" runat="server" />
                             </Items>
                         </f:Form>
@@ -57,9 +57,9 @@
                     <Items>
                         <f:Form ID="Form4" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtCCSchStart" Label="CCSchStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCCSchEnd" Label="CCSchEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCCProgress" Label="CCProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCSchStart" Label="CC Sch Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCSchEnd" Label="CC Sch End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCProgress" Label="CC Progress" Readonly="true" runat="server" />
                                 <f:Label ID="Label10" runat="server" />
                             </Items>
                         </f:Form>
@@ -69,9 +69,9 @@
                     <Items>
                         <f:Form ID="Form5" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtCMSchStart" Label="CMSchStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCMSchEnd" Label="CMSchEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCMProgress" Label="CMProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCMSchStart" Label="CM Sch Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCMSchEnd" Label="CM Sch End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCMProgress" Label="CM Progress" Readonly="true" runat="server" />
                                 <f:Label ID="Label11" runat="server" />
                             </Items>
                         </f:Form>
@@ -81,7 +81,7 @@
                     <Items>
                         <f:Form ID="Form6" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtCIProcess" Label="CIProcess" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCIProcess" Label="CI Process" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtEquipment" Label="Equipment" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtInstrument" Label="Instrument" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtElectrical" Label="Electrical" Readonly="true" runat="server" />
@@ -94,7 +94,7 @@
                     <Items>
                         <f:Form ID="Form7" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:NumberBox ID="txtChangedBudget" Label="ChangedBudget" Readonly="true" runat="server" />
+                                <f:NumberBox ID="txtChangedBudget" Label="Changed Budget" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtCommitted_PRPO" Label="Committed PRPO" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtCommitted_SSRs" Label="Committed SSRs" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtActual" Label="Actual" Readonly="true" runat="server" />
@@ -118,7 +118,7 @@
                     <Items>
                         <f:Form ID="Form9" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtBC_CloseDate" Label="BC CloseDate" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtBC_CloseDate" Label="BC Close Date" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -127,7 +127,7 @@
                     <Items>
                         <f:Form ID="Form10" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtCancelDate" Label="CancelDate" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtCancelDate" Label="Cancel Date" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -136,7 +136,7 @@
                     <Items>
                         <f:Form ID="Form22" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtResourcePlanReceived" Label="ResourcePlanReceived" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtResourcePlanReceived" Label="Resource Plan Received" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -150,7 +150,7 @@
                         <f:Form ID="Form18" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
                                 <f:TextBox ID="txtGeneral_CDI" Label="General CDI" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtGeneral_CostToComplete" Label="General CostToComplete" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtGeneral_CostToComplete" Label="General Cost To Complete" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtGeneral_Priority" Label="General Priority" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtGeneral_Category" Label="General Category" Readonly="true" runat="server" />
                             </Items>
@@ -161,10 +161,10 @@
                     <Items>
                         <f:Form ID="Form21" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:CheckBox ID="cbPM_PressureVessel" Text="PM PressureVessel" Enabled="false" runat="server" />
-                                <f:TextBox ID="txtPM_PressureVessel" Label="PM PressureVessel" Readonly="true" runat="server" />
-                                <f:CheckBox ID="cbPM_PressurePiping" Text="PM PressurePiping" Enabled="false" runat="server" />
-                                <f:TextBox ID="txtPM_PressurePiping" Label="PM PressurePiping" Readonly="true" runat="server" />
+                                <f:CheckBox ID="cbPM_PressureVessel" Text="PM Pressure Vessel" Enabled="false" runat="server" />
+                                <f:TextBox ID="txtPM_PressureVessel" Label="PM Pressure Vessel" Readonly="true" runat="server" />
+                                <f:CheckBox ID="cbPM_PressurePiping" Text="PM Pressure Piping" Enabled="false" runat="server" />
+                                <f:TextBox ID="txtPM_PressurePiping" Label="PM Pressure Piping" Readonly="true" runat="server" />
                                 <f:CheckBox ID="cbPM_SQIB" Text="PM SQIB" Enabled="false" runat="server" />
                                 <f:TextBox ID="txtPM_SQIB" Label="PM SQIB" Readonly="true" runat="server" />
                                 <f:Label ID="Label26" runat="server" />
@@ -176,10 +176,10 @@
                     <Items>
                         <f:Form ID="Form23" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtSC_ApprovedQty" Label="SC ApprovedQty" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtSC_ApprovedCost" Label="SC ApprovedCost" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtSC_PendingQty" Label="SC PendingQty" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtSC_PendingCost" Label="SC PendingCost" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtSC_ApprovedQty" Label="SC Approved Qty" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtSC_ApprovedCost" Label="SC Approved Cost" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtSC_PendingQty" Label="SC Pending Qty" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtSC_PendingCost" Label="SC Pending Cost" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -188,10 +188,10 @@
                     <Items>
                         <f:Form ID="Form24" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtMA_JobReveive" Label="MA JobReveive" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtMA_KickOffMeeting" Label="MA KickOffMeeting" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtMA_JobReveive" Label="MA Job Reveive" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtMA_KickOffMeeting" Label="MA Kick Off Meeting" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtMA_SR" Label="MA SR" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtProjectApproval" Label="ProjectApproval" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtProjectApproval" Label="Project Approval" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -200,9 +200,9 @@
                     <Items>
                         <f:Form ID="Form25" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtLLEP_RevisedStart" Label="LLEP RevisedStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtLLEP_RevisedEnd" Label="LLEP RevisedEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtLLEP_ActualProgress" Label="LLEP ActualProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLLEP_RevisedStart" Label="LLEP Revised Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLLEP_RevisedEnd" Label="LLEP Revised End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtLLEP_ActualProgress" Label="LLEP Actual Progress" Readonly="true" runat="server" />
                                 <f:Label ID="Label28" runat="server" />
                             </Items>
                         </f:Form>
@@ -212,8 +212,8 @@
                     <Items>
                         <f:Form ID="Form27" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtStartDate" Label="StartDate" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtEndDate" Label="EndDate" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtStartDate" Label="Start Date" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtEndDate" Label="End Date" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                                 <f:Label ID="Label32" runat="server" />
                                 <f:Label ID="Label33" runat="server" />
                             </Items>
@@ -254,9 +254,9 @@
                     <Items>
                         <f:Form ID="Form12" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtCCRevisedStart" Label="CCRevisedStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCCRevisedEnd" Label="CCRevisedEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCCAcutalProgress" Label="CCAcutalProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCRevisedStart" Label="F/A Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCRevisedEnd" Label="F/A End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCCAcutalProgress" Label="Actual Progress (%)" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -265,9 +265,9 @@
                     <Items>
                         <f:Form ID="Form13" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtCM_RevisedStart" Label="CM RevisedStart" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCM_RevisedEnd" Label="CM RevisedEnd" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtCM_AcutalProgress" Label="CM AcutalProgress" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCM_RevisedStart" Label="F/A Start" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCM_RevisedEnd" Label="F/A End" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtCM_AcutalProgress" Label="Actual Progress (%)" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -276,9 +276,9 @@
                     <Items>
                         <f:Form ID="Form20" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtCM_KickOffMetting" Label="CM KickOffMetting" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtCM_MA_MC" Label="CM MA MC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtCM_FC" Label="CM FC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtCM_KickOffMetting" Label="Kick-off Meeting" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtCM_MA_MC" Label="MC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtCM_FC" Label="FC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -287,7 +287,7 @@
                     <Items>
                         <f:Form ID="Form14" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:NumberBox ID="txtCM_Cost" Label="CM Cost" Readonly="true" runat="server" />
+                                <f:NumberBox ID="txtCM_Cost" Label="Cost to Complete" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -296,7 +296,7 @@
                     <Items>
                         <f:Form ID="Form15" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:DatePicker ID="txtCM_Punch_CKilledDate" Label="CM Punch CKilledDate" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtCM_Punch_CKilledDate" Label="C Killed Date" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -318,7 +318,7 @@
                                 <f:Label ID="Label15" runat="server" />
                                 <f:Label ID="lblPMProcurement" runat="server" />
                                 <f:TextArea ID="txtProcurement" Label="Procurement" Readonly="true" Height="60px" runat="server" />
-                                <f:TextArea ID="txtQualityHSE" Label="QualityHSE" Readonly="true" Height="60px" runat="server" />
+                                <f:TextArea ID="txtQualityHSE" Label="Quality/HSE" Readonly="true" Height="60px" runat="server" />
                             </Items>
                         </f:Form>
                     </Items>
@@ -329,8 +329,8 @@
             <Items>
                         <f:Form ID="Form11" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="170px" LabelAlign="Right">
                             <Items>
-                                <f:TextBox ID="txtPressureVessel" Label="PressureVessel" Readonly="true" runat="server" />
-                                <f:TextBox ID="txtPressurePiping" Label="PressurePiping" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtPressureVessel" Label="Pressure Vessel" Readonly="true" runat="server" />
+                                <f:TextBox ID="txtPressurePiping" Label="Pressure Piping" Readonly="true" runat="server" />
                                 <f:TextBox ID="txtSQIB" Label="SQIB" Readonly="true" runat="server" />
                             </Items>
                         </f:Form>
@@ -343,44 +343,44 @@
                                 <f:Label ID="Label25" runat="server" />
                                 <f:Label ID="Label27" runat="server" />
                                 <f:Label ID="Label34" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_EnvAssess" Text="Permit PS EnvAssess" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_EnvAssess" Label="Permit PS EnvAssess" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_EnvAssess" Label="Permit PPA EnvAssess" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_EnergySaving" Text="Permit PS EnergySaving" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_EnergySaving" Label="Permit PS EnergySaving" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_EnergySaving" Label="Permit PPA EnergySaving" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_ProjectRegistr" Text="Permit PS ProjectRegistr" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_ProjectRegistr" Label="Permit PS ProjectRegistr" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_ProjectRegistration" Label="Permit PPA ProjectRegistration" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_PlanningPermit" Text="Permit PS PlanningPermit" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_PlanningPermit" Label="Permit PS PlanningPermit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_PlanningPermit" Label="Permit PPA PlanningPermit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_SafetyConReview" Text="Permit PS SafetyConReview" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_SafetyConReview" Label="Permit PS SafetyConReview" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_SafetyConRev" Label="Permit PPA SafetyConRev" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_SafetyDesginReview" Text="Permit PS SafetyDesginReview" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_SafetyDesginReview" Label="Permit PS SafetyDesginReview" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_SafetyDesignRev" Label="Permit PPA SafetyDesignRev" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_FFDesginReview" Text="Permit PS FFDesginReview" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_FFDesginReview" Label="Permit PS FFDesginReview" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PPA_FFDesignReview" Label="Permit PPA FFDesignReview" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_ConstPermit" Text="Permit PS ConstPermit" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_ConstPermit" Label="Permit PS ConstPermit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PA_ConstPermit" Label="Permit PA ConstPermit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_SafetyFinalAcc" Text="Permit PS SafetyFinalAcc" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_SafetyFinalAcc" Label="Permit PS SafetyFinalAcc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PA_SafetyFinalACC" Label="Permit PA SafetyFinalACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_FFFinalAcc" Text="Permit PS FFFinalAcc" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_FFFinalAcc" Label="Permit PS FFFinalAcc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PA_FFFinalACC" Label="Permit PA FFFinalACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_EnvFinalAcc" Text="Permit PS EnvFinalAcc" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_EnvFinalAcc" Label="Permit PS EnvFinalAcc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:DatePicker ID="txtPermit_PA_EnvFinalACC" Label="Permit PA EnvFinalACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_ArchiveAccep" Text="Permit PS ArchiveAccep" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_ArchiveAccep" Label="Permit PS ArchiveAccep" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_EnvAssess" Text="Environmental Assessment" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_EnvAssess" Label="Permit PS Env Assess" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_EnvAssess" Label="Permit PPA Env Assess" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_EnergySaving" Text="Energy Saving" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_EnergySaving" Label="Permit PS Energy Saving" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_EnergySaving" Label="Permit PPA Energy Saving" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_ProjectRegistr" Text="Project Registration" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_ProjectRegistr" Label="Permit PS Project Registr" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_ProjectRegistration" Label="Permit PPA Project Registration" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_PlanningPermit" Text="Planning Permit" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_PlanningPermit" Label="Permit PS Planning Permit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_PlanningPermit" Label="Permit PPA Planning Permit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_SafetyConReview" Text="Safety Concept Review" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_SafetyConReview" Label="Permit PS Safety Con Review" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_SafetyConRev" Label="Permit PPA Safety Con Rev" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_SafetyDesginReview" Text="Safety Design Review" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_SafetyDesginReview" Label="Permit PS Safety Desgin Review" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_SafetyDesignRev" Label="Permit PPA Safety Design Rev" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_FFDesginReview" Text="Fire Fighting Design Review" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_FFDesginReview" Label="Permit PS FFDesgin Review" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PPA_FFDesignReview" Label="Permit PPA FFDesign Review" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_ConstPermit" Text="Construction Permit" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_ConstPermit" Label="Permit PS Const Permit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PA_ConstPermit" Label="Permit PA Const Permit" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_SafetyFinalAcc" Text="Safety Final Acceptance" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_SafetyFinalAcc" Label="Permit PS Safety Final Acc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PA_SafetyFinalACC" Label="Permit PA Safety Final ACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_FFFinalAcc" Text="Fire Fighting Final Acceptance" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_FFFinalAcc" Label="Permit PS FFFinal Acc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PA_FFFinalACC" Label="Permit PA FFFinal ACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_EnvFinalAcc" Text="Environmental Final Acceptance" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_EnvFinalAcc" Label="Permit PS Env Final Acc" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:DatePicker ID="txtPermit_PA_EnvFinalACC" Label="Permit PA Env Final ACC" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_ArchiveAccep" Text="Archive Acceptance" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_ArchiveAccep" Label="Permit PS Archive Accep" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                                 <f:Label ID="Label35" runat="server" />
-                                <f:CheckBox ID="chkPermit_PS_3rdConstJian" Text="Permit PS 3rdConstJian" Enabled="false" runat="server" />
-                                <f:DatePicker ID="txtPermit_PS_3rdConstJian" Label="Permit PS 3rdConstJian" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
+                                <f:CheckBox ID="chkPermit_PS_3rdConstJian" Text="3rd Party Construction Supervision" Enabled="false" runat="server" />
+                                <f:DatePicker ID="txtPermit_PS_3rdConstJian" Label="Permit PS 3rd Const Jian" Readonly="true" DateFormatString="yyyy-MM-dd" runat="server" />
                                 <f:Label ID="Label36" runat="server" />
                             </Items>
                         </f:Form>

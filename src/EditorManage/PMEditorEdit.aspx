@@ -11,12 +11,12 @@
         <f:PageManager ID="PageManager1" runat="server" AutoSizePanelID="Panel1" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <f:GroupPanel ID="gpPM" runat="server" Title="gp PM">
+                <f:GroupPanel ID="gpPM" runat="server" Title="PM">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
-                <f:GroupPanel ID="GroupPanel1" runat="server" Title="Group Panel1">
+                <f:GroupPanel ID="GroupPanel1" runat="server" Title="General">
                     <Items>
 
                     </Items>
@@ -40,7 +40,7 @@
                         <f:DropDownList ID="drpReasonForCritical" runat="server" Label="Reason For Critical" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel17" runat="server" Title="Group Panel17">
+                <f:GroupPanel ID="GroupPanel17" runat="server" Title="Pressure Equipment">
                     <Items>
 
                     </Items>
@@ -59,7 +59,7 @@
                         <f:Label ID="Label26" runat="server" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel8" runat="server" Title="Group Panel8">
+                <f:GroupPanel ID="GroupPanel8" runat="server" Title="Milestones">
                     <Items>
 
                     </Items>
@@ -74,7 +74,7 @@
                         <f:DatePicker ID="txtPre_Approval" runat="server" Label="Pre Approval" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel2" runat="server" Title="Group Panel2">
+                <f:GroupPanel ID="GroupPanel2" runat="server" Title="LLEP">
                     <Items>
 
                     </Items>
@@ -88,7 +88,7 @@
                         <f:NumberBox ID="txtPM_LLEP_ActualProgress" runat="server" Label="PM LLEP Actual Progress" NoDecimal="false" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Group Panel3">
+                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Study">
                     <Items>
 
                     </Items>
@@ -101,7 +101,7 @@
                         <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel6" runat="server" Title="Group Panel6">
+                <f:GroupPanel ID="GroupPanel6" runat="server" Title="Engineering">
                     <Items>
 
                     </Items>
@@ -126,7 +126,7 @@
                         <f:TextBox ID="txtRemark3" runat="server" Label="Remark3" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel5" runat="server" Title="Group Panel5">
+                <f:GroupPanel ID="GroupPanel5" runat="server" Title="Remarks">
                     <Items>
 
                     </Items>
@@ -147,7 +147,7 @@
                         <f:TextArea ID="txtPM_Remarks_Procurement" runat="server" Label="PM Remarks Procurement" Height="60px" />
                     </Items>
                 </f:Panel>
-                <f:GroupPanel ID="gpEM" runat="server" Title="gp EM">
+                <f:GroupPanel ID="gpEM" runat="server" Title="EM">
                     <Items>
 
                     </Items>

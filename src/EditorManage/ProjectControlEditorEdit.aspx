@@ -11,7 +11,7 @@
         <f:PageManager ID="PageManager1" runat="server" AutoSizePanelID="Panel1" />
         <f:Panel ID="Panel1" runat="server" ShowBorder="false" ShowHeader="false" BodyPadding="5px" AutoScroll="true">
             <Items>
-                <f:GroupPanel ID="GroupPanel1" runat="server" Title="Group Panel1">
+                <f:GroupPanel ID="GroupPanel1" runat="server" Title="General">
                     <Items>
 
                     </Items>
@@ -28,84 +28,84 @@
                             <f:ListItem Text="CAPEX" Value="CAPEX" />
                             <f:ListItem Text="OPEX" Value="OPEX" />
                         </f:DropDownList>
-                        <f:DropDownList ID="drpEMManager" runat="server" Label="EMManager" />
+                        <f:DropDownList ID="drpEMManager" runat="server" Label="EM Manager" />
                         <f:TextBox ID="txtNetworkNo" runat="server" Label="Network No" />
                         <f:DropDownList ID="drpJobStatus" runat="server" Label="Job Status" AutoPostBack="true" OnSelectedIndexChanged="drpJobStatus_SelectedIndexChanged" />
                         <f:NumberBox ID="txtOrginalBudget" runat="server" Label="Orginal Budget" NoDecimal="false" AutoPostBack="true" OnTextChanged="txtOrginalBudget_TextChanged" />
                         <f:DropDownList ID="drpConstManager" runat="server" Label="Const Manager" />
-                        <f:TextBox ID="txtMOCFormNO" runat="server" Label="MOCForm NO" />
+                        <f:TextBox ID="txtMOCFormNO" runat="server" Label="MOC Form No" />
                         <f:TextBox ID="txtJobTitle" runat="server" Label="Job Title" />
                         <f:TextBox ID="txtCostEffectvitity" runat="server" Label="Cost Effectvitity" />
                         <f:DropDownList ID="drpLeadBy" runat="server" Label="Lead By" />
-                        <f:TextBox ID="txtCAPEXPlanNo" runat="server" Label="CAPEXPlan No" />
+                        <f:TextBox ID="txtCAPEXPlanNo" runat="server" Label="CAPEX Plan No" />
                         <f:DropDownList ID="drpBuCode" runat="server" Label="Bu Code" />
-                        <f:NumberBox ID="txtPVIPrediction" runat="server" Label="PVIPrediction" NoDecimal="false" />
-                        <f:DropDownList ID="drpOpre" runat="server" Label="Opre" />
+                        <f:NumberBox ID="txtPVIPrediction" runat="server" Label="PVI Prediction" NoDecimal="false" />
+                        <f:DropDownList ID="drpOpre" runat="server" Label="Operation Rep" />
                         <f:TextBox ID="txtStudyWo" runat="server" Label="Study Wo" />
-                        <f:DropDownList ID="drpCTEInvolved" runat="server" Label="CTEInvolved">
+                        <f:DropDownList ID="drpCTEInvolved" runat="server" Label="CTE Involved">
                             <f:ListItem Text="N" Value="N" Selected="true" />
                             <f:ListItem Text="Y" Value="Y" />
                         </f:DropDownList>
-                        <f:DatePicker ID="txtRevisedMCDate" runat="server" AutoPostBack="true" OnTextChanged="txtRevisedMCDate_OnTextChanged" Label="Revised MCDate" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtRevisedMCDate" runat="server" AutoPostBack="true" OnTextChanged="txtRevisedMCDate_OnTextChanged" Label="Revised MC Date" DateFormatString="yyyy-MM-dd" />
                         <f:DropDownList ID="drpPM_General_Priority" runat="server" Label="PM General Priority" />
                         <f:TextBox ID="txtFilesLink" runat="server" Label="Files Link" />
                         <f:TextBox ID="txtRemark" runat="server" Label="Remark" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel2" runat="server" Title="Group Panel2">
+                <f:GroupPanel ID="GroupPanel2" runat="server" Title="LP Schedule">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
                 <f:Form ID="Form3" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:DatePicker ID="txtLPSchStart" runat="server" Label="LPSch Start" DateFormatString="yyyy-MM-dd" />
-                        <f:DatePicker ID="txtLPSchEnd" runat="server" Label="LPSch End" DateFormatString="yyyy-MM-dd" />
-                        <f:NumberBox ID="txtLPProgress" runat="server" Label="LPProgress" NoDecimal="false" />
+                        <f:DatePicker ID="txtLPSchStart" runat="server" Label="LP Sch Start" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtLPSchEnd" runat="server" Label="LP Sch End" DateFormatString="yyyy-MM-dd" />
+                        <f:NumberBox ID="txtLPProgress" runat="server" Label="LP Progress" NoDecimal="false" />
                         <f:Label ID="Label1" runat="server" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Group Panel3">
+                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Civil Schedule">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
                 <f:Form ID="Form4" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:DatePicker ID="txtCCSchStart" runat="server" Label="CCSch Start" DateFormatString="yyyy-MM-dd" />
-                        <f:DatePicker ID="txtCCSchEnd" runat="server" Label="CCSch End" DateFormatString="yyyy-MM-dd" />
-                        <f:NumberBox ID="txtCCProgress" runat="server" Label="CCProgress" NoDecimal="false" />
+                        <f:DatePicker ID="txtCCSchStart" runat="server" Label="CC Sch Start" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtCCSchEnd" runat="server" Label="CC Sch End" DateFormatString="yyyy-MM-dd" />
+                        <f:NumberBox ID="txtCCProgress" runat="server" Label="CC Progress" NoDecimal="false" />
                         <f:Label ID="Label10" runat="server" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel4" runat="server" Title="Group Panel4">
+                <f:GroupPanel ID="GroupPanel4" runat="server" Title="Mech./E&amp;I Schedule">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
                 <f:Form ID="Form5" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:DatePicker ID="txtCMSchStart" runat="server" Label="CMSch Start" DateFormatString="yyyy-MM-dd" />
-                        <f:DatePicker ID="txtCMSchEnd" runat="server" Label="CMSch End" DateFormatString="yyyy-MM-dd" />
-                        <f:NumberBox ID="txtCMProgress" runat="server" Label="CMProgress" NoDecimal="false" />
+                        <f:DatePicker ID="txtCMSchStart" runat="server" Label="CM Sch Start" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtCMSchEnd" runat="server" Label="CM Sch End" DateFormatString="yyyy-MM-dd" />
+                        <f:NumberBox ID="txtCMProgress" runat="server" Label="CM Progress" NoDecimal="false" />
                         <f:Label ID="Label11" runat="server" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel5" runat="server" Title="Group Panel5">
+                <f:GroupPanel ID="GroupPanel5" runat="server" Title="CI">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
                 <f:Form ID="Form6" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:DropDownList ID="drpCIProcess" runat="server" Label="CIProcess" />
+                        <f:DropDownList ID="drpCIProcess" runat="server" Label="CI Process" />
                         <f:DropDownList ID="drpEquipment" runat="server" Label="Equipment" />
                         <f:DropDownList ID="drpInstrument" runat="server" Label="Instrument" />
                         <f:DropDownList ID="drpElectrical" runat="server" Label="Electrical" />
                         <f:DropDownList ID="drpCivil" runat="server" Label="Civil" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel6" runat="server" Title="Group Panel6">
+                <f:GroupPanel ID="GroupPanel6" runat="server" Title="Cost">
                     <Items>
 
                     </Items>
@@ -118,7 +118,7 @@
                         <f:NumberBox ID="txtActual" runat="server" Label="Actual" NoDecimal="false" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel7" runat="server" Title="Group Panel7">
+                <f:GroupPanel ID="GroupPanel7" runat="server" Title="Milestones">
                     <Items>
 
                     </Items>
@@ -131,7 +131,7 @@
                         <f:DatePicker ID="txtMS_Close" runat="server" Label="MS Close" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel15" runat="server" Title="Group Panel15">
+                <f:GroupPanel ID="GroupPanel15" runat="server" Title="Scope Changes">
                     <Items>
 
                     </Items>
@@ -144,17 +144,17 @@
                         <f:NumberBox ID="txtPM_SC_PendingCost" runat="server" Label="PM SC Pending Cost" NoDecimal="false" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel12" runat="server" Title="Group Panel12">
+                <f:GroupPanel ID="GroupPanel12" runat="server" Title="RFSU Close">
                     <Items>
 
                     </Items>
                 </f:GroupPanel>
                 <f:Form ID="Form14" runat="server" ShowBorder="false" ShowHeader="false" LabelWidth="160px" LabelAlign="Right">
                     <Items>
-                        <f:DatePicker ID="txtRFSUCloseDate" runat="server" Label="RFSUClose Date" DateFormatString="yyyy-MM-dd" />
+                        <f:DatePicker ID="txtRFSUCloseDate" runat="server" Label="RFSU Close Date" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel8" runat="server" Title="Group Panel8">
+                <f:GroupPanel ID="GroupPanel8" runat="server" Title="BC Close">
                     <Items>
 
                     </Items>
@@ -164,7 +164,7 @@
                         <f:DatePicker ID="txtBC_CloseDate" runat="server" Label="BC Close Date" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel10" runat="server" Title="Group Panel10">
+                <f:GroupPanel ID="GroupPanel10" runat="server" Title="Cancel">
                     <Items>
 
                     </Items>
@@ -174,7 +174,7 @@
                         <f:DatePicker ID="txtCancelDate" runat="server" Label="Cancel Date" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel11" runat="server" Title="Group Panel11">
+                <f:GroupPanel ID="GroupPanel11" runat="server" Title="Hold">
                     <Items>
 
                     </Items>
@@ -184,7 +184,7 @@
                         <f:DatePicker ID="txtHold" runat="server" Label="Hold" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:Form>
-                <f:GroupPanel ID="GroupPanel9" runat="server" Title="Group Panel9">
+                <f:GroupPanel ID="GroupPanel9" runat="server" Title="Resource Plan">
                     <Items>
 
                     </Items>

@@ -57,9 +57,9 @@
                     <Toolbars>
                         <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                             <Items>
-                                <f:Label ID="lbNoFinish" runat="server" Label="lb No Finish" />
-                                <f:Label ID="lbOnFinish" runat="server" Label="lb On Finish" />
-                                <f:Label ID="lbFinished" runat="server" Label="lb Finished" />
+                                <f:Label ID="lbNoFinish" runat="server" Label="Overdue" />
+                                <f:Label ID="lbOnFinish" runat="server" Label="In Progress" />
+                                <f:Label ID="lbFinished" runat="server" Label="Finished" />
                                 <f:Button ID="btnAccept" runat="server" Text="Accept" OnClick="btnAccept_Click" />
                                 <f:ToolbarFill ID="ToolbarFill2" runat="server" />
                                 <f:TextBox ID="txtJobNos" runat="server" Label="Job Nos" />

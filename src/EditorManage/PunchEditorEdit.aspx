@@ -17,20 +17,20 @@
                 <f:TextBox ID="txtDescription" runat="server" Label="Description" />
                 <f:TextBox ID="txtActionType" runat="server" Label="Action Type" />
                 <f:DropDownList ID="drpClass" runat="server" Label="Class" />
-                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Group Panel3">
+                <f:GroupPanel ID="GroupPanel3" runat="server" Title="Responsible">
                     <Items>
                         <f:TextBox ID="txtRespUnitPerson" runat="server" Label="Resp Unit Person" />
                         <f:TextBox ID="txtBYCPerson" runat="server" Label="BYCPerson" />
                     </Items>
                 </f:GroupPanel>
-                <f:GroupPanel ID="GroupPanel4" runat="server" Title="Group Panel4">
+                <f:GroupPanel ID="GroupPanel4" runat="server" Title="Initiated">
                     <Items>
                         <f:TextBox ID="txtInitiatedBy" runat="server" Label="Initiated By" />
                         <f:DatePicker ID="txtInitiatedByDate" runat="server" Label="Initiated By Date" DateFormatString="yyyy-MM-dd" />
                         <f:DatePicker ID="txtPlanedFinishDate" runat="server" Label="Planed Finish Date" DateFormatString="yyyy-MM-dd" />
                     </Items>
                 </f:GroupPanel>
-                <f:GroupPanel ID="GroupPanel1" runat="server" Title="Group Panel1">
+                <f:GroupPanel ID="GroupPanel1" runat="server" Title="CTE Check">
                     <Items>
                         <f:DropDownList ID="drpCTEChecker" runat="server" Label="CTEChecker" />
                         <f:DatePicker ID="txtCTECheckDate" runat="server" Label="CTECheck Date" DateFormatString="yyyy-MM-dd" />

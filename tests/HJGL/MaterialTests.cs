@@ -120,7 +120,7 @@ public class MaterialTests
             ("@t", tempId), ("@p", pid), ("@a", WebClient.AdminAccount));
         var list = await web.Open("HJGL/DataIn/DataIn.aspx");
         var edit = await web.Open("HJGL/DataIn/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "",
-            new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, tempId)) })));
+            new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, "X")) })));
         Assert.Equal("X", edit.Value("txtValue1"));
         Assert.Contains("F.activeHide", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtValue1"] = "U" + code })));
         // The corrected row shows in the list, its error notes gone.

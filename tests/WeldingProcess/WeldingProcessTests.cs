@@ -208,6 +208,9 @@ public class WeldingProcessTests
         Assert.Contains("该管线号已存在", Script(edit));
         Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_Pipeline WHERE ProjectId = @p", ("@p", s.ProjectId))));
         await SaveJoint(web, s, pipelineId, "J1");
+        // A joint without its material, weld type and sizes is refused as incomplete.
+        edit = await web.Open($"WeldingProcess/WeldingManage/JointInfoEdit.aspx?PipelineId={pipelineId}");
+        Assert.Contains("焊口信息不完整", Script(await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string> { [edit.NameOf("txtWeldJointCode")] = "J3" })));
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_WeldJoint WHERE PipelineId = @p", ("@p", pipelineId))));
     }
 

@@ -36,7 +36,7 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="TempId" DataField="TempId" SortField="TempId" HeaderText="TempId" Width="110px" />
+                <f:RenderField ColumnID="TempId" DataField="TempId" SortField="TempId" HeaderText="TempId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="RowNo" DataField="RowNo" SortField="RowNo" HeaderText="RowNo" Width="110px" />
                 <f:RenderField ColumnID="ToopValue" DataField="ToopValue" SortField="ToopValue" HeaderText="ToopValue" Width="110px" />
                 <f:RenderField ColumnID="Value1" DataField="Value1" SortField="Value1" HeaderText="Value1" Width="110px" />

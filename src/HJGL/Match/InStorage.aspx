@@ -23,7 +23,7 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="InStorageId" DataField="InStorageId" SortField="InStorageId" HeaderText="InStorageId" Width="110px" />
+                <f:RenderField ColumnID="InStorageId" DataField="InStorageId" SortField="InStorageId" HeaderText="InStorageId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="InStorageCode" DataField="InStorageCode" SortField="InStorageCode" HeaderText="InStorageCode" Width="110px" />
                 <f:RenderField ColumnID="InTime" DataField="InTime" SortField="InTime" HeaderText="InTime" Width="110px" Renderer="Date" RendererArgument="yyyy-MM-dd" />
                 <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="UnitName" Width="110px" />

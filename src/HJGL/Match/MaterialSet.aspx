@@ -23,8 +23,8 @@
                 </f:Toolbar>
             </Toolbars>
             <Columns>
-                <f:RenderField ColumnID="MaterialId" DataField="MaterialId" SortField="MaterialId" HeaderText="MaterialId" Width="110px" />
-                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" />
+                <f:RenderField ColumnID="MaterialId" DataField="MaterialId" SortField="MaterialId" HeaderText="MaterialId" Width="110px" Hidden="true" />
+                <f:RenderField ColumnID="ProjectId" DataField="ProjectId" SortField="ProjectId" HeaderText="ProjectId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="Code" DataField="Code" SortField="Code" HeaderText="Code" Width="110px" />
                 <f:RenderField ColumnID="Name" DataField="Name" SortField="Name" HeaderText="Name" Width="110px" />
                 <f:RenderField ColumnID="Standard" DataField="Standard" SortField="Standard" HeaderText="Standard" Width="110px" />
