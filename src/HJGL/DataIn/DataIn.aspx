@@ -38,7 +38,6 @@
             <Columns>
                 <f:RenderField ColumnID="TempId" DataField="TempId" SortField="TempId" HeaderText="TempId" Width="110px" Hidden="true" />
                 <f:RenderField ColumnID="RowNo" DataField="RowNo" SortField="RowNo" HeaderText="RowNo" Width="110px" />
-                <f:RenderField ColumnID="ToopValue" DataField="ToopValue" SortField="ToopValue" HeaderText="ToopValue" Width="110px" />
                 <f:RenderField ColumnID="Value1" DataField="Value1" SortField="Value1" HeaderText="Value1" Width="110px" />
                 <f:RenderField ColumnID="Value2" DataField="Value2" SortField="Value2" HeaderText="Value2" Width="110px" />
                 <f:RenderField ColumnID="Value3" DataField="Value3" SortField="Value3" HeaderText="Value3" Width="110px" />
@@ -79,6 +78,7 @@
                 <f:RenderField ColumnID="Value38" DataField="Value38" SortField="Value38" HeaderText="Value38" Width="110px" />
                 <f:RenderField ColumnID="Value39" DataField="Value39" SortField="Value39" HeaderText="Value39" Width="110px" />
                 <f:RenderField ColumnID="Value40" DataField="Value40" SortField="Value40" HeaderText="Value40" Width="110px" />
+                <f:RenderField ColumnID="ToopValue" DataField="ToopValue" SortField="ToopValue" HeaderText="ToopValue" Width="110px" />
             </Columns>
             <PageItems>
                 <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
