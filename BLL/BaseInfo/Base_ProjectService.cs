@@ -173,7 +173,7 @@ namespace BLL
         }
 
         /// <summary>
-        /// Saves the fields of the project forms; a field the form does not hold (null) keeps its value.
+        /// Saves the fields of the project forms.
         /// </summary>
         public static void UpdateProject(Model.Base_Project project)
         {
@@ -181,30 +181,30 @@ namespace BLL
             Model.Base_Project newProject = db.Base_Project.FirstOrDefault(x => x.ProjectId == project.ProjectId);
             if (newProject != null)
             {
-                newProject.ProjectCode = project.ProjectCode ?? newProject.ProjectCode;
-                newProject.ProjectName = project.ProjectName ?? newProject.ProjectName;
-                newProject.ShortName = project.ShortName ?? newProject.ShortName;
-                newProject.ProjectSoft = project.ProjectSoft ?? newProject.ProjectSoft;
-                newProject.StartDate = project.StartDate ?? newProject.StartDate;
-                newProject.EndDate = project.EndDate ?? newProject.EndDate;
-                newProject.ProjectPrincipal = project.ProjectPrincipal ?? newProject.ProjectPrincipal;
-                newProject.ProjectManager = project.ProjectManager ?? newProject.ProjectManager;
-                newProject.SecurePrincipal = project.SecurePrincipal ?? newProject.SecurePrincipal;
-                newProject.TechnicalPrincipal = project.TechnicalPrincipal ?? newProject.TechnicalPrincipal;
-                newProject.ConstructionPrincipal = project.ConstructionPrincipal ?? newProject.ConstructionPrincipal;
-                newProject.CreateManId = project.CreateManId ?? newProject.CreateManId;
-                newProject.IsClosed = project.IsClosed ?? newProject.IsClosed;
-                newProject.TestStandardId = project.TestStandardId ?? newProject.TestStandardId;
-                newProject.CheckUnitId = project.CheckUnitId ?? newProject.CheckUnitId;
-                newProject.WatchUnit = project.WatchUnit ?? newProject.WatchUnit;
-                newProject.TestEngineeringCode = project.TestEngineeringCode ?? newProject.TestEngineeringCode;
-                newProject.ProjectTypeId = project.ProjectTypeId ?? newProject.ProjectTypeId;
-                newProject.ProjectAddress = project.ProjectAddress ?? newProject.ProjectAddress;
-                newProject.EquipmentName = project.EquipmentName ?? newProject.EquipmentName;
-                newProject.ProductNum = project.ProductNum ?? newProject.ProductNum;
-                newProject.TagNum = project.TagNum ?? newProject.TagNum;
-                newProject.BodyMaterial = project.BodyMaterial ?? newProject.BodyMaterial;
-                newProject.Remark = project.Remark ?? newProject.Remark;
+                newProject.ProjectCode = project.ProjectCode;
+                newProject.ProjectName = project.ProjectName;
+                newProject.ShortName = project.ShortName;
+                newProject.ProjectSoft = project.ProjectSoft;
+                newProject.StartDate = project.StartDate;
+                newProject.EndDate = project.EndDate;
+                newProject.ProjectPrincipal = project.ProjectPrincipal;
+                newProject.ProjectManager = project.ProjectManager;
+                newProject.SecurePrincipal = project.SecurePrincipal;
+                newProject.TechnicalPrincipal = project.TechnicalPrincipal;
+                newProject.ConstructionPrincipal = project.ConstructionPrincipal;
+                newProject.CreateManId = project.CreateManId;
+                newProject.IsClosed = project.IsClosed;
+                newProject.TestStandardId = project.TestStandardId;
+                newProject.CheckUnitId = project.CheckUnitId;
+                newProject.WatchUnit = project.WatchUnit;
+                newProject.TestEngineeringCode = project.TestEngineeringCode;
+                newProject.ProjectTypeId = project.ProjectTypeId;
+                newProject.ProjectAddress = project.ProjectAddress;
+                newProject.EquipmentName = project.EquipmentName;
+                newProject.ProductNum = project.ProductNum;
+                newProject.TagNum = project.TagNum;
+                newProject.BodyMaterial = project.BodyMaterial;
+                newProject.Remark = project.Remark;
                 db.SubmitChanges();
             }
         }

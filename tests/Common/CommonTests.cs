@@ -62,6 +62,34 @@ public class CommonTests
         Assert.Equal(-1, Admin.RowIndexOf(list, code));
     }
 
+    /// <summary>Dates, type and test standard set back to blank stay blank; the project keeps its 项目软件 and 检测工程编号.</summary>
+    [Fact]
+    public async Task ProjectEditsClearTheFieldsLeftBlank()
+    {
+        using var web = await LogIn();
+        string code = Admin.Unique("GD"), standard = Admin.Unique("S"), typeName = Admin.Unique("类型"), account = Admin.Unique("c");
+        await Admin.NewUser(web, account, "创建" + account, "0A0B5B3E-0000-4000-8000-000000000002", Admin.Owner.Id, "13700004444");
+        await Admin.Click(web, await web.Open("HJGLServer/BaseInfo/TestStandard.aspx"), "btnSave", new Dictionary<string, string> { ["txtTestStandardCode"] = standard, ["txtTestStandardName"] = "标准" });
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectTypeEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtProjectTypeName"] = typeName });
+        string type = (string)Admin.Sql("SELECT ProjectTypeId FROM Base_ProjectType WHERE ProjectTypeName = @n", ("@n", typeName))!;
+        var form = await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1");
+        await Admin.Click(web, form, "btnSave", new Dictionary<string, string> { ["txtProjectCode"] = code, ["txtProjectName"] = "管道项目", ["txtStartDate"] = "2024-01-02", ["txtEndDate"] = "2024-12-31",
+            ["drpCreateMan"] = Admin.Option(form, "drpCreateMan", "创建" + account), ["drpCheckUnit"] = "26645a1f-3256-4962-9b27-d33d7dea087e", ["drpTestStandardId"] = Admin.Option(form, "drpTestStandardId", standard) });
+        string id = (string)Admin.Sql("SELECT ProjectId FROM Base_Project WHERE ProjectCode = @c", ("@c", code))!;
+        const string Where = " FROM Base_Project WHERE ProjectId = @id AND StartDate IS NULL AND EndDate IS NULL AND ProjectTypeId IS NULL AND TestStandardId IS NULL";
+
+        // ProjectEdit sets the type, then clears it; ProjectSave clears the dates and the standard.
+        foreach (var t in new[] { type, "null" })
+            await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectEdit.aspx?ProjectId=" + id), "btnSave", new Dictionary<string, string> { ["drpProjectType"] = t });
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*)" + Where, ("@id", id)));
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectSave.aspx?projectSoft=1&ProjectId=" + id), "btnSave",
+            new Dictionary<string, string> { ["txtStartDate"] = "", ["txtEndDate"] = "", ["drpTestStandardId"] = "null" });
+        string number = (string)Admin.Sql("SELECT TestEngineeringCode" + Where + " AND ProjectSoft = '1'", ("@id", id))!;
+        Assert.StartsWith("YA" + DateTime.Now.ToString("yy") + "-GD", number);
+        var list = await Admin.PageTo(web, await web.Open("Common/BaseInfo/Project.aspx"), code);
+        Assert.True(Admin.RowIndexOf(list, code) >= 0 && Admin.RowIndexOf(list, number) == Admin.RowIndexOf(list, code), list.Text);
+    }
+
     [Fact]
     public async Task DepartmentWithTheSameCodeOrNameIsRefused()
     {

@@ -134,6 +134,12 @@ namespace FineUIPro.Web.common.BaseInfo
                     {
                         Model.Base_Project id = BLL.Base_ProjectService.GetProjectByProjectId(ProjectId);
                         project.ProjectId = ProjectId;
+                        project.ProjectSoft = id.ProjectSoft;
+                        project.CreateManId = id.CreateManId;
+                        project.CheckUnitId = id.CheckUnitId;
+                        project.TestEngineeringCode = id.TestEngineeringCode;
+                        project.TestStandardId = id.TestStandardId;
+                        project.WatchUnit = id.WatchUnit;
                         BLL.Base_ProjectService.UpdateProject(project);
                         BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectId);
                     }

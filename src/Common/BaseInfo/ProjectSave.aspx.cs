@@ -207,6 +207,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             newProject.ProjectId = projectId;
                             //保留检测工程编号
                             newProject.TestEngineeringCode = newBase_Project.TestEngineeringCode;
+                            newProject.ProjectTypeId = newBase_Project.ProjectTypeId;
                             BLL.Base_ProjectService.UpdateProject(newProject);
 
                             BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
