@@ -213,6 +213,8 @@ public class CommonTests
         await web.PostBack(select, select.NameOf("btnSave"), "", new List<KeyValuePair<string, string>>
             { Admin.Select(select, Admin.RowIndexOf(select, Admin.Owner.Code)), new(select.NameOf("drpUnitType"), "1") });
         var chart = await web.Open("Common/BaseInfo/OrganizationChart.aspx?ProjectId=" + project.Id);
+        // No supervision unit: the button's alert reaches the browser.
+        Assert.Contains("alert('监理类型的单位不存在！');", (await web.PostBack(chart, "", "", new Dictionary<string, string> { ["btnOrganization2"] = "监理单位组织" })).Html);
         var list = await web.PostBack(chart, "", "", new Dictionary<string, string> { ["btnOrganization1"] = "业主单位组织" });
         Assert.Contains("OrganizationParticular.aspx?unitType=1", list.Url.ToString());
         Assert.True(Admin.RowIndexOf(list, Admin.Owner.Code) >= 0 && Admin.RowIndexOf(list, "U05") < 0, list.Text);

@@ -10,6 +10,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <table id="Table1" class="org" runat="server" style="border-collapse: collapse; margin: 10px auto;">
             <tr>
                 <td><asp:Button ID="btnOrganization1" runat="server" Text="业主单位组织" OnClick="btnOrganization1_Click" /></td>

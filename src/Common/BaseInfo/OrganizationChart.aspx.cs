@@ -71,7 +71,7 @@ namespace FineUIPro.Web.common.BaseInfo
             {
                 // The alert is injected as inline script because this is a plain Web Forms button,
                 // not a FineUI control.
-                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('业主类型的单位不存在！')", true);
+                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('业主类型的单位不存在！');", true);
             }
         }
         #endregion
@@ -94,7 +94,7 @@ namespace FineUIPro.Web.common.BaseInfo
             }
             else
             {
-                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('监理类型的单位不存在！')", true);
+                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('监理类型的单位不存在！');", true);
             }
         }
         #endregion
@@ -116,7 +116,7 @@ namespace FineUIPro.Web.common.BaseInfo
             }
             else
             {
-                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('分包方类型的单位不存在！')", true);
+                ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('分包方类型的单位不存在！');", true);
             }
         }
         #endregion
