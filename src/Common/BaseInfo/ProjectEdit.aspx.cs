@@ -140,6 +140,9 @@ namespace FineUIPro.Web.common.BaseInfo
                         project.TestEngineeringCode = id.TestEngineeringCode;
                         project.TestStandardId = id.TestStandardId;
                         project.WatchUnit = id.WatchUnit;
+                        project.ProjectManager = id.ProjectManager;
+                        project.SecurePrincipal = id.SecurePrincipal;
+                        project.TechnicalPrincipal = id.TechnicalPrincipal;
                         BLL.Base_ProjectService.UpdateProject(project);
                         BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectId);
                     }

@@ -208,6 +208,8 @@ namespace FineUIPro.Web.common.BaseInfo
                             //保留检测工程编号
                             newProject.TestEngineeringCode = newBase_Project.TestEngineeringCode;
                             newProject.ProjectTypeId = newBase_Project.ProjectTypeId;
+                            newProject.ProjectAddress = newBase_Project.ProjectAddress;
+                            newProject.ConstructionPrincipal = newBase_Project.ConstructionPrincipal;
                             BLL.Base_ProjectService.UpdateProject(newProject);
 
                             BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
