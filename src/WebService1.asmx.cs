@@ -119,8 +119,8 @@ namespace FineUIPro.Web
             string jot_WeldSilk = json["jot_WeldSilk"].ToString();//焊剂牌号
             string currUser = json["currUser"].ToString();//当前用户
             #region 更新JointInfo表信息
-            string reportId = HJGL_WeldReportService.GetDailyReportByWelder(jot_CellWelderID, Convert.ToDateTime(jot_WeldDate));
             Model.HJGL_PW_JointInfo newJointInfo = HJGL_PW_JointInfoService.GetJointInfoByJotID(jotId);
+            string reportId = HJGL_WeldReportService.GetDailyReportByWelder(jot_CellWelderID, Convert.ToDateTime(jot_WeldDate), newJointInfo.ProjectId);
             Model.HJGL_PW_IsoInfo isoInfo = HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(newJointInfo.ISO_ID);
             Model.Base_Project project = Base_ProjectService.GetProjectByProjectId(isoInfo.ProjectId);
             if (!string.IsNullOrEmpty(jot_CellWelderID) && !string.IsNullOrEmpty(jot_FloorWelderID))

@@ -15,14 +15,14 @@ namespace BLL
         }
 
         /// <summary>
-        /// The report of this welder's joints on that date, as its id (empty when there is none).
+        /// The report of this welder's joints on that date in the project, as its id (empty when there is none).
         /// </summary>
-        public static string GetDailyReportByWelder(string welderId, DateTime weldDate)
+        public static string GetDailyReportByWelder(string welderId, DateTime weldDate, string projectId)
         {
             Model.SGGLDB db = Funs.DB;
             var id = (from x in db.HJGL_BO_WeldReportMain
                       join y in db.HJGL_PW_JointInfo on x.DReportID equals y.DReportID
-                      where x.JOT_WeldDate == weldDate.Date && y.JOT_CellWelder == welderId
+                      where x.JOT_WeldDate == weldDate.Date && y.JOT_CellWelder == welderId && x.ProjectId == projectId
                       select x.DReportID).FirstOrDefault();
             return id ?? string.Empty;
         }

@@ -6,7 +6,7 @@ namespace Sggl.Tests.HJGL;
 /// <summary>The field client's submits of the welding web service (WebService1.asmx) and the pages that then show
 /// what they wrote: testing requests made, made again and cancelled for a batch's joints (TrustManageEdit); a repair
 /// weld and its repair request (RepairItemRecord, RepairItemRecordTrust); a pre-weld record audited into a daily
-/// report (PreWeldReportMain).</summary>
+/// report (PreWeldReportMain); one welder's welds on two projects, each in its project's daily report.</summary>
 public class WebServiceTests
 {
     static async Task<string> Call(string method, params (string Name, string Value)[] args)
@@ -72,6 +72,24 @@ public class WebServiceTests
         string no = (string)Admin.Sql("SELECT r.CH_RepairNo FROM HJGL_CH_Repair r JOIN HJGL_CH_RepairItem i ON i.CH_RepairID = r.CH_RepairID WHERE i.RepairItemRecordId = @r", ("@r", record))!;
         var page = await web.PostBack(await web.Open("HJGL/WeldingManage/RepairItemRecordTrust.aspx"), "tvControlItem", "Command$" + s.ProjectId);
         Assert.True(Admin.RowIndexOf(page, no) >= 0, page.Text);
+    }
+
+    [Fact]
+    public async Task WeldsOfOneWelderOnTwoProjectsGoIntoEachProjectsReport()
+    {
+        var x = WeldingManageTests.NewSite();
+        var y = WeldingManageTests.NewSite();
+        foreach (var s in new[] { x, y })
+        {
+            using var web = await WeldingManageTests.Enter(s);
+            if (s == y) Assert.Equal(x.Welder, await Admin.GiveSyncedWelder(web, "W" + x.Code, y.ProjectId));
+            string jot = WeldingManageTests.JotId(await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code), "1");
+            var weld = new Dictionary<string, string> { ["jotId"] = jot, ["jot_FloorWelderID"] = x.Welder, ["jot_CellWelderID"] = x.Welder,
+                ["jot_WeldDate"] = DateTime.Today.ToString("yyyy-MM-dd"), ["wlo_CodeID"] = "S", ["jot_DoneDin"] = "", ["jot_JointAttribute"] = "活动",
+                ["jot_Location"] = "", ["jot_Sch"] = "6", ["wme_ID"] = s.Method, ["jot_WeldMat"] = "", ["jot_WeldSilk"] = "", ["currUser"] = Gly };
+            Assert.Contains("焊接日报提交成功", await Call("WeldReportSubmit", ("strJson", System.Text.Json.JsonSerializer.Serialize(weld))));
+            Assert.Equal(s.ProjectId, Admin.Sql("SELECT r.ProjectId FROM HJGL_BO_WeldReportMain r JOIN HJGL_PW_JointInfo j ON j.DReportID = r.DReportID WHERE j.JOT_ID = @j", ("@j", jot)));
+        }
     }
 
     [Fact]

@@ -289,7 +289,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                 // One daily report is kept per welder and date. An existing report id is reused,
                 // otherwise a new report is created.
-                var getWeldReport = BLL.HJGL_WeldReportService.GetDailyReportByWelder(weldId, Convert.ToDateTime(selectDate));
+                var getWeldReport = BLL.HJGL_WeldReportService.GetDailyReportByWelder(weldId, Convert.ToDateTime(selectDate), selectProject);
                 if (string.IsNullOrEmpty(getWeldReport))
                 {
                     HJGL_BO_WeldReportMain newReport = new HJGL_BO_WeldReportMain();
