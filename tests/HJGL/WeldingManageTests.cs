@@ -83,17 +83,19 @@ public class WeldingManageTests
     static string Script(Page page) => Admin.Script(page) + page.Html;
 
     /// <summary>Saves a pipeline through PipelineManageEdit; returns the page that comes back.</summary>
-    static async Task<Page> SavePipeline(WebClient web, Site s, string isoNo)
+    static async Task<Page> SavePipeline(WebClient web, Site s, string isoNo, string area = "null")
     {
         var edit = await web.Open("HJGL/WeldingManage/PipelineManageEdit.aspx");
-        // Choosing the class, standard and medium posts back and fills the rates and levels of the weld control (none here).
+        // Choosing the class, standard and medium posts back and fills the rates and levels of the weld control (none
+        // here); choosing the unit, its work areas.
         edit = await web.PostBack(edit, edit.NameOf("drpSER"), "", new Dictionary<string, string>
         {
             [edit.NameOf("drpExecStandard")] = s.Exec, [edit.NameOf("drpIDName")] = s.IsoClass, [edit.NameOf("drpSER")] = s.Service,
+            [edit.NameOf("drpBUS_ID")] = Admin.Builder.Id,
         }.ToList());
         return await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
         {
-            ["txtISO_IsoNo"] = isoNo, ["drpBUS_ID"] = Admin.Builder.Id, ["drpSTEName"] = s.Steel, ["txtISO_Paint"] = "A", ["txtISO_Insulator"] = "B",
+            ["txtISO_IsoNo"] = isoNo, ["drpBUS_ID"] = Admin.Builder.Id, ["drpWorkAreaId"] = area, ["drpSTEName"] = s.Steel, ["txtISO_Paint"] = "A", ["txtISO_Insulator"] = "B",
             ["txtISO_DesignPress"] = "1.6", ["txtISO_DesignTemperature"] = "120", ["txtISO_TestPress"] = "2.4",
             ["drpMaterialStandardId"] = s.MatStd, ["txtOperatingPressure"] = "1.0", ["txtOperatingTemperature"] = "80",
             ["drpPipeLineClass"] = "GC2", ["txtLeakageTest"] = "否", ["txtPipeLineLength"] = "12", ["txtTestCategoryNum"] = "1", ["txtDia"] = "114", ["txtSch"] = "6", ["drpIsHot"] = "0",
@@ -229,6 +231,51 @@ public class WeldingManageTests
         Assert.Contains("成功", await (await http.PostAsync("FileManage/SaveCAD.aspx", form)).Content.ReadAsStringAsync());
         Assert.Equal(name, Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
         Assert.Equal("AC1015 drawing", await http.GetStringAsync("FileManage/uploadCADFile/" + name));
+    }
+
+    [Fact]
+    public async Task PipelinesOfTwoWorkAreasListedUnderThemGetComponentsAndDrawingNames()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        // The pipelines' trees (PipeMaterial, IsoInfoFrame) list the project's units of role 3 with their work areas.
+        Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (NEWID(), @p, @u, '3')", ("@p", s.ProjectId), ("@u", Admin.Builder.Id));
+        foreach (var a in new[] { "A1", "A2" })
+        {
+            var area = await web.Open($"Common/ProjectSet/WorkAreaEdit.aspx?projectId={s.ProjectId}");
+            Assert.Contains("提交成功", Script(await Admin.Click(web, area, "btnSave", new Dictionary<string, string>
+                { ["txtWorkAreaCode"] = a, ["txtWorkAreaName"] = "区" + a, ["drpInstallation"] = s.Inst, ["drpUnit"] = Admin.Builder.Id })));
+            Assert.Contains("F.activeHide", Script(await SavePipeline(web, s, a + "-" + s.Code,
+                (string)Admin.Sql("SELECT WorkAreaId FROM Project_WorkArea WHERE ProjectId = @p AND WorkAreaCode = @a", ("@p", s.ProjectId), ("@a", a))!)));
+        }
+        string isoId = IsoId(s, "A1-" + s.Code);
+        var shown = await web.Open($"HJGL/WeldingManage/PipelineManageEdit.aspx?ISO_ID={isoId}");
+        Assert.Equal(Admin.Option(shown, "drpWorkAreaId", "A1"), shown.Fields.First(f => f.Key == shown.NameOf("drpWorkAreaId")).Value);
+
+        // PipeMaterial: each area holds its pipeline; A1's gets a component (a material of the project).
+        var list = await web.Open("HJGL/Match/PipeMaterial.aspx");
+        foreach (var a in new[] { "A1", "A2" })
+        {
+            list = await web.PostBack(list, "tvControlItem", "Expand$" + Admin.NodeId(list, "tvControlItem", a + "【1管线】"));
+            var node = list.Document.QuerySelector($"li.f-node[data-id='{Admin.NodeId(list, "tvControlItem", a + "【1管线】")}'] li.f-node");
+            Assert.StartsWith(a + "-" + s.Code, node?.TextContent.Trim());
+        }
+        await Admin.Click(web, await web.Open("HJGL/Match/MaterialSetEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtCode"] = "C" + s.Code, ["txtName"] = "弯头" + s.Code });
+        list = await web.PostBack(list, "tvControlItem", "Command$" + isoId);
+        var edit = await web.Open("HJGL/Match/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpMaterial"] = Admin.Option(edit, "drpMaterial", "C" + s.Code), ["txtNeedCount"] = "3" });
+        list = await web.PostBack(list, "tvControlItem", "Command$" + isoId);
+        Assert.Contains("C" + s.Code, list.Document.QuerySelectorAll("tr.f-row")[Admin.RowIndexOf(list, "A1-" + s.Code)].TextContent);
+
+        // editCAD gives SaveCAD the area and pipeline, which name a drawing saved without a name.
+        var cad = await web.Open("FileManage/editCAD.aspx?url=" + isoId);
+        using var form = new MultipartFormDataContent();
+        foreach (var kv in cad.Fields.Where(f => f.Key.StartsWith("txt")))
+            form.Add(new StringContent(kv.Value), kv.Key);
+        form.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("AC1015")), "ntkofile", "x.dwg");
+        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
+        await http.PostAsync("FileManage/SaveCAD.aspx", form);
+        Assert.Equal($"(A1)A1-{s.Code}.dwg", Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
     }
 
     [Fact]

@@ -34,7 +34,12 @@
                                         </f:FormRow>
                                         <f:FormRow runat="server">
                                             <Items>
-                                                <f:DropDownList ID="drpBUS_ID" Label="单位" runat="server" />
+                                                <f:DropDownList ID="drpBUS_ID" Label="单位" AutoPostBack="true" OnSelectedIndexChanged="drpBUS_ID_SelectedIndexChanged" runat="server" />
+                                            </Items>
+                                        </f:FormRow>
+                                        <f:FormRow runat="server">
+                                            <Items>
+                                                <f:DropDownList ID="drpWorkAreaId" Label="区域" runat="server" />
                                             </Items>
                                         </f:FormRow>
                                         <f:FormRow runat="server">

@@ -112,6 +112,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             this.drpBUS_ID.DataSource = BLL.Base_UnitService.GetUnitCodeByProjectIdList(this.CurrUser.LoginProjectId);
             this.drpBUS_ID.DataBind();
             BLL.Funs.FineUIPleaseSelect(drpBUS_ID);
+            this.drpBUS_ID_SelectedIndexChanged(null, null);
 
             //焊接部位
             this.drpJoty_B_Rate.DataTextField = "NDTR_Name";
@@ -181,6 +182,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 if (!string.IsNullOrEmpty(isoInfo.BSU_ID))
                 {
                     this.drpBUS_ID.SelectedValue = isoInfo.BSU_ID;
+                    this.drpBUS_ID_SelectedIndexChanged(null, null);
+                }
+                if (!string.IsNullOrEmpty(isoInfo.BAW_ID))
+                {
+                    this.drpWorkAreaId.SelectedValue = isoInfo.BAW_ID;
                 }
                 if (!string.IsNullOrEmpty(isoInfo.SER_ID))
                 {
@@ -370,6 +376,10 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     Alert.ShowInTop("请选择单位！", MessageBoxIcon.Warning);
                     return;
+                }
+                if (this.drpWorkAreaId.SelectedValue != "null")
+                {
+                    newIsoInfo.BAW_ID = this.drpWorkAreaId.SelectedValue;
                 }
 
                 if (this.drpExecStandard.SelectedValue != "null")
@@ -955,6 +965,19 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 this.drpJoty_D_Level.SelectedValue = "null";
             }
 
+        }
+
+        /// <summary>
+        /// The work areas offered are the project's work areas of the chosen unit.
+        /// </summary>
+        protected void drpBUS_ID_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            this.drpWorkAreaId.Items.Clear();
+            if (this.drpBUS_ID.SelectedValue != "null")
+            {
+                BLL.Project_WorkAreaService.InitWorkAreaDropDownList(this.drpWorkAreaId, false, this.CurrUser.LoginProjectId, string.Empty, this.drpBUS_ID.SelectedValue, string.Empty, string.Empty);
+            }
+            BLL.Funs.FineUIPleaseSelect(this.drpWorkAreaId);
         }
 
         /// <summary>

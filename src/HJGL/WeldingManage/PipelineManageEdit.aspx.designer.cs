@@ -15,6 +15,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
         protected global::FineUIPro.Button btnSave;
         protected global::FineUIPro.TextBox txtISO_IsoNo;
         protected global::FineUIPro.DropDownList drpBUS_ID;
+        protected global::FineUIPro.DropDownList drpWorkAreaId;
         protected global::FineUIPro.DropDownList drpIDName;
         protected global::FineUIPro.DropDownList drpExecStandard;
         protected global::FineUIPro.DropDownList drpSTEName;
