@@ -1189,7 +1189,7 @@ namespace FineUIPro
                 rowState[i] = new object[]
                 {
                     r.Values.Select(v => v == null ? null : (object)Convert.ToString(v, CultureInfo.InvariantCulture)).ToArray(),
-                    r.DataKeys.Select(k => k is DBNull ? null : k).ToArray(), r.RowCssClass, r.CellCssClasses, i < extras.Count ? extras[i] : new string[0]
+                    r.DataKeys, r.RowCssClass, r.CellCssClasses, i < extras.Count ? extras[i] : new string[0]
                 };
             }
             return new object[] { base.SaveViewState(), rowState };

@@ -26,7 +26,7 @@ public class RepairHotTests
     }
 
     /// <summary>The value a window writes back to its opener (F.writeBack).</summary>
-    static string WrittenBack(Page page)
+    internal static string WrittenBack(Page page)
     {
         var m = System.Text.RegularExpressions.Regex.Match(Admin.Script(page), "\\[\"([^\"]*)\"\\]|\\(\"([^\"]*)\"\\)");
         return m.Groups[1].Success && m.Groups[1].Value != "" ? m.Groups[1].Value : m.Groups[2].Value;

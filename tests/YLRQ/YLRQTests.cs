@@ -172,8 +172,17 @@ public class YLRQTests
         await web.LogInAsAdmin();
         var p = NewVesselProject();
         string code = Admin.Unique("W");
+        var (weldingId, trust) = await SeamInHardnessRequest(web, p, code);
+        return (web, p, code, weldingId, trust);
+    }
+
+    /// <summary>The seam saved, welded (ndt and wme as WeldOnReport), stress relieved and confirmed into a hardness request
+    /// of its own; returns the seam and request.</summary>
+    static async Task<(string WeldingId, string Trust)> SeamInHardnessRequest(WebClient web, (string Project, string Steel, string Groove) p, string code,
+        string? ndt = null, string? wme = null)
+    {
         await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p, "4");
-        string weldingId = await WeldOnReport(web, p, code);
+        string weldingId = await WeldOnReport(web, p, code, "RT", ndt, wme);
 
         // The stress relief (step 4) requested and done.
         var hot = await web.Open($"YLRQ/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId=&ProjectId={p.Project}");
@@ -199,8 +208,7 @@ public class YLRQTests
             [Admin.Select(confirm, row).Key] = row.ToString(), ["drpUnit"] = Admin.Builder.Id,
             [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
         });
-        string trust = (string)Admin.Sql("SELECT HardProessTrustId FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))!;
-        return (web, p, code, weldingId, trust);
+        return (weldingId, (string)Admin.Sql("SELECT HardProessTrustId FROM PV_CH_HardProessResult WHERE HotId = @w AND IsOK IS NULL", ("@w", weldingId))!);
     }
 
     [Fact]
@@ -214,6 +222,37 @@ public class YLRQTests
         Assert.Contains("操作完成", Admin.Script(edit));
         Assert.Equal(-1, Admin.RowIndexOf(edit, code));
         Assert.Equal(0L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM PV_CH_HardProessResult WHERE HotId = @w", ("@w", weldingId))));
+    }
+
+    [Fact]
+    public async Task SeamPickedIntoAHardnessRequest()
+    {
+        var (web, p, code, weldingId, trust) = await HardnessRequest();
+        using var _w = web;
+        // Two more seams needing a hardness test, each taken off its own request (saved without it): they wait for one.
+        string ndt = (string)Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", weldingId))!;
+        string wme = (string)Admin.Sql("SELECT WmeId FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId))!;
+        var seams = new List<(string Code, string Id)>();
+        foreach (string seam in new[] { Admin.Unique("W"), Admin.Unique("W") })
+        {
+            var (id, other) = await SeamInHardnessRequest(web, p, seam, ndt, wme);
+            var own = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={other}&ProjectId={p.Project}");
+            own = await Admin.Click(web, own, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(own, Admin.RowIndexOf(own, seam)) }));
+            Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, own, "btnSave")));
+            seams.Add((seam, id));
+        }
+
+        // 选择焊缝 on the first request: the project's node lists both; the second row ticked and 确定.
+        var edit = await web.Open($"YLRQ/HardProessManage/HardProessTrustEdit.aspx?HardProessTrustId={trust}&ProjectId={p.Project}");
+        var pick = await web.Open("YLRQ/HardProessManage/" + Admin.WindowUrl(await Admin.Click(web, edit, "ckSelect")));
+        pick = await web.PostBack(pick, "tvControlItem", "Command$" + p.Project);
+        var ticked = seams.Single(s => Admin.RowIndexOf(pick, s.Code) == 1);
+        pick = await Admin.Click(web, pick, "btnAccept", new Dictionary<string, string>(new[] { Admin.Select(pick, 1) }));
+        edit = await web.PostBack(edit, edit.NameOf("Window1"), "Close$", new Dictionary<string, string> { [edit.NameOf("hdItemsString")] = HJGL.RepairHotTests.WrittenBack(pick) }.ToList());
+        Assert.True(Admin.RowIndexOf(edit, code) >= 0 && Admin.RowIndexOf(edit, ticked.Code) >= 0 && Admin.RowIndexOf(edit, seams.Single(s => s != ticked).Code) < 0, edit.Text);
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
+        Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM PV_HardProessItem WHERE HardProessTrustId = @t AND HotId IN (@a, @b)",
+            ("@t", trust), ("@a", weldingId), ("@b", ticked.Id))));
     }
 
     [Fact]

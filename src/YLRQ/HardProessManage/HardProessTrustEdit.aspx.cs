@@ -407,12 +407,13 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                 string strId = string.Empty;
                 for (int i = 0; i < this.Grid1.Rows.Count; i++)
                 {
-                    // This builds "id,id" pairs joined by "|", for example "a,a|b,b", which are
-                    // passed to the selection window as already chosen items.
+                    // This builds "HotId,HotProessTrustId,HotProessTrustItemId" entries joined by "|",
+                    // as GetHardProessTrustAddItem reads them, which are passed to the selection
+                    // window as already chosen items.
                     string id = Grid1.DataKeys[i][1].ToString();
                     if (!string.IsNullOrEmpty(id))
                     {
-                        id = id + "," + id;
+                        id = Grid1.DataKeys[i][0] + "," + Grid1.DataKeys[i][2] + "," + id;
                     }
                     //加上前面的id
                     strId = strId + id + "|";

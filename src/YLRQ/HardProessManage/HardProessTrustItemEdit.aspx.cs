@@ -245,7 +245,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
             int[] numArray = new int[SelectedRow.Count()];
             foreach (GridRow row in Grid1.Rows)
             {
-                if (SelectedRow.Contains(row.DataKeys[2]))
+                if (SelectedRow.Contains(row.DataKeys[0]))
                 {
                     numArray[count] = num2;
                     count++;
