@@ -105,6 +105,30 @@ public class RepairHotTests
     }
 
     [Fact]
+    public async Task HardnessRequestAddedByHand()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var requests = await web.Open("HJGL/HotHardManage/HotHardManageEdit.aspx");
+        var edit = await web.Open("HJGL/HotHardManage/" + Admin.WindowUrl(await Admin.Click(web, requests, "btnNew")));
+        var fields = new Dictionary<string, string> { ["txtHotHardCode"] = "YD-" + s.Code, ["txtMaterialStandard"] = "HB≤200", ["txtTestStandard"] = "GB/T17394.1-2014" };
+        Assert.Contains("请选择材质", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)));
+        // The material chosen (it fills the standard from the steel's), then the standard entered.
+        edit = await web.PostBack(edit, edit.NameOf("ddlSTE"), "", new Dictionary<string, string> { [edit.NameOf("ddlSTE")] = s.Steel }.ToList());
+        var saved = await Admin.Click(web, edit, "btnSave", fields);
+        Assert.Contains("提交成功", Admin.Script(saved));
+        string id = WrittenBack(saved);
+        // The window closed: the list shows the new request; it is listed under its project.
+        requests = await web.PostBack(requests, requests.NameOf("Window1"), "Close$", new Dictionary<string, string> { [requests.NameOf("hdHardTestReportId")] = id }.ToList());
+        Assert.Contains("YD-" + s.Code, requests.Text);
+        Assert.Equal(s.Steel, Admin.Sql("SELECT STE_ID FROM HJGL_CH_HardTestReport WHERE HardTestReportId = @r AND ProjectId = @p AND TestStandard = 'GB/T17394.1-2014'",
+            ("@r", id), ("@p", s.ProjectId)));
+        requests = await web.PostBack(requests, requests.NameOf("drpProjectId"), "", new Dictionary<string, string> { [requests.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        requests = await web.PostBack(requests, "tvControlItem", "Expand$" + s.ProjectId);
+        Assert.Equal(id, Admin.NodeId(requests, "tvControlItem", "YD-" + s.Code));
+    }
+
+    [Fact]
     public async Task HardnessRequestWithResultsShowsInItsReport()
     {
         var (s, web, jot, requestId) = await HardnessRequest();

@@ -267,7 +267,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             string strSql = string.Empty;
             string strProjectId = BLL.Base_ProjectService.GetStrOnProjectIds(CurrUser.UserId, "1");
             List<SqlParameter> listStr = new List<SqlParameter>();
-            if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
+            if (this.tvControlItem.SelectedNode == null || this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 strSql = "SELECT *  FROM dbo.HJGL_View_CH_HardTestReportItem AS Trust WHERE Trust.HardTestReportId=@HardTestReportId";
                 listStr.Add(new SqlParameter("@HardTestReportId", this.HardTestReportId));

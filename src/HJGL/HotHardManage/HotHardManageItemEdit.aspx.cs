@@ -45,6 +45,10 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 {
                     this.ProjectId = get.ProjectId;
                 }
+                else
+                {
+                    this.ProjectId = this.CurrUser.LoginProjectId;
+                }
                 var unitList = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, "4");
                 if (unitList != null)
                 {
@@ -192,6 +196,10 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "72B3E508-1315-4CC3-6666-E840FA701A0E", "提交"))
             {
                 Model.HJGL_CH_HardTestReport CH_HardTestReport = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportByID(this.HardTestReportId);
+                if (CH_HardTestReport == null)
+                {
+                    CH_HardTestReport = new Model.HJGL_CH_HardTestReport();
+                }
                 if (CH_HardTestReport != null)
                 {
                     if (this.ddlSTE.SelectedValue == "null")
@@ -220,8 +228,17 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         CH_HardTestReport.EquipmentId = this.drpEquipment.SelectedValue;
                     }
                     CH_HardTestReport.TestStandard = this.txtTestStandard.Text.Trim();
-                    BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(CH_HardTestReport);
-                    BLL.Sys_LogService.AddLog("3", CH_HardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
+                    if (string.IsNullOrEmpty(CH_HardTestReport.HardTestReportId))
+                    {
+                        BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReport(CH_HardTestReport);
+                        this.HardTestReportId = CH_HardTestReport.HardTestReportId;
+                        BLL.Sys_LogService.AddLog("3", CH_HardTestReport.ProjectId, this.CurrUser.UserId, "添加硬度委托信息");
+                    }
+                    else
+                    {
+                        BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(CH_HardTestReport);
+                        BLL.Sys_LogService.AddLog("3", CH_HardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
+                    }
                 }
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
                 if (string.IsNullOrEmpty(Request.Params["Report"]))
