@@ -26,7 +26,7 @@ public class RepairHotTests
     }
 
     /// <summary>The value a window writes back to its opener (F.writeBack).</summary>
-    static string WrittenBack(Page page)
+    internal static string WrittenBack(Page page)
     {
         var m = System.Text.RegularExpressions.Regex.Match(Admin.Script(page), "\\[\"([^\"]*)\"\\]|\\(\"([^\"]*)\"\\)");
         return m.Groups[1].Success && m.Groups[1].Value != "" ? m.Groups[1].Value : m.Groups[2].Value;
@@ -102,6 +102,30 @@ public class RepairHotTests
         var made = await Admin.Click(web, set, "btnGenerating", new Dictionary<string, string>(new[] { Admin.Select(set, Admin.RowIndexOf(set, "ISO-" + s.Code)) }));
         Assert.Contains("成功生成硬度检测记录", Admin.Script(made));
         return (s, web, jot, (string)Admin.Sql("SELECT HardTestReportId FROM HJGL_CH_HardTestReport WHERE ProjectId = @p AND FileType = 'T'", ("@p", s.ProjectId))!);
+    }
+
+    [Fact]
+    public async Task HardnessRequestAddedByHand()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var requests = await web.Open("HJGL/HotHardManage/HotHardManageEdit.aspx");
+        var edit = await web.Open("HJGL/HotHardManage/" + Admin.WindowUrl(await Admin.Click(web, requests, "btnNew")));
+        var fields = new Dictionary<string, string> { ["txtHotHardCode"] = "YD-" + s.Code, ["txtMaterialStandard"] = "HB≤200", ["txtTestStandard"] = "GB/T17394.1-2014" };
+        Assert.Contains("请选择材质", Admin.Script(await Admin.Click(web, edit, "btnSave", fields)));
+        // The material chosen (it fills the standard from the steel's), then the standard entered.
+        edit = await web.PostBack(edit, edit.NameOf("ddlSTE"), "", new Dictionary<string, string> { [edit.NameOf("ddlSTE")] = s.Steel }.ToList());
+        var saved = await Admin.Click(web, edit, "btnSave", fields);
+        Assert.Contains("提交成功", Admin.Script(saved));
+        string id = WrittenBack(saved);
+        // The window closed: the list shows the new request; it is listed under its project.
+        requests = await web.PostBack(requests, requests.NameOf("Window1"), "Close$", new Dictionary<string, string> { [requests.NameOf("hdHardTestReportId")] = id }.ToList());
+        Assert.Contains("YD-" + s.Code, requests.Text);
+        Assert.Equal(s.Steel, Admin.Sql("SELECT STE_ID FROM HJGL_CH_HardTestReport WHERE HardTestReportId = @r AND ProjectId = @p AND TestStandard = 'GB/T17394.1-2014'",
+            ("@r", id), ("@p", s.ProjectId)));
+        requests = await web.PostBack(requests, requests.NameOf("drpProjectId"), "", new Dictionary<string, string> { [requests.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        requests = await web.PostBack(requests, "tvControlItem", "Expand$" + s.ProjectId);
+        Assert.Equal(id, Admin.NodeId(requests, "tvControlItem", "YD-" + s.Code));
     }
 
     [Fact]
