@@ -171,7 +171,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                 var strs1 = hotProessTrustItemIds.Split('|');
                 foreach (var jotId in strs1)
                 {
-                    var hotProessTrustItem = dailyItems.FirstOrDefault(e => e.HotProessTrustItemId == jotId);
+                    var hotProessTrustItem = dailyItems.FirstOrDefault(e => e.HotProessTrustItemId == jotId.Split(',').Last());
                     if (hotProessTrustItem != null)
                     {
                         dailyItems.Remove(hotProessTrustItem);
