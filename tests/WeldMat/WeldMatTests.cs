@@ -164,6 +164,9 @@ public class WeldMatTests
         string account = Id("SELECT Account FROM Sys_User WHERE UserId = @v", storemanUser);
         code = await storeman.Open($"WeldMat/UsingSentMat/CodeConfirm.aspx?keyId={usingMatId}&flag=2&grid=1");
         Assert.Contains("已确认", (await storeman.PostBack(code, code.NameOf("btnConfirm"), "", new[] { KeyValuePair.Create(code.NameOf("txtCode"), account) })).Html);
+        // Confirmed once: the check page's 焊工确认 says so.
+        var check = await storeman.Open($"WeldMat/UsingSentMat/UsingMatCheck.aspx?keyId={usingMatId}&grid=1");
+        Assert.Contains("alert('焊工已确认！');", (await storeman.PostBack(check, "", "", new Dictionary<string, string> { [check.NameOf("btnWelder")] = "焊工确认" })).Html);
 
         // The welder comes back with his QR code (identity card and the time it was shown); the issue waits for its
         // return and 10 come back into the store.

@@ -149,7 +149,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工已确认！')", true);
+                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工已确认！');", true);
                     return;
                 } 
             }
@@ -175,12 +175,12 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                     }
                     else {
                         RecycleMatService.WelderConfirm(getTuiHuiItem.RecycleMatId, true);
-                        ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工确认成功！')", true);                      
+                        ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工确认成功！');", true);                      
                     }                  
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工已确认！')", true);
+                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('焊工已确认！');", true);
                     return;
                 }
             }
@@ -255,12 +255,12 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                             decimal amount = getTuiHuiItem.RecycleAmount.HasValue ? getTuiHuiItem.RecycleAmount.Value : 0;
                             StockInService.UpdateStockInAmount(getUsingMatItem.StockInId, amount);
                         }
-                        ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('保管员确认成功！')", true);                        
+                        ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('保管员确认成功！');", true);                        
                     }                   
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('保管员已确认！')", true);
+                    ScriptManager.RegisterStartupScript(this.Page, typeof(string), "_alert", "alert('保管员已确认！');", true);
                     return;
                 } 
             }
