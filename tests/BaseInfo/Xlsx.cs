@@ -1,6 +1,7 @@
 using System.IO.Compression;
 using System.Security;
 using System.Text;
+using NPOI.SS.UserModel;
 
 namespace Sggl.Tests.BaseInfo;
 
@@ -37,6 +38,34 @@ internal static class Xlsx
             foreach (var f in files)
                 using (var w = new StreamWriter(zip.CreateEntry(f.Key).Open()))
                     w.Write(f.Value);
+        return ms.ToArray();
+    }
+
+    /// <summary>Fills the rows below a template's header (the file a page's 模板下载 sends) with NPOI: a double or DateTime
+    /// goes in as a number or date, null as no cell, anything else as text.</summary>
+    public static byte[] Fill(byte[] template, params object?[][] rows)
+    {
+        var book = WorkbookFactory.Create(new MemoryStream(template));
+        var sheet = book.GetSheetAt(0);
+        var date = book.CreateCellStyle();
+        date.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd");
+        int next = sheet.LastRowNum + 1;
+        foreach (var values in rows)
+        {
+            var row = sheet.CreateRow(next++);
+            for (int c = 0; c < values.Length; c++)
+            {
+                switch (values[c])
+                {
+                    case null: break;
+                    case double d: row.CreateCell(c).SetCellValue(d); break;
+                    case DateTime t: var cell = row.CreateCell(c); cell.SetCellValue(t); cell.CellStyle = date; break;
+                    default: row.CreateCell(c).SetCellValue(values[c]!.ToString()); break;
+                }
+            }
+        }
+        using var ms = new MemoryStream();
+        book.Write(ms, true);
         return ms.ToArray();
     }
 }
