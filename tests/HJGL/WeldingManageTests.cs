@@ -1,3 +1,4 @@
+using Sggl.Tests.BaseInfo;
 using Sggl.Tests.SysManage;
 using Xunit;
 
@@ -6,7 +7,7 @@ namespace Sggl.Tests.HJGL;
 /// <summary>Welding management of module 3 (src/HJGL/WeldingManage): every page opens; a pipeline with joints
 /// (duplicate pipeline and joint numbers refused); a daily weld report that marks its joints welded and batches
 /// them; points chosen from the closed batch and the testing request made from them; a welding procedure added
-/// and found by the search.</summary>
+/// and found by the search; pipelines and joints imported from the templates of HJGL/DataIn (PipeLineIn, JointIn).</summary>
 [Collection("WeldingProcessCardFlow")]
 public class WeldingManageTests
 {
@@ -494,5 +495,61 @@ public class WeldingManageTests
         string jot2 = JotId(isoId, "2");
         Assert.NotEqual(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot2)));
         Assert.Equal(batchId, Admin.Sql("SELECT BatchId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "1"))));
+    }
+
+    /// <summary>Fills the template that an import page of HJGL/DataIn sends (模板下载) with rows and posts it as file with 导入.</summary>
+    static async Task<Page> Import(WebClient web, string page, string file, params object?[][] rows)
+    {
+        var form = await web.Open("HJGL/DataIn/" + page);
+        var template = await web.PostBackForBytes(form, form.NameOf("imgbtnUpload"), "");
+        return await web.PostBackFile(form, form.NameOf("imgbtnImport"), "FileExcel", file, Xlsx.Fill(template, rows));
+    }
+
+    /// <summary>A row of the pipeline template (单位 … 备注) of the site's base data.</summary>
+    static object?[] PipeRow(Site s, string isoNo, string steel) =>
+        new object?[] { "施工单位", s.Code, isoNo, "C" + s.Code, "E" + s.Code, steel, "GB/T 8163", "水", "TP-1", "GC2", "A", "B",
+            1.0, 80.0, "否", 1.6, 120.0, 2.4, 114.0, 6.0, 12.0, "1", "导入" };
+
+    /// <summary>The daily report's joint window for the site's project and the construction unit: the unit's pipelines.</summary>
+    static Task<Page> UnitPipelines(WebClient web, Site s) =>
+        web.Open($"HJGL/WeldingManage/WeldReportItemEdit.aspx?strList={s.ProjectId}|{Admin.Builder.Id}|{Guid.NewGuid()}");
+
+    [Fact]
+    public async Task PipelinesImportedFromTheTemplateAreListedUnderTheirUnit()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var done = await Import(web, "PipeLineIn.aspx", "p.xls", PipeRow(s, "IN1-" + s.Code, "S" + s.Code), PipeRow(s, "IN2-" + s.Code, "S" + s.Code));
+        Assert.Contains("数据导入成功", Script(done));
+        Assert.True(Admin.RowIndexOf(done, "IN2-" + s.Code) >= 0, done.Text);
+        var list = await web.Open("HJGL/WeldingManage/PipelineManage.aspx");
+        Assert.True(Admin.RowIndexOf(list, "IN1-" + s.Code) >= 0 && Admin.RowIndexOf(list, "IN2-" + s.Code) >= 0, list.Text);
+        var unit = await UnitPipelines(web, s);
+        Assert.Equal(IsoId(s, "IN1-" + s.Code), Admin.NodeId(unit, "tvControlItem", "IN1-" + s.Code));
+
+        Assert.Contains("第2行,该材质不存在", Script(await Import(web, "PipeLineIn.aspx", "p.xls", PipeRow(s, "IN3-" + s.Code, "X" + s.Code))));
+        Assert.Contains("只可以选择Excel文件", Script(await Import(web, "PipeLineIn.aspx", "p.xlsx", PipeRow(s, "IN3-" + s.Code, "S" + s.Code))));
+        Assert.Null(Admin.Sql("SELECT ISO_ID FROM HJGL_PW_IsoInfo WHERE ISO_IsoNo = @n", ("@n", "IN3-" + s.Code)));
+    }
+
+    [Fact]
+    public async Task JointsImportedFromTheTemplateAreListedUnderTheirPipeline()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        string isoNo = "IN-" + s.Code;
+        Assert.Contains("数据导入成功", Script(await Import(web, "PipeLineIn.aspx", "p.xls", PipeRow(s, isoNo, "S" + s.Code))));
+        // 项目号 管线号 焊口号 装置 材质一 材质二 焊缝类型 坡口类型 焊口属性 焊接方法 外径 壁厚 寸径 焊接区域 … 是否热处理 热处理类型 是否特殊 探伤类型 检测比例 合格等级 …
+        object?[] Row(string no, object? sch) => new object?[] { s.Code, isoNo, no, "装置" + s.Code, "S" + s.Code, null, "B" + s.Code, "V" + s.Code, "活动", "G" + s.Code,
+            114.0, sch, 4.0, "预制", null, null, null, null, null, null, null, null, null, "否", null, "否", null, "R" + s.Code, "Ⅱ", null, "导入" };
+        var done = await Import(web, "JointIn.aspx", "j.xls", Row("1", 6.0), Row("2", 6.0));
+        Assert.Contains("数据导入成功", Script(done));
+
+        var unit = await UnitPipelines(web, s);
+        var joints = await web.PostBack(unit, "tvControlItem", "Command$" + IsoId(s, isoNo));
+        Assert.True(Admin.RowIndexOf(joints, "1") >= 0 && Admin.RowIndexOf(joints, "2") >= 0, joints.Text);
+
+        Assert.Contains("第2行,壁厚不能为空", Script(await Import(web, "JointIn.aspx", "j.xls", Row("3", null))));
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", IsoId(s, isoNo)))));
     }
 }
