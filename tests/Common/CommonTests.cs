@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Sggl.Tests.BaseInfo;
 using Sggl.Tests.SysManage;
 using Xunit;
 
@@ -260,6 +261,38 @@ public class CommonTests
         Assert.Equal("超声检测", view.Value("txtDetectionType"));
         Assert.Equal(standard, view.Value("txtTestStandardNames"));
         Assert.Null(view.Document.QuerySelector("[id$='btnSave']"));
+    }
+
+    /// <summary>焊工导入: the template 模板下载 sends, filled with two welders, is 审核ed, 导入ed and 保存d; they are listed in
+    /// 焊工信息. A row without its 身份证号 is refused at 审核.</summary>
+    [Fact]
+    public async Task WelderImportListsTheWeldersOfTheTemplateAndRefusesAnEmptyIdentityCard()
+    {
+        using var web = await LogIn();
+        const string In = "Common/WelderManage/WelderIn.aspx";
+        var page = await web.Open(In);
+        Assert.Contains("Confirm_OK", Admin.Script(await Admin.Click(web, page, "btnDownLoad")));
+        byte[] template = await web.PostBackForBytes(page, "PageManager1", "Confirm_OK");
+        string a = Admin.Unique("W"), b = Admin.Unique("W");
+        object?[] Row(string code, string? card) =>
+            new object?[] { "施工单位", code, "焊工" + code, "男", new DateTime(1980, 5, 6), card, "GZ" + code, new DateTime(2030, 1, 1), "一班", "是", "导入" };
+
+        var bad = Xlsx.Fill(template, Row(a, Admin.Unique("ID")), Row(b, null));
+        Assert.Contains("第3行,身份证号,此项为必填项", Admin.Script(await web.PostBackFile(page, page.NameOf("btnAudit"), "fuAttachUrl", "w.xls", bad)));
+
+        var good = Xlsx.Fill(template, Row(a, Admin.Unique("ID")), Row(b, Admin.Unique("ID")));
+        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "fuAttachUrl", "w.xls", good);
+        Assert.Contains("审核完成", Admin.Script(page));
+        page = await Admin.Click(web, page, "btnImport");
+        Assert.True(Admin.RowIndexOf(page, a) >= 0 && Admin.RowIndexOf(page, b) >= 0, page.Text);
+        Assert.Contains("导入成功", Admin.Script(await Admin.Click(web, page, "btnSave")));
+
+        foreach (var code in new[] { a, b })
+        {
+            var list = await Admin.Click(web, await web.Open("Common/WelderManage/WelderManage.aspx"), "txtCodeS", new Dictionary<string, string> { ["txtCodeS"] = code });
+            int row = Admin.RowIndexOf(list, code);
+            Assert.True(row >= 0 && Admin.RowIndexOf(list, "焊工" + code) == row && Admin.RowIndexOf(list, "U05-施工单位") == row, list.Text);
+        }
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using BitMiracle.LibJpeg.Classic;
 using Xunit;
+using Sggl.Tests.BaseInfo;
 using Sggl.Tests.SysManage;
 
 namespace Sggl.Tests.Welder;
@@ -51,6 +52,35 @@ public class WelderTests
         var deleted = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, code)) });
         Assert.Equal(-1, Admin.RowIndexOf(deleted, code));
         Assert.Null(Admin.Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_ID = @id", ("@id", id)));
+    }
+
+    /// <summary>特种设备焊工焊绩记录导入: the template 模板下载 sends, filled with a record of each of two welders, is 导入ed; the
+    /// records are listed and 查询 by 焊工代号 finds each one. A row whose welder is not in the welder table is not stored.</summary>
+    [Fact]
+    public async Task WeldRecordsImportedFromTheTemplateAreFoundByWelderCode()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (_, a) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
+        var (_, b) = await NewWelder(web, Admin.Builder.Id, Admin.Unique("ID"));
+        string unknown = Admin.Unique("W"), project = Admin.Unique("P");
+        var page = await web.Open("Welder/WeldRecordIn.aspx");
+        byte[] template = await web.PostBackForBytes(page, page.NameOf("imgbtnUpload"), "");
+        var sheet = Xlsx.Fill(template,
+            new object?[] { a, "GTAW", "GTAW-FeII-6G-3/60", new DateTime(2024, 3, 5), project, "J1" },
+            new object?[] { b, "SMAW", "SMAW-FeIII-2G-12/76", new DateTime(2024, 5, 6), project, "J2" },
+            new object?[] { unknown, "SAW", "SAW-1G", new DateTime(2024, 5, 7), project, "J3" });
+        page = await web.PostBackFile(page, page.NameOf("imgbtnImport"), "FileExcel", "r.xls", sheet);
+        Assert.Contains("第4行,该焊工不存在于焊工表", Admin.Script(page));
+
+        foreach (var (code, method, joint) in new[] { (a, "GTAW", "J1"), (b, "SMAW", "J2") })
+        {
+            var found = await Admin.Click(web, page, "btnFind", new Dictionary<string, string> { ["txtWelderCode"] = code });
+            int row = Admin.RowIndexOf(found, code);
+            Assert.True(row >= 0 && Admin.RowIndexOf(found, method) == row && Admin.RowIndexOf(found, joint) == row, found.Text);
+            Assert.Equal(1, found.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Length);
+        }
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM WeldRecordIn WHERE ProjectCode = @p AND WeldJoint = 'J3'", ("@p", project)));
     }
 
     [Fact]
