@@ -1,5 +1,6 @@
 using Xunit;
 using Sggl.Tests.SysManage;
+using Sggl.Tests.BaseInfo;
 
 namespace Sggl.Tests.WeldMat;
 
@@ -90,20 +91,16 @@ public class WeldMatTests
         return (web, userId);
     }
 
-    [Fact]
-    public async Task MaterialIsStockedPlannedIssuedAndReturned()
+    /// <summary>A project of the construction unit with a team group (一班) and a steel (their own pages are elsewhere), and a
+    /// welder qualified for carbon steel on it.</summary>
+    static async Task<((string Id, string Code) Project, string WelderCode, string WelderId, string Team, string Steel, string SteelCode)> PlanSite(WebClient admin)
     {
-        using var admin = new WebClient();
-        await admin.LogInAsAdmin();
-        var (typeId, weldId, name) = await NewMaterial(admin);
-
-        // A project of the construction unit with a team group and a steel (their own pages are elsewhere).
         var project = Admin.NewProject();
-        string welderCode = Admin.Unique("H"), card = welderCode, team = Guid.NewGuid().ToString(), steel = Guid.NewGuid().ToString();
+        string welderCode = Admin.Unique("H"), team = Guid.NewGuid().ToString(), steel = Guid.NewGuid().ToString(), steelCode = Admin.Unique("S");
         Admin.Sql("INSERT INTO Project_Unit (ProjectUnitId, ProjectId, UnitId, UnitType) VALUES (NEWID(), @p, @u, '2')", ("@p", project.Id), ("@u", Admin.Builder.Id));
         Admin.Sql("INSERT INTO Base_TeamGroup (TeamGroupId, ProjectId, UnitId, TeamGroupCode, TeamGroupName) VALUES (@t, @p, @u, 'T1', '一班')",
             ("@t", team), ("@p", project.Id), ("@u", Admin.Builder.Id));
-        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, '20#')", ("@s", steel), ("@c", Admin.Unique("S")));
+        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@s, @c, '20#')", ("@s", steel), ("@c", steelCode));
         // The welder (identity card = code) is synced from the other system's records and given to the project; his
         // carbon steel item is added in Welder/QualifiedProject and analysed by choosing him in its tree.
         string welderId = HJGL.WeldingManageTests.SyncedWelder(welderCode, project.Id);
@@ -111,6 +108,18 @@ public class WeldMatTests
         Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(admin, item, "btnSave",
             F(("txtQualifiedProjectCode", "GTAW-FeI-6G-3/60"), ("txtLimitDate", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"))))));
         await admin.PostBack(await admin.Open("Welder/QualifiedProject.aspx"), "tvControlItem", "Command$" + welderId);
+        return (project, welderCode, welderId, team, steel, steelCode);
+    }
+
+    [Fact]
+    public async Task MaterialIsStockedPlannedIssuedAndReturned()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        var (typeId, weldId, name) = await NewMaterial(admin);
+
+        var (project, welderCode, welderId, team, steel, _) = await PlanSite(admin);
+        string card = welderCode;
 
         // A keeper of the unit (administrator role) takes 100 in into the unit's store and confirms the warranty book.
         var (keeper, _) = await NewUser(admin, Admin.AdminRoleId, project.Id);
@@ -223,6 +232,67 @@ public class WeldMatTests
             ("@v", code), ("@n", name))));
         var list = await web.Open("WeldMat/MatBake/ElectrodeBakeRecord.aspx");
         Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+    }
+
+    /// <summary>The import window a list's button opens, and the template its 下载模板 sends (after its confirm).</summary>
+    static async Task<(Page Page, byte[] Template)> ImportWindow(WebClient web, string list, string button)
+    {
+        var page = await web.Open(list);
+        page = await web.Open(list[..(list.LastIndexOf('/') + 1)] + Admin.WindowUrl(await Admin.Click(web, page, button)));
+        Assert.Contains("Confirm_OK", Admin.Script(await Admin.Click(web, page, "btnDownLoad")));
+        return (page, await web.PostBackForBytes(page, "PageManager1", "Confirm_OK"));
+    }
+
+    [Fact]
+    public async Task WeldInfoInImportsMaterialsFromItsTemplate()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string type = Admin.Unique("焊条"), a = Admin.Unique("J"), b = Admin.Unique("J");
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, await web.Open("WeldMat/BaseInfo/WeldType.aspx"), "btnSave",
+            F(("txtWeldTypeName", type), ("txtWeldUnit", "根")))));
+        var (page, template) = await ImportWindow(web, "WeldMat/BaseInfo/WeldInfo.aspx", "btnIn");
+
+        // 审核 refuses a row without its grade.
+        var audited = await web.PostBackFile(page, page.NameOf("btnAudit"), "fuAttachUrl", "weld.xls",
+            Xlsx.Fill(template, new object?[] { a, null, "3.2", type, "FeⅠ", 1.5, 100.0 }));
+        Assert.Contains("第2行,焊材牌号,此项为必填项", Admin.Script(audited));
+
+        audited = await web.PostBackFile(page, page.NameOf("btnAudit"), "fuAttachUrl", "weld.xls",
+            Xlsx.Fill(template, new object?[] { a, a, "3.2", type, "FeⅠ", 1.5, 100.0 }, new object?[] { b, b, "4.0", type, "FeⅡ", 2.0, 50.0 }));
+        Assert.Contains("审核完成", Admin.Script(audited));
+        var saved = await Admin.Click(web, await Admin.Click(web, audited, "btnImport"), "btnSave");
+        Assert.Contains("导入成功", Admin.Script(saved));
+        foreach (var name in new[] { a, b })
+        {
+            var list = await Admin.Click(web, await web.Open("WeldMat/BaseInfo/WeldInfo.aspx"), "txtName", F(("txtName", name)));
+            int row = Admin.RowIndexOf(list, name);
+            Assert.True(row >= 0 && Admin.RowIndexOf(list, type) == row, list.Text);
+        }
+    }
+
+    [Fact]
+    public async Task UsingPlanImportAddsPlanRowsFromItsTemplate()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var (_, weldId, name) = await NewMaterial(web);
+        var (project, welderCode, _, _, _, steelCode) = await PlanSite(web);
+        string unit = Id("SELECT UnitName FROM Base_Unit WHERE UnitId = @v", Admin.Builder.Id);
+        var (page, template) = await ImportWindow(web, "WeldMat/UsingPlan/UsingPlan.aspx", "btnImport");
+        object?[] Row(string welder, string position) =>
+            new object?[] { project.Code, name, "3.2", unit, position, "否", "一班", welder, 5.0, "上午", steelCode };
+
+        var refused = await web.PostBackFile(page, page.NameOf("btnImport"), "fuAttachUrl", "plan.xlsx", Xlsx.Fill(template, Row("无此焊工", "管廊")));
+        Assert.Contains("2行, [领料人] 不存在", Admin.Script(refused));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM Weld_UsingPlan WHERE ProjectId = @v", ("@v", project.Id)));
+
+        var imported = await web.PostBackFile(page, page.NameOf("btnImport"), "fuAttachUrl", "plan.xlsx",
+            Xlsx.Fill(template, Row("焊工" + welderCode, "管廊"), Row("焊工" + welderCode, "塔区")));
+        Assert.Contains("导入成功", Admin.Script(imported));
+        var list = await Admin.Click(web, await web.Open("WeldMat/UsingPlan/UsingPlan.aspx"), "drpProjectId", F(("drpProjectId", project.Id)));
+        Assert.True(Admin.RowIndexOf(list, "管廊") >= 0 && Admin.RowIndexOf(list, "塔区") >= 0, list.Text);
+        Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM Weld_UsingPlan WHERE ProjectId = @v AND WeldId = @w", ("@v", project.Id), ("@w", weldId)));
     }
 
     [Fact]
