@@ -1,5 +1,6 @@
 using System.Net.Http;
 using System.Text;
+using Sggl.Tests.BaseInfo;
 using Sggl.Tests.SysManage;
 using Xunit;
 
@@ -110,24 +111,41 @@ public class MaterialTests
     }
 
     [Fact]
-    public async Task ImportedRowIsEdited()
+    public async Task WeldDataImportedInBothLayouts()
     {
-        var (pid, code) = Admin.NewProject();
-        using var web = await Enter(pid);
-        // Loading the Excel file goes through OleDb, which cannot run here (README): the row a load leaves is made as a row.
-        string tempId = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO HJGL_Sys_DataInTemp (TempId, ProjectId, UserId, Type, RowNo, ToopValue, Value1, Value4) SELECT @t, @p, UserId, '0', 1, '单位代码[X]不存在；', 'X', '1' FROM Sys_User WHERE Account = @a",
-            ("@t", tempId), ("@p", pid), ("@a", WebClient.AdminAccount));
+        var s = WeldingManageTests.NewSite();
+        Admin.Sql("UPDATE HJGL_BS_JointType SET JOTY_Code = @c WHERE JOTY_ID = @i", ("@c", "B" + s.Code), ("@i", s.JointType));
+        using var web = await WeldingManageTests.Enter(s);
+        string iso = "ISO-" + s.Code, bad = "X" + s.Code;
+        object?[] Row(string unit, string joint) => new object?[] { unit, "I1", iso, joint, "S" + s.Code, null, null, "B" + s.Code, "预制", "活动", 4.0,
+            "Φ114×6", 6.0, "G" + s.Code, 2.4, null, null, "W", null, 1.6, 120.0, "V" + s.Code, "C" + s.Code, null, null, null, null, null, null, "否", "1G", 114.0 };
         var list = await web.Open("HJGL/DataIn/DataIn.aspx");
+        var sheet = Xlsx.Fill(await web.PostBackForBytes(list, list.NameOf("imgbtnUpload"), ""), Row(Admin.Builder.Code, "1"), Row(Admin.Builder.Code, "2"), Row(bad, "3"));
+        Assert.Contains("只可以选择Excel文件", (await web.PostBackFile(list, list.NameOf("imgbtnImport"), "FileExcel", "data.xlsx", sheet)).Html);
+        list = await web.PostBackFile(list, list.NameOf("imgbtnImport"), "FileExcel", "data.xls", sheet);
+        Assert.Contains("数据已导入临时表", Script(list));
+        list = await Admin.Click(web, list, "btnSave");
+        Assert.Contains("成功提交2条数据", Script(list));
+        // The row of the unknown unit stays, with its error; corrected in DataInEdit, the next 保存 takes it.
+        Assert.Contains("单位代码[" + bad + "]不存在", list.Text);
         var edit = await web.Open("HJGL/DataIn/" + Admin.WindowUrl(await web.PostBack(list, list.NameOf("btnMenuEdit"), "",
-            new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, "X")) })));
-        Assert.Equal("X", edit.Value("txtValue1"));
-        Assert.Contains("F.activeHide", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtValue1"] = "U" + code })));
-        // The corrected row shows in the list, its error notes gone.
+            new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, bad)) })));
+        Assert.Contains("F.activeHide", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtValue1"] = Admin.Builder.Code })));
+        Assert.Contains("成功提交1条数据", Script(await Admin.Click(web, await web.Open("HJGL/DataIn/DataIn.aspx"), "btnSave")));
+        var pipelines = await web.Open("HJGL/WeldingManage/PipelineManage.aspx");
+        Assert.True(Admin.RowIndexOf(pipelines, iso) >= 0, pipelines.Text);
+        Assert.Equal(3, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", WeldingManageTests.IsoId(s, iso)))));
+
+        // The PDMS layout (project setting 4, which no page sets): its own template; a nominal diameter not in the table is refused.
+        Admin.Sql("INSERT INTO Project_Sys_Set (SetId, SetName, IsAuto, ProjectId) VALUES (4, 'PDMS导入', 1, @p)", ("@p", s.ProjectId));
         list = await web.Open("HJGL/DataIn/DataIn.aspx");
-        Assert.True(Admin.RowIndexOf(list, "U" + code) >= 0, list.Text);
-        Assert.Equal(DBNull.Value, Admin.Sql("SELECT ToopValue FROM HJGL_Sys_DataInTemp WHERE TempId = @t", ("@t", tempId)) ?? DBNull.Value);
-        Assert.Equal("1", Admin.Sql("SELECT Value4 FROM HJGL_Sys_DataInTemp WHERE TempId = @t", ("@t", tempId)));
+        string pdms = "PDMS-" + s.Code;
+        object?[] Pdms(string joint, string? dn) => new object?[] { Admin.Builder.Code, "I1", pdms, joint, "S" + s.Code, null, 1.6, 2.4, 120.0, "C" + s.Code, dn, 6.0, "W", null, null, null, "B" + s.Code };
+        sheet = Xlsx.Fill(await web.PostBackForBytes(list, list.NameOf("imgbtnUpload"), ""), Pdms("1", null), Pdms("2", null), Pdms("3", "999"));
+        list = await Admin.Click(web, await web.PostBackFile(list, list.NameOf("imgbtnImport"), "FileExcel", "pdms.xls", sheet), "btnSave");
+        Assert.Contains("成功提交2条数据", Script(list));
+        Assert.Contains("公称直径[999]基础表中不存在", list.Text);
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i AND JOT_Location = '1G'", ("@i", WeldingManageTests.IsoId(s, pdms)))));
     }
 
     static async Task<string> Call(string method, params (string Name, string Value)[] args)

@@ -1,3 +1,4 @@
+using Sggl.Tests.BaseInfo;
 using Sggl.Tests.HJGL;
 using Sggl.Tests.SysManage;
 using Xunit;
@@ -71,5 +72,33 @@ public class WeldDataChainTests
         Assert.Null(Admin.Sql("SELECT WeldingDailyId FROM Pipeline_WeldJoint WHERE WeldJointId = @j", ("@j", jointId)) as string);
         await Report(await Picked(w.Welder));
         Assert.NotNull(Admin.Sql("SELECT WeldingDailyId FROM Pipeline_WeldJoint WHERE WeldJointId = @j AND CoverWelderId = @w", ("@j", jointId), ("@w", w.Welder)) as string);
+    }
+
+    [Fact]
+    public async Task WeldDataImportedAndSaved()
+    {
+        var w = WeldingProcessTests.NewSite();
+        Admin.Sql("INSERT INTO Base_GrooveType (GrooveTypeId, GrooveTypeCode, GrooveTypeName) VALUES (@i, @c, 'V形')", ("@i", Guid.NewGuid().ToString()), ("@c", "V" + w.Code));
+        using var web = await WeldingProcessTests.Enter(w);
+        string line = "L-" + w.Code;
+        object?[] Row(string joint, string? groove) => new object?[] { Admin.Builder.Code, "WA1", line, joint, "20#", null, "A1" + w.Code, "W", "Φ60×5", "S-01",
+            "WP1", "SYS1", "SUB1", 2.0, "1", "A", "120", "2.4", "1.6", "BW" + w.Code, 2.0, 60.0, 5.0, "GTAW", null, null, groove, "F", null, null, null, null, "否", "否", "5G", "导入" };
+        var page = await web.Open("WeldingProcess/DataIn/DataIn.aspx");
+        Assert.Contains("焊接数据导入说明", System.Text.Encoding.UTF8.GetString(await web.PostBackForBytes(page, page.NameOf("lkAchievements"), "")));
+        var sheet = Xlsx.Fill(await web.PostBackForBytes(page, page.NameOf("imgbtnUpload"), ""), Row("J1", "V" + w.Code), Row("J2", "V" + w.Code), Row("J3", null));
+        Assert.Contains("请选择EXCEL格式文件", (await web.PostBackFile(page, page.NameOf("imgbtnImport"), "FileExcel", "data.csv", sheet)).Html);
+        page = await web.PostBackFile(page, page.NameOf("imgbtnImport"), "FileExcel", "data.xls", sheet);
+        Assert.Contains("数据已导入临时表", Admin.Script(page));
+        page = await Admin.Click(web, page, "btnSave", new Dictionary<string, string> { ["drpInstallation"] = w.Inst });
+        Assert.Contains("成功提交 2 条记录", Admin.Script(page));
+        // The row without its bevel type stays, marked.
+        Assert.Contains("坡口类型不能为空", page.Text);
+
+        var pipelines = await web.PostBack(await web.Open("WeldingProcess/WeldingManage/PipelineManage.aspx"), "tvControlItem", "Command$" + w.WorkArea);
+        Assert.True(Admin.RowIndexOf(pipelines, line) >= 0, pipelines.Text);
+        var joints = await web.Open("WeldingProcess/WeldingManage/JointInfo.aspx");
+        joints = await web.PostBack(joints, "tvControlItem", "Expand$" + w.WorkArea);
+        joints = await web.PostBack(joints, "tvControlItem", "Command$" + WeldingProcessTests.PipelineId(w, line));
+        Assert.True(Admin.RowIndexOf(joints, "J1") >= 0 && Admin.RowIndexOf(joints, "J2") >= 0 && Admin.RowIndexOf(joints, "J3") < 0, joints.Text);
     }
 }
