@@ -8,7 +8,8 @@ namespace Sggl.Tests.HJGL;
 
 /// <summary>HJGL materials and matching, weld material records, welder scores, import pages, weld inspection reports
 /// and the welding web service (src/HJGL/Match, MaterialManage, PersonManage, DataIn, FileControl, WeldingReport,
-/// WebService1.asmx): every page opens; a material receipt and a pipeline's component; a baking record; the
+/// WebService1.asmx): every page opens; a material receipt and a pipeline's component; a baking record; weld data
+/// imported in both layouts (staged, a row corrected in DataInEdit, saved as pipelines and joints); the
 /// statistics sample table lists the entered joints; the web service's welder list and a weld report submitted
 /// through it, shown on the weld report page.</summary>
 public class MaterialTests

@@ -8,7 +8,8 @@ namespace Sggl.Tests.WeldingProcess;
 /// <summary>Weld data from a fresh database through the pages only: a project of the check unit 检测单位 is numbered;
 /// the other system's welder is synced and given to it, welds in HJGL and is offered by the web service and the
 /// pressure-vessel weld report; the pipe welding process adds joints from JointInfo's tree, picks them in
-/// WeldReportItemEdit's tree and checks the welders' qualified items (the seed's WQ01 passes, a new welder is refused).</summary>
+/// WeldReportItemEdit's tree and checks the welders' qualified items (the seed's WQ01 passes, a new welder is refused);
+/// weld data imported from the page's template and saved as pipelines and joints.</summary>
 public class WeldDataChainTests
 {
     const string CheckUnit = "26645a1f-3256-4962-9b27-d33d7dea087e";
