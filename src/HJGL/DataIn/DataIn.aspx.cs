@@ -1209,7 +1209,7 @@ namespace FineUIPro.Web.HJGL.DataIn
             // order matches the mapping in AddDatasetToSQL.
             if (IsPDMS == "0")
             {
-                TemplateUpload(@"File\Excel\HJGL_DataIn\焊接数据导入模版.xls");
+                TemplateUpload(@"File\Excel\HJGL_DataIn\焊接数据导入模版(HJGL).xls");
             }
             else
             {
