@@ -6,7 +6,7 @@ namespace Sggl.Tests.WeldingProcess;
 /// <summary>The pipe welding process of module 3 (src/WeldingProcess): every page opens; a pipeline with joints
 /// (duplicate pipeline and joint numbers refused) and a weld report that puts its joints into point batches;
 /// a trust made from the chosen points, listed from the trust tree and one of its joints cancelled; a test result that changes the RT
-/// rejected rate report; the joint comprehensive report lists the joints entered.</summary>
+/// rejected rate report, and test results imported from the 检测单导入 template; the joint comprehensive report lists the joints entered.</summary>
 public class WeldingProcessTests
 {
     /// <summary>A project with an installation, a work area of the construction unit and the welding base data
@@ -146,7 +146,7 @@ public class WeldingProcessTests
         foreach (var page in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), "*.aspx", SearchOption.AllDirectories))
         {
             // The Excel imports read their files through OleDb, which cannot run here (README).
-            if (page.EndsWith("CheckManageIn.aspx") || page.EndsWith("DataIn.aspx")) continue;
+            if (page.EndsWith("DataIn.aspx")) continue;
             var url = "WeldingProcess/" + Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), page).Replace('\\', '/');
             var p = await web.Open(url);
             Assert.True(p.Status == 200 && !p.Html.Contains("OperationError") && !p.Url.AbsolutePath.Contains("OperationError"), url + "\n" + p.Text);
@@ -315,6 +315,39 @@ public class WeldingProcessTests
         var points = await web.Open("WeldingProcess/TrustManage/PointManage.aspx");
         points = await web.PostBack(points, points.NameOf("btnGenerate"));
         Assert.Contains("已全部生成委托单", Script(points));
+    }
+
+    /// <summary>检测单导入: the template from 模板下载 filled with both joints of a trust; 审核 then 导入 store them as the trust's
+    /// check (shown in CheckManageEdit); a row of an unknown trust is refused at 审核 and 导入 stops.</summary>
+    [Fact]
+    public async Task CheckResultsImportedFromTheTemplate()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        var trust = await Trusted(web, s);
+        var code = (string)Admin.Sql("SELECT TrustBatchCode FROM Batch_BatchTrust WHERE TrustBatchId = @t", ("@t", trust))!;
+        var page = await web.Open("WeldingProcess/CheckManage/CheckManageIn.aspx");
+        var template = await web.PostBackForBytes(page, "PageManager1", "Confirm_OK");
+        object?[] Row(string trustCode, string joint, double pass) =>
+            new object?[] { trustCode, DateTime.Today, "检测单位", "L-" + s.Code, joint, DateTime.Today, DateTime.Today, 4d, pass, "Ⅱ", null, "R1", "导入" };
+        async Task<string> Run(params object?[][] rows)
+        {
+            var audited = await web.PostBackFile(page, page.NameOf("btnAudit"), "fuAttachUrl", "check.xls", BaseInfo.Xlsx.Fill(template, rows));
+            return Script(audited) + Script(await Admin.Click(web, audited, "btnImport"));
+        }
+        var refused = await Run(Row(code, "J1", 4), Row("X-" + s.Code, "J2", 3));
+        Assert.True(refused.Contains($"第3行,委托单号,[X-{s.Code}]错误！") && refused.Contains("请先将错误数据修正"), refused);
+        Assert.Null(Admin.Sql("SELECT NDEID FROM Batch_NDE WHERE TrustBatchId = @t", ("@t", trust)));
+        Assert.Contains("导入成功", await Run(Row(code, "J1", 4), Row(code, "J2", 3)));
+        var nde = (string)Admin.Sql("SELECT NDEID FROM Batch_NDE WHERE TrustBatchId = @t", ("@t", trust))!;
+        var edit = await web.Open("WeldingProcess/CheckManage/CheckManageEdit.aspx?NDEID=" + nde);
+        foreach (var (joint, pass) in new[] { ("J1", "4"), ("J2", "3") })
+        {
+            // The row's cells, an editable cell by its input's value.
+            var cells = edit.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Select(r => r.QuerySelectorAll("td")
+                .Select(td => td.QuerySelector("input.f-celledit")?.GetAttribute("value") ?? td.TextContent.Trim()).ToList()).First(c => c.Contains(joint));
+            Assert.True(cells.Skip(9).Take(2).SequenceEqual(new[] { "4", pass }) && cells.Contains("R1") && cells.Contains("导入"), string.Join("|", cells));
+        }
     }
 
     [Fact]
