@@ -30,5 +30,6 @@ namespace Model
         [Column] public string WorkAreaCode { get; set; }
         [Column] public string NDEID { get; set; }
         [Column] public bool? IsCancelTrust { get; set; }
+        [Column] public string CheckResultStr { get; set; }
     }
 }

@@ -329,7 +329,7 @@ SELECT n.NDEID, n.NDECode, n.ProjectId, bt.DetectionTypeId, n.TrustBatchId, n.In
 FROM dbo.Batch_NDE AS n LEFT JOIN dbo.Batch_BatchTrust AS bt ON bt.TrustBatchId = n.TrustBatchId
 GO
 CREATE VIEW dbo.View_Batch_NDEItem AS
-SELECT n.NDEItemID, n.CheckDefects, n.CheckResult, n.DetectionTypeId, n.FilmDate, n.JudgeGrade, n.NDEReportNo, n.PassFilm, p.PipelineCode, n.Remark, n.RepairLocation, n.ReportDate, n.RequestDate, n.SubmitDate, n.TotalFilm, n.TrustBatchItemId, j.WeldJointCode, wd.WelderCode, w.WorkAreaCode, n.NDEID, b.IsCancelTrust
+SELECT n.NDEItemID, n.CheckDefects, n.CheckResult, n.DetectionTypeId, n.FilmDate, n.JudgeGrade, n.NDEReportNo, n.PassFilm, p.PipelineCode, n.Remark, n.RepairLocation, n.ReportDate, n.RequestDate, n.SubmitDate, n.TotalFilm, n.TrustBatchItemId, j.WeldJointCode, wd.WelderCode, w.WorkAreaCode, n.NDEID, b.IsCancelTrust, CASE n.CheckResult WHEN '1' THEN N'合格' WHEN '2' THEN N'不合格' END AS CheckResultStr
 FROM dbo.Batch_NDEItem AS n LEFT JOIN dbo.Batch_BatchTrustItem AS b ON b.TrustBatchItemId = n.TrustBatchItemId LEFT JOIN dbo.Pipeline_WeldJoint AS j ON j.WeldJointId = b.WeldJointId LEFT JOIN dbo.Pipeline_Pipeline AS p ON p.PipelineId = j.PipelineId LEFT JOIN dbo.Project_WorkArea AS w ON w.WorkAreaId = p.WorkAreaId LEFT JOIN dbo.Welder_Welder AS wd ON wd.WelderId = j.BackingWelderId
 GO
 CREATE VIEW dbo.View_NDTBacklogList AS

@@ -346,7 +346,8 @@ public class WeldingProcessTests
             // The row's cells, an editable cell by its input's value.
             var cells = edit.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").Select(r => r.QuerySelectorAll("td")
                 .Select(td => td.QuerySelector("input.f-celledit")?.GetAttribute("value") ?? td.TextContent.Trim()).ToList()).First(c => c.Contains(joint));
-            Assert.True(cells.Skip(9).Take(2).SequenceEqual(new[] { "4", pass }) && cells.Contains("R1") && cells.Contains("导入"), string.Join("|", cells));
+            Assert.True(cells.Skip(9).Take(2).SequenceEqual(new[] { "4", pass }) && cells.Contains("R1") && cells.Contains("导入")
+                && cells.Contains(pass == "4" ? "合格" : "不合格"), string.Join("|", cells));
         }
     }
 
