@@ -145,8 +145,6 @@ public class WeldingProcessTests
         using var web = await Enter(s);
         foreach (var page in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), "*.aspx", SearchOption.AllDirectories))
         {
-            // The Excel imports read their files through OleDb, which cannot run here (README).
-            if (page.EndsWith("DataIn.aspx")) continue;
             var url = "WeldingProcess/" + Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "../../../../src/WeldingProcess"), page).Replace('\\', '/');
             var p = await web.Open(url);
             Assert.True(p.Status == 200 && !p.Html.Contains("OperationError") && !p.Url.AbsolutePath.Contains("OperationError"), url + "\n" + p.Text);
