@@ -41,7 +41,7 @@ namespace Resources
         public static string EXCEL_format_file { get { return "请选择EXCEL格式文件！"; } }
         public static string Electrode { get { return "焊条"; } }
         public static string Error { get { return "有误！"; } }
-        public static string Exist_PipeLine_WeldLine { get { return "管线下已存在焊口，不能删除！"; } }
+        public static string Exist_PipeLine_WeldLine { get { return "管线下已存在该焊口！"; } }
         public static string ExternalDiameter { get { return "外径"; } }
         public static string File { get { return "文件"; } }
         public static string FloorWelder { get { return "打底焊工"; } }
