@@ -268,7 +268,7 @@ namespace FineUIPro.Web.AttachFile
                 attachUrl = attachUrl.Substring(0, attachUrl.LastIndexOf(","));
             }
 
-            var attachFile = from x in db.AttachFile where x.ToKeyId == ToKeyId select x;
+            var attachFile = from x in db.AttachFile where x.ToKeyId == ToKeyId && x.MenuId == MenuId select x;
             if (attachFile.Count() == 0)
             {
                 Model.AttachFile newAttachFile = new Model.AttachFile
