@@ -70,6 +70,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the  Lessons Learned-Applied Discip");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
