@@ -12,7 +12,7 @@ namespace FineUIPro.Web.BaseInfo
         /// <summary>
         /// 错误信息
         /// </summary>
-        public static string errorInfos = string.Empty;
+        public string errorInfos = string.Empty;
 
         /// <summary>
         /// 初始化路径
