@@ -281,6 +281,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             // 1.设置总记录数
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
             this.BindGrid();
 
             string rootPath = Server.MapPath("~/");
