@@ -157,6 +157,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
