@@ -168,6 +168,7 @@ namespace FineUIPro.Web.BaseInfo
             {
                 this.txtConstValue.Text = getConst.ConstValue;
                 this.txtConstText.Text = getConst.ConstText;
+                this.drpGroupType.SelectedValue = getConst.GroupType;
                 this.hfFormID.Text = id;
                 this.btnDelete.Enabled = true;
             }
