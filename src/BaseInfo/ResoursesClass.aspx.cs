@@ -83,6 +83,8 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Resourses-Class");
+            this.hfFormID.Text = string.Empty;
+            this.btnDelete.Enabled = false;
             this.BindGrid();
         }
 
