@@ -83,6 +83,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Resourses-Discipline");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
