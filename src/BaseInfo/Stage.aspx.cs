@@ -76,6 +76,11 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(this.hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "LessonsLearned-Stage")
+            {
+                return;
+            }
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Lessons Learned-Stage");
             this.BindGrid();
@@ -166,6 +171,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(id);
+                    if (oldConst == null || oldConst.GroupId != "LessonsLearned-Stage")
+                    {
+                        return;
+                    }
                     constItem.ConstId = id;
                     BLL.ConstService.UpdateConst(constItem);
                     BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Modify the Lessons Learned-Stage");
