@@ -86,6 +86,8 @@ namespace FineUIPro.Web.BaseInfo
             // which is why Delete is disabled then.
             TemplateTypeService.DeleteTemplateTypeById(this.hfFormID.Text);
             Sys_LogService.AddLog(this.CurrUser.UserId, "Delete TemplateType");
+            this.hfFormID.Text = string.Empty;
+            this.btnDelete.Enabled = false;
             BindGrid();
         }
 
