@@ -86,6 +86,8 @@ namespace FineUIPro.Web.BaseInfo
             // reset, when Delete is disabled.
             TypeService.DeleteTypeById(this.hfFormID.Text);
             Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Type");
+            this.hfFormID.Text = string.Empty;
+            this.btnDelete.Enabled = false;
             BindGrid();
         }
 
@@ -241,6 +243,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (btnList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
