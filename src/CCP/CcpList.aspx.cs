@@ -47,12 +47,12 @@ namespace FineUIPro.Web.CCP
             strSql += " AND a.Created_UserId=@Created_UserId";
             listStr.Add(new SqlParameter("@Created_UserId", this.CurrUser.UserId));
 
-            if (!string.IsNullOrEmpty(this.txtCCP_No.Text))
+            if (id == 0 && !string.IsNullOrEmpty(this.txtCCP_No.Text))
             {
                 strSql += " AND a.CCP_No=@CCP_No";
                 listStr.Add(new SqlParameter("@CCP_No", this.txtCCP_No.Text.Trim()));
             }
-            if (!string.IsNullOrEmpty(this.txtContract_No.Text))
+            if (id == 0 && !string.IsNullOrEmpty(this.txtContract_No.Text))
             {
                 strSql += " AND a.Contract_No=@Contract_No";
                 listStr.Add(new SqlParameter("@Contract_No", this.txtContract_No.Text.Trim()));
@@ -709,9 +709,8 @@ namespace FineUIPro.Web.CCP
                         // paid now and 30% later.
                         var finalP = sesList.Sum(p => p.Contractor_Quotation) - sesList.Sum(p => p.Final_SettlementAmount);
                         // Divides by the quotation total. Settlement lines are guaranteed
-                        // non-empty here, but a zero quotation total still makes the decimal
-                        // division throw DivideByZeroException.
-                        var calP = finalP / sesList.Sum(p => p.Contractor_Quotation);
+                        // non-empty here, and a zero quotation total gives a ratio of 0.
+                        var calP = sesList.Sum(p => p.Contractor_Quotation) == 0 ? 0m : finalP / sesList.Sum(p => p.Contractor_Quotation);
                         var calP1 = calP * percentBase;                          
                         // There are three bands. Below lowRate the whole settlement is paid at
                         // once and the second share stays 0. From lowRate up to highRate the split
