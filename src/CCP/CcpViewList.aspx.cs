@@ -222,6 +222,11 @@ namespace FineUIPro.Web.CCP
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            if (!BLL.CommonService.GetAllButtonList(this.CurrUser.UserId, "C5EC3424-6F48-4383-AC12-AE5AB44C6B5E").Contains("Delete"))
+            {
+                Alert.ShowInParent("No permission to delete!");
+                return;
+            }
             if (!string.IsNullOrEmpty(Grid1.SelectedRowID))
             {
                 var ccpLs = Funs.DB.CCP_List.Where(x => x.ID ==Convert.ToInt32(Grid1.SelectedRowID));
