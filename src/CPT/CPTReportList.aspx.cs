@@ -99,7 +99,7 @@ namespace FineUIPro.Web.CPT
         protected void Grid1_PageIndexChange(object sender, GridPageEventArgs e)
         {
             Grid1.PageIndex = e.NewPageIndex;
-            BindGrid();
+            BindGrid(Convert.ToString(ViewState["CPT_No"]));
         }
         /// <summary>
         /// 每页显示条数
@@ -109,7 +109,7 @@ namespace FineUIPro.Web.CPT
         protected void ddlPageSize_SelectedIndexChanged(object sender, EventArgs e)
         {
             Grid1.PageSize = Convert.ToInt32(ddlPageSize.SelectedValue);
-            BindGrid();
+            BindGrid(Convert.ToString(ViewState["CPT_No"]));
         }
         /// <summary>
         /// 表格排序
@@ -120,7 +120,7 @@ namespace FineUIPro.Web.CPT
         {
             Grid1.SortDirection = e.SortDirection;
             Grid1.SortField = e.SortField;
-            BindGrid();
+            BindGrid(Convert.ToString(ViewState["CPT_No"]));
         }
 
         /// <summary>
@@ -141,6 +141,10 @@ namespace FineUIPro.Web.CPT
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            if (this.CurrUser.Account != "gly")
+            {
+                return;
+            }
             if (!string.IsNullOrEmpty(Grid1.SelectedRowID))
             {
                 var cptList = BLL.Funs.DB.CPTList.Where(x => x.CPT_No == Grid1.SelectedRowID);
@@ -199,6 +203,7 @@ namespace FineUIPro.Web.CPT
                 {
                     if (sesModel.Count() == 1)
                     {
+                        ViewState["CPT_No"] = sesModel.First().CPT_No.Trim();
                         this.BindGrid(sesModel.First().CPT_No.Trim());
                         this.BindGrid1(sesModel.First().CPT_No.Trim());
 
@@ -209,6 +214,7 @@ namespace FineUIPro.Web.CPT
                     else
                     {
                         var id = string.Join(",", sesModel.Select(p => p.CPT_No).ToArray());
+                        ViewState["CPT_No"] = id;
                         this.BindGrid(id);
                         this.BindGrid1("");
                     }
@@ -220,6 +226,7 @@ namespace FineUIPro.Web.CPT
             }
             else
             {
+                ViewState["CPT_No"] = "";
                 this.BindGrid("");
             }
         }
