@@ -17,9 +17,10 @@ namespace FineUIPro.Web.CPT
     {
         #region 定义项
         /// <summary>
-        /// Static, so one value is shared by every request in the application. Each import resets
+        /// Static per thread, so each request thread keeps its own value. Each import resets
         /// it before collecting row errors.
         /// </summary>
+        [ThreadStatic]
         public static string errorInfos = string.Empty;
 
         private string initPath = "File\\Excel\\";
@@ -1538,8 +1539,18 @@ namespace FineUIPro.Web.CPT
             List<SESList> exisSesList)
         {
             List<CPTList> cptList = new List<CPTList>();
+            string cptNo = string.Empty;
+            bool openedHere = Funs.DB.Connection.State != ConnectionState.Open;
+            if (openedHere)
+            {
+                Funs.DB.Connection.Open();
+            }
+            Funs.DB.Transaction = Funs.DB.Connection.BeginTransaction();
+            try
+            {
             // SES numbers being re-imported are first removed from SESList and FC_SESReportToCPT,
-            // and that is committed before the new rows are inserted with the same SES numbers.
+            // and that is submitted before the new rows are inserted with the same SES numbers,
+            // all within one transaction.
             if (exisSesList.Count > 0)
             {
                 List<string> exisSes = exisSesList.Select(p => p.SES).ToList();
@@ -1558,7 +1569,6 @@ namespace FineUIPro.Web.CPT
                 Funs.DB.SubmitChanges();
             }
 
-            string cptNo = string.Empty;
             // An existing CPT is updated when a number was entered or some SES already belonged to
             // one. Otherwise one new CPT is created per FO.
             if (!string.IsNullOrEmpty(txtCPTNO.Text.Trim()) || exisSesList.Count > 0)
@@ -1705,9 +1715,24 @@ namespace FineUIPro.Web.CPT
                 }
                 Funs.DB.SESList.InsertAllOnSubmit(sesList);
             }
-            // The inserts and CPT updates are committed together in this final SubmitChanges,
-            // after the deletes above have already been committed.
+            // The inserts and CPT updates are submitted in this final SubmitChanges, and the
+            // transaction holding the deletes above is committed only after it succeeds.
             Funs.DB.SubmitChanges();
+            Funs.DB.Transaction.Commit();
+            }
+            catch
+            {
+                Funs.DB.Transaction.Rollback();
+                throw;
+            }
+            finally
+            {
+                Funs.DB.Transaction = null;
+                if (openedHere)
+                {
+                    Funs.DB.Connection.Close();
+                }
+            }
 
             ddlPageSize.SelectedValue = Grid1.PageSize.ToString();
 
