@@ -55,7 +55,7 @@ namespace FineUIPro.Web.common.BaseInfo
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            if (GetButtonPower("删除"))
+            if (GetButtonPower("保存"))
             {
                 Model.AudiFlow newAudiFlow = new Model.AudiFlow();
                 string[] roleId = this.DropDownBox1.Values;
