@@ -92,7 +92,7 @@ namespace FineUIPro.Web.common
 
                 // 成本
                 string isc = "";
-                if (costReport != null)
+                if (costReport != null && BLL.Funs.GetNewDecimalOrZero(costReport.OrginalBudget.ToString()) + BLL.Funs.GetNewDecimalOrZero(costReport.ChangedBudget.ToString()) != 0)
                 {
                     double c = Convert.ToDouble((BLL.Funs.GetNewDecimalOrZero(costReport.ActualCost.ToString()) + BLL.Funs.GetNewDecimalOrZero(costReport.CommittedPRPO.ToString()) + BLL.Funs.GetNewDecimalOrZero(costReport.CommittedSSRs.ToString()) + BLL.Funs.GetNewDecimalOrZero(costReport.CostToComplete.ToString()) - BLL.Funs.GetNewDecimalOrZero(costReport.OrginalBudget.ToString()) - BLL.Funs.GetNewDecimalOrZero(costReport.ChangedBudget.ToString())) / (BLL.Funs.GetNewDecimalOrZero(costReport.OrginalBudget.ToString()) + BLL.Funs.GetNewDecimalOrZero(costReport.ChangedBudget.ToString())));
                     if (c > 0.1)
@@ -184,8 +184,8 @@ namespace FineUIPro.Web.common
                         excel.SetValue(18, 2, costReport.CommittedPRPO + costReport.CommittedSSRs);
                         excel.SetValue(18, 4, costReport.ActualCost + costReport.CommittedPRPO + costReport.CommittedSSRs + costReport.CostToComplete - costReport.OrginalBudget - costReport.ChangedBudget);
                         excel.SetValue(19, 3, costReport.CostToComplete);
-                        decimal? isg1 = (costReport.ActualCost + costReport.CommittedPRPO + costReport.CommittedSSRs + costReport.CostToComplete - costReport.OrginalBudget - costReport.ChangedBudget) / (costReport.OrginalBudget + costReport.ChangedBudget);
-                        isg = Convert.ToString(isg1 * xg) + "%";
+                        decimal? isg1 = (costReport.OrginalBudget + costReport.ChangedBudget) == 0 ? (decimal?)null : (costReport.ActualCost + costReport.CommittedPRPO + costReport.CommittedSSRs + costReport.CostToComplete - costReport.OrginalBudget - costReport.ChangedBudget) / (costReport.OrginalBudget + costReport.ChangedBudget);
+                        isg = isg1.HasValue ? Convert.ToString(isg1 * xg) + "%" : "";
                     }
                     excel.SetValue(18, 5, isg);
                 }
@@ -201,7 +201,7 @@ namespace FineUIPro.Web.common
             }
 
             WriteToStream().ToArray();//这一句也必不可少，这是NPOI的工作机制决定的，也就是说仅仅获取streamWrite是不够的，还要执行这个操作才能实际的写数据到steam
-            HttpContext.Current.Response.BinaryWrite(WriteToStream().GetBuffer());
+            HttpContext.Current.Response.BinaryWrite(WriteToStream().ToArray());
             HttpContext.Current.Response.End();
         }
 
