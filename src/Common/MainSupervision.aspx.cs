@@ -218,7 +218,7 @@ namespace FineUIPro.Web.common
                                     FROM dbo.Batch_BatchTrustItem  d
                                     LEFT JOIN dbo.Batch_BatchTrust trust ON  trust.TrustBatchId = d.TrustBatchId
                                     LEFT JOIN dbo.Base_DetectionType ndt ON ndt.DetectionTypeId = trust.DetectionTypeId
-                                    WHERE ndt.SysType='射线检测' AND d.IsCancelTrust IS NULL  GROUP BY trust.ProjectId) v1
+                                    WHERE ndt.SysType='射线检测' AND (d.IsCancelTrust IS NULL OR d.IsCancelTrust=0)  GROUP BY trust.ProjectId) v1
                                LEFT JOIN 
                                    (SELECT ndt.ProjectId,COUNT(ndtItme.NDEItemID) AS NdtCheckNum 
                                       FROM dbo.Batch_NDEItem ndtItme 
