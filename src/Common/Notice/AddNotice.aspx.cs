@@ -103,8 +103,14 @@ namespace FineUIPro.Web.common.Notice
                         }
                         this.drpIsRelease.SelectedValue = notice.IsRelease.ToString();
                         this.txtMainContent.Text = notice.MainContent;
-                        this.drpProjects.SelectedValue = notice.AccessProjectId;
-                        this.drpSystems.SelectedValue = notice.AccessSystemId;
+                        if (!string.IsNullOrEmpty(notice.AccessProjectId))
+                        {
+                            this.drpProjects.SelectedValueArray = notice.AccessProjectId.Split(',');
+                        }
+                        if (!string.IsNullOrEmpty(notice.AccessSystemId))
+                        {
+                            this.drpSystems.SelectedValueArray = notice.AccessSystemId.Split(',');
+                        }
                     }
                 }
                 else
@@ -273,9 +279,17 @@ namespace FineUIPro.Web.common.Notice
                 BLL.Common_NoticeService.AddNotice(notice);
                 BLL.Sys_LogService.AddLog(this.CurrUser.LoginSystemId, this.CurrUser.LoginProjectId, CurrUser.UserId, "添加通知");
             }
-            // The approval entry is added whenever a handler is chosen, on every save, so editing
-            // a notice adds another entry rather than replacing the earlier one.
-            if (this.drpSignMan.SelectedValue != "null")
+            // The approval entry is added when a handler is chosen and the notice has no open
+            // (unsigned) entry, so a later save gives the open entry the chosen handler rather
+            // than adding another one.
+            Model.Common_NoticeSign openSign = Common_NoticeSignService.GetNoticeSignByNoticeId(notice.NoticeId);
+            if (this.drpSignMan.SelectedValue != "null" && openSign != null && openSign.SinaDate == null)
+            {
+                openSign.SignMan = this.drpSignMan.SelectedValue;
+                openSign.SignStep = this.drpSignStep.SelectedValue;
+                Common_NoticeSignService.UpdateNoticeSign(openSign);
+            }
+            else if (this.drpSignMan.SelectedValue != "null")
             {
                 //同时自动创建一条审批记录
                 Model.Common_NoticeSign noticeSign = new Model.Common_NoticeSign();
