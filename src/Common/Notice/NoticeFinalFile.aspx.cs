@@ -69,7 +69,7 @@ namespace FineUIPro.Web.common.Notice
                 return;
             }
             Model.Common_Notice notice = BLL.Common_NoticeService.GetNoticeByNoticeId(NoticeId);
-            if (notice == null)
+            if (notice == null || !string.IsNullOrEmpty(NoticeId))
             {
                 Model.Common_Notice newNotice = new Model.Common_Notice();
                 if (!string.IsNullOrEmpty(CurrUser.LoginProjectId))
