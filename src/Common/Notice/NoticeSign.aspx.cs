@@ -142,6 +142,12 @@ namespace FineUIPro.Web.common.Notice
             }
             if (State == BLL.Const.Common_Notice_Sign && rblIsAgree.SelectedValue == "True")
             {
+                ///签发人的信息更新
+                Model.Common_NoticeSign noticeSign = BLL.Common_NoticeSignService.GetNoticeSignByNoticeId(this.NoticeId);
+                noticeSign.SinaDate = DateTime.Now;
+                noticeSign.SignIdea = this.txtSignIdea.Text.Trim();
+                noticeSign.IsAgree = Convert.ToBoolean(this.rblIsAgree.SelectedValue);
+                BLL.Common_NoticeSignService.UpdateNoticeSign(noticeSign);
             }
             else
             {
