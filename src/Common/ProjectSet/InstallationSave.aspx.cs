@@ -58,6 +58,10 @@ namespace FineUIPro.Web.common.ProjectSet
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string projectId = Request.Params["projectId"];
+            if (projectId.Contains("?"))
+            {
+                projectId = projectId.Substring(0, projectId.LastIndexOf("?"));
+            }
             string installationId = Request.Params["installationId"];
             if (BLL.Project_InstallationService.IsExistInstallation(installationId, this.txtInstallationName.Text.Trim(), this.txtInstallationCode.Text.Trim(), projectId))
             {
