@@ -305,6 +305,9 @@ namespace FineUIPro.Web.common.ProjectSet
             this.MenuModuleId = menuId.Split('|')[0];
             this.ProjectId = this.tvProjectSystem.SelectedNode.ParentNode.NodeID;
             lbSystemName.Text = "项目系统：" + this.tvProjectSystem.SelectedNode.ParentNode.Text.Trim() + "《" + this.tvProjectSystem.SelectedNode.Text.Trim() + "》";
+            this.UserId = null;
+            lbUserName.Text = string.Empty;
+            InitMenuTree();
             // Picking a project node rather than a subsystem does not reach this branch. The ids
             // of those nodes are not checked here by length, but selecting one changes
             // MenuModuleId and ProjectId.
