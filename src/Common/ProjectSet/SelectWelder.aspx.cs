@@ -68,6 +68,12 @@ namespace FineUIPro.Web.common.ProjectSet
 
             // This applies the grid's own column filters on top of the database result.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            if (!string.IsNullOrEmpty(Grid1.SortField))
+            {
+                DataView view = tb.DefaultView;
+                view.Sort = string.Format("{0} {1}", Grid1.SortField, Grid1.SortDirection);
+                tb = view.ToTable();
+            }
 
             Grid1.DataSource = tb;
             Grid1.DataBind();
