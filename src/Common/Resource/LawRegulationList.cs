@@ -121,20 +121,20 @@ namespace FineUIPro.Web.common.Resource
                             AttachFileService.DeleteAttachFile(BLL.Funs.RootPath, lawRegulationId, "96DE448F-0629-40BC-2222-3E79686D3343");
                             Common_LawRegulationService.DeleteLawRegulation(lawRegulationId);
                             Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "删除法律法规清单信息");
-                            if ((this.tvType.SelectedNode != null) && (this.tvType.SelectedNodeID.Length > 1))
-                            {
-                                this.BindGrid(this.tvType.SelectedNode.ParentNode.NodeID, this.tvType.SelectedNodeID.Substring(1));
-                            }
-                            else
-                            {
-                                this.BindGrid("1", "1");
-                            }
                             ShowNotify("删除数据成功!（表格数据已重新绑定）");
                         }
                         else
                         {
                             ShowNotify("内置项不能删除");
                         }
+                    }
+                    if ((this.tvType.SelectedNode != null) && (this.tvType.SelectedNodeID.Length > 1))
+                    {
+                        this.BindGrid(this.tvType.SelectedNode.ParentNode.NodeID, this.tvType.SelectedNodeID.Substring(1));
+                    }
+                    else
+                    {
+                        this.BindGrid("1", "1");
                     }
                 }
             }
