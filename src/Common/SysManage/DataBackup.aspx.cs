@@ -80,9 +80,9 @@ namespace FineUIPro.Web.common.SysManage
             // Only users who hold the DataBak button permission on this menu may start a backup.
             if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.UserId, "D4EC02EB-89C6-43AB-8EE0-FCAE1728697A", "DataBak"))
             {
-                // The date parts are joined without padding. For example, month 3, day 5 and hour
-                // 9 give "<name>359.bak", so there is one file name per hour.
-                string fileName = this.DataName + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Hour + ".bak";      // 备份.bak文件名称
+                // The date parts are joined with zero padding. For example, 2024, month 3, day 5 and hour
+                // 9 give "<name>2024030509.bak", so there is one file name per hour.
+                string fileName = this.DataName + DateTime.Now.ToString("yyyyMMddHH") + ".bak";      // 备份.bak文件名称
                 string path = Server.MapPath("~/App_Data/") + fileName;          // 备份文件在服务器上储存的路径
                 // The relative path is kept so that a later postback on the download link can pass
                 // it to ShowFile.
@@ -102,6 +102,8 @@ namespace FineUIPro.Web.common.SysManage
                 catch (Exception ex)
                 {
                     System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('Database Backup Fail. Possible Reason:" + ex.Message.ToString() + "')", true);
+                    this.LbtnDownLoad.Hidden = true;
+                    return;
                 }
 
                 this.LbtnDownLoad.Text = "File " + fileName + " backuped to server successfully, Please Click and Download to local computer!";
