@@ -40,8 +40,8 @@ namespace FineUIPro.Web.common.SysManage
         {
             string strSql = @"SELECT RoleId,RoleName,IsAuditFlow,IsAPPLeaderRole,Def FROM dbo.Sys_Role";
             DataTable tb = SQLHelper.GetDataTableRunText(strSql);
-            this.Grid1.RecordCount = tb.Rows.Count;
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            this.Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
@@ -86,6 +86,7 @@ namespace FineUIPro.Web.common.SysManage
             {
                 if (this.Grid1.SelectedRowIndexArray.Length > 0)
                 {
+                    bool isDeleted = false;
                     foreach (int rowIndex in this.Grid1.SelectedRowIndexArray)
                     {
                         string id = this.Grid1.DataKeys[rowIndex][0].ToString();
@@ -102,18 +103,26 @@ namespace FineUIPro.Web.common.SysManage
                             }
 
                             // Roles still assigned to users are skipped without a message. The
-                            // success notice and the log entry still follow.
+                            // success notice and the log entry follow only if a role was deleted.
                             if (this.judgementDelete(id, false))
                             {
                                 BLL.Sys_RoleService.DeleteRole(id);
+                                isDeleted = true;
                             }
                         }
 
                     }
                     BindGrid();
 
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除角色信息");
-                    ShowNotify("删除数据成功!（表格数据已重新绑定）");
+                    if (isDeleted)
+                    {
+                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除角色信息");
+                        ShowNotify("删除数据成功!（表格数据已重新绑定）");
+                    }
+                    else
+                    {
+                        ShowNotify("该角色已在【用户信息】中使用，不能删除！", MessageBoxIcon.Warning);
+                    }
                 }
             }
             else
