@@ -174,7 +174,7 @@ namespace FineUIPro.Web.common.SysManage
             List<Sys_User> userList = (from x in BLL.Funs.DB.Sys_User
                                        where x.IsPost == true && (x.UserCode != "" && x.UserCode != null)
                                        select x).ToList();
-            Sys_User userByCode = (from x in userList where Convert.ToInt32(x.UserCode) >= 201 && Convert.ToInt32(x.UserCode) < 900 orderby Convert.ToInt32(x.UserCode) descending select x).FirstOrDefault();
+            Sys_User userByCode = (from x in userList where IsIntCode(x.UserCode) && Convert.ToInt32(x.UserCode) >= 201 && Convert.ToInt32(x.UserCode) < 900 orderby Convert.ToInt32(x.UserCode) descending select x).FirstOrDefault();
             if (userByCode == null || Convert.ToInt32(userByCode.UserCode) < 161)
             {
                 this.txtUserCode.Text = "201";
@@ -183,6 +183,12 @@ namespace FineUIPro.Web.common.SysManage
             {
                 this.txtUserCode.Text = (Convert.ToInt32(userByCode.UserCode) + 1).ToString();
             }
+        }
+
+        private static bool IsIntCode(string code)
+        {
+            int n;
+            return int.TryParse(code, out n);
         }
         
         protected void filePhoto_FileSelected(object sender, EventArgs e)
@@ -256,6 +262,7 @@ namespace FineUIPro.Web.common.SysManage
                             this.DropDownBox1.Values = values;
                         }
                         this.txtPhone.Text = usersByUserId.Phone;
+                        this.txtEmail.Text = usersByUserId.Email;
                         if (!string.IsNullOrEmpty(usersByUserId.SignatureUrl))
                         {
                             this.imgPhoto.ImageUrl = usersByUserId.SignatureUrl;
