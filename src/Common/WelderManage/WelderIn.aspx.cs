@@ -11,9 +11,35 @@ namespace FineUIPro.Web.common.WelderManage
     public partial class WelderIn : PageBase
     {
         #region 定义变量
-        public static List<Model.HJGL_BS_Welder> welders = new List<Model.HJGL_BS_Welder>();
+        public static List<Model.HJGL_BS_Welder> welders
+        {
+            get
+            {
+                var list = System.Web.HttpContext.Current.Session["WelderIn_welders"] as List<Model.HJGL_BS_Welder>;
+                if (list == null)
+                {
+                    list = new List<Model.HJGL_BS_Welder>();
+                    System.Web.HttpContext.Current.Session["WelderIn_welders"] = list;
+                }
+                return list;
+            }
+            set
+            {
+                System.Web.HttpContext.Current.Session["WelderIn_welders"] = value;
+            }
+        }
 
-        public static string errorInfos = string.Empty;
+        public static string errorInfos
+        {
+            get
+            {
+                return (System.Web.HttpContext.Current.Session["WelderIn_errorInfos"] as string) ?? string.Empty;
+            }
+            set
+            {
+                System.Web.HttpContext.Current.Session["WelderIn_errorInfos"] = value;
+            }
+        }
         #endregion
 
         /// <summary>
