@@ -122,7 +122,7 @@ namespace FineUIPro.Web.common.WelderManage
                 return;
             }
 
-            if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "增加"))
+            if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "修改"))
             {
                 PageContext.RegisterStartupScript(WindowWelderSave.GetShowReference(String.Format("WelderSave.aspx?WED_ID={0}", Grid1.SelectedRowID, "维护 - ")));
             }
@@ -189,6 +189,8 @@ namespace FineUIPro.Web.common.WelderManage
                 }
 
                 bool isShow = true;
+                bool isDeleted = false;
+                bool isFailed = false;
                 if (Grid1.SelectedRowIndexArray.Length > 1)
                 {
                     isShow = false;
@@ -202,10 +204,22 @@ namespace FineUIPro.Web.common.WelderManage
                         BLL.HJGL_PersonManageService.DeleteBSWelder(WED_ID);
                         ////// 增加操作履历信息
                         BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊工信息");
+                        isDeleted = true;
+                    }
+                    else
+                    {
+                        isFailed = true;
                     }
                 }
 
-                ShowNotify("删除成功！", MessageBoxIcon.Success);
+                if (isDeleted)
+                {
+                    ShowNotify("删除成功！", MessageBoxIcon.Success);
+                }
+                if (isFailed && !isShow)
+                {
+                    Alert.ShowInTop("焊口中已使用了该人员，不能删除！", MessageBoxIcon.Error);
+                }
                 BindGrid();
             }
             else
