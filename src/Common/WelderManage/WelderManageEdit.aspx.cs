@@ -163,6 +163,10 @@ namespace FineUIPro.Web.common.WelderManage
                     return;
                 }
                 welderId = SaveData(welderId);
+                if (string.IsNullOrEmpty(welderId))
+                {
+                    return;
+                }
                 ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             }
@@ -212,11 +216,13 @@ namespace FineUIPro.Web.common.WelderManage
                     else
                     {
                         Alert.ShowInParent(Resources.Lan.IsExistIdentityCard, MessageBoxIcon.Warning);
+                        welderId = null;
                     }
                 }
                 else
                 {
                     Alert.ShowInParent(Resources.Lan.WelderCodeExists, MessageBoxIcon.Warning);
+                    welderId = null;
                 }
             }
             else
@@ -235,11 +241,13 @@ namespace FineUIPro.Web.common.WelderManage
                     else
                     {
                         Alert.ShowInParent(Resources.Lan.IsExistIdentityCard, MessageBoxIcon.Warning);
+                        welderId = null;
                     }
                 }
                 else
                 {
                     Alert.ShowInParent(Resources.Lan.WelderCodeExists, MessageBoxIcon.Warning);
+                    welderId = null;
                 }
             }
             return welderId;
@@ -355,7 +363,7 @@ namespace FineUIPro.Web.common.WelderManage
             string welderId = Request.Params["WelderId"];
             if (string.IsNullOrEmpty(welderId))
             {
-                this.SaveData(welderId);
+                welderId = this.SaveData(welderId);
             }
             else
             {
