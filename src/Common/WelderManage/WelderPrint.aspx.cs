@@ -12,7 +12,7 @@ namespace FineUIPro.Web.common.WelderManage
     public partial class WelderPrint : PageBase
     {
         #region 定义变量
-        private static List<Welder_WelderQualify> werlderQualifys = new List<Welder_WelderQualify>();
+        private List<Welder_WelderQualify> werlderQualifys = new List<Welder_WelderQualify>();
         #endregion
 
         #region 加载
