@@ -267,7 +267,32 @@ namespace FineUIPro.Web.common.WelderManage
         {
             if (string.IsNullOrEmpty(this.WED_ID))
             {
+                if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "提交"))
+                {
+                    Alert.ShowInTop("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
+                    return;
+                }
+                if ((this.drpUnit.SelectedValue == "null") || string.IsNullOrEmpty(this.txtCode.Text.Trim()) || string.IsNullOrEmpty(this.txtName.Text.Trim()) || string.IsNullOrEmpty(this.txtIdentityCard.Text.Trim()))
+                {
+                    Alert.ShowInTop("单位、焊工姓名、焊工代号、焊工身份证不能为空！", MessageBoxIcon.Warning);
+                    return;
+                }
+                if (BLL.HJGL_PersonManageService.IsExistWEDCode(this.txtCode.Text.Trim(), WED_ID))
+                {
+                    Alert.ShowInTop("此焊工代号已存在！", MessageBoxIcon.Warning);
+                    return;
+                }
+                if (BLL.HJGL_PersonManageService.IsExistIdentityCard(this.txtIdentityCard.Text.Trim(), WED_ID))
+                {
+                    Alert.ShowInTop("此身份证号已存在！", MessageBoxIcon.Warning);
+                    return;
+                }
                 this.SaveData();
+                var saved = (from x in Funs.DB.HJGL_BS_Welder where x.WED_Code == this.txtCode.Text.Trim() select x).FirstOrDefault();
+                if (saved != null)
+                {
+                    this.WED_ID = saved.WED_ID;
+                }
             }
             // The code is encoded only when exactly one welder in the whole table has it. The
             // query has no project filter.
