@@ -853,7 +853,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
-                                            ws.GetRow(k + 4).GetCell(10).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
+                                            ws.GetRow(k + 4).GetCell(8).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
 
 
                                             CellRangeAddress region13 = new CellRangeAddress(k + 5, k + 5, 0, 1);
@@ -870,7 +870,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 5).GetCell(8).SetCellValue(dt.Rows[0]["TrustManName"].ToString());
                                             CellRangeAddress region17 = new CellRangeAddress(k + 5, k + 5, 9, 13);
                                             ws.AddMergedRegion(region17);
-                                            ws.GetRow(k + 5).GetCell(12).SetCellValue(dt.Rows[0]["BatchCode"].ToString());
+                                            ws.GetRow(k + 5).GetCell(9).SetCellValue(dt.Rows[0]["BatchCode"].ToString());
 
 
 
@@ -1107,8 +1107,8 @@ namespace FineUIPro.Web.ContinuousPrint
                                             int tbcountRow = row + tbCount;
                                             ws.GetRow(tbcountRow).GetCell(0).SetCellValue(tbn.Rows[tbCount]["Number"].ToString());
                                             ws.GetRow(tbcountRow).GetCell(1).SetCellValue(tbn.Rows[tbCount]["JOT_JointNo"].ToString());
-                                            ws.GetRow(tbcountRow).GetCell(2).SetCellValue(tbn.Rows[tbCount]["Specification"].ToString());
-                                            ws.GetRow(tbcountRow).GetCell(3).SetCellValue(tbn.Rows[tbCount]["WED_Code"].ToString());
+                                            ws.GetRow(tbcountRow).GetCell(3).SetCellValue(tbn.Rows[tbCount]["Specification"].ToString());
+                                            ws.GetRow(tbcountRow).GetCell(4).SetCellValue(tbn.Rows[tbCount]["WED_Code"].ToString());
                                         }
                                         if (pagesNum == 1)
                                         {
@@ -1238,7 +1238,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
-                                            ws.GetRow(k + 4).GetCell(10).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
+                                            ws.GetRow(k + 4).GetCell(8).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
 
 
                                             CellRangeAddress region13 = new CellRangeAddress(k + 5, k + 5, 0, 1);
@@ -1509,8 +1509,8 @@ namespace FineUIPro.Web.ContinuousPrint
                                             int tbcountRow = row + tbCount;
                                             ws.GetRow(tbcountRow).GetCell(0).SetCellValue(tbn.Rows[tbCount]["Number"].ToString());
                                             ws.GetRow(tbcountRow).GetCell(1).SetCellValue(tbn.Rows[tbCount]["JOT_JointNo"].ToString());
-                                            ws.GetRow(tbcountRow).GetCell(2).SetCellValue(tbn.Rows[tbCount]["Specification"].ToString());
-                                            ws.GetRow(tbcountRow).GetCell(3).SetCellValue(tbn.Rows[tbCount]["WED_Code"].ToString());
+                                            ws.GetRow(tbcountRow).GetCell(3).SetCellValue(tbn.Rows[tbCount]["Specification"].ToString());
+                                            ws.GetRow(tbcountRow).GetCell(4).SetCellValue(tbn.Rows[tbCount]["WED_Code"].ToString());
                                         }
                                         if (pagesNum == 1)
                                         {
@@ -1639,7 +1639,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
-                                            ws.GetRow(k + 4).GetCell(10).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
+                                            ws.GetRow(k + 4).GetCell(8).SetCellValue(dt.Rows[0]["CH_TrustDate"].ToString());
 
 
                                             CellRangeAddress region13 = new CellRangeAddress(k + 5, k + 5, 0, 1);
