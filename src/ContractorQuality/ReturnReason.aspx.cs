@@ -57,12 +57,10 @@ namespace FineUIPro.Web.ContractorQuality
                             AuditMan = "SSR"
                         });
                         var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
-                        if (eModel == null)
-                            return;
                         string[] toAddress = null;
                         string[] CCAddress = null;
                         string messErr = "";
-                        if (Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("填写完成后退回上一流程通知")).Count() > 0)
+                        if (eModel != null && Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("填写完成后退回上一流程通知")).Count() > 0)
                         {
                             var users = from x in Funs.DB.Sys_User
                                         join y in Funs.DB.Sys_Role
