@@ -163,7 +163,7 @@ namespace FineUIPro.Web.Controls
                     }
                     else
                     {
-                        this.drpType.DataSource = AudiFlowService.GetEndAuditFlowStep(this.FlowModule);
+                        this.drpType.DataSource = AudiFlowService.GetEndAuditFlowStepList(this.FlowModule);
                     }
                     this.drpType.DataBind();
                 }
