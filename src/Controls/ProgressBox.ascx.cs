@@ -9,7 +9,6 @@ namespace FineUIPro.Web.Controls
     public class ProgressBox : System.Web.UI.UserControl
     {
 
-        private static int _value;
         public int Max
         {
             get { return (Session["_Max"] != null) ? Convert.ToInt32(Session["_Max"]) : 100; }
@@ -24,7 +23,7 @@ namespace FineUIPro.Web.Controls
 
         public int Value
         {
-            get { return _value; }
+            get { return (Session["_Value"] != null) ? Convert.ToInt32(Session["_Value"]) : 0; }
             set
             {
                 if (value < 0)
@@ -35,7 +34,7 @@ namespace FineUIPro.Web.Controls
                 {
                     value = Max;
                 }
-                _value = value;
+                Session["_Value"] = value;
             }
         }
 
