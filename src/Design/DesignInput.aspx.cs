@@ -728,9 +728,8 @@ namespace FineUIPro.Web.Design
             {
                 // Permission is checked again for each selected row. The first refusal returns,
                 // and rows deleted before that point stay deleted.
-                foreach (int rowIndex in Grid2.SelectedRowIndexArray)
+                foreach (string id in Grid2.SelectedRowIndexArray.Select(rowIndex => Grid2.DataKeys[rowIndex][0].ToString()).ToList())
                 {
-                    string id = Grid2.DataKeys[rowIndex][0].ToString();
                     string eProjectId = BLL.DesignInputService.GetDesignInputById(id).EProjectId;
                     var getTemp = BLL.EProjectService.GeteProjectById(eProjectId);
                     if (getTemp != null)
