@@ -243,10 +243,10 @@ namespace FineUIPro.Web.Design
             if (design != null)
             {
                 NameValueCollection values = new NameValueCollection();
-                values.Add("projectNo", eProject.ProjectControl_JobNo);
+                values.Add("projectNo", eProject != null ? eProject.ProjectControl_JobNo : string.Empty);
                 // Example: job "J1", title "Plant", names "A" and "B", number "N" gives
                 // "J1-Plant,A B N".
-                values.Add("IssuedDiscOrNo", eProject.ProjectControl_JobNo + "-" + eProject.ProjectControl_JobTitle + "," + design.DesignInputChName + " " + design.DesignInputEnName + " " + design.DesignInputNo);
+                values.Add("IssuedDiscOrNo", (eProject != null ? eProject.ProjectControl_JobNo + "-" + eProject.ProjectControl_JobTitle : string.Empty) + "," + design.DesignInputChName + " " + design.DesignInputEnName + " " + design.DesignInputNo);
                 values.Add("Person_Ch", this.CurrUser.ChineseName);
                 values.Add("Person_En", this.CurrUser.UserName);
                 // issuedMan cannot be empty here, because the check above returns otherwise. Only
