@@ -303,7 +303,7 @@ namespace FineUIPro.Web.Design
         protected void btnIssuedManSubmit_Click(object sender, EventArgs e)
         {
             string curSubmitMan = this.GetCurSubmitMan();
-            if (this.GetIssuedMan() == this.CurrUser.UserId || curSubmitMan == this.CurrUser.UserId)
+            if ((Request.Params["flag"] != "edit" && this.GetIssuedMan() == this.CurrUser.UserId) || curSubmitMan == this.CurrUser.UserId)
             {
                 string flag = Request.Params["flag"];
                 if (flag == "add" || flag == "sup" || flag == "change")
@@ -486,7 +486,7 @@ namespace FineUIPro.Web.Design
                         BLL.DesignInputService.AddNoticeFlow(flow1);
                         SendEmail(noticeID, flow.SubmitMan, flow1.SubmitMan);
                     }
-                    else
+                    else if (state == "Return")
                     {
                         BLL.DesignInputService.UpdateDesignFlow(flow.NoticeFlowId, "已返回", this.txtPMDef.Text.Trim(), System.DateTime.Now);
                         Model.Design_NoticeFlow flow1 = new Model.Design_NoticeFlow();
@@ -509,7 +509,7 @@ namespace FineUIPro.Web.Design
                         BLL.DesignInputService.UpdateDesignFlow(flow.NoticeFlowId, "已提交", this.txtReceivedManDef.Text.Trim(), System.DateTime.Now);
                         BLL.DesignInputService.UpdateDesignInputComplete(notice.DesignInputId, true, System.DateTime.Now);
                     }
-                    else
+                    else if (state == "Return")
                     {
                         BLL.DesignInputService.UpdateDesignFlow(flow.NoticeFlowId, "已返回", this.txtReceivedManDef.Text.Trim(), System.DateTime.Now);
                         Model.Design_NoticeFlow flow1 = new Model.Design_NoticeFlow();
