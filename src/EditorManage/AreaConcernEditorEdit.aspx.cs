@@ -47,11 +47,7 @@ namespace FineUIPro.Web.EditorManage
                             this.drpCategoryCause.SelectedValue = model.CategoryCauseId;
                         }
                         this.txtRemark.Text = model.Remark;
-                        if (model.CreatedByName == this.CurrUser.UserName || this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
-                        {
-                            this.btnSave.Hidden = false;
-                        }
-                        else
+                        if (model.CreatedByName != this.CurrUser.UserName && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                         {
                             this.btnSave.Hidden = true;
                         }
