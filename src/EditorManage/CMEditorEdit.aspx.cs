@@ -332,6 +332,7 @@ namespace FineUIPro.Web.EditorManage
                 Model.Editor_EProject epro = EProjectService.GeteProjectById(newEproject.EProjectId);
                 if (epro != null)
                 {
+                    string oldJobStatus = epro.ProjectControl_JobStatus;
                     if (epro.ProjectControl_JobType != "Other")
                     {
                         if (epro.CM_KickOffMetting != null && epro.CM_MA_MC == null && epro.PM_MA_ProjectApproval != null)
@@ -506,9 +507,9 @@ namespace FineUIPro.Web.EditorManage
                             }
                         }
                     }
-                    if (epro.ProjectControl_JobStatus != newEproject.ProjectControl_JobStatus)
+                    if (oldJobStatus != newEproject.ProjectControl_JobStatus)
                     {
-                        saveNote += "Job Status 由" + epro.ProjectControl_JobStatus + "修改为" + newEproject.ProjectControl_JobStatus + "，";
+                        saveNote += "Job Status 由" + oldJobStatus + "修改为" + newEproject.ProjectControl_JobStatus + "，";
                     }
 
                     saveNote += "操作成功！";
@@ -517,6 +518,8 @@ namespace FineUIPro.Web.EditorManage
 
                     ///更新编辑项目的Status
                     epro.EProjectId = newEproject.EProjectId;
+                    epro.ProjectControl_JobStatus = newEproject.ProjectControl_JobStatus;
+                    epro.ProjectControl_ClosedDate = newEproject.ProjectControl_ClosedDate;
                     EProjectService.UpdateProjectJobStatus(epro);
 
                     #region 项目关闭邮件
