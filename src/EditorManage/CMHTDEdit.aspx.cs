@@ -87,6 +87,11 @@ namespace FineUIPro.Web.EditorManage
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string eprojectId = Request.Params["eProjectId"];
+            if (!CommonService.GetAllButtonList(this.CurrUser.UserId, "CBE8B464-8E1B-446B-8BC0-FE4E4B0FB43E").Contains("Edit HTD"))
+            {
+                ShowNotify("You do not have permission to save!", MessageBoxIcon.Warning);
+                return;
+            }
             try
             {
                 List<Model.Editor_CM_HTD> listDetail = new List<Model.Editor_CM_HTD>();
@@ -117,7 +122,8 @@ namespace FineUIPro.Web.EditorManage
                         #region TDC内容
                         // Adds a TDC entry only when the project has none for this discipline. Its
                         // Remarks take the full name of this row's contractor.
-                        if (!TDCService.IsExistTDC(eprojectId, "D21_Construction", values["values"]["Discipline"].ToString()))
+                        if (!TDCService.IsExistTDC(eprojectId, "D21_Construction", values["values"]["Discipline"].ToString())
+                            && !listTDC.Any(x => x.Disc == values["values"]["Discipline"].ToString()))
                         {
                             newModelTDC = new Model.Editor_TDC();
                             newModelTDC.TDCId = Guid.NewGuid().ToString();
