@@ -19,8 +19,6 @@ namespace FineUIPro.Web.EditorManage
     {
         #region
         private string initPath = "File\\Excel\\";
-
-        public static string errorInfos = string.Empty;
         #endregion
 
         protected void Page_Load(object sender, EventArgs e)
@@ -73,9 +71,9 @@ namespace FineUIPro.Web.EditorManage
         /// <param name="e"></param>
         protected void btnImport_Click(object sender, EventArgs e)
         {
-            // errorInfos is static, so it is cleared at the start of every import; otherwise
-            // messages from an earlier import would still be shown.
-            errorInfos = string.Empty;
+            // errorInfos is local to each import, so messages from an earlier or concurrent
+            // import are never shown.
+            string errorInfos = string.Empty;
             List<Model.Editor_CostReport> lists = new List<Model.Editor_CostReport>();
             try
             {
@@ -167,7 +165,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.OrginalBudget = Funs.GetNewDecimalOrZero(dr[i]["BUDGET_ORG"].ToString());
+                                newCostReport.OrginalBudget = decimal.Parse(dr[i]["BUDGET_ORG"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -185,7 +183,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.ChangedBudget = Funs.GetNewDecimalOrZero(dr[i]["Budget_CHK"].ToString());
+                                newCostReport.ChangedBudget = decimal.Parse(dr[i]["Budget_CHK"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -201,7 +199,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.ActualCost = Funs.GetNewDecimalOrZero(dr[i]["ACTUAL"].ToString());
+                                newCostReport.ActualCost = decimal.Parse(dr[i]["ACTUAL"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -217,7 +215,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.CommittedPRPO = Funs.GetNewDecimalOrZero(dr[i]["Commit_PO"].ToString());
+                                newCostReport.CommittedPRPO = decimal.Parse(dr[i]["Commit_PO"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -233,7 +231,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.CommittedSSRs = Funs.GetNewDecimalOrZero(dr[i]["Commit_SSR"].ToString());
+                                newCostReport.CommittedSSRs = decimal.Parse(dr[i]["Commit_SSR"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -249,7 +247,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             try
                             {
-                                newCostReport.CostToComplete = Funs.GetNewDecimalOrZero(dr[i]["Cost_To_CMPT"].ToString());
+                                newCostReport.CostToComplete = decimal.Parse(dr[i]["Cost_To_CMPT"].ToString());
                             }
                             catch (Exception ex)
                             {
@@ -280,6 +278,7 @@ namespace FineUIPro.Web.EditorManage
                         var item1 = BLL.CostReportService.GetCostReportByEProjectIdAndMonth(item.EProjectId, item.Monthly);
                         if (item1 == null)
                         {
+                            newCostReports.RemoveAll(x => x.EProjectId == item.EProjectId && x.Monthly == item.Monthly);
                             newCostReports.Add(item);
                         }
                         else
