@@ -168,6 +168,12 @@ namespace FineUIPro.Web.EditorManage
 
             if (!string.IsNullOrEmpty(batchId))
             {
+                Model.Editor_FCRLog oldBatch = BLL.FCRLogService.GetFCRLogById(batchId);
+                if (oldBatch != null && CurrUser.UserId != oldBatch.Initiator && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                {
+                    ShowAlert("You do not have permission to modify this record!", MessageBoxIcon.Warning);
+                    return;
+                }
                 batch.FCRLogId = batchId;
                 BLL.FCRLogService.UpdateFCRLog(batch);
                 BLL.Sys_LogService.AddLog(CurrUser.UserId, "Modify FCR Log Editor information!");
@@ -195,7 +201,16 @@ namespace FineUIPro.Web.EditorManage
             if (this.drpDiscipline.SelectedValue != "null")
             {
                 string jobNO = string.Empty;
-                Model.Editor_EProject eProject = BLL.EProjectService.GeteProjectById(Request.Params["eProjectId"]);
+                string eProjectId = Request.Params["eProjectId"];
+                if (string.IsNullOrEmpty(eProjectId) && !string.IsNullOrEmpty(Request.Params["FCRLogId"]))
+                {
+                    Model.Editor_FCRLog log = BLL.FCRLogService.GetFCRLogById(Request.Params["FCRLogId"]);
+                    if (log != null)
+                    {
+                        eProjectId = log.EProjectId;
+                    }
+                }
+                Model.Editor_EProject eProject = BLL.EProjectService.GeteProjectById(eProjectId);
                 if (eProject != null)
                 {
                     jobNO = eProject.ProjectControl_JobNo;
