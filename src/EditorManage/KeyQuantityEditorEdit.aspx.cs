@@ -153,6 +153,12 @@ namespace FineUIPro.Web.EditorManage
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            // Save is allowed only outside view mode and when the user's rights include "Save".
+            if (Request.Params["view"] == "1" || !CommonService.GetAllButtonList(this.CurrUser.UserId, "070C3436-1408-430B-B8BD-C6D2CCB80103").Contains("Save"))
+            {
+                ShowAlert("You do not have permission to save!", MessageBoxIcon.Warning);
+                return;
+            }
             // Type, identifier, discipline and description are required, checked in that order.
             // The first missing one stops the save with a warning. The unit is not checked.
             if (drpType.SelectedValue == BLL.Const._Null || string.IsNullOrEmpty(drpType.SelectedValue))
