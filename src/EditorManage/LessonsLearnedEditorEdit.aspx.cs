@@ -133,6 +133,13 @@ namespace FineUIPro.Web.EditorManage
 
             if (!string.IsNullOrEmpty(lessonsLearnedId))
             {
+                Model.Editor_LessonsLearned oldLessonsLearned = BLL.LessonsLearnedService.GetLessonsLearnedById(lessonsLearnedId);
+                Model.Sys_User oldPostByUser = (oldLessonsLearned != null && !string.IsNullOrEmpty(oldLessonsLearned.PostBy)) ? BLL.Sys_UserService.GetUserByUserName(oldLessonsLearned.PostBy) : null;
+                if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && (oldPostByUser == null || oldPostByUser.UserId != this.CurrUser.UserId))
+                {
+                    ShowNotify("You do not have permission to modify this record!", MessageBoxIcon.Warning);
+                    return;
+                }
                 lessonsLearned.LessonsLearnedId = lessonsLearnedId;
                 BLL.LessonsLearnedService.UpdateLessonsLearned(lessonsLearned);
                 BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Modify Lessons Learned Editor information!");
