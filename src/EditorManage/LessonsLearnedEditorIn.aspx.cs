@@ -18,7 +18,6 @@ namespace FineUIPro.Web.EditorManage
         private string initPath = "File\\Excel\\";
         #endregion
 
-        public static string errorInfos = string.Empty;
         #region 加载
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -70,7 +69,7 @@ namespace FineUIPro.Web.EditorManage
         {
             const int MaxLength = 10000000;
 
-            errorInfos = string.Empty;
+            string errorInfos = string.Empty;
             List<Model.Editor_LessonsLearned> lessonsLearnedLists = new List<Model.Editor_LessonsLearned>();
             try
             {
