@@ -526,7 +526,7 @@ namespace FineUIPro.Web.EditorManage
                     {
                         if (edf.PM_MA_ProjectApproval != null && edf.CM_MA_MC == null)
                         {
-                            edef.ProjectControl_JobStatus = "On Going";
+                            edf.ProjectControl_JobStatus = "On Going";
                         }
                     }
                     var tdcPDF = BLL.Funs.DB.Editor_TDC.Where(x => x.EProjectId == edf.EProjectId && x.Type == "D01_IFC" && x.Disc == "00_ALL" && x.ReceiveHC != null);
@@ -619,8 +619,8 @@ namespace FineUIPro.Web.EditorManage
                             dateTimes.Sort();
                             if (dateTimes.Count == 4)
                             {
-                                edef.ProjectControl_ClosedDate = dateTimes[3];
-                                edef.ProjectControl_JobStatus = "Closed";
+                                edf.ProjectControl_ClosedDate = dateTimes[3];
+                                edf.ProjectControl_JobStatus = "Closed";
                             }
                         }
                         else if (edef.ProjectControl_JobType == "Small Invest" || edef.ProjectControl_JobType == "Projects")
@@ -691,8 +691,8 @@ namespace FineUIPro.Web.EditorManage
                                 dateTimes.Sort();
                                 if (dateTimes.Count == 8)
                                 {
-                                    edef.ProjectControl_ClosedDate = dateTimes[7];
-                                    edef.ProjectControl_JobStatus = "Closed";
+                                    edf.ProjectControl_ClosedDate = dateTimes[7];
+                                    edf.ProjectControl_JobStatus = "Closed";
                                 }
                             }
                             else
@@ -700,8 +700,8 @@ namespace FineUIPro.Web.EditorManage
                                 dateTimes.Sort();
                                 if (dateTimes.Count == 7)
                                 {
-                                    edef.ProjectControl_ClosedDate = dateTimes[6];
-                                    edef.ProjectControl_JobStatus = "Closed";
+                                    edf.ProjectControl_ClosedDate = dateTimes[6];
+                                    edf.ProjectControl_JobStatus = "Closed";
                                 }
                             }
                         }
@@ -734,8 +734,8 @@ namespace FineUIPro.Web.EditorManage
                             dateTimes.Sort();
                             if (dateTimes.Count == 3)
                             {
-                                edef.ProjectControl_ClosedDate = dateTimes[2];
-                                edef.ProjectControl_JobStatus = "Closed";
+                                edf.ProjectControl_ClosedDate = dateTimes[2];
+                                edf.ProjectControl_JobStatus = "Closed";
                             }
                         }
                     }
@@ -753,7 +753,7 @@ namespace FineUIPro.Web.EditorManage
                 Model.Editor_EProject edef1 = BLL.EProjectService.GeteProjectById(EProjectId);
                 if (edef1 != null)
                 {
-                    if (this.cbPM_PressureVessel.Checked && edef1.ProjectControl_JobStatus.Equals("In Construction"))
+                    if (this.cbPM_PressureVessel.Checked && edef1.ProjectControl_JobStatus == "In Construction")
                     {
                         string title = edf.ProjectControl_JobNo + "-压力管道报备提醒";
                         int count = Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(title) && x.EmailStatus.Contains("发送成功")).Count();
@@ -765,7 +765,7 @@ namespace FineUIPro.Web.EditorManage
                             EmailSendMessage(edef, "WPR", collection, "1", "0");
                         }
                     }
-                    if (this.cbPM_PressureVessel.Checked && edef1.ProjectControl_JobStatus.Equals("MC"))
+                    if (this.cbPM_PressureVessel.Checked && edef1.ProjectControl_JobStatus == "MC")
                     {
                         string title = edf.ProjectControl_JobNo + "-压力容器注册提醒";
                         int count = Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(title) && x.EmailStatus.Contains("发送成功")).Count();
@@ -783,7 +783,7 @@ namespace FineUIPro.Web.EditorManage
                             }
                         }
                     }
-                    if (this.cbPM_PressurePiping.Checked && edef1.ProjectControl_JobStatus.Equals("In Construction"))
+                    if (this.cbPM_PressurePiping.Checked && edef1.ProjectControl_JobStatus == "In Construction")
                     {
                         string title = edf.ProjectControl_JobNo + "-压力管道报备提醒";
                         int count = Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(title) && x.EmailStatus.Contains("发送成功")).Count();
