@@ -333,13 +333,13 @@ namespace FineUIPro.Web.EditorManage
                 {
                     project.CM_CC_RevisedStart = oldProject.CM_CC_RevisedStart;
                 }
-                if (oldProject.CM_CM_RevisedEnd == null)
+                if (oldProject.CM_CC_RevisedEnd == null)
                 {
-                    project.CM_CM_RevisedEnd = BLL.Funs.GetNewDateTime(txtCCSchEnd.Text.Trim());
+                    project.CM_CC_RevisedEnd = BLL.Funs.GetNewDateTime(txtCCSchEnd.Text.Trim());
                 }
                 else
                 {
-                    project.CM_CM_RevisedEnd = oldProject.CM_CM_RevisedEnd;
+                    project.CM_CC_RevisedEnd = oldProject.CM_CC_RevisedEnd;
                 }
                 if (oldProject.CM_CC_AcutalProgress == null)
                 {
@@ -382,10 +382,11 @@ namespace FineUIPro.Web.EditorManage
                 project.PM_LLEP_ActualProgress = project.ProjectControl_LP_Progress;
 
                 project.CM_CC_RevisedStart = BLL.Funs.GetNewDateTime(txtCCSchStart.Text.Trim());
-                project.CM_CM_RevisedEnd = BLL.Funs.GetNewDateTime(txtCCSchEnd.Text.Trim());
+                project.CM_CC_RevisedEnd = BLL.Funs.GetNewDateTime(txtCCSchEnd.Text.Trim());
                 project.CM_CC_AcutalProgress = project.ProjectControl_CC_Progress;
 
                 project.CM_CM_RevisedStart = BLL.Funs.GetNewDateTime(txtCMSchStart.Text.Trim());
+                project.CM_CM_RevisedEnd = BLL.Funs.GetNewDateTime(txtCMSchEnd.Text.Trim());
                 project.CM_CM_AcutalProgress = project.ProjectControl_CM_Progress;
             }
 
@@ -647,6 +648,8 @@ namespace FineUIPro.Web.EditorManage
                         {
                             project.ProjectControl_NetworkDate = DateTime.Now.Date;
                             project.ProjectControl_NetworkNo = this.txtNetworkNo.Text.Trim();
+                            oldProject.ProjectControl_NetworkDate = project.ProjectControl_NetworkDate;
+                            Funs.DB.SubmitChanges();
                             var getRPlanList = Funs.DB.Resource_Plan.Where(x => x.EProjectId == eProjectId && (x.WO == null || x.WO == ""));
                             if (getRPlanList.Count() > 0)
                             {
@@ -873,7 +876,7 @@ namespace FineUIPro.Web.EditorManage
 
                 pp.EProjectId = project.EProjectId;
                 BLL.EProjectService.UpdateProjectJobStatus(pp);
-                if ((pp.ProjectControl_JobStatus == "Cancelled" && pp.ProjectControl_PC_CancelDate == null) || (pp.ProjectControl_JobStatus == "Hold" && pp.Job_Hold == null))
+                if ((pp.ProjectControl_JobStatus == "Cancelled" && pp.ProjectControl_PC_CancelDate != null) || (pp.ProjectControl_JobStatus == "Hold" && pp.Job_Hold != null))
                 {
                     var mhp = from x in Funs.DB.ManHours_Plan
                               where x.EProjectId == project.EProjectId
@@ -900,7 +903,8 @@ namespace FineUIPro.Web.EditorManage
             }
 
             string lLEmailTitle = pp.ProjectControl_JobNo + " Lesson Learn";
-            if (Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(lLEmailTitle)).Count() > 0)
+            string lLR2EmailTitle = pp.ProjectControl_JobNo + " Lesson Learn Review";
+            if (Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(lLEmailTitle) && !x.EmailTile.Contains(lLR2EmailTitle)).Count() == 0)
             {
                 if (project.ProjectControl_OrginalBudget > MCLimit && this.drpJobStatus.SelectedItem.Text == "MC")
                 {
@@ -913,8 +917,7 @@ namespace FineUIPro.Web.EditorManage
                 }
             }
 
-            string lLR2EmailTitle = pp.ProjectControl_JobNo + " Lesson Learn Review";
-            if (Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(lLR2EmailTitle)).Count() > 0)
+            if (Funs.DB.Email_SendLog.Where(x => x.EmailTile.Contains(lLR2EmailTitle)).Count() == 0)
             {
                 if (project.ProjectControl_OrginalBudget > LLELimit)
                 {
