@@ -205,6 +205,14 @@ namespace FineUIPro.Web.EditorManage
             Punch.InitiatedByName = this.txtInitiatedBy.Text.Trim();
             if (!string.IsNullOrEmpty(punchId))
             {
+                Model.Editor_Punch oldPunch = BLL.PunchService.GetPunchById(punchId);
+                if (oldPunch == null || (CurrUser.UserId != oldPunch.ResiedById && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+                {
+                    ShowNotify("No permission!", MessageBoxIcon.Warning);
+                    return;
+                }
+                Punch.ResiedById = oldPunch.ResiedById;
+                Punch.ResiedByName = oldPunch.ResiedByName;
                 Punch.PunchId = punchId;                
                 BLL.PunchService.UpdatePunch(Punch);
                 BLL.Sys_LogService.AddLog(CurrUser.UserId, "Modify Punch Editor information!");
@@ -249,6 +257,11 @@ namespace FineUIPro.Web.EditorManage
             if (!string.IsNullOrEmpty(punchId))
             {
                 Model.Editor_Punch Punch = BLL.PunchService.GetPunchById(punchId);
+                if (Punch != null && Punch.CTECheckerId != CurrUser.UserId)
+                {
+                    ShowNotify("No permission!", MessageBoxIcon.Warning);
+                    return;
+                }
                 if (Punch != null)
                 {
                     Punch.CTECheckDate = Funs.GetNewDateTime(this.txtCTECheckDate.Text.Trim());
