@@ -15,11 +15,6 @@ namespace FineUIPro.Web.EditorManage
 
         #region 定义项
         /// <summary>
-        /// 错误提示信息
-        /// </summary>
-        public static string errorInfos = string.Empty;
-
-        /// <summary>
         /// 存放附件的临时目录
         /// </summary>
         private string initPath = "File\\Excel\\";
@@ -79,7 +74,7 @@ namespace FineUIPro.Web.EditorManage
         /// <param name="e"></param>
         protected void btnImport_Click(object sender, EventArgs e)
         {
-            errorInfos = string.Empty;
+            string errorInfos = string.Empty;
             List<Model.Editor_Punch> newPunchs = new List<Model.Editor_Punch>();
             try
             {
