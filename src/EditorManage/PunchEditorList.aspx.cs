@@ -301,13 +301,13 @@ namespace FineUIPro.Web.EditorManage
                 return;
             }
 
-            string eProjectId = Grid1.SelectedRowID;
+            string eProjectId = Request.Params["eProjectId"];
             Model.Editor_EProject project = BLL.EProjectService.GeteProjectById(eProjectId);
             if (project != null)
             {
                 this.Window1.Title = "Punch Editor(Job No. " + project.ProjectControl_JobNo + ")";
             }
-            PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("PunchEditorList.aspx?eProjectId={0}&view=1", eProjectId, "编辑 - ")));
+            PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("PunchEditorEdit.aspx?PunchId={0}&eProjectId={1}&view=1", Grid1.SelectedRowID, eProjectId, "编辑 - ")));
         }
     }
 }
