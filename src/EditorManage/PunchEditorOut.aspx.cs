@@ -121,6 +121,7 @@ namespace FineUIPro.Web.EditorManage
             Response.AddHeader("content-disposition", "attachment; filename=" + System.Web.HttpUtility.UrlEncode("Punch" + name, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = Encoding.UTF8;
+            Grid1.PageIndex = 0;
             Grid1.PageSize = 100000;
             this.BindGrid();
             Response.Write(GetGridTableHtml(Grid1));
@@ -135,7 +136,7 @@ namespace FineUIPro.Web.EditorManage
         private string GetGridTableHtml(Grid grid)
         {
             StringBuilder sb = new StringBuilder();
-            grid.PageSize = 10000;
+            grid.PageSize = Math.Max(grid.RecordCount, grid.PageSize);
             this.BindGrid();
             sb.Append("<meta http-equiv=\"content-type\" content=\"application/excel; charset=UTF-8\"/>");
             sb.Append(@"<table cellspacing=""0"" rules=""all"" border=""1"" style=""border-collapse:collapse;"">");
