@@ -125,6 +125,10 @@ namespace FineUIPro.Web.EditorManage
                             tdc.InputDate = Funs.GetNewDateTime(DateTime.Now.ToShortDateString());
                         }
                         tdc.Remarks = values["values"]["Remarks"] != null ? values["values"]["Remarks"].ToString() : null;
+                        if (Funs.DB.Editor_TDC.Any(x => x.EProjectId == tdc.EProjectId && x.Type == tdc.Type && x.Disc == tdc.Disc && x.IsSync == true))
+                        {
+                            tdc.IsSync = true;
+                        }
                         tdcList.Add(tdc);
                     }
                 }
