@@ -63,7 +63,7 @@ namespace FineUIPro.Web.Email_Send
                 {
                     email_Params.MailClassName = this.txtMailClassName.Text;
                     email_Params.MailClassID = this.txtMailClassID.Text;
-                    email_Params.CreateName = this.CurrUser.UserName;
+                    email_Params.CreateName = email_Params.CreateName ?? this.CurrUser.UserName;
                     email_Params.UpdateName = this.CurrUser.UserName;
                     email_Params.UpdateTime = DateTime.Now;
                     BLL.Email_Send.Email_ParamsService.UpdateEmail_Params(email_Params);
