@@ -175,7 +175,7 @@ namespace FineUIPro.Web.Email_Send
                         string itemstr = item.Trim();
                         var t = new Model.Sys_User();
                         t = userList.Where(o => o.UserId == itemstr).FirstOrDefault();
-                        sendTo.Add(t);
+                        if (t != null) sendTo.Add(t);
                     }
                 }
 
@@ -190,7 +190,7 @@ namespace FineUIPro.Web.Email_Send
                         string itemstr = item.Trim();
                         var t = new Model.Sys_User();
                         t = userList.Where(o => o.UserId == itemstr).FirstOrDefault();
-                        ccTo.Add(t);
+                        if (t != null) ccTo.Add(t);
                     }
                 }
                 #endregion
@@ -331,7 +331,7 @@ namespace FineUIPro.Web.Email_Send
                         string itemstr = item.Trim();
                         var t = new Model.Sys_Role();
                         t = roleList.Where(o => o.RoleId == itemstr).FirstOrDefault();
-                        sendTo.Add(t);
+                        if (t != null) sendTo.Add(t);
                     }
                 }
 
@@ -346,7 +346,7 @@ namespace FineUIPro.Web.Email_Send
                         string itemstr = item.Trim();
                         var t = new Model.Sys_Role();
                         t = roleList.Where(o => o.RoleId == itemstr).FirstOrDefault();
-                        ccTo.Add(t);
+                        if (t != null) ccTo.Add(t);
                     }
                 }
                 #endregion
