@@ -367,7 +367,9 @@ namespace FineUIPro.Web.Evaluation
                     }
                 }
                 string anal = string.Empty;
-                if (i >= 3 && foview.First().NCRTimes >= 3)
+                var foFirst = foview.FirstOrDefault();
+                string proposed = foFirst == null ? null : foFirst.Proposed;
+                if (i >= 3 && foFirst != null && foFirst.NCRTimes >= 3)
                 {
                     anal = "序号1：该合同累计3次月度评估低于60分, 不得参与下轮合同\r\n序号2：该合同累计三个NCR提前终止合同且不得参与下轮合同";
                 }
@@ -375,18 +377,18 @@ namespace FineUIPro.Web.Evaluation
                 {
                     anal = "序号1：该合同累计3次月度评估低于60分, 不得参与下轮合同";
                 }
-                else if (foview.First().NCRTimes >= 3)
+                else if (foFirst != null && foFirst.NCRTimes >= 3)
                 {
                     anal = "序号1：该合同累计三个NCR提前终止合同且不得参与下轮合同";
                 }
 
-                if (!string.IsNullOrEmpty(foview.First().Proposed) && !string.IsNullOrEmpty(anal))
+                if (!string.IsNullOrEmpty(proposed) && !string.IsNullOrEmpty(anal) && !proposed.Contains(anal))
                 {
-                    this.txtProposed.Text = anal + "\r\n" + foview.First().Proposed;
+                    this.txtProposed.Text = anal + "\r\n" + proposed;
                 }
-                else if (!string.IsNullOrEmpty(foview.First().Proposed) && string.IsNullOrEmpty(anal))
+                else if (!string.IsNullOrEmpty(proposed))
                 {
-                    this.txtProposed.Text = foview.First().Proposed;
+                    this.txtProposed.Text = proposed;
                 }
                 else
                 {
@@ -417,6 +419,14 @@ namespace FineUIPro.Web.Evaluation
             Model.FC_SESRelatedData FC_SESRelatedData = Funs.DB.FC_SESRelatedData.FirstOrDefault(x => x.FO_NO == foNo);
             if (FC_SESRelatedData != null)
             {
+                var evalView = Funs.DB.View_Contractor_Evaluation.FirstOrDefault(x => x.FO_NO == foNo);
+                var curRole = Sys_RoleService.GetRole(CurrUser.RoleId);
+                if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B"
+                    && (evalView == null || (evalView.BuyerId != CurrUser.UserId && evalView.Contract_Admin != CurrUser.UserId && evalView.Main_CoordinatorId != CurrUser.UserId))
+                    && !(curRole != null && curRole.RoleName.Contains("CTS/S")))
+                {
+                    return;
+                }
                 if (this.txtForecasted.Text != string.Empty)
                 {
                     FC_SESRelatedData.Forecasted = Convert.ToDecimal(this.txtForecasted.Text);
