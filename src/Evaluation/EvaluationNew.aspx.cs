@@ -222,6 +222,10 @@ namespace FineUIPro.Web.Evaluation
         /// <param name="e"></param>
         protected void btnUndo_OnClick(object sender, EventArgs e)
         {
+            if (this.CurrUser.Account != "gly")
+            {
+                return;
+            }
             if (this.drpContractNo.SelectedValue != "null")
             {
                 var Score_JournalEvaluation = Funs.DB.Score_JournalEvaluation.Where(x => x.Contract_No == this.drpContractNo.SelectedText && x.Evaluate_UserId == this.drpUser.SelectedValue && x.Evaluate_Time.Value.Year == System.DateTime.Now.Year && x.Evaluate_Time.Value.Month==DateTime.Now.Month);
@@ -657,7 +661,7 @@ namespace FineUIPro.Web.Evaluation
                                 OriginalIndex = scoreModified.OriginalIndex
                             });
                         }
-                        var scores = scoreEditDtos.Where(p => p.EvaluateType == "1").ToList();
+                        var scores = scoreEditDtos.Where(p => this.Grid1.DataKeys[p.Index][1].ToString() == "1").ToList();
                         if (scores.Count > 0)
                         {
                             BindGrid();
@@ -669,7 +673,7 @@ namespace FineUIPro.Web.Evaluation
                         if (gvform.ConvertAll(p => p.Values).SelectMany(p => p.Values).ToList().Where(s => txValue.Contains(s)).Count() > 0)
                         {
                             PageContext.RegisterStartupScript(Confirm.GetShowReference("当前评价结果存在“零星”，“半星”，“一星”，“五星”，是否确认保存？", String.Empty,
-                            MessageBoxIcon.Question, PageManager1.GetCustomEventReference(false, "Confirm_OK"),
+                            MessageBoxIcon.Question, PageManager1.GetCustomEventReference(false, "Confirm_OK_" + e.RowIndex),
                             PageManager1.GetCustomEventReference("Confirm_Cancel")));
                         }
                         else
@@ -767,12 +771,17 @@ namespace FineUIPro.Web.Evaluation
         #endregion
         protected void PageManager1_CustomEvent(object sender, CustomEventArgs e)
         {
-            if (e.EventArgument == "Confirm_OK")
+            if (e.EventArgument.StartsWith("Confirm_OK"))
             {
                 var scoreEditDtos = new List<ScoreEditDto>();
                 List<ScoreModified> gvform = JsonConvert.DeserializeObject<List<ScoreModified>>(this.Grid1.GetModifiedData().ToString());
                 if (gvform.Count > 0)
                 {
+                    if (e.EventArgument.StartsWith("Confirm_OK_"))
+                    {
+                        int confirmRowIndex = int.Parse(e.EventArgument.Substring("Confirm_OK_".Length));
+                        gvform = gvform.Where(p => p.Index == confirmRowIndex).ToList();
+                    }
                     foreach (var scoreModified in gvform)
                     {
                         HiddenField hidisDepScore1 = this.Grid1.Rows[scoreModified.Index].FindControl("hidisDepScore1") as HiddenField;
@@ -817,6 +826,10 @@ namespace FineUIPro.Web.Evaluation
         /// <param name="e"></param>
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
+            if (this.CurrUser.Account != "gly")
+            {
+                return;
+            }
             using (SGGLDB db = Funs.DB)
             {
                 db.CommandTimeout = 600;
@@ -893,7 +906,8 @@ namespace FineUIPro.Web.Evaluation
 
                             var overOneSesList = new List<Model.FC_SESReportView>();
 
-                            overOneSesList = db.FC_SESReportView.Where(p => p.FO_NO == itemUser.FO_NO && p.Requisitioner == itemUser.UserName).ToList();
+                            var requisitionerAccount = db.Sys_User.Where(u => u.UserId == itemUser.UserId).Select(u => u.Account).FirstOrDefault();
+                            overOneSesList = db.FC_SESReportView.Where(p => p.FO_NO == itemUser.FO_NO && p.Requisitioner == requisitionerAccount).ToList();
                             if (overOneSesList.Count > 0)
                             {
                                 List<Model.Score_JournalEvaluation> addRecords = new List<Model.Score_JournalEvaluation>();
@@ -936,12 +950,12 @@ namespace FineUIPro.Web.Evaluation
                             var FC_AHonestyTimelyByContractor = db.TAR_HonestyTimelyView.FirstOrDefault(p => p.Contract_No == itemDep.FO_NO);
                             var fC_HonestyTimelyByContractor = db.HonestyTimelyView.FirstOrDefault(p => p.Contract_No == itemDep.FO_NO);
                             FC_Score.Contract_No = itemDep.FO_NO;
-                            FC_Score.Score1 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 5) > 0 ? 0 : (decimal)-0.01;
-                            FC_Score.Score2 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 6) > 0 ? 0 : (decimal)-0.01;
-                            FC_Score.Score3 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 2) > 0 ? 0 : (decimal)-0.01;
-                            FC_Score.Score4 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 3) > 0 ? 0 : (decimal)-0.01;
-                            FC_Score.Score5 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 7) > 0 ? 0 : (decimal)-0.01;
-                            FC_Score.Score6 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.UserType == 4) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score1 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 5) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score2 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 6) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score3 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 2) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score4 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 3) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score5 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 7) > 0 ? 0 : (decimal)-0.01;
+                            FC_Score.Score6 = emailUserLeaderViewList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 4) > 0 ? 0 : (decimal)-0.01;
                             FC_Score.UserId = itemDep.UserId;
                             FC_Score.UserName = itemDep.UserName;
                             FC_Score.DateIn = Convert.ToDateTime(year + '-' + month + '-' + "12");
@@ -989,7 +1003,8 @@ namespace FineUIPro.Web.Evaluation
                             }
                             else
                             {
-                                overOneSesList = db.FC_SESReportView.Where(p => p.FO_NO == itemDep.FO_NO && (p.MainCoordinatorUser == itemDep.UserName || p.ContractAdminUser == itemDep.UserName || p.UserRepresentativeUser == itemDep.UserName)).ToList();
+                                var depAccount = db.Sys_User.Where(u => u.UserId == itemDep.UserId).Select(u => u.Account).FirstOrDefault();
+                                overOneSesList = db.FC_SESReportView.Where(p => p.FO_NO == itemDep.FO_NO && (p.MainCoordinatorUser == depAccount || p.ContractAdminUser == depAccount || p.UserRepresentativeUser == depAccount)).ToList();
                             }
                             if (overOneSesList.Count > 0)
                             {
