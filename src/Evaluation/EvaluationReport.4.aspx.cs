@@ -967,7 +967,7 @@ namespace FineUIPro.Web.Evaluation
                     }
                     if (!string.IsNullOrEmpty(item.TotalTimelyHonesty))
                     {
-                        sheetTop10.GetRow(rowIndex).GetCell(11).SetCellValue("");
+                        sheetTop10.GetRow(rowIndex).GetCell(11).SetCellValue(float.Parse(item.TotalTimelyHonesty));
                         sheetTop10.GetRow(rowIndex).GetCell(11).CellStyle = stylesType0;
                     }
 
