@@ -141,7 +141,7 @@ namespace FineUIPro.Web.Evaluation
                     m_xssfSheetAry1.GetRow(linev1).GetCell(3).CellStyle = styleSD;
                     if (m_xssfSheetAry1.GetRow(linev1).GetCell(4) == null)
                         m_xssfSheetAry1.GetRow(linev1).CreateCell(4);
-                    m_xssfSheetAry1.GetRow(linev1).GetCell(4).SetCellValue(tb1.Rows[i]["Total"] != null ? float.Parse(tb1.Rows[i]["Total"].ToString()) : 0);
+                    m_xssfSheetAry1.GetRow(linev1).GetCell(4).SetCellValue(!string.IsNullOrEmpty(tb1.Rows[i]["Total"].ToString()) ? float.Parse(tb1.Rows[i]["Total"].ToString()) : 0);
                     m_xssfSheetAry1.GetRow(linev1).GetCell(4).CellStyle = SCellStyle2;
                     if (m_xssfSheetAry1.GetRow(linev1).GetCell(5) == null)
                         m_xssfSheetAry1.GetRow(linev1).CreateCell(5);
@@ -662,7 +662,7 @@ namespace FineUIPro.Web.Evaluation
                         m_xssfSheetAry3.GetRow(lineIndex).CreateCell(10);
                     if (!string.IsNullOrEmpty(item.TotalTimelyHonesty))
                     {
-                        m_xssfSheetAry3.GetRow(lineIndex).GetCell(10).SetCellValue("");
+                        m_xssfSheetAry3.GetRow(lineIndex).GetCell(10).SetCellValue((double)float.Parse(item.TotalTimelyHonesty));
                         m_xssfSheetAry3.GetRow(lineIndex).GetCell(10).CellStyle = styleSD;
                     }
                     //CTSA人员
