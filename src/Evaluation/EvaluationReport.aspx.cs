@@ -107,8 +107,8 @@ namespace FineUIPro.Web.Evaluation
                     // without those session entries has nothing to read here.
                     var getTime = (Session[GRID_TIME] as List<string>);
                     var getIsSpecial = (Session[GRID_IsSpecial] as List<string>);
-                    txtStartTime.Text = getTime[0];
-                    drpIsSpecial.SelectedValue = getIsSpecial[0];
+                    txtStartTime.Text = getTime == null ? txtStartTime.Text : getTime[0];
+                    drpIsSpecial.SelectedValue = getIsSpecial == null ? drpIsSpecial.SelectedValue : getIsSpecial[0];
                     // A header refresh lands on the second tab, the 25-month history, and binds
                     // Grid2 instead of the overview.
                     TabStrip1.ActiveTabIndex = 1;
@@ -315,7 +315,7 @@ namespace FineUIPro.Web.Evaluation
             var getIsSpecial = (Session[GRID_IsSpecial] as List<string>);
             // Page_Init runs before Page_Load and before view state is restored, so the columns
             // built by InitGrid must exist at this point for postbacks to bind to them.
-            txtStartTime.Text = getTime == null ? DateTime.Now.ToString("yyyy-MM-dd") : getTime[0];
+            txtStartTime.Text = getTime == null ? DateTime.Now.ToString("yyyy-MM") : getTime[0];
             // With no stored choice, the page starts in the general view ("0").
             drpIsSpecial.SelectedValue = getIsSpecial == null ? "0" : getIsSpecial[0];
             // Dynamic columns have to be recreated on every request, postbacks included, because
