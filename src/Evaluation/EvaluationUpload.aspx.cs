@@ -70,6 +70,11 @@ namespace FineUIPro.Web.Evaluation
             if (this.foFile.HasFile)
             {
                 string shortName = this.foFile.ShortFileName;
+                if (IsServerExecutable(shortName))
+                {
+                    Alert.ShowInParent("This file type is not allowed!");
+                    return;
+                }
 
                 //相对地址
                 string path = "File\\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
@@ -101,6 +106,17 @@ namespace FineUIPro.Web.Evaluation
             BindGrid(this.hidFo.Text);
         }
 
+        private static bool IsServerExecutable(string fileName)
+        {
+            if (fileName.Contains(":"))
+            {
+                return true;
+            }
+            string ext = System.IO.Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant();
+            string[] blocked = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".asa", ".axd", ".cer", ".cdx", ".config", ".cshtml", ".vbhtml", ".svc", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".master", ".xamlx", ".htr", ".idc", ".idq", ".php" };
+            return blocked.Contains(ext);
+        }
+
         protected void Grid1_RowCommand(object sender, GridCommandEventArgs e)
         {
             if (this.hidIsEvaluateType.Text == "1")
@@ -120,7 +136,11 @@ namespace FineUIPro.Web.Evaluation
                         if (System.IO.File.Exists(fullPath))
                         {
                             string filePath = Server.MapPath("~/") + er.FileUrl.Replace(er.FileName, "");
-                            System.IO.Directory.Delete(filePath, true);
+                            System.IO.File.Delete(fullPath);
+                            if (!System.IO.Directory.EnumerateFileSystemEntries(filePath).Any())
+                            {
+                                System.IO.Directory.Delete(filePath);
+                            }
                               
                         }
                     }
