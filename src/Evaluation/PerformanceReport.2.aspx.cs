@@ -19,13 +19,16 @@ namespace FineUIPro.Web.Evaluation
             thread.Start();
             // Progress is keyed by user id in a dictionary shared across requests; each click sets
             // this user's entry to 0, adding it on first use.
-            if (percentIn.ContainsKey(CurrUser.UserId))
+            lock (percentIn)
             {
-                percentIn[CurrUser.UserId] = 0;
-            }
-            else
-            {
-                percentIn.Add(CurrUser.UserId, 0);
+                if (percentIn.ContainsKey(CurrUser.UserId))
+                {
+                    percentIn[CurrUser.UserId] = 0;
+                }
+                else
+                {
+                    percentIn.Add(CurrUser.UserId, 0);
+                }
             }
             // printX opens the browser's progress display.
             PageContext.RegisterStartupScript("printX()");
