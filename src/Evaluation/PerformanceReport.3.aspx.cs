@@ -36,12 +36,11 @@ namespace FineUIPro.Web.Evaluation
             var minDate = Funs.DB.FC_Score.Select(x => x.DateIn).Min();
             var maxDate = Funs.DB.FC_Score.Select(x => x.DateIn).Max();
 
-            // Month span between the earliest and latest score dates, e.g. earliest in month 11 of
-            // year Y and latest in month 2 of year Y+1 gives (1*12 + 2) - 11 = 3. Every loop below
+            // Number of months from the earliest to the latest score date, both included, e.g. earliest in month 11 of
+            // year Y and latest in month 2 of year Y+1 gives (1*12 + 2) - 11 + 1 = 4. Every loop below
             // runs for offsets 0..EvaMonth-1 from the earliest month. When both dates fall in the
-            // same month this is 0, no loop body runs, and the divisions by EvaMonth * 6 are never
-            // reached.
-            var EvaMonth = ((maxDate.Value.Year - minDate.Value.Year) * 12 + maxDate.Value.Month) - minDate.Value.Month;
+            // same month this is 1, so that single month is still extracted.
+            var EvaMonth = ((maxDate.Value.Year - minDate.Value.Year) * 12 + maxDate.Value.Month) - minDate.Value.Month + 1;
             // The window for a month runs from day 1 to day 13 of that month. AddMonths(i) on both
             // bounds keeps those days, so every month is queried with the same day range.
             DateTime StartTime = DateTime.Parse(minDate.Value.Year + "-" + minDate.Value.Month + "-01");
