@@ -502,7 +502,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     var repairItem = BLL.Funs.DB.HJGL_CH_RepairItem.Where(x => x.RepairItemRecordId == item2.RepairItemRecordId);
                     if (repairItem.Count() > 0)
                     {
-                        var qRepair = BLL.Funs.DB.HJGL_BO_QualityRatingRepair.Where(x => x.CH_RepairItemId == repairItem.First().CH_RepairItemId);
+                        var qRepair = BLL.Funs.DB.HJGL_BO_QualityRatingRepair.Where(x => repairItem.Select(y => y.CH_RepairItemId).Contains(x.CH_RepairItemId));
                         if (qRepair.Count() > 0)
                         {
                             BLL.Funs.DB.HJGL_BO_QualityRatingRepair.DeleteAllOnSubmit(qRepair);
