@@ -727,6 +727,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
             // Raises the page size before rebinding, so the single page holds all rows (up to
             // 100000) and the export is not limited to the visible page.
             grid.PageSize = 100000;
+            grid.PageIndex = 0;
             this.BindGrid();
             // Declares UTF-8 inside the HTML so Excel reads the Chinese text correctly.
             sb.Append("<meta http-equiv=\"content-type\" content=\"application/excel; charset=UTF-8\"/>");
