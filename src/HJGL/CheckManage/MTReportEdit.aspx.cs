@@ -175,7 +175,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                 select x;
                     var hardTestReport = from x in Funs.DB.HJGL_CH_HardTestReport where x.ISO_ID == ISO_ID select x;
 
-                    var project = BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId);
+                    var project = iso != null ? BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId) : null;
 
 
                     this.txtCH_TrustUnit.Text = "示例建设工程有限公司";
@@ -356,7 +356,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                         this.drpHotProessState.Text = reportPrint.HotProessState;
                         this.txtPoleSpacing.Text = reportPrint.PoleSpacing;
                     }
-                    else
+                    else if (iso != null)
                     {
                         // A report code is generated only when no saved report exists. It uses the
                         // project's TestEngineeringCode plus "-MT-" as the prefix. The hidden
@@ -536,7 +536,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
         {
             // When @STE_ID2 is an empty string, any second steel matches. A joint number gets a
             // "K" suffix when its batch detail PointType is '2'. Batch detail is joined on JOT_ID
-            // alone, so a joint that appears in several batches gives one row per batch detail.
+            // and the trust's batch, so a joint that appears in several batches gives one row.
             string strSql = @"SELECT QualityRating.QualityRatingId,
                                     QualityRating.CH_TrustItemID,
                                     QualityRating.ISO_ID,
@@ -556,7 +556,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                     LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = TrustItem.CH_TrustID
                                     --LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.BatchDetailId=TrustItem.BatchDetailId
                                     LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=QualityRating.JOT_ID
-                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID
+                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID AND batchDetail.BatchId = trust.BatchId
                                     LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =JointInfo.JOT_CellWelder
                                     WHERE QualityRating.ISO_ID=@ISO_ID 
                                     AND JointInfo.JOT_JointDesc=@JOT_JointDesc AND JointInfo.STE_ID=@STE_ID AND (JointInfo.STE_ID2=@STE_ID2 or @STE_ID2='') AND JointInfo.WME_ID=@WME_ID
