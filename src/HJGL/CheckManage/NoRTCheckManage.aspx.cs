@@ -371,6 +371,11 @@ namespace FineUIPro.Web.HJGL.CheckManage
 
         protected void btnModify_Click(object sender, EventArgs e)
         {
+            if (this.CurrUser.Account != "gly")
+            {
+                Alert.ShowInTop("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
+                return;
+            }
             if (Grid1.SelectedRowIndexArray.Length == 0)
             {
                 Alert.ShowInTop("请选择要修改状态的记录", MessageBoxIcon.Information);
