@@ -129,9 +129,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     Model.HJGL_BO_Batch batch = BLL.HJGL_BO_BatchService.GetBatchById(BatchId);
                     var trust = from x in Funs.DB.HJGL_CH_Trust where x.BatchId == BatchId && x.CH_NDTMethod == NDT_ID select x;
                     var hardReport = from x in Funs.DB.HJGL_CH_HardTestReport where x.ISO_ID == ISO_ID select x;
-                    // iso is dereferenced here before the null check below, so an unknown ISO_ID
-                    // fails on this line rather than skipping the isometric block.
-                    Model.Base_Project project = BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId);
+                    // project stays null when the ISO_ID matches no isometric record.
+                    Model.Base_Project project = iso != null ? BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId) : null;
                     this.txtCH_TrustUnit.Text = "示例施工单位";//检测单位 默认
                     if (iso != null)
                     {
@@ -293,9 +292,12 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     else
                     {
                         // A new report code is generated only when no report exists yet. It is
-                        // prefixed with the project's TestEngineeringCode plus "-PT-", and project
-                        // must be non-null here.
-                        this.hdReportCode.Text = SQLHelper.RunProcNewIdByProjectId("SpGetNewCodeByProjectId3", "HJGL_CH_TestingReportPrint", "ReportCode", iso.ProjectId,project.TestEngineeringCode + "-PT-");
+                        // prefixed with the project's TestEngineeringCode plus "-PT-", and only
+                        // when the isometric and its project are found.
+                        if (iso != null && project != null)
+                        {
+                            this.hdReportCode.Text = SQLHelper.RunProcNewIdByProjectId("SpGetNewCodeByProjectId3", "HJGL_CH_TestingReportPrint", "ReportCode", iso.ProjectId,project.TestEngineeringCode + "-PT-");
+                        }
                         this.txtPTReportCode.Text = this.hdReportCode.Text;
                         // For a new report the contract unit shows the default text instead of the
                         // isometric's unit name set above.
@@ -410,8 +412,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
         {
             // Each quality rating row is joined to its trust, joint, batch detail and welder. The
             // joint number gets a "K" suffix when the batch detail PointType is '2'. An empty
-            // @STE_ID2 matches joints with any STE_ID2. A joint with several batch detail rows
-            // appears once per row, and RecordCount counts each one.
+            // @STE_ID2 matches joints with any STE_ID2. Only the batch detail row of the trust's
+            // batch is joined.
             string strSql = @"SELECT QualityRating.QualityRatingId,
                                     QualityRating.CH_TrustItemID,
                                     QualityRating.ISO_ID,
@@ -431,7 +433,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                     LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = TrustItem.CH_TrustID
                                     --LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.BatchDetailId=TrustItem.BatchDetailId
                                     LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=QualityRating.JOT_ID
-                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID
+                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID AND batchDetail.BatchId = trust.BatchId
                                     LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =JointInfo.JOT_CellWelder
                                     WHERE QualityRating.ISO_ID=@ISO_ID 
                                     AND JointInfo.JOT_JointDesc=@JOT_JointDesc AND JointInfo.STE_ID=@STE_ID AND (JointInfo.STE_ID2=@STE_ID2 or @STE_ID2='') AND JointInfo.WME_ID=@WME_ID
