@@ -155,10 +155,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
             // is saved.
             if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "CDECC461-1897-4D88-6666-0824E540F565", "提交"))
             {
-                // Rows are saved before the reshoot-reason check below, so a missing reason stops
-                // only the success message. The ratings and joint write-backs are already stored
-                // by then.
-                this.SubmitQualityRating();
+                // Rows are saved only after the reshoot-reason check below passes, so a missing
+                // reason stops the whole submission.
 
                 // Every row marked Remake must already have a HJGL_BO_RemakeReason row keyed by
                 // its QualityRatingId. The first row without one shows a warning and returns.
@@ -177,6 +175,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                         }
                     }
                 }
+                this.SubmitQualityRating();
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
             }
             else
@@ -248,6 +247,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                     currTrustItem.States = "4";  //state修改
                                 }
                             }
+                            BLL.HJGL_PW_JointInfoService.JointCheckStateWriteBack(currTrustItem.JOT_ID, currTrust.CH_NDTMethod, currTrustItem.States);
                             currTrustItem.FeedbackMan = this.CurrUser.UserName;//反馈人
                             currTrustItem.FeedbackDate = DateTime.Now;//反馈日期  
                             BLL.HJGL_CH_TrustItemService.UpdateTrustItem(currTrustItem);
@@ -449,8 +449,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
                 currTrustItem.FeedbackDate = DateTime.Now;
                 BLL.HJGL_PW_JointInfoService.JointFileNumWriteBack(currTrustItem.JOT_ID, filmNum);
                 BLL.HJGL_PW_JointInfoService.JointRMaterialWriteBack(currTrustItem.JOT_ID, rMaterialNum);
-                // Only this final group also writes the check state back to the joint. Groups
-                // closed inside the loop get counts and state but no JointCheckStateWriteBack.
+                // This final group also writes the check state back to the joint, as the groups
+                // closed inside the loop do.
                 BLL.HJGL_PW_JointInfoService.JointCheckStateWriteBack(currTrustItem.JOT_ID, trust.CH_NDTMethod, currTrustItem.States);
                 BLL.HJGL_CH_TrustItemService.UpdateTrustItem(currTrustItem);
             }
@@ -653,16 +653,18 @@ namespace FineUIPro.Web.HJGL.CheckManage
 
                     value = values1.Value<string>("FilmNum");
 
-                    strList.Add(value);
-                    // An empty FilmNum makes filmNum.ToCharArray()[0] throw below if it sorts
-                    // last. A null FilmNum also throws.
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        strList.Add(value);
+                    }
+                    // Rows with a null or empty FilmNum are left out; if none remain, "A" is used.
                     strList.Sort();
                 }
                 foreach (string item in strList)
                 {
                     filmNum = item;
                 }
-                string CUnit = Convert.ToChar((Convert.ToInt16(filmNum.ToCharArray()[0])) + 1).ToString();
+                string CUnit = string.IsNullOrEmpty(filmNum) ? "A" : Convert.ToChar((Convert.ToInt16(filmNum.ToCharArray()[0])) + 1).ToString();
                 defaultObj.Add("FilmNum", CUnit);
             }
             else
