@@ -174,8 +174,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
                               WHERE QualityRating.JOT_ID IS NOT NULL AND 
                                   QualityRating.CH_TrustItemID = @CH_TrustItemID AND Trust.CH_NDTMethod=@NDTType";
             List<SqlParameter> listStr = new List<SqlParameter>();
-            listStr.Add(new SqlParameter("@CH_TrustItemID", this.CH_TrustItemID));
-            listStr.Add(new SqlParameter("@NDTType", this.NDTType));
+            listStr.Add(new SqlParameter("@CH_TrustItemID", (object)this.CH_TrustItemID ?? DBNull.Value));
+            listStr.Add(new SqlParameter("@NDTType", (object)this.NDTType ?? DBNull.Value));
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
             // RecordCount is taken before filtering, so it counts all rows for the item, not the
