@@ -63,11 +63,11 @@ namespace FineUIPro.Web.HJGL.CheckManage
                         string strNature = string.Empty;
                         qualityRatingList = BLL.HJGL_BO_QualityRatingService.GetQualityRatingByTrustDetailId(this.CH_TrustItemID);
 
-                        // strNature accumulates defect names across ratings and is reset only
-                        // after a failing rating, so defects on passing ratings carry into the
-                        // next failing rating's record.
+                        // strNature is reset for each rating, so a failing rating's record holds
+                        // only that rating's defect names.
                         foreach (var q in qualityRatingList)
                         {
+                            strNature = string.Empty;
                             if (q.Cack == true)
                             {
                                 strNature += "裂纹,";
