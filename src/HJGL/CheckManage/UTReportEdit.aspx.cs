@@ -198,6 +198,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     // The fixed unit text is written before any lookup, so it appears even when
                     // the drawing is not found.
                     this.txtCH_TrustUnit.Text = "示范建设集团";
+                    this.drpTestingTime.Text = "焊后";
                     if (iso != null)
                     {
                         this.txtIsoNo.Text = iso.ISO_IsoNo;
@@ -277,7 +278,6 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     #region 赋初值
                     this.txtSpecifications.Text = this.Specifications;
                     this.drpHotProessState.Text = "消应力";
-                    this.drpTestingTime.Text = "焊后";
                     this.txtSurfaceState.Text = "机械打磨";
                     this.txtProbeType.Text = "2.5MHZ10×10K2";
                     this.txtSurfaceCompensation.Text = "     dB";
@@ -559,7 +559,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                     LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = TrustItem.CH_TrustID
                                     --LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.BatchDetailId=TrustItem.BatchDetailId
                                     LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=QualityRating.JOT_ID
-                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID
+                                    LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID AND batchDetail.BatchId = trust.BatchId
                                     LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =JointInfo.JOT_CellWelder
                                     WHERE QualityRating.ISO_ID=@ISO_ID 
                                     AND JointInfo.JOT_JointDesc=@JOT_JointDesc AND JointInfo.STE_ID=@STE_ID AND (JointInfo.STE_ID2=@STE_ID2 or @STE_ID2='') AND JointInfo.WME_ID=@WME_ID
