@@ -192,7 +192,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     // database round trip.
                     var trust = BLL.Funs.DB.HJGL_CH_Trust.Where(x => x.BatchId == BatchId && x.CH_NDTMethod == NDT_ID);
                     var hardTestReport = BLL.Funs.DB.HJGL_CH_HardTestReport.Where(x => x.ISO_ID == ISO_ID);
-                    var project = BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId);
+                    var project = iso != null ? BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId) : null;
                     this.txtCH_TrustUnit.Text = "示例建设工程有限公司";
                     if (iso != null)
                     {
@@ -369,7 +369,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                         }
                         this.drpHotProessState.Text = testingReport.HotProessState;
                     }
-                    else//为null时
+                    else if (project != null)//为null时
                     {
                         // A new report receives the next number under the prefix
                         // "<TestEngineeringCode>-RT-".
