@@ -678,7 +678,7 @@ namespace FineUIPro.Web.HJGL.DataIn
                     // Drops the trailing comma added per saved joint. For example, "a1,b2,"
                     // becomes "a1,b2". The property is empty when no joint was saved, so it is
                     // only trimmed when non-empty.
-                    this.JOT_IDStr = this.JOT_IDStr.Substring(0, JOT_IDStr.LastIndexOf(","));
+                    this.JOT_IDStr = this.JOT_IDStr.TrimEnd(',');
                 }
                 this.BindGrid();
                 if (!string.IsNullOrEmpty(getError))
