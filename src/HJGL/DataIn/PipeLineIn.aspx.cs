@@ -472,10 +472,10 @@ namespace FineUIPro.Web.HJGL.DataIn
                     // the rest of the sheet from importing.
                     errorInfos += errorInfo;
                 }
-                if (!string.IsNullOrEmpty(this.ISO_IDStr))
+                if (!string.IsNullOrEmpty(this.ISO_IDStr) && this.ISO_IDStr.EndsWith(","))
                 {
                     // Removes only the final trailing comma. This is skipped when the list is
-                    // empty, where LastIndexOf would return -1 and Substring would throw.
+                    // empty or has no trailing comma, so no stored ID is cut off.
                     ISO_IDStr = ISO_IDStr.Substring(0, ISO_IDStr.LastIndexOf(","));
                 }
                 BindGrid();
