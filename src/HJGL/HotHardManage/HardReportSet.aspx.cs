@@ -200,22 +200,22 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         }
                         Model.HJGL_CH_HardTestReportItem itemOne = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportItemByID(HardTestReportItemOneId);
                         itemOne.HardTestReportId = HardTestReportId;
-                        itemOne.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue1").ToString());
-                        itemOne.Remark = values.Value<string>("Remark").ToString();
+                        itemOne.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue1"));
+                        itemOne.Remark = values.Value<string>("Remark");
                         itemOne.Flag = flag;
                         BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReportItem(itemOne);
 
                         Model.HJGL_CH_HardTestReportItem itemTwo = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportItemByID(HardTestReportItemTwoId);
                         itemTwo.HardTestReportId = HardTestReportId;
-                        itemTwo.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue2").ToString());
-                        itemTwo.Remark = values.Value<string>("Remark").ToString();
+                        itemTwo.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue2"));
+                        itemTwo.Remark = values.Value<string>("Remark");
                         itemTwo.Flag = flag;
                         BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReportItem(itemTwo);
 
                         Model.HJGL_CH_HardTestReportItem itemThree = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportItemByID(HardTestReportItemThreeId);
                         itemThree.HardTestReportId = HardTestReportId;
-                        itemThree.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue3").ToString());
-                        itemThree.Remark = values.Value<string>("Remark").ToString();
+                        itemThree.HardNessValue = BLL.Funs.GetNewInt(values.Value<string>("HardNessValue3"));
+                        itemThree.Remark = values.Value<string>("Remark");
                         itemThree.Flag = flag;
                         BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReportItem(itemThree);
                         if (flag == 3)
