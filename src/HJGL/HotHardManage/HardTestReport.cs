@@ -215,6 +215,10 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             // The query depends on the kind of node selected. For a report node, HardTestReportId
             // holds the report id. For a project node, it holds the project id. The root node (id
             // "0") shows every report in the user's projects.
+            if (tvControlItem.SelectedNode == null)
+            {
+                return;
+            }
             if (tvControlItem.SelectedNode.CommandName == "报告单号")
             {
                 strSql = @"SELECT *  FROM dbo.HJGL_View_CH_HardTestReportItem AS Trust WHERE Trust.HardTestReportId=@HardTestReportId";
@@ -545,14 +549,13 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             if (!string.IsNullOrEmpty(this.HardTestReportId))
             {
                 var lists = Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.HardTestReportId == this.HardTestReportId);
-                // The joint id and trust id are joined with a comma so Distinct and the
-                // joint-number ordering work on one value. Line 515 splits them back, which only
+                // The joint id and trust id are joined with a comma so each pair is carried
+                // as one value. Line 515 splits them back, which only
                 // works if neither id contains a comma.
                 var jots = (from x in lists
                             join y in Funs.DB.HJGL_PW_JointInfo
                             on x.JOT_ID equals y.JOT_ID
-                            orderby y.JOT_JointNo
-                            select x.JOT_ID + "," + x.HotProessTrustId).Distinct();
+                            select new { y.JOT_JointNo, Key = x.JOT_ID + "," + x.HotProessTrustId }).Distinct().OrderBy(x => x.JOT_JointNo).Select(x => x.Key);
                 // Each distinct joint and heat-treatment trust pair gets a group flag that cycles
                 // 1, 2, 3, 1, 2, 3…. For example, five pairs get 1, 2, 3, 1, 2. All items in the
                 // same pair share one flag, and the print procedure reads these flags.
