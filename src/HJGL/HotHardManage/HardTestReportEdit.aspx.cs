@@ -142,6 +142,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 }
 
                 this.txtContractUnit.Text = getHardTestReport.ContractUnit;
+                this.txtSurfaceAppearance.Text = getHardTestReport.SurfaceAppearance;
+                this.txtTestRate.Text = getHardTestReport.TestRate;
                 this.txtHotProessState.Text = getHardTestReport.HotProessState;
                 if (!string.IsNullOrEmpty(getHardTestReport.TestMethod))
                 {
@@ -264,7 +266,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         ShowNotify("硬度检验报告已录入数据，无法删除！", MessageBoxIcon.Warning);
                         return;
                     }
-                    Funs.DB.HJGL_CH_HardTestReportItem.DeleteAllOnSubmit(Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.JOT_ID == q.JOT_ID && x.TestPart == q.TestPart && x.SortIndex == q.SortIndex));
+                    Funs.DB.HJGL_CH_HardTestReportItem.DeleteAllOnSubmit(Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.HardTestReportId == this.HardTestReportId && x.JOT_ID == q.JOT_ID && x.TestPart == q.TestPart && x.SortIndex == q.SortIndex));
                     Funs.DB.SubmitChanges();
                 }
                 BindGrid();
@@ -318,7 +320,6 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     BLL.Sys_LogService.AddLog("3", ch_hardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度检测报告信息");
                 }
 
-                BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportItemByCH_HardTestReportID(this.HardTestReportId);
                 this.CollectGridJointInfo();
 
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
@@ -347,7 +348,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             var ch_hardTestReport = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportByID(this.HardTestReportId);
 
             JArray mergedData = Grid1.GetMergedData();
-            string jointID = mergedData[0].Value<JObject>("values").Value<string>("JOT_ID").ToString();
+            string jointID = mergedData.Count > 0 ? mergedData[0].Value<JObject>("values").Value<string>("JOT_ID").ToString() : string.Empty;
+            List<Model.HJGL_CH_HardTestReportItem> newItems = new List<Model.HJGL_CH_HardTestReportItem>();
 
             foreach (JObject mergedRow in mergedData)
             {
@@ -369,7 +371,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 newItem1.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue1").ToString());
                 newItem1.Remark = values.Value<string>("Remark").ToString();
                 newItem1.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
-                BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReportItem(newItem1);
+                newItems.Add(newItem1);
 
                 newItem2.HardTestReportItemId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_HardTestReportItem));
                 newItem2.HardTestReportId = this.HardTestReportId;
@@ -381,7 +383,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 newItem2.IsShow = false;
                 newItem2.Remark = values.Value<string>("Remark").ToString();
                 newItem2.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
-                BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReportItem(newItem2);
+                newItems.Add(newItem2);
 
                 newItem3.HardTestReportItemId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_HardTestReportItem));
                 newItem3.HardTestReportId = this.HardTestReportId;
@@ -393,9 +395,15 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 newItem3.IsShow = null;
                 newItem3.Remark = values.Value<string>("Remark").ToString();
                 newItem3.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
-                BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReportItem(newItem3);
+                newItems.Add(newItem3);
 
                 BLL.HJGL_PW_JointInfoService.WriteBackHardTrustDate(newItem1.JOT_ID, ch_hardTestReport.TestDate);
+            }
+
+            BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportItemByCH_HardTestReportID(this.HardTestReportId);
+            foreach (Model.HJGL_CH_HardTestReportItem newItem in newItems)
+            {
+                BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReportItem(newItem);
             }
         }
         #endregion
@@ -407,7 +415,6 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         {
             if (Grid1.SelectedRowIndexArray.Length > 0)
             {
-                BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportItemByCH_HardTestReportID(this.HardTestReportId);
                 this.CollectGridJointInfo();
                 foreach (int rowIndex in Grid1.SelectedRowIndexArray)
                 {
