@@ -111,6 +111,10 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             string strSql = string.Empty;
             List<SqlParameter> listStr = new List<SqlParameter>();
 
+            if (this.tvHardTestTrust.SelectedNode == null)
+            {
+                return;
+            }
             string projectId = BLL.Base_ProjectService.GetStrProjectIds(this.CurrUser.UserId,"1");
             // The query depends on the kind of node selected, marked by CommandName. Report nodes
             // filter by report id and project nodes by project id. The root, NodeID "0", covers
@@ -487,8 +491,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 // 先删除所有结果
                 var hardTestResults = (from x in Funs.DB.HJGL_CH_HardTestResult select x);
                 // Old results are removed for every row currently bound to the grid, one delete at
-                // a time. After that, all results of the selected report are removed, and the
-                // merged grid data is written back as new rows.
+                // a time, and the merged grid data is written back as new rows. Results of rows
+                // on other pages are kept.
                 for (int i = 0; i < Grid1.Rows.Count; i++)
                 {
                     var jot_id = Grid1.Rows[i].DataKeys[0].ToString();
@@ -501,7 +505,6 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         Funs.DB.SubmitChanges();
                     }
                 }//重新录入
-                BLL.HJGL_CH_HardTestResultService.DeleteHardTestResultsyHardTestReportId(this.HardTestReportId);
                 var reportItems = from x in Funs.DB.HJGL_CH_HardTestReportItem select x;
                 var proessResult = from x in Funs.DB.HJGL_CH_HotProessResult select x;
 
@@ -621,6 +624,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             // Page size is raised and the grid rebound so the export holds up to 10000 rows under
             // the current filters, not just the visible page.
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
             this.BindGrid();
             // Hidden columns are skipped in both header and body, so cells stay under the right
             // header.
