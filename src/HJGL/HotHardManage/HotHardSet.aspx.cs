@@ -38,7 +38,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         {
             if (!IsPostBack)
             {
-                // Start with an empty list on first load. Later postbacks only add to it, because
+                // Start with an empty list on first load. Later postbacks never replace it, because
                 // the getter casts ViewState directly and has no fallback when the entry is
                 // missing.
                 this.SelectList = new List<string>();
@@ -129,10 +129,16 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId,this.CurrUser.UserId, "6AF0AB05-B85F-483B-B9A9-F8E7B6065021", "生成"))
             {
                 int[] rowindex = Grid1.SelectedRowIndexArray;
+                for (int r = 0; r < Grid1.DataKeys.Count; r++)
+                {
+                    string pageKey = Grid1.DataKeys[r][0]?.ToString() + "," + Grid1.DataKeys[r][1]?.ToString();
+                    SelectList.RemoveAll(x => x == pageKey);
+                }
                 foreach (int i in rowindex)
                 {
                     // Adds the rows ticked on the current page to those remembered from other
-                    // pages. The key layout must match what BindGrid stores and the Split below.
+                    // pages; rows of this page no longer ticked were dropped above. The key layout
+                    // must match what BindGrid stores and the Split below.
                     SelectList.Add(Grid1.DataKeys[i][0]?.ToString() + ',' + Grid1.DataKeys[i][1]?.ToString());
                 }
                 // The same row can be added here and again by an earlier BindGrid. Distinct
@@ -565,6 +571,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
             BLL.Funs.FineUIPleaseSelect(this.drpIsoNo);
             this.drpIsoNo.SelectedValue = "null";
 
+            this.SelectList.Clear();
+            Grid1.SelectedRowIndexArray = new int[0];
             this.BindGrid();
         }
         #endregion
@@ -572,6 +580,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         #region 事件
         protected void TextBox_TextChanged(object sender, EventArgs e)
         {
+            this.SelectList.Clear();
+            Grid1.SelectedRowIndexArray = new int[0];
             BindGrid();
         }
         #endregion
@@ -583,8 +593,14 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         private void BindGrid()
         {
             // Remembers what was ticked on the page being left before the grid is rebound and its
-            // selection is lost. Duplicates are tolerated here and removed at generation time.
+            // selection is lost, and forgets rows of that page that are no longer ticked.
+            // Duplicates are tolerated here and removed at generation time.
             int[] rowindex = Grid1.SelectedRowIndexArray;
+            for (int r = 0; r < Grid1.DataKeys.Count; r++)
+            {
+                string pageKey = Grid1.DataKeys[r][0]?.ToString() + "," + Grid1.DataKeys[r][1]?.ToString();
+                SelectList.RemoveAll(x => x == pageKey);
+            }
             foreach (int i in rowindex)
             {
                 SelectList.Add(Grid1.DataKeys[i][0]?.ToString() + "," + Grid1.DataKeys[i][1]?.ToString());
