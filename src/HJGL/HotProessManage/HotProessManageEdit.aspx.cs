@@ -115,7 +115,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             string strSql = string.Empty;
             List<SqlParameter> listStr = new List<SqlParameter>();
             var ProjectId = BLL.Base_ProjectService.GetStrOnProjectIds(this.CurrUser.UserId, "1");
-            if (this.tvControlItem.SelectedNode.CommandName == "项目名称")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "项目名称")
             {
                 strSql = @"SELECT JointInfo.ProjectId,JointInfo.JOT_ID,Project.ProjectCode,HotProessItem.PrintDate,
                                   (CASE WHEN v.RepairMark IS NOT NULL THEN (JointInfo.JOT_JointNo+v.RepairMark)
