@@ -385,14 +385,16 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 return;
             }
             var records = CollectGridPageInfo();
+            JArray mergedData = Grid1.GetMergedData();
             foreach (int rowIndex in Grid1.SelectedRowIndexArray)
             {
                 // Column 13 of the grid row has to hold JOT_ID; if the column order changes, the
                 // lookup matches the wrong joint or nothing.
                 string jotID = Grid1.Rows[rowIndex].Values[13].ToString();                
-                // A joint can appear in several rows, so each selected row removes one record for
-                // that joint, the one with the highest PointCount.
-                Model.View_HotProessItem delRecord = records.Where(x => x.JOT_ID == jotID).OrderByDescending(x => x.PointCount).FirstOrDefault();
+                // A joint can appear in several rows, so each selected row removes the record
+                // whose HotProessItemId matches that row.
+                string itemId = mergedData[rowIndex].Value<JObject>("values").Value<string>("HotProessItemId");
+                Model.View_HotProessItem delRecord = records.FirstOrDefault(x => x.JOT_ID == jotID && x.HotProessItemId == itemId);
                 if (delRecord != null)
                 {
                     records.Remove(delRecord);
