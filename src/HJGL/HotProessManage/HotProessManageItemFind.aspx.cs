@@ -170,16 +170,16 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             Grid1.DataSource = table;
             Grid1.DataBind();
 
-            // The array keeps grid row positions; a row whose first key is not in SelectedList
-            // leaves its slot null, so it is not preselected.
+            // The array keeps grid row positions; a row whose "jotId,trustId" pair is not in
+            // SelectedList leaves its slot null, so it is not preselected.
             string[] selectedRowIDArray = new string[Grid1.Rows.Count];
             int i = 0;
             for (var x = 0; x < Grid1.Rows.Count; x++)
             {
                 string t = Grid1.Rows[x].DataKeys[0].ToString();
-                if (SelectedList.Contains(t))
+                if (SelectedList.Contains(t + "," + Grid1.Rows[x].Values[7].ToString()))
                 {
-                    selectedRowIDArray[i] = t;
+                    selectedRowIDArray[i] = Grid1.Rows[x].DataKeys[1].ToString();
                 }
                 i++;
             }
@@ -216,13 +216,14 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 // Selection is matched against the second data key, not the first.
                 if (ss.Contains(ids))
                 {
-                    // Entries are only appended, so the same pair can be added on every node
-                    // click; the save loop removes repeats with Distinct.
+                    // The same pair can be added on every node click; the save loop removes
+                    // repeats with Distinct.
                     this.SelectedList.Add(t + "," + HotProessTrustID);
                 }
                 else
                 {
                     this.NoSelectedList.Add(t + "," + HotProessTrustID);
+                    this.SelectedList.RemoveAll(p => p == t + "," + HotProessTrustID);
                 }
             }
             BindGrid();
@@ -271,6 +272,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     else
                     {
                         this.NoSelectedList.Add(t + "," + HotProessTrustID);
+                        this.SelectedList.RemoveAll(p => p == t + "," + HotProessTrustID);
                     }
                 }
                 string[] returnValue = new string[] { string.Empty };
