@@ -53,7 +53,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             string strSql = string.Empty;
             List<System.Data.SqlClient.SqlParameter> listStr = new List<System.Data.SqlClient.SqlParameter>();
             string strOnProjectIds = BLL.Base_ProjectService.GetStrOnProjectIds(this.CurrUser.UserId, "1");//获取当前用户下状态为实施的项目信息
-            if (tvHotProessTrust.SelectedNode.CommandName == "项目名称")
+            if (tvHotProessTrust.SelectedNode != null && tvHotProessTrust.SelectedNode.CommandName == "项目名称")
             {
                 strSql = @"SELECT *  FROM dbo.HJGL_View_CH_HotProessResult AS Result WHERE Result.ProjectId= @ProjectId ";
                 listStr.Add(new System.Data.SqlClient.SqlParameter("@ProjectId", this.tvHotProessTrust.SelectedNodeID));
@@ -304,7 +304,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                             result.IsNeedHardTest = false;
                         }
                     }
-                    result.Remark = item.Value<string>("Remark").ToString();
+                    result.Remark = item.Value<string>("Remark");
 
                     System.Web.UI.WebControls.CheckBox cbIsOK = (System.Web.UI.WebControls.CheckBox)Grid1.Rows[rowIndex].FindControl("cbIsOK");
                     if (cbIsOK.Checked)
