@@ -195,7 +195,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 {
                     List<string> tempProessTypesId = new List<string>();
                     var item = getCheckBoxList.Where(x => x.JOT_ID == jot_id && x.HotProessTrustItemId== hotProessTrustItemId).FirstOrDefault();
-                    if (!string.IsNullOrEmpty(item.ProessTypes))
+                    if (item != null && !string.IsNullOrEmpty(item.ProessTypes))
                     {
                         string[] types = item.ProessTypes.Split('|');
                         foreach (var type in types)
@@ -438,6 +438,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                                 else
                                 {
                                     ShowNotify("热处理结果已反馈，无法删除!", MessageBoxIcon.Warning);
+                                    continue;
                                 }
                                 var getResult = Funs.DB.HJGL_HotProessItem.Where(x => x.HotProessTrustId == ftItem.HotProessTrustId && x.JOT_ID == ftItem.JOT_ID && ftItem.ProessTypes == x.ProessTypes).FirstOrDefault();
                                 if (getResult != null)
