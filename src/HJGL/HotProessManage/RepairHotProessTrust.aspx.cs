@@ -171,9 +171,8 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             {
                 strSql = @"SELECT *  FROM dbo.HJGL_View_CH_HotProessTrustItem AS Trust WHERE Trust.ProjectId= @ProjectId" +
                                 " AND Trust.HotProessTrustId=@HotProessTrustId and Trust.TrustItemID is not null";
-                // The project filter here uses the user's login project, not the project node that
-                // holds the order.
-                listStr.Add(new SqlParameter("@ProjectId", this.CurrUser.LoginProjectId));
+                // The project filter here uses the project node that holds the order.
+                listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNode.ParentNode.NodeID));
                 listStr.Add(new SqlParameter("@HotProessTrustId", this.HotProessTrustId));
             }
             else if (this.tvControlItem.SelectedNode.CommandName == "项目名称")
@@ -407,7 +406,11 @@ namespace FineUIPro.Web.HJGL.HotProessManage
         {
             this.InitTreeMenu();
             // hdTrustID holds the id the edit window saved, or is empty if nothing was saved.
-            this.HotProessTrustId = this.hdTrustID.Text;
+            // When it is empty, the previous selection is kept.
+            if (!string.IsNullOrEmpty(this.hdTrustID.Text))
+            {
+                this.HotProessTrustId = this.hdTrustID.Text;
+            }
             // Reselects the edited order in the rebuilt tree so the grid and header show it.
             this.tvControlItem.SelectedNodeID = this.HotProessTrustId;
             this.BindGrid();
@@ -480,7 +483,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
         {
             // Only an order node has a trust record behind it. For other nodes, toggling the box
             // does not save anything.
-            if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 var trust = BLL.HJGL_CH_HotProessTrustService.GetCH_HotProessTrustByID(this.HotProessTrustId);
                 if (trust != null)
