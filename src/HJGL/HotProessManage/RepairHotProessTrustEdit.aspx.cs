@@ -351,17 +351,17 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             if (this.Grid1.SelectedRowIndexArray.Length > 0)
             {
                 List<HJGL_View_CH_HotProessTrustItem> lists = new List<HJGL_View_CH_HotProessTrustItem>();
+                if (!string.IsNullOrEmpty(this.hdItemsString.Text))
+                {
+                    lists = BLL.HJGL_CH_HotProessTrustService.GetHotProessTrustAddItem(this.hdItemsString.Text);
+                }
+                else if (string.IsNullOrEmpty(this.hdItemsString.Text) && HotProessTrustId != null)
+                {
+                    lists = BLL.HJGL_CH_HotProessTrustService.GetHotProessTrustItem(ProjectId, HotProessTrustId);
+                }
                 foreach (int rowIndex in Grid1.SelectedRowIndexArray)
                 {
                     string rowID = this.Grid1.DataKeys[rowIndex][0].ToString(); ;
-                    if (!string.IsNullOrEmpty(this.hdItemsString.Text))
-                    {
-                        lists = BLL.HJGL_CH_HotProessTrustService.GetHotProessTrustAddItem(this.hdItemsString.Text);
-                    }
-                    else if (string.IsNullOrEmpty(this.hdItemsString.Text) && HotProessTrustId != null)
-                    {
-                        lists = BLL.HJGL_CH_HotProessTrustService.GetHotProessTrustItem(ProjectId, HotProessTrustId);
-                    }
 
                     var addHotProessItem = lists.FirstOrDefault(x => x.JOT_ID == rowID);
                     if (addHotProessItem != null)
@@ -385,6 +385,10 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                                     ShowNotify("热处理结果已反馈，无法删除!", MessageBoxIcon.Warning);
                                     return;
                                 }
+                            }
+                            else
+                            {
+                                lists.Remove(addHotProessItem);
                             }
                         }
                     }
