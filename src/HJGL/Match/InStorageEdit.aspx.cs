@@ -185,7 +185,7 @@ namespace FineUIPro.Web.HJGL.Match
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            SaveData("提交");
+            SaveData("保存");
             PageContext.RegisterStartupScript(ActiveWindow.GetHideRefreshReference());
         }
 
@@ -229,6 +229,22 @@ namespace FineUIPro.Web.HJGL.Match
             else
             {
                 InStorage.InStorageId = this.InStorageId;
+                Model.HJGL_Match_InStorage oldInStorage = BLL.HJGL_Match_InStorageService.GetHJGL_Match_InStorageByInStorageId(this.InStorageId);
+                if (oldInStorage != null && oldInStorage.State == "1")
+                {
+                    List<SqlParameter> oldParams = new List<SqlParameter>();
+                    oldParams.Add(new SqlParameter("@InStorageId", this.InStorageId));
+                    DataTable oldItems = SQLHelper.GetDataTableRunText("SELECT MaterialId,InCount FROM HJGL_Match_InStorageItem WHERE InStorageId=@InStorageId", oldParams.ToArray());
+                    foreach (DataRow oldRow in oldItems.Rows)
+                    {
+                        var oldStorage = BLL.HJGL_Match_StorageService.GetHJGL_Match_StorageByMaterialId(oldRow["MaterialId"].ToString());
+                        if (oldStorage != null && oldRow["InCount"] != DBNull.Value)
+                        {
+                            oldStorage.InCount = oldStorage.InCount - Convert.ToDecimal(oldRow["InCount"]);
+                            BLL.HJGL_Match_StorageService.UpdateHJGL_Match_Storage(oldStorage);
+                        }
+                    }
+                }
                 BLL.HJGL_Match_InStorageService.UpdateHJGL_Match_InStorage(InStorage);
 
                 BLL.HJGL_Match_InStorageItemService.DelInStorageItemByInStorageId(this.InStorageId);
