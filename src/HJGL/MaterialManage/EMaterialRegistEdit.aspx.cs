@@ -158,7 +158,10 @@ namespace FineUIPro.Web.HJGL.MaterialManage
             {
                 newModel.EMaterialRegistId = this.EMaterialRegistId;
                 BLL.HJGL_EMaterialRegistService.UpdateEMaterialRegist(newModel);
-                BLL.HJGL_EMaterialRegistService.DeleteEMaterialRegistItem(this.EMaterialRegistId);
+                if (Grid1.GetModifiedData().Count > 0)
+                {
+                    BLL.HJGL_EMaterialRegistService.DeleteEMaterialRegistItem(this.EMaterialRegistId);
+                }
                 BLL.Sys_LogService.AddLog("10", BLL.Const.System_3, this.CurrUser.UserId, "修改焊材发放情况记录！");
             }
             else
