@@ -138,7 +138,10 @@ namespace FineUIPro.Web.HJGL.MaterialManage
             {
                 newModel.EWeldRHRecordId = this.EWeldRHRecordId;
                 BLL.HJGL_EWeldRHRecordService.UpdateEWeldRHRecord(newModel);
-                BLL.HJGL_EWeldRHRecordService.DeleteEWeldRHRecordItem(this.EWeldRHRecordId);
+                if (Grid1.GetModifiedData().Count > 0)
+                {
+                    BLL.HJGL_EWeldRHRecordService.DeleteEWeldRHRecordItem(this.EWeldRHRecordId);
+                }
                 BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材库温湿度记录！");
             }
             else
