@@ -199,9 +199,9 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 BLL.ElectrodeBakeService.AddElectrodeBake(electrodeBake);
                 BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
             }
-            // When no cell changed, no rows are inserted; on an update the detail rows have
-            // already been deleted above.
-            if (Grid1.GetModifiedData().Count > 0)
+            // Every row left in the grid is inserted, changed or not; on an update the detail
+            // rows have already been deleted above.
+            if (Grid1.GetMergedData().Count > 0)
             {
                 JArray mergedData = Grid1.GetMergedData();
 
