@@ -49,17 +49,16 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                     if (Recovery != null)
                     {
                         this.txtEletrodeCode.Text = Recovery.ElectrodeRecoveryCode;
-                        // "hh" is the 12-hour clock with no AM/PM marker, so 14:30 is shown as
-                        // 02:30.
-                        this.txtElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", Recovery.ElectrodeRecoveryDate);
-                        this.txtCompileDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", Recovery.CompileDate);
+                        // "HH" is the 24-hour clock, so 14:30 is shown as 14:30.
+                        this.txtElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", Recovery.ElectrodeRecoveryDate);
+                        this.txtCompileDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", Recovery.CompileDate);
                         this.drpCompileMan.SelectedValue = Recovery.CompileMan;
                     }
                 }
                 else
                 {
-                    this.txtElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now);
-                    this.txtCompileDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", DateTime.Now);
+                    this.txtElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now);
+                    this.txtCompileDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now);
                     // A new record defaults to now for both dates and to the current user as
                     // compiler.
                     this.drpCompileMan.SelectedValue = this.CurrUser.UserId;
