@@ -289,10 +289,8 @@ namespace FineUIPro.Web.HJGL.RepairManage
         {
             if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3FB934E7-BEFF-48BA-6666-268780FA1CE2", "提交"))
             {
-                SubmitQualityRating();
-                // The remake check runs only after SubmitQualityRating has already written every
-                // row, so a missing remake reason blocks the success message but does not undo
-                // what was saved.
+                // The remake check runs before SubmitQualityRating, so a missing remake reason
+                // stops the save before any row is written.
                 foreach (JObject mergedRow in Grid1.GetMergedData())
                 {
                     JObject values = mergedRow.Value<JObject>("values");
@@ -308,6 +306,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                         }
                     }
                 }
+                SubmitQualityRating();
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
             }
             else
@@ -517,7 +516,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 //写回总体焊接返修RT1是否返修，返修片号，是否修补
 
                 #region 判断返修标记，决定回写那一个返修相关信息
-                if (!string.IsNullOrEmpty(stateModel.DefectResult))
+                if (t != null && !string.IsNullOrEmpty(stateModel.DefectResult))
                 {
                     if (stateModel.RepairTag == "R1")
                     {
@@ -526,7 +525,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                         {
                             BLL.HJGL_PW_JointInfoService.WriteBackRT1RepairFilmAndNum(repairItem.JOT_ID, stateModel.FilmNum);
                         }
-                        else if (t.NDT_Code.Contains("PT") || t.NDT_Code.Contains("PAUT"))
+                        else if (t.NDT_Code.Contains("PT"))
                         {
                             BLL.HJGL_PW_JointInfoService.WriteBackPTIsRepair1(repairItem.JOT_ID, true);
                         }
