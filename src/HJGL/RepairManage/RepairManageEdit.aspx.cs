@@ -452,8 +452,14 @@ namespace FineUIPro.Web.HJGL.RepairManage
 
                     this.ShowNotify("删除成功！", MessageBoxIcon.Success);
                     this.InitTreeMenu();
-                    // CH_RepairID still holds the deleted id, so the lookup returns nothing and
-                    // the detail fields keep their old text. The grid is not rebound either.
+                    // The stored id is cleared and the detail fields and grid are emptied, since
+                    // the deleted order no longer exists.
+                    this.CH_RepairID = string.Empty;
+                    this.SetTextTemp();
+                    this.ckbIsPrint.Checked = false;
+                    this.Grid1.RecordCount = 0;
+                    this.Grid1.DataSource = new DataTable();
+                    this.Grid1.DataBind();
                     this.PageInfoLoad();
                 }
                 else
@@ -482,9 +488,8 @@ namespace FineUIPro.Web.HJGL.RepairManage
             this.InitTreeMenu();
             this.PageInfoLoad();
             this.tvControlItem.SelectedNodeID = this.CH_RepairID;
-            // SelectedNode is dereferenced without a null check, so it relies on the id still
-            // matching a node in the rebuilt tree.
-            if (this.tvControlItem.SelectedNode.ParentNode != null)
+            // The parent is expanded only when the id still matches a node in the rebuilt tree.
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ParentNode != null)
             {
                 this.tvControlItem.SelectedNode.ParentNode.Expanded = true;
             }
@@ -532,7 +537,8 @@ namespace FineUIPro.Web.HJGL.RepairManage
         {
             // This guard tests the tree selection, while the record loaded below comes from
             // CH_RepairID. These differ if a month or project node is selected.
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
+                && this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ParentNode != null)
             {
                 var repair = BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID);
                 // Printing always stamps the order as printed before the report window opens, even
@@ -565,7 +571,8 @@ namespace FineUIPro.Web.HJGL.RepairManage
 
         protected void btnPrint2_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
+                && this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ParentNode != null)
             {
                 var repair = BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID);
                 repair.CH_PrintDate = DateTime.Now.Date;
