@@ -159,9 +159,9 @@ namespace FineUIPro.Web.HJGL.RepairManage
                                 defectResult = quality.DefectResult;
                             }
                         }
-                        if (trust != null)
+                        if (repair != null)
                         {
-                            var quality = Funs.DB.HJGL_BO_QualityRatingRepair.FirstOrDefault(x => x.CH_RepairItemId == trust.CH_TrustItemID && x.FilmNum == repairRecord.FilmNum);
+                            var quality = Funs.DB.HJGL_BO_QualityRatingRepair.FirstOrDefault(x => x.CH_RepairItemId == repairRecord.TrustItemID && x.FilmNum == repairRecord.FilmNum);
                             if (quality != null)
                             {
                                 defectResult = quality.DefectResult;
@@ -195,9 +195,9 @@ namespace FineUIPro.Web.HJGL.RepairManage
                             remark = quality.Remark;
                         }
                     }
-                    if (trust != null)
+                    if (repair != null)
                     {
-                        var quality = Funs.DB.HJGL_BO_QualityRatingRepair.FirstOrDefault(x => x.CH_RepairItemId == trust.CH_TrustItemID && x.FilmNum == repairRecord.FilmNum);
+                        var quality = Funs.DB.HJGL_BO_QualityRatingRepair.FirstOrDefault(x => x.CH_RepairItemId == repairRecord.TrustItemID && x.FilmNum == repairRecord.FilmNum);
                         if (quality != null)
                         {
                             remark = quality.Remark;
