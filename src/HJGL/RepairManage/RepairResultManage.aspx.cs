@@ -410,12 +410,15 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 {
                     newRepairItem.FeedbackDate = DateTime.Now.Date;
                 }
-                if (tempState != Const.State_1)
+                if (tempState != Const.State_1 && record != null)
                 {
                     HJGL_PW_JointInfoService.JointCheckStateWriteBack(newRepairItem.JOT_ID, record.NDT_ID, tempState);
                 }
 
-                HJGL_PW_JointInfoService.JointRTFeedbackDateWriteBack(newRepairItem.JOT_ID, record.NDT_ID, newRepairItem.FeedbackDate);
+                if (record != null)
+                {
+                    HJGL_PW_JointInfoService.JointRTFeedbackDateWriteBack(newRepairItem.JOT_ID, record.NDT_ID, newRepairItem.FeedbackDate);
+                }
                 HJGL_RepairItemService.UpdateCH_TrustItem(newRepairItem);
             }
             this.BindGrid();
