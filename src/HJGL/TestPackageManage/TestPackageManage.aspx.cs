@@ -113,8 +113,8 @@ namespace FineUIPro.Web.HJGL.TestPackageManage
                               WHERE iso.ProjectId=@ProjectId ";
 
             List<SqlParameter> listStr = new List<SqlParameter>();
-            // @ProjectId is added only inside this branch, so the query can run only once a tree
-            // node is selected.
+            // @ProjectId gets the selected project inside this branch and null otherwise, so the
+            // query returns no rows until a tree node is selected.
             if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
             {
                 strSql += " AND PressureTestPackageNo = @PressureTestPackageNo";
@@ -122,6 +122,10 @@ namespace FineUIPro.Web.HJGL.TestPackageManage
                 // The project ID comes from the parent node, which relies on the selected node
                 // being a package node under a project node.
                 listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNode.ParentNode.NodeID));
+            }
+            else
+            {
+                listStr.Add(new SqlParameter("@ProjectId", DBNull.Value));
             }
             SqlParameter[] parameter = listStr.ToArray();
             // The result is kept in data2 so OutputSummaryData can total the same rows that were
@@ -184,6 +188,11 @@ namespace FineUIPro.Web.HJGL.TestPackageManage
             {
                 listStr.Add(new SqlParameter("@PressureTestPackageNo", this.tvControlItem.SelectedNode.CommandName));
                 listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNode.ParentNode.NodeID));
+            }
+            else
+            {
+                listStr.Add(new SqlParameter("@PressureTestPackageNo", DBNull.Value));
+                listStr.Add(new SqlParameter("@ProjectId", DBNull.Value));
             }
             SqlParameter[] parameter = listStr.ToArray();
             DataTable data = SQLHelper.GetDataTableRunText(strSql, parameter);
