@@ -346,7 +346,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
                     if (joints.Count() > 0)
                     {
                         var jointType = BLL.HJGL_WeldService.GetJointTypeByID(joints.First().JOTY_ID);
-                        if ((ndtType.NDT_Code == "MT" || ndtType.NDT_Code == "PT") && jointType.JOTY_Group == "1")
+                        if (ndtType != null && jointType != null && (ndtType.NDT_Code == "MT" || ndtType.NDT_Code == "PT") && jointType.JOTY_Group == "1")
                         {
                             this.drpCH_AcceptGrade.Text = "Ⅰ";
                         }
@@ -546,6 +546,11 @@ namespace FineUIPro.Web.HJGL.TrustManage
             if (!string.IsNullOrEmpty(this.CH_TrustID))
             {
                 var trust = BLL.HJGL_TrustManageEditService.GetCH_TrustByID(this.CH_TrustID);
+                if (trust == null)
+                {
+                    Alert.ShowInTop("请选择委托单", MessageBoxIcon.Information);
+                    return;
+                }
                 if (this.ckbIsPrint.Checked)
                 {
                     // Only the date part is stored, so marking an order twice on the same day
@@ -578,7 +583,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
         {
             // The check is on the tree selection, while the record is loaded through CH_TrustID.
             // Both are set together by the node click handler.
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID == this.CH_TrustID)
             {
                 var trust = BLL.HJGL_TrustManageEditService.GetCH_TrustByID(this.CH_TrustID);
                 trust.CH_PrintDate = DateTime.Now.Date;
@@ -600,7 +605,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
 
         protected void btnPrint2_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID == this.CH_TrustID)
             {
                 var trust = BLL.HJGL_TrustManageEditService.GetCH_TrustByID(this.CH_TrustID);
                 trust.CH_PrintDate = DateTime.Now.Date;
@@ -619,7 +624,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
 
         protected void btnPrint3_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID))
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID == this.CH_TrustID)
             {
                 var trust = BLL.HJGL_TrustManageEditService.GetCH_TrustByID(this.CH_TrustID);
                 trust.CH_PrintDate = DateTime.Now.Date;
