@@ -166,7 +166,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
                     {
                         Model.HJGL_BS_JointType jointType = HJGL_WeldService.GetJointTypeByID(joint.First().JOTY_ID);
                         //材料类型为碳钢管且检测方法为MT、PT时，合格等级为 I 级
-                        if ((testing.NDT_Code == "MT" || testing.NDT_Code == "PT") && jointType.JOTY_Group == "1")
+                        if (testing != null && jointType != null && (testing.NDT_Code == "MT" || testing.NDT_Code == "PT") && jointType.JOTY_Group == "1")
                         {
                             this.drpCH_AcceptGrade.Text = "Ⅰ";
                         }
