@@ -66,9 +66,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             if (string.IsNullOrEmpty(node.ToolTip))
             {
                 var installationList = pInstallation;
-                var unitInfo = pUnits.FirstOrDefault(x => x.UnitId == this.CurrUser.UnitId);
-                // Users of UnitType "5", or whose unit is absent from pUnits (including when the
-                // drawing filter removed it), see every installation. Other users see only
+                var unitInfo = BLL.Funs.DB.Project_Unit.FirstOrDefault(x => x.ProjectId == this.CurrUser.LoginProjectId && x.UnitId == this.CurrUser.UnitId);
+                // Users of UnitType "5", or whose unit is not a unit of the project, see every
+                // installation. Other users see only
                 // installations where their unit has a work area.
                 if (unitInfo != null && unitInfo.UnitType != "5")
                 {
