@@ -401,9 +401,14 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 //焊口长度
                 if (!string.IsNullOrEmpty(this.txtWeldL.Text))
                 {
-                    // Convert.ToInt32 throws on text that is not a whole number. This line sits
-                    // outside the per-joint try block.
-                    JointInfo.WeldL =Convert.ToInt32(this.txtWeldL.Text);
+                    // Text that is not a whole number stops the save with a message.
+                    int weldL;
+                    if (!int.TryParse(this.txtWeldL.Text, out weldL))
+                    {
+                        Alert.ShowInTop("焊口长度应为整数！", MessageBoxIcon.Warning);
+                        return;
+                    }
+                    JointInfo.WeldL = weldL;
                 }
 
                 // Each joint number is the prefix plus the counter. Prefix "W" with range 1 to 3
@@ -415,8 +420,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     // overwritten. Re-running a range only adds the missing joints.
                     if (!BLL.HJGL_PW_JointInfoService.IsExistJointInfoCode(this.CurrUser.LoginProjectId, JointInfo.JOT_JointNo, ISO_ID,null))
                     {
-                        // An exception while adding one joint is dropped, and the loop goes on
-                        // with the next number. The success message below is shown either way.
+                        // An exception while adding one joint stops the save with an error
+                        // message, and the success message below is not shown.
                         try
                         {
                             // A fresh id is required each pass, because the same entity object is
@@ -452,6 +457,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         }
                         catch
                         {
+                            Alert.ShowInTop("提交失败！", MessageBoxIcon.Error);
+                            return;
                         }
                     }
                 }
