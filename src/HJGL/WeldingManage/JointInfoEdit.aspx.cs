@@ -742,11 +742,17 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     {
                         jointInfo.IsSpecial = false;
                     }
-                    // WeldL uses Convert.ToInt32, so a non-integer entry such as "12.5" throws
-                    // here, after validation and before saving.
+                    // WeldL must be an integer, so a non-integer entry such as "12.5" stops the
+                    // save here with a warning, after validation and before saving.
                     if (!string.IsNullOrEmpty(this.txtWeldL.Text))
                     {
-                        jointInfo.WeldL = Convert.ToInt32(this.txtWeldL.Text);
+                        int weldL;
+                        if (!int.TryParse(this.txtWeldL.Text, out weldL))
+                        {
+                            Alert.ShowInTop("焊缝长度请输入整数！", MessageBoxIcon.Warning);
+                            return;
+                        }
+                        jointInfo.WeldL = weldL;
                     }
                     #endregion
                     // No JOT_ID means a new joint. The new id is written back to ViewState so a
@@ -756,8 +762,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     {
                         try
                         {
-                            // The try/catch swallows failures. The log entry, sort update and
-                            // success message still follow even if the insert failed.
+                            // If the insert fails, the new id is cleared and the save stops with
+                            // an error message.
                             jointInfo.JOT_ID = SQLHelper.GetNewID(typeof(Model.HJGL_PW_JointInfo));
                             this.JOT_ID = jointInfo.JOT_ID;
                             BLL.HJGL_PW_JointInfoService.AddJointInfo(jointInfo);
@@ -765,6 +771,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         }
                         catch
                         {
+                            this.JOT_ID = null;
+                            Alert.ShowInTop("保存失败！", MessageBoxIcon.Error);
+                            return;
                         }
                     }
                     else
@@ -811,6 +820,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         }
                         catch
                         {
+                            Alert.ShowInTop("保存失败！", MessageBoxIcon.Error);
+                            return;
                         }
 
                         // For joints already on a weld report, the joint number is adjusted by the
