@@ -625,14 +625,13 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 else
                 {
                     // Updating an existing line: the old record is read before UpdateIsoInfo runs
-                    // so its piping class can be compared with the selection. The old record is
-                    // loaded with the ISO_ID kept in ViewState.
+                    // so its piping class and execution standard can be compared with the
+                    // selection. The old record is loaded with the ISO_ID kept in ViewState.
                     newIsoInfo.ISO_ID = this.ISO_ID;
                     var oldIsoInfo = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(this.ISO_ID);
-                    // Only a change of piping class re-applies inspection settings to the joints.
-                    // A change of execution standard alone leaves the joints' NDTR_ID and
-                    // qualified levels as they are.
-                    if (this.drpIDName.SelectedValue != oldIsoInfo.ISC_ID)
+                    // A change of piping class or of execution standard re-applies inspection
+                    // settings to the joints.
+                    if (this.drpIDName.SelectedValue != oldIsoInfo.ISC_ID || this.drpExecStandard.SelectedValue != oldIsoInfo.ISO_Executive)
                     {
                         // The weld-control row is chosen by the new piping class together with the
                         // execution standard. If no row matches, weldControlItem is null and no
