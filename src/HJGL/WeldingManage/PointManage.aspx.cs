@@ -25,11 +25,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 ViewState["BatchId"] = value;
             }
         }
-        public static List<Model.HJGL_View_CH_TrustItem> trustItemList;
-        public static List<Model.HJGLPointManageCheckIsOk> hotPass_JOT_ID_List;
-        public static List<Model.HJGLPointManageCheckIsOk> hardPassList;
-        public static List<Model.HJGLPointManageCheckIsOk> HotProessTrustItemList;
-        public static List<Model.HJGLPointManageCheckIsOk> hotHardList;
+        public List<Model.HJGL_View_CH_TrustItem> trustItemList;
+        public List<Model.HJGLPointManageCheckIsOk> hotPass_JOT_ID_List;
+        public List<Model.HJGLPointManageCheckIsOk> hardPassList;
+        public List<Model.HJGLPointManageCheckIsOk> HotProessTrustItemList;
+        public List<Model.HJGLPointManageCheckIsOk> hotHardList;
 
         public string EventArg
         {
@@ -101,8 +101,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 this.drpISO_Code.DataValueField = "Value";
                 BLL.Funs.FineUIPleaseSelect(this.drpISO_Code);
 
-                // These lists are static, so one copy is shared by every page instance and user.
-                // They are filled only on the first load, for the project selected at that moment.
+                // These lists belong to this page instance. They are filled here for the selected
+                // project and again in BindGrid for the project of the current batch.
                 // Grid1_RowDataBound reads them for each row.
                 trustItemList = BLL.HJGL_TrustManageEditService.GetView_CH_TrustItemByProjectId(this.drpProjectId.SelectedValue);
                 hotPass_JOT_ID_List= (from x in Funs.DB.HJGL_View_CH_HotProessResult where x.ProjectId == drpProjectId.SelectedValue  select new Model.HJGLPointManageCheckIsOk {Id=x.JOT_ID,IsOK=x.IsOK }).ToList();
@@ -490,6 +490,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             Grid1.RecordCount = tb.Rows.Count;
             tb = GetFilteredTable(Grid1.FilteredData, tb);
             DataTable table = this.GetPagedDataTable(Grid1, tb);
+            var gridBatch = BLL.HJGL_BO_BatchService.GetBatchById(this.BatchId);
+            this.LoadCheckLists(gridBatch != null ? gridBatch.ProjectId : this.drpProjectId.SelectedValue);
             Grid1.DataSource = table;
             Grid1.DataBind();
 
@@ -519,6 +521,15 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 BLL.Funs.FineUIPleaseSelect(this.drpWelder);
                 this.drpWelder.SelectedValue = "null";
             }
+        }
+
+        private void LoadCheckLists(string projectId)
+        {
+            trustItemList = BLL.HJGL_TrustManageEditService.GetView_CH_TrustItemByProjectId(projectId);
+            hotPass_JOT_ID_List = (from x in Funs.DB.HJGL_View_CH_HotProessResult where x.ProjectId == projectId select new Model.HJGLPointManageCheckIsOk { Id = x.JOT_ID, IsOK = x.IsOK }).ToList();
+            hardPassList = (from x in Funs.DB.HJGL_View_CH_HardTestResult where x.ProjectId == projectId select new Model.HJGLPointManageCheckIsOk { Id = x.JOT_ID, IsOK = x.IsOK }).ToList();
+            HotProessTrustItemList = (from x in Funs.DB.HJGL_View_CH_HotProessTrustItem where x.ProjectId == projectId && x.TrustDate != null select new Model.HJGLPointManageCheckIsOk { Id = x.JOT_ID, IsOK = x.IsOK }).ToList();
+            hotHardList = (from x in Funs.DB.HJGL_CH_HardTestReportItem select new Model.HJGLPointManageCheckIsOk { Id = x.JOT_ID }).ToList();
         }
 
         /// <summary>
@@ -947,6 +958,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         batchDetail.PointDate = null;
                         batchDetail.PointType = null;
                         batchDetail.Checker = null;
+                        BLL.HJGL_BO_BatchDetailService.UpdateBatchDetail(batchDetail);
                     }
 
                 }
@@ -958,12 +970,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.MessageBoxButtons m_messageButtons = System.Windows.Forms.MessageBoxButtons.OKCancel;
-            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(EventArg + "确定操作吗?", "操作提示", m_messageButtons);
-            if (result == System.Windows.Forms.DialogResult.OK)
-            {
-                ComfirmPoint(true);
-            }
+            PageContext.RegisterStartupScript(Confirm.GetShowReference(EventArg + "确定操作吗?", "操作提示", MessageBoxIcon.Question, PageManager1.GetCustomEventReference(false, "Confirm_OK"), String.Empty));
         }
 
         /// <summary>
@@ -1008,8 +1015,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                 if (!string.IsNullOrEmpty(batchDetail.JOT_ID))
                 {
-                    // The trust date, heat-treatment and hardness marks come from the static lists
-                    // loaded on the first page load.
+                    // The trust date, heat-treatment and hardness marks come from the lists
+                    // loaded before the grid is bound.
                     var trustItem = (from x in trustItemList where x.JOT_ID == batchDetail.JOT_ID select x).FirstOrDefault();
                     if (trustItem != null)
                     {
@@ -1336,6 +1343,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 batchDetail.PointDate = System.DateTime.Now;
                                 batchDetail.PointType = "1";
                                 batchDetail.Checker = this.CurrUser.UserName;
+                                BLL.HJGL_BO_BatchDetailService.UpdateBatchDetail(batchDetail);
                                 // ndt is declared outside the row loop, so it has to be emptied
                                 // here before the next row.
                                 ndt = string.Empty;
@@ -1417,7 +1425,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                     BLL.HJGL_CH_TrustItemService.DeleteTrustItemById(trustItem.FirstOrDefault().CH_TrustItemID);
                                 }
                                 var updatetBatchDetail = Funs.DB.HJGL_BO_BatchDetail.FirstOrDefault(x => x.BatchDetailId == batchDetail.BatchDetailId);
-                                if (updatetBatchDetail != null)
+                                if (updatetBatchDetail != null && !trustItem.Any())
                                 {
                                     updatetBatchDetail.NDT = null;
                                     updatetBatchDetail.PointDate = null;
