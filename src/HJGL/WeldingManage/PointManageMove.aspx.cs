@@ -284,7 +284,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             // STE_ID, JOTY_ID, NDTR_ID and IsSpecial, and exclude the source batch itself. The
             // project is not part of the match. If no source batch is selected, leftBatch is null
             // here.
-            var bacList = Funs.DB.HJGL_BO_Batch.Where(x => x.InstallationId == leftBatch.InstallationId && x.ISC_ID == leftBatch.ISC_ID && x.ExecStandardId == leftBatch.ExecStandardId && x.STE_ID == leftBatch.STE_ID && x.JOTY_ID == leftBatch.JOTY_ID && x.NDTR_ID == leftBatch.NDTR_ID && x.IsSpecial == leftBatch.IsSpecial && x.BatchId != leftBatchId).OrderBy(x => x.BatchCode).ToList();
+            var bacList = leftBatch == null ? new List<HJGL_BO_Batch>() : Funs.DB.HJGL_BO_Batch.Where(x => x.InstallationId == leftBatch.InstallationId && x.ISC_ID == leftBatch.ISC_ID && x.ExecStandardId == leftBatch.ExecStandardId && x.STE_ID == leftBatch.STE_ID && x.JOTY_ID == leftBatch.JOTY_ID && x.NDTR_ID == leftBatch.NDTR_ID && x.IsSpecial == leftBatch.IsSpecial && x.BatchId != leftBatchId).OrderBy(x => x.BatchCode).ToList();
             this.drpRightBatchId.Items.Clear();
             this.drpRightBatchId.DataTextField = "Text";
             this.drpRightBatchId.DataValueField = "Value";
