@@ -262,9 +262,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
         /// <param name="e"></param>
         protected void btnAudit_Click(object sender, EventArgs e)
         {
-            // The first audit permission check uses the login project, not the project picked in
-            // the dropdown.
-            if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "AC69CD82-74FC-4561-8BC4-58A920348765", "审核"))
+            // The audit permission check uses the project picked in the dropdown.
+            if (BLL.CommonService.GetAllButtonPowerList(this.drpProject.SelectedValue, this.CurrUser.UserId, "AC69CD82-74FC-4561-8BC4-58A920348765", "审核"))
             {
                 string[] ids = this.Grid1.SelectedRowIDArray;
                 if (ids.Length == 0)
@@ -377,6 +376,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         }
                         BLL.HJGL_PW_JointInfoService.UpdateJointInfoByDReport(oldJointInfo);
                         BLL.HJGL_PW_JointInfoService.UpdateJointNoAddG(oldJointInfo.JOT_ID, oldJointInfo.JOT_JointAttribute, "增加");
+                        getPrweldInfo.AuditDate = DateTime.Now;
+                        getPrweldInfo.AuditMan = this.CurrUser.UserId;
+                        BLL.HJGL_BO_PreWeldReportMainService.UpdatePreWeldReport(getPrweldInfo);
 
                         #region 生成批号
                         // A batch is only assigned when every key field of the batch is present. A
@@ -440,7 +442,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         #endregion
                     }
                 }
-                // Only the first selected pre-weld record gets AuditDate and AuditMan. The tree
+                // Each processed pre-weld record gets AuditDate and AuditMan. The tree
                 // hides a record only once it is audited.
                 getPreWeldReport.AuditDate = DateTime.Now;
                 getPreWeldReport.AuditMan = this.CurrUser.UserId;
