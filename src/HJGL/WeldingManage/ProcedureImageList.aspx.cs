@@ -113,9 +113,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 Alert.ShowInTop("请选择一条记录！", MessageBoxIcon.Warning);
                 return;
             }
-            // Double-click and New both check the "增加" button right, while the context-menu edit
-            // checks "修改".
-            var button = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "F4B02718-0616-4623-6666-885698DDBEB1", "增加");
+            // Double-click and the context-menu edit both check the "修改" button right, while New
+            // checks "增加".
+            var button = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "F4B02718-0616-4623-6666-885698DDBEB1", "修改");
             if (button)
             {
                 // The third Format argument is not referenced by "{0}", so the title text is not
