@@ -421,15 +421,23 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                         {
                                             // Radiography looks up the accept grade by Joty_Level;
                                             // every other inspection type uses Joty_C_Level.
-                                            // Without a weld control record the grade is left
-                                            // unset.
+                                            // Without a weld control record or a matching grade
+                                            // the grade is left unset.
                                             if (testing.NDT_Code == "RT")
                                             {
-                                                newTrust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level).Value;
+                                                var acceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level);
+                                                if (acceptGrade != null)
+                                                {
+                                                    newTrust.CH_AcceptGrade = acceptGrade.Value;
+                                                }
                                             }
                                             else   //其他检测类型
                                             {
-                                                newTrust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level).Value;
+                                                var acceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level);
+                                                if (acceptGrade != null)
+                                                {
+                                                    newTrust.CH_AcceptGrade = acceptGrade.Value;
+                                                }
                                             }
                                         }
                                         newTrust.RepairItemRecordId = RepairItemRecordId;
