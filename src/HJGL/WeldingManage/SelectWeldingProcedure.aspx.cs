@@ -43,10 +43,6 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 this.ddlPageSize.SelectedValue = this.Grid1.PageSize.ToString();
 
-                // The grid is bound before the pairing's values are copied into the filter boxes,
-                // so this first listing is built from the boxes as they stand in the markup.
-                this.BindGrid();
-
                 this.MatchedProcedureMaterialId = Request.Params["MatchedProcedureMaterialId"];
 
                 // With no id, or an id with no matching view row, the boxes stay empty and only
@@ -73,6 +69,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                     }
                 }
+
+                // The grid is bound after the pairing's values are copied into the filter boxes.
+                this.BindGrid();
             }
         }
         #endregion
@@ -149,18 +148,18 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // @Thickness name, and only one runs.
                 if (this.ckImpact.Checked)
                 {
-                    // A row passes if its minimum is at or below the thickness while a maximum
-                    // exists, or its maximum is at or above it while a minimum exists, or both
+                    // A row passes if its minimum is at or below the thickness while no maximum
+                    // is set, or its maximum is at or above it while no minimum is set, or both
                     // bounds enclose it. Rows with both bounds null never pass.
-                    strSql += @" AND ((WeldingProcedure.MaxImpactThickness IS NOT NULL AND WeldingProcedure.MinImpactThickness <= @Thickness)
-                                 OR (WeldingProcedure.MinImpactThickness IS NOT NULL AND WeldingProcedure.MaxImpactThickness >= @Thickness)
+                    strSql += @" AND ((WeldingProcedure.MaxImpactThickness IS NULL AND WeldingProcedure.MinImpactThickness <= @Thickness)
+                                 OR (WeldingProcedure.MinImpactThickness IS NULL AND WeldingProcedure.MaxImpactThickness >= @Thickness)
                                  OR(WeldingProcedure.MaxImpactThickness >= @Thickness AND WeldingProcedure.MinImpactThickness <= @Thickness))";
                     listStr.Add(new SqlParameter("@Thickness", this.txtThickness.Text.Trim()));
                 }
                 else
                 {
-                    strSql += @" AND ((WeldingProcedure.NoMaxImpactThickness IS NOT NULL AND WeldingProcedure.NoMinImpactThickness <= @Thickness)
-                                 OR (WeldingProcedure.NoMinImpactThickness IS NOT NULL AND WeldingProcedure.NoMaxImpactThickness >= @Thickness)
+                    strSql += @" AND ((WeldingProcedure.NoMaxImpactThickness IS NULL AND WeldingProcedure.NoMinImpactThickness <= @Thickness)
+                                 OR (WeldingProcedure.NoMinImpactThickness IS NULL AND WeldingProcedure.NoMaxImpactThickness >= @Thickness)
                                  OR(WeldingProcedure.NoMaxImpactThickness >= @Thickness AND WeldingProcedure.NoMinImpactThickness <= @Thickness))";
                     listStr.Add(new SqlParameter("@Thickness", this.txtThickness.Text.Trim()));
                 }
@@ -169,8 +168,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 // Diameter uses the same three-way test against the impact diameter range,
                 // whatever the impact checkbox says.
-                strSql += @" AND ((WeldingProcedure.MaxImpactDia IS NOT NULL AND WeldingProcedure.MinImpactDia <= @Dia)
-                                            OR (WeldingProcedure.MinImpactDia IS NOT NULL AND WeldingProcedure.MaxImpactDia >= @Dia)
+                strSql += @" AND ((WeldingProcedure.MaxImpactDia IS NULL AND WeldingProcedure.MinImpactDia <= @Dia)
+                                            OR (WeldingProcedure.MinImpactDia IS NULL AND WeldingProcedure.MaxImpactDia >= @Dia)
                                             OR (WeldingProcedure.MaxImpactDia >= @Dia AND WeldingProcedure.MinImpactDia <= @Dia))";
                 listStr.Add(new SqlParameter("@Dia", this.txtDia.Text.Trim()));
             }
