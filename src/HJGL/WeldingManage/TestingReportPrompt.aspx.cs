@@ -276,9 +276,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             }
             if (this.drpNDT.SelectedValue != BLL.Const._Null)
             {
-                // This is an exact match on the whole NDT list, whereas the tree uses Contains, so
-                // a detail with several NDT types can appear in the tree but not in the grid.
-                strSql += " AND BatchDetail.NDT = @NDT";
+                // This matches the selected NDT type as one item of the comma-separated NDT list,
+                // so a detail with several NDT types is listed when any of them is selected.
+                strSql += " AND PATINDEX('%,' + RTRIM(@NDT) + ',%', ',' + BatchDetail.NDT + ',') > 0";
                 listStr.Add(new SqlParameter("@NDT", this.drpNDT.SelectedValue));
             }
             if (this.drpCompleteReport.SelectedValue != BLL.Const._Null)
@@ -385,9 +385,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode("检测报告反馈" + filename, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = System.Text.Encoding.UTF8;
-            // A large page size makes the export hold up to 10000 rows; the grid is not rebound
-            // here, so only rows already bound are written.
+            // A large page size makes the export hold up to 10000 rows; the grid is rebound from
+            // the first page so those rows are written.
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
+            BindGrid();
             Response.Write(GetGridTableHtml(Grid1));
             Response.End();
         }
