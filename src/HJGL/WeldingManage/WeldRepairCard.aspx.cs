@@ -28,8 +28,13 @@ namespace FineUIPro.Web.HJGL.WeldingManage
         {
             string strSql = @"SELECT WeldRepairCard.WeldRepairCardId,WeldRepairCard.ProjectId,WeldRepairCard.WeldRepairCardCode,WeldRepairCard.InstallationName,WeldRepairCard.UnitName,WeldRepairCard.WorkAreaCode,WeldRepairCard.ISO_IsoNo,WeldRepairCard.JOT_JointNo,WeldRepairCard.STE_Name,WeldRepairCard.JOT_JointDesc,WeldRepairCard.WED_Code,WeldRepairCard.CHT_RepairLocation FROM HJGL_View_WeldRepairCard AS WeldRepairCard  WHERE 1=1 ";
             List<SqlParameter> listStr = new List<SqlParameter>();
+            if (!string.IsNullOrEmpty(this.CurrUser.LoginProjectId))
+            {
+                strSql += " AND WeldRepairCard.ProjectId = @ProjectId";
+                listStr.Add(new SqlParameter("@ProjectId", this.CurrUser.LoginProjectId));
+            }
 
-            // No parameters are added, so the query always returns every row of the view.
+            // Rows are limited to the current login project when one is set.
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
             // RecordCount holds the row count before grid filtering, so the pager total may
