@@ -129,7 +129,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 // Reports are loaded for the expanded node's date, using the date text shown on
                 // the node.
-                var allMain = Funs.DB.HJGL_BO_WeldReportMain.Where(x => x.JOT_WeldDate == Funs.GetNewDateTime(node.Text) && x.ProjectId == projectId).OrderByDescending(x => x.JOT_DailyReportNo);
+                string dateText = node.Text.Replace("<font color='#FF7575'>", string.Empty).Replace("</font>", string.Empty);
+                var allMain = Funs.DB.HJGL_BO_WeldReportMain.Where(x => x.JOT_WeldDate == Funs.GetNewDateTime(dateText) && x.ProjectId == projectId).OrderByDescending(x => x.JOT_DailyReportNo);
                 foreach (var weldReportMain in allMain)
                 {
                     TreeNode newNode = new TreeNode();
@@ -149,9 +150,15 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         newNode.Text = "<font color='#FF7575'>" + newNode.Text + "</font>";
                         // Only this report's own joints are checked; the date and root just take
                         // on its red colour.
-                        node.Text = "<font color='#FF7575'>" + node.Text + "</font>";
-                        node.ToolTip = "该日报下焊口所在批已关闭或已做热处理，不能删除";
-                        node.ParentNode.Text = "<font color='#FF7575'>" + node.ParentNode.Text + "</font>";
+                        if (!node.Text.StartsWith("<font"))
+                        {
+                            node.Text = "<font color='#FF7575'>" + node.Text + "</font>";
+                        }
+                        newNode.ToolTip = "该日报下焊口所在批已关闭或已做热处理，不能删除";
+                        if (!node.ParentNode.Text.StartsWith("<font"))
+                        {
+                            node.ParentNode.Text = "<font color='#FF7575'>" + node.ParentNode.Text + "</font>";
+                        }
                     }
 
                     // The report id becomes the node id, which the node click handler reads back.
@@ -215,11 +222,13 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             if (weldDate != null)
             {
                 List<Model.HJGL_PW_JointInfo> getJoints = BLL.HJGL_PW_JointInfoService.GetJointInfoByDReportId(this.DReportID);
+                Model.HJGL_BO_WeldReportMain report = BLL.HJGL_WeldReportService.GetWeldReportByDReportID(this.DReportID);
+                string reportProjectId = report != null ? report.ProjectId : CurrUser.LoginProjectId;
                 foreach (var item in getJoints)
                 {
                     // Every joint's cell welder is queried, but only the last non-null total is
                     // kept and shown.
-                    decimal? amountDN = BLL.HJGL_PW_JointInfoService.GetWelderDN(CurrUser.LoginProjectId, item.JOT_CellWelder, weldDate.Value);
+                    decimal? amountDN = BLL.HJGL_PW_JointInfoService.GetWelderDN(reportProjectId, item.JOT_CellWelder, weldDate.Value);
                     if (amountDN != null)
                     {
                         // Shows up to two decimals, e.g. 12.50 appears as "12.5".
