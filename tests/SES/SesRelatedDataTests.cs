@@ -201,10 +201,10 @@ public class SesRelatedDataTests
 
         // Imported for a new CPT of the contract: each question the import asks is answered OK.
         var page = await web.Open("CPT/SESReportToCPT.aspx");
-        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "cptAttachUrl", "cpt.xlsx",
-            SesSheet(F(("SES No.", ses), ("FO", fo), ("Item", "10"), ("Vendor Name", "Vendor " + fo), ("SSR budget", "1000"), ("Contractor quotation", "990"),
-                ("SSR Actual cost", "950"), ("Tax rate", "6"), ("Claim sheets receive", "01.03.2026"), ("Engineer confirmed o", "05.03.2026"),
-                ("SES Confirmed on", "10.03.2026"), ("Accepted", "X"))),
+        var sesRow = F(("SES No.", ses), ("FO", fo), ("Item", "10"), ("Vendor Name", "Vendor " + fo), ("SSR budget", "1000"), ("Contractor quotation", "990"),
+            ("SSR Actual cost", "950"), ("Tax rate", "6"), ("Claim sheets receive", "01.03.2026"), ("Engineer confirmed o", "05.03.2026"),
+            ("SES Confirmed on", "10.03.2026"), ("Accepted", "X"));
+        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "cptAttachUrl", "cpt.xlsx", SesSheet(sesRow),
             F((page.NameOf("ddlCtDirector"), director.Id), (page.NameOf("ddlLastPayment"), "N")));
         Assert.Contains("CPT-" + fo + "-", Admin.Script(page));
         while (Admin.Script(page).Contains("SaveConfirm_OK1"))
@@ -214,6 +214,16 @@ public class SesRelatedDataTests
         Assert.StartsWith("CPT-" + fo + "-", cpt);
         Assert.Equal(cpt, Admin.Sql("SELECT CPT_No FROM SESList WHERE SES = @s", ("@s", ses)));
         Assert.Equal(950m, Admin.Sql("SELECT Net_Value FROM SESList WHERE SES = @s", ("@s", ses)));
+
+        // Imported again from a sheet holding its row twice: the save fails, and the SES it held stays in the CPT.
+        page = await web.Open("CPT/SESReportToCPT.aspx");
+        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "cptAttachUrl", "cpt.xlsx", SesSheet(sesRow, sesRow),
+            F((page.NameOf("ddlCtDirector"), director.Id), (page.NameOf("ddlLastPayment"), "N")));
+        Assert.Contains(cpt, Admin.Script(page));
+        while (Admin.Script(page).Contains("SaveConfirm_OK1"))
+            page = await web.PostBack(page, "PageManager1", "SaveConfirm_OK1");
+        await web.PostBack(page, "PageManager1", "SaveConfirm_OK");
+        Assert.Equal(cpt, Admin.Sql("SELECT CPT_No FROM SESList WHERE SES = @s", ("@s", ses)));
 
         // Listed: in the CPT report list with its SES, and in the CPT report itself.
         var list = await Admin.Click(web, await web.Open("CPT/CPTReportList.aspx"), "btnSearch", F(("txtContract_No", fo)));
