@@ -67,6 +67,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             ActTypeService.DeleteActTypeById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Act.Type");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -182,6 +183,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
