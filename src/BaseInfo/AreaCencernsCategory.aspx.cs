@@ -68,6 +68,11 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(this.hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "AreaCencerns-Category")
+            {
+                return;
+            }
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the AreaCencerns-Category");
             this.hfFormID.Text = string.Empty;
@@ -148,6 +153,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(id);
+                    if (oldConst == null || oldConst.GroupId != "AreaCencerns-Category")
+                    {
+                        return;
+                    }
                     constType.ConstId = id;
                     BLL.ConstService.UpdateConst(constType);
                     BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Modify the AreaCencerns-Category");
@@ -187,6 +197,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
