@@ -69,6 +69,7 @@ namespace FineUIPro.Web.BaseInfo
             {
                 ContractorService.DeleteContractorById(this.hfFormID.Text);
                 BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Contractor");
+                this.hfFormID.Text = string.Empty;
                 this.BindGrid();
             }
         }
@@ -194,6 +195,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
