@@ -98,6 +98,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.ContractorService.DeleteContractorById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Contractor");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
         #endregion
@@ -231,6 +232,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (spList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
@@ -259,6 +261,7 @@ namespace FineUIPro.Web.BaseInfo
         protected void btnExport_Click(object sender, EventArgs e)
         {
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
             this.BindGrid();
             string tempfilepath = Server.MapPath("~/") + "File\\Excel\\";
             string filePath = tempfilepath + "Contractor.xlsx";
