@@ -62,6 +62,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.CurrencyService.DeleteCurrencyById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Currency");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
         #endregion
@@ -192,6 +193,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (spList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
