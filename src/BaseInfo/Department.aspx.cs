@@ -133,6 +133,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.DepartService.DeleteDepartById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete department");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -295,6 +296,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
