@@ -112,6 +112,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.DisciplineService.DeleteDisciplineById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Discipline");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
 
         }
@@ -249,6 +250,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
