@@ -74,6 +74,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.DisciplineCategoryService.DeleteDisciplineCategoryById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Discipline Category");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -207,6 +208,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
