@@ -182,6 +182,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.DisciplinesWBSService.DeleteDisciplinesWBSById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the DisciplinesWBS");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -397,6 +398,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
