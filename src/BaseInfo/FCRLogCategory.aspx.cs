@@ -73,8 +73,14 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e">加载事件</param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(this.hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "FCRLog-Category")
+            {
+                return;
+            }
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the FCRLog-Category");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -164,6 +170,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(constId);
+                    if (oldConst == null || oldConst.GroupId != "FCRLog-Category")
+                    {
+                        return;
+                    }
                     newConst.ConstId = constId;
                     BLL.ConstService.UpdateConst(newConst);
                     BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Modify the FCRLog-Category");
@@ -203,6 +214,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
 
             }
