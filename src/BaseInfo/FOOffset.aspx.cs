@@ -86,6 +86,7 @@ namespace FineUIPro.Web.BaseInfo
                 Funs.DB.SubmitChanges();
             }
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete FO Offset");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -235,6 +236,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
