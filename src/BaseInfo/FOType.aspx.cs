@@ -81,6 +81,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.FOTypeService.DeleteFOTypeById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete FO Type");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -214,6 +215,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
