@@ -82,6 +82,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.FileTypeService.DeleteFileTypeById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete File Type!");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -225,6 +226,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
