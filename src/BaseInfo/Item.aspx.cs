@@ -81,6 +81,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.ItemService.DeleteItemById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Item");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -215,6 +216,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
