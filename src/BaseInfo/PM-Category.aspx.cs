@@ -40,8 +40,14 @@ namespace FineUIPro.Web.BaseInfo
         }
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "PM-Category")
+            {
+                return;
+            }
             ConstService.DeleteConstById(hfFormID.Text);
             Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the PM-Category");
+            hfFormID.Text = string.Empty;
             BindGrid();
         }
         protected void btnMenuDelete_Click(object sender, EventArgs e)
@@ -103,6 +109,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(ConstId);
+                    if (oldConst == null || oldConst.GroupId != "PM-Category")
+                    {
+                        return;
+                    }
                     newConst.ConstId = ConstId;
                     BLL.ConstService.UpdateConst(newConst);
                     Sys_LogService.AddLog(this.CurrUser.UserId, "Modify the PM-Category");
@@ -140,6 +151,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
