@@ -80,6 +80,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.PriceSchemeService.DeletePriceSchemeById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Price Scheme");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -214,6 +215,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
