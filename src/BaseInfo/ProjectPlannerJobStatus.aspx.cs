@@ -108,8 +108,14 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "ProjectPlanner-JobStatus")
+            {
+                return;
+            }
             ConstService.DeleteConstById(hfFormID.Text);
             Sys_LogService.AddLog(CurrUser.UserId, "Delete the Project planner-Job status");
+            hfFormID.Text = string.Empty;
             BindGrid();
         }
         /// <summary>
@@ -205,6 +211,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else//修改
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(id);
+                    if (oldConst == null || oldConst.GroupId != "ProjectPlanner-JobStatus")
+                    {
+                        return;
+                    }
                     newConst.ConstId = id;
                     ConstService.UpdateConst(newConst);
                     Sys_LogService.AddLog(CurrUser.UserId, "Modify the Project planner-Job status");
@@ -244,6 +255,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
