@@ -101,8 +101,14 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "PunchDetails-Discipline")
+            {
+                return;
+            }
             ConstService.DeleteConstById(hfFormID.Text);
             Sys_LogService.AddLog(CurrUser.UserId, "Delete the PunchDetails-Discipline");
+            hfFormID.Text = string.Empty;
             BindGrid();
         }
         /// <summary>
@@ -196,6 +202,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else//修改
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(id);
+                    if (oldConst == null || oldConst.GroupId != "PunchDetails-Discipline")
+                    {
+                        return;
+                    }
                     newConst.ConstId = id;
                     ConstService.UpdateConst(newConst);
                     Sys_LogService.AddLog(CurrUser.UserId, "Modify the PunchDetails-Discipline");
@@ -235,6 +246,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
