@@ -154,6 +154,7 @@ namespace FineUIPro.Web.BaseInfo
         {
             BLL.QuantityDesctiptionService.DeleteQuantityDesctiptionById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Key Quantity-QuantityDesctiption");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -319,6 +320,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (strList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
