@@ -81,6 +81,11 @@ namespace FineUIPro.Web.BaseInfo
         /// <param name="e"></param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
+            Model.Base_Const delConst = BLL.ConstService.GetConstById(this.hfFormID.Text);
+            if (delConst == null || delConst.GroupId != "Resourses-Discipline")
+            {
+                return;
+            }
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Resourses-Discipline");
             this.hfFormID.Text = string.Empty;
@@ -173,6 +178,11 @@ namespace FineUIPro.Web.BaseInfo
                 }
                 else
                 {
+                    Model.Base_Const oldConst = BLL.ConstService.GetConstById(id);
+                    if (oldConst == null || oldConst.GroupId != "Resourses-Discipline")
+                    {
+                        return;
+                    }
                     constItem.ConstId = id;
                     BLL.ConstService.UpdateConst(constItem);
                     BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Modify the Resourses-Discipline");
@@ -213,6 +223,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (strList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
