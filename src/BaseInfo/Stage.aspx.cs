@@ -83,6 +83,7 @@ namespace FineUIPro.Web.BaseInfo
             }
             BLL.ConstService.DeleteConstById(this.hfFormID.Text);
             BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the Lessons Learned-Stage");
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -216,6 +217,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (strList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
