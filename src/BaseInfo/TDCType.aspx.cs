@@ -72,6 +72,7 @@ namespace FineUIPro.Web.BaseInfo
                 BLL.ConstService.DeleteConstById(this.hfFormID.Text);
                 BLL.Sys_LogService.AddLog(this.CurrUser.UserId, "Delete the TDC-Type");// 写入日志
             }
+            this.hfFormID.Text = string.Empty;
             this.BindGrid();
         }
 
@@ -224,6 +225,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (buttonList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
