@@ -86,6 +86,7 @@ namespace FineUIPro.Web.BaseInfo
             // this relies on the button being disabled then.
             TaxRateService.DeleteTaxRateById(this.hfFormID.Text);
             Sys_LogService.AddLog(this.CurrUser.UserId, "Delete Tax Rate!");
+            this.hfFormID.Text = string.Empty;
             BindGrid();
         }
 
@@ -238,6 +239,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (btnList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
