@@ -246,6 +246,7 @@ namespace FineUIPro.Web.BaseInfo
                 if (btnList.Contains("Delete"))
                 {
                     this.btnDelete.Hidden = false;
+                    this.btnMenuDelete.Hidden = false;
                 }
             }
         }
