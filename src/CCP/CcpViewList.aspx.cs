@@ -53,12 +53,12 @@ namespace FineUIPro.Web.CCP
                                      (select SUM(Final_SettlementAmount) from CCP_SESList as s where s.CCP_Id=a.ID ) as PaymentAmount 
                                      FROM CCP_List as a where 1=1";
             List<SqlParameter> listStr = new List<SqlParameter>();
-            if (!string.IsNullOrEmpty(this.txtCCP_No.Text))
+            if (id == 0 && !string.IsNullOrEmpty(this.txtCCP_No.Text))
             {
                 strSql += " AND a.CCP_No=@CCP_No";
                 listStr.Add(new SqlParameter("@CCP_No", txtCCP_No.Text.Trim()));
             }
-            if (!string.IsNullOrEmpty(this.txtContract_No.Text))
+            if (id == 0 && !string.IsNullOrEmpty(this.txtContract_No.Text))
             {
                 strSql += " AND a.Contract_No=@Contract_No";
                 listStr.Add(new SqlParameter("@Contract_No", txtContract_No.Text.Trim()));
@@ -627,7 +627,7 @@ namespace FineUIPro.Web.CCP
                         double mSevenCal = 0;
                         int lEight = 0;
                         double mEightCal = 0;
-                        if ((ccpSesLs.Sum(p => p.Contractor_Quotation) - ccpSesLs.Sum(p => p.Final_SettlementAmount))/ ccpSesLs.Sum(p => p.Contractor_Quotation)* cal< cam)
+                        if (ccpSesLs.Sum(p => p.Contractor_Quotation) == 0 || (ccpSesLs.Sum(p => p.Contractor_Quotation) - ccpSesLs.Sum(p => p.Final_SettlementAmount))/ ccpSesLs.Sum(p => p.Contractor_Quotation)* cal< cam)
                         {
                             lSeven = 100;
                             mSevenCal = (double)ccpSesLs.Sum(p => p.Final_SettlementAmount);
