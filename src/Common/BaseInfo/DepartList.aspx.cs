@@ -58,10 +58,8 @@ namespace FineUIPro.Web.common.BaseInfo
             // with the table size.
             string strSql = @"SELECT * FROM Base_Depart order by DepartCode";
             DataTable table = SQLHelper.GetDataTableRunText(strSql, null);
-            // RecordCount is the total before filtering, so with a filter active the pager counts
-            // unfiltered rows.
-            Grid1.RecordCount = table.Rows.Count;
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             DataTable newtable = GetPagedDataTable(Grid1, table);
             Grid1.DataSource = newtable;
             Grid1.DataBind();
