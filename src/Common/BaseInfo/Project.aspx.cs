@@ -102,10 +102,8 @@ namespace FineUIPro.Web.common.BaseInfo
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            // RecordCount is taken before the column filters run, so the pager counts unfiltered
-            // rows. For example, 50 rows filtered down to 5 still report 50.
-            Grid1.RecordCount = tb.Rows.Count;
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
 
             // Paging happens after filtering and works on the whole table in memory. Each rebind
             // loads every matching project from the database.
