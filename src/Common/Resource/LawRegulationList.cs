@@ -50,8 +50,8 @@ namespace FineUIPro.Web.common.Resource
             strSql += " order by LawRegulationCode";
             SqlParameter[] parameter = listStr.ToArray();
             DataTable table = SQLHelper.GetDataTableRunText(strSql, parameter);
-            this.Grid1.RecordCount = table.Rows.Count;
             table = base.GetFilteredTable(this.Grid1.FilteredData, table);
+            this.Grid1.RecordCount = table.Rows.Count;
             DataTable table2 = base.GetPagedDataTable(this.Grid1, table);
             this.Grid1.DataSource = table2;
             this.Grid1.DataBind();
