@@ -51,8 +51,8 @@ namespace FineUIPro.Web.common.SysManage
             };
 
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            this.Grid1.RecordCount = tb.Rows.Count;
             tb = this.GetFilteredTable(Grid1.FilteredData, tb);
+            this.Grid1.RecordCount = tb.Rows.Count;
             //排序
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             this.Grid1.DataSource = table;
