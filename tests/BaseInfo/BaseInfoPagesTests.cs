@@ -98,7 +98,31 @@ public class BaseInfoPagesTests
             Assert.Equal(c.Value, page.Value(c.Field));
             page = await crud.Click("btnDelete");
             Assert.True(crud.RowIndexOf(c.Value) < 0, $"{c.Page}: {c.Value} not deleted\n{page.Text}");
+
+            // Saved again after the delete: added anew, not written to the deleted row.
+            await crud.Click("btnSave", fields);
+            page = await crud.PageTo(c.Value);
+            Assert.True(crud.RowIndexOf(c.Value) >= 0, $"{c.Page}: {c.Value} not saved after a delete\n{page.Text}");
+            await crud.SelectRow(c.Value);
+            await crud.Click("btnDelete");
         }
+    }
+
+    /// <summary>Project planner job status: a row selected and saved unchanged keeps its group type.</summary>
+    [Fact]
+    public async Task JobStatusSavedUnchangedKeepsItsGroupType()
+    {
+        var text = Unique("Status");
+        var crud = await BaseInfoCrud.Open("ProjectPlannerJobStatus");
+        await crud.Click("btnSave", new Dictionary<string, string>
+            { ["txtConstValue"] = Guid.NewGuid().ToString("N")[..10], ["txtConstText"] = text, ["drpGroupType"] = "3" });
+        await crud.PageTo(text);
+        await crud.SelectRow(text);
+        await crud.Click("btnSave");
+        Assert.Equal("3", SysManage.Admin.Sql("SELECT GroupType FROM Base_Const WHERE ConstText = @t", ("@t", text)));
+        await crud.PageTo(text);
+        await crud.SelectRow(text);
+        await crud.Click("btnMenuDelete");
     }
 
     /// <summary>The value lists kept in Base_Const, one group per page: add, the same value refused, delete
