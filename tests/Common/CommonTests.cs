@@ -164,6 +164,52 @@ public class CommonTests
         var detail = await OpenWindow(web, "Common/Notice/", await web.PostBack(list, "Grid1", $"Command${Admin.RowIndexOf(list, code)}$10"));
         Assert.True(Admin.RowIndexOf(detail, "同意") >= 0, detail.Text);
         Assert.True(Admin.RowIndexOf(detail, "系统管理员") >= 0, detail.Text);
+        // The signing step is signed too: no step is left open.
+        Assert.Equal(0L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Common_NoticeSign s JOIN Common_Notice n ON n.NoticeId = s.NoticeId WHERE n.NoticeCode = @c AND s.SinaDate IS NULL", ("@c", code))));
+    }
+
+    /// <summary>A notice saved for its attachment upload and then saved has one step; sent back to its compiler and
+    /// submitted again, it has one open step, for the handler chosen.</summary>
+    [Fact]
+    public async Task NoticeSavedForAnUploadOrSentBackHasOneOpenStep()
+    {
+        using var web = await LogIn();
+        string code = Admin.Unique("TZ");
+        string admin = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = 'gly'")!;
+        var fields = new Dictionary<string, string>
+            { ["txtNoticeCode"] = code, ["txtNoticeTitle"] = "附件通知", ["drpClearUpMan"] = admin, ["drpSignMan"] = admin, ["txtMainContent"] = "内容" };
+        var add = await Admin.Click(web, await web.Open("Common/Notice/AddNotice.aspx"), "btnAttachUrl", fields);
+        await Admin.Click(web, add, "btnSave", fields);
+        string id = (string)Admin.Sql("SELECT NoticeId FROM Common_Notice WHERE NoticeCode = @c", ("@c", code))!;
+        long Steps(string where) => Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Common_NoticeSign WHERE NoticeId = @id" + where, ("@id", id)));
+        Assert.Equal(1L, Steps(""));
+
+        var sign = await web.Open("Common/Notice/NoticeSign.aspx?noticeId=" + id);
+        await Admin.Click(web, sign, "btnSave", new Dictionary<string, string>
+            { ["rblIsAgree"] = "False", ["drpSignStep"] = "0", ["drpSignMan"] = admin, ["txtSignIdea"] = "退回" });
+        Assert.Equal("0", Admin.Sql("SELECT State FROM Common_Notice WHERE NoticeId = @id", ("@id", id)));
+        string handler = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Sys_User (UserId, Account, UserName, IsPost) VALUES (@id, @a, @a, 1)", ("@id", handler), ("@a", Admin.Unique("h")));
+        await Admin.Click(web, await web.Open("Common/Notice/AddNotice.aspx?noticeId=" + id), "btnSave", new Dictionary<string, string> { ["drpSignMan"] = handler });
+        Assert.Equal(1L, Steps(" AND SinaDate IS NULL"));
+        Assert.Equal(handler, Admin.Sql("SELECT SignMan FROM Common_NoticeSign WHERE NoticeId = @id AND SinaDate IS NULL", ("@id", id)));
+    }
+
+    /// <summary>Law regulations selected together and deleted are the ones deleted.</summary>
+    [Fact]
+    public async Task LawRegulationsSelectedTogetherAreTheOnesDeleted()
+    {
+        using var web = await LogIn();
+        string name = Admin.Unique("法规");
+        // Codes below any other, so the rows are listed first (the list is by code); 2: checked, not built in.
+        int code = -Random.Shared.Next(1000000, 9000000);
+        for (int i = 0; i < 3; i++)
+            Admin.Sql("INSERT INTO Common_LawRegulation (LawRegulationId, LawRegulationCode, LawRegulationName, Type, IsModel) VALUES (@id, @c, @n, '1', '2')",
+                ("@id", Guid.NewGuid().ToString()), ("@c", code + i), ("@n", name + i));
+        var list = await web.Open("Common/Resource/LawRegulationList.aspx");
+        await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, name + 0)), Admin.Select(list, Admin.RowIndexOf(list, name + 1)) });
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Common_LawRegulation WHERE LawRegulationName LIKE @n", ("@n", name + "%"))));
+        Assert.Equal(name + 2, Admin.Sql("SELECT LawRegulationName FROM Common_LawRegulation WHERE LawRegulationName LIKE @n", ("@n", name + "%")));
     }
 
     [Fact]
