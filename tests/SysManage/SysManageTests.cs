@@ -126,4 +126,18 @@ public class SysManageTests
         Assert.Contains("CREATE TABLE", file.Html);
     }
 
+    /// <summary>A user opened in its edit window and saved unchanged keeps its e-mail.</summary>
+    [Fact]
+    public async Task UserSavedUnchangedKeepsItsEmail()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        string account = Admin.Unique("m");
+        await Admin.NewUser(admin, account, "邮件" + account, "0A0B5B3E-0000-4000-8000-000000000002", Admin.Owner.Id, "13700003333");
+        string id = (string)Admin.Sql("UPDATE Sys_User SET Email = @a + '@example.com' WHERE Account = @a; SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+        var edit = await admin.Open("Common/SysManage/UserListEdit.aspx?userId=" + id);
+        Assert.Contains("修改用户数据成功", Admin.Script(await Admin.Click(admin, edit, "btnSave")));
+        Assert.Equal(account + "@example.com", Admin.Sql("SELECT Email FROM Sys_User WHERE UserId = @id", ("@id", id)));
+    }
+
 }
