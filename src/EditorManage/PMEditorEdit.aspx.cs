@@ -517,6 +517,7 @@ namespace FineUIPro.Web.EditorManage
                 Model.Editor_EProject edf = BLL.EProjectService.GeteProjectById(edef.EProjectId);
                 if (edf != null)
                 {
+                    string oldJobStatus = edf.ProjectControl_JobStatus;
                     if ((edf.PM_MA_ProjectApproval == null || edf.PM_MA_ProjectApproval.ToString() == "") && edf.PM_Planning_Approval != null)
                     {
                         if (edef.ProjectControl_JobStatus == null || edef.ProjectControl_JobStatus == "" || edef.ProjectControl_JobStatus == "Not Start")
@@ -739,9 +740,9 @@ namespace FineUIPro.Web.EditorManage
                             }
                         }
                     }
-                    if (edf.ProjectControl_JobStatus != edef.ProjectControl_JobStatus)
+                    if (oldJobStatus != edf.ProjectControl_JobStatus)
                     {
-                        Contents += "Job Status 由" + edf.ProjectControl_JobStatus + "修改为" + edef.ProjectControl_JobStatus + "，";
+                        Contents += "Job Status 由" + oldJobStatus + "修改为" + edf.ProjectControl_JobStatus + "，";
                     }
                     Contents += "操作成功！";
                     Sys_LogService.AddLog(CurrUser.UserId, Contents);
