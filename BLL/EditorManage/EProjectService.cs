@@ -143,7 +143,7 @@ namespace BLL
             var old = GeteProjectById(eProject.EProjectId);
             if (old != null)
             {
-                string[] columns = { "CAPEXPlanNo", "CM_CC_AcutalProgress", "CM_CC_RevisedStart", "CM_CM_AcutalProgress", "CM_CM_RevisedEnd",
+                string[] columns = { "CAPEXPlanNo", "CM_CC_AcutalProgress", "CM_CC_RevisedEnd", "CM_CC_RevisedStart", "CM_CM_AcutalProgress", "CM_CM_RevisedEnd",
                     "CM_CM_RevisedStart", "CTEInvolved", "Job_Hold", "ModifyDate", "ModifyPerson", "PM_General_CostToComplete",
                     "PM_General_Priority", "PM_LLEP_ActualProgress", "PM_LLEP_RevisedEnd", "PM_LLEP_RevisedStart",
                     "PM_SC_ApprovedCost", "PM_SC_ApprovedQty", "PM_SC_PendingCost", "PM_SC_PendingQty", "ProjectControl_Account",
