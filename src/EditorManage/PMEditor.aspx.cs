@@ -19,10 +19,6 @@ namespace FineUIPro.Web.EditorManage
         /// 定义全局变量
         /// </summary>
         private string initPath = "File\\Excel\\";
-        /// <summary>
-        /// 错误信息
-        /// </summary>
-        public static string errorInfos = string.Empty;
         #region 加载
         /// <summary>
         /// 加载页面
@@ -429,7 +425,7 @@ namespace FineUIPro.Web.EditorManage
         protected void btnImport_Click(object sender, EventArgs e)
         {
             string timeSS = string.Empty;
-            errorInfos = string.Empty;
+            string errorInfos = string.Empty;
             List<Model.Editor_EProject> projectLists = new List<Model.Editor_EProject>();
             try
             {
