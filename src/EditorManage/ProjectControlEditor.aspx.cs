@@ -23,12 +23,6 @@ namespace FineUIPro.Web.EditorManage
         /// 导入
         /// </summary>
         private string initPath = "File\\Excel\\";
-
-        /// <summary>
-        /// This field is static, so one value is shared by all requests and users of the
-        /// application.
-        /// </summary>
-        public static string errorInfos = string.Empty;
         /// <summary>
         /// 加载页面
         /// </summary>
@@ -571,7 +565,7 @@ namespace FineUIPro.Web.EditorManage
         protected void btnImport_Click(object sender, EventArgs e)
         {
             string newFileName = string.Empty;
-            errorInfos = string.Empty;
+            string errorInfos = string.Empty;
             if (!this.fuAttachUrl.HasFile)
             {
                 ShowNotify("Please select Excel file!", MessageBoxIcon.Warning);
