@@ -95,11 +95,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             this.txtSchDay.Text = batch.SchDays.ToString();
                         }
-                        if (CurrUser.UserId == this.drpInitiator.SelectedValue || CurrUser.RoleId == "56f738a9-afeb-4639-8c51-6981d17e6cb3" || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
-                        {
-                            this.btnSave.Hidden = false;
-                        }
-                        else
+                        if (CurrUser.UserId != this.drpInitiator.SelectedValue && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                         {
                             this.btnSave.Hidden = true;
                         }
