@@ -68,11 +68,7 @@ namespace FineUIPro.Web.EditorManage
                         this.txtDescription.Text = lessonsLearned.Description;
                         this.txtRootCause.Text = lessonsLearned.RootCause;
                         this.txtLessonLearned.Text = lessonsLearned.LessonLearned;
-                        if (this.CurrUser.UserId == this.drpPostBy.SelectedValue || this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
-                        {
-                            btnSave.Hidden = false;
-                        }
-                        else
+                        if (this.CurrUser.UserId != this.drpPostBy.SelectedValue && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                         {
                             btnSave.Hidden = true;
                         }
