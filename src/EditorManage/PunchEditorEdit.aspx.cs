@@ -79,11 +79,7 @@ namespace FineUIPro.Web.EditorManage
                        
                         this.txtDescription.Text = punch.Description;
                         this.txtRemark.Text = punch.Remark;
-                        if (CurrUser.UserId == punch.ResiedById || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
-                        {
-                            this.btnSave.Hidden = false;
-                        }
-                        else
+                        if (CurrUser.UserId != punch.ResiedById && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
                         {
                             this.btnSave.Hidden = true;
                         }
