@@ -127,6 +127,7 @@ namespace FineUIPro.Web.EditorManage
             this.Response.ContentEncoding = System.Text.Encoding.UTF8;
             // A large page size puts every row on one page, so the export is not limited to the
             // rows on screen.
+            Grid1.PageIndex = 0;
             Grid1.PageSize = 100000;
             this.BindGrid();
             this.Response.Write(GetGridTableHtml(Grid1));
@@ -142,9 +143,9 @@ namespace FineUIPro.Web.EditorManage
         private string GetGridTableHtml(Grid grid)
         {
             StringBuilder sb = new StringBuilder();
-            // This page size replaces the one set by the caller, so the export holds at most 10000
-            // rows in the current sort order.
-            grid.PageSize = 10000;
+            // The page size is raised to the record count when that is larger, so the export
+            // holds every row in the current sort order.
+            grid.PageSize = Math.Max(grid.RecordCount, grid.PageSize);
             this.BindGrid();
             // The output is an HTML table served as .xls. The meta tag makes Excel read it as
             // UTF-8.
