@@ -413,6 +413,7 @@ namespace FineUIPro.Web.EditorManage
             Response.AddHeader("content-disposition", "attachment; filename=" + System.Web.HttpUtility.UrlEncode("LessonsLearned" + fileName, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = System.Text.Encoding.UTF8;
+            this.Grid2.PageIndex = 0;
             this.Grid2.PageSize = 100000;           
             string eProjectId = this.Grid1.SelectedRowID;
             BindGrid2(eProjectId);
