@@ -95,6 +95,45 @@ public class Editor2Tests
         Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_EProject WHERE EProjectId=@p", ("@p", id))));
     }
     [Fact]
+    public async Task ProjectControlKeepsTheRevisedEndsAndMailsTheLessonsLearnedOnce()
+    {
+        var (id, jobNo) = NewProject();
+        Const("ProjectPlanner-JobStatus", "MC");
+        string review = Admin.Unique("llr") + "@example.com", mc = Admin.Unique("ll") + "@example.com";
+        foreach (var (param, title, address) in new[] { ("LL1", "projectNo Lesson Learn", mc), ("LLR2", "projectNo Lesson Learn Review", review) })
+        {
+            if (Admin.Sql("SELECT EmailId FROM Email_SendTemplate WHERE EmailParamsID=@e", ("@e", param)) is not string template)
+            {
+                template = Guid.NewGuid().ToString();
+                Admin.Sql("INSERT INTO Email_SendTemplate (EmailId, EmailParamsID, EmailTitle, EmailContext, EmailUserYN) VALUES (@id, @e, @t, 'projectName', 1)",
+                    ("@id", template), ("@e", param), ("@t", title));
+            }
+            Admin.Sql("INSERT INTO Email_ToPeople (EmID, EmtempID, EMPeopleType, EmuaerEmailAddress) VALUES (@id, @t, '0', @a)",
+                ("@id", Guid.NewGuid().ToString()), ("@t", template), ("@a", address));
+        }
+        using var web = await LogIn();
+        string url = "EditorManage/ProjectControlEditorEdit.aspx?eProjectId=" + id;
+        var edit = await web.Open(url);
+        await Save(web, edit, new()
+        {
+            ["drpBuCode"] = FirstOption(edit, "drpBuCode"), ["drpLeadBy"] = FirstOption(edit, "drpLeadBy"), ["txtOrginalBudget"] = "25000000",
+            ["txtCCSchStart"] = "2026-01-05", ["txtCCSchEnd"] = "2026-03-31", ["txtCMSchStart"] = "2026-02-02", ["txtCMSchEnd"] = "2026-06-30",
+            ["txtNetworkNo"] = "NW" + jobNo,
+        });
+        Assert.Equal(DateTime.Today, Admin.Sql("SELECT ProjectControl_NetworkDate FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+        Assert.Equal(new DateTime(2026, 3, 31), Admin.Sql("SELECT CM_CC_RevisedEnd FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+        Assert.Equal(new DateTime(2026, 6, 30), Admin.Sql("SELECT CM_CM_RevisedEnd FROM Editor_EProject WHERE EProjectId=@p", ("@p", id)));
+
+        // the review mail goes on the first save, the MC mail when the job reaches MC: each once
+        await Save(web, await web.Open(url), new() { ["drpJobStatus"] = "MC" });
+        await Save(web, await web.Open(url), new());
+        string dir = Environment.GetEnvironmentVariable("SGGL_MAIL") ?? "../.run/mail";
+        var mails = Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).ToArray();
+        Assert.Single(mails.Where(m => m.Contains(review) && m.Contains(jobNo + " Lesson Learn Review")));
+        Assert.Single(mails.Where(m => m.Contains(mc) && m.Contains(jobNo + " Lesson Learn")));
+    }
+
+    [Fact]
     public async Task LessonLearnedIsAddedExportedAndDeleted()
     {
         var (id, jobNo) = NewProject();
@@ -173,6 +212,14 @@ public class Editor2Tests
         var mails = Directory.GetFiles(dir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray();
         Assert.Single(mails);
         Assert.Contains(jobNo, mails[0]);
+
+        // a job without a status yet saves too
+        var (noStatus, _) = NewProject();
+        Admin.Sql("UPDATE Editor_EProject SET ProjectControl_JobStatus=NULL WHERE EProjectId=@p", ("@p", noStatus));
+        done = await Admin.Click(web, await web.Open("EditorManage/PMEditorEdit.aspx?EProjectId=" + noStatus), "btnSave",
+            new Dictionary<string, string> { ["cbPM_PressureVessel"] = "true", ["txtPM_Remarks_Engineering"] = "Vessel planned" });
+        Assert.Contains("Save", Admin.Script(done), StringComparison.OrdinalIgnoreCase);
+        Assert.Equal("Vessel planned", Admin.Sql("SELECT PM_Remarks_Engineering FROM Editor_EProject WHERE EProjectId=@p", ("@p", noStatus)));
     }
     [Fact]
     public async Task PermitSqibAndTdcEntriesOfAProjectAreSaved()

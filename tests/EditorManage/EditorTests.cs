@@ -192,6 +192,17 @@ public class EditorTests
         Assert.Contains("Import success!", html);
         Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_CostReport WHERE EProjectId=@p", ("@p", id))));
         Assert.Equal(36000m, Convert.ToDecimal(Admin.Sql("SELECT ProjectControl_Actual FROM Editor_EProject WHERE EProjectId=@p", ("@p", id))));
+
+        // a figure that isn't a number stops the import; two rows of one new month give one report, the last row's
+        string[] header = { "Month", "JOB_NO", "BUDGET_ORG", "Budget_CHK", "ACTUAL", "Commit_PO", "Commit_SSR", "Cost_To_CMPT" };
+        html = await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile("EditorManage/CostReportIn.aspx", "fuAttachUrl", "bad.xlsx", Sggl.Tests.BaseInfo.Xlsx.Sheet(header,
+            new[] { "202701", jobNo, "50000", "5000", "n/a", "6000", "3000", "9000" }), "btnImport");
+        Assert.Contains("[ACTUAL]Must be in numeric format", html);
+        html = await Sggl.Tests.BaseInfo.BaseInfoCrud.PostWithFile("EditorManage/CostReportIn.aspx", "fuAttachUrl", "twice.xlsx", Sggl.Tests.BaseInfo.Xlsx.Sheet(header,
+            new[] { "202701", jobNo, "50000", "5000", "37000", "6000", "3000", "9000" }, new[] { "202701", jobNo, "50000", "5000", "38000", "6000", "3000", "8000" }), "btnImport");
+        Assert.Contains("Import success!", html);
+        Assert.Equal(38000m, Convert.ToDecimal(Admin.Sql("SELECT ActualCost FROM Editor_CostReport WHERE EProjectId=@p AND Monthly='202701'", ("@p", id))));
+        Assert.Equal(3, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_CostReport WHERE EProjectId=@p", ("@p", id))));
     }
 
     [Fact]
@@ -228,17 +239,27 @@ public class EditorTests
         Admin.Sql("INSERT INTO Base_Contractor (ContractorId, ContractorName, ContractorShortName) VALUES (@id, @n, @s)",
             ("@id", Guid.NewGuid().ToString()), ("@n", "Contractor " + contractor), ("@s", contractor));
         string disc = "50_Piping";
-        if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId='TDC-Disc' AND ConstValue=@v", ("@v", disc)) is int n && n == 0)
-            NewConst("TDC-Disc", disc);
+        foreach (var (group, value) in new[] { ("TDC-Disc", disc), ("TDC-Type", "D21_Construction") })
+            if (Admin.Sql("SELECT COUNT(*) FROM Base_Const WHERE GroupId=@g AND ConstValue=@v", ("@g", group), ("@v", value)) is int n && n == 0)
+                NewConst(group, value);
         using var web = await LogIn();
         var htd = await web.Open("EditorManage/CMHTDEdit.aspx?EProjectId=" + id);
         string g = htd.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
         var done = await Admin.Click(web, htd, "btnSave", new Dictionary<string, string>
         {
-            [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = contractor, [g + "$e$n0s$1"] = disc, [g + "$e$n0s$2"] = "2026-12-01", [g + "$e$n0s$3"] = "Received",
+            [g + "$rows"] = "n0s,n1s", [g + "$e$n0s$0"] = contractor, [g + "$e$n0s$1"] = disc, [g + "$e$n0s$2"] = "2026-12-01", [g + "$e$n0s$3"] = "Received",
+            [g + "$e$n1s$0"] = contractor, [g + "$e$n1s$1"] = disc, [g + "$e$n1s$2"] = "2026-12-02",
         });
         Assert.Contains("Save Successfully", Admin.Script(done));
         Assert.Equal(disc, Admin.Sql("SELECT Discipline FROM Editor_CM_HTD WHERE EProjectId=@p", ("@p", id)));
         Assert.Equal("Contractor " + contractor, Admin.Sql("SELECT Remarks FROM Editor_TDC WHERE EProjectId=@p AND Type='D21_Construction'", ("@p", id)));
+        // two rows of one discipline give it one construction document
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_TDC WHERE EProjectId=@p", ("@p", id))));
+
+        // the document editor saving it again keeps it synced from CM
+        var tdc = await web.Open("EditorManage/TDCEditorEdit.aspx?eProjectId=" + id);
+        string t = tdc.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!;
+        Assert.Contains("Save Successfully", Admin.Script(await Admin.Click(web, tdc, "btnSave", new Dictionary<string, string> { [t + "$rows"] = "0" })));
+        Assert.Equal(true, Admin.Sql("SELECT IsSync FROM Editor_TDC WHERE EProjectId=@p AND Type='D21_Construction'", ("@p", id)));
     }
 }
