@@ -55,7 +55,10 @@ namespace FineUIPro.Web.Evaluation
         {
             // Throws KeyNotFoundException when no extraction has been started for this id in the
             // current application domain, because entries are only added by btnExtractMonth_Click.
-            return percentIn[id];
+            lock (percentIn)
+            {
+                return percentIn[id];
+            }
         }
         /// <summary>
         /// 导出进度
@@ -176,13 +179,16 @@ namespace FineUIPro.Web.Evaluation
             t.Start();
             // Resets the progress to 0 when this user has extracted before, or adds the entry on
             // the first run, so polling never starts from the previous finished value.
-            if (percentIn.ContainsKey(this.CurrUser.UserId))
+            lock (percentIn)
             {
-                percentIn[this.CurrUser.UserId] = 0;
-            }
-            else
-            {
-                percentIn.Add(this.CurrUser.UserId, 0);
+                if (percentIn.ContainsKey(this.CurrUser.UserId))
+                {
+                    percentIn[this.CurrUser.UserId] = 0;
+                }
+                else
+                {
+                    percentIn.Add(this.CurrUser.UserId, 0);
+                }
             }
             // Starts the client-side script that polls the progress after the postback returns.
             PageContext.RegisterStartupScript("printX()");
