@@ -52,7 +52,10 @@ namespace FineUIPro.Web.Evaluation
                 // 100 * (i + 1 + p * EvaMonth) / (6 * EvaMonth) using integer division. With
                 // EvaMonth = 3 this first phase reports 5, 11, 16, and the last step of the sixth
                 // phase reports exactly 100.
-                percentIn[UserId] = 100 * (i + 1) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (i + 1) / (EvaMonth * 6);
+                }
                 List<FC_OverviewReport> items = new List<FC_OverviewReport>();
 
                 var parmarr1 = new List<SqlParameter>() {
@@ -262,7 +265,10 @@ namespace FineUIPro.Web.Evaluation
             {
                 // Second phase: the offset EvaMonth continues the percentage where the quality
                 // pass stopped.
-                percentIn[UserId] = 100 * (n + 1 + EvaMonth) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (n + 1 + EvaMonth) / (EvaMonth * 6);
+                }
                 List<FC_OverviewReport> Aitems = new List<FC_OverviewReport>();
                 var Parmarr2 = new List<SqlParameter>() {
                     new SqlParameter("@StartTime", StartTime.AddMonths(n)),
@@ -448,7 +454,10 @@ namespace FineUIPro.Web.Evaluation
             for (int j = 0; j < EvaMonth; j++)
             {
                 // Third phase of the progress count.
-                percentIn[UserId] = 100 * (j + 1 + EvaMonth * 2) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (j + 1 + EvaMonth * 2) / (EvaMonth * 6);
+                }
 
                 List<FC_NoEvaluatedUser> NotEvaluatedusers = new List<FC_NoEvaluatedUser>();
                 var parmarr1 = new List<SqlParameter>() {
@@ -684,7 +693,10 @@ namespace FineUIPro.Web.Evaluation
             {
                 // Fourth phase: safety counterpart of the pass above, with identical grouping. It
                 // differs only in the procedure called and in IsSafe = true.
-                percentIn[UserId] = 100 * (n + 1 + EvaMonth * 3) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (n + 1 + EvaMonth * 3) / (EvaMonth * 6);
+                }
 
                 List<FC_NoEvaluatedUser> NotSafeEvaluatedusers = new List<FC_NoEvaluatedUser>();
                 var Parmarr2 = new List<SqlParameter>() {
@@ -917,7 +929,10 @@ namespace FineUIPro.Web.Evaluation
             for (int i = 0; i < EvaMonth; i++)
             {
                 // Fifth phase of the progress count.
-                percentIn[UserId] = 100 * (i + 1 + EvaMonth * 4) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (i + 1 + EvaMonth * 4) / (EvaMonth * 6);
+                }
                 List<FC_BigDepartEvaRate> items = new List<FC_BigDepartEvaRate>();
                 var parmarr1 = new List<SqlParameter>() {
                     new SqlParameter("@StartTime", StartTime.AddMonths(i)),
@@ -959,7 +974,10 @@ namespace FineUIPro.Web.Evaluation
             for (int i = 0; i < EvaMonth; i++)
             {
                 // Sixth and last phase; its final step brings progress to 100.
-                percentIn[UserId] = 100 * (i + 1 + EvaMonth * 5) / (EvaMonth * 6);
+                lock (percentIn)
+                {
+                    percentIn[UserId] = 100 * (i + 1 + EvaMonth * 5) / (EvaMonth * 6);
+                }
                 List<FC_BigDepartEvaRate> items = new List<FC_BigDepartEvaRate>();
                 var parmarr1 = new List<SqlParameter>() {
                     new SqlParameter("@StartTime", StartTime.AddMonths(i)),
