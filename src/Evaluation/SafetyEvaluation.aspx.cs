@@ -216,6 +216,10 @@ namespace FineUIPro.Web.Evaluation
 
         protected void btnUndo_OnClick(object sender, EventArgs e)
         {
+            if (CurrUser.Account != "gly")
+            {
+                return;
+            }
             if (!(this.drpContractNo.SelectedValue == "null"))
             {
                 var journalEvaluation =
@@ -656,10 +660,10 @@ namespace FineUIPro.Web.Evaluation
                             });
                         }
 
-                        if (scoreEdits.Where(p => p.EvaluateType == "1").ToList().Count() > 0)
+                        if (scoreEdits.Where(p => Grid1.Rows[p.Index].DataKeys[1].ToString() == "1").ToList().Count() > 0)
                         {
                             this.BindGrid();
-                            Alert.ShowInParent("You have already evaluated " + string.Join(",", scoreEdits.Where(p => p.EvaluateType == "1").Select(p => p.Id).ToList()) + "!");
+                            Alert.ShowInParent("You have already evaluated " + string.Join(",", scoreEdits.Where(p => Grid1.Rows[p.Index].DataKeys[1].ToString() == "1").Select(p => p.Id).ToList()) + "!");
                             return;
                         }
 
@@ -667,7 +671,7 @@ namespace FineUIPro.Web.Evaluation
                         if (modifiedDict.ConvertAll(p => p.Values).SelectMany(p => p.Values).ToList().Where(s => txValue.Contains(s)).Count() > 0)
                         {
                             PageContext.RegisterStartupScript(Confirm.GetShowReference("当前评价结果存在“零星”，“半星”，“一星”，“五星”，是否确认保存？", string.Empty,
-                                     MessageBoxIcon.Question, PageManager1.GetCustomEventReference(false, "Confirm_OK"), PageManager1.GetCustomEventReference("Confirm_Cancel")));
+                                     MessageBoxIcon.Question, PageManager1.GetCustomEventReference(false, "Confirm_OK_" + e.RowIndex), PageManager1.GetCustomEventReference("Confirm_Cancel")));
                         }
                         else
                         {
@@ -731,10 +735,10 @@ namespace FineUIPro.Web.Evaluation
                         });
                     }
 
-                    if (scoreEdits.Where(p => p.EvaluateType == "1").ToList().Count() > 0)
+                    if (scoreEdits.Where(p => Grid1.Rows[p.Index].DataKeys[1].ToString() == "1").ToList().Count() > 0)
                     {
                         this.BindGrid();
-                        Alert.ShowInParent("You have already evaluated " + string.Join(",", scoreEdits.Where(p => p.EvaluateType == "1").Select(p => p.Id).ToList()) + "!");
+                        Alert.ShowInParent("You have already evaluated " + string.Join(",", scoreEdits.Where(p => Grid1.Rows[p.Index].DataKeys[1].ToString() == "1").Select(p => p.Id).ToList()) + "!");
                         return;
                     }
 
@@ -763,12 +767,17 @@ namespace FineUIPro.Web.Evaluation
 
         protected void PageManager1_CustomEvent(object sender, CustomEventArgs e)
         {
-            if (e.EventArgument == "Confirm_OK")
+            if (e.EventArgument.StartsWith("Confirm_OK"))
             {
                 var scoreEdits = new List<ScoreEditDto>();
                 var modifiedDict = JsonConvert.DeserializeObject<List<ScoreModified>>(Grid1.GetModifiedData().ToString());
                 if (modifiedDict.Count > 0)
                 {
+                    if (e.EventArgument.StartsWith("Confirm_OK_"))
+                    {
+                        int confirmRowIndex = int.Parse(e.EventArgument.Substring("Confirm_OK_".Length));
+                        modifiedDict = modifiedDict.Where(p => p.Index == confirmRowIndex).ToList();
+                    }
                     foreach (var values in modifiedDict)
                     {
                         HiddenField hidDep1 = Grid1.Rows[values.Index].FindControl("hidisDepScore1") as HiddenField;
@@ -1076,6 +1085,10 @@ namespace FineUIPro.Web.Evaluation
 
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
+            if (CurrUser.Account != "gly")
+            {
+                return;
+            }
             using (Model.SGGLDB db = BLL.Funs.DB)
             {
                 db.CommandTimeout = 600;
@@ -1142,7 +1155,8 @@ namespace FineUIPro.Web.Evaluation
                             }
                             db.FC_Score.InsertOnSubmit(fcScore);
                             var lsNo = new List<Model.FC_SESReportView>();
-                            lsNo = db.FC_SESReportView.Where(p => p.FO_NO == itemUser.FO_NO && p.Requisitioner == itemUser.UserName).ToList();
+                            var requisitionerAccount = db.Sys_User.Where(u => u.UserId == itemUser.UserId).Select(u => u.Account).FirstOrDefault();
+                            lsNo = db.FC_SESReportView.Where(p => p.FO_NO == itemUser.FO_NO && p.Requisitioner == requisitionerAccount).ToList();
                             if (lsNo.Count > 0)
                             {
                                 var lstScoreEvaluates = new List<Model.Score_JournalEvaluation>();
@@ -1190,12 +1204,12 @@ namespace FineUIPro.Web.Evaluation
                             Model.TAR_HonestyTimelyView tarhtModel = db.TAR_HonestyTimelyView.FirstOrDefault(p => p.Contract_No == itemDep.FO_NO);
                             Model.HonestyTimelyView hfc = db.HonestyTimelyView.FirstOrDefault(p => p.Contract_No == itemDep.FO_NO);
                             fcScore.Contract_No = itemDep.FO_NO;
-                            fcScore.Score1 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 5) > 0 ? 0 : -0.01m;
-                            fcScore.Score2 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 6) > 0 ? 0 : -0.01m;
-                            fcScore.Score3 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 2) > 0 ? 0 : -0.01m;
-                            fcScore.Score4 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 3) > 0 ? 0 : -0.01m;
-                            fcScore.Score5 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 7) > 0 ? 0 : -0.01m;
-                            fcScore.Score6 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.UserType == 4) > 0 ? 0 : -0.01m;
+                            fcScore.Score1 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 5) > 0 ? 0 : -0.01m;
+                            fcScore.Score2 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 6) > 0 ? 0 : -0.01m;
+                            fcScore.Score3 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 2) > 0 ? 0 : -0.01m;
+                            fcScore.Score4 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 3) > 0 ? 0 : -0.01m;
+                            fcScore.Score5 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 7) > 0 ? 0 : -0.01m;
+                            fcScore.Score6 = lstEmailUserLeaderViews.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 4) > 0 ? 0 : -0.01m;
                             fcScore.UserId = itemDep.UserId;
                             fcScore.UserName = itemDep.UserName;
                             fcScore.DateIn = Convert.ToDateTime(strYear + "-" + strMonth + "-" + "12");
@@ -1231,7 +1245,8 @@ namespace FineUIPro.Web.Evaluation
                             }
                             else
                             {
-                                lsNo = db.FC_SESReportView.Where(p => p.FO_NO == itemDep.FO_NO && (p.MainCoordinatorUser == itemDep.UserName || p.ContractAdminUser == itemDep.UserName || p.UserRepresentativeUser == itemDep.UserName)).ToList();
+                                var depAccount = db.Sys_User.Where(u => u.UserId == itemDep.UserId).Select(u => u.Account).FirstOrDefault();
+                                lsNo = db.FC_SESReportView.Where(p => p.FO_NO == itemDep.FO_NO && (p.MainCoordinatorUser == depAccount || p.ContractAdminUser == depAccount || p.UserRepresentativeUser == depAccount)).ToList();
                             }
                             if (lsNo.Count > 0)
                             {
