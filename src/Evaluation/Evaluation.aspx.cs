@@ -97,6 +97,10 @@ namespace FineUIPro.Web.Evaluation
         /// </summary>
         protected void btnUndo_OnClick(object sender, EventArgs e)
         {
+            if (CurrUser.Account != "gly")
+            {
+                return;
+            }
             // "null" is the value of the placeholder item that FineUIPleaseSelect adds, so nothing
             // happens until a real contract is chosen.
             if (this.drpContractNo.SelectedValue != "null")
@@ -862,6 +866,10 @@ namespace FineUIPro.Web.Evaluation
         /// </summary>
         protected void btnAutoEvaluation_OnClick(object sender, EventArgs e)
         {
+            if (CurrUser.Account != "gly")
+            {
+                return;
+            }
             using (SGGLDB db = Funs.DB)
             {
                 // Ten minutes, since the loops below run several queries for each contract and
@@ -946,8 +954,9 @@ namespace FineUIPro.Web.Evaluation
                             db.FC_Score.InsertOnSubmit(score);
                             List<Sys_User> sysUserList = new List<Sys_User>();
                             List<FC_SESReportView> reportViewList = new List<FC_SESReportView>();
+                            var requisitionerAccount = db.Sys_User.Where(u => u.UserId == itemUser.UserId).Select(u => u.Account).FirstOrDefault();
                             reportViewList = db.FC_SESReportView.Where(p => p.FO_NO == itemUser.FO_NO
-                                                                          && p.Requisitioner == itemUser.UserName).ToList();
+                                                                          && p.Requisitioner == requisitionerAccount).ToList();
                             if (reportViewList.Count > 0)
                             {
                                 List<Score_JournalEvaluation> list = new List<Score_JournalEvaluation>();
@@ -998,15 +1007,15 @@ namespace FineUIPro.Web.Evaluation
                             score.Contract_No = itemDep.FO_NO;
                             // The user types map to score columns in the same way as in BindGrid:
                             // 5 to Score1, 6 to Score2, 2 to Score3, 3 to Score4, 7 to Score5 and
-                            // 4 to Score6. The types are counted over all of this user's rows, not
-                            // only the ones for this contract. A column the person has no type for
-                            // gets -0.01 ("not applicable"), the others get 0.
-                            score.Score1 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 5) > 0 ? 0 : -0.01M;
-                            score.Score2 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 6) > 0 ? 0 : -0.01M;
-                            score.Score3 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 2) > 0 ? 0 : -0.01M;
-                            score.Score4 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 3) > 0 ? 0 : -0.01M;
-                            score.Score5 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 7) > 0 ? 0 : -0.01M;
-                            score.Score6 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.UserType == 4) > 0 ? 0 : -0.01M;
+                            // 4 to Score6. The types are counted over this user's rows for this
+                            // contract. A column the person has no type for gets -0.01 ("not
+                            // applicable"), the others get 0.
+                            score.Score1 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 5) > 0 ? 0 : -0.01M;
+                            score.Score2 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 6) > 0 ? 0 : -0.01M;
+                            score.Score3 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 2) > 0 ? 0 : -0.01M;
+                            score.Score4 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 3) > 0 ? 0 : -0.01M;
+                            score.Score5 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 7) > 0 ? 0 : -0.01M;
+                            score.Score6 = emailUserLeaderList.Count(p => p.UserId == itemDep.UserId && p.FO_NO == itemDep.FO_NO && p.UserType == 4) > 0 ? 0 : -0.01M;
                             score.UserId = itemDep.UserId;
                             score.UserName = itemDep.UserName;
                             score.DateIn = Convert.ToDateTime(year + "-" + month + "-12");
@@ -1056,10 +1065,11 @@ namespace FineUIPro.Web.Evaluation
                             }
                             else
                             {
+                                var depAccount = db.Sys_User.Where(u => u.UserId == itemDep.UserId).Select(u => u.Account).FirstOrDefault();
                                 reportViewList = db.FC_SESReportView.Where(p => p.FO_NO == itemDep.FO_NO
-                                                                             && (p.MainCoordinatorUser == itemDep.UserName
-                                                                              || p.ContractAdminUser == itemDep.UserName
-                                                                                || p.UserRepresentativeUser == itemDep.UserName)).ToList();
+                                                                             && (p.MainCoordinatorUser == depAccount
+                                                                              || p.ContractAdminUser == depAccount
+                                                                                || p.UserRepresentativeUser == depAccount)).ToList();
                             }
                             if (reportViewList.Count > 0)
                             {
