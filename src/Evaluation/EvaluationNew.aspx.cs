@@ -738,7 +738,7 @@ namespace FineUIPro.Web.Evaluation
                         });
                     }
 
-                    var scores = scoreEditDtos.Where(p => p.EvaluateType == "1").ToList();
+                    var scores = scoreEditDtos.Where(p => this.Grid1.DataKeys[p.Index][1].ToString() == "1").ToList();
                     if (scores.Count > 0)
                     {
                         BindGrid();
