@@ -179,6 +179,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
 
 
                     this.txtCH_TrustUnit.Text = "示例建设工程有限公司";
+                    this.drpTestingTime.Text = "焊后";
                     if (iso != null)
                     {
                         this.txtIsoNo.Text = iso.ISO_IsoNo;
@@ -287,10 +288,6 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     this.drpMagneticPowderType.Text = "黑磁膏";
                     this.drpConcentration.Text = "1.2-2.4mL/100mL";
                     this.txtImposingMethod.Text = "喷洒";
-                    // This unconditionally replaces the testing time taken from the testing
-                    // parameters above, so that value only shows when a saved report or the user
-                    // changes it later.
-                    this.drpTestingTime.Text = "焊后";
 
                     string jointType1 = string.Empty;
                     foreach (var jointNo in jotIds)
