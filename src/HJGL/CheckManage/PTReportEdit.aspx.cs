@@ -132,6 +132,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     // project stays null when the ISO_ID matches no isometric record.
                     Model.Base_Project project = iso != null ? BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId) : null;
                     this.txtCH_TrustUnit.Text = "示例施工单位";//检测单位 默认
+                    this.drpTestingTime.Text = "焊后";   //试验时机
                     if (iso != null)
                     {
                         this.txtIsoNo.Text = iso.ISO_IsoNo;
@@ -217,10 +218,6 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     this.txtSensitivityTestBlock.Text = "C级";    //A型灵敏度试块
                     this.txtTestBlock.Text = "B型";    //B型试块
                     this.txtSurfaceState.Text = "机械打磨";    //表面状态
-                    // This default runs after the welding-specification lookup above, so the
-                    // TestingTime read from TestingParameters is always overwritten unless a saved
-                    // report restores it.
-                    this.drpTestingTime.Text = "焊后";   //试验时机         
                     // Whitespace-padded unit placeholders leave room for the tester to write the
                     // value on the printed report; a saved report later replaces them.
                     this.txtOsmoticTemperature.Text = "               ℃";    //渗透温度
