@@ -194,6 +194,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
                     var hardTestReport = BLL.Funs.DB.HJGL_CH_HardTestReport.Where(x => x.ISO_ID == ISO_ID);
                     var project = iso != null ? BLL.Base_ProjectService.GetProjectByProjectId(iso.ProjectId) : null;
                     this.txtCH_TrustUnit.Text = "示例建设工程有限公司";
+                    this.drpTestingTime.Text = "焊后";
+                    this.txtTubeVoltage.Text = "               kv";
                     if (iso != null)
                     {
                         this.txtIsoNo.Text = iso.ISO_IsoNo;
@@ -259,12 +261,9 @@ namespace FineUIPro.Web.HJGL.CheckManage
                             this.drpEquipmentCode.Text = equipment.EquipmentCode;
                         }
                     }
-                    // These assignments run after the lookups above, so their values replace what
-                    // the parameter record put into the testing time. A saved report loaded below
-                    // replaces them again.
+                    // A saved report loaded below replaces these defaults.
                     this.txtSpecifications.Text = Specifications;
                     this.drpHotProessState.Text = "消应力";
-                    this.drpTestingTime.Text = "焊后";
                     this.txtTechnicalGrade.Text = "AB";
                     this.txtFilmModel.Text = "AGFA C";
                     this.txtIntensifyingWay.Text = "Pb(0.1/0.1)";
@@ -408,7 +407,6 @@ namespace FineUIPro.Web.HJGL.CheckManage
                         // The hidden field holds the code that is actually saved. The text box
                         // only displays it.
                         this.txtRTReportCode.Text = this.hdReportCode.Text;
-                        this.txtTubeVoltage.Text = "               kv";
                     }
                     #endregion
                     // The grid is bound only when a key was supplied. Without a key the page shows
@@ -585,8 +583,8 @@ namespace FineUIPro.Web.HJGL.CheckManage
             // orders the rows by joint number, then film number. Joints whose batch PointType is
             // '2' get a 'K' suffix. Repair film numbers carry the repair mark appended. An empty
             // @STE_ID2 matches any second steel. The LEFT JOINs behave as inner joins here because
-            // the WHERE clause tests their columns. A joint with several batch detail rows appears
-            // once per row.
+            // the WHERE clause tests their columns. Only the batch detail row of the report's batch
+            // is joined, so a joint in several batches appears once.
             string strSql = @"SELECT v.* FROM
                               (SELECT ROW_NUMBER() OVER(ORDER BY report.JOT_JointNo,report.FilmNum) AS Number,report.* 
                                FROM
@@ -600,7 +598,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                 LEFT JOIN DBO.HJGL_CH_TrustItem AS TrustItem ON TrustItem.CH_TrustItemID = QualityRating.CH_TrustItemID
                                 LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = TrustItem.CH_TrustID
                                 LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=QualityRating.JOT_ID
-                                LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID
+                                LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = QualityRating.JOT_ID AND batchDetail.BatchId = trust.BatchId
                                 LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =JointInfo.JOT_CellWelder
                              WHERE QualityRating.ISO_ID=@ISO_ID 
                              AND JointInfo.JOT_JointDesc=@JOT_JointDesc AND JointInfo.STE_ID=@STE_ID AND (JointInfo.STE_ID2=@STE_ID2 or @STE_ID2='') AND JointInfo.WME_ID=@WME_ID
@@ -619,7 +617,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                             LEFT JOIN dbo.HJGL_CH_RepairItem AS repairItem ON repairItem.CH_RepairItemId = qualityRatingRepair.CH_RepairItemId
                             LEFT JOIN dbo.HJGL_CH_Repair repair ON repair.CH_RepairID = repairItem.CH_RepairID
                             LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=qualityRatingRepair.JOT_ID
-                            LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = qualityRatingRepair.JOT_ID
+                            LEFT JOIN dbo.HJGL_BO_BatchDetail batchDetail ON batchDetail.JOT_ID = qualityRatingRepair.JOT_ID AND batchDetail.BatchId = repair.BatchId
                             LEFT JOIN dbo.HJGL_CH_RepairItemRecord record ON record.RepairItemRecordId = repairItem.RepairItemRecordId
                             LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =record.JOT_CellWelder
                             WHERE qualityRatingRepair.ISO_ID=@ISO_ID 
