@@ -105,7 +105,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                 LEFT JOIN DBO.HJGL_CH_TrustItem AS TrustItem ON TrustItem.CH_TrustItemID = QualityRating.CH_TrustItemID
                                 LEFT JOIN dbo.HJGL_CH_Trust trust ON trust.CH_TrustID = TrustItem.CH_TrustID
                                 LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=QualityRating.JOT_ID
-                                LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.JOT_ID=QualityRating.JOT_ID
+                                LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.JOT_ID=QualityRating.JOT_ID AND BatchDetail.BatchId=trust.BatchId
                                 LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =JointInfo.JOT_CellWelder
                                 LEFT JOIN DBO.HJGL_PW_IsoInfo AS IsoInfo ON IsoInfo.ISO_ID = QualityRating.ISO_ID
                                 LEFT JOIN dbo.HJGL_BS_Steel AS Steel ON Steel.STE_ID = IsoInfo.STE_ID
@@ -125,7 +125,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                             LEFT JOIN dbo.HJGL_CH_RepairItem AS repairItem ON repairItem.CH_RepairItemId = qualityRatingRepair.CH_RepairItemId
                             LEFT JOIN dbo.HJGL_CH_Repair repair ON repair.CH_RepairID = repairItem.CH_RepairID
                             LEFT JOIN DBO.HJGL_PW_JointInfo AS JointInfo ON JointInfo.JOT_ID=qualityRatingRepair.JOT_ID
-                            LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.JOT_ID=qualityRatingRepair.JOT_ID
+                            LEFT JOIN DBO.HJGL_BO_BatchDetail AS BatchDetail ON BatchDetail.JOT_ID=qualityRatingRepair.JOT_ID AND BatchDetail.BatchId=repair.BatchId
                             LEFT JOIN dbo.HJGL_CH_RepairItemRecord record ON record.RepairItemRecordId = repairItem.RepairItemRecordId
                             LEFT JOIN DBO.HJGL_BS_Welder AS Welder ON Welder.WED_ID =record.JOT_CellWelder
                             LEFT JOIN DBO.HJGL_PW_IsoInfo AS IsoInfo ON IsoInfo.ISO_ID = qualityRatingRepair.ISO_ID
