@@ -405,7 +405,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                          select x;
                         if (repairItem.Count() > 0)
                         {
-                            var getFilmRepairInfo = from x in Funs.DB.HJGL_BO_QualityRatingRepair where x.CH_RepairItemId == repairItem.First().CH_RepairItemId select x;
+                            var getFilmRepairInfo = from x in Funs.DB.HJGL_BO_QualityRatingRepair where repairItem.Select(y => y.CH_RepairItemId).Contains(x.CH_RepairItemId) select x;
                             if (getFilmRepairInfo.Count() > 0)
                             {
                                 Funs.DB.HJGL_BO_QualityRatingRepair.DeleteAllOnSubmit(getFilmRepairInfo);
