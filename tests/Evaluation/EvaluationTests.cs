@@ -194,14 +194,15 @@ public class EvaluationTests
         Assert.True(Admin.RowIndexOf(report, fo) >= 0, report.Text);
         Assert.Contains(fo, (await admin.Open("MyWebService.asmx/GetContractEvaluation?month=" + LastMonth)).Text);
 
-        // The extraction (a score a month earlier too) fills the safety overview of that month, and the server lives on.
+        // The extraction (a score a month earlier too) fills the safety overview of both months, the latest included,
+        // and the server lives on.
         Admin.Sql("INSERT INTO FC_Score (Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, DateIn) " +
                   "SELECT Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, @d FROM FC_Score WHERE Contract_No = @fo",
             ("@d", FirstOfMonth.AddMonths(-1)), ("@fo", fo));
         await admin.PostBack(await admin.Open("Evaluation/PerformanceReport.aspx"), "btnExtract");
-        for (int i = 0; i < 60 && Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))) == 0; i++)
+        for (int i = 0; i < 60 && Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))) < 2; i++)
             await Task.Delay(1000);
-        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))));
+        Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_OverviewReport WHERE FO_NO = @fo AND IsSafe = 1", ("@fo", fo))));
         Assert.Equal(200, (await admin.Open("Evaluation/PerformanceReport.aspx")).Status);
     }
 
