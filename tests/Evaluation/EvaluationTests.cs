@@ -122,8 +122,35 @@ public class EvaluationTests
         var scores = new[] { 3, 5, 7, 9, 11, 13 }.ToDictionary(c => $"Grid1$e${row}${c}", _ => "3");
         Assert.Contains("Evaluated successfully", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15", scores)));
         page = await web.Open("Evaluation/EvaluationNew.aspx");
-        Assert.Contains("已评价，无法继续评价!", Admin.Script(await web.PostBack(page, "Grid1", $"Command${Admin.RowIndexOf(page, fo)}$15")));
+        row = Admin.RowIndexOf(page, fo);
+        Assert.Contains("已评价，无法继续评价!", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15")));
+        // Rated again with stars: refused, the one score stays.
+        scores = new[] { 3, 5, 7, 9, 11, 13 }.ToDictionary(c => $"Grid1$e${row}${c}", _ => "3");
+        Assert.Contains("You have already evaluated", Admin.Script(await web.PostBack(page, "Grid1", $"Command${row}$15", scores)));
         Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo))));
+    }
+
+    [Fact]
+    public async Task ConfirmedStarsSaveOnlyTheEvaluatedRow()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO"), other = Admin.Unique("FO");
+        string account = await NewContract(admin, fo);
+        await NewContract(admin, other);
+        var user = Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!;
+        Admin.Sql("UPDATE FC_SESRelatedData SET Contract_Admin = @u, User_Representative = @u WHERE FO_NO = @fo", ("@u", user), ("@fo", other));
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        var page = await web.Open("Evaluation/EvaluationNew.aspx");
+        int row = Admin.RowIndexOf(page, fo), otherRow = Admin.RowIndexOf(page, other);
+        // Five stars on the row evaluated, three on the other row (not evaluated): only the confirmed row is saved.
+        var scores = new[] { 3, 5, 7, 9, 11, 13 }.SelectMany(c => new[] { ($"Grid1$e${row}${c}", "5"), ($"Grid1$e${otherRow}${c}", "3") })
+            .ToDictionary(x => x.Item1, x => x.Item2);
+        var asked = await web.PostBack(page, "Grid1", $"Command${row}$15", scores);
+        string confirm = System.Text.RegularExpressions.Regex.Match(Admin.Script(asked), "Confirm_OK[^\"'\\\\]*").Value;
+        Assert.Contains("Evaluated successfully", Admin.Script(await web.PostBack(asked, "PageManager1", confirm)));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", fo))));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", other))));
     }
 
     [Fact]
