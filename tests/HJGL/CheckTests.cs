@@ -118,6 +118,34 @@ public class CheckTests
         Assert.True(Admin.RowIndexOf(print, "ISO-" + s.Code) >= 0, print.Text);
     }
 
+    /// <summary>The repair notice of a joint whose passing film shows one defect and whose failing film another records
+    /// the failing film's defect only; the administrator's reset of the check removes the rating repairs of each of the
+    /// record's repair items.</summary>
+    [Fact]
+    public async Task RepairNoticeTakesTheFailingFilmsDefectAndResetRemovesEveryRepairRating()
+    {
+        var (s, web, isoId, jot1, _, itemId) = await Request();
+        using var _w = web;
+        foreach (var (film, pass, notFusion, crack) in new[] { ("A", "合格", 1, 0), ("B", "不合格", 0, 1) })
+            Admin.Sql("INSERT INTO HJGL_BO_QualityRating (QualityRatingId, CH_TrustItemID, JOT_ID, ISO_ID, FilmNum, IsPass, NotFusion, Cack) VALUES (@q, @i, @j, @iso, @f, @p, @n, @c)",
+                ("@q", Guid.NewGuid().ToString()), ("@i", itemId), ("@j", jot1), ("@iso", isoId), ("@f", film), ("@p", pass), ("@n", notFusion), ("@c", crack));
+        await web.Open($"HJGL/CheckManage/RepairNotice.aspx?trustItemID={itemId}");
+        Assert.Equal("裂纹", Admin.Sql("SELECT DefectNature FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i AND FilmNum = 'B'", ("@i", itemId)));
+
+        // The record repaired twice (two repair items, each with its film's rating), then the check reset to pending.
+        string record = (string)Admin.Sql("SELECT RepairItemRecordId FROM HJGL_CH_RepairItemRecord WHERE TrustItemID = @i", ("@i", itemId))!;
+        foreach (var repairItem in new[] { Guid.NewGuid().ToString(), Guid.NewGuid().ToString() })
+        {
+            Admin.Sql("INSERT INTO HJGL_CH_RepairItem (CH_RepairItemId, JOT_ID, RepairItemRecordId) VALUES (@i, @j, @r)", ("@i", repairItem), ("@j", jot1), ("@r", record));
+            Admin.Sql("INSERT INTO HJGL_BO_QualityRatingRepair (QualityRatingRepairId, CH_RepairItemId, JOT_ID, ISO_ID, FilmNum) VALUES (@q, @i, @j, @iso, 'B')",
+                ("@q", Guid.NewGuid().ToString()), ("@i", repairItem), ("@j", jot1), ("@iso", isoId));
+        }
+        var check = await web.PostBack(await web.Open("HJGL/CheckManage/CheckManage.aspx"), "tvControlItem", "Command$" + s.ProjectId);
+        var sel = Admin.Select(check, 0);
+        Assert.Contains("已修改为待检测状态", Admin.Script(await Admin.Click(web, check, "btnModify", new Dictionary<string, string> { [sel.Key] = sel.Value })));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_BO_QualityRatingRepair WHERE JOT_ID = @j", ("@j", jot1))));
+    }
+
     /// <summary>The radiographic, ultrasonic, magnetic and penetrant report windows (their list is not in the repository;
     /// opened by the address it builds: pipeline|specification|method|batch|joints, steels and welding method) of a trust
     /// of that method: prefilled from the trust, list the joint's rating (RT also its repair's), save the report under the
