@@ -154,6 +154,18 @@ public class EvaluationTests
     }
 
     [Fact]
+    public async Task ProposalWarningIsStoredOnceOverSaves()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        await NewContract(admin, fo);
+        Admin.Sql("UPDATE FC_SESRelatedData SET NCRReviewNum = 3 WHERE FO_NO = @fo", ("@fo", fo));
+        for (int i = 0; i < 2; i++)
+            Assert.Contains("Save successfully", Admin.Script(await Admin.Click(admin, await admin.Open("Evaluation/ContractorEvaluationEdit.aspx?foNo=" + fo), "btnSave")));
+        Assert.Equal("序号1：该合同累计三个NCR提前终止合同且不得参与下轮合同", Admin.Sql("SELECT Proposed FROM FC_SESRelatedData WHERE FO_NO = @fo", ("@fo", fo)));
+    }
+
+    [Fact]
     public async Task WebServiceListsTheContracts()
     {
         using var admin = await LogIn();
