@@ -368,8 +368,8 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 if (values.Value<string>("IsShow").ToString() == "True")
                 { newItem1.IsShow = true; }
                 newItem1.TestPart = values.Value<string>("TestPart").ToString();
-                newItem1.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue1").ToString());
-                newItem1.Remark = values.Value<string>("Remark").ToString();
+                newItem1.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue1"));
+                newItem1.Remark = values.Value<string>("Remark");
                 newItem1.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
                 newItems.Add(newItem1);
 
@@ -379,9 +379,9 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 newItem2.SortIndex = Funs.GetNewIntOrZero(values.Value<string>("SortIndex").ToString());
                 newItem2.Flag = Funs.GetNewIntOrZero(values.Value<string>("Flag").ToString());
                 newItem2.TestPart = values.Value<string>("TestPart").ToString();
-                newItem2.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue2").ToString());
+                newItem2.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue2"));
                 newItem2.IsShow = false;
-                newItem2.Remark = values.Value<string>("Remark").ToString();
+                newItem2.Remark = values.Value<string>("Remark");
                 newItem2.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
                 newItems.Add(newItem2);
 
@@ -391,9 +391,9 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 newItem3.SortIndex = Funs.GetNewIntOrZero(values.Value<string>("SortIndex").ToString());
                 newItem3.Flag = Funs.GetNewIntOrZero(values.Value<string>("Flag").ToString());
                 newItem3.TestPart = values.Value<string>("TestPart").ToString();
-                newItem3.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue3").ToString());
+                newItem3.HardNessValue = Funs.GetNewInt(values.Value<string>("HardNessValue3"));
                 newItem3.IsShow = null;
-                newItem3.Remark = values.Value<string>("Remark").ToString();
+                newItem3.Remark = values.Value<string>("Remark");
                 newItem3.HotProessTrustId = values.Value<string>("HotProessTrustId").ToString();
                 newItems.Add(newItem3);
 
@@ -421,7 +421,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     string rowId = Grid1.Rows[rowIndex].DataKeys[0].ToString();
                     List<Model.HJGL_CH_HardTestReportItem> items = new List<Model.HJGL_CH_HardTestReportItem>();
                     Model.HJGL_CH_HardTestReportItem q = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportItemByID(rowId);
-                    List<Model.HJGL_CH_HardTestReportItem> qs = BLL.Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.JOT_ID == q.JOT_ID && x.TestPart == q.TestPart && x.SortIndex == q.SortIndex && x.Flag == q.Flag).ToList();
+                    List<Model.HJGL_CH_HardTestReportItem> qs = BLL.Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.HardTestReportId == this.HardTestReportId && x.JOT_ID == q.JOT_ID && x.TestPart == q.TestPart && x.SortIndex == q.SortIndex && x.Flag == q.Flag).ToList();
                     items.Add(q);
                     items.AddRange(qs);
                     foreach (Model.HJGL_CH_HardTestReportItem item in items)
