@@ -574,7 +574,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     {
                         result.CannotCheck = true;
                     }
-                    result.Remark = valuesItem.Value<string>("Remark").ToString();
+                    result.Remark = valuesItem.Value<string>("Remark");
                     BLL.HJGL_CH_HardTestResultService.AddHardTestResult(result);
 
                 }
