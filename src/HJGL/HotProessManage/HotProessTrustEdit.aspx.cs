@@ -320,7 +320,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                         newItem.JOT_ID = values.Value<string>("JOT_ID").ToString();
                         newItem.ProessTypes = HJGL_CH_HotProessTrustService.GetProessTypesId(cblProessTypes.Items[j].Value);
                         newItem.TrustDate = Funs.GetNewDateTime(values.Value<string>("TrustDate").ToString());
-                        newItem.Remark = values.Value<string>("Remark").ToString();
+                        newItem.Remark = values.Value<string>("Remark");
                         if (!string.IsNullOrEmpty(values.Value<string>("HardTestResultId").ToString()))
                         {
                             newItem.HardTestResultId = values.Value<string>("HardTestResultId").ToString();
