@@ -295,7 +295,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                         newHotProessTrustItem.JOT_ID = values.Value<string>("JOT_ID").ToString();
                         newHotProessTrustItem.ProessTypes = BLL.HJGL_CH_HotProessTrustService.GetProessTypesId(cblProessTypes.Items[j].Value);
                         newHotProessTrustItem.TrustDate = BLL.Funs.GetNewDateTime(values.Value<string>("TrustDate").ToString());
-                        newHotProessTrustItem.Remark = values.Value<string>("Remark").ToString();
+                        newHotProessTrustItem.Remark = values.Value<string>("Remark");
                         newHotProessTrustItem.TrustItemID = values.Value<string>("TrustItemID").ToString();
 
                         BLL.HJGL_CH_HotProessTrustService.AddCH_HotProessTrustItem(newHotProessTrustItem);
