@@ -634,7 +634,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         {
             // The flag is only written when a report node is selected; at project or root level
             // the change is ignored.
-            if (this.tvControlItem.SelectedNode.CommandName == "报告单号")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "报告单号")
             {
                 var getCH_HardTestReport = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportByID(this.HardTestReportId);
                 if (getCH_HardTestReport != null)
