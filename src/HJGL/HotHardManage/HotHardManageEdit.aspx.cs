@@ -584,7 +584,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
         /// <param name="e"></param>
         protected void cbIsPrint_CheckedChanged(object sender, CheckedEventArgs e)
         {
-            if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 Model.HJGL_CH_HardTestReport hardTestReport = BLL.HJGL_CH_HardTestReportService.GetCH_HardTestReportByID(this.HardTestReportId);
                 if (hardTestReport != null)
