@@ -123,6 +123,10 @@ namespace FineUIPro.Web.HJGL.HotProessManage
         {
             string strSql = string.Empty;
             List<SqlParameter> listStr = new List<SqlParameter>();
+            if (tvControlItem.SelectedNode == null)
+            {
+                return;
+            }
             if (tvControlItem.SelectedNode.CommandName == "管线号")
             {
                 // Pipeline node: list only heat-treatment items of this pipeline whose record
