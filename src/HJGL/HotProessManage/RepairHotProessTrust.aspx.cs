@@ -166,7 +166,12 @@ namespace FineUIPro.Web.HJGL.HotProessManage
             this.SetTextTemp();
             this.PageInfoLoad();
             // Each branch picks rows by the selected node's type. The "TrustItemID is not null"
-            // condition drops trusts that have no items.
+            // condition drops trusts that have no items. With no node selected (the order was
+            // deleted or left the tree) the grid is left as it is.
+            if (this.tvControlItem.SelectedNode == null)
+            {
+                return;
+            }
             if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 strSql = @"SELECT *  FROM dbo.HJGL_View_CH_HotProessTrustItem AS Trust WHERE Trust.ProjectId= @ProjectId" +
