@@ -40,12 +40,12 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                             this.lblProjectName.Text = pro.ProjectName;
                         }
                         this.lbEletrodeCode.Text = Recovery.ElectrodeRecoveryCode;
-                        // Dates use a 12-hour "hh" format with no AM/PM marker; an unset AuditDate
-                        // formats as empty text.
-                        this.lbElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", Recovery.ElectrodeRecoveryDate);
-                        this.lbCompileDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", Recovery.CompileDate);
+                        // Dates use the 24-hour "HH" clock; an unset AuditDate formats as empty
+                        // text.
+                        this.lbElectrodeRecoveryDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", Recovery.ElectrodeRecoveryDate);
+                        this.lbCompileDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", Recovery.CompileDate);
                         this.lbCompileMan.Text = BLL.Sys_UserService.GetUserNameByUserId(Recovery.CompileMan);
-                        this.lbAuditDate.Text = string.Format("{0:yyyy-MM-dd hh:mm:ss}", Recovery.AuditDate);
+                        this.lbAuditDate.Text = string.Format("{0:yyyy-MM-dd HH:mm:ss}", Recovery.AuditDate);
                         this.lbAuditMan.Text = BLL.Sys_UserService.GetUserNameByUserId(Recovery.AuditMan);
                     }
                 }
