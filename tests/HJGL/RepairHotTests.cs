@@ -139,9 +139,17 @@ public class RepairHotTests
         requests = await web.PostBack(requests, "tvControlItem", "Command$" + requestId);
         Assert.True(Admin.RowIndexOf(requests, "热影响区") >= 0, requests.Text);
 
-        // Its values (columns 9 to 11 of each part) and its result: passed.
+        // Its values (columns 9 to 11 of each part) and its result: passed. Saved first with the second part's values
+        // still empty: all six rows and the stored test rate stay.
+        Admin.Sql("UPDATE HJGL_CH_HardTestReport SET TestRate = '100%' WHERE HardTestReportId = @r", ("@r", requestId));
         var values = await web.Open($"HJGL/HotHardManage/HardTestReportEdit.aspx?HardTestReportId={requestId}");
         var fields = new Dictionary<string, string> { ["ddlSTE"] = s.Steel, ["txtMaterialStandard"] = "HB≤200" };
+        for (int col = 9; col <= 11; col++)
+            fields[$"Grid1$e$0${col}"] = (150 + col).ToString();
+        values = await Admin.Click(web, values, "btnSave", fields);
+        Assert.Contains("提交成功", Admin.Script(values));
+        Assert.Equal(6, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_HardTestReportItem WHERE HardTestReportId = @r", ("@r", requestId))));
+        Assert.Equal("100%", Admin.Sql("SELECT TestRate FROM HJGL_CH_HardTestReport WHERE HardTestReportId = @r", ("@r", requestId)));
         for (int row = 0; row < 2; row++)
             for (int col = 9; col <= 11; col++)
                 fields[$"Grid1$e${row}${col}"] = (150 + col).ToString();
