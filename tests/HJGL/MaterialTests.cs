@@ -8,7 +8,8 @@ namespace Sggl.Tests.HJGL;
 
 /// <summary>HJGL materials and matching, weld material records, welder scores, import pages, weld inspection reports
 /// and the welding web service (src/HJGL/Match, MaterialManage, PersonManage, DataIn, FileControl, WeldingReport,
-/// WebService1.asmx): every page opens; a material receipt and a pipeline's component; a baking record; weld data
+/// WebService1.asmx): every page opens; a material receipt (a draft stocks nothing) and a pipeline's component; a
+/// baking record and a store climate record keep their rows; a recovery record's afternoon time; weld data
 /// imported in both layouts (staged, a row corrected in DataInEdit, saved as pipelines and joints); the
 /// statistics sample table lists the entered joints; the web service's welder list and a weld report submitted
 /// through it, shown on the weld report page.</summary>
@@ -78,6 +79,12 @@ public class MaterialTests
         Assert.Contains("IN-" + s.Code, view.Text);
         Assert.True(Admin.RowIndexOf(view, code) >= 0, view.Text);
         Assert.Equal(5m, Convert.ToDecimal(Admin.Sql("SELECT InCount FROM HJGL_Match_Storage WHERE MaterialId = @m", ("@m", materialId))));
+        // A receipt only saved (保存) is a draft: it stocks nothing yet.
+        receipt = await web.Open("HJGL/Match/InStorageEdit.aspx");
+        await Admin.Click(web, receipt, "btnSave", new Dictionary<string, string>
+            { ["txtInStorageCode"] = "IN2-" + s.Code, [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = code, [g + "$e$n0s$5"] = "3" });
+        Assert.Equal("0", Admin.Sql("SELECT State FROM HJGL_Match_InStorage WHERE InStorageCode = @c", ("@c", "IN2-" + s.Code)));
+        Assert.Equal(5m, Convert.ToDecimal(Admin.Sql("SELECT InCount FROM HJGL_Match_Storage WHERE MaterialId = @m", ("@m", materialId))));
 
         // A component is added to a pipeline chosen in the tree; without one the page asks for it.
         string isoId = await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code);
@@ -109,6 +116,46 @@ public class MaterialTests
         Assert.True(Admin.RowIndexOf(list, "HK-" + code) >= 0, list.Text);
         string id = (string)Admin.Sql("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @c", ("@c", "HK-" + code))!;
         Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+        // Opened again and saved with only its code changed: the row stays.
+        edit = await web.Open($"HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx?ElectrodeID={id}");
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = "HK2-" + code });
+        Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+    }
+
+    [Fact]
+    public async Task StoreClimateRecordKeepsItsRows()
+    {
+        var (pid, code) = Admin.NewProject();
+        using var web = await Enter(pid);
+        var edit = await web.Open("HJGL/MaterialManage/EWeldRHRecordEdit.aspx");
+        string g = GridUid(edit);
+        // A new record with a row (month, day, humidity in columns 0, 1 and 4).
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+            { ["txtEletrodeCode"] = "WS-" + code, [g + "$rows"] = "n0s", [g + "$e$n0s$0"] = "5", [g + "$e$n0s$1"] = "6", [g + "$e$n0s$4"] = "55" });
+        string id = (string)Admin.Sql("SELECT EWeldRHRecordId FROM HJGL_EWeldRHRecord WHERE EWeldRHRecordCode = @c", ("@c", "WS-" + code))!;
+        object? Humidity() => Admin.Sql("SELECT Humidity FROM HJGL_EWeldRHRecordItem WHERE EWeldRHRecordId = @i", ("@i", id));
+        Assert.Equal(55m, Convert.ToDecimal(Humidity()));
+        // Saved again with only its code changed, the row stays; with the row's humidity changed, it is saved changed.
+        edit = await web.Open($"HJGL/MaterialManage/EWeldRHRecordEdit.aspx?EWeldRHRecordId={id}");
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = "WS2-" + code });
+        Assert.Equal(55m, Convert.ToDecimal(Humidity()));
+        edit = await web.Open($"HJGL/MaterialManage/EWeldRHRecordEdit.aspx?EWeldRHRecordId={id}");
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { [g + "$e$0$4"] = "60" });
+        Assert.Equal(60m, Convert.ToDecimal(Humidity()));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_EWeldRHRecordItem WHERE EWeldRHRecordId = @i", ("@i", id))));
+    }
+
+    [Fact]
+    public async Task RecoveryRecordShowsItsAfternoonTime()
+    {
+        var (pid, code) = Admin.NewProject();
+        using var web = await Enter(pid);
+        await Admin.Click(web, await web.Open("HJGL/MaterialManage/ElectrodeRecoveryEdit.aspx"), "btnSave",
+            new Dictionary<string, string> { ["txtEletrodeCode"] = "HS-" + code, ["txtElectrodeRecoveryDate"] = "2024-05-06 14:30:00" });
+        string id = (string)Admin.Sql("SELECT ElectrodeRecoveryId FROM HJGL_ElectrodeRecovery WHERE ElectrodeRecoveryCode = @c", ("@c", "HS-" + code))!;
+        // Its view shows 14:30, not 02:30.
+        var view = await web.Open($"HJGL/MaterialManage/ElectrodeRecoveryView.aspx?ElectrodeRecoveryId={id}");
+        Assert.Contains("2024-05-06 14:30:00", view.Text);
     }
 
     [Fact]
