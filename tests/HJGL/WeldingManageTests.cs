@@ -528,6 +528,10 @@ public class WeldingManageTests
         Assert.Equal(IsoId(s, "IN1-" + s.Code), Admin.NodeId(unit, "tvControlItem", "IN1-" + s.Code));
 
         Assert.Contains("第2行,该材质不存在", Script(await Import(web, "PipeLineIn.aspx", "p.xls", PipeRow(s, "IN3-" + s.Code, "X" + s.Code))));
+        // Imported again on the page of the first import: the pipelines saved before stay listed.
+        var again = await web.PostBackFile(done, done.NameOf("imgbtnImport"), "FileExcel", "p.xls",
+            Xlsx.Fill(await web.PostBackForBytes(done, done.NameOf("imgbtnUpload"), ""), PipeRow(s, "IN3-" + s.Code, "X" + s.Code)));
+        Assert.True(Admin.RowIndexOf(again, "IN1-" + s.Code) >= 0 && Admin.RowIndexOf(again, "IN2-" + s.Code) >= 0, again.Text);
         Assert.Contains("只可以选择Excel文件", Script(await Import(web, "PipeLineIn.aspx", "p.xlsx", PipeRow(s, "IN3-" + s.Code, "S" + s.Code))));
         Assert.Null(Admin.Sql("SELECT ISO_ID FROM HJGL_PW_IsoInfo WHERE ISO_IsoNo = @n", ("@n", "IN3-" + s.Code)));
     }
@@ -550,6 +554,11 @@ public class WeldingManageTests
         Assert.True(Admin.RowIndexOf(joints, "1") >= 0 && Admin.RowIndexOf(joints, "2") >= 0, joints.Text);
 
         Assert.Contains("第2行,壁厚不能为空", Script(await Import(web, "JointIn.aspx", "j.xls", Row("3", null))));
+        // Imported again on the page of the first import: the joints saved before stay listed.
+        var again = await web.PostBackFile(done, done.NameOf("imgbtnImport"), "FileExcel", "j.xls",
+            Xlsx.Fill(await web.PostBackForBytes(done, done.NameOf("imgbtnUpload"), ""), Row("3", null)));
+        Assert.Contains("第2行,壁厚不能为空", Script(again));
+        Assert.True(Admin.RowIndexOf(again, "1") >= 0 && Admin.RowIndexOf(again, "2") >= 0, again.Text);
         Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", IsoId(s, isoNo)))));
     }
 }
