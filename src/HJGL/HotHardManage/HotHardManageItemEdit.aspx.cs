@@ -293,7 +293,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         ShowNotify("硬度检验报告已录入数据，无法删除！", MessageBoxIcon.Warning);
                         return;
                     }
-                    Funs.DB.HJGL_CH_HardTestReportItem.DeleteAllOnSubmit(Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.JOT_ID == delData.JOT_ID && x.TestPart == delData.TestPart && x.SortIndex == delData.SortIndex));
+                    Funs.DB.HJGL_CH_HardTestReportItem.DeleteAllOnSubmit(Funs.DB.HJGL_CH_HardTestReportItem.Where(x => x.HardTestReportId == this.HardTestReportId && x.JOT_ID == delData.JOT_ID && x.TestPart == delData.TestPart && x.SortIndex == delData.SortIndex));
                     Funs.DB.SubmitChanges();
                 }
                 this.BindGrid();
