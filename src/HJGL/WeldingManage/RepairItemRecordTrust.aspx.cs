@@ -472,17 +472,17 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 repairNew.CH_NDTCriteria = "NB/T47013-2015";
                                 // The accept grade is set only when a weld control exists. RT
                                 // looks up Joty_Level and every other method looks up
-                                // Joty_C_Level. A grade text not present in the list makes
-                                // FirstOrDefault return null before .Value is read.
+                                // Joty_C_Level. A grade text not present in the list leaves the
+                                // grade unset.
                                 if (weldControl != null)
                                 {
                                     if (ndtType.NDT_Code == "RT")
                                     {
-                                        repairNew.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level).Value;
+                                        repairNew.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level)?.Value;
                                     }
                                     else
                                     {
-                                        repairNew.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level).Value;
+                                        repairNew.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level)?.Value;
                                     }
                                 }
                                 // The sheet is saved before its item because the item carries the
