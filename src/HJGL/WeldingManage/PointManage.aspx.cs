@@ -1144,15 +1144,15 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                         {
                                             // The acceptance grade for RT is looked up by
                                             // weldControl.Joty_Level and for every other method by
-                                            // Joty_C_Level. Without a matching weld control, no
-                                            // grade is set.
+                                            // Joty_C_Level. Without a matching weld control or
+                                            // grade, no grade is set.
                                             if (testing.NDT_Code == "RT")
                                             {
-                                                trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level).Value;  // 验收标准
+                                                trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level)?.Value;  // 验收标准
                                             }
                                             else
                                             {
-                                                trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level).Value;  // 验收标准
+                                                trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level)?.Value;  // 验收标准
                                             }
                                         }
                                         trust.CH_Remark = item.Remark;
@@ -1295,11 +1295,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                             {
                                                 if (testing.NDT_Code == "RT")
                                                 {
-                                                    trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level).Value;  // 验收标准
+                                                    trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_Level)?.Value;  // 验收标准
                                                 }
                                                 else
                                                 {
-                                                    trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level).Value;  // 验收标准
+                                                    trust.CH_AcceptGrade = BLL.HJGL_TrustManageEditService.GetAcceptGradeList().FirstOrDefault(x => x.Text == weldControl.Joty_C_Level)?.Value;  // 验收标准
                                                 }
                                             }
                                             trust.CH_Remark = batchDetail.Remark;
