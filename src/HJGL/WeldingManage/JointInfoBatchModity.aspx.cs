@@ -292,6 +292,12 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 Alert.ShowInTop("请选择焊接方法！", MessageBoxIcon.Warning);
                 return;
             }
+            int weldL;
+            if (!string.IsNullOrEmpty(this.txtWeldL.Text) && !int.TryParse(this.txtWeldL.Text, out weldL))
+            {
+                Alert.ShowInTop("焊缝长度请输入整数！", MessageBoxIcon.Warning);
+                return;
+            }
             
             string jotId = Request.Params["jotIdList"];
             if (!string.IsNullOrEmpty(jotId))
