@@ -535,9 +535,9 @@ namespace FineUIPro.Web.HJGL.RepairManage
 
         protected void btnPrint_Click(object sender, EventArgs e)
         {
-            // This guard tests the tree selection, while the record loaded below comes from
-            // CH_RepairID. These differ if a month or project node is selected.
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
+            // The selected node must be the order held in CH_RepairID, so a month or project
+            // node, or a deleted order, prints and stamps nothing.
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID == this.CH_RepairID && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
                 && this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ParentNode != null)
             {
                 var repair = BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID);
@@ -571,7 +571,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
 
         protected void btnPrint2_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID == this.CH_RepairID && BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID) != null
                 && this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ParentNode != null)
             {
                 var repair = BLL.HJGL_RepairService.GetCH_RepairByID(this.CH_RepairID);
