@@ -486,6 +486,11 @@ namespace FineUIPro.Web.HJGL.TrustManage
                         BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除无损委托");
                         ShowNotify("删除成功！", MessageBoxIcon.Success);
                         this.InitTreeMenu();
+                        // The deleted order is let go: the id, the fields and its items grid are
+                        // emptied.
+                        this.CH_TrustID = string.Empty;
+                        this.SetTextTemp();
+                        this.BindGrid();
                         this.PageInfoLoad();
                     }
                 }
