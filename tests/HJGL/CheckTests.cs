@@ -48,6 +48,9 @@ public class CheckTests
         // The request lists its joint; its check unit is chosen in the request's window: none refused, then the project's
         // testing unit (role 8, 无损检测单位, given in ProjectUnit's 选择单位) with a remark on the joint.
         var trust = await web.Open("HJGL/TrustManage/TrustManageEdit.aspx");
+        // Print with the project's node selected, no request clicked: asked to choose one.
+        string tree = trust.Document.QuerySelector("[id$='tvControlItem_sel']")!.GetAttribute("name")!;
+        Assert.Contains("请选择委托单", Admin.Script(await web.PostBack(trust, trust.NameOf("btnPrint"), "", new Dictionary<string, string> { [tree] = s.ProjectId })));
         trust = await web.PostBack(trust, "tvControlItem", "Command$" + trustId);
         Assert.True(Admin.RowIndexOf(trust, "ISO-" + s.Code) >= 0, trust.Text);
         var item = await web.Open($"HJGL/TrustManage/TrustManageItemEdit.aspx?TrustID={trustId}");

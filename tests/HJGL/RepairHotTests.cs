@@ -211,6 +211,9 @@ public class RepairHotTests
         // which prints.
         var rating = await web.Open($"HJGL/RepairManage/QualityRating.aspx?repairItemId={Admin.Sql("SELECT CH_RepairItemId FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r", ("@r", repairId))}");
         Assert.True(Admin.RowIndexOf(rating, "1") >= 0, rating.Text);
+        // Marked for remake (column 18) without its remake record: refused, and nothing of the row is saved.
+        Assert.Contains("重拍口需先编辑重拍记录", Admin.Script(await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$17"] = "不合格", ["Grid1$cb18$shown"] = "0", ["Grid1$cb18"] = "0" })));
+        Assert.Null(Admin.Sql("SELECT IsPass FROM HJGL_BO_QualityRatingRepair WHERE CH_RepairItemId = (SELECT CH_RepairItemId FROM HJGL_CH_RepairItem WHERE CH_RepairID = @r)", ("@r", repairId)) as string);
         rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$17"] = "不合格", ["Grid1$cb20$shown"] = "0", ["Grid1$cb20"] = "0" });
         Assert.Contains("提交成功", Admin.Script(rating));
         rating = await Admin.Click(web, rating, "btnSubmit");

@@ -98,19 +98,22 @@ public class WebServiceTests
         var s = WeldingManageTests.NewSite();
         using var web = await WeldingManageTests.Enter(s);
         string isoId = await WeldingManageTests.PipelineWithJoints(web, s, "ISO-" + s.Code);
-        string jot1 = WeldingManageTests.JotId(isoId, "1");
+        string jot1 = WeldingManageTests.JotId(isoId, "1"), jot2 = WeldingManageTests.JotId(isoId, "2");
         Assert.Contains("日报预提交成功", await Call("InsertPreWeldReportMain", ("jotId", jot1)));
+        Assert.Contains("日报预提交成功", await Call("InsertPreWeldReportMain", ("jotId", jot2)));
         // The field client's record of the weld (its welders and data; InsertPreWeldReportMain records only the joint).
-        Admin.Sql("UPDATE HJGL_BO_PreWeldReportMain SET JOT_CellWelderID = @w, JOT_FloorWelderID = @w, WLO_CodeID = 'S', JOT_Sch = 6, WME_ID = @m WHERE JOT_ID = @j",
-            ("@w", s.Welder), ("@m", s.Method), ("@j", jot1));
+        Admin.Sql("UPDATE HJGL_BO_PreWeldReportMain SET JOT_CellWelderID = @w, JOT_FloorWelderID = @w, WLO_CodeID = 'S', JOT_Sch = 6, WME_ID = @m WHERE JOT_ID IN (@j, @k)",
+            ("@w", s.Welder), ("@m", s.Method), ("@j", jot1), ("@k", jot2));
 
         var page = await web.Open("HJGL/WeldingManage/PreWeldReportMain.aspx");
         page = await web.PostBack(page, "tvControlItem", "Command$" + isoId);
         int row = Admin.RowIndexOf(page, "1");
         Assert.True(row >= 0, page.Text);
-        var done = await web.PostBack(page, page.NameOf("btnAudit"), "", new List<KeyValuePair<string, string>> { Admin.Select(page, row) });
+        // Both records audited together: each is marked audited.
+        var done = await web.PostBack(page, page.NameOf("btnAudit"), "", new List<KeyValuePair<string, string>> { Admin.Select(page, row), Admin.Select(page, Admin.RowIndexOf(page, "2")) });
         Assert.Contains("已生成日报", Admin.Script(done));
         Assert.NotNull(Admin.Sql("SELECT AuditDate FROM HJGL_BO_PreWeldReportMain WHERE JOT_ID = @j", ("@j", jot1)));
+        Assert.NotNull(Admin.Sql("SELECT AuditDate FROM HJGL_BO_PreWeldReportMain WHERE JOT_ID = @j", ("@j", jot2)) as DateTime?);
         Assert.Equal(s.Welder, Admin.Sql("SELECT j.JOT_CellWelder FROM HJGL_PW_JointInfo j JOIN HJGL_BO_WeldReportMain r ON r.DReportID = j.DReportID WHERE j.JOT_ID = @j", ("@j", jot1)));
         Assert.NotNull(Admin.Sql("SELECT BatchDetailId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
     }

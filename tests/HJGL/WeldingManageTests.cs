@@ -106,16 +106,18 @@ public class WeldingManageTests
     }
 
     /// <summary>Saves a joint of the pipeline through JointInfoEdit; returns the page that comes back.</summary>
-    static async Task<Page> SaveJoint(WebClient web, Site s, string isoId, string jointNo)
+    static async Task<Page> SaveJoint(WebClient web, Site s, string isoId, string jointNo, string? weldL = null)
     {
         var edit = await web.Open($"HJGL/WeldingManage/JointInfoEdit.aspx?ISO_ID={isoId}");
-        return await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+        var fields = new Dictionary<string, string>
         {
             ["txtJointNo"] = jointNo, ["ddlSTE1"] = s.Steel, ["ddlJOTY_ID"] = s.JointType, ["ddlJST_ID"] = s.Slope,
             ["ddlJointAttribute"] = "活动", ["ddlWME_ID"] = s.Method, ["txtDial"] = "114", ["txtSch"] = "6", ["txtSize"] = "4",
             ["ddlWLO_CODE"] = "S", ["drpIS_Proess"] = "0", ["drpInstallationId"] = s.Inst, ["drpNDTR_ID"] = s.Rate,
             ["drpJOT_QualifiedLevel"] = "Ⅱ", ["drpIsSpecial"] = "0",
-        });
+        };
+        if (weldL != null) fields["txtWeldL"] = weldL;
+        return await Admin.Click(web, edit, "btnSave", fields);
     }
 
     internal static string IsoId(Site s, string isoNo) =>
@@ -167,6 +169,8 @@ public class WeldingManageTests
 
         Assert.Contains("该单线图号已存在", Script(await SavePipeline(web, s, isoNo)));
         Assert.Contains("该管线焊口号已存在", Script(await SaveJoint(web, s, isoId, "1")));
+        // A weld length that is not a whole number is refused with a message, the joint not saved.
+        Assert.Contains("焊缝长度请输入整数", Script(await SaveJoint(web, s, isoId, "3", "12.5")));
         Assert.Equal(2, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_PW_JointInfo WHERE ISO_ID = @i", ("@i", isoId))));
     }
 
@@ -307,6 +311,16 @@ public class WeldingManageTests
         var (isoId, batchId, jot1) = await RequestFromPoints(web, s);
         Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem t JOIN HJGL_CH_Trust h ON h.CH_TrustID = t.CH_TrustID WHERE t.JOT_ID = @j AND h.BatchId = @b",
             ("@j", jot1), ("@b", batchId))));
+
+        // Once joint 1 is checked (its request item past state 1), unticking it and 取消 keeps its request and its points.
+        Admin.Sql("UPDATE HJGL_CH_TrustItem SET States = '2' WHERE JOT_ID = @j", ("@j", jot1));
+        var page = await web.Open("HJGL/WeldingManage/PointManage.aspx");
+        page = await web.PostBack(page, page.NameOf("drpProjectId"), "", new Dictionary<string, string> { [page.NameOf("drpProjectId")] = s.ProjectId }.ToList());
+        page = await web.PostBack(page, "tvControlItem", "Expand$" + DateTime.Now.ToString("yyyy-MM") + "|" + s.ProjectId);
+        page = await web.PostBack(page, "tvControlItem", "Command$" + batchId);
+        page.Fields.RemoveAll(f => f.Key.StartsWith($"Grid1_r{Admin.RowIndexOf(page, "1")}$cblNDT$"));
+        Assert.Contains("取消委托成功", Script(await Admin.Click(web, page, "btnCancel")));
+        Assert.Equal(s.Rt, Admin.Sql("SELECT NDT FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
     }
 
     /// <summary>A pipeline whose two joints a daily report records welded (and batches); returns the pipeline.</summary>
@@ -346,8 +360,9 @@ public class WeldingManageTests
         Assert.Equal("1", Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
         Assert.Null(Admin.Sql("SELECT PointType FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", JotId(isoId, "2"))) as string);
 
-        // The testing request of the pointed joint.
-        await Admin.Click(web, page, "btnGeneratingOrder");
+        // The testing request of the pointed joint; the batch shown again gives its date on joint 1.
+        page = await web.PostBack(await Admin.Click(web, page, "btnGeneratingOrder"), "tvControlItem", "Command$" + batchId);
+        Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), page.Document.QuerySelectorAll("[id*='lblTrustDate']").Select(l => l.TextContent));
         return (isoId, batchId, jot1);
     }
 
