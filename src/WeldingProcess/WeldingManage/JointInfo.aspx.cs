@@ -82,7 +82,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             {
                 var installations = pInstallation;
 
-                var projectUnit = pUnits.FirstOrDefault(x => x.UnitId == this.CurrUser.UnitId);
+                var projectUnit = Funs.DB.Project_Unit.FirstOrDefault(x => x.ProjectId == this.CurrUser.LoginProjectId && x.UnitId == this.CurrUser.UnitId);
                 if (projectUnit != null && !projectUnit.UnitType.Contains("2") && !projectUnit.UnitType.Contains("1"))
                 {
                     installations = (from x in pInstallation
