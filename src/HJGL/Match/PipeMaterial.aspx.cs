@@ -72,9 +72,9 @@ namespace FineUIPro.Web.HJGL.Match
             if (string.IsNullOrEmpty(node.ToolTip))
             {
                 var insList = pInstallation;
-                var getUnit = pUnits.FirstOrDefault(x => x.UnitId == this.CurrUser.UnitId);
+                var getUnit = Funs.DB.Project_Unit.FirstOrDefault(x => x.ProjectId == this.CurrUser.LoginProjectId && x.UnitId == this.CurrUser.UnitId);
                 // A user whose unit is not type "5" only sees installations where their own unit
-                // has a work area. If the user's unit is not in the project list, getUnit is null
+                // has a work area. If the user's unit is not a unit of the project, getUnit is null
                 // and every installation is shown.
                 if (getUnit != null && getUnit.UnitType != "5")  //当单位类型为施工总包，能看到所有的单位数据
                 {
