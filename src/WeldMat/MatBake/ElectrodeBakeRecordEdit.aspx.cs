@@ -153,7 +153,7 @@ namespace FineUIPro.Web.WeldMat.MatBake
                 BLL.ElectrodeBakeService.AddElectrodeBake(newData);
                 BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
             }
-            if (this.Grid1.GetModifiedData().Count > 0)
+            if (this.Grid1.GetMergedData().Count > 0)
             {
                 var gridDataArry = this.Grid1.GetMergedData();
                 foreach (var gridData in gridDataArry)
