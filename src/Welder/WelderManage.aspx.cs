@@ -152,7 +152,7 @@ namespace FineUIPro.Web.Welder
                 return;
             }
 
-            if (!CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A9CF951C-085F-469A-A969-F9086D69AFB8", "增加"))
+            if (!CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A9CF951C-085F-469A-A969-F9086D69AFB8", "修改"))
             {
                 ShowNotify("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
                 return;
@@ -472,6 +472,8 @@ namespace FineUIPro.Web.Welder
                 return;
             }
             bool isShow = true;
+            bool isDeleted = false;
+            bool isFailed = false;
             if (this.Grid1.SelectedRowIndexArray.Length > 1)
             {
                 isShow = false;
@@ -484,10 +486,22 @@ namespace FineUIPro.Web.Welder
                     HJGL_WelderQualifiedProjectService.DeleteWelderQualifiedProjectByWED_ID(id);
                     HJGL_PersonManageService.DeleteBSWelder(id);
                     BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工信息");
+                    isDeleted = true;
+                }
+                else
+                {
+                    isFailed = true;
                 }
             }
 
-            ShowNotify("删除成功！", MessageBoxIcon.Success);
+            if (isDeleted)
+            {
+                ShowNotify("删除成功！", MessageBoxIcon.Success);
+            }
+            if (isFailed && !isShow)
+            {
+                Alert.ShowInTop("焊口中已使用了该人员，不能删除！", MessageBoxIcon.Error);
+            }
             BindGrid();
         }
 
