@@ -26,7 +26,7 @@ namespace FineUIPro.Web.SES
         /// <summary>
         /// 异常信息
         /// </summary>
-        public static string errorInfos = string.Empty;
+        public string errorInfos = string.Empty;
         #region 加载
         /// <summary>
         /// 页面加载
@@ -1057,8 +1057,8 @@ namespace FineUIPro.Web.SES
                     ShowNotify("Only Excel files can be selected!", MessageBoxIcon.Warning);
                     return;
                 }
-                // sesReports and errorInfos are static, so one copy is shared by every request and
-                // user of the application. Clearing them here affects all users at once.
+                // sesReports is static, so one copy is shared by every request and user of the
+                // application. Clearing it here affects all users at once.
                 if (sesReports != null)
                 {
                     sesReports.Clear();
