@@ -284,7 +284,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         /// 文件上传目录
         /// </summary>
         private string initPath = "File\\Excel\\";
-        public static string errorInfos = string.Empty;
+        public string errorInfos = string.Empty;
 
         /// <summary>
         /// 导入
