@@ -69,7 +69,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
         /// <summary>
         /// 错误信息
         /// </summary>
-        public static string errorInfos = string.Empty;
+        public string errorInfos = string.Empty;
 
         /// <summary>
         /// 导入
