@@ -25,7 +25,17 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
         /// <summary>
         /// 验证错误信息
         /// </summary>
-        public static string errorInfos = string.Empty;
+        public string errorInfos
+        {
+            get
+            {
+                return (string)ViewState["errorInfos"];
+            }
+            set
+            {
+                ViewState["errorInfos"] = value;
+            }
+        }
         private string initPath = "File\\Excel\\";
         #endregion
 
@@ -358,7 +368,7 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
                     {
                         errorInfos = errorInfos.Substring(0, errorInfos.LastIndexOf("|"));
                     }
-                    CheckManageIn.errorInfos = errorInfos;
+                    this.errorInfos = errorInfos;
                     Alert alert = new Alert();
                     alert.Message = errorInfos;
                     alert.Target = Target.Self;
@@ -366,7 +376,7 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
                 }
                 else
                 {
-                    CheckManageIn.errorInfos = string.Empty;
+                    this.errorInfos = string.Empty;
                     ShowNotify("审核完成,请点击导入！", MessageBoxIcon.Success);
                 }
             }
@@ -387,7 +397,7 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
         /// <param name="e"></param>
         protected void btnImport_Click(object sender, EventArgs e)
         {
-            string errorInfos = CheckManageIn.errorInfos;
+            string errorInfos = this.errorInfos;
             if (string.IsNullOrEmpty(errorInfos) == true)
             {
                 if (!string.IsNullOrEmpty(this.hdFileName.Text))
