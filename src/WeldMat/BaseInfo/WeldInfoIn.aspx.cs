@@ -20,7 +20,17 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
         /// <summary>
         /// 错误信息
         /// </summary>
-        public static string errorInfos = string.Empty;
+        public string errorInfos
+        {
+            get
+            {
+                return (string)ViewState["errorInfos"];
+            }
+            set
+            {
+                ViewState["errorInfos"] = value;
+            }
+        }
         #endregion
 
         /// <summary>
