@@ -99,6 +99,11 @@ namespace FineUIPro.Web.CCP
             if (ccpFile.HasFile)
             {
                 string shortFileName = ccpFile.ShortFileName;
+                if (IsServerExecutable(shortFileName))
+                {
+                    ShowNotify("This file type is not allowed!", MessageBoxIcon.Warning);
+                    return;
+                }
                 string fileUrl1 = "File\\" + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
                 string rootPath = BLL.Funs.RootPath + fileUrl1;
                 if (!string.IsNullOrEmpty(ccpFile.PostedFile.FileName))
@@ -129,6 +134,17 @@ namespace FineUIPro.Web.CCP
             this.BindGrid(this.hidId.Text, this.hidContractNo.Text);
         }
 
+        private static bool IsServerExecutable(string fileName)
+        {
+            if (fileName.Contains(":"))
+            {
+                return true;
+            }
+            string ext = Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant();
+            string[] blocked = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".asa", ".axd", ".cer", ".cdx", ".config", ".cshtml", ".vbhtml", ".svc", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".master", ".xamlx", ".htr", ".idc", ".idq", ".php" };
+            return blocked.Contains(ext);
+        }
+
         //行操作
 
         protected void Grid1_RowCommand(object sender, GridCommandEventArgs e)
@@ -143,7 +159,12 @@ namespace FineUIPro.Web.CCP
                 {
                     if (file.FileUrl != null && File.Exists(Server.MapPath("~/") + file.FileUrl))
                     {
-                        Directory.Delete(Server.MapPath("~/") + file.FileUrl.Replace(file.FileName, ""), true);
+                        string filePath = Server.MapPath("~/") + file.FileUrl.Replace(file.FileName, "");
+                        File.Delete(Server.MapPath("~/") + file.FileUrl);
+                        if (!Directory.EnumerateFileSystemEntries(filePath).Any())
+                        {
+                            Directory.Delete(filePath);
+                        }
                     }
                     BLL.Funs.DB.FilesManagement.DeleteOnSubmit(file);
                     BLL.Funs.DB.SubmitChanges();
