@@ -232,6 +232,10 @@ public class WeldMatTests
             ("@v", code), ("@n", name))));
         var list = await web.Open("WeldMat/MatBake/ElectrodeBakeRecord.aspx");
         Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+        // Opened again and saved with only its code changed: the row stays.
+        string bakeId = Id("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @v", code);
+        await Admin.Click(web, await web.Open("WeldMat/MatBake/ElectrodeBakeRecordEdit.aspx?ElectrodeID=" + bakeId), "btnSave", F(("txtEletrodeCode", code + "B")));
+        Assert.Equal(12, Convert.ToInt32(Admin.Sql("SELECT ElectrodeCount FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @v", ("@v", bakeId))));
     }
 
     /// <summary>The import window a list's button opens, and the template its 下载模板 sends (after its confirm).</summary>
