@@ -207,11 +207,11 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                     {
                         // An empty or missing cell leaves the stored flag unchanged; only a filled
                         // value overwrites it.
-                        if (!string.IsNullOrEmpty(values.Value<string>("HotIsOK").ToString()))
+                        if (!string.IsNullOrEmpty(values.Value<string>("HotIsOK")))
                         {
                             oldData.IsOK = values.Value<bool>("HotIsOK");
                         }
-                        if (!string.IsNullOrEmpty(values.Value<string>("HotResultDate").ToString()))
+                        if (!string.IsNullOrEmpty(values.Value<string>("HotResultDate")))
                         {
                             oldData.ResultDate = values.Value<DateTime>("HotResultDate");
                         }
