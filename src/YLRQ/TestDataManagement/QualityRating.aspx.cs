@@ -139,7 +139,6 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
         /// <param name="e">事件源</param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            SubmitQualityRating();
             foreach (JObject mergedRow in Grid1.GetMergedData())
             {
                 JObject values = mergedRow.Value<JObject>("values");
@@ -155,6 +154,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     }
                 }
             }
+            SubmitQualityRating();
             ShowNotify("提交成功！", MessageBoxIcon.Success);
 
         }
