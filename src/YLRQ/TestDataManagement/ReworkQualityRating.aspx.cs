@@ -149,9 +149,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
         #region 保存
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            // All rows are saved before the remake check runs. The warning below stops only the
-            // success message; the data is already written.
-            SubmitQualityRating();
+            // The remake check runs before any row is saved, so a missing remake record stops the
+            // whole submission.
             foreach (JObject mergedRow in Grid1.GetMergedData())
             {
                 JObject values = mergedRow.Value<JObject>("values");
@@ -170,6 +169,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     }
                 }
             }
+            SubmitQualityRating();
             ShowNotify("提交成功！", MessageBoxIcon.Success);
         }
 
@@ -421,9 +421,9 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                         {
                             WriteBackRT1RepairFilmAndNum(repairItem.WeldingId, qualityRating.FilmNum);     //RT返修底片
                         }
-                        else if (method.Ndt_NdtCode.Contains("PT") || method.Ndt_NdtCode.Contains("PAUT"))
+                        else if (method.Ndt_NdtCode.Contains("PT"))
                         {
-                            WriteBackPTIsRepair1(repairItem.WeldingId, true);                 //PT,PAUT
+                            WriteBackPTIsRepair1(repairItem.WeldingId, true);                 //PT
                         }
                         else if (method.Ndt_NdtCode.Contains("MT"))
                         {
