@@ -1548,8 +1548,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                                             int indexTemp = BeginNum_Test + j1;
                                             sheet1.GetRow(indexTemp).GetCell(0).SetCellValue(tableTestP.Rows[j1]["Number"].ToString());
                                             sheet1.GetRow(indexTemp).GetCell(1).SetCellValue(tableTestP.Rows[j1]["WeldingCode"].ToString());
-                                            sheet1.GetRow(indexTemp).GetCell(2).SetCellValue(tableTestP.Rows[j1]["JointDesc"].ToString());
-                                            sheet1.GetRow(indexTemp).GetCell(3).SetCellValue(tableTestP.Rows[j1]["WelderNo"].ToString());
+                                            sheet1.GetRow(indexTemp).GetCell(3).SetCellValue(tableTestP.Rows[j1]["JointDesc"].ToString());
+                                            sheet1.GetRow(indexTemp).GetCell(4).SetCellValue(tableTestP.Rows[j1]["WelderNo"].ToString());
                                         }
                                         if (p == 1)
                                         {
@@ -1685,7 +1685,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                                             sheet1.GetRow(rowNo + 5).GetCell(4).SetCellValue("施工号");
                                             region1 = new CellRangeAddress(rowNo + 5, rowNo + 5, 5, 6);
                                             sheet1.AddMergedRegion(region1);
-                                            sheet1.GetRow(rowNo + 5).GetCell(6).SetCellValue(table1head.Rows[0]["ProjectCode"].ToString());
+                                            sheet1.GetRow(rowNo + 5).GetCell(5).SetCellValue(table1head.Rows[0]["ProjectCode"].ToString());
 
                                             sheet1.GetRow(rowNo + 5).GetCell(7).SetCellValue("委托人");
                                             region1 = new CellRangeAddress(rowNo + 5, rowNo + 5, 8, 9);
