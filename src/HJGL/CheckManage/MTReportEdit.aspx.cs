@@ -248,7 +248,7 @@ namespace FineUIPro.Web.HJGL.CheckManage
                             // For MT or PT on a joint type in group "1", the grade is fixed at Ⅰ.
                             // Otherwise it is the qualified level of the first joint in the first
                             // matching trust.
-                            if ((testing.NDT_Code == "MT" || testing.NDT_Code == "PT") && jointType.JOTY_Group == "1")
+                            if (testing != null && jointType != null && (testing.NDT_Code == "MT" || testing.NDT_Code == "PT") && jointType.JOTY_Group == "1")
                             {
                                 this.txtCH_AcceptGrade.Text = "Ⅰ";
                             }
