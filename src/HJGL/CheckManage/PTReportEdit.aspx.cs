@@ -183,14 +183,12 @@ namespace FineUIPro.Web.HJGL.CheckManage
                                       select x;
                         if (jotinfo.Count() > 0)
                         {
-                            // NDTType and jointType are used without null checks, so an NDT_ID or
-                            // JOTY_ID with no matching row throws here.
                             Model.HJGL_BS_NDTType NDTType = BLL.HJGL_TestingService.GetTestingByTestingId(NDT_ID);
                             Model.HJGL_BS_JointType jointType = BLL.HJGL_WeldService.GetJointTypeByID(jotinfo.First().JOTY_ID);
                             // MT and PT on joints whose type is in group "1" always get grade Ⅰ;
                             // all other cases take the qualified level of the first joint in the
                             // trust.
-                            if ((NDTType.NDT_Code == "MT" || NDTType.NDT_Code == "PT") && jointType.JOTY_Group=="1")
+                            if (NDTType != null && jointType != null && (NDTType.NDT_Code == "MT" || NDTType.NDT_Code == "PT") && jointType.JOTY_Group=="1")
                             {
                                 this.txtCH_AcceptGrade.Text = "Ⅰ";
                             }
