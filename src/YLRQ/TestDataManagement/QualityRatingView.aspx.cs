@@ -181,8 +181,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             List<SqlParameter> listStr = new List<SqlParameter>();
             // A null MethodId or NdtId matches no row in these equality tests, so a missing query
             // value yields an empty grid.
-            listStr.Add(new SqlParameter("@MethodId", this.MethodId));
-            listStr.Add(new SqlParameter("@NdtId", this.NdtId));
+            listStr.Add(new SqlParameter("@MethodId", (object)this.MethodId ?? DBNull.Value));
+            listStr.Add(new SqlParameter("@NdtId", (object)this.NdtId ?? DBNull.Value));
             SqlParameter[] parameter = listStr.ToArray();
 
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
