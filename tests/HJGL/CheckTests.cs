@@ -170,6 +170,8 @@ public class CheckTests
         Admin.Sql("INSERT INTO HJGL_CH_RepairItem (CH_RepairItemId, CH_RepairID, JOT_ID, RepairItemRecordId) VALUES (@i, @r, @j, @c)", ("@i", repairItem), ("@r", repair), ("@j", jot1), ("@c", record));
         Admin.Sql("INSERT INTO HJGL_BO_QualityRatingRepair (QualityRatingRepairId, CH_RepairItemId, JOT_ID, ISO_ID, FilmNum, DefectNature) VALUES (@q, @i, @j, @iso, 'A', '夹渣')",
             ("@q", Guid.NewGuid().ToString()), ("@i", repairItem), ("@j", jot1), ("@iso", isoId));
+        // The joint entered without its type (the joint page leaves it optional): every window still opens.
+        Admin.Sql("UPDATE HJGL_PW_JointInfo SET JOTY_ID = NULL WHERE JOT_ID = @j", ("@j", jot1));
         foreach (var code in new[] { "RT", "UT", "MT", "PT" })
         {
             string ndt = Guid.NewGuid().ToString();

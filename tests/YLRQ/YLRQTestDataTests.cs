@@ -162,6 +162,9 @@ public class YLRQRatingTests
         Assert.Equal(3, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("系统管理员", Admin.Sql("SELECT FeedbackPeople FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         rating = await RatingWindow(web, "ReworkRTQualityRating", s.Project, s.Code);
+        // Marked for remake without its remake record: refused, and nothing of the rating is saved.
+        Assert.Contains("重拍口需先编辑重拍记录", Admin.Script(await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$7"] = "True" })));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM PV_BO_QualityRating q JOIN PV_ReworkManagementMethod r ON r.ReworkId = q.MethodId WHERE r.WeldingId = @w", ("@w", s.WeldingId)));
         rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$30"] = "I", ["Grid1$e$0$31"] = "合格" });
         Assert.Contains("提交成功", Admin.Script(rating));
         Assert.Equal(2, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
@@ -190,6 +193,7 @@ public class YLRQRatingTests
         var fields = new Dictionary<string, string> { ["Grid1$e$0$7"] = "True", ["Grid1$e$0$30"] = "II", ["Grid1$e$0$31"] = "合格" };
         rating = await Admin.Click(web, rating, "btnSave", fields);
         Assert.Contains("重拍口需先编辑重拍记录才可提交", Admin.Script(rating));
+        Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId)));
 
         // The remake record of film A (its 重拍记录 command), then the rating is taken.
         var reason = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(rating, "Grid1", "Command$0$8", fields)));

@@ -193,6 +193,8 @@ public class YLRQTests
         var hotResult = await web.PostBack(await web.Open("YLRQ/HotProessManage/HotProessResult.aspx"), "tvControlItem", "Command$" + p.Project);
         int row = Admin.RowIndexOf(hotResult, code);
         Assert.True(row >= 0, hotResult.Text);
+        // Saved while the result's date cell is still empty: the save goes through.
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, hotResult, "btnSave")));
         hotResult = await Admin.Click(web, hotResult, "btnSave", new Dictionary<string, string>
         {
             [$"Grid1$e${row}$4"] = "True", [$"Grid1$e${row}$5"] = DateTime.Today.ToString("yyyy-MM-dd"),
