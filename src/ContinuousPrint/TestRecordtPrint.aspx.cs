@@ -849,7 +849,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(4).SetCellValue("施工单位");
                                             CellRangeAddress region11 = new CellRangeAddress(k + 4, k + 4, 5, 6);
                                             ws.AddMergedRegion(region11);
-                                            ws.GetRow(k + 4).GetCell(6).SetCellValue("示例施工企业");
+                                            ws.GetRow(k + 4).GetCell(5).SetCellValue("示例施工企业");
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
@@ -865,7 +865,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 5).GetCell(4).SetCellValue("施工号");
                                             CellRangeAddress region15 = new CellRangeAddress(k + 5, k + 5, 5, 6);
                                             ws.AddMergedRegion(region15);
-                                            ws.GetRow(k + 5).GetCell(6).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
+                                            ws.GetRow(k + 5).GetCell(5).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
                                             ws.GetRow(k + 5).GetCell(7).SetCellValue("委托人");
                                             ws.GetRow(k + 5).GetCell(8).SetCellValue(dt.Rows[0]["TrustManName"].ToString());
                                             CellRangeAddress region17 = new CellRangeAddress(k + 5, k + 5, 9, 13);
@@ -1234,7 +1234,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(4).SetCellValue("施工单位");
                                             CellRangeAddress region11 = new CellRangeAddress(k + 4, k + 4, 5, 6);
                                             ws.AddMergedRegion(region11);
-                                            ws.GetRow(k + 4).GetCell(6).SetCellValue("示例施工企业");
+                                            ws.GetRow(k + 4).GetCell(5).SetCellValue("示例施工企业");
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
@@ -1250,7 +1250,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 5).GetCell(4).SetCellValue("施工号");
                                             CellRangeAddress region15 = new CellRangeAddress(k + 5, k + 5, 5, 6);
                                             ws.AddMergedRegion(region15);
-                                            ws.GetRow(k + 5).GetCell(6).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
+                                            ws.GetRow(k + 5).GetCell(5).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
                                             ws.GetRow(k + 5).GetCell(7).SetCellValue("委托人");
                                             CellRangeAddress region16 = new CellRangeAddress(k + 5, k + 5, 8, 9);
                                             ws.AddMergedRegion(region16);
@@ -1635,7 +1635,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 4).GetCell(4).SetCellValue("施工单位");
                                             CellRangeAddress region11 = new CellRangeAddress(k + 4, k + 4, 5, 6);
                                             ws.AddMergedRegion(region11);
-                                            ws.GetRow(k + 4).GetCell(6).SetCellValue("示例施工企业");
+                                            ws.GetRow(k + 4).GetCell(5).SetCellValue("示例施工企业");
                                             ws.GetRow(k + 4).GetCell(7).SetCellValue("委托日期");
                                             CellRangeAddress region12 = new CellRangeAddress(k + 4, k + 4, 8, 13);
                                             ws.AddMergedRegion(region12);
@@ -1651,7 +1651,7 @@ namespace FineUIPro.Web.ContinuousPrint
                                             ws.GetRow(k + 5).GetCell(4).SetCellValue("施工号");
                                             CellRangeAddress region15 = new CellRangeAddress(k + 5, k + 5, 5, 6);
                                             ws.AddMergedRegion(region15);
-                                            ws.GetRow(k + 5).GetCell(6).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
+                                            ws.GetRow(k + 5).GetCell(5).SetCellValue(dt.Rows[0]["ProjectCode"].ToString());
                                             ws.GetRow(k + 5).GetCell(7).SetCellValue("委托人");
                                             CellRangeAddress region16 = new CellRangeAddress(k + 5, k + 5, 8, 9);
                                             ws.AddMergedRegion(region16);
