@@ -51,12 +51,10 @@ namespace FineUIPro.Web.ContractorQuality
                     resultTow.AuditResult = this.txtContents.Text.Trim();
                     PunishmentAuditService.UpdatePunishmentAudit(resultTow);
                     var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
-                    if (eModel == null)
-                        return;
                     string[] toAddress = null;
                     string[] CCAddress = null;
                     string messErr = "";
-                    if (Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("填写完成后拒绝通知")).Count() > 0)
+                    if (eModel != null && Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("填写完成后拒绝通知")).Count() > 0)
                     {
                         string departLeader = string.Empty;
                         //获取责任人部门的部门经理
@@ -111,12 +109,10 @@ namespace FineUIPro.Web.ContractorQuality
                         resultThree.AuditResult = this.txtContents.Text.Trim();
                         PunishmentAuditService.UpdatePunishmentAudit(resultThree);
                         var eModel = Funs.DB.Email_Pop.FirstOrDefault(x => x.EmailID == "7EC5E991-B7A0-495A-90ED-2BE15370C959");
-                        if (eModel == null)
-                            return;
                         string[] toAddress = null;
                         string[] CCAddress = null;
                         string messErr = "";
-                        if (Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("SSR管理员填写完成后拒绝通知")).Count() > 0)
+                        if (eModel != null && Funs.DB.SendEmailTemplate.Where(x => x.EmailName.Contains("SSR管理员填写完成后拒绝通知")).Count() > 0)
                         {
 
                             if (pun.SeType == "1" && pun.IsFrame == true)
