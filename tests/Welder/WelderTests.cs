@@ -250,6 +250,40 @@ public class WelderTests
         Assert.Equal(true, Admin.Sql("SELECT IsWelderConfirm FROM Weld_UsingMat WHERE UsingMatId = @id", ("@id", usingMat)));
     }
 
+    /// <summary>二维码生成 on a new welder's form saves him first; the form then goes on with him, so 提交 saves him, not a second one.</summary>
+    [Fact]
+    public async Task QrCodeOfANewWelderSavesHimAndTheFormKeepsHim()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("W");
+        var fields = new Dictionary<string, string> { ["drpUnit"] = Admin.Builder.Id, ["txtCode"] = code, ["txtName"] = "焊工" + code, ["txtIdentityCard"] = Admin.Unique("ID") };
+        var form = await Admin.Click(web, await web.Open("Common/WelderManage/WelderSave.aspx?WED_ID="), "btnQR", fields);
+        Assert.Contains("SeeQRImage.aspx?WelderId=", Admin.Script(form));
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, form, "btnSave", fields)));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_BS_Welder WHERE WED_Code = @c", ("@c", code))));
+    }
+
+    /// <summary>A welder (焊工管理's edit window) whose identity card another welder holds is not saved, and no success is told.</summary>
+    [Fact]
+    public async Task WelderWithAnotherWeldersIdentityCardIsRefused()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string type = Admin.Unique("类型"), card = Admin.Unique("ID");
+        await Admin.Click(web, await web.Open("Common/BaseInfo/ProjectTypeEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtProjectTypeName"] = type });
+        async Task<string> Save(string code)
+        {
+            var edit = await web.Open("Common/WelderManage/WelderManageEdit.aspx");
+            return Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtWelderCode"] = code, ["txtWelderName"] = "焊工" + code,
+                ["drpUnit"] = Admin.Builder.Id, ["drpPojectType"] = Admin.Option(edit, "drpPojectType", type), ["txtIdentityCard"] = card }));
+        }
+        Assert.Contains("保存成功", await Save(Admin.Unique("N")));
+        string refused = await Save(Admin.Unique("N"));
+        Assert.Contains("身份证号已存在", refused);
+        Assert.DoesNotContain("保存成功", refused);
+    }
+
     [Fact]
     public async Task EveryPageOfTheIssueOpens()
     {
