@@ -226,8 +226,29 @@ public class ManHoursTests
         Assert.Contains("非当前办理人", Admin.Script(await Admin.Click(web, await web.Open(edit), "btnConfirm")));
         using var receiving = new WebClient();
         await receiving.LogIn(receiver, WebClient.AdminPassword);
+        // Pause (暂存) by the receiver keeps the flow waiting on him.
+        await Admin.Click(receiving, await receiving.Open(edit), "btnPause", new Dictionary<string, string> { ["txtReceivedManDef"] = "Reading" });
+        Assert.Equal("接收人", Admin.Sql("SELECT f.SubmitStep FROM Design_NoticeFlow f WHERE f.DesignNoticeId=@n AND f.HandleState='待办理'", ("@n", noticeId)));
         await Admin.Click(receiving, await receiving.Open(edit), "btnConfirm", new Dictionary<string, string> { ["txtReceivedManDef"] = "Received" });
         Assert.Equal(true, Admin.Sql("SELECT IsComplete FROM Design_Input WHERE DesignInputId=@i", ("@i", inputId)));
+    }
+
+    /// <summary>The project's PM deletes two selected design inputs at once: those two go, the third stays.</summary>
+    [Fact]
+    public async Task SelectedDesignInputsAreTheOnesDeleted()
+    {
+        var (projectId, jobNo) = NewProject();
+        Admin.Sql("UPDATE Editor_EProject SET ProjectControl_ProjectManagerId = (SELECT UserId FROM Sys_User WHERE Account = 'gly') WHERE EProjectId = @p", ("@p", projectId));
+        foreach (var c in new[] { "10", "20", "30" })
+            Admin.Sql("INSERT INTO Design_Input (DesignInputId, EProjectId, DesignInputChName, DesignInputEnName, DesignInputNo, IssuedDisciplineCode) VALUES (@id, @p, 'A', 'B', @no, @c)",
+                ("@id", Guid.NewGuid().ToString()), ("@p", projectId), ("@no", "DI-" + c), ("@c", c));
+        using var web = await LogIn();
+        var page = await Admin.Click(web, await web.Open("Design/DesignInput.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNO"] = jobNo });
+        page = await web.PostBack(page, GridUid(page), "RowSelect$" + Admin.RowIndexOf(page, jobNo));
+        page = await web.PostBack(page, page.NameOf("btnMenuDelete"), "",
+            new[] { Admin.Select(page, Admin.RowIndexOf(page, "DI-10", "Grid2"), "Grid2"), Admin.Select(page, Admin.RowIndexOf(page, "DI-20", "Grid2"), "Grid2") });
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Design_Input WHERE EProjectId = @p", ("@p", projectId))));
+        Assert.Equal("DI-30", Admin.Sql("SELECT DesignInputNo FROM Design_Input WHERE EProjectId = @p", ("@p", projectId)));
     }
 
     [Fact]
