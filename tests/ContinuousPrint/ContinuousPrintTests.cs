@@ -78,6 +78,28 @@ public class ContinuousPrintTests
         Assert.Equal("系统管理员", Admin.Sql("SELECT Record_Printer FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1)));
     }
 
+    /// <summary>A penetrant testing record (PT) prints the request date, the specification and the welder each under its title
+    /// (in the first cell of its merged cells, the one a merged range shows).</summary>
+    [Fact]
+    public async Task PenetrantTestingRecordPrintsEachValueUnderItsTitle()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        var (_, _, jot1) = await WeldingManageTests.RequestFromPoints(web, s);
+        string trust = (string)Admin.Sql("SELECT CH_TrustID FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))!;
+        const string Pt = "5e0c2a71-0000-4000-8000-00000000e5a1";
+        if (Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_BS_NDTType WHERE NDT_ID = @i", ("@i", Pt))) == 0)
+            Admin.Sql("INSERT INTO HJGL_BS_NDTType (NDT_ID, NDT_Code, NDT_Name, SysType, ProjectSoft) VALUES (@i, 'PT', '渗透检测', '渗透检测', '1')", ("@i", Pt));
+        Admin.Sql("UPDATE HJGL_CH_Trust SET CH_NDTMethod = @m WHERE CH_TrustID = @t", ("@m", Pt), ("@t", trust));
+        await Task.Delay(1100);
+        var page = await Choose(web, s, "TestRecordtPrint", (string)Admin.Sql("SELECT CH_TrustCode FROM HJGL_CH_Trust WHERE CH_TrustID = @t", ("@t", trust))!);
+        var sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(new MemoryStream(await web.PostBackForBytes(page, page.NameOf("btnPrint"), ""))).GetSheetAt(0);
+        Assert.Equal("委托日期", sheet.GetRow(4).GetCell(7).ToString());
+        Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), sheet.GetRow(4).GetCell(8).ToString());
+        Assert.Equal("焊工号", sheet.GetRow(17).GetCell(4).ToString());
+        Assert.Equal("W" + s.Code, sheet.GetRow(18).GetCell(4).ToString());
+    }
+
     [Fact]
     public async Task WeldingRecordAndInspectionRecordPrintTheWeldedJoints()
     {
