@@ -13,12 +13,22 @@ namespace FineUIPro.Web.HJGL.CheckManage
         /// <summary>
         /// 委托明细ID集合
         /// </summary>
-        private static List<string> loadCH_TrustItemIDs;
+        private List<string> loadCH_TrustItemIDs;
 
         /// <summary>
         /// 质量评级数据集合
         /// </summary>
-        private static List<Model.QualityRatingItem> qualityRatings;
+        private List<Model.QualityRatingItem> qualityRatings
+        {
+            get
+            {
+                return Session["CheckManage_QualityRating_qualityRatings"] as List<Model.QualityRatingItem>;
+            }
+            set
+            {
+                Session["CheckManage_QualityRating_qualityRatings"] = value;
+            }
+        }
 
         /// <summary>
         /// 质量评级ID
@@ -717,9 +727,9 @@ namespace FineUIPro.Web.HJGL.CheckManage
         /// </summary>
         private void GetDefaultAddRow(int rowNum, string cH_TrustItemID)
         {
-            // Builds rowNum rating items for one trust item and adds them to the static
-            // qualityRatings list. The list is shared by all requests in the application, so it
-            // must be set up before this is called.
+            // Builds rowNum rating items for one trust item and adds them to the user's
+            // qualityRatings list (kept in the session for the later postbacks), so it must be
+            // set up before this is called.
             string deleteScript = GetDeleteScript();
             Model.HJGL_CH_TrustItem ch_TrustItem = BLL.HJGL_TrustManageEditService.GetCH_TrustItemById(cH_TrustItemID);
             string projectCode = string.Empty;
