@@ -12,8 +12,18 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
         /// <summary>
         /// 检测委托单ID
         /// </summary>
-        private static List<string> loadCH_TrustItemIDs;
-        private static List<PV_QualityRatingItem> qualityRatings;
+        private List<string> loadCH_TrustItemIDs;
+        private List<PV_QualityRatingItem> qualityRatings
+        {
+            get
+            {
+                return Session["YLRQ_QualityRating_qualityRatings"] as List<PV_QualityRatingItem>;
+            }
+            set
+            {
+                Session["YLRQ_QualityRating_qualityRatings"] = value;
+            }
+        }
         #region 定义项
         /// <summary>
         /// 质量评定ID
@@ -827,8 +837,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                 }
                 newRow.MethodId = methodId;
                 newRow.QualityRatingId = SQLHelper.GetNewID(typeof(PV_BO_QualityRating));
-                // qualityRatings is static, so this list is shared by all users and requests of
-                // the application, not kept per page.
+                // qualityRatings is the user's list, kept in the session for the later postbacks.
                 qualityRatings.Add(newRow);
             }
         }
