@@ -19,12 +19,22 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
         /// <summary>
         /// 射线底片编号编辑状态
         /// </summary>
-        private static List<string> loadCH_TrustItemIDs;
+        private List<string> loadCH_TrustItemIDs;
 
         /// <summary>
         /// 质量评定集合缓存
         /// </summary>
-        private static List<Model.PV_QualityRatingItem> qualityRatings;
+        private List<Model.PV_QualityRatingItem> qualityRatings
+        {
+            get
+            {
+                return Session["YLRQ_ReworkQualityRating_qualityRatings"] as List<Model.PV_QualityRatingItem>;
+            }
+            set
+            {
+                Session["YLRQ_ReworkQualityRating_qualityRatings"] = value;
+            }
+        }
         #region 定义项
 
         /// <summary>
@@ -840,8 +850,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             // Each default row gets a fresh rating id here. Saving later inserts the rating under
             // this id.
             item.QualityRatingId = SQLHelper.GetNewID(typeof(Model.PV_BO_QualityRating));
-            // qualityRatings is static, so this list is shared by every request and user in the
-            // application domain.
+            // qualityRatings is the user's list, kept in the session for the later postbacks.
             qualityRatings.Add(item);
         }
         #endregion
