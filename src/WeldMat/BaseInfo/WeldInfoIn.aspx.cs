@@ -15,7 +15,23 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
         /// <summary>
         /// 焊材信息集合
         /// </summary>
-        public static List<Model.Weld_WeldInfo> weldInfos = new List<Model.Weld_WeldInfo>();
+        public List<Model.Weld_WeldInfo> weldInfos
+        {
+            get
+            {
+                var list = Session["WeldInfoIn_weldInfos"] as List<Model.Weld_WeldInfo>;
+                if (list == null)
+                {
+                    list = new List<Model.Weld_WeldInfo>();
+                    Session["WeldInfoIn_weldInfos"] = list;
+                }
+                return list;
+            }
+            set
+            {
+                Session["WeldInfoIn_weldInfos"] = value;
+            }
+        }
 
         /// <summary>
         /// 错误信息
