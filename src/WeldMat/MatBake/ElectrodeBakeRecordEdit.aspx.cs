@@ -14,7 +14,23 @@ namespace FineUIPro.Web.WeldMat.MatBake
     public partial class ElectrodeBakeRecordEdit : PageBase
     {
         #region 定义项
-        public static List<Model.HJGL_ElectrodeBakeItem> electrodeBakeItems = new List<Model.HJGL_ElectrodeBakeItem>();
+        public List<Model.HJGL_ElectrodeBakeItem> electrodeBakeItems
+        {
+            get
+            {
+                var list = Session["ElectrodeBakeRecordEdit_electrodeBakeItems"] as List<Model.HJGL_ElectrodeBakeItem>;
+                if (list == null)
+                {
+                    list = new List<Model.HJGL_ElectrodeBakeItem>();
+                    Session["ElectrodeBakeRecordEdit_electrodeBakeItems"] = list;
+                }
+                return list;
+            }
+            set
+            {
+                Session["ElectrodeBakeRecordEdit_electrodeBakeItems"] = value;
+            }
+        }
 
         /// <summary>
         /// 记录ID
