@@ -7,7 +7,7 @@ namespace FineUIPro.Web.CPT
 {
     public partial class SESReportToCPTEdit : PageBase
     {
-        public static SGGLDB db = Funs.DB;
+        public SGGLDB db = Funs.DB;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
