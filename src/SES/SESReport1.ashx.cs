@@ -9,7 +9,7 @@ namespace FineUIPro.Web.SES
 {
     public class SESReport1 : IHttpHandler, IRequiresSessionState
     {
-        public static SGGLDB db = BLL.Funs.DB;
+        public SGGLDB db = BLL.Funs.DB;
 
         JavaScriptSerializer j = new JavaScriptSerializer();
         private void ResponseError(HttpContext context)
