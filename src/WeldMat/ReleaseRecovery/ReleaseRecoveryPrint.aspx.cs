@@ -18,10 +18,9 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
     {
         #region 变量
         /// <summary>
-        /// Static field, so one list is shared by every request and user of this page; each load
-        /// with a projectId overwrites it.
+        /// The rows of this request's project and dates; each load with a projectId fills it.
         /// </summary>
-        static List<Model.Weld_View_ReleaseRecovery> releaseRecoverys = new List<Model.Weld_View_ReleaseRecovery>();
+        List<Model.Weld_View_ReleaseRecovery> releaseRecoverys = new List<Model.Weld_View_ReleaseRecovery>();
         #endregion
 
         protected void Page_Load(object sender, EventArgs e)
