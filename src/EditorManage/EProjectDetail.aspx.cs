@@ -16,7 +16,7 @@ namespace FineUIPro.Web.EditorManage
         /// Holds the supporting-staff rows shown in Grid2. It is reassigned on each first load of a
         /// project.
         /// </summary>
-        static List<Model.Editor_PM> pMLists = new List<Model.Editor_PM>();
+        List<Model.Editor_PM> pMLists = new List<Model.Editor_PM>();
         #region 页面加载
         /// <summary>
         /// 页面加载
