@@ -234,6 +234,17 @@ public class SesRelatedDataTests
         var cptReport = await web.Open($"CPT/SESReportToCPTEdit.aspx?ID={Admin.Sql("SELECT ID FROM CPTList WHERE CPT_No = @c", ("@c", cpt))}");
         Assert.Contains(ses, cptReport.Text);
 
+        // Imported again with its currency: the CPT report, opened again, shows it.
+        page = await web.Open("CPT/SESReportToCPT.aspx");
+        page = await web.PostBackFile(page, page.NameOf("btnAudit"), "cptAttachUrl", "cpt.xlsx", SesSheet(new Dictionary<string, string>(sesRow) { ["Currency"] = "EUR" }),
+            F((page.NameOf("ddlCtDirector"), director.Id), (page.NameOf("ddlLastPayment"), "N")));
+        while (Admin.Script(page).Contains("SaveConfirm_OK1"))
+            page = await web.PostBack(page, "PageManager1", "SaveConfirm_OK1");
+        await web.PostBack(page, "PageManager1", "SaveConfirm_OK");
+        Assert.Equal("EUR", Admin.Sql("SELECT Currency FROM CPTList WHERE CPT_No = @c", ("@c", cpt)));
+        cptReport = await web.Open(cptReport.Url.PathAndQuery.TrimStart('/'));
+        Assert.Equal("EUR", cptReport.Document.GetElementById("lblCurrency")!.TextContent);
+
         // Paid by a CCP made in the CCP list's Add window: the contract's SES is its line; listed, exported, given a file.
         var ccps = await admin.Open("CCP/CcpList.aspx");
         Assert.Contains("CcpEdit.aspx", ccps.Html);
