@@ -590,10 +590,10 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         {
                             // The two welders' largest limits are added together, because each
                             // deposits part of the thickness. Example: floor max 6 plus cell max 8
-                            // gives 14, which covers sch 12. These maxima come from qualifyF and
-                            // qualifyC before the size filter.
-                            thicknessMaxF = qualifyF.Max(x => x.ThicknessMax);
-                            thicknessMaxC = qualifyC.Max(x => x.ThicknessMax);
+                            // gives 14, which covers sch 12. These maxima come from the records
+                            // that passed the size filter.
+                            thicknessMaxF = qualifySizeF.Max(x => x.ThicknessMax);
+                            thicknessMaxC = qualifySizeC.Max(x => x.ThicknessMax);
                             if ((thicknessMaxF + thicknessMaxC) >= sch)
                             {
                                 isOK = true;
@@ -792,7 +792,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 //规格
                                 if (jot.JOT_Dia.HasValue && !string.IsNullOrEmpty(jot.JOT_Sch))
                                 {
-                                    jot.JOT_JointDesc = "Φ" + item.JOT_Dia.ToString() + "×" + item.JOT_Sch;
+                                    jot.JOT_JointDesc = "Φ" + jot.JOT_Dia.ToString() + "×" + item.JOT_Sch;
                                 }
 
                                 // A weld length, if present, replaces the diameter-by-thickness
@@ -998,9 +998,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             var det = HJGL_BO_BatchDetailService.GetBatchDetailByJotId(item.JOT_ID);
                             if (det == null)
                             {
+                                Model.HJGL_BO_BatchDetail detail = new Model.HJGL_BO_BatchDetail();
                                 try
                                 {
-                                    Model.HJGL_BO_BatchDetail detail = new Model.HJGL_BO_BatchDetail();
                                     detail.BatchDetailId = BLL.SQLHelper.GetNewID(typeof(Model.HJGL_BO_BatchDetail));
                                     detail.BatchId = batchId;
                                     detail.ISO_ID = jot.ISO_ID;
@@ -1008,7 +1008,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                     Funs.DB.HJGL_BO_BatchDetail.InsertOnSubmit(detail);
                                     Funs.DB.SubmitChanges();
                                 }
-                                catch { }
+                                catch
+                                {
+                                    Funs.DB.HJGL_BO_BatchDetail.DeleteOnSubmit(detail);
+                                    noWelderinfo = noWelderinfo + "焊口【" + jot.JOT_JointNo + "】组批失败。";
+                                }
                             }
                             #endregion
                         }
