@@ -132,7 +132,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             newWeldingProcedure.Welding = this.txtWelding.Text.Trim();
             newWeldingProcedure.WRange = this.txtWRange.Text.Trim();
             newWeldingProcedure.Remark = this.txtRemark.Text.Trim();
-            // MaterialGroup is copied from its box, but MaterialType is not set on the model here.
+            // MaterialType and MaterialGroup are copied from their boxes.
+            newWeldingProcedure.MaterialType = this.txtMaterialType.Text.Trim();
             newWeldingProcedure.MaterialGroup = this.txtMaterialGroup.Text.Trim();
             newWeldingProcedure.JointsForm = this.txtJointsForm.Text.Trim();
             newWeldingProcedure.TubeDiameter = this.txtTubeDiameter.Text.Trim();
