@@ -380,8 +380,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             Response.AddHeader("content-disposition", "attachment; filename=" + System.Web.HttpUtility.UrlEncode("焊接工艺卡" + filename, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = System.Text.Encoding.UTF8;
-            // The page size grows to 500 before rebinding, so the export holds up to 500 rows
-            // starting at the current page index, not the whole list.
+            // The page size grows to 500 and the page index returns to the first page before
+            // rebinding, so the export holds up to the first 500 rows, not the whole list.
+            Grid1.PageIndex = 0;
             Grid1.PageSize = 500;
             this.BindGrid();
             // The Excel file is an HTML table served with an Excel content type. Response.End
