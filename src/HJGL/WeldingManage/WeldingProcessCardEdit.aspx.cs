@@ -238,7 +238,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             {
                                 this.lblProjectName.Text = pro.ProjectName;
                             }
-                            string strProjectCode = pro.ProjectCode + "-HK-";
+                            string strProjectCode = (pro != null ? pro.ProjectCode : string.Empty) + "-HK-";
                             // A new card code is drawn from a stored procedure, with the project
                             // code plus "-HK-" as its prefix. The table and column name the place
                             // where card codes are kept, so the sequence is per project.
@@ -318,10 +318,9 @@ namespace FineUIPro.Web.HJGL.WeldingManage
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            // The save button runs the same path as a submit, so saving also advances State to the
-            // next step.
-            this.SaveData("提交");
-            ShowNotify("提交成功！", MessageBoxIcon.Success);
+            // The save button stores the card without advancing State to the next step.
+            this.SaveData("保存");
+            ShowNotify("保存成功！", MessageBoxIcon.Success);
             // This closes the dialog and posts back to the parent window so it can refresh.
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
         }
@@ -440,9 +439,14 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 newWeldingProcessCard.ApprovalDate = Funs.GetNewDateTime(this.txtApprovalDate.Text);
                 if (type == "提交")
                 {
-                    // The card's State becomes the audit control's next step, so saving moves the
-                    // card forward in the workflow rather than keeping its current step.
+                    // The card's State becomes the audit control's next step, so a submit moves the
+                    // card forward in the workflow.
                     newWeldingProcessCard.State = this.ctlAuditFlow.NextStep.ToString();
+                }
+                else
+                {
+                    // A save keeps the card on the step it was opened at (a new card on step 1).
+                    newWeldingProcessCard.State = this.ctlAuditFlow.AudiFlowStep.ToString();
                 }
                 // A card ID taken from the match at load time means this is an edit. Without one,
                 // a new ID is generated and kept in ViewState, so a later postback on the same
