@@ -166,6 +166,9 @@ namespace FineUIPro.Web.HJGL.WeldingReport
             var batchId = this.tvControlItem.SelectedNodeID;
             var ch_Trust =  BLL.HJGL_TrustManageEditService.GetTrustByBatchId(batchId);
             var details = BLL.HJGL_BO_BatchDetailService.GetBatchDetailByBatchId(batchId);
+            this.lblTrustUnit.Text = string.Empty;
+            this.lblCH_NDTCriteria.Text = string.Empty;
+            this.lblConstructionUnit.Text = string.Empty;
             if (ch_Trust != null)
             {
                 // This default text stays when the trust has no unit, or when the unit cannot be
