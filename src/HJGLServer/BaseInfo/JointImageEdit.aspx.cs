@@ -64,9 +64,9 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
         /// </summary>
         private void SaveData()
         {
-            // The id in the query string decides insert versus update: present means update,
+            // The id in the query string or view state decides insert versus update: present means update,
             // absent means a new record with a generated key.
-            string newKeyId = Request.Params["JointImageId"];
+            string newKeyId = this.GetJointImageId();
             // A fresh entity is built instead of loading the stored one, so the update gets only
             // name, remark and id from this form.
             Model.HJGL_WeldingProcedure_JointImage image = new Model.HJGL_WeldingProcedure_JointImage();
@@ -81,14 +81,20 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             }
             else
             {
-                // The new key is only held locally, so the query string still has no id after the
-                // first save and a second save adds another record.
+                // The new key is kept in view state, so a later save updates this record.
                 newKeyId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingProcedure_JointImage));
                 image.JointImageId = newKeyId;
                 BLL.HJGL_JointImageService.AddJointImage(image);
+                ViewState["JointImageId"] = newKeyId;
 
                 BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接接头简图");
             }
+        }
+
+        private string GetJointImageId()
+        {
+            string id = Request.Params["JointImageId"];
+            return !string.IsNullOrEmpty(id) ? id : ViewState["JointImageId"] as string;
         }
         #endregion
 
@@ -106,14 +112,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             if (CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D43D24E2-2A7F-4DB2-8725-FB4317A98A13", "提交"))
             {
                 // A new record is saved first so that attachments have a parent row to hang on.
-                if (string.IsNullOrEmpty(Request.Params["JointImageId"]))
+                if (string.IsNullOrEmpty(this.GetJointImageId()))
                 {
                     this.SaveData();
                 }
                 edit = "1";
-                // The toKeyId comes from the query string, which is still empty right after that
-                // first save, so the uploader gets no key for a new record.
-                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("../../AttachFile/webuploader.aspx?toKeyId={0}&path=FileUpload/HJGLServer/BaseInfo&menuId={1}&edit={2}", Request.Params["JointImageId"], "D43D24E2-2A7F-4DB2-8725-FB4317A98A13", edit)));
+                // The toKeyId comes from the query string or, for a new record, the key saved in view state.
+                PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("../../AttachFile/webuploader.aspx?toKeyId={0}&path=FileUpload/HJGLServer/BaseInfo&menuId={1}&edit={2}", this.GetJointImageId(), "D43D24E2-2A7F-4DB2-8725-FB4317A98A13", edit)));
             }
         }
         #endregion
