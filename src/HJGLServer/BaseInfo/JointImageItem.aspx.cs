@@ -216,11 +216,14 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             if (jointImageItem != null)
             {
                 this.txtCode.Text = jointImageItem.Code;
-                // An empty method id leaves the dropdown on whatever it showed before, which could
-                // be the previous row's method.
+                // An empty method id puts the dropdown back on the please-select item.
                 if(!string.IsNullOrEmpty(jointImageItem.WME_ID))
                 {
                     this.drpWME_ID.SelectedValue = jointImageItem.WME_ID;
+                }
+                else
+                {
+                    this.drpWME_ID.SelectedValue = "null";
                 }
                 this.txtWeldCurrent.Text = jointImageItem.WeldCurrent;
                 this.txtWeldVoltage.Text = jointImageItem.WeldVoltage;
