@@ -280,9 +280,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 this.txtSte_Code.Text = steel.STE_Code;
                 this.txtSte_Name.Text = steel.STE_Name;
                 this.txtRemark.Text = steel.STE_Remark;
-                if (steel.STE_SteelType != null)
+                if (!string.IsNullOrEmpty(steel.STE_SteelType))
                 {
                     this.ddlSteType.SelectedValue = steel.STE_SteelType;
+                }
+                else
+                {
+                    this.ddlSteType.SelectedValue = "null";
                 }
                 // The class and group are assigned without a null check, unlike the type above,
                 // and the group list may have been narrowed to another class.
@@ -380,11 +384,11 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             {
                 // One query per row makes this N+1 against the database, and each row of a
                 // duplicated code is visited once per copy; the list check keeps each id only
-                // once.
-                var steels = from x in Funs.DB.HJGL_BS_Steel where x.STE_Code == item.STE_Code select x;
+                // once. The first copy of each code by id is never listed, so one row is kept.
+                var steels = from x in Funs.DB.HJGL_BS_Steel where x.STE_Code == item.STE_Code orderby x.STE_ID select x;
                 if (steels.Count() > 1)
                 {
-                    foreach (var steel in steels)
+                    foreach (var steel in steels.Skip(1))
                     {
                         if (!listSteId.Contains(steel.STE_ID))
                         {
@@ -397,16 +401,17 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             {
                 foreach (var item in listSteId)
                 {
-                    // Only these three tables are checked here. The joint info tables that
-                    // judgementDelete also checks are not, so a grade used only by joints can
-                    // still be removed.
+                    // The same references as in judgementDelete are checked here, including both
+                    // steel columns of the joint info table.
                     var mc = Funs.DB.HJGL_BS_MaterialCompare.FirstOrDefault(x => x.STE_ID == item);
                     var isoInfo = Funs.DB.HJGL_PW_IsoInfo.FirstOrDefault(x => x.STE_ID == item);
                     var wp = Funs.DB.HJGL_WeldingProcedure_WeldingProcedure.FirstOrDefault(x => x.STE_ID1 == item || x.STE_ID2 == item);
-                    if (mc == null && isoInfo == null && wp == null)
+                    if (mc == null && isoInfo == null && wp == null
+                        && BLL.HJGL_PW_JointInfoService.GetJointInfoBySTEID(item) == 0
+                        && BLL.HJGL_PW_JointInfoService.GetJointInfoBySTEID2(item) == 0)
                     {
-                        // All copies that nobody references are deleted, so a duplicated code with
-                        // no references at all loses every row, including the one just saved.
+                        // Listed copies that nobody references are deleted; the first copy of each
+                        // code was not listed and stays.
                         BLL.HJGL_MaterialService.DeleteSteel(item);
                     }
                 }
