@@ -218,10 +218,14 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 this.txtMaterialGroupCode.Text = mainItem.MaterialGroupCode;
                 this.txtMaterialGroup.Text = mainItem.MaterialGroup;
                 this.txtRemark.Text = mainItem.Remark;
-                // With no class stored, the dropdown keeps its previous selection.
+                // With no class stored, the dropdown returns to the placeholder.
                 if (!string.IsNullOrEmpty(mainItem.MaterialClassId))
                 {
                     this.drpMaterialClassId.SelectedValue = mainItem.MaterialClassId.ToString();
+                }
+                else
+                {
+                    this.drpMaterialClassId.SelectedValue = Const._Null;
                 }
                 this.hfFormID.Text = id;
                 this.btnDelete.Enabled = true;
