@@ -245,11 +245,15 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 txtJotyCode.Text = jointType.JOTY_Code;
                 txtJotyName.Text = jointType.JOTY_Name;
                 txtRemark.Text = jointType.JOTY_Remark;
-                // An empty group leaves the dropdown as it was rather than setting a value it
+                // An empty group selects the first entry rather than setting a value the dropdown
                 // doesn't contain.
                 if (!string.IsNullOrEmpty(jointType.JOTY_Group))
                 {
                     this.drpJOTY_Group.SelectedValue = jointType.JOTY_Group;
+                }
+                else
+                {
+                    this.drpJOTY_Group.SelectedIndex = 0;
                 }
                 // Storing the id switches the next save from insert to update and is the id the
                 // delete button acts on.
