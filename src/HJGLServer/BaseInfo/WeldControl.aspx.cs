@@ -281,8 +281,16 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             Model.HJGL_BS_WeldControl weldControl = BLL.HJGL_WeldControlService.GetWeldControlById(id);
             if (weldControl != null)
             {
-                // Each field is set only when the stored value is non-empty, so any dropdown left
-                // unset keeps its previous selection.
+                // Each dropdown starts on its placeholder, and a field is set only when the stored
+                // value is non-empty.
+                this.drpExecStandardId.SelectedValue = "null";
+                this.drpISC_ID.SelectedValue = "null";
+                this.drpJoty_Rate.SelectedValue = "null";
+                this.drpJoty_Level.SelectedValue = "null";
+                this.drpJoty_C_Rate.SelectedValue = "null";
+                this.drpJoty_C_Level.SelectedValue = "null";
+                this.drpJoty_D_Rate.SelectedValue = "null";
+                this.drpJoty_D_Level.SelectedValue = "null";
                 if (!string.IsNullOrEmpty(weldControl.ExecStandardId))
                 {
                     this.drpExecStandardId.SelectedValue = weldControl.ExecStandardId;
