@@ -275,7 +275,9 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
             Response.AddHeader("content-disposition", "attachment; filename=" + HttpUtility.UrlEncode("焊接工艺评定台账" + filename, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = System.Text.Encoding.UTF8;
-            Grid1.PageSize = 500;
+            Grid1.PageIndex = 0;
+            BindGrid();
+            Grid1.PageSize = Math.Max(Grid1.RecordCount, 500);
             BindGrid();
             Response.Write(GetGridTableHtml(Grid1));
             Response.End();
