@@ -242,7 +242,7 @@ namespace FineUIPro.Web
             string ldapUri;
 
             ldapUri = LdapUriString + "://" + _domain + "/" + _path;
-            using (DirectoryEntry entry = new DirectoryEntry(ldapUri, _userNameProxyUser, _passwordProxyUser, _authenticationType))
+            DirectoryEntry entry = new DirectoryEntry(ldapUri, _userNameProxyUser, _passwordProxyUser, _authenticationType);
             {
                 try
                 {
