@@ -388,7 +388,7 @@ namespace FineUIPro.Web.ManHours
         protected void btnEdit_Click(object sender, EventArgs e)
         {
             string sId = "";
-            if (CurrUser.Account == "gly")
+            if (CurrUser.Account == "gly" || CurrUser.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || CurrUser.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E")
             {
                 if (string.IsNullOrEmpty(this.hidpersonnel.Text))
                 {
@@ -420,7 +420,7 @@ namespace FineUIPro.Web.ManHours
         protected void btnNew_Click(object sender, EventArgs e)
         {
             string sId = "";
-            if (CurrUser.Account == "gly")
+            if (CurrUser.Account == "gly" || CurrUser.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || CurrUser.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E")
             {
                 if (string.IsNullOrEmpty(this.hidpersonnel.Text))
                 {
