@@ -332,7 +332,9 @@ namespace FineUIPro.Web.ManHours
         /// <param name="e"></param>
         protected void txtMonth_TextChanged(object sender, EventArgs e) {
             if(!string.IsNullOrEmpty(txtMonth.Text.Trim())) {
-                BindGrid(Request.Params["UserId"].ToString());
+                if(!string.IsNullOrEmpty(Request.Params["UserId"])) {
+                    BindGrid(Request.Params["UserId"].ToString());
+                }
                 if(txtMonth.Text.Trim() == string.Format("{0:yyyyMM}", DateTime.Now)) {
                     if((DateTime.Now.Day < 25) || (DateTime.Now.Day == 25 && DateTime.Now.Hour < 12) || CurrUser.Account == "gly") {
                         IsEnabelButton(true);
