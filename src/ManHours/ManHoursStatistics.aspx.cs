@@ -12,7 +12,7 @@ namespace FineUIPro.Web.ManHours
 {
     public partial class ManHoursStatistics : PageBase
     {
-        private string dis = "";
+        private string dis { get { return (ViewState["dis"] as string) ?? ""; } set { ViewState["dis"] = value; } }
         #region Load
         /// <summary>
         /// 页面加载
@@ -157,7 +157,7 @@ namespace FineUIPro.Web.ManHours
         }
         protected void Grid2_PageIndexChange(object sender, GridPageEventArgs e)
         {
-            Grid1.PageIndex = e.NewPageIndex;
+            Grid2.PageIndex = e.NewPageIndex;
             BindGrid(dis);
         }
         #region Events
