@@ -159,8 +159,8 @@ namespace FineUIPro.Web.ManHours
             OutputSummaryData1(dt);
         }
         /// <summary>
-        /// Convert.ToInt32 throws on DBNull and rounds fractions half to even before summing, so
-        /// totals are whole numbers shown as e.g. 80.00.
+        /// Convert.ToSingle throws on DBNull. Fractional values are kept in the totals, shown
+        /// with two decimals.
         /// </summary>
         private void OutputSummaryData1(DataTable tb)
         {
@@ -169,8 +169,8 @@ namespace FineUIPro.Web.ManHours
             for (int i = 0; i < tb.Rows.Count; i++)
             {
 
-                ManhoursPlan += Convert.ToInt32(tb.Rows[i]["ManhoursPlan"]);
-                ManhoursActual += Convert.ToInt32(tb.Rows[i]["ManhoursActual"]);
+                ManhoursPlan += Convert.ToSingle(tb.Rows[i]["ManhoursPlan"]);
+                ManhoursActual += Convert.ToSingle(tb.Rows[i]["ManhoursActual"]);
 
             }
             JObject summary = new JObject();
@@ -231,9 +231,9 @@ namespace FineUIPro.Web.ManHours
             float NoPlanHours = 0;
             for (int i = 0; i < tb.Rows.Count; i++)
             {
-                PlanHours += Convert.ToInt32(tb.Rows[i]["PlanHours"]);
-                ActualHours += Convert.ToInt32(tb.Rows[i]["ActualHours"]);
-                NoPlanHours += Convert.ToInt32(tb.Rows[i]["NoPlanHours"]);
+                PlanHours += Convert.ToSingle(tb.Rows[i]["PlanHours"]);
+                ActualHours += Convert.ToSingle(tb.Rows[i]["ActualHours"]);
+                NoPlanHours += Convert.ToSingle(tb.Rows[i]["NoPlanHours"]);
             }
             JObject summary = new JObject();
             summary.Add("PlanHours", PlanHours.ToString("F2"));
