@@ -168,10 +168,17 @@ namespace FineUIPro.Web.PublicInfo.FileControl
         protected void btnAttachUrl_Click(object sender, EventArgs e)
         {
             // Attachments need a record id, so an unsaved new record is saved first. This path
-            // skips the save permission check.
+            // uses the same save permission check as the save button.
             if (string.IsNullOrEmpty(DomesticStandardsId))
             {
-                SaveData("0");
+                if (BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "保存"))
+                {
+                    SaveData("0");
+                }
+                else
+                {
+                    Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                }
             }
             // This is checked again because SaveData may stop on a duplicate code or name and
             // leave the id empty, in which case the uploader is not opened.
