@@ -157,7 +157,16 @@ namespace FineUIPro.Web.PublicInfo.FileControl
             // to get one.
             if (string.IsNullOrEmpty(ForeignStandardsId))
             {
+                if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "保存"))
+                {
+                    Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                    return;
+                }
                 SaveData("0");
+                if (string.IsNullOrEmpty(ForeignStandardsId))
+                {
+                    return;
+                }
             }
             // edit=1 opens the uploader for editing. Files go under the ForeignStandards folder
             // for this menu.
