@@ -164,7 +164,7 @@ namespace FineUIPro.Web.Report
 
             // Each export writes into its own timestamped folder, and the template is opened
             // read-only, so the template is never overwritten.
-            string newFileName = newUrl + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string newFileName = newUrl + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!System.IO.Directory.Exists(newFileName))
             {
                 System.IO.Directory.CreateDirectory(newFileName);
