@@ -520,7 +520,18 @@ namespace FineUIPro.Web.Report
             // ToList has already run the query on the request thread. That matters because the
             // filter lambdas read drpJobStatus and txtJobNo, and those are evaluated when the
             // query executes. The new thread only walks the in-memory list.
-            Thread t = new Thread(delegate () { Export(list); });
+            Thread t = new Thread(delegate ()
+            {
+                try
+                {
+                    Export(list);
+                }
+                catch (Exception)
+                {
+                    // The export ends without a file: url stays empty, so none is offered.
+                    percent = 100;
+                }
+            });
             t.Start();
 
             // showProcessBar runs on the client after this postback returns. The postback does not
