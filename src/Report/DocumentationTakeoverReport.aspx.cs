@@ -497,12 +497,12 @@ namespace FineUIPro.Web.Report
             cellStyle.DataFormat = datefmt.GetFormat("yyyy/m/d");
             // The query is deferred. The Where clauses below are translated to SQL only at ToList.
             // Here the job number matches anywhere in the value (Contains becomes LIKE '%x%'), and
-            // the status is compared with the selected value.
+            // the status is compared with the selected item's display text.
             var dc = BLL.Funs.DB.View_Report_DocumentationTakeoverReport.Select(x => x);
 
             if (drpJobStatus.SelectedValue != "null" && !string.IsNullOrEmpty(drpJobStatus.SelectedValue))
             {
-                dc = dc.Where(x => x.ProjectControl_JobStatus == drpJobStatus.SelectedValue.Trim());
+                dc = dc.Where(x => x.ProjectControl_JobStatus == drpJobStatus.SelectedItem.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
