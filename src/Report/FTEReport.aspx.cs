@@ -344,10 +344,10 @@ namespace FineUIPro.Web.Report
             dataTable = this.procOverAll(dataTable);
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
-                // This is reached only when the table has at least two rows. With zero or one row
-                // the grid is not rebound and keeps whatever it showed before.
+                // The grid is rebound on every call, so a result with zero or one row is shown as
+                // it is.
                 Grid1.DataSource = dataTable;
                 Grid1.DataBind();
             };
@@ -381,7 +381,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 // RecordCount holds the full row count, set before the current page is cut out, so
                 // the pager can show the total number of pages.
@@ -418,7 +418,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid3.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid3, dataTable);
@@ -453,7 +453,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid4.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid4, dataTable);
@@ -488,7 +488,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid5.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid5, dataTable);
@@ -523,7 +523,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid6.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid6, dataTable);
@@ -558,7 +558,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid7.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid7, dataTable);
@@ -593,7 +593,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid8.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid8, dataTable);
@@ -628,7 +628,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid9.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid9, dataTable);
@@ -663,7 +663,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid10.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid10, dataTable);
@@ -698,7 +698,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid11.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid11, dataTable);
@@ -733,7 +733,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid12.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid12, dataTable);
@@ -768,7 +768,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid13.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid13, dataTable);
@@ -803,7 +803,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "TaskPlan");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid14.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid14, dataTable);
@@ -838,7 +838,7 @@ namespace FineUIPro.Web.Report
             DataTable dataTable = procManHours(dataset.Tables[0], "FTE");
 
             //进行Grid的属性设置
-            if (dataTable.Rows.Count > 1)
+            if (dataTable != null)
             {
                 Grid15.RecordCount = dataTable.Rows.Count;
                 DataTable table = GetPagedDataTable(Grid15, dataTable);
@@ -943,9 +943,11 @@ namespace FineUIPro.Web.Report
                 // 2 for i = 0.
                 for (int j = 0; j < dataTable.Columns.Count - 1; j++)
                 {
-                    // Only cells are created here, never rows. The template must already have a
-                    // row for every data row, counting from row 1. Otherwise GetRow returns null
-                    // and the export fails.
+                    // A missing row or cell is created before it is written, counting from row 1.
+                    if (sheet.GetRow(i + 1) == null)
+                    {
+                        sheet.CreateRow(i + 1);
+                    }
                     if (sheet.GetRow(i + 1).GetCell(j) == null)
                     {
                         sheet.GetRow(i + 1).CreateCell(j);
@@ -1427,9 +1429,10 @@ namespace FineUIPro.Web.Report
         {
             for (int i = 2; i < ((object[])e.Values).Length; i++)
             {
-                // Checking starts at the third value. A null is skipped, and a value of 0.85 or
-                // more gets the "totalRed" CSS class on that cell.
-                if (((object[])e.Values)[i] != null && (double)((object[])e.Values)[i] >= 0.85)
+                // Checking starts at the third value. A null or non-numeric value is skipped, and
+                // a value of 0.85 or more gets the "totalRed" CSS class on that cell.
+                double value;
+                if (((object[])e.Values)[i] != null && double.TryParse(((object[])e.Values)[i].ToString(), out value) && value >= 0.85)
                 {
                     e.CellCssClasses[i] = "totalRed";
                 }
@@ -1496,6 +1499,10 @@ namespace FineUIPro.Web.Report
                 for (int j = 0; j < dataTable.Columns.Count - 1; j++)
                 {
                     //创建cell数据
+                    if (sheet.GetRow(i + 1) == null)
+                    {
+                        sheet.CreateRow(i + 1);
+                    }
                     if (sheet.GetRow(i + 1).GetCell(j) == null)
                     {
                         sheet.GetRow(i + 1).CreateCell(j);
