@@ -461,7 +461,17 @@ namespace FineUIPro.Web.Report
             // starts polling. The SQL text and parameters are built from the text boxes here,
             // before the thread starts.
             System.Threading.Thread thread = new System.Threading.Thread(
-          () => GaExport(strSql, parameter)
+          () =>
+          {
+              try
+              {
+                  GaExport(strSql, parameter);
+              }
+              catch (Exception)
+              {
+                  percent = 100;
+              }
+          }
      );
             thread.Start();
             PageContext.RegisterStartupScript("showProcessBar()");
@@ -474,7 +484,7 @@ namespace FineUIPro.Web.Report
 
             // The template is read from File\Excel under the site root, and each export writes
             // into a new timestamped folder beside it.
-            string excelPath = Server.MapPath("~/") + "File\\Excel\\";
+            string excelPath = HttpRuntime.AppDomainAppPath + "File\\Excel\\";
             string fileName = excelPath + "P31_GanttReport.xlsx";
             string filePath;
             //创建文件目录
@@ -1010,7 +1020,7 @@ namespace FineUIPro.Web.Report
                     }
                     sheets2.GetRow(ScheduleGanttBarIndex2).GetCell(10).SetCellValue(tb.Rows[j]["Schedule"].ToString());
 
-                    for (int i = 11; i < tb.Columns.Count - 24; i++)
+                    for (int i = 11; i < tb.Columns.Count - 15; i++)
                     {
                         if (sheets2.GetRow(ScheduleGanttBarIndex2).GetCell(i) == null)
                         {
@@ -1053,7 +1063,7 @@ namespace FineUIPro.Web.Report
             percent = 100;
             // url is set last, after percent reaches 100. Removing the site root leaves a path
             // relative to it.
-            url = outFileName.Replace(Server.MapPath("~/"), "");
+            url = outFileName.Replace(HttpRuntime.AppDomainAppPath, "");
         }
 
         protected void btnExport_Click(object sender, EventArgs e)
