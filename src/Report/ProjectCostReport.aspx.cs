@@ -203,7 +203,7 @@ namespace FineUIPro.Web.Report
             }
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                ds = ds.Where(x => x.ProjectControl_JobNo.Contains(this.txtJobNo.Text.Trim())).ToList();
+                ds = ds.Where(x => x.ProjectControl_JobNo != null && x.ProjectControl_JobNo.StartsWith(this.txtJobNo.Text.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
             }
 
             if (ds.Count > 0)
