@@ -384,7 +384,7 @@ namespace FineUIPro.Web.Report
         protected void Grid1_PageIndexChange(object sender, GridPageEventArgs e)
         {
             // The new page index is already on the grid when this runs, so a rebind is all that is
-            // needed. The same holds for the page-size and sort handlers below.
+            // needed. The same holds for the sort handler below.
             this.BindGrid();
         }
         /// <summary>
@@ -394,6 +394,7 @@ namespace FineUIPro.Web.Report
         /// <param name="e"></param>
         protected void ddlPageSize_SelectedIndexChanged(object sender, EventArgs e)
         {
+            Grid1.PageSize = Convert.ToInt32(ddlPageSize.SelectedValue);
             this.BindGrid();
         }
         /// <summary>
