@@ -188,12 +188,12 @@ namespace FineUIPro.Web.Report
                             // and GM lines show N/A. Up to 200,000, only GM shows N/A. Above that,
                             // neither is overridden here. For example, 40,000 gives two N/A lines,
                             // 120,000 gives one, and 300,000 gives none.
-                            if (conFOData.Actual_Budget <= CTMLimit)
+                            if (conFOData != null && conFOData.Actual_Budget <= CTMLimit)
                             {
                                 rptParams.Add(new ReportParameter("ct", "N/A"));
                                 rptParams.Add(new ReportParameter("gm", "N/A"));
                             }
-                            else if (conFOData.Actual_Budget <= CTELimit)
+                            else if (conFOData != null && conFOData.Actual_Budget <= CTELimit)
                             {
                                 rptParams.Add(new ReportParameter("gm", "N/A"));
                             }
@@ -245,10 +245,10 @@ namespace FineUIPro.Web.Report
                             }
 
 
-                            rptParams.Add(new ReportParameter("Contractor", conFOData.Contractor_Eng));
-                            rptParams.Add(new ReportParameter("ContractorCN", conFOData.Contraor_CN));
-                            rptParams.Add(new ReportParameter("FC_Desctription", conFOData.Discipline_Eng));
-                            rptParams.Add(new ReportParameter("Contract_Title_CN", conFOData.Discipline_Eng));
+                            rptParams.Add(new ReportParameter("Contractor", conFOData != null ? conFOData.Contractor_Eng : "N/A"));
+                            rptParams.Add(new ReportParameter("ContractorCN", conFOData != null ? conFOData.Contraor_CN : "N/A"));
+                            rptParams.Add(new ReportParameter("FC_Desctription", conFOData != null ? conFOData.Discipline_Eng : "N/A"));
+                            rptParams.Add(new ReportParameter("Contract_Title_CN", conFOData != null ? conFOData.Discipline_Eng : "N/A"));
                             // A price scheme that cannot be found prints as an empty string rather
                             // than failing the report.
                             if (unitname != null)
@@ -318,7 +318,7 @@ namespace FineUIPro.Web.Report
 
                                     if (isTimeProgress) //时间的百分比
                                     {
-                                        int currentDay = GetTimeSpan(DateTime.Now, conFODataCN.Expire_Date.Value);
+                                        int currentDay = GetTimeSpan(conFODataCN.Validate_Date.Value, DateTime.Now);
                                         int allDay = GetTimeSpan(conFODataCN.Validate_Date.Value, conFODataCN.Expire_Date.Value);
                                         // allDay > 0 guards the division when start and expiry
                                         // fall within the same day. The result is a percentage of
@@ -341,7 +341,7 @@ namespace FineUIPro.Web.Report
                                     {
                                         // Total_Budget is converted to decimal so the division
                                         // stays in decimal arithmetic, matching Actual_Budget.
-                                        costprogress = conFODataCN.Actual_Budget.Value * 100 / Convert.ToDecimal(conFODataCN.Total_Budget.Value);
+                                        costprogress = Convert.ToDecimal(conFODataCN.Total_Budget.Value) != 0 ? conFODataCN.Actual_Budget.Value * 100 / Convert.ToDecimal(conFODataCN.Total_Budget.Value) : 0;
                                         rptParams.Add(new ReportParameter("Cost_Progress", costprogress.ToString("0.##") + "%"));
                                     }
                                 }
