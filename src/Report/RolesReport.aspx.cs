@@ -567,7 +567,7 @@ namespace FineUIPro.Web.Report
             }
             if (!string.IsNullOrEmpty(this.txtProjectManger.Text.Trim()))
             {
-                OverviewReport = OverviewReport.Where(x => x.ProjectControl_ProjectManager.StartsWith(this.txtProjectManger.Text.Trim())).ToList();
+                OverviewReport = OverviewReport.Where(x => x.ProjectControl_ProjectManager != null && x.ProjectControl_ProjectManager.StartsWith(this.txtProjectManger.Text.Trim())).ToList();
             }
 
             List<Model.View_Report_PermitGeneral> Permit_General = Funs.DB.View_Report_PermitGeneral.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
@@ -609,7 +609,14 @@ namespace FineUIPro.Web.Report
             // on the thread.
             Thread t = new Thread(() =>
             {
-                Export(strSql, parameter, par, Permit_General, OverviewReport, PressurePipingVesseReport);
+                try
+                {
+                    Export(strSql, parameter, par, Permit_General, OverviewReport, PressurePipingVesseReport);
+                }
+                catch (Exception)
+                {
+                    percent = 100;
+                }
             });
             t.Start();
             // Starts the progress bar on the client once this postback returns.
@@ -655,7 +662,7 @@ namespace FineUIPro.Web.Report
             // count is used as a divisor only inside the row loops, so an export where every list
             // is empty never divides by zero.
             int count = OverviewReportCount + Permit_GeneralCount + PressurePipingVesseReportCount + Schedule_GanttBarCount + RolesviewCount;
-            string rootPath = Server.MapPath("~/") + "File\\Excel\\";
+            string rootPath = HttpRuntime.AppDomainAppPath + "File\\Excel\\";
             string originalExcelPath = rootPath + "RolesReport.xlsx";      //原始路径
             string newFilePath;      //生成路径
             DateTime nowTime = DateTime.Now;
@@ -1338,82 +1345,82 @@ namespace FineUIPro.Web.Report
                             }
 
                             // highStyle marks a planned date that falls in next month. Next month
-                            // is taken as DateTime.Now.AddMonths(1).Month together with the
-                            // current year. For example, on 2024-05-10 any planned date in June
+                            // is taken as DateTime.Now.AddMonths(1).Month together with its
+                            // year. For example, on 2024-05-10 any planned date in June
                             // 2024 is highlighted.
                             if (view.EnvAssess != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.EnvAssess).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnvAssess).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.EnvAssess).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnvAssess).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(4).CellStyle = highStyle;
                                 }
                             }
                             if (view.EnergySaving != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.EnergySaving).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnergySaving).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.EnergySaving).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnergySaving).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(5).CellStyle = highStyle;
                                 }
                             }
                             if (view.ProjectRegistr != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.ProjectRegistr).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.ProjectRegistr).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.ProjectRegistr).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.ProjectRegistr).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(6).CellStyle = highStyle;
                                 }
                             }
                             if (view.PlanningPermit != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.PlanningPermit).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PlanningPermit).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.PlanningPermit).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PlanningPermit).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(7).CellStyle = highStyle;
                                 }
                             }
                             if (view.SafetyConReview != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.SafetyConReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyConReview).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.SafetyConReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyConReview).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(8).CellStyle = highStyle;
                                 }
                             }
                             if (view.SafetyDesginReview != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.SafetyDesginReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyDesginReview).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.SafetyDesginReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyDesginReview).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(9).CellStyle = highStyle;
                                 }
                             }
                             if (view.FFDesginReview != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.FFDesginReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.FFDesginReview).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.FFDesginReview).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.FFDesginReview).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(10).CellStyle = highStyle;
                                 }
                             }
                             if (view.ConstPermit != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.ConstPermit).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.ConstPermit).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.ConstPermit).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.ConstPermit).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(11).CellStyle = highStyle;
                                 }
                             }
                             if (view.SafetyFinalAcc != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.SafetyFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyFinalAcc).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.SafetyFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.SafetyFinalAcc).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(14).CellStyle = highStyle;
                                 }
                             }
                             if (view.FFFinalAcc != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.FFFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.FFFinalAcc).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.FFFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.FFFinalAcc).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(15).CellStyle = highStyle;
                                 }
                             }
                             if (view.EnvFinalAcc != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.EnvFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnvFinalAcc).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.EnvFinalAcc).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.EnvFinalAcc).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(17).CellStyle = highStyle;
                                 }
@@ -1750,14 +1757,14 @@ namespace FineUIPro.Web.Report
 
                             if (view.PressurePiping != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.PressurePiping).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PressurePiping).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.PressurePiping).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PressurePiping).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(4).CellStyle = highStyle;
                                 }
                             }
                             if (view.PressureVessel != "-")
                             {
-                                if (DateTime.Now.Year == Convert.ToDateTime(view.PressureVessel).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PressureVessel).Month)
+                                if (DateTime.Now.AddMonths(1).Year == Convert.ToDateTime(view.PressureVessel).Year && DateTime.Now.AddMonths(1).Month == Convert.ToDateTime(view.PressureVessel).Month)
                                 {
                                     sheet.GetRow(count1).GetCell(5).CellStyle = highStyle;
                                 }
@@ -2310,7 +2317,7 @@ namespace FineUIPro.Web.Report
                 percent = 100;
                 // Stripping the site root leaves a relative path with backslashes, for example
                 // File\Excel\20240510090503\P32_Roles_Report_20240510090503.xlsx.
-                url = newFilePath.Replace(Server.MapPath("~/"), "");
+                url = newFilePath.Replace(HttpRuntime.AppDomainAppPath, "");
             }
         }
         #endregion
