@@ -156,7 +156,7 @@ namespace FineUIPro.Web.Report
             //工作量清单控制号
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                listStr.Add(new SqlParameter("@jobNo", this.txtJobNo.Text.Trim()));
+                listStr.Add(new SqlParameter("@jobNo", this.txtJobNo.Text.Trim() + "%"));
             }
 
             SqlParameter[] parameter = listStr.ToArray();
