@@ -41,8 +41,8 @@ namespace FineUIPro.Web.Report
                 GetButtonPower();
                 // This runs only on the GET that follows the redirect in btnSearch_Click. The
                 // range is copied back into the text boxes, the grid is bound, and both session
-                // keys are then cleared. InitGrid has already read them by this point, because
-                // Init runs before Load.
+                // keys are kept so later postbacks rebuild the same columns. InitGrid has already
+                // read them by this point, because Init runs before Load.
                 var list = Session["GRID_TIME"] as List<DateTime>;
                 if (list != null)
                 {
@@ -56,8 +56,11 @@ namespace FineUIPro.Web.Report
                     // before this.
                     BindGrid(this.ddlDeptList.SelectedValue);
                 }
-                Session["GRID_TIME"] = null;
-                Session["Dep_Id"] = null;
+                else
+                {
+                    Session["GRID_TIME"] = null;
+                    Session["Dep_Id"] = null;
+                }
             }
         }
 
@@ -138,8 +141,9 @@ namespace FineUIPro.Web.Report
                 {
                     // Picks the month that shows booked actual hours instead of planned hours.
                     // From the 26th onward it is the current month; before that it is the previous
-                    // one. On 25 March it is 2, and on 26 March it is 3.
-                    var cm = DateTime.Now.Day >= 26 ? DateTime.Now.Month : DateTime.Now.Month - 1;
+                    // one. On 25 March it is February, and on 26 March it is March.
+                    var now = DateTime.Now;
+                    var cm = new DateTime(now.Year, now.Month, 1).AddMonths(now.Day >= 26 ? 0 : -1);
                     var manHours_PlanDetailsBySearch = new List<Model.ManHours_PlanDetail>();
                     var manHours_ActualsBySearch = new List<Model.ManHours_Actual>();
                     // The plan ids come from the paged table, so the detail and actual queries
@@ -174,7 +178,7 @@ namespace FineUIPro.Web.Report
                             double h = 0;
                             // In the cutoff month the cell shows the sum of booked actual hours.
                             // That sum is not added to the forecast, because h stays 0.
-                            if (_date.Month == cm)
+                            if (_date == cm)
                             {
                                 if (manHours_Actuals.Count > 0)
                                 {
@@ -409,7 +413,8 @@ namespace FineUIPro.Web.Report
                     {
                         // This is the same cutoff month rule as in BindGrid: from the 26th onward
                         // it is the current month, otherwise the previous one.
-                        var cm = DateTime.Now.Day >= 26 ? DateTime.Now.Month : DateTime.Now.Month - 1;
+                        var now = DateTime.Now;
+                        var cm = new DateTime(now.Year, now.Month, 1).AddMonths(now.Day >= 26 ? 0 : -1);
                         var manHours_PlanDetailsBySearch = new List<Model.ManHours_PlanDetail>();
                         var manHours_ActualsBySearch = new List<Model.ManHours_Actual>();
                         var manHoursPlanIds = rows.Select(s => s.Field<string>("ManHoursPlanId")).ToList();
@@ -494,7 +499,7 @@ namespace FineUIPro.Web.Report
                             int l = 20;
                             for (DateTime _date = startTime; _date <= endTime; _date = _date.AddMonths(1))
                             {
-                                if (_date.Month == cm)
+                                if (_date == cm)
                                 {
                                     if (manHours_Actuals.Count > 0)
                                     {
@@ -585,7 +590,7 @@ namespace FineUIPro.Web.Report
         protected void Grid1_PageIndexChange(object sender, GridPageEventArgs e)
         {
             this.Grid1.PageIndex = e.NewPageIndex;
-            BindGrid(this.hidpersonnel.Text);
+            BindGrid(this.ddlDeptList.SelectedValue);
         }
         /// <summary>  
         /// 分页显示条数下拉框  
@@ -595,7 +600,7 @@ namespace FineUIPro.Web.Report
         protected void ddlPageSize_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.Grid1.PageSize = Convert.ToInt32(this.ddlPageSize.SelectedValue);
-            BindGrid(this.hidpersonnel.Text);
+            BindGrid(this.ddlDeptList.SelectedValue);
         }
         /// <summary>  
         /// 排序  
@@ -606,7 +611,7 @@ namespace FineUIPro.Web.Report
         {
             Grid1.SortDirection = e.SortDirection;
             Grid1.SortField = e.SortField;
-            BindGrid(this.hidpersonnel.Text);
+            BindGrid(this.ddlDeptList.SelectedValue);
         }
         #endregion
         #region 查询
