@@ -161,8 +161,8 @@ namespace FineUIPro.Web.Report
 
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                // Here the text gets % on both sides, so "J12" becomes "%J12%".
-                listStr.Add(new SqlParameter("@jobNo", "%" + this.txtJobNo.Text.Trim() + "%"));
+                // The trimmed text is sent with a trailing %, so "J12" becomes "J12%".
+                listStr.Add(new SqlParameter("@jobNo", this.txtJobNo.Text.Trim() + "%"));
             }
 
             SqlParameter[] parameter = listStr.ToArray();
