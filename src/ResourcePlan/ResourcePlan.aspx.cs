@@ -81,9 +81,9 @@ namespace FineUIPro.Web.ResourcePlan
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = tb.Rows.Count;
             // 2.获取当前分页数据并绑定至表格
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
@@ -449,8 +449,12 @@ namespace FineUIPro.Web.ResourcePlan
         /// </summary>
         private void GetButtonPower(string eprojectId)
         {
-            // This method only ever sets Hidden to false and never hides a button again. Only the
-            // double-click flag is switched both ways.
+            // Buttons and double-click start hidden and off here, then are revealed according to
+            // the project and the user's rights.
+            this.btnNew.Hidden = true;
+            this.btnEdit.Hidden = true;
+            this.btnMenuEdit.Hidden = true;
+            this.Grid2.EnableRowDoubleClickEvent = false;
             var eProject = BLL.EProjectService.GeteProjectById(eprojectId);
             List<string> buttonList = BLL.CommonService.GetAllButtonList(this.CurrUser.UserId, "BC216B1B-4DD4-49E9-8B6D-A207E674455A");
             //如果非admin用户
@@ -458,7 +462,7 @@ namespace FineUIPro.Web.ResourcePlan
             var role = BLL.Sys_RoleService.GetRole(user.RoleId);
             // A lead name containing "CTE", or this fixed user id, reveals add and edit only for
             // users in this one department.
-            if (eProject.ProjectControl_LeadByName.Contains("CTE") || (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+            if ((eProject.ProjectControl_LeadByName ?? string.Empty).Contains("CTE") || (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
             {
                 if (user != null)
                 {
