@@ -463,7 +463,7 @@ namespace FineUIPro.Web.ResourcePlan
                     detail.MC_Sch_NotApplicable = true;
                 }
                 // Only the first selected phase is stored.
-                if (this.checkPhase.SelectedValueArray!=null)
+                if (this.checkPhase.SelectedValueArray!=null && this.checkPhase.SelectedValueArray.Length > 0)
                 {
                     detail.Phase = this.checkPhase.SelectedValueArray[0];
                 }
@@ -542,10 +542,8 @@ namespace FineUIPro.Web.ResourcePlan
                     // DateTime.Now does, so the first figure usually loses a day. At noon, with a
                     // start ten days ahead and a forty-day span, cy is 9 days 12 hours, giving 9 *
                     // 100 / 40 = 22.50. A start already passed gives a negative figure. When start
-                    // and end fall on the same day the divisor is zero, the double division yields
-                    // infinity or NaN, Convert.ToDecimal throws, and the catch reports the save as
-                    // failed.
-                    decimal nowProgress = Convert.ToDecimal(Math.Round((cy.Days * 100.0) / lp.Days, 2));//计算出当前进度
+                    // and end fall on the same day the progress is left unset.
+                    decimal? nowProgress = lp.Days == 0 ? (decimal?)null : Convert.ToDecimal(Math.Round((cy.Days * 100.0) / lp.Days, 2));//计算出当前进度
                     eproject.ProjectControl_LP_Progress = nowProgress;//立项计划实际进度
                     // The revised start, revised end and actual progress repeat the planned values
                     // just computed.
@@ -562,7 +560,7 @@ namespace FineUIPro.Web.ResourcePlan
                     var hjlp = Convert.ToDateTime(eproject.ProjectControl_CC_SchEnd) - Convert.ToDateTime(eproject.ProjectControl_CC_SchStart);//计划结束时间-计划开始时间
                     // Same rule as the progress above, applied to the DatePicker5/DatePicker6
                     // pair; both planned and revised fields get the same dates and figure.
-                    decimal nowProgress = Convert.ToDecimal(Math.Round((hjcy.Days * 100.0) / hjlp.Days, 2));//计算出当前进度
+                    decimal? nowProgress = hjlp.Days == 0 ? (decimal?)null : Convert.ToDecimal(Math.Round((hjcy.Days * 100.0) / hjlp.Days, 2));//计算出当前进度
                     eproject.ProjectControl_CC_Progress = nowProgress;//计算出当前进度
                     eproject.CM_CC_RevisedStart = Convert.ToDateTime(this.DatePicker5.Text.Trim());
                     eproject.CM_CC_RevisedEnd = Convert.ToDateTime(this.DatePicker6.Text.Trim());
@@ -575,9 +573,9 @@ namespace FineUIPro.Web.ResourcePlan
                     eproject.ProjectControl_CM_SchEnd = Convert.ToDateTime(this.DatePicker8.Text.Trim());
                     var cc = Convert.ToDateTime(eproject.ProjectControl_CM_SchStart) - gzy;//计划开始时间-创建时间
                     var ccs = Convert.ToDateTime(eproject.ProjectControl_CM_SchEnd) - Convert.ToDateTime(eproject.ProjectControl_CM_SchStart);//计划结束时间-计划开始时间
-                    // Same rule again for DatePicker7/DatePicker8; a zero-day span throws here as
-                    // well.
-                    decimal nowProgress = Convert.ToDecimal(Math.Round((cc.Days * 100.0) / ccs.Days, 2));//计算出当前进度
+                    // Same rule again for DatePicker7/DatePicker8; a zero-day span leaves the
+                    // progress unset here as well.
+                    decimal? nowProgress = ccs.Days == 0 ? (decimal?)null : Convert.ToDecimal(Math.Round((cc.Days * 100.0) / ccs.Days, 2));//计算出当前进度
                     eproject.ProjectControl_CM_Progress = nowProgress;//工程管理进度
                     eproject.CM_CM_RevisedStart = Convert.ToDateTime(this.DatePicker7.Text.Trim());
                     eproject.CM_CM_RevisedEnd = Convert.ToDateTime(this.DatePicker8.Text.Trim());
@@ -1054,15 +1052,14 @@ namespace FineUIPro.Web.ResourcePlan
                                 manhours1.EngineerId = wd[j].ToString();
                                 // Only users accepted by this check get their entered hours; all
                                 // others get 0. An accepted user with an empty hours cell leaves
-                                // ManHours at the model default. Convert.ToInt32 parses the text
-                                // as a whole number, so a fractional entry such as "12.5" throws
-                                // FormatException and fails the whole save, even though the detail
-                                // row stores the same hours as decimal.
+                                // ManHours at the model default. The text is read as a decimal
+                                // and rounded to a whole number; the detail row keeps the decimal
+                                // hours.
                                 if (Sys_UserService.IsCTEAndCalculated(wd[j]))//判断是否是CTE并计算
                                 {
                                     if (!string.IsNullOrEmpty(wd1[j].ToString()))
                                     {
-                                        manhours1.ManHours = Convert.ToInt32(wd1[j].ToString());
+                                        manhours1.ManHours = Convert.ToInt32(Convert.ToDecimal(wd1[j].ToString()));
                                     }
                                 }
                                 else
@@ -1238,7 +1235,7 @@ namespace FineUIPro.Web.ResourcePlan
                                 {
                                     if (!string.IsNullOrEmpty(wd1[j].ToString()))
                                     {
-                                        manhours1.ManHours = Convert.ToInt32(wd1[j].ToString());
+                                        manhours1.ManHours = Convert.ToInt32(Convert.ToDecimal(wd1[j].ToString()));
                                     }
                                 }
                                 else
@@ -1365,7 +1362,7 @@ namespace FineUIPro.Web.ResourcePlan
                                 {
                                     if (!string.IsNullOrEmpty(wd1[j].ToString()))
                                     {
-                                        manhours1.ManHours = Convert.ToInt32(wd1[j].ToString());
+                                        manhours1.ManHours = Convert.ToInt32(Convert.ToDecimal(wd1[j].ToString()));
                                     }
                                 }
                                 else
