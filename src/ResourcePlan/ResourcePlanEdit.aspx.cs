@@ -69,7 +69,7 @@ namespace FineUIPro.Web.ResourcePlan
                         List<Model.Base_DisciplinesWBS> baseDisciplines = BLL.DisciplinesWBSService.GetDisciplinesWBSListByType("4");
                         // The first Type "4" discipline's plan row holds the manager and the
                         // manager's hours; btnSave_Click writes to that same discipline.
-                        if (baseDisciplines != null)
+                        if (baseDisciplines != null && baseDisciplines.Count > 0)
                         {
                             Model.ManHours_Plan manHours_Plan = BLL.PlanService.GetPlanByIds(ResourcePlanId, baseDisciplines.FirstOrDefault().DisciplinesWBSId);
                             if (manHours_Plan != null)
@@ -1024,7 +1024,7 @@ namespace FineUIPro.Web.ResourcePlan
 
                     if (this.checkPhase.SelectedValueArray!=null)
                     {
-                        newPlan.Phase = this.checkPhase.SelectedValueArray[0];
+                        newPlan.Phase = string.Join(",", this.checkPhase.SelectedValueArray);
                     }
 
 
@@ -1112,10 +1112,12 @@ namespace FineUIPro.Web.ResourcePlan
                         // with two decimals. A start 10 days ago and a 40-day span give 10 * 100.0
                         // / 40 = 25.00. Before the start the value is negative, and after the end
                         // it goes past 100. When start and end fall on the same day the span is 0
-                        // days, giving a non-finite double; Convert.ToDecimal rejects it with an
-                        // OverflowException, which the catch at the bottom reports.
-                        decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
-                        updateEproject.ProjectControl_LP_Progress = value;
+                        // days and the progress is left unset.
+                        if (TakeTime1.Days != 0)
+                        {
+                            decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
+                            updateEproject.ProjectControl_LP_Progress = value;
+                        }
                     }
 
                     if (project != null)
