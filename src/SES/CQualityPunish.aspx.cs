@@ -612,6 +612,7 @@ namespace FineUIPro.Web.SES
             // export loop below sees them all, not only the current page; the larger size stays in
             // effect on this page after the export.
             Grid1.PageSize = 1000000;
+            Grid1.PageIndex = 0;
             BindGrid();
             if (Grid1.Rows.Count() > 0)
             {
