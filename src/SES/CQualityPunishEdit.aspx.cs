@@ -596,7 +596,7 @@ namespace FineUIPro.Web.SES
                     if (!string.IsNullOrEmpty(pitCode))
                     {
                         int code = Convert.ToInt32(pitCode) + 1;
-                        this.txtItemNo.Text = "00" + code.ToString();
+                        this.txtItemNo.Text = code.ToString("000");
                     }
                     else
                     {
