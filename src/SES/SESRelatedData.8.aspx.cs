@@ -88,10 +88,14 @@ namespace FineUIPro.Web.SES
                                 }
                             }
 
-                            // Stripping the prefix can give two attachments the same name; the
-                            // later copy then overwrites the earlier one because overwrite is
-                            // true.
+                            // Stripping the prefix can give two attachments the same name; a
+                            // numbered suffix is then added so the later copy keeps its own file.
                             string destFile = destContractPath + "/" + fileEnd;
+                            int dupIndex = 1;
+                            while (File.Exists(destFile))
+                            {
+                                destFile = destContractPath + "/" + Path.GetFileNameWithoutExtension(fileEnd) + "(" + dupIndex++ + ")" + Path.GetExtension(fileEnd);
+                            }
 
                             // Attachments whose file is gone from disk are skipped silently, so
                             // the zip can hold fewer files than there are rows.
@@ -148,6 +152,11 @@ namespace FineUIPro.Web.SES
                             }
 
                             string destFile = destContractPath + "/" + fileEnd;
+                            int dupIndex = 1;
+                            while (File.Exists(destFile))
+                            {
+                                destFile = destContractPath + "/" + Path.GetFileNameWithoutExtension(fileEnd) + "(" + dupIndex++ + ")" + Path.GetExtension(fileEnd);
+                            }
 
                             if (File.Exists(orignFile))
                             {
