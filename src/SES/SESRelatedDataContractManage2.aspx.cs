@@ -225,7 +225,7 @@ namespace FineUIPro.Web.SES
                 decimal? sum = 0;
                 foreach (var item in contractManagements)
                 {
-                    sum = sum + item.SupplementedBudget;
+                    sum = sum + (item.SupplementedBudget ?? 0);
                 }
                 decimal initialBudget = Funs.GetNewDecimalOrZero(this.txtInitialBudget.Text.Trim());
                 decimal newBudget= Funs.GetNewDecimalOrZero(this.txtSupplementedBudget.Text.Trim());
