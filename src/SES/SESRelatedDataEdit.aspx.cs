@@ -436,6 +436,10 @@ namespace FineUIPro.Web.SES
         #region 保存
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (Request.Params["view"] == "1" || !CommonService.GetAllButtonList(this.CurrUser.UserId, "1F13D624-91E5-42FD-95F2-E77F0AF7B744").Contains("Save"))
+            {
+                return;
+            }
             string id = Request.Params["id"];
 
             // The checks run in this order and stop at the first failure, so only one warning is
