@@ -152,7 +152,7 @@ namespace FineUIPro.Web.SES
             SESReport.SES_No = this.txtSES_No.Text.Trim();
             SESReport.Short_Descrption = this.txtShort_Descrption.Text.Trim();
             // GetNewDateTime turns the date picker text into a nullable date, so an empty picker
-            // can pass through here, unlike the numeric boxes.
+            // can pass through here; an empty numeric box below is stored as null too.
             SESReport.Start_Date = Funs.GetNewDateTime(this.txtStart_Date.Text.Trim());
             SESReport.End_Date = Funs.GetNewDateTime(this.txtEnd_Date.Text.Trim());
             SESReport.Created_by = this.txtCreated_by.Text.Trim();
@@ -161,27 +161,27 @@ namespace FineUIPro.Web.SES
             SESReport.TECO_Format = Funs.GetNewDateTime(this.txtTECO_Format.Text.Trim());
             SESReport.Requisitioner = this.txtRequisitioner.Text.Trim();
             SESReport.FO = this.txtFO.Text.Trim();
-            // int.Parse accepts only a whole number, so this box must hold one. The load writes an
-            // int through "0.##", which yields digits only, for example 12.
-            SESReport.Item = int.Parse(this.txtItem.Text.Trim());
+            // int.Parse accepts only a whole number, so this box must hold one or be empty. The
+            // load writes an int through "0.##", which yields digits only, for example 12.
+            SESReport.Item = string.IsNullOrEmpty(this.txtItem.Text.Trim()) ? (int?)null : int.Parse(this.txtItem.Text.Trim());
             SESReport.Vendor_Name = this.txtVendor_Name.Text.Trim();
             SESReport.Discipline = this.txtDiscipline.Text.Trim();
             // decimal.Parse expects a number in the current culture. The load formats with "0.##",
             // so a stored 1234.5 shows as "1234.5" and parses back to the same value. Any third
             // decimal place is lost on the round trip, for example 0.125 shows as "0.13".
-            SESReport.SSR_budget = decimal.Parse(this.txtSSR_budget.Text.Trim());
+            SESReport.SSR_budget = string.IsNullOrEmpty(this.txtSSR_budget.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtSSR_budget.Text.Trim());
             SESReport.Currency = this.txtCurrency.Text.Trim();
-            SESReport.Contractor_quotation = decimal.Parse(this.txtContractor_quotation.Text.Trim());
-            SESReport.SSR_Actual_cost = decimal.Parse(this.txtSSR_Actual_cost.Text.Trim());
+            SESReport.Contractor_quotation = string.IsNullOrEmpty(this.txtContractor_quotation.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtContractor_quotation.Text.Trim());
+            SESReport.SSR_Actual_cost = string.IsNullOrEmpty(this.txtSSR_Actual_cost.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtSSR_Actual_cost.Text.Trim());
             SESReport.Cost_checker = this.txtCost_checker.Text.Trim();
-            SESReport.Tax_rate = decimal.Parse(this.txtTax_rate.Text.Trim());
+            SESReport.Tax_rate = string.IsNullOrEmpty(this.txtTax_rate.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtTax_rate.Text.Trim());
             SESReport.Changed_by = this.txtChanged_by.Text.Trim();
-            SESReport.Deviation = decimal.Parse(this.txtDeviation.Text.Trim());
-            SESReport.Deviation_Percentage = decimal.Parse(this.txtDeviation_Percentage.Text.Trim());
+            SESReport.Deviation = string.IsNullOrEmpty(this.txtDeviation.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtDeviation.Text.Trim());
+            SESReport.Deviation_Percentage = string.IsNullOrEmpty(this.txtDeviation_Percentage.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtDeviation_Percentage.Text.Trim());
             SESReport.Overrun = this.txtOverrun.Text.Trim();
             SESReport.Long_text = this.txtLong_text.Text.Trim();
             // Like Item, Work_Order is parsed as an integer and must not hold a fraction.
-            SESReport.Work_Order = int.Parse(this.txtWork_Order.Text.Trim());
+            SESReport.Work_Order = string.IsNullOrEmpty(this.txtWork_Order.Text.Trim()) ? (int?)null : int.Parse(this.txtWork_Order.Text.Trim());
             SESReport.Function_location = this.txtFunction_location.Text.Trim();
             SESReport.Main_work_center = this.txtMain_work_center.Text.Trim();
             SESReport.Work_Center = this.txtWork_Center.Text.Trim();
@@ -194,19 +194,19 @@ namespace FineUIPro.Web.SES
             SESReport.No_SUBM_To_today = this.txtNo_SUBM_To_today.Text.Trim();
             // Contractor_duration is parsed as an integer, while the other durations below are
             // parsed as decimals.
-            SESReport.Contractor_duration = int.Parse(this.txtContractor_duration.Text.Trim());
+            SESReport.Contractor_duration = string.IsNullOrEmpty(this.txtContractor_duration.Text.Trim()) ? (int?)null : int.Parse(this.txtContractor_duration.Text.Trim());
             SESReport.Engineer_confirmed_o = Funs.GetNewDateTime(this.txtEngineer_confirmed_o.Text.Trim());
             SESReport.ENG_CONF_Format = Funs.GetNewDateTime(this.txtENG_CONF_Format.Text.Trim());
             SESReport.No_BoQ_CONF_to_today = this.txtNo_BoQ_CONF_to_today.Text.Trim();
-            SESReport.BoQ_confirmation_dur = decimal.Parse(this.txtBoQ_confirmation_dur.Text.Trim());
+            SESReport.BoQ_confirmation_dur = string.IsNullOrEmpty(this.txtBoQ_confirmation_dur.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtBoQ_confirmation_dur.Text.Trim());
             SESReport.SES_Confirmed_on = Funs.GetNewDateTime(this.txtSES_Confirmed_on.Text.Trim());
             SESReport.SES_CONF_Format = Funs.GetNewDateTime(this.txtSES_CONF_Format.Text.Trim());
             SESReport.No_SES_to_today = this.txtNo_SES_to_today.Text.Trim();
-            SESReport.Settlement_duration = decimal.Parse(this.txtSettlement_duration.Text.Trim());
+            SESReport.Settlement_duration = string.IsNullOrEmpty(this.txtSettlement_duration.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtSettlement_duration.Text.Trim());
             SESReport.Invoiced_on = Funs.GetNewDateTime(this.txtInvoiced_on.Text.Trim());
-            SESReport.Invoice_duration = decimal.Parse(this.txtInvoice_duration.Text.Trim());
+            SESReport.Invoice_duration = string.IsNullOrEmpty(this.txtInvoice_duration.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtInvoice_duration.Text.Trim());
             SESReport.Payment_made_on = Funs.GetNewDateTime(this.txtPayment_made_on.Text.Trim());
-            SESReport.Payment_duration = decimal.Parse(this.txtPayment_duration.Text.Trim());
+            SESReport.Payment_duration = string.IsNullOrEmpty(this.txtPayment_duration.Text.Trim()) ? (decimal?)null : decimal.Parse(this.txtPayment_duration.Text.Trim());
             SESReport.Remark1 = this.txtRemark.Text.Trim();
             SESReport.Accepted = this.txtAccepted.Text.Trim();
             // Deleted and Blocked are read in the reverse order from the load. Each still maps to
