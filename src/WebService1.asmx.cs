@@ -371,7 +371,7 @@ namespace FineUIPro.Web
                         returnStr = "焊工或焊接日期不能为空！";
                     }
                 }
-                returnStr = "返修记录提交成功！";
+                returnStr = string.IsNullOrEmpty(returnStr) ? "返修记录提交成功！" : returnStr;
             }
             catch (Exception ex)
             {
@@ -442,7 +442,7 @@ namespace FineUIPro.Web
                             batchDetailValue.BatchDetailId = batchDetailIdw;
                             HJGL_BO_BatchDetailService.UpdateBatchDetail(batchDetailValue);
                         }
-                        string[] ndtItemArray = ndtItem.Split(',');
+                        string[] ndtItemArray = ndtItem.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (var item2 in ndtItemArray)
                         {
                             #endregion
@@ -570,7 +570,7 @@ namespace FineUIPro.Web
                         Model.Sys_User currUserInfo = Sys_UserService.GetUsersByUserId(currUser);
                         //焊口Id
                         var batchDetailValue = HJGL_BO_BatchDetailService.GetBatchDetailById(batchDetailIdw);
-                        string[] ndtItemArray = ndtItem.Split(',');
+                        string[] ndtItemArray = ndtItem.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                         foreach (var item2 in ndtItemArray)
                         {
                             #endregion
