@@ -272,6 +272,10 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 {
                     this.numMaxUsingNum.Text = txt.MaxUsingNum.ToString();
                 }
+                else
+                {
+                    this.numMaxUsingNum.Text = string.Empty;
+                }
                 this.txtRemark.Text = txt.Remark;
                 // Putting the id in hfFormID makes the next Save an update instead of an insert.
                 this.hfFormID.Text = id;
