@@ -308,7 +308,6 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            int warnValue = 20;
             if (!CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6556BA03-2560-435D-B9CE-FC29BC06DBF5", "提交"))
             {
                 Alert.ShowInTop("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
@@ -358,7 +357,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
             // A blank or unparsable conversion value is passed to GetNewDecimal and stored as
             // whatever it returns.
             newWeld.ConvertValue = Funs.GetNewDecimal(this.txtConvertValue.Text.Trim());
-            newWeld.WarnAmount = warnValue;
+            newWeld.WarnAmount = Funs.GetNewDecimal(this.txtWarnAmount.Text.Trim());
             // An empty hfFormID means a new record, which gets a fresh id and CreateMan. Otherwise
             // the record is updated and ModifyMan is set.
             if (string.IsNullOrEmpty(weldId))
