@@ -127,7 +127,7 @@ namespace FineUIPro.Web.WeldMat.MatBake
         /// <param name="e"></param>
         protected void Grid1_Sort(object sender, GridSortEventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.ElectrodeID))
+            if (!string.IsNullOrEmpty(this.ElectrodeID) && electrodeBakeItems.Count == 0)
             {
                 electrodeBakeItems = ElectrodeBakeService.GetElecrodeBakeItemByElecrodeId(this.ElectrodeID);
             }
