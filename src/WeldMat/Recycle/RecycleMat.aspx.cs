@@ -123,7 +123,7 @@ namespace FineUIPro.Web.WeldMat.Recycle
                 listStr.Add(new SqlParameter("@WelderCode", "%" + this.txtWelderCode.Text.Trim() + "%"));
             }
             // A node ID other than "0" is a ProjectId.
-            if (this.tvControlItem.SelectedNodeID != "0")
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID != "0")
             {
                 strSql += " AND m.ProjectId = @ProjectId";
                 listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNodeID));
@@ -261,9 +261,8 @@ namespace FineUIPro.Web.WeldMat.Recycle
                 }
                 else
                 {
-                    // The ID passed here is the UsingMatId, while the menu path passes
-                    // RecycleMatId, so the two routes open the check page with different keys.
-                    string url = String.Format("../UsingSentMat/UsingMatCheck.aspx?keyId={0}&grid=2", id, "编辑 - ");
+                    // The ID passed here is the RecycleMatId, the same key the menu path passes.
+                    string url = String.Format("../UsingSentMat/UsingMatCheck.aspx?keyId={0}&grid=2", recyleMat.RecycleMatId, "编辑 - ");
                     PageContext.RegisterStartupScript(Window3.GetShowReference(url));
                 }
             }
