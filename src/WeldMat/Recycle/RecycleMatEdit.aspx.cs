@@ -209,19 +209,18 @@ namespace FineUIPro.Web.WeldMat.Recycle
             else
             {
                 newrecyleMat.RecycleMatId = recyleMat.RecycleMatId;
+                decimal oldrecycleAmount = recyleMat.RecycleAmount.HasValue ? recyleMat.RecycleAmount.Value : 0;
                 BLL.RecycleMatService.UpdateRecycleMat(newrecyleMat);
 
                 #region 更新后的退回数量更新焊材入库单的剩余数量 退回数量可修改：修改前更新回去再修改更新
                 if (!string.IsNullOrEmpty(usingMat.StockInId))
                 {
-                    if (this.txtRecycleAmount.Text != "" && this.txtRecycleAmount.Text != "0")
+                    if (this.txtRecycleAmount.Text != "")
                     {
-                        decimal oldrecycleAmount = recyleMat.RecycleAmount.HasValue ? recyleMat.RecycleAmount.Value : 0;
                         decimal recycleAmount = Convert.ToDecimal(this.txtRecycleAmount.Text);
                         // The old amount is passed with the new one so the stock-in balance is
                         // adjusted by the difference, for example 3 old and 5 new gives +2. When
-                        // the new amount is "0" this branch is skipped, so the earlier credit is
-                        // not reversed.
+                        // the new amount is "0" the earlier credit is reversed.
                         BLL.StockInService.UpdateStockInAmount(usingMat.StockInId, oldrecycleAmount, recycleAmount);
                     }
                 }                
