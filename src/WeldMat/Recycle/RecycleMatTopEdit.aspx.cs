@@ -56,7 +56,7 @@ namespace FineUIPro.Web.WeldMat.Recycle
                 {
                     this.txtRecycleDate.Text = topData.RecycleDate.Value.ToString();
                     this.txtRecycleAmount.Text = topData.RecycleAmount.Value.ToString();
-                    this.drpStoreMan.SelectedValue = using_mat.StoreMan;
+                    this.drpStoreMan.SelectedValue = topData.StockMan;
                 }               
             }
         }
