@@ -411,6 +411,12 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
             if (!string.IsNullOrEmpty(projectId))
             {
                 Model.Base_Project project=BLL.Base_ProjectService.GetProjectByProjectId(projectId);
+                if (project == null)
+                {
+                    //弹出提示浏览器窗口
+                    ShowNotify("请选择施工号！", MessageBoxIcon.Warning);
+                    return;
+                }
                 string proName = "工程名称：" + project.ProjectName;
                 // The project name is URL-encoded because it goes in the varValue query parameter
                 // and has non-ASCII text.
