@@ -141,6 +141,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
             DataTable tb = SQLHelper.GetDataTableRunProc("sp_Weld_ReleaseRecovery", parameter);           
             // All rows are read and paged in memory, as in the other list page.
             Grid1.RecordCount = tb.Rows.Count;
+            OutputSummaryData(tb);
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
@@ -323,6 +324,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
 
             //导出Excel文件获取全部数据
             this.Grid1.PageSize = 10000;
+            this.Grid1.PageIndex = 0;
             // A 10000-row page puts all summary rows on one page before the grid is read for
             // export.
             this.BindGrid();
