@@ -190,6 +190,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
             // holds up to 100000 rows, not just the visible page. The larger size stays in effect
             // for the rest of this response.
             this.Grid1.PageSize = 100000;
+            this.Grid1.PageIndex = 0;
             this.BindGrid();
             foreach (GridColumn column in grid.Columns)
             {
