@@ -59,10 +59,10 @@ namespace FineUIPro.Web.WeldMat.Stock
                             // MoveInStoreId keeps the source store, and UnitStoreId becomes the
                             // target. This records where the stock came from.
                             item.MoveInStoreId = this.drpUnitStoreOut.SelectedValue;
-                            item.MoveInManId = CurrUser.UserId;
-                            // The move date is the server's current time. The date shown on the
-                            // form is not used here.
-                            item.MoveInDate = DateTime.Now;
+                            item.MoveInManId = this.drpMoveInMan.SelectedValue;
+                            // The move date is the date entered on the form, or the server's
+                            // current time if none is entered.
+                            item.MoveInDate = string.IsNullOrEmpty(this.txtMoveInDate.Text) ? DateTime.Now : Convert.ToDateTime(this.txtMoveInDate.Text);
                         }
                         // The changes are made on entities from the shared Funs.DB context, so a
                         // single SubmitChanges writes all the moved rows together.
@@ -83,8 +83,8 @@ namespace FineUIPro.Web.WeldMat.Stock
                                 {
                                     stockIn.UnitStoreId = this.drpUnitStoreIn.SelectedValue;
                                     stockIn.MoveInStoreId = this.drpUnitStoreOut.SelectedValue;
-                                    stockIn.MoveInManId = CurrUser.UserId;
-                                    stockIn.MoveInDate = DateTime.Now;
+                                    stockIn.MoveInManId = this.drpMoveInMan.SelectedValue;
+                                    stockIn.MoveInDate = string.IsNullOrEmpty(this.txtMoveInDate.Text) ? DateTime.Now : Convert.ToDateTime(this.txtMoveInDate.Text);
                                 }
                             }
                             Funs.DB.SubmitChanges();
