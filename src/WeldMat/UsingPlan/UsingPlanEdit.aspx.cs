@@ -296,7 +296,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
                 // limit comes from the consumable's specification row. Both checks only run when a
                 // quantity was typed, so an empty amount skips the limit and is saved as whatever
                 // Funs.GetNewDecimal returns for empty text.
-                if (welder.MaxHanTiao != null)//记录里存在领用人
+                if (welder != null && welder.MaxHanTiao != null)//记录里存在领用人
                 {
                     if (!string.IsNullOrEmpty(this.txtAmount.Text.Trim()))//计划调用数量不为空
                     {
