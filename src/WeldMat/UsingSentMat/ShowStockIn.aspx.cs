@@ -219,6 +219,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                         else
                         {
                             ShowNotify("请填写领用数量！");
+                            return;
                         }
 
                         string url = string.Format("UsingMatCheck.aspx?keyId={0}&grid=1&isFinger=1&FingerOrFace={1}", newUsingMat.UsingMatId, "2", "编辑 - ");
