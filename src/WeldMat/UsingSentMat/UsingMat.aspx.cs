@@ -834,11 +834,11 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                             // the stock's used amount moves by the change rather than by the full
                             // new amount. Example: old 5, new 8 passes 3.
                             decimal? amou = newMat.Amount - oldAmount;    //当前数量-领用数量  差
-                            // The first-amount change is current minus old, while this second
-                            // value is old minus current. Both go to UpdateStockInUsingAmount, so
-                            // any change here must keep whatever sign convention that method
-                            // expects for each argument.
-                            decimal? twoAmount = oldTwoAmount - newMat.TwoAmount;  //领用数量-当前数量 差
+                            // The first-amount change and this second value are both current
+                            // minus old. Both go to UpdateStockInUsingAmount, so any change here
+                            // must keep whatever sign convention that method expects for each
+                            // argument.
+                            decimal? twoAmount = newMat.TwoAmount - oldTwoAmount;  //当前数量-领用数量 差
                             BLL.StockInService.UpdateStockInUsingAmount(newMat.StockInId,amou, twoAmount);
                         }
                     }
