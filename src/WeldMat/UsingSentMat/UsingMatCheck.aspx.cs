@@ -158,7 +158,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                 var getTuiHuiItem = RecycleMatService.GetRecycleMatById(keyId);
                 if (getTuiHuiItem.IsWelderConfirm != true)
                 {
-                    if (isFinger == "1")
+                    if (isFinger == "1" || FingerOrFace == "1" || FingerOrFace == "2")
                     {
                         if (FingerOrFace == "0")
                         {
