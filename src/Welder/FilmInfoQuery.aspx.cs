@@ -150,6 +150,7 @@ namespace FineUIPro.Web.Welder
             // Rebinding with a 100000-row page puts up to that many records into grid.Rows instead
             // of only the visible page; rows beyond that are not exported.
             Grid1.PageSize = 100000;
+            Grid1.PageIndex = 0;
             BindGrid();
 
             foreach (GridColumn column in grid.Columns)
