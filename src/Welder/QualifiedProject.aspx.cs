@@ -183,9 +183,9 @@ namespace FineUIPro.Web.Welder
                 Alert.ShowInTop("请选择一条记录！", MessageBoxIcon.Warning);
                 return;
             }
-            // Opening the edit window on double-click checks the "增加" right, while the edit menu
-            // checks "修改".
-            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "EE32CADB-1F07-4B1A-932E-D62B053295F3", "增加"))
+            // Opening the edit window on double-click checks the "修改" right, as the edit menu
+            // does.
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "EE32CADB-1F07-4B1A-932E-D62B053295F3", "修改"))
             {
                 ShowNotify("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
                 return;
