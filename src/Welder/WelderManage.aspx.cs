@@ -352,6 +352,10 @@ namespace FineUIPro.Web.Welder
                 {
                     foreach (var qualified in qualifieds)
                     {
+                        if (string.IsNullOrEmpty(qualified.MIDWelder_QualifiedProjectCode))
+                        {
+                            continue;
+                        }
                         if (qualified.MIDWelder_QualifiedProjectCode.Contains("+") || qualified.MIDWelder_QualifiedProjectCode.Contains("＋"))
                         {
                             string[] qualifiedCodes = null;
