@@ -93,7 +93,7 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
                 }
                 bool isPipe = true;
                 // This first pass only decides the mode. If the row named by changeId is already
-                // stored, isPipe becomes false and the dates go only to stored rows. Otherwise
+                // stored, isPipe becomes false and the dates go only to that row. Otherwise
                 // they go only to unsaved rows, and only when the matching "apply to all" box is
                 // ticked.
                 for (int j = 0; j < this.Grid1.Rows.Count; j++)
@@ -139,10 +139,10 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
                         }
                         else
                         {
-                            // Column 19 holds the row's own id, so this branch writes the dates
-                            // into each checked row whose id matches its data key. Unlike the
-                            // branch above, it ignores the "apply to all" boxes.
-                            if (this.Grid1.Rows[i].Values[19].ToString() == NDEItemId)
+                            // This branch writes the dates only into the edited row (changeId),
+                            // which is stored. Unlike the branch above, it ignores the "apply to
+                            // all" boxes.
+                            if (NDEItemId == this.changeId.Text)
                             {
                                 if (filmDate != null)
                                 {
