@@ -610,7 +610,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                     }
 
                     var trustItems = Funs.DB.Batch_BatchTrust.Where(x => x.TopointBatch.Contains(PointBatchId));
-                    if (trustItems.Count() > 1 && trustItems.FirstOrDefault(x => x.IsCheck.Value == true) != null)
+                    if (trustItems.Count() > 0 && trustItems.FirstOrDefault(x => x.IsCheck.Value == true) != null)
                     {
                         Alert.ShowInTop("已检测，不能打开重新点口！");
                         return;
