@@ -58,9 +58,9 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                             var trustItem = trustItems.FirstOrDefault();
                             if (trustItem != null)
                             {
-                                // The NDE item is matched on the trust item's TrustBatchItemId, so
-                                // the trust item id doubles as the NDE item key.
-                                var ndeitem = Funs.DB.Batch_NDEItem.Where(x => x.NDEItemID == trustItem.TrustBatchItemId);
+                                // The NDE item is matched on the trust item's TrustBatchItemId, which
+                                // the NDE item records as its TrustBatchItemId.
+                                var ndeitem = Funs.DB.Batch_NDEItem.Where(x => x.TrustBatchItemId == trustItem.TrustBatchItemId);
                                 if (ndeitem.Count() == 0)
                                 {
                                     pointBatchItems.Add(item);
