@@ -430,6 +430,11 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
         /// <param name="e"></param>
         protected void btnMenuDelAll_Click(object sender, EventArgs e)
         {
+            if (CurrUser.Account != "gly")
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt);
+                return;
+            }
             if (string.IsNullOrEmpty(Grid1.SelectedRowID))
             {
                 Alert.ShowInTop("请选择要删除的记录！");
