@@ -92,7 +92,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             if (node == null)  // 区域标段
             {
                 var iProjectInstallations = pInstallation;
-                var projectUnit = pUnits.FirstOrDefault(x => x.UnitId == CurrUser.UnitId);
+                var projectUnit = Funs.DB.Project_Unit.FirstOrDefault(x => x.ProjectId == CurrUser.LoginProjectId && x.UnitId == CurrUser.UnitId);
                 if (projectUnit != null)
                 {
                     // A login unit whose UnitType contains neither "1" nor "2" sees only
@@ -125,7 +125,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             else if (node.ToolTip == Resources.Lan.InstallationName)// 单位工程
             {
                 List<Model.Project_Unit> getProjectUnits = null;
-                var pUnit = pUnits.FirstOrDefault(x => x.UnitId == CurrUser.UnitId);
+                var pUnit = Funs.DB.Project_Unit.FirstOrDefault(x => x.ProjectId == CurrUser.LoginProjectId && x.UnitId == CurrUser.UnitId);
                 // Only units whose UnitType contains "5" become unit nodes. The restricted case
                 // also limits them to the login unit itself.
                 if (pUnit!=null && !pUnit.UnitType.Contains("2") && !pUnit.UnitType.Contains("1"))
