@@ -258,7 +258,10 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                 else
                 {
                     this.SaveData(true);
-                    PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
+                    if (this.drpMedium.SelectedValue != "null" && this.drpPipingClass.SelectedValue != "null")
+                    {
+                        PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
+                    }
                 }
             }
             else
@@ -327,6 +330,11 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             }
             else
             {
+                if (BLL.Pipeline_PipelineService.IsExistPipelineCode(newPipeline.PipelineCode, this.WorkAreaId, this.PipelineId))
+                {
+                    Alert.ShowInTop("该管线号已存在！", MessageBoxIcon.Warning);
+                    return;
+                }
                 this.PipelineId = BLL.SQLHelper.GetNewID(typeof(Model.Pipeline_Pipeline));
                 newPipeline.PipelineId = this.PipelineId;
                 BLL.Pipeline_PipelineService.AddPipeline(newPipeline);
