@@ -47,14 +47,14 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                                                    select x;
                 this.drpWeldingMethod.DataBind();
 
+                this.PageInfoLoad();
+
                 if (!string.IsNullOrEmpty(Request.Params["WeldingDailyId"]))
                 {
                     var q = Pipeline_WeldingDailyService.GetWeldingDailyItem(Request.Params["WeldingDailyId"]);
                     BindGrid(q);
                     CalculationAmount();
                 }
-
-                this.PageInfoLoad();
             }
         }
         #endregion
@@ -340,8 +340,8 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                         }
                         else
                         {
-                            maxThickness1 = OKWelderQualifys1.Max(x => x.ThicknessMax) ?? 0;
-                            maxThickness2 = OKWelderQualifys2.Max(x => x.ThicknessMax) ?? 0;
+                            maxThickness1 = dialimit1.Max(x => x.ThicknessMax) ?? 0;
+                            maxThickness2 = dialimit2.Max(x => x.ThicknessMax) ?? 0;
                             if (maxThickness1 + maxThickness2 >= sch)
                             {
                                 isOk = true;
