@@ -163,6 +163,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             StringBuilder strHtml = new StringBuilder();
             //绑定表格
             grid.PageSize = 100000;
+            grid.PageIndex = 0;
             this.BindGrid();
             // Makes Excel read the HTML as UTF-8.
             strHtml.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
