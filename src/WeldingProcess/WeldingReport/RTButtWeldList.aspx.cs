@@ -170,6 +170,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // Raising the page size before rebinding makes the grid hold up to 10000 rows, so the
             // export contains everything up to that count instead of only the visible page.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             this.BindGrid();
             strHTMLBuilder.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
             strHTMLBuilder.Append(@"<table cellspacing=""0"" rules=""all"" border=""1"" style=""border-collapse:collapse;"">");
