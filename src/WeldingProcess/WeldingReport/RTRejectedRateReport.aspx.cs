@@ -148,7 +148,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             //将dataset数据集合作为数据源显示在图片中
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                string unitName = null;
+                string unitName = dt.Rows[i][0].ToString();
                 var unit = Funs.DB.Base_Unit.FirstOrDefault(x => x.UnitId == dt.Rows[i][0].ToString());
                 if (unit != null)
                 {
