@@ -179,15 +179,15 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                     if (repairItemModel == null)
                     {
                         // A record deleted since the page loaded is skipped, and the counter is
-                        // not advanced for it.
+                        // still advanced for it.
+                        count++;
                         continue;
                     }
 
                     repairItemModel.BackingWelderId = values.Value<string>("BackingWelderId");
                     repairItemModel.CoverWelderId = values.Value<string>("CoverWelderId");
-                    // Value<int> needs a numeric value, so the Confirmation cell must always send
-                    // 0 or 1; a null or text value throws.
-                    repairItemModel.Confirmation = values.Value<int>("Confirmation");
+                    // An empty Confirmation cell keeps the stored value; a text value throws.
+                    repairItemModel.Confirmation = values.Value<int?>("Confirmation") ?? repairItemModel.Confirmation;
                     repairItemModel.SerialNumber = values.Value<string>("SerialNumber");
                     // Each row is committed separately, so when a later row fails, earlier rows
                     // stay saved.
