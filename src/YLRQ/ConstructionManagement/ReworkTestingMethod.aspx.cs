@@ -96,14 +96,16 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
         /// </summary>
         public void BindGrid2(string weldingId)
         {
+            Grid3.RecordCount = 0;
+            Grid3.DataSource = null;
+            Grid3.DataBind();
             var ndtIds = from x in Funs.DB.PV_ReworkManagementMethod
                          where x.RepairItemRecordId == weldingId
                          select x.NdtId;
             if (ndtIds.Count() > 0)
             {
                 var table = from x in Funs.DB.PV_TestMethod where ndtIds.Contains(x.Ndt_Id) select x;
-                // When nothing matches, Grid3 is not rebound and keeps the rows of the previously
-                // clicked film.
+                // When nothing matches, Grid3 stays empty as cleared above.
                 if (table.Count() > 0)
                 {
 
@@ -214,11 +216,13 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
 
                     //通过RepairItemRecordId删除对应的所需检测方法信息
                     List<Model.PV_ReworkManagementMethod> oldRepairInfo = (from x in Funs.DB.PV_ReworkManagementMethod where x.RepairItemRecordId == repairItemModel.RepairItemRecordId select x).ToList();
-                    // Existing methods are deleted and committed before the new list is built; if
-                    // the row did not edit NDT_Ids, the record is left with no methods and drops
-                    // out of the confirmation page.
-                    Funs.DB.PV_ReworkManagementMethod.DeleteAllOnSubmit(oldRepairInfo);
-                    Funs.DB.SubmitChanges();
+                    // When the row edited NDT_Ids, existing methods are deleted and committed
+                    // before the new list is built.
+                    if (modified[item].ContainsKey("NDT_Ids"))
+                    {
+                        Funs.DB.PV_ReworkManagementMethod.DeleteAllOnSubmit(oldRepairInfo);
+                        Funs.DB.SubmitChanges();
+                    }
 
                     //所需检测方法
                     if (modified[item].ContainsKey("NDT_Ids"))
