@@ -272,6 +272,15 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                 // The header is submitted first; for a new report this writes the row whose fresh
                 // DReportID the welds are linked to below.
                 Funs.DB.SubmitChanges();
+                // Welds removed from the report are detached as the report's delete does.
+                foreach (var removedWeld in Funs.DB.PV_WeldInformation.Where(p => p.DReportID == main.DReportID && !weldingIds.Contains(p.WeldingId)).ToList())
+                {
+                    removedWeld.DReportID = null;
+                    removedWeld.CoverWelderId = string.Empty;
+                    removedWeld.BackingWelderId = string.Empty;
+                    removedWeld.Confirmation = null;
+                }
+                Funs.DB.SubmitChanges();
                 //2、增加明细焊工信息 
                 int rowID = 0;
                 Dictionary<int, Dictionary<string, object>> modifiedDict = Grid1.GetModifiedDict();
@@ -387,6 +396,7 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                         GetWeldReportItem.Remove(weld);
                     }
                 }
+                this.hdItemsString.Text = string.Join("#", GetWeldReportItem.Select(x => x.WeldingId + "|" + x.BackingWelderId + "|" + x.CoverWelderId));
                 this.LINQToGrid(GetWeldReportItem);
                 ShowNotify("操作完成!", MessageBoxIcon.Success);
             }
@@ -492,9 +502,12 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                     newItem.ProjectCode = table.Rows[i]["ProjectCode"].ToString();
                     newItem.Remark = table.Rows[i]["Remark"].ToString();
                     // ReportDate and TableDate are parsed from text; a null TableDate in the
-                    // report row gives an empty string and makes DateTime.Parse throw.
+                    // report row gives an empty string and leaves TableDate at its default.
                     newItem.ReportDate = DateTime.Parse(table.Rows[i]["ReportDate"].ToString());
-                    newItem.TableDate = DateTime.Parse(table.Rows[i]["TableDate"].ToString());
+                    if (!string.IsNullOrEmpty(table.Rows[i]["TableDate"].ToString()))
+                    {
+                        newItem.TableDate = DateTime.Parse(table.Rows[i]["TableDate"].ToString());
+                    }
                     newItem.Tabler = table.Rows[i]["Tabler"].ToString();
                     newItem.UnitId = table.Rows[i]["UnitId"].ToString();
                     newItem.WeldDailyReportNo = table.Rows[i]["WeldDailyReportNo"].ToString();
