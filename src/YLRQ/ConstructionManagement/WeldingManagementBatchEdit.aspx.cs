@@ -155,7 +155,7 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                     weldInfo.CreateTime = DateTime.Now;
                     weldInfo.WeldingId =Guid.NewGuid().ToString(); ;
                     
-                    string codeTemp = i == end ? endLength + i : startLength + i;
+                    string codeTemp = i == end ? endLength + i : i.ToString().PadLeft(this.txtStart.Text.Trim().Length, '0');
                     weldInfo.WeldingCode = string.Format("{0}{1}", this.txtWeldingCode.Text, codeTemp);
 
 
