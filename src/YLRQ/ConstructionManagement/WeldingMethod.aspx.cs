@@ -140,9 +140,11 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
         /// <param name="weldingId"></param>
         public void BindGrid2(string weldingId)
         {
+            Grid3.RecordCount = 0;
+            Grid3.DataSource = null;
+            Grid3.DataBind();
             var ndtIds = BLL.Funs.DB.PV_ManagementMethod.Where(p => p.WeldingId == weldingId).Select(p => p.NdtId);
-            // When the weld has no methods, Grid3 is not rebound and keeps showing the previous
-            // weld's rows.
+            // When the weld has no methods, Grid3 stays empty as cleared above.
             if (ndtIds.Count() > 0)
             {
                 var items = BLL.Funs.DB.PV_TestMethod.Where(p => ndtIds.Contains(p.Ndt_Id));
@@ -229,12 +231,12 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
 
                                 // When the inspection cell was edited, every existing method link
                                 // for the weld is deleted and committed first, then rebuilt from
-                                // the submitted ids below. An empty cell gives one empty id after
-                                // Split, so one link with an empty NdtId is inserted.
+                                // the submitted ids below. Empty ids are skipped, so an empty cell
+                                // leaves the weld with no links.
                                 var list = BLL.Funs.DB.PV_ManagementMethod.Where(p => p.WeldingId == weldModel.WeldingId).ToList();
                                 BLL.Funs.DB.PV_ManagementMethod.DeleteAllOnSubmit(list);
                                 BLL.Funs.DB.SubmitChanges();
-                                var ndtIds = rows[rowIndex]["NDT_Ids"].ToString().Split(',');
+                                var ndtIds = rows[rowIndex]["NDT_Ids"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                                 for (var i = 0; i < ndtIds.Length; i++)
                                 {
                                     var itemId = ndtIds[i];
