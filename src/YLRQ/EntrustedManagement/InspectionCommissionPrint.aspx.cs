@@ -322,9 +322,9 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
 
 
                             string strSql1 = @"SELECT ROW_NUMBER() OVER(ORDER BY b.WeldingCode) as Number,a.MethodId,a.EntrustId,a.EntrustCode,b.WeldingCode,
-(select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.BackingWelderId)))
-t FOR XML PATH('')), 1, 1, '') AS pkidStr) a)+',' + (select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.CoverWelderId)))
-t FOR XML PATH('')), 1, 1, '') AS pkidStr) a) as WelderCode
+ISNULL((select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.BackingWelderId)))
+t FOR XML PATH('')), 1, 1, '') AS pkidStr) a), '')+',' + ISNULL((select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.CoverWelderId)))
+t FOR XML PATH('')), 1, 1, '') AS pkidStr) a), '') as WelderCode
 ,(CASE WHEN Steel.STE_Code IS NOT NULL AND Steel2.STE_Code IS NOT NULL and Steel.STE_Code!=Steel2.STE_Code 
                                           THEN Steel.STE_Code + '/' + Steel2.STE_Code 
                                           WHEN Steel.STE_Code IS NOT NULL THEN Steel.STE_Code ELSE ISNULL(Steel2.STE_Code, '') END) AS STE_Code , a.Remarks,b.JointDesc
@@ -493,7 +493,7 @@ where 1=1 and a.EntrustId=@EntrustId";
                                         // a comma, so a welder who did both passes would be listed
                                         // twice. Distinct removes the repeat, and the codes are
                                         // then joined with "/" in their first-seen order.
-                                        var arrays = dt2.Rows[k]["WelderCode"].ToString().Split(',');
+                                        var arrays = dt2.Rows[k]["WelderCode"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                                         var r= arrays.Distinct();
                                         wed_Code = string.Join("/", r);
                                     }
@@ -568,11 +568,9 @@ where 1=1 and a.EntrustId=@EntrustId";
 
 
 
-                                // The next form starts two rows past this one's last body row, so
-                                // it begins on the first remark row, rowStart + num + 1, and
-                                // overwrites it. Only that single row is shared, because the
-                                // remark block writes up to remarkRow + 3.
-                                rowStart += int.Parse((num + 2).ToString());
+                                // The next form starts on the row after this one's remark block,
+                                // which writes up to remarkRow + 3, so no rows are shared.
+                                rowStart += int.Parse((num + 5).ToString());
                                 #endregion
                             }
                         }
