@@ -275,11 +275,11 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                         }
                         // An empty date or remark keeps the stored value, so a field cannot be
                         // cleared from the grid.
-                        if (!string.IsNullOrEmpty(mergedRow.Value<string>("ResultDate").ToString()))
+                        if (!string.IsNullOrEmpty(mergedRow.Value<string>("ResultDate")))
                         {
                             hardResult.ResultDate = mergedRow.Value<DateTime>("ResultDate");
                         }
-                        if (!string.IsNullOrEmpty(mergedRow.Value<string>("Remark").ToString()))
+                        if (!string.IsNullOrEmpty(mergedRow.Value<string>("Remark")))
                         {
                             hardResult.Remark = mergedRow.Value<string>("Remark");
                         }
