@@ -274,9 +274,9 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     Funs.DB.SubmitChanges();
                 }
 
-                // The weld is matched by welding code alone, not by project, and gets the trust
+                // The weld is matched by welding code within this project, and gets the trust
                 // date from the grid row.
-                var weldInfo = Funs.DB.PV_WeldInformation.FirstOrDefault(e => e.WeldingCode== weldingCode);
+                var weldInfo = Funs.DB.PV_WeldInformation.FirstOrDefault(e => e.WeldingCode== weldingCode && e.ProjectId == this.ProjectId);
                 if (weldInfo != null)
                 {
                     weldInfo.HardProessTrustDate = newItem.TrustDate;
@@ -366,8 +366,14 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                         }
                         else
                         {
-                            var hardProessResult = BLL.Funs.DB.PV_CH_HardProessResult.FirstOrDefault(x => x.HardProessTrustId == getItem.HardProessTrustId && x.HotId == getItem.HotId);
-                            if (hardProessResult != null)
+                            var hardProessResult = BLL.Funs.DB.PV_CH_HardProessResult.FirstOrDefault(x => x.HardProessTrustId == this.HardProessTrustId && x.HotId == getItem.HotId);
+                            // A joint picked but not yet saved has no result and is simply removed.
+                            if (hardProessResult == null)
+                            {
+                                getHardProessTrustItemAdd.Remove(getItem);
+                                this.hdItemsString.Text = this.hdItemsString.Text.Replace(rowID, "");
+                            }
+                            else
                             {
                                 // IsOK null means no result has been fed back yet, and only then
                                 // may the joint and its pending result be removed.
