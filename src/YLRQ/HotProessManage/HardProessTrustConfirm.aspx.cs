@@ -227,8 +227,8 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
         /// <param name="e"></param>
         protected void tvControlItem_NodeCommand(object sender, TreeCommandEventArgs e)
         {
-            // For a project node, this stores a project id in HotProessTrustId. The lookups that
-            // use it then find no request and fall back to the login project.
+            // For a project node, this stores a project id in HotProessTrustId. The request lookups
+            // that use it then find no request; the project branch reads the node id instead.
             this.HotProessTrustId = this.tvControlItem.SelectedNodeID;
             this.BindGrid();
         }
@@ -264,8 +264,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                 else if (tvControlItem.SelectedNode.CommandName == "项目名称")
                 {
                     strSql = @"SELECT * FROM dbo.PV_View_CH_HotProessTrustItem AS Trust WHERE Trust.ProjectId= @ProjectId and Trust.IsOK=1 and ProessTypes=4 and Trust.HotProessTrustId is not null  ";
-                    var pv = Funs.DB.PV_CH_HotProessTrust.FirstOrDefault(e => e.HotProessTrustId == HotProessTrustId);
-                    listStr.Add(new SqlParameter("@ProjectId", pv != null ? pv.ProjectId : this.CurrUser.LoginProjectId));
+                    listStr.Add(new SqlParameter("@ProjectId", tvControlItem.SelectedNodeID));
                 }
                 else
                 {
@@ -435,10 +434,26 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                     return;
                 }
 
-                // The selected tree node is used as the project id. The code assumes a project
-                // node is selected; if a request node is selected, its node id is a request id,
-                // not a project id.
+                foreach (int checkIndex in Grid1.SelectedRowIndexArray)
+                {
+                    if (this.HasUnhandledHotProess(Grid1.DataKeys[checkIndex][2].ToString()))
+                    {
+                        this.ShowNotify("存在未处理的热处理单据！", MessageBoxIcon.Warning);
+                        return;
+                    }
+                }
+
+                // The selected tree node is used as the project id. If a request node is
+                // selected, the project id of that request is used.
                 string projectId = tvControlItem.SelectedNodeID;
+                if (tvControlItem.SelectedNode != null && tvControlItem.SelectedNode.CommandName == "委托单号")
+                {
+                    var selectedTrust = Funs.DB.PV_CH_HotProessTrust.FirstOrDefault(p => p.HotProessTrustId == projectId);
+                    if (selectedTrust != null)
+                    {
+                        projectId = selectedTrust.ProjectId;
+                    }
+                }
                 Model.PV_CH_HardProessTrust newHotInfo = new Model.PV_CH_HardProessTrust
                 {
                     HardProessTrustId = SQLHelper.GetNewID(typeof(Model.PV_CH_HardProessTrust)),
@@ -463,9 +478,8 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                 newHotInfo.TrustType = "1";
                 #endregion 
                 newHotInfo.CreateDate=newHotInfo.CreateTime = DateTime.Now;
-                // The header is inserted and committed before the rows are checked. If a later row
-                // fails the heat-treatment check, the method returns, but the header and the rows
-                // already processed stay saved.
+                // The header is inserted and committed after every selected row has passed the
+                // heat-treatment check.
                 Funs.DB.PV_CH_HardProessTrust.InsertOnSubmit(newHotInfo);
                 Funs.DB.SubmitChanges();
                 BLL.Sys_LogService.AddLog("4", projectId, this.CurrUser.UserId, "添加硬度委托信息");
@@ -488,32 +502,6 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                     string hotId = Grid1.DataKeys[rowIndex][2].ToString();
                     string weldingId = Grid1.DataKeys[rowIndex][3].ToString();
                     string weldingCode = Grid1.DataKeys[rowIndex][5].ToString();
-                    //处理热处理单据
-                    if (!string.IsNullOrEmpty(hotId))
-                    {
-                        Model.PV_View_HotWeldInformation hotInfo = Funs.DB.PV_View_HotWeldInformation.FirstOrDefault(p => p.HotId == hotId);
-                        if (hotInfo != null) //判断是否有热处理记录
-                        {
-                            List<Model.PV_CH_HotProessTrustItem> trustItem = Funs.DB.PV_CH_HotProessTrustItem.Where(p => p.HotId == hotId).ToList(); //判断是否有热处理委托
-                            if (trustItem.Count > 0)
-                            {
-                                string getTrustStr = string.Join("", trustItem.ConvertAll(p => p.ProessTypes)); //已有委托
-                                // HeatTreatmentType is stripped of the "|" separators and of the
-                                // codes 1 and 2, so only the remaining type codes count as work
-                                // that needs a heat-treatment request. For example, "1|3|4"
-                                // becomes "34", which needs two requests.
-                                string needStr = hotInfo.HeatTreatmentType.Replace("|", "").Replace("1", "").Replace("2", "").Trim();//需要委托
-                                // The check compares only how many codes are needed against how
-                                // many requests exist, not which ones. Two existing requests of
-                                // any type satisfy a need string of length two.
-                                if (needStr.Length > getTrustStr.Length)
-                                {
-                                    this.ShowNotify("存在未处理的热处理单据！", MessageBoxIcon.Warning);
-                                    return;
-                                }
-                            }
-                        }
-                    }
 
                     if (!string.IsNullOrEmpty(weldingId))
                     {
@@ -562,7 +550,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                         ProjectId = projectId,
                         HotId = hotId,
                         TrustDate = DateTime.Now,
-                        HotProessTrustId = hotReult.HotProessTrustId,
+                        HotProessTrustId = hotReult != null ? hotReult.HotProessTrustId : null,
                         HotProessTrustItemId = hotProessTrustItemId,
                         WeldingCode =weldingCode,
                         HardProessResultId = Guid.NewGuid().ToString()
@@ -586,7 +574,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                             HotId = hardItem.HotId,
                             HardProessTrustId = hardItem.HardProessTrustId,
                             HardProessItemId = hardItem.HardProessItemId,
-                            HotProessTrustId = hotReult.HotProessTrustId,
+                            HotProessTrustId = hotReult != null ? hotReult.HotProessTrustId : null,
                             HotProessTrustItemId = hotProessTrustItemId
                         };
                         Funs.DB.PV_CH_HardProessResult.InsertOnSubmit(hard);
@@ -606,6 +594,32 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
             }
         }
         #endregion      
+
+        private bool HasUnhandledHotProess(string hotId)
+        {
+            if (string.IsNullOrEmpty(hotId))
+            {
+                return false;
+            }
+            Model.PV_View_HotWeldInformation hotInfo = Funs.DB.PV_View_HotWeldInformation.FirstOrDefault(p => p.HotId == hotId);
+            if (hotInfo == null) //判断是否有热处理记录
+            {
+                return false;
+            }
+            List<Model.PV_CH_HotProessTrustItem> trustItem = Funs.DB.PV_CH_HotProessTrustItem.Where(p => p.HotId == hotId).ToList(); //判断是否有热处理委托
+            if (trustItem.Count == 0)
+            {
+                return false;
+            }
+            string getTrustStr = string.Join("", trustItem.ConvertAll(p => p.ProessTypes)); //已有委托
+            // HeatTreatmentType is stripped of the "|" separators and of the codes 1 and 2, so
+            // only the remaining type codes count as work that needs a heat-treatment request.
+            // For example, "1|3|4" becomes "34", which needs two requests.
+            string needStr = hotInfo.HeatTreatmentType.Replace("|", "").Replace("1", "").Replace("2", "").Trim();//需要委托
+            // The check compares only how many codes are needed against how many requests exist,
+            // not which ones. Two existing requests of any type satisfy a need string of length two.
+            return needStr.Length > getTrustStr.Length;
+        }
 
         protected string ConvertProessTypes(object ProessTypes)
         {
