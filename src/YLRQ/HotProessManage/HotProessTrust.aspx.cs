@@ -271,8 +271,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                 {
                     strSql = "SELECT * FROM dbo.PV_View_CH_HotProessTrustItem AS Trust WHERE Trust.ProjectId= @ProjectId and Trust.HotProessTrustId is not null";
                     //项目Id
-                    Model.PV_CH_HotProessTrust projectIdStr = Funs.DB.PV_CH_HotProessTrust.FirstOrDefault(e => e.HotProessTrustId == this.HotProessTrustId);
-                    listStr.Add(new SqlParameter("@ProjectId", (projectIdStr != null ? projectIdStr.ProjectId : this.CurrUser.LoginProjectId)));
+                    listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNodeID));
                 }
                 else
                 {
@@ -525,7 +524,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
         /// <param name="e"></param>
         protected void cbIsPrint_CheckedChanged(object sender, CheckedEventArgs e)
         {
-            if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 Model.PV_CH_HotProessTrust trust = Funs.DB.PV_CH_HotProessTrust.FirstOrDefault(p => p.HotProessTrustId == this.HotProessTrustId);
                 if (trust != null)
