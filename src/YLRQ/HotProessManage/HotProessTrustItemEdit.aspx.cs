@@ -209,19 +209,19 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                         }
                         else
                         {
-                            var jotTrustHeats = item.HeatTreatmentType.Replace("|", "");
+                            var jotTrustHeats = item.HeatTreatmentType.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                             string s = string.Empty;
                             foreach (var item2 in hotProessTrustItem)
                             {
-                                s += item2.ProessTypes;
+                                s += item2.ProessTypes + "|";
                             }
-                            s = s.Replace("|", "");
-                            // This compares counts of type codes, not which codes they are. For
-                            // example, HeatTreatmentType "3|4" becomes "34" (2 codes), and a
-                            // single existing item with ProessTypes "3" gives "3" (1 code). Since
-                            // 2 > 1, the joint is still listed. Once the counts are equal or the
-                            // items have more codes, the joint is dropped.
-                            if (jotTrustHeats.Length > s.Length)
+                            var trustTypes = s.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                            // This compares which type codes are ordered. For example,
+                            // HeatTreatmentType "3|4" needs both "3" and "4" among the existing
+                            // items' ProessTypes. If any required code is missing, the joint is
+                            // still listed. Once every required code is present, the joint is
+                            // dropped.
+                            if (jotTrustHeats.Any(x => !trustTypes.Contains(x)))
                             {
                                 isCh = true;
                             }
