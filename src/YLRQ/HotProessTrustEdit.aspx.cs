@@ -336,7 +336,7 @@ namespace FineUIPro.Web.YLRQ
                         Funs.DB.PV_CH_HotProessTrustItem.DeleteAllOnSubmit(hotProessTrustItem);
                         Funs.DB.SubmitChanges();
                     }
-                    var hotProessResult = Funs.DB.PV_CH_HotProessResult.Where(x => x.HotProessTrustId == this.HotProessTrustId);
+                    var hotProessResult = Funs.DB.PV_CH_HotProessResult.Where(x => x.HotProessTrustId == this.HotProessTrustId && x.IsOK == null);
                     if (hotProessTrustItem != null)
                     {
                         Funs.DB.PV_CH_HotProessResult.DeleteAllOnSubmit(hotProessResult);
@@ -392,6 +392,12 @@ namespace FineUIPro.Web.YLRQ
                         if (Funs.DB.PV_CH_HotProessTrustItem.Count(x => x.HotId == pt.HotId && x.ProessTypes == pt.ProessTypes && x.HotProessTrustId == pt.HotProessTrustId) == 0)
                         {
                             Funs.DB.PV_CH_HotProessTrustItem.InsertOnSubmit(pt);
+                            // A result already fed back was kept at save: it now belongs to the new item.
+                            var keptResult = Funs.DB.PV_CH_HotProessResult.FirstOrDefault(x => x.HotId == pt.HotId && x.ProessTypes == pt.ProessTypes && x.HotProessTrustId == this.HotProessTrustId);
+                            if (keptResult != null)
+                            {
+                                keptResult.HotProessTrustItemId = pt.HotProessTrustItemId;
+                            }
                             Funs.DB.SubmitChanges();
                         }
                         if (pt.ProessTypes.Contains("4") || pt.ProessTypes.Contains("5"))
