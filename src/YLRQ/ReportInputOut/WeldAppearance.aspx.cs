@@ -185,6 +185,19 @@ namespace FineUIPro.Web.YLRQ.ReportInputOut
             {
                 bool isUpdate = false;
                 Dictionary<int, Dictionary<string, object>> list = this.Grid1.GetModifiedDict();
+                string[] numFields = { "MaxStaggerEdge", "MaxAngularity", "MaxUndercutDepth", "MaxUndercutLength", "MaxContinuousLength", "WeldLegHeigth" };
+                decimal num;
+                foreach (int checkIndex in list.Keys)
+                {
+                    foreach (string field in numFields)
+                    {
+                        if (list[checkIndex].ContainsKey(field) && !decimal.TryParse(Convert.ToString(list[checkIndex][field]), out num))
+                        {
+                            ShowNotify("请输入有效的数字！", MessageBoxIcon.Warning);
+                            return;
+                        }
+                    }
+                }
                 foreach (int rowIndex in list.Keys)
                 {
                     // Reset for each row so a new record on one row does not cause an insert on
@@ -211,8 +224,8 @@ namespace FineUIPro.Web.YLRQ.ReportInputOut
                     }
                     if (list[rowIndex].ContainsKey("MaxStaggerEdge"))
                     {
-                        // decimal.Parse throws on empty or non-numeric text, which aborts the
-                        // save; rows already submitted before that row stay saved.
+                        // Numeric values were checked before the loop, so decimal.Parse does not
+                        // throw here.
                         newWeld.MaxStaggerEdge = decimal.Parse(list[rowIndex]["MaxStaggerEdge"].ToString());
                     }
                     if (list[rowIndex].ContainsKey("MaxAngularity"))
