@@ -466,8 +466,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
         {
             // WED_Code joins the backing welder codes and the cover welder codes with a comma, for
             // example "W01,W02" + "," + "W03". STUFF removes the leading comma that FOR XML PATH
-            // leaves on each list. If either list finds no welders, its part is NULL, and under
-            // SQL Server's default null concatenation the whole column is then NULL.
+            // leaves on each list. If either list finds no welders, its part is left out together
+            // with its comma, so the other list is still shown.
             string strSql = @"SELECT QualityRating.QualityRatingId,
                                 QualityRating.MethodId,
                                 QualityRating.WeldingId,
@@ -475,7 +475,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                                 JointInfo.JointDesc,
                                 JointInfo.WeldingCode,
                                 QualityRating.FilmNum,
-                                (select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a)+','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a) as WED_Code,
+                                STUFF(ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),'')+ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),''), 1, 1, '') as WED_Code,
                                 QualityRating.DefectNature,
                                 QualityRating.DefectSize,
                                 QualityRating.DefectResult,
