@@ -183,8 +183,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                         }
                     }
                     // These fixed PT defaults apply to every new report; a matching saved report
-                    // overwrites most of them in the edit branch below. The test method and test
-                    // block are never reloaded from the record.
+                    // overwrites most of them in the edit branch below. The test method is never
+                    // reloaded from the record.
                     this.txtTestMethod.Text = "ⅡC-d";
                     this.txtSpecifications.Text = Specifications;
                     this.drpHotProessState.Text = "消应力";
@@ -231,6 +231,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                         this.txtImposingMethod.Text = printInfo.PT_ImposingMethod;
                         this.txtObservationMethod.Text = printInfo.PT_ObservationMethod;
                         this.txtSensitivityTestBlock.Text = printInfo.PT_SensitivityTestBlock;
+                        this.txtTestBlock.Text = printInfo.TestBlock;
                         this.txtPermeationTime.Text = printInfo.PT_PermeationTime;
                         this.txtImagingTime.Text = printInfo.PT_ImagingTime;
                         this.drpTestingTime.Text = printInfo.TestingTime;
