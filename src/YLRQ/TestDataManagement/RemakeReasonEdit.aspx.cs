@@ -144,13 +144,33 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             newModel.BackScattering = this.cbkBackScattering.Checked ? true : false;
             newModel.FilmSensitizingScreen = this.cbkFilmSensitizingScreen.Checked ? true : false;
             newModel.WashPiece = this.cbkWashPiece.Checked ? true : false;
-            // When a record exists, newModel is only given its id and is never attached to the
-            // context, so this SubmitChanges leaves the stored checkbox values as they were; only
-            // a first save inserts them.
+            // When a record exists, the checkbox values are copied onto the tracked record so this
+            // SubmitChanges updates it; a first save inserts newModel.
             var model = Funs.DB.PV_BO_RemakeReason.FirstOrDefault(p => p.QualityRatingId == qualityRatingId);
             if (model != null)
             {
                 newModel.RemakeId = model.RemakeId;
+                model.TypeNum_Error = newModel.TypeNum_Error;
+                model.TypeNum_Defect = newModel.TypeNum_Defect;
+                model.TypeNum_Position = newModel.TypeNum_Position;
+                model.TypeNum_Displacement = newModel.TypeNum_Displacement;
+                model.ImageQualityMeter_Error = newModel.ImageQualityMeter_Error;
+                model.ImageQualityMeter_Defect = newModel.ImageQualityMeter_Defect;
+                model.RayField_Tilt = newModel.RayField_Tilt;
+                model.RayField_Whitehead = newModel.RayField_Whitehead;
+                model.RayField_FocalLengthSmall = newModel.RayField_FocalLengthSmall;
+                model.Blackness_TooHigh = newModel.Blackness_TooHigh;
+                model.Blackness_TooLow = newModel.Blackness_TooLow;
+                model.EllipticalOpening_TooMuch = newModel.EllipticalOpening_TooMuch;
+                model.EllipticalOpening_TooSmall = newModel.EllipticalOpening_TooSmall;
+                model.NegativeOffset = newModel.NegativeOffset;
+                model.Ghosting = newModel.Ghosting;
+                model.LocationIsNot = newModel.LocationIsNot;
+                model.PseudoDefects_Obstacles = newModel.PseudoDefects_Obstacles;
+                model.PseudoDefects_Mark = newModel.PseudoDefects_Mark;
+                model.BackScattering = newModel.BackScattering;
+                model.FilmSensitizingScreen = newModel.FilmSensitizingScreen;
+                model.WashPiece = newModel.WashPiece;
             }
             else
             {
