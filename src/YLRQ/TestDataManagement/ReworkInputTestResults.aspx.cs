@@ -358,6 +358,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     }
                     else
                     {
+                        detectionManagementMethodModel.DetectionStatus = 1;
                         detectionManagementMethodModel.FeedbackData = null;
                         detectionManagementMethodModel.FeedbackPeople = string.Empty;
                     }
