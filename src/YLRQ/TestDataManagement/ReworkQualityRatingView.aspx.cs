@@ -65,9 +65,9 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     var rateItem = Funs.DB.PV_BO_QualityRating.FirstOrDefault(p => p.MethodId == this.ReworkId);
                     if (detectRateMethod != null)
                     {
-                        // Column visibility follows the test method of the first rework method
-                        // found for this repair. If that record, its entrust or its test method is
-                        // missing, the grid keeps the markup defaults.
+                        // Column visibility follows the test method of this rework method's
+                        // entrust. If that record, its entrust or its test method is missing, the
+                        // grid keeps the markup defaults.
                         var entrust = Funs.DB.PV_EntrustRecord.FirstOrDefault(p => p.Id == detectRateMethod.EntrustId);
                         if (entrust != null)
                         {
@@ -159,7 +159,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             //查询参数值
             List<SqlParameter> listStr = new List<SqlParameter>();            
             listStr.Add(new SqlParameter("@MethodId", this.ReworkId));
-            listStr.Add(new SqlParameter("@NdtId", this.NdtId));
+            listStr.Add(new SqlParameter("@NdtId", (object)this.NdtId ?? DBNull.Value));
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable source = SQLHelper.GetDataTableRunText(strSql, parameter);
