@@ -303,7 +303,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             if (!string.IsNullOrEmpty(tvControlItem.SelectedNodeID) && !string.IsNullOrEmpty(tvControlItem.SelectedNode.ParentNode.NodeID))
             {
                 List<SqlParameter> listStr = new List<SqlParameter>();
-                listStr.Add(new SqlParameter("@ProjectId", tvControlItem.SelectedNode.ParentNode.NodeID));
+                bool isProjectNode = tvControlItem.SelectedNode.CommandName == "施工号";
+                listStr.Add(new SqlParameter("@ProjectId", isProjectNode ? tvControlItem.SelectedNodeID : tvControlItem.SelectedNode.ParentNode.NodeID));
                 // The "null" string is the value of the please-select item. The method is passed
                 // by its code text, not by its id.
                 if (this.drpNDT.SelectedValue != "null")
@@ -317,7 +318,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     // throws.
                     listStr.Add(new SqlParameter("@IsPrint", Convert.ToBoolean(this.drpIsPrint.SelectedValue)));
                 }
-                if (!string.IsNullOrEmpty(tvControlItem.SelectedNodeID))
+                if (!isProjectNode && !string.IsNullOrEmpty(tvControlItem.SelectedNodeID))
                 {
                     listStr.Add(new SqlParameter("@PEntrustId", tvControlItem.SelectedNodeID));
                 }
