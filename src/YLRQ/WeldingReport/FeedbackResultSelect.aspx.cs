@@ -207,7 +207,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
             //状态
             if (drpNdtType.SelectedValue != "null" && drpState.SelectedValue != "null")
             {
-                System.Data.DataRow[] row = null;
+                System.Data.DataRow[] row = table.Select();
                 // These checks match on substrings of the test type name and run in order, so a
                 // later match overwrites an earlier one. Any name containing "UT" other than
                 // exactly "UT" uses the PAUT result column.
@@ -371,6 +371,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
             // all results up to that count rather than only the current page. The size stays set
             // afterwards.
             this.Grid1.PageSize = 10000;
+            this.Grid1.PageIndex = 0;
             BindGrid();
             foreach (GridColumn column in grid.Columns)
             {
