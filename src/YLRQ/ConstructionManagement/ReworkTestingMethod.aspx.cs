@@ -228,9 +228,8 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                     if (modified[item].ContainsKey("NDT_Ids"))
                     {
                         int countNdt = 0;
-                        // An empty cell splits into one empty id, which is still stored, with an
-                        // empty code because no method matches it.
-                        string[] ndtIdsArr = modified[item]["NDT_Ids"].ToString().Split(',');
+                        // Empty ids are skipped, so an empty cell leaves the record with no methods.
+                        string[] ndtIdsArr = modified[item]["NDT_Ids"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                         for (int i = 0; i < ndtIdsArr.Length; i++)
                         {
                             string xdtId = ndtIdsArr[i];
