@@ -283,9 +283,9 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                         {
                             hardResult.Remark = mergedRow.Value<string>("Remark");
                         }
-                        // The weld is looked up by code alone, not by project. It is flagged OK
-                        // only when IsOK is 1, and outcomes 0, 2 and null all give false.
-                        var weld = BLL.Funs.DB.PV_WeldInformation.FirstOrDefault(p => p.WeldingCode == weldingCode);
+                        // The weld is looked up by code within the result's project. It is flagged
+                        // OK only when IsOK is 1, and outcomes 0, 2 and null all give false.
+                        var weld = BLL.Funs.DB.PV_WeldInformation.FirstOrDefault(p => p.WeldingCode == weldingCode && p.ProjectId == hardResult.ProjectId);
                         if (weld != null)
                         {
                             weld.HardProessResultOK = hardResult.IsOK == 1 ? true : false;
