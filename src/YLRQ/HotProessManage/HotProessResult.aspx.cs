@@ -215,10 +215,10 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                         {
                             oldData.ResultDate = values.Value<DateTime>("HotResultDate");
                         }
-                        // The weld record is matched by welding code alone, and only the first
-                        // match receives the copied flag and date, including any value left
+                        // The weld record is matched by welding code within the result's project,
+                        // and receives the copied flag and date, including any value left
                         // unchanged above.
-                        var new_WeldInformation = Funs.DB.PV_WeldInformation.FirstOrDefault(p => p.WeldingCode == weldingCode);
+                        var new_WeldInformation = Funs.DB.PV_WeldInformation.FirstOrDefault(p => p.WeldingCode == weldingCode && p.ProjectId == oldData.ProjectId);
                         if (new_WeldInformation != null)
                         {
                             new_WeldInformation.HotProessResultOK = oldData.IsOK;
