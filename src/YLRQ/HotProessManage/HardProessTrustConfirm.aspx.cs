@@ -532,7 +532,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                             hotReult.IsNeedHardTest = values.Value<bool>("IsNeedHardTest");
                         }
 
-                        if (!string.IsNullOrEmpty(values.Value<string>("CompleteDate").ToString()))
+                        if (!string.IsNullOrEmpty(values.Value<string>("CompleteDate")))
                         {
                             hotReult.CompleteDate = values.Value<DateTime>("CompleteDate");
                         }
