@@ -252,7 +252,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     HardProessTrustId = this.HardProessTrustId,
                     ProjectId = this.ProjectId,
                     HotId = values.Value<string>("HotId").ToString(),                    
-                    TrustDate = BLL.Funs.GetNewDateTime(values.Value<string>("TrustDate").ToString()),
+                    TrustDate = BLL.Funs.GetNewDateTime(values.Value<string>("TrustDate")),
                     Remark = values.Value<string>("Remark").ToString(),
                     HotProessTrustId = hftId,
                     HotProessTrustItemId=rowID,
