@@ -369,7 +369,7 @@ namespace FineUIPro.Web.YLRQ
                         pt.ProjectId = this.ProjectId;
                         pt.HotId = values.Value<string>("HotId").ToString();
                         pt.ProessTypes = BLL.HJGL_CH_HotProessTrustService.GetProessTypesId(cblProessTypes.Items[i].Value);
-                        pt.TrustDate = Funs.GetNewDateTime(values.Value<string>("TrustDate").ToString());         //委托日期
+                        pt.TrustDate = Funs.GetNewDateTime(values.Value<string>("TrustDate"));         //委托日期
                         pt.Remark = values.Value<string>("Remark");
                         if (!string.IsNullOrEmpty(values.Value<string>("TrustType").ToString()))
                         {
