@@ -292,7 +292,7 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
                             DataTable tb = SQLHelper.GetSqlDataReaderToDataTable(strSql, parameter);
 
                             //查询返修设备构件返修信息
-                            strSql = @"SELECT ROW_NUMBER() OVER(ORDER BY b.WeldingCode) as Number,a.ReworkId,a.EntrustId,a.EntrustCode,b.WeldingCode,record.FilmNum,(select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a)+',' + (select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a) as WelderCode,(CASE WHEN Steel.STE_Code IS NOT NULL AND Steel2.STE_Code IS NOT NULL and Steel.STE_Code != Steel2.STE_Code THEN Steel.STE_Code + '/' + Steel2.STE_Code WHEN Steel.STE_Code IS NOT NULL THEN Steel.STE_Code ELSE ISNULL(Steel2.STE_Code, '') END) AS STE_Code, a.Remarks,b.JointDesc FROM PV_ReworkManagementMethod AS a LEFT JOIN dbo.PV_WeldInformation AS b ON a.WeldingId = b.WeldingId LEFT JOIN dbo.HJGL_BS_Steel AS Steel ON Steel.STE_ID = b.TextureMaterial1 LEFT JOIN dbo.HJGL_BS_Steel AS Steel2 ON Steel2.STE_ID = b.TextureMaterial2 left join PV_CH_RepairItemRecord as record on a.RepairItemRecordId=record.RepairItemRecordId where 1=1 and a.EntrustId=@EntrustId";
+                            strSql = @"SELECT ROW_NUMBER() OVER(ORDER BY b.WeldingCode) as Number,a.ReworkId,a.EntrustId,a.EntrustCode,b.WeldingCode,record.FilmNum,ISNULL((select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a), '')+',' + ISNULL((select a.pkidStr from(SELECT STUFF((SELECT  ',' + convert(VARCHAR, WED_Code) FROM(select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(b.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a), '') as WelderCode,(CASE WHEN Steel.STE_Code IS NOT NULL AND Steel2.STE_Code IS NOT NULL and Steel.STE_Code != Steel2.STE_Code THEN Steel.STE_Code + '/' + Steel2.STE_Code WHEN Steel.STE_Code IS NOT NULL THEN Steel.STE_Code ELSE ISNULL(Steel2.STE_Code, '') END) AS STE_Code, a.Remarks,b.JointDesc FROM PV_ReworkManagementMethod AS a LEFT JOIN dbo.PV_WeldInformation AS b ON a.WeldingId = b.WeldingId LEFT JOIN dbo.HJGL_BS_Steel AS Steel ON Steel.STE_ID = b.TextureMaterial1 LEFT JOIN dbo.HJGL_BS_Steel AS Steel2 ON Steel2.STE_ID = b.TextureMaterial2 left join PV_CH_RepairItemRecord as record on a.RepairItemRecordId=record.RepairItemRecordId where 1=1 and a.EntrustId=@EntrustId";
                             listStr = new List<SqlParameter>();
                             listStr.Add(new SqlParameter("@EntrustId", entrustId));
                             parameter = listStr.ToArray();
@@ -466,10 +466,9 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
                                     {
                                         // The SQL joins backing and cover welder codes with a
                                         // comma, so a welder who did both passes shows twice;
-                                        // Distinct removes the duplicate. If either subquery
-                                        // returns NULL the whole concatenation is NULL and the
-                                        // cell stays empty.
-                                        var codes = tbItem.Rows[t]["WelderCode"].ToString().Split(',').Distinct();
+                                        // Distinct removes the duplicate. A missing side gives an
+                                        // empty part, which is dropped.
+                                        var codes = tbItem.Rows[t]["WelderCode"].ToString().Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Distinct();
                                         welderCode = string.Join("/", codes);
                                     }
                                     ws.GetRow(td).GetCell(3).SetCellValue(welderCode);
@@ -570,10 +569,9 @@ SS.VerticalAlignment.Center, SS.HorizontalAlignment.Left, 10.5, true, false, "�
                                 #endregion
 
                                 // Moves the start row past this form's pages+1 body rows and its
-                                // first footer row. The next form therefore starts on the second
-                                // footer row (num1+1) and recreates it, which replaces the "日期"
-                                // row just written; only the last form keeps all of its footer.
-                                p += (int)(pages + 2);
+                                // four footer rows (num1 to num1+3), so the next form starts on
+                                // the row after the footer.
+                                p += (int)(pages + 5);
                                 #endregion
                             }
                         }
