@@ -43,8 +43,8 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
         public void BindGrid()
         {
             string strSql = @"select a.RepairItemRecordId,a.ProjectId,a.WeldingId,b.WeldingCode,a.FilmNum,a.RepairMark,a.DefectNature,
-                              (select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Name) FROM (select Welder.WED_Name from HJGL_BS_Welder as Welder  where Welder.WED_ID in (select Id from StrToTable(a.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a)+
-                              ','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Name) FROM (select Welder.WED_Name from HJGL_BS_Welder as Welder  where Welder.WED_ID in (select Id from StrToTable(a.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a) as WelderNo,a.ProjectId,a.SerialNumber
+                              STUFF(ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Name) FROM (select Welder.WED_Name from HJGL_BS_Welder as Welder  where Welder.WED_ID in (select Id from StrToTable(a.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),'')+
+                              ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Name) FROM (select Welder.WED_Name from HJGL_BS_Welder as Welder  where Welder.WED_ID in (select Id from StrToTable(a.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),''), 1, 1, '') as WelderNo,a.ProjectId,a.SerialNumber
                               from PV_CH_RepairItemRecord as a left join PV_WeldInformation as b on a.WeldingId=b.WeldingId where a.ProjectId=@ProjectId and a.Confirmation=1 ";
 
             List<SqlParameter> listStr = new List<SqlParameter>();
