@@ -280,4 +280,16 @@ public class YLRQTests
         feedback = await Admin.Click(web, feedback, "BtnAnalyse", new Dictionary<string, string> { ["txtWeldingCode"] = code });
         Assert.True(Admin.RowIndexOf(feedback, code) >= 0, feedback.Text);
     }
+
+    [Fact]
+    public async Task HeatTreatmentRequestSavedAgainKeepsItsResult()
+    {
+        var (web, p, code, weldingId, trust) = await HardnessRequest();
+        using var _w = web;
+        string hot = (string)Admin.Sql("SELECT HotProessTrustId FROM PV_CH_HotProessResult WHERE HotId = @w", ("@w", weldingId))!;
+        var edit = await web.Open($"YLRQ/HotProessManage/HotProessTrustEdit.aspx?HotProessTrustId={hot}&ProjectId={p.Project}");
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
+        // The result fed back (合格) is still the request item's.
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT IsOK FROM PV_View_CH_HotProessTrustItem WHERE HotId = @w AND HotProessTrustId = @t", ("@w", weldingId), ("@t", hot))));
+    }
 }
