@@ -292,4 +292,19 @@ public class YLRQTests
         // The result fed back (合格) is still the request item's.
         Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT IsOK FROM PV_View_CH_HotProessTrustItem WHERE HotId = @w AND HotProessTrustId = @t", ("@w", weldingId), ("@t", hot))));
     }
+
+    [Fact]
+    public async Task HardnessConfirmationListsTheProjectChosen()
+    {
+        var (web, p, code, weldingId, trust) = await HardnessRequest();
+        using var _w = web;
+        // Logged in to another project, the seam's project chosen in the project box: its seam (已委托) is listed.
+        await web.Open($"default.aspx?menuModule=5&projectId={NewVesselProject().Project}");
+        var confirm = await web.Open("YLRQ/HotProessManage/HardProessTrustConfirm.aspx");
+        confirm = await web.PostBack(confirm, confirm.NameOf("drpProject"), "", new Dictionary<string, string>
+        {
+            [confirm.NameOf("drpProject") + "$value"] = p.Project, [confirm.NameOf("rblIsNeedHardTest")] = "1",
+        });
+        Assert.True(Admin.RowIndexOf(confirm, code) >= 0, confirm.Text);
+    }
 }
