@@ -307,4 +307,35 @@ public class YLRQTests
         });
         Assert.True(Admin.RowIndexOf(confirm, code) >= 0, confirm.Text);
     }
+
+    [Fact]
+    public async Task SeamDeletedFromAWeldReportLeavesIt()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        var p = NewVesselProject();
+        string code = Admin.Unique("W"), second = Admin.Unique("W");
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), code, p);
+        string weldingId = await WeldOnReport(web, p, code);
+        string report = (string)Admin.Sql("SELECT DReportID FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId))!;
+        // A second seam with the first one's testing method put on the same report.
+        await SaveSeam(web, await web.Open($"YLRQ/ConstructionManagement/WeldingManagementEdit.aspx?WeldingId=&ProjectId={p.Project}"), second, p);
+        string secondId = (string)Admin.Sql("SELECT WeldingId FROM PV_WeldInformation WHERE WeldingCode = @c", ("@c", second))!;
+        Admin.Sql("INSERT INTO PV_ManagementMethod (MethodId, WeldingId, NdtId, NdtCode) SELECT @m, @b, NdtId, NdtCode FROM PV_ManagementMethod WHERE WeldingId = @a",
+            ("@m", Guid.NewGuid().ToString()), ("@b", secondId), ("@a", weldingId));
+        string welder = (string)Admin.Sql("SELECT WED_ID FROM HJGL_BS_Welder WHERE WED_Code = 'OA001'")!;
+        string admin = (string)Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = 'gly'")!;
+        var edit = await web.Open($"YLRQ/ConstructionManagement/WeldReportEdit.aspx?DReportID={report}");
+        edit = await web.PostBack(edit, "Window1", "Close$", new Dictionary<string, string> { [edit.NameOf("hdItemsString")] = $"{weldingId}|{welder}|{welder}#{secondId}|{welder}|{welder}" });
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["ddlTabler"] = admin })));
+        Assert.Equal(report, Admin.Sql("SELECT DReportID FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", secondId)));
+
+        // The report opened again, the second seam deleted and the report saved: the seam is off the report.
+        edit = await web.Open($"YLRQ/ConstructionManagement/WeldReportEdit.aspx?DReportID={report}");
+        edit = await Admin.Click(web, edit, "btnDelete", new Dictionary<string, string>(new[] { Admin.Select(edit, Admin.RowIndexOf(edit, second)) }));
+        Assert.Equal(-1, Admin.RowIndexOf(edit, second));
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["ddlTabler"] = admin })));
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT DReportID FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", secondId)));
+        Assert.Equal(report, Admin.Sql("SELECT DReportID FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", weldingId)));
+    }
 }
