@@ -204,7 +204,11 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                         var weldInformationItem = Funs.DB.PV_WeldInformation.FirstOrDefault(s => s.WeldingId == oldTrustItem.WeldingId);
                         if (weldInformationItem != null)
                         {
-                            weldInformationItem.RT_FilmNum = filmNum;
+                            var oldMethod = Funs.DB.PV_TestMethod.FirstOrDefault(s => s.Ndt_Id == oldTrustItem.NdtId);
+                            if (oldMethod != null && oldMethod.Ndt_NdtCode.Contains("RT"))
+                            {
+                                weldInformationItem.RT_FilmNum = filmNum;
+                            }
                             // R_Material is cumulative: rNum is added to the stored value on every
                             // save rather than replacing it, so saving the same rows twice adds
                             // their count twice.
