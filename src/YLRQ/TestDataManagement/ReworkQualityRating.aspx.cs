@@ -254,6 +254,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                 {
                     IsNwq = false;
                 }
+                string oldDefectResult = qualityRating.DefectResult;
+                var oldRMaterial = qualityRating.RMaterial;
                 qualityRating.MethodId = methodId;
                 if (!string.IsNullOrEmpty(repairItem.WeldingId))
                 {
@@ -420,7 +422,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                 Funs.DB.SubmitChanges();
 
                 //记录返修标识 以及记录底片号回写焊口
-                if (!string.IsNullOrEmpty(qualityRating.DefectResult))      //已填写结论
+                if (!string.IsNullOrEmpty(qualityRating.DefectResult) && string.IsNullOrEmpty(oldDefectResult))      //已填写结论
                 {
                     if (qualityRating.RepairTag == "R1")
                     {
@@ -507,9 +509,9 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     }
                 }
 
-                // Each save with the base-metal flag set adds one to the weld's base-metal repair
-                // count. Saving the same row twice counts it twice.
-                if (qualityRating.RMaterial == true)   //母材返修
+                // Setting the base-metal flag adds one to the weld's base-metal repair count.
+                // Saving the same row again does not count it again.
+                if (qualityRating.RMaterial == true && oldRMaterial != true)   //母材返修
                 {
                     JointRMaterialWriteBack(repairItem.WeldingId, 1);        //母材返修(记录次数)
                 }
