@@ -209,9 +209,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                             {
                                 weldInformationItem.RT_FilmNum = filmNum;
                             }
-                            // R_Material is cumulative: rNum is added to the stored value on every
-                            // save rather than replacing it, so saving the same rows twice adds
-                            // their count twice.
+                            // R_Material is cumulative: rNum counts only the rows whose base-metal
+                            // flag is newly set, so saving the same rows twice counts them once.
                             weldInformationItem.R_Material = weldInformationItem.R_Material.HasValue ? weldInformationItem.R_Material + rNum : rNum;
                         }
                         var trust1 = Funs.DB.PV_TestMethod.FirstOrDefault(s => s.Ndt_Id == oldTrustItem.NdtId);
@@ -336,11 +335,11 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                     if (!string.IsNullOrEmpty(qualityRating.DefectResult))
                     {
                         filmNum++;
-                        if (qualityRating.RMaterial == true)
+                        var item = Funs.DB.PV_BO_QualityRating.FirstOrDefault(s => s.QualityRatingId == QualityRatingId);
+                        if (qualityRating.RMaterial == true && (item == null || item.RMaterial != true))
                         {
                             rNum++;
                         }
-                        var item = Funs.DB.PV_BO_QualityRating.FirstOrDefault(s => s.QualityRatingId == QualityRatingId);
                         if (item == null)
                         {
                             qualityRating.QualityRatingId = QualityRatingId;
