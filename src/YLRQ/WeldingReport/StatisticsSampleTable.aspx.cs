@@ -195,6 +195,7 @@ namespace FineUIPro.Web.YLRQ.WeldingReport
             // A page size of 10000 makes one page hold up to that many rows, so the export covers
             // all results up to that count. The size stays set afterwards.
             this.Grid1.PageSize = 10000;
+            this.Grid1.PageIndex = 0;
             BindGrid();
             foreach (GridColumn column in grid.Columns)
             {
