@@ -455,8 +455,8 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
             // The quality ratings are filtered by the same key as the report: welding id,
             // specification (matched against JointDesc), steel, weld method, NDT method and
             // entrust record. An empty STE_ID2 matches any second material. The welder column
-            // joins the backing welder codes and the cover welder codes with commas. Because the
-            // two parts are joined with '+' in SQL, the column is NULL when either list is empty.
+            // joins the backing welder codes and the cover welder codes with commas; an empty
+            // list is left out together with its comma.
             string strSql = @"SELECT QualityRating.QualityRatingId,
                                 QualityRating.MethodId,
                                 QualityRating.WeldingId,
@@ -464,7 +464,7 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
                                 JointInfo.JointDesc,
                                 JointInfo.WeldingCode,
                                 QualityRating.FilmNum,
-                                (select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a)+','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a) as WED_Code,
+                                STUFF(ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.BackingWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),'')+ISNULL(','+(select a.pkidStr from (SELECT  STUFF(( SELECT  ',' +convert(VARCHAR, WED_Code) FROM (select Welder.WED_Code from HJGL_BS_Welder as Welder where Welder.WED_ID in (select Id from StrToTable(JointInfo.CoverWelderId)))t FOR XML PATH('')), 1, 1, '') AS pkidStr) a),''), 1, 1, '') as WED_Code,
                                 QualityRating.DefectNature,
                                 QualityRating.DefectSize,
                                 QualityRating.DefectResult,
