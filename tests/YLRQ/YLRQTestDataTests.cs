@@ -161,6 +161,11 @@ public class YLRQRatingTests
         input = await Admin.Click(web, input, "btnSave", new Dictionary<string, string> { [state] = "3" });
         Assert.Equal(3, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("系统管理员", Admin.Sql("SELECT FeedbackPeople FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        // Put back to 1 (待检测): the status saved is 1 again; then 3 once more.
+        input = await Admin.Click(web, input, "btnSave", new Dictionary<string, string> { [state] = "1" });
+        Assert.Equal(1, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
+        input = await Admin.Click(web, input, "btnSave", new Dictionary<string, string> { [state] = "3" });
+        Assert.Equal(3, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         rating = await RatingWindow(web, "ReworkRTQualityRating", s.Project, s.Code);
         // Marked for remake without its remake record: refused, and nothing of the rating is saved.
         Assert.Contains("重拍口需先编辑重拍记录", Admin.Script(await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$7"] = "True" })));
