@@ -174,6 +174,9 @@ public class YLRQRatingTests
         Assert.Contains("提交成功", Admin.Script(rating));
         Assert.Equal(2, Admin.Sql("SELECT DetectionStatus FROM PV_ReworkManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("R1", Admin.Sql("SELECT q.RepairTag FROM PV_BO_QualityRating q JOIN PV_ReworkManagementMethod r ON r.ReworkId = q.MethodId WHERE r.WeldingId = @w", ("@w", s.WeldingId)));
+        // Saved again: the repair film is recorded on the seam once, not once a save.
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rating, "btnSave", new Dictionary<string, string> { ["Grid1$e$0$30"] = "I", ["Grid1$e$0$31"] = "合格" })));
+        Assert.Equal(1, Admin.Sql("SELECT RT1_RepairFilmNum FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
 
         // The rework test record prints the seam with its rework result.
         string projectCode = (string)Admin.Sql("SELECT ProjectCode FROM Base_Project WHERE ProjectId = @p", ("@p", s.Project))!;
