@@ -208,6 +208,10 @@ public class YLRQRatingTests
         reason = await Admin.Click(web, reason, "btnSave", new Dictionary<string, string> { ["cbkGhosting"] = "true" });
         Assert.Contains("保存成功", Admin.Script(reason));
         Assert.Equal(true, Admin.Sql("SELECT r.Ghosting FROM PV_BO_RemakeReason r JOIN PV_BO_QualityRating q ON q.QualityRatingId = r.QualityRatingId WHERE q.WeldingId = @w", ("@w", s.WeldingId)));
+        // Reopened, another reason ticked and saved again: the stored record takes it.
+        reason = await web.Open("YLRQ/TestDataManagement/" + Admin.WindowUrl(await web.PostBack(rating, "Grid1", "Command$0$8", fields)));
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, reason, "btnSave", new Dictionary<string, string> { ["cbkWashPiece"] = "true" })));
+        Assert.Equal(true, Admin.Sql("SELECT r.WashPiece FROM PV_BO_RemakeReason r JOIN PV_BO_QualityRating q ON q.QualityRatingId = r.QualityRatingId WHERE q.WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, rating, "btnSave", fields)));
         Assert.Equal("待重检", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
     }
