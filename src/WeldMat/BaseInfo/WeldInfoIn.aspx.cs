@@ -122,6 +122,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
             }
             catch (Exception ex)
             {
+                this.hdFileName.Text = string.Empty;
                 ShowNotify("'" + ex.Message + "'", MessageBoxIcon.Warning);
             }
         }
