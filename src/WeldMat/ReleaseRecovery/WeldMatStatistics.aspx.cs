@@ -93,7 +93,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
         private void BindGrid()
         {
             List<SqlParameter> listStr = new List<SqlParameter>();
-            if (this.tvControlItem.SelectedNodeID != null && this.tvControlItem.SelectedNodeID != "0")
+            if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID != "0")
             {
                 listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNodeID));
             }
@@ -157,7 +157,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
                 string weldSpec = Grid1.DataKeys[e.RowIndex][1].ToString();
 
                 List<SqlParameter> listStr = new List<SqlParameter>();
-                if (this.tvControlItem.SelectedNodeID != null && this.tvControlItem.SelectedNodeID != "0")
+                if (!string.IsNullOrEmpty(this.tvControlItem.SelectedNodeID) && this.tvControlItem.SelectedNodeID != "0")
                 {
                     listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNodeID));
                 }
