@@ -214,6 +214,7 @@ namespace FineUIPro.Web.WeldMat.Stock
             // that many rows. Any rows beyond that are left out. The page size stays changed for
             // later requests on this page.
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
             BindGrid();
             foreach (GridColumn item in grid.Columns)
             {
