@@ -371,6 +371,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
             // The page size is raised and the grid rebound so grid.Rows holds up to 10000 rows;
             // the size is not set back afterwards.
             Grid1.PageSize = 10000;
+            Grid1.PageIndex = 0;
             BindGrid();
             foreach (GridColumn column in grid.Columns)
             {
