@@ -228,6 +228,7 @@ namespace FineUIPro.Web.WeldMat.ReleaseRecovery
 
             //导出Excel文件获取全部数据
             this.Grid1.PageSize = 100000;
+            this.Grid1.PageIndex = 0;
             // Rebinding with a 100000-row page puts all results on one page so the export is not
             // limited to the visible page; the grid keeps that page size for the rest of the
             // request.
