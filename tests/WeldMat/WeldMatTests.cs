@@ -51,6 +51,17 @@ public class WeldMatTests
         Assert.Contains("此焊材的牌号和规格已存在", Admin.Script(await Admin.Click(web, page, "btnSave",
             F(("txtWeldName", name), ("drpWeldSpec", Admin.Option(page, "drpWeldSpec", "3.2")), ("ddlSteelType", Admin.Option(page, "ddlSteelType", "碳钢"))))));
 
+        // The warning amount typed is saved; opened again and saved unchanged, it stays.
+        decimal? Warn() => Admin.Sql("SELECT WarnAmount FROM Weld_WeldInfo WHERE WeldId = @v", ("@v", weldId)) is decimal d ? d : null;
+        page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldInfo.aspx"), name);
+        page = await web.PostBack(page, page.NameOf("btnMenuEdit"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, name)) });
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, page, "btnSave", F(("txtWarnAmount", "15")))));
+        Assert.Equal(15m, Warn());
+        page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldInfo.aspx"), name);
+        page = await web.PostBack(page, page.NameOf("btnMenuEdit"), "", new[] { Admin.Select(page, Admin.RowIndexOf(page, name)) });
+        Assert.Contains("保存成功", Admin.Script(await Admin.Click(web, page, "btnSave")));
+        Assert.Equal(15m, Warn());
+
         // Edit the type from its row menu; a type that a material uses is not deleted.
         page = await Admin.PageTo(web, await web.Open("WeldMat/BaseInfo/WeldType.aspx"), typeName);
         int row = Admin.RowIndexOf(page, typeName);
