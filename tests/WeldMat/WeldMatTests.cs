@@ -206,6 +206,11 @@ public class WeldMatTests
         var cells = stats.Document.QuerySelectorAll("[id$='Grid1_t'] tr.f-row").First(tr => tr.TextContent.Contains(name)).QuerySelectorAll("td").Select(td => td.TextContent.Trim()).ToList();
         Assert.Contains(cells, c => c is "30" or "30.0000" or "30.00");
         Assert.Contains(cells, c => c is "10" or "10.0000" or "10.00");
+
+        // The return edited down to 0 takes its 10 back out of the store.
+        back = await storeman.Open("WeldMat/UsingSentMat/" + Admin.WindowUrl(opened));
+        Assert.Contains("F.activeHide", Admin.Script(await Admin.Click(storeman, back, "btnSave", F(("txtRecycleAmount", "0")))));
+        Assert.Equal(70m, Stock(stockInId));
     }
 
     [Fact]
