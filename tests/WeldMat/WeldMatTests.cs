@@ -238,6 +238,13 @@ public class WeldMatTests
         Assert.Contains("成功移库1个", Admin.Script(await web.PostBack(move, move.NameOf("btnSave"), "",
             new[] { Admin.Select(move, Admin.RowIndexOf(move, book)), KeyValuePair.Create(move.NameOf("drpUnitStoreIn"), to) })));
         Assert.Equal(to, Admin.Sql("SELECT UnitStoreId FROM Weld_StockIn WHERE StockInId = @v", ("@v", id)));
+        // Moved back with a move-in date typed: that date is saved.
+        string day = DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd");
+        move = await web.Open("WeldMat/Stock/StockMove.aspx");
+        move = await web.PostBack(move, move.NameOf("rdIsAll"), "", F((move.NameOf("drpUnitStoreOut"), to), (move.NameOf("rdIsAll"), "0")).ToList());
+        Assert.Contains("成功移库1个", Admin.Script(await web.PostBack(move, move.NameOf("btnSave"), "", new[] { Admin.Select(move, Admin.RowIndexOf(move, book)),
+            KeyValuePair.Create(move.NameOf("drpUnitStoreIn"), from), KeyValuePair.Create(move.NameOf("txtMoveInDate"), day) })));
+        Assert.Equal(DateTime.Parse(day), Convert.ToDateTime(Admin.Sql("SELECT MoveInDate FROM Weld_StockIn WHERE StockInId = @v", ("@v", id))));
 
         // A baking record takes the stock chosen from its window, with the count typed in its row.
         var bake = await web.Open("WeldMat/MatBake/ElectrodeBakeRecordEdit.aspx");
