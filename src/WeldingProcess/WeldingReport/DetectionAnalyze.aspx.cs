@@ -172,6 +172,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             StringBuilder strHtml = new StringBuilder();
             //绑定表格
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             this.BindGrid();
             // Tells Excel to read the HTML as UTF-8.
             strHtml.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
