@@ -139,6 +139,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // Rebinding with a page size of 10000 exports up to that many rows; it also resets the
             // dated column headers so they appear in the file.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             this.BindGrid();
             strHTMLBuilder.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
             strHTMLBuilder.Append(@"<table cellspacing=""0"" rules=""all"" border=""1"" style=""border-collapse:collapse;"">");
