@@ -134,6 +134,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // The page size is raised to 10000 before binding again so the export holds every row
             // up to that limit instead of only the page on screen.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             BindGrid();
             strHtml.Append("<meta http-equiv=\"content-type\" content=\"application/excel; charset=UTF-8\"/>");
             strHtml.Append("<table cellspacing=\"0\" rules=\"all\" border=\"1\" style=\"border-collapse:collapse;\">");
