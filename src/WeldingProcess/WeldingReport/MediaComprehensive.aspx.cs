@@ -159,6 +159,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // Exporting raises the page size to 10000 and binds again so that one page holds every
             // row; results larger than that are cut off at 10000.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             BindGrid();
             strHtml.Append("<meta http-equiv=\"content-type\" content=\"application/excel; charset=UTF-8\"/>");
             strHtml.Append("<table cellspacing=\"0\" rules=\"all\" border=\"1\" style=\"border-collapse:collapse;\">");
