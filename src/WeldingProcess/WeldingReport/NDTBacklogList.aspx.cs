@@ -177,6 +177,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // The export binds again with a page size of 10000, so header rows and joints both
             // count toward that limit.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             BindGrid();
             strHtml.Append("<meta http-equiv=\"content-type\" content=\"application/excel; charset=UTF-8\"/>");
             strHtml.Append("<table cellspacing=\"0\" rules=\"all\" border=\"1\" style=\"border-collapse:collapse;\">");
