@@ -153,6 +153,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             // A page size of 10000 before rebinding lets the export include up to that many rows
             // rather than just the visible page.
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             this.BindGrid();
             strHTMLBuilder.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
             strHTMLBuilder.Append(@"<table cellspacing=""0"" rules=""all"" border=""1"" style=""border-collapse:collapse;"">");
