@@ -184,6 +184,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingReport
             StringBuilder strHtml = new StringBuilder();
             //绑定表格
             grid.PageSize = 10000;
+            grid.PageIndex = 0;
             this.BindGrid();
             // The charset meta tag makes Excel decode the HTML as UTF-8.
             strHtml.Append(@"<meta http-equiv=""content-type"" content=""application/excel; charset=UTF-8""/>");
