@@ -576,6 +576,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                 Response.ContentType = "application/excel";
                 Response.ContentEncoding = System.Text.Encoding.UTF8;
                 Grid1.PageSize = 100000;
+                Grid1.PageIndex = 0;
                 this.BindGrid();
                 Response.Write(GetGridTableHtml(Grid1));
                 Response.End();
