@@ -39,10 +39,13 @@ namespace FineUIPro.Web.Welder
                         RLSB.RLSBProccess RLSBProccess = new RLSB.RLSBProccess();
                         //根据身份证查询返回文件名得到照片
 
-                        string photoName = RLSBProccess.GetImageByLabel(welder.IdentityCard.ToString());
-                        // The URL is built from whatever name GetImageByLabel returns, with no
-                        // check before it is assigned.
-                        this.imgPhoto.ImageUrl = "~/SeetaFaceDir/modelimages/" + photoName;
+                        if (welder.IdentityCard != null)
+                        {
+                            string photoName = RLSBProccess.GetImageByLabel(welder.IdentityCard.ToString());
+                            // The URL is built from whatever name GetImageByLabel returns, with no
+                            // check before it is assigned.
+                            this.imgPhoto.ImageUrl = "~/SeetaFaceDir/modelimages/" + photoName;
+                        }
                         #endregion
 
                         // Ten fixed slots are filled in list order; items past the tenth are
