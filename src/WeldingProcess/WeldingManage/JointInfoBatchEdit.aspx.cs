@@ -83,6 +83,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             this.drpWeldingLocation.DataValueField = "WeldingLocationId";
             this.drpWeldingLocation.DataSource = Funs.DB.Base_WeldingLocation.OrderBy(x => x.WeldingLocationCode);
             this.drpWeldingLocation.DataBind();
+            Funs.FineUIPleaseSelect(this.drpWeldingLocation, Resources.Lan.PleaseSelect);
 
             this.drpIsHotProess.DataValueField = "Value";
             this.drpIsHotProess.DataTextField = "Text";
