@@ -284,6 +284,21 @@ public class WelderTests
         Assert.DoesNotContain("保存成功", refused);
     }
 
+    /// <summary>The welder card prints for a welder whose identity card is not recorded, without a photo.</summary>
+    [Fact]
+    public async Task CardOfAWelderWithoutIdentityCardPrints()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string id = Guid.NewGuid().ToString(), code = Admin.Unique("W");
+        Admin.Sql("INSERT INTO HJGL_BS_Welder (WED_ID, WED_Code, WED_Name, WED_Unit) VALUES (@i, @c, @n, @u)", ("@i", id), ("@c", code), ("@n", "焊工" + code), ("@u", Admin.Builder.Id));
+        foreach (var url in new[] { "Welder/WelderCardPrint1.aspx?WED_ID=" + id, "Welder/WelderCardPrint2.aspx?WED_ID=" + id })
+        {
+            var page = await web.Open(url);
+            Assert.True(page.Status == 200 && !page.Html.Contains("OperationError") && page.Html.Contains(code), url + "\n" + page.Text);
+        }
+    }
+
     [Fact]
     public async Task EveryPageOfTheIssueOpens()
     {
