@@ -213,6 +213,17 @@ public class WeldingProcessTests
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_WeldJoint WHERE PipelineId = @p", ("@p", pipelineId))));
     }
 
+    /// <summary>A new pipeline whose number the work area holds already is refused when its piping class is chosen, as at 保存.</summary>
+    [Fact]
+    public async Task PipelineWithATakenNumberIsNotAddedByChoosingItsPipingClass()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "L-" + s.Code);
+        Assert.Contains("该管线号已存在", Script(await SavePipeline(web, s, "L-" + s.Code)));
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM Pipeline_Pipeline WHERE ProjectId = @p", ("@p", s.ProjectId))));
+    }
+
     [Fact]
     public async Task JointRangeOfThreeStoresThreeJoints()
     {
