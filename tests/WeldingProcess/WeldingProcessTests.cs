@@ -243,6 +243,25 @@ public class WeldingProcessTests
         Assert.True(codes == "B01,B02,B03", codes + Script(edit));
     }
 
+    /// <summary>A joint saved with no welding location chosen keeps none.</summary>
+    [Fact]
+    public async Task JointSavedWithoutALocationKeepsNone()
+    {
+        var s = NewSite();
+        using var web = await Enter(s);
+        await SavePipeline(web, s, "L-" + s.Code);
+        string pipelineId = PipelineId(s, "L-" + s.Code)!;
+        var edit = await web.Open($"WeldingProcess/WeldingManage/JointInfoEdit.aspx?PipelineId={pipelineId}");
+        await web.PostBack(edit, edit.NameOf("btnSave"), "", new Dictionary<string, string>
+        {
+            [edit.NameOf("txtWeldJointCode")] = "J1", [edit.NameOf("drpWeldType")] = s.WeldType,
+            [edit.NameOf("drpPipingClass")] = s.PipingClass, [edit.NameOf("drpJointAttribute")] = "固定",
+            [edit.NameOf("drpMaterial1")] = s.Material, [edit.NameOf("drpWeldingMethod")] = s.Method,
+            [edit.NameOf("txtSize")] = "2", [edit.NameOf("txtDia")] = "60", [edit.NameOf("txtThickness")] = "5",
+        });
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT WeldingLocationId FROM Pipeline_WeldJoint WHERE PipelineId = @p AND WeldJointCode = 'J1'", ("@p", pipelineId)));
+    }
+
     [Fact]
     public async Task JointComprehensiveListsTheJoints()
     {
