@@ -186,12 +186,12 @@ namespace FineUIPro.Web.Report
 
 
             // The export does not reuse BindGrid. It loads the whole view through LINQ to SQL,
-            // sorted by job number descending, and filters in memory. Here the job number may
-            // match anywhere in the field.
+            // sorted by job number descending, and filters in memory. The job number is a prefix
+            // match, as in the grid.
             List<Model.View_ConcernReport> getList = BLL.Funs.DB.View_ConcernReport.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
             if (!string.IsNullOrEmpty(txtJobNo.Text.Trim()))
             {
-                getList = getList.Where(x => x.ProjectControl_JobNo.Contains(txtJobNo.Text.Trim())).ToList();
+                getList = getList.Where(x => x.ProjectControl_JobNo != null && x.ProjectControl_JobNo.StartsWith(txtJobNo.Text.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
             }
             if (drpJobType.SelectedValue != "null" && !string.IsNullOrEmpty(drpJobType.SelectedValue))       
             {
