@@ -461,13 +461,12 @@ namespace FineUIPro.Web.Report
         protected void btnExport_Click(object sender, EventArgs e)
         {
             // Export flow: load the template into memory, fill the sheet, write it to a new
-            // timestamped folder under File\Excel, then stream that file to the browser. The
-            // folder name has one-second resolution, so exports in the same second share a folder
-            // and the name out.xlsx.
+            // folder under File\Excel (the time and a unique suffix), then stream that file to the
+            // browser.
             string rootPath = Server.MapPath("~/");
             string oldPath = rootPath + @"File\Excel\";
             string oldFileUrl = oldPath + "Documentation_Status_Takeover.xlsx";
-            string newFileUrl = rootPath + @"File\Excel\" + DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            string newFileUrl = rootPath + @"File\Excel\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             if (!System.IO.Directory.Exists(newFileUrl))
             {
                 System.IO.Directory.CreateDirectory(newFileUrl);
@@ -496,8 +495,8 @@ namespace FineUIPro.Web.Report
             // and this style only controls how they display.
             cellStyle.DataFormat = datefmt.GetFormat("yyyy/m/d");
             // The query is deferred. The Where clauses below are translated to SQL only at ToList.
-            // Here the job number matches anywhere in the value (Contains becomes LIKE '%x%'), and
-            // the status is compared with the selected item's display text.
+            // Here the job number is a prefix match as in the grid (StartsWith becomes LIKE 'x%'),
+            // and the status is compared with the selected item's display text.
             var dc = BLL.Funs.DB.View_Report_DocumentationTakeoverReport.Select(x => x);
 
             if (drpJobStatus.SelectedValue != "null" && !string.IsNullOrEmpty(drpJobStatus.SelectedValue))
@@ -506,7 +505,7 @@ namespace FineUIPro.Web.Report
             }
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                dc = dc.Where(x => x.ProjectControl_JobNo.Contains(txtJobNo.Text.Trim()));
+                dc = dc.Where(x => x.ProjectControl_JobNo.StartsWith(txtJobNo.Text.Trim()));
             }
             List<Model.View_Report_DocumentationTakeoverReport> list = dc.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
             if (list.Count() > 0)
