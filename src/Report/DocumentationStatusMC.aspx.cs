@@ -547,11 +547,12 @@ namespace FineUIPro.Web.Report
         private void Export(List<Model.View_Report_DocumentationStatusMC> list)
         {
             // Templates and generated files both live under File\Excel in the application root.
-            // Each export writes into a new folder named from the current time.
-            var TemplateFilePath = Server.MapPath("~/") + "File\\Excel\\";
+            // Each export writes into a new folder named from the time and a unique suffix.
+            // This runs on the export thread, so the root comes from HttpRuntime, not the request.
+            var TemplateFilePath = HttpRuntime.AppDomainAppPath + "File\\Excel\\";
             string templateFileUrl = TemplateFilePath + "Documentation_Status_MC.xlsx";
             //新的导出路径
-            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             //如果文件夹不存在，则创建文件夹
             if (!Directory.Exists(fileName))
             {
@@ -823,10 +824,10 @@ namespace FineUIPro.Web.Report
             // 100 is set only after workbook.Write has finished and the using block has closed the
             // stream.
             percent = 100;
-            // Removing the MapPath root leaves a site-relative path such as
+            // Removing the site root leaves a site-relative path such as
             // File\Excel\<stamp>\P22_Document_Status_MC_<stamp>.xlsx, with backslashes as the file
             // system gives them.
-            url = newUrl.Replace(Server.MapPath("~/"), "");
+            url = newUrl.Replace(HttpRuntime.AppDomainAppPath, "");
             #endregion
 
         }
@@ -839,7 +840,7 @@ namespace FineUIPro.Web.Report
             var TemplateFilePath = Server.MapPath("~/") + "File\\Excel\\";
             string templateFileUrl = TemplateFilePath + "Documentation_Status_MC_IFC_KPI.xlsx";
             //新的导出路径
-            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             //如果文件夹不存在，则创建文件夹
             if (!Directory.Exists(fileName))
             {
@@ -1308,7 +1309,7 @@ namespace FineUIPro.Web.Report
             var TemplateFilePath = Server.MapPath("~/") + "File\\Excel\\";
             string templateFileUrl = TemplateFilePath + "Document_Status_IFC.xlsx";
             //新的导出路径
-            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            string fileName = TemplateFilePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             //如果文件夹不存在，则创建文件夹
             if (!Directory.Exists(fileName))
             {
