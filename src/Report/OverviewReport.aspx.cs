@@ -488,7 +488,7 @@ namespace FineUIPro.Web.Report
             string fileName = excelPath + "P31_GanttReport.xlsx";
             string filePath;
             //创建文件目录
-            filePath = excelPath + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            filePath = excelPath + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
@@ -1120,7 +1120,17 @@ namespace FineUIPro.Web.Report
             // The three lists were already materialised with ToList, so the filters that read the
             // text boxes have run on the request thread. Only the Gantt query runs inside Export.
             System.Threading.Thread thread = new System.Threading.Thread(
-                () => Export(strSql, parameter, Permit_General, OverviewReport, PressurePipingVesseReport)
+                () =>
+                {
+                    try
+                    {
+                        Export(strSql, parameter, Permit_General, OverviewReport, PressurePipingVesseReport);
+                    }
+                    catch (Exception)
+                    {
+                        percent = 100;
+                    }
+                }
             );
             thread.Start();
             PageContext.RegisterStartupScript("showProcessBar()");
@@ -1142,11 +1152,11 @@ namespace FineUIPro.Web.Report
             // reports 100 * (20 + 100) / 400 = 30.
             var countall = Overviewcount + Permitcount + PressurePipingVessecount + tbcount;
 
-            string excelPath = Server.MapPath("~/") + "File\\Excel\\";
+            string excelPath = HttpRuntime.AppDomainAppPath + "File\\Excel\\";
             string fileName = excelPath + "OverviewReport.xlsx";
             string filePath;
             //创建文件目录
-            filePath = excelPath + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            filePath = excelPath + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
@@ -2803,7 +2813,7 @@ namespace FineUIPro.Web.Report
                 hssfworkbook.Write(stream, false);
             }
             percent = 100;
-            url = outFileName.Replace(Server.MapPath("~/"), "");
+            url = outFileName.Replace(HttpRuntime.AppDomainAppPath, "");
         }
 
         /// <summary>
