@@ -666,10 +666,11 @@ namespace FineUIPro.Web.Report
             string originalExcelPath = rootPath + "RolesReport.xlsx";      //原始路径
             string newFilePath;      //生成路径
             DateTime nowTime = DateTime.Now;
-            // The timestamp names both the folder and the file. For example, 2024-05-10 09:05:03
-            // gives File\Excel\20240510090503\P32_Roles_Report_20240510090503.xlsx.
-            string fileName = nowTime.ToString("yyyyMMddhhmmss");
-            newFilePath = rootPath + fileName + "\\";
+            // The timestamp names both the folder and the file; the folder gets a unique suffix.
+            // For example, 2024-05-10 21:05:03 gives
+            // File\Excel\20240510210503_<guid>\P32_Roles_Report_20240510210503.xlsx.
+            string fileName = nowTime.ToString("yyyyMMddHHmmss");
+            newFilePath = rootPath + fileName + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(newFilePath))
             {
                 Directory.CreateDirectory(newFilePath);
@@ -2316,7 +2317,7 @@ namespace FineUIPro.Web.Report
                 }
                 percent = 100;
                 // Stripping the site root leaves a relative path with backslashes, for example
-                // File\Excel\20240510090503\P32_Roles_Report_20240510090503.xlsx.
+                // File\Excel\20240510210503_<guid>\P32_Roles_Report_20240510210503.xlsx.
                 url = newFilePath.Replace(HttpRuntime.AppDomainAppPath, "");
             }
         }
