@@ -124,10 +124,10 @@ namespace FineUIPro.Web.Report
         protected void btnExport_Click(object sender, System.EventArgs e)
         {
             // Each export is written under File\Excel\ into a folder named after the current time
-            // to the second. The template file itself is only read.
+            // and a unique suffix. The template file itself is only read.
             string initFile = Server.MapPath("~/") + "File\\Excel\\";
             string sourceFile = initFile + "Project_Closure_Report.xlsx";
-            string newFileName = initFile + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string newFileName = initFile + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(newFileName))
             {
                 Directory.CreateDirectory(newFileName);
@@ -160,7 +160,7 @@ namespace FineUIPro.Web.Report
             var ds = BLL.Funs.DB.View_Project_Closure_Report.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
             if (drpJobStatus.SelectedValue != "null" && !string.IsNullOrEmpty(drpJobStatus.SelectedValue))
             {
-                ds = ds.Where(x => x.ProjectControl_JobStatus == drpJobStatus.SelectedValue).ToList();
+                ds = ds.Where(x => x.ProjectControl_JobStatus == drpJobStatus.SelectedItem.Text.Trim()).ToList();
             }
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
