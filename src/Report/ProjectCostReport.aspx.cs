@@ -154,11 +154,11 @@ namespace FineUIPro.Web.Report
         /// <param name="e"></param>
         protected void btnExport_Click(object sender, System.EventArgs e)
         {
-            // Output goes into a per-second timestamp folder under File\Excel\. The template is
-            // never written.
+            // Output goes into a folder of its own (time and unique suffix) under File\Excel\. The
+            // template is never written.
             string initFile = Server.MapPath("~/") + "File\\Excel\\";
             string sourceFile = initFile + "Project_Cost_Report.xlsx";
-            string newFileName = initFile + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string newFileName = initFile + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(newFileName))
             {
                 Directory.CreateDirectory(newFileName);
