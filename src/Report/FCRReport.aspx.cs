@@ -419,7 +419,7 @@ namespace FineUIPro.Web.Report
             string tempFile = tfile + "FCR_Report.xlsx";
             // Each export gets its own timestamp-named folder, so the template file next to it is
             // only read and never overwritten.
-            string filePath = tfile + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string filePath = tfile + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
@@ -449,10 +449,10 @@ namespace FineUIPro.Web.Report
             // 数据
             List<Model.View_FCR_Report> fcrInfoData = BLL.Funs.DB.View_FCR_Report.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
 
-            // Only the job number box narrows the exported rows.
+            // Only the job number box narrows the exported rows, as a prefix, as in the grid.
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                fcrInfoData = fcrInfoData.Where(x => x.ProjectControl_JobNo.Contains(this.txtJobNo.Text.Trim())).ToList();
+                fcrInfoData = fcrInfoData.Where(x => x.ProjectControl_JobNo != null && x.ProjectControl_JobNo.StartsWith(this.txtJobNo.Text.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
             }
 
             if (fcrInfoData.Count() > 0)
