@@ -675,11 +675,10 @@ namespace FineUIPro.Web.Report
             string fileModelPath = Server.MapPath("~/") + "File\\Excel\\";
             string modelName = "Project_List_Report.xlsx";
 
-            // Each export writes into a folder named after the current time. hh is the 12-hour
-            // clock, so 01:05:09 and 13:05:09 on the same day give the same folder name. Two
-            // exports in the same such second share the folder and the out.xlsx inside it. Nothing
-            // in this page deletes these folders.
-            string outputDir = fileModelPath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            // Each export writes into a folder named after the current time (24-hour clock) and a
+            // unique suffix, so no two exports share the out.xlsx inside it. Nothing in this page
+            // deletes these folders.
+            string outputDir = fileModelPath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!System.IO.Directory.Exists(outputDir))
             {
                 System.IO.Directory.CreateDirectory(outputDir);
@@ -717,14 +716,14 @@ namespace FineUIPro.Web.Report
             dataStyleDate.SetFont(dataFont);
 
             // The whole view is loaded and ordered by job number, descending, and the filters
-            // below then run in memory. They are not the same as the grid's filters. The job
-            // number matches anywhere in the text rather than as a prefix. The manager must equal
-            // the selected name exactly rather than contain it. The grid's column filters and sort
-            // are not applied to the export.
+            // below then run in memory. They are not all the same as the grid's filters. The job
+            // number matches as a prefix, as in the grid. The manager must equal the selected name
+            // exactly rather than contain it. The grid's column filters and sort are not applied
+            // to the export.
             var projectLists = BLL.Funs.DB.View_ProjectListReport.OrderByDescending(x => x.ProjectControl_JobNo).ToList();
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
-                projectLists = projectLists.Where(x => x.ProjectControl_JobNo.Contains(this.txtJobNo.Text.Trim())).ToList();
+                projectLists = projectLists.Where(x => x.ProjectControl_JobNo != null && x.ProjectControl_JobNo.StartsWith(this.txtJobNo.Text.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
             }
             if (!string.IsNullOrEmpty(this.drpProjectManager.SelectedValue) && this.drpProjectManager.SelectedValue != "null")
             {
