@@ -874,9 +874,9 @@ namespace FineUIPro.Web.Report
             //模板文件存放路径
             string templateFilePath = rootPath + @"File\Excel\";
             //实际项目路径
-            string realProjectPath = templateFilePath + DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
-            // Each export writes into its own folder named after the current time. The folder and
-            // its out.xlsx remain on disk after the download.
+            string realProjectPath = templateFilePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
+            // Each export writes into its own folder named after the current time and a unique
+            // suffix. The folder and its out.xlsx remain on disk after the download.
             if (!Directory.Exists(realProjectPath))
             {
                 Directory.CreateDirectory(realProjectPath);
