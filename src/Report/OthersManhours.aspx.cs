@@ -142,9 +142,9 @@ namespace FineUIPro.Web.Report
             string TemplatePath = Server.MapPath("~/") + "File\\Excel\\";
             string cusInTemplatePath = TemplatePath + "Manhours_others_summary Report.xlsx";
 
-            // Each export writes into a folder named by the current time to the second. Two
-            // exports in the same second use the same folder and file name.
-            string uploadfilepath = TemplatePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            // Each export writes into a folder named by the current time and a unique suffix, so
+            // no two exports use the same folder and file name.
+            string uploadfilepath = TemplatePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
 
             if (!Directory.Exists(uploadfilepath))
             {
@@ -257,8 +257,8 @@ namespace FineUIPro.Web.Report
 
             // 强制重新计算文件中的所有公式
             sheet.ForceFormulaRecalculation = true;
-            // File.OpenWrite does not truncate an existing file. The per-export folder normally
-            // makes this a new file.
+            // File.OpenWrite does not truncate an existing file. The per-export folder makes this
+            // a new file.
             using (FileStream stm = File.OpenWrite(filePath))
             {
                 workbook.Write(stm);
@@ -294,7 +294,7 @@ namespace FineUIPro.Web.Report
             string TemplatePath = Server.MapPath("~/") + "File\\Excel\\";
             string cusInTemplatePath = TemplatePath + "Manhours_Actual_Month.xlsx";
 
-            string uploadfilepath = TemplatePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string uploadfilepath = TemplatePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
 
             if (!Directory.Exists(uploadfilepath))
             {
