@@ -418,9 +418,9 @@ namespace FineUIPro.Web.Report
             //获取模板
             string rootPath = Server.MapPath("~/");
             string initTemplatePath = rootPath + "File\\Excel\\" + "Project_Manhour_Report.xlsx";
-            // Each export gets its own folder named after the current time stamp, and the output
-            // file inside it is always out.xlsx.
-            string uploadfilepath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            // Each export gets its own folder named after the current time stamp and a unique
+            // suffix, and the output file inside it is always out.xlsx.
+            string uploadfilepath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(uploadfilepath))
             {
                 Directory.CreateDirectory(uploadfilepath);
