@@ -126,9 +126,9 @@ namespace FineUIPro.Web.Report
         {
             string rootPath = Server.MapPath("~/") + "File\\Excel\\";
             string initTemplatePath = rootPath + "SiteJobReport.xlsx";
-            // Each export writes into a folder named by the current time down to the second, so
-            // exports in different seconds do not overwrite each other's out.xlsx.
-            string filePath = rootPath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            // Each export writes into a folder named by the current time and a unique suffix, so
+            // exports do not overwrite each other's out.xlsx.
+            string filePath = rootPath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(filePath))
             {
                 Directory.CreateDirectory(filePath);
