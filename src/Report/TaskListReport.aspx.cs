@@ -129,8 +129,8 @@ namespace FineUIPro.Web.Report
             string path = Server.MapPath("~/") + @"File\Excel\";
             string hz = path + @"TaskListReport.xlsx";
             // Each export writes into its own folder, named by the time down to the second as 14
-            // digits from "yyyyMMddhhmmss".
-            string filePath = path + System.DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            // digits from "yyyyMMddHHmmss" and a unique suffix.
+            string filePath = path + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             if (!System.IO.Directory.Exists(filePath))
             {
                 System.IO.Directory.CreateDirectory(filePath);
