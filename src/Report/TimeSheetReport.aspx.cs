@@ -220,7 +220,7 @@ namespace FineUIPro.Web.Report
         {
             string path = Server.MapPath("~/") + @"File\Excel\";
             string hz = path + @"Time_Sheet_Report.xlsx";
-            string filePath = path + System.DateTime.Now.ToString("yyyyMMddhhmmss") + @"\";
+            string filePath = path + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + @"\";
             if (!System.IO.Directory.Exists(filePath))
             {
                 System.IO.Directory.CreateDirectory(filePath);
