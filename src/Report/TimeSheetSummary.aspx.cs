@@ -159,9 +159,9 @@ namespace FineUIPro.Web.Report
             string root = Server.MapPath("~/");
             string fileformpath = root + @"File\Excel\";
             string filePath = fileformpath + "Time_Sheet_Summary.xlsx";//报表模板路径
-            // Each export gets its own folder named from the current time, and out.xlsx is written
-            // inside it.
-            string initpath = fileformpath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";//需要生成的文件地址
+            // Each export gets its own folder named from the current time and a unique suffix, and
+            // out.xlsx is written inside it.
+            string initpath = fileformpath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";//需要生成的文件地址
             if (!Directory.Exists(initpath))
             {
                 Directory.CreateDirectory(initpath);
