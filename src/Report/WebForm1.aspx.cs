@@ -144,10 +144,10 @@ namespace FineUIPro.Web.Report
                 // The template is read from File\Excel under the site root, so that file must
                 // exist at this path on the server.
                 string initTemplatePath =rootPath +"File\\Excel\\" + "P15_CTEM_Job_List.xlsx";
-                // Each export gets its own folder, named by the time of the export to the second.
-                // The file inside is always named out.xlsx, so the folder name is what tells
-                // exports apart.
-                string uploadfilepath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+                // Each export gets its own folder, named by the time of the export and a unique
+                // suffix. The file inside is always named out.xlsx, so the folder name is what
+                // tells exports apart.
+                string uploadfilepath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
                 if (!Directory.Exists(uploadfilepath))
                 {
                     Directory.CreateDirectory(uploadfilepath);
