@@ -332,9 +332,8 @@ namespace FineUIPro.Web.ManHours
             }
         }
         /// <summary>
-        /// Each cell goes through Convert.ToInt32, so a DBNull cell throws and a fraction is
-        /// rounded half to even (2.5 gives 2). The totals are whole numbers printed with two
-        /// decimals, e.g. 120.00.
+        /// Each cell goes through Convert.ToSingle, so a DBNull cell throws. Fractions are kept
+        /// in the totals, printed with two decimals, e.g. 120.50.
         /// </summary>
         private void OutputSummaryData(DataTable table)
         {
@@ -346,8 +345,8 @@ namespace FineUIPro.Web.ManHours
             foreach (DataRow str in data.Rows)
             {
 
-                ManHours += Convert.ToInt32(str["ManHours"]);
-                Hours += Convert.ToInt32(str["Hours"]);
+                ManHours += Convert.ToSingle(str["ManHours"]);
+                Hours += Convert.ToSingle(str["Hours"]);
 
 
             }
@@ -370,9 +369,9 @@ namespace FineUIPro.Web.ManHours
             foreach (DataRow str in data.Rows)
             {
 
-                TaskPlan += Convert.ToInt32(str["TaskPlan"]);
-                TaskActual += Convert.ToInt32(str["TaskActual"]);
-                NoPlanned += Convert.ToInt32(str["NoPlanned"]);
+                TaskPlan += Convert.ToSingle(str["TaskPlan"]);
+                TaskActual += Convert.ToSingle(str["TaskActual"]);
+                NoPlanned += Convert.ToSingle(str["NoPlanned"]);
 
             }
             JObject summary = new JObject();
