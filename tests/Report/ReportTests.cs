@@ -88,6 +88,30 @@ public class ReportTests
     }
 
     [Fact]
+    public async Task CptReportShowsTheContractsElapsedTimeAndPrintsWithoutItsData()
+    {
+        // A contract a quarter through its term (ending after the evaluation notices' six months), with no total
+        // budget: time progress is the part gone by.
+        string cpt = Admin.Unique("CPT"), fo = Admin.Unique("FO");
+        Admin.Sql("INSERT INTO FC_SESRelatedData (FO_NO, Actual_Budget, Total_Budget, Validate_Date, Expire_Date) VALUES (@fo, 30000, 0, @v, @x)",
+            ("@fo", fo), ("@v", DateTime.Today.AddDays(-300)), ("@x", DateTime.Today.AddDays(900)));
+        Admin.Sql("INSERT INTO CPTList (CPT_No, Contract_No, Currency, Net_Amount) VALUES (@c, @fo, 'CNY', 1200)", ("@c", cpt), ("@fo", fo));
+        using var web = await LogIn();
+        var page = await web.Open("Report/ReportPrint.aspx?report=3&CptNo=" + cpt);
+        var parameters = page.Document.QuerySelector("table.report-parameters");
+        Assert.True(parameters != null, page.Text);
+        Assert.Contains("Time_Progress25%", parameters!.TextContent.Replace(" ", "").Replace("\n", ""));
+
+        // A CPT whose contract has no related data prints N/A for its contractor.
+        string other = Admin.Unique("CPT");
+        Admin.Sql("INSERT INTO CPTList (CPT_No, Contract_No, Currency, Net_Amount) VALUES (@c, @fo, 'CNY', 800)", ("@c", other), ("@fo", Admin.Unique("FO")));
+        page = await web.Open("Report/ReportPrint.aspx?report=3&CptNo=" + other);
+        parameters = page.Document.QuerySelector("table.report-parameters");
+        Assert.True(parameters != null, page.Text);
+        Assert.Contains("ContractorN/A", parameters!.TextContent.Replace(" ", "").Replace("\n", ""));
+    }
+
+    [Fact]
     public async Task ScoreReportPrintsTheContractsAveragedScores()
     {
         string fo = Admin.Unique("FO"), month = DateTime.Today.ToString("yyyy-MM");
