@@ -188,6 +188,22 @@ public class ReportTests
     }
 
     [Fact]
+    public async Task DocumentationTakeoverExportHoldsTheRowsOfTheStatusShown()
+    {
+        // A job status whose value is a code: the grid and the export both filter by its text.
+        var (id, jobNo) = ManHoursTests.NewProject();
+        string status = Admin.Unique("Status "), value = Admin.Unique("JS");
+        Admin.Sql("INSERT INTO Base_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES (@id, @v, @t, 'ProjectPlanner-JobStatus', 1)",
+            ("@id", Guid.NewGuid().ToString()), ("@v", value), ("@t", status));
+        Admin.Sql("UPDATE Editor_EProject SET ProjectControl_JobStatus=@s WHERE EProjectId=@id", ("@s", status), ("@id", id));
+        using var web = await LogIn();
+        var report = await Admin.Click(web, await web.Open("Report/DocumentationTakeoverReport.aspx"), "btnSearch",
+            new Dictionary<string, string> { ["txtJobNo"] = jobNo, ["drpJobStatus"] = value });
+        Assert.True(Admin.RowIndexOf(report, jobNo) >= 0, report.Text);
+        Assert.Contains(jobNo, Workbook(await web.PostBackForBytes(report, report.NameOf("btnExport"), "")));
+    }
+
+    [Fact]
     public async Task OverviewExportReachesTheBrowser()
     {
         using var web = await LogIn();
