@@ -134,6 +134,22 @@ public class ManHoursTests
         Assert.Contains("7.5", json.Html);
     }
 
+    [Fact]
+    public async Task StatisticsTotalsKeepHalfHours()
+    {
+        var (projectId, jobNo) = NewProject();
+        string engineer = NewEngineer(), plan = NewPlan(projectId, engineer, 120);
+        using var web = await LogIn();
+        Assert.Contains("Save successfully", (await BookHours(web, engineer, projectId, jobNo, plan, "7.5")).Saved.Text);
+
+        // The engineer's totals under the grid: 7.5 booked hours, not rounded to 8.
+        var stats = await web.Open("ManHours/ManHoursStatisticsNew.aspx");
+        stats = await web.PostBack(stats, "tvControlItem", "Command$UD@" + engineer + "@" + CteEngineering);
+        var summary = stats.Document.QuerySelector("[id$='Grid1_t'] tr.f-summary");
+        Assert.True(summary != null, stats.Text);
+        Assert.Contains("7.50", summary!.TextContent);
+    }
+
     /// <summary>A design discipline/WBS (Base_DisciplinesWBS type 1); returns its code.</summary>
     static string NewDesignWbs()
     {
