@@ -163,12 +163,21 @@ namespace FineUIPro.Web.PublicInfo.FileControl
         /// <param name="e"></param>
         protected void btnAttachUrl_Click(object sender, EventArgs e)
         {
-            // A new record is saved first so the uploader has an id to attach files to. If that
-            // save is refused as a duplicate, the id stays empty and the uploader opens with no
-            // key.
+            // A new record is saved first, under the save button's right, so the uploader has an
+            // id to attach files to. If that save is refused as a duplicate, the id stays empty
+            // and the uploader is not opened.
             if (string.IsNullOrEmpty(DomesticLawsRegulationsId))
             {
+                if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "保存"))
+                {
+                    Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                    return;
+                }
                 SaveData("0");
+                if (string.IsNullOrEmpty(DomesticLawsRegulationsId))
+                {
+                    return;
+                }
             }
             // edit=1 opens the uploader so files can be changed, and path and menuId keep files
             // under this register's folder and menu.
