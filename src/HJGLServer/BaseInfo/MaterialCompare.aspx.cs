@@ -245,8 +245,12 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
             Model.HJGL_BS_MaterialCompare mainItem = BLL.HJGL_MaterialCompareService.getMaterialCompare(id);
             if (mainItem != null)
             {
-                // Empty ids are skipped, so that dropdown keeps whatever it showed before rather
-                // than being reset.
+                // Each dropdown starts on its placeholder, and an id is set only when it is
+                // non-empty.
+                this.drpSteel.SelectedValue = Const._Null;
+                this.drpWME.SelectedValue = Const._Null;
+                this.drpWMT1.SelectedValue = Const._Null;
+                this.drpWMT2.SelectedValue = Const._Null;
                 if (!string.IsNullOrEmpty(mainItem.STE_ID))
                 {
                     this.drpSteel.SelectedValue = mainItem.STE_ID;
