@@ -267,10 +267,11 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             Response.AddHeader("content-disposition", "attachment; filename=" + System.Web.HttpUtility.UrlEncode("焊接工艺评定台账" + fileName, System.Text.Encoding.UTF8) + ".xls");
             Response.ContentType = "application/excel";
             Response.ContentEncoding = System.Text.Encoding.UTF8;
-            // The page size is raised to 500 before rebinding because the export writes only the
-            // rows currently bound to Grid1. With more than 500 matching rows, the file holds only
-            // the current 500-row page.
-            this.Grid1.PageSize = 500;
+            // The export writes only the rows bound to Grid1, so the grid goes back to its first
+            // page and the page size is raised to the record count (at least 500) before rebinding.
+            this.Grid1.PageIndex = 0;
+            BindGrid();
+            this.Grid1.PageSize = Math.Max(this.Grid1.RecordCount, 500);
             BindGrid();
             // The grid is written out as an HTML table under an .xls name. Spreadsheet programs
             // open it as a sheet; it is not a native workbook.
