@@ -387,6 +387,20 @@ public class WeldingManageTests
         found = await web.PostBack(search, box, "", new Dictionary<string, string> { [box] = "none" + code }.ToList());
         Assert.True(Admin.RowIndexOf(found, code) < 0);
     }
+
+    [Fact]
+    public async Task WeldingProcedureSavedWithItsSteelsMaterialType()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("WPT"), steel = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@i, @c, @c)", ("@i", steel), ("@c", "S" + code));
+        // The material type and group shown beside the steel are stored with the procedure.
+        var edit = await web.Open("HJGL/WeldingManage/WeldingProcedureEdit.aspx");
+        Assert.Contains("提交成功", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
+            { ["txtWeldingProcedureCode"] = code, ["drpSte_Name"] = steel, ["txtMaterialType"] = "T" + code, ["txtMaterialGroup"] = "G" + code })));
+        Assert.Equal("T" + code, Admin.Sql("SELECT MaterialType FROM HJGL_PW_WeldingProcedure WHERE WeldingProcedureCode = @c", ("@c", code)));
+    }
     [Fact]
     public async Task UnmatchedMaterialMatchedCardShownAndFinalCardFileOpened()
     {
