@@ -437,6 +437,10 @@ public class WeldingManageTests
         var card = await web.Open($"HJGL/WeldingManage/WeldingProcessCardEdit.aspx?MatchedProcedureMaterialId={id}");
         Assert.Equal(new[] { "保存", "提交" }, card.Document.QuerySelectorAll(".f-toolbar [id$='btnSave'], .f-toolbar [id$='btnSubmit']").Select(b => b.TextContent.Trim()));
 
+        // 保存 stores the new card on its first step (to be submitted); only 提交 moves it on.
+        await Admin.Click(web, card, "btnSave");
+        Assert.Equal("1", Admin.Sql("SELECT c.State FROM HJGL_WeldingProcedure_WeldingProcessCard c JOIN HJGL_WeldingProcedure_MatchedProcedureMaterial m ON m.WeldingProcessCardId = c.WeldingProcessCardId WHERE m.MatchedProcedureMaterialId = @i", ("@i", id)));
+
         // A final card filed (归档) is listed with its file: 定稿文件 (column 15) opens it.
         await Admin.Click(web, await web.Open("HJGL/WeldingManage/WeldingProcessCardFinalFile.aspx"), "btnSave", new Dictionary<string, string> { ["drpSTE_ID1"] = s.Steel, ["txtSpecifications"] = "F-" + s.Code });
         var cards = await web.Open("HJGL/WeldingManage/WeldingProcessCard.aspx");
