@@ -138,6 +138,21 @@ public class HJGLServerTests
     }
 
     [Fact]
+    public async Task NewJointImageUploadedThenSavedIsOneRecord()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string name = Admin.Unique("接头");
+        // 上传简图 on a new sketch saves it and opens the uploader on its key; 保存 afterwards updates that record.
+        var edit = await web.Open("HJGLServer/BaseInfo/JointImageEdit.aspx");
+        edit = await Admin.Click(web, edit, "UploadAttach", new Dictionary<string, string> { ["txtJointImageName"] = name });
+        string sql = "SELECT JointImageId FROM HJGL_WeldingProcedure_JointImage WHERE JointImageName = @n";
+        Assert.Contains("toKeyId=" + Admin.Sql(sql, ("@n", name)) + "&", Admin.WindowUrl(edit));
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Save(web, edit, new() { ["txtJointImageName"] = name, ["txtRemark"] = "改" })));
+        Assert.Equal(1L, Convert.ToInt64(Admin.Sql(sql.Replace("JointImageId", "COUNT(*)"), ("@n", name))));
+    }
+
+    [Fact]
     public async Task JointImageIsUploadedAndShown()
     {
         using var web = new WebClient();
