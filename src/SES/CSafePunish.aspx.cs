@@ -375,6 +375,7 @@ namespace FineUIPro.Web.SES
             // and the loop below reads Grid1.Rows, not the database. Only rows up to this size are
             // exported, and the new size stays in effect for later binds.
             Grid1.PageSize = 1000000;
+            Grid1.PageIndex = 0;
             this.BindGrid();
 
             if (Grid1.Rows.Count() > 0)
