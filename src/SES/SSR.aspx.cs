@@ -622,6 +622,7 @@ namespace FineUIPro.Web.SES
 
             //导出全部
             Grid1.PageSize = 1000000;
+            Grid1.PageIndex = 0;
 
             this.BindGrid();
             if (Grid1.Rows.Count() > 0)
