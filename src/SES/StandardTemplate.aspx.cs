@@ -359,8 +359,13 @@ namespace FineUIPro.Web.SES
                         }
                     }
                     var destFile = destFilePath + "/" + backName;
-                    // Files missing on disk are skipped without notice. Copying with overwrite
-                    // means two sources that reduce to the same name leave only the last one.
+                    int dupIndex = 1;
+                    while (System.IO.File.Exists(destFile))
+                    {
+                        destFile = destFilePath + "/" + Path.GetFileNameWithoutExtension(backName) + "(" + dupIndex++ + ")" + Path.GetExtension(backName);
+                    }
+                    // Files missing on disk are skipped without notice. Two sources that reduce to
+                    // the same name get a numbered suffix, so each keeps its own file.
                     if (System.IO.File.Exists(aturl))
                     {
                         System.IO.File.Copy(aturl, destFile, true);
