@@ -336,8 +336,9 @@ namespace FineUIPro.Web.SES
                         {
                             // Example: Actual_Budget 1000 and SupplementedBudget 200 gives 800.
                             // Deleting two selected supplements of 200 and 300 from a 1000 budget
-                            // reloads the contract each time, giving 800 and then 500.
-                            item.Actual_Budget = item.Actual_Budget - project.SupplementedBudget;
+                            // reloads the contract each time, giving 800 and then 500. A supplement
+                            // with no amount leaves the budget as it is.
+                            item.Actual_Budget = item.Actual_Budget - (project.SupplementedBudget ?? 0);
                             BLL.SESRelatedDataService.UpdateSESRelatedData(item);
                         }
                         // The supplement is deleted only after the contract update, because
