@@ -57,6 +57,10 @@ namespace FineUIPro.Web.SES
         #region 保存
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (Request.Params["view"] == "1" || !CommonService.GetAllButtonList(CurrUser.UserId, "A0E90E04-B5F4-4A7A-BD77-F509D9C27C32").Contains("Save"))
+            {
+                return;
+            }
             string ctSalesContractsId = Request.Params["ctSalesContractsId"];
             Model.EMC_CTSalesContracts newCTSalesContracts = new Model.EMC_CTSalesContracts
             {
