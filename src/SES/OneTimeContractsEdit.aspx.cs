@@ -121,6 +121,10 @@ namespace FineUIPro.Web.SES
         /// </summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (Request.Params["view"] == "1" || !BLL.CommonService.GetAllButtonList(this.CurrUser.UserId, "AAF9B6EA-4CD4-4923-81DE-46E5FDB99B2C").Contains("Save"))
+            {
+                return;
+            }
             string oneTimeContractsId = Request.Params["oneTimeContractsId"];
             // A fresh entity is built from the form in both cases. Any field not set here stays at
             // its default in the object passed to the update.
