@@ -163,6 +163,10 @@ namespace FineUIPro.Web.SES
         /// </summary>
         private void SaveData()
         {
+            if (Request.Params["view"] == "1" || !CommonService.GetAllButtonList(this.CurrUser.UserId, "C4BDD8A5-131C-47AE-855A-01E50F004046").Contains("Save"))
+            {
+                return;
+            }
             // A new Model.SSR is built from every field on each save, whether the sheet is new or
             // existing. An SSRId in the query string means update; no SSRId means insert.
             string rep = Request.Params["SSRId"];
