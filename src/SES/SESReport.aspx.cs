@@ -1099,8 +1099,11 @@ namespace FineUIPro.Web.SES
                     // Rows are built in parallel, so they are handled in no fixed order, and the
                     // bag that collects them does not keep sheet order either. The order of rows
                     // given to the bulk insert is therefore arbitrary.
+                    // One row at a time holds the lock, as errorInfos and mes are shared by all rows.
                     Parallel.For(0, ds.Tables[0].Rows.Count, i =>
                     {
+                      lock (fcSesList)
+                      {
                         Model.FC_SESReport ses = new Model.FC_SESReport();
                         // SES No. is required. An empty cell adds an error but does not skip the
                         // rest of the row's checks, so one row can report several problems at
@@ -1633,6 +1636,7 @@ namespace FineUIPro.Web.SES
                         {
                             fcSesList.Add(ses);
                         }
+                      }
                     });
 
                     // Any row error stops the whole import before the table is touched. Nothing is
