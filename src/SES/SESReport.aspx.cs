@@ -129,12 +129,11 @@ namespace FineUIPro.Web.SES
             SqlParameter[] parameter = listStr.ToArray();
 
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            // RecordCount is taken from the query result before the column filters are applied.
-            Grid1.RecordCount = tb.Rows.Count;
 
             // Column filters run on the full result first, and paging runs after, so a page holds
-            // only filtered rows.
+            // only filtered rows. RecordCount is taken after the column filters.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
