@@ -433,10 +433,10 @@ namespace FineUIPro.Web.SES
             // then work on this DataTable, not in SQL.
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            Grid1.RecordCount = tb.Rows.Count;
             // Column-header filters from the grid are applied in memory through
             // FilterDataRowItemImplement, after the SQL filters.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             // The page is cut from the filtered table using the grid's PageIndex, PageSize and
             // sort settings, so all of them must be set before BindGrid is called.
             DataTable table = this.GetPagedDataTable(Grid1, tb);
