@@ -462,10 +462,10 @@ namespace FineUIPro.Web.ResourcePlan
                 {
                     detail.MC_Sch_NotApplicable = true;
                 }
-                // Only the first selected phase is stored.
+                // Every selected phase is stored, comma-separated, as the edit window reads them.
                 if (this.checkPhase.SelectedValueArray!=null && this.checkPhase.SelectedValueArray.Length > 0)
                 {
-                    detail.Phase = this.checkPhase.SelectedValueArray[0];
+                    detail.Phase = string.Join(",", this.checkPhase.SelectedValueArray);
                 }
                 // If more than one option arrives checked, CTE wins over CTA and CTA over CTM;
                 // none checked stores null.
