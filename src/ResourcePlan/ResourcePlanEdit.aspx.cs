@@ -1576,11 +1576,10 @@ namespace FineUIPro.Web.ResourcePlan
                                     {
                                         if (!string.IsNullOrEmpty(manhourid[j].ToString()))
                                         {
-                                            // Hours must be whole numbers here. The detail row
-                                            // above stores them as decimal, but "7.5" makes
-                                            // Convert.ToInt32 throw, and the save ends in the
-                                            // catch.
-                                            manHours_Plan.ManHours = Convert.ToInt32(manhourid[j].ToString());
+                                            // The text is read as a decimal and rounded to a
+                                            // whole number; the detail row above keeps the
+                                            // decimal hours.
+                                            manHours_Plan.ManHours = Convert.ToInt32(Convert.ToDecimal(manhourid[j].ToString()));
                                         }
                                     }
                                     else
@@ -1766,7 +1765,7 @@ namespace FineUIPro.Web.ResourcePlan
                                     {
                                         if (!string.IsNullOrEmpty(manhourid[j].ToString()))
                                         {
-                                            manHours_Plan.ManHours = Convert.ToInt32(manhourid[j].ToString());
+                                            manHours_Plan.ManHours = Convert.ToInt32(Convert.ToDecimal(manhourid[j].ToString()));
                                         }
                                     }
                                     else
@@ -1904,7 +1903,7 @@ namespace FineUIPro.Web.ResourcePlan
                                     {
                                         if (!string.IsNullOrEmpty(manhourid[j].ToString()))
                                         {
-                                            manHours_Plan.ManHours = Convert.ToInt32(manhourid[j].ToString());
+                                            manHours_Plan.ManHours = Convert.ToInt32(Convert.ToDecimal(manhourid[j].ToString()));
                                         }
                                     }
                                     else
