@@ -1144,9 +1144,13 @@ namespace FineUIPro.Web.ResourcePlan
                         System.TimeSpan time1 = NowDate - Convert.ToDateTime(updateEproject.ProjectControl_CC_SchStart);
                         System.TimeSpan TakeTime1 = Convert.ToDateTime(updateEproject.ProjectControl_CC_SchEnd) - Convert.ToDateTime(updateEproject.ProjectControl_CC_SchStart);
                         // Same elapsed-percent formula as the long-lead block: 30 days elapsed of
-                        // a 120-day span gives 30 * 100.0 / 120 = 25.00.
-                        decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
-                        updateEproject.ProjectControl_CC_Progress = value;
+                        // a 120-day span gives 30 * 100.0 / 120 = 25.00. A 0-day span leaves it
+                        // unset.
+                        if (TakeTime1.Days != 0)
+                        {
+                            decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
+                            updateEproject.ProjectControl_CC_Progress = value;
+                        }
                     }
 
                     if (!string.IsNullOrEmpty(this.DatePicker7.Text) || !string.IsNullOrEmpty(this.DatePicker8.Text))
@@ -1160,9 +1164,13 @@ namespace FineUIPro.Web.ResourcePlan
                         System.TimeSpan time1 = NowDate - Convert.ToDateTime(updateEproject.ProjectControl_CM_SchStart);
                         System.TimeSpan TakeTime1 = Convert.ToDateTime(updateEproject.ProjectControl_CM_SchEnd) - Convert.ToDateTime(updateEproject.ProjectControl_CM_SchStart);
                         // Same formula again. A start 45 days ago with a 90-day span gives 50.00,
-                        // and a start 5 days in the future gives a negative value.
-                        decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
-                        updateEproject.ProjectControl_CM_Progress = value;
+                        // and a start 5 days in the future gives a negative value. A 0-day span
+                        // leaves it unset.
+                        if (TakeTime1.Days != 0)
+                        {
+                            decimal value = Convert.ToDecimal(Math.Round(time1.Days * Convert.ToDouble(100) / TakeTime1.Days, 2));
+                            updateEproject.ProjectControl_CM_Progress = value;
+                        }
                     }
 
                     if (!string.IsNullOrEmpty(this.DatePicker9.Text))
