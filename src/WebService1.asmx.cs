@@ -686,7 +686,7 @@ namespace FineUIPro.Web
                     string batchDetailId = item["batchDetailId"].ToString();
 
                     string ndtItem = item["ndtItem"].ToString();
-                    string[] ndtItemArray = ndtItem.Split(',');
+                    string[] ndtItemArray = ndtItem.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     string newNdt = string.Empty;
                     var batchDetail = HJGL_BO_BatchDetailService.GetBatchDetailById(batchDetailId);
                     var joInfo = HJGL_PW_JointInfoService.GetJointInfoByJotID(batchDetail.JOT_ID);
