@@ -188,6 +188,19 @@ public class SesRelatedDataTests
     }
 
     [Fact]
+    public async Task SesReportWithEmptyNumbersIsSavedFromItsEditWindow()
+    {
+        using var web = await LogIn();
+        string ses = Admin.Unique("S");
+        int id = Convert.ToInt32(Admin.Sql("INSERT INTO FC_SESReport (SES_No, FO) VALUES (@s, @fo); SELECT CAST(SCOPE_IDENTITY() AS INT)", ("@s", ses), ("@fo", Admin.Unique("FO"))));
+        var edit = await web.Open($"SES/SESReportEdit.aspx?id={id}");
+        Assert.Equal("", edit.Value("txtItem"));
+        await Admin.Click(web, edit, "btnSave", F(("txtShort_Descrption", "Edited " + ses)));
+        Assert.Equal("Edited " + ses, Admin.Sql("SELECT Short_Descrption FROM FC_SESReport WHERE ID = @id", ("@id", id)));
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT SSR_budget FROM FC_SESReport WHERE ID = @id", ("@id", id)));
+    }
+
+    [Fact]
     public async Task SesReportIsMovedToANewCptListedAndPaidByACcp()
     {
         string fo = Admin.Unique("FO"), ses = Admin.Unique("S"), directorRole = Guid.NewGuid().ToString();
