@@ -189,6 +189,24 @@ public class ManHoursTests
         Assert.True(Admin.RowIndexOf(view, code, "Grid3") >= 0, view.Text);
     }
 
+    [Fact]
+    public async Task ResourcePlanWithFractionalManHoursIsAdded()
+    {
+        var (projectId, jobNo) = NewProject();
+        string engineer = NewEngineer(), code = NewDesignWbs();
+        using var web = await LogIn();
+        var add = await web.Open("ResourcePlan/ResourcePlanAdd.aspx?eProjectId=" + projectId);
+        string g = GridUid(add, "Grid3");
+        int row = Admin.RowIndexOf(add, code, "Grid3");
+        var saved = await Admin.Click(web, add, "btnSave", new Dictionary<string, string>
+        {
+            ["txtWO"] = "WO-" + jobNo, ["checkPhase"] = "Study",
+            [g + "$e$" + row + "$9"] = engineer, [g + "$e$" + row + "$11"] = "12.5",
+        });
+        Assert.True(Admin.Script(saved).Contains("Save Successfully"), Admin.Script(saved));
+        Assert.Equal(12, Convert.ToInt32(Admin.Sql("SELECT ManHours FROM ManHours_Plan WHERE EProjectId=@p AND EngineerId=@e", ("@p", projectId), ("@e", engineer))));
+    }
+
     /// <summary>The mails the stand-in got to this address.</summary>
     static string[] MailsTo(string address) => Directory.Exists(MailDir)
         ? Directory.GetFiles(MailDir, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(address)).ToArray()
