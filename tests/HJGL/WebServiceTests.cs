@@ -52,6 +52,20 @@ public class WebServiceTests
     }
 
     [Fact]
+    public async Task RequestMadeForABatchWhoseOtherJointHasNoTestSelected()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        string isoId = await WeldingManageTests.WeldedPipeline(web, s);
+        string jot1 = WeldingManageTests.JotId(isoId, "1"), jot2 = WeldingManageTests.JotId(isoId, "2");
+        Dictionary<string, string> Row(string jot, string ndt) => new() { ["batchDetailId"] = Detail(jot), ["ndtItem"] = ndt, ["currUser"] = Gly };
+
+        Assert.Contains("成功生成委托单", await Submit("GeneratingOrderSubmit", Row(jot1, s.Rt), Row(jot2, "")));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot1))));
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_CH_TrustItem WHERE JOT_ID = @j", ("@j", jot2))));
+    }
+
+    [Fact]
     public async Task RepairWeldAndItsRequestSubmitted()
     {
         var s = WeldingManageTests.NewSite();
