@@ -61,7 +61,7 @@ namespace FineUIPro.Web.CPT
                                     }
                                     if (isSimple)
                                     {
-                                        int timeSpanNow = GetTimeSpan(DateTime.Now, (DateTime)sesReatedData.Expire_Date, 1);
+                                        int timeSpanNow = GetTimeSpan(sesReatedData.Validate_Date.Value, DateTime.Now, 1);
                                         int timeSpanAll = GetTimeSpan(sesReatedData.Validate_Date.Value, sesReatedData.Expire_Date.Value, 1);
                                         timeDiff = ((float)timeSpanNow / timeSpanAll) * 100;
                                     }
@@ -69,7 +69,7 @@ namespace FineUIPro.Web.CPT
                                 }
                             }
                             decimal costDiff = 0;
-                            if (sesReatedData.Actual_Budget != null && sesReatedData.Total_Budget != null)
+                            if (sesReatedData.Actual_Budget != null && sesReatedData.Total_Budget != null && sesReatedData.Total_Budget != 0)
                             {
                                 costDiff = (decimal)sesReatedData.Actual_Budget / Convert.ToDecimal(sesReatedData.Total_Budget) * 100;
                                 lblCost_Progress.Text = costDiff.ToString("0.##") + "%";
