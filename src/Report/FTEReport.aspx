@@ -24,13 +24,8 @@
                         <f:Grid ID="Grid1" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid1_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
                                 <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
-                                <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
                                 <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -40,13 +35,8 @@
                         <f:Grid ID="Grid2" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid2_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid2_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -56,13 +46,8 @@
                         <f:Grid ID="Grid3" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid3_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid3_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -72,13 +57,8 @@
                         <f:Grid ID="Grid4" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid4_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid4_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -88,13 +68,8 @@
                         <f:Grid ID="Grid5" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid5_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid5_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -104,13 +79,8 @@
                         <f:Grid ID="Grid6" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid6_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid6_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -120,13 +90,8 @@
                         <f:Grid ID="Grid7" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid7_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid7_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -136,13 +101,8 @@
                         <f:Grid ID="Grid8" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid8_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid8_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -152,13 +112,8 @@
                         <f:Grid ID="Grid9" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid9_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid9_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -168,13 +123,8 @@
                         <f:Grid ID="Grid10" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid10_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid10_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -184,13 +134,8 @@
                         <f:Grid ID="Grid11" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid11_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid11_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -200,13 +145,8 @@
                         <f:Grid ID="Grid12" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid12_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid12_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -216,13 +156,8 @@
                         <f:Grid ID="Grid13" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid13_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid13_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -232,13 +167,8 @@
                         <f:Grid ID="Grid14" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid14_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid14_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
@@ -248,13 +178,8 @@
                         <f:Grid ID="Grid15" runat="server" ShowHeader="false" ShowBorder="true" BoxFlex="1" EnableColumnLines="true" AllowSorting="true" OnSort="Grid15_Sort" OnRowDataBound="Grid_RowDataBound"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid15_PageIndexChange">
                             <Columns>
-                                <f:RowNumberField />
-                                <f:RenderField ColumnID="DepartName" DataField="DepartName" SortField="DepartName" HeaderText="Department" Width="120px" />
+                                <f:RenderField ColumnID="UserCode" DataField="UserCode" SortField="UserCode" HeaderText="Code" Width="120px" />
                                 <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="Name" Width="120px" />
-                                <f:RenderField ColumnID="Years" DataField="Years" SortField="Years" HeaderText="Year" Width="120px" />
-                                <f:RenderField ColumnID="Months" DataField="Months" SortField="Months" HeaderText="Month" Width="120px" />
-                                <f:RenderField ColumnID="StaffNum" DataField="StaffNum" SortField="StaffNum" HeaderText="Staff" Width="120px" />
-                                <f:RenderField ColumnID="FTE" DataField="FTE" SortField="FTE" HeaderText="FTE" Width="120px" />
                             </Columns>
                         </f:Grid>
                     </Items>
