@@ -794,7 +794,7 @@ FROM dbo.Editor_EProject AS e
 GO
 CREATE VIEW dbo.View_GaReport_ScheduleGanttBar
 AS
-SELECT e.ProjectControl_JobNo, e.ProjectControl_JobType, e.ProjectControl_JobTitle, e.ProjectControl_JobStatus, e.ProjectControl_BUCode,
+SELECT e.EProjectId, e.ProjectControl_JobNo, e.ProjectControl_JobType, e.ProjectControl_JobTitle, e.ProjectControl_JobStatus, e.ProjectControl_BUCode,
        e.ProjectControl_LeadByName, e.PM_General_Priority, e.PM_General_Category, CAST(NULL AS INT) AS PlanHours_ACP,
        CAST(NULL AS INT) AS PlanHours_S, CAST(NULL AS NVARCHAR(50)) AS Schedule,
        CAST(NULL AS DATETIME) AS Detail_Eng_Civil_ReviseStart, CAST(NULL AS DATETIME) AS Detail_Eng_Civil_ReviseEnd,
