@@ -1068,6 +1068,18 @@ namespace FineUIPro
             get { return items; }
         }
 
+        /// <summary>Raised with SelectedIndexChanged, for pages that wire the list's text change.</summary>
+        public event EventHandler TextChanged;
+
+        public override void RaisePostDataChangedEvent()
+        {
+            base.RaisePostDataChangedEvent();
+            if (TextChanged != null)
+            {
+                TextChanged(this, EventArgs.Empty);
+            }
+        }
+
         public bool EnableMultiSelect
         {
             get { return Get("EnableMultiSelect", false); }

@@ -394,11 +394,12 @@ public class WeldingManageTests
         using var web = new WebClient();
         await web.LogInAsAdmin();
         string code = Admin.Unique("WPT"), steel = Guid.NewGuid().ToString();
-        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name) VALUES (@i, @c, @c)", ("@i", steel), ("@c", "S" + code));
-        // The material type and group shown beside the steel are stored with the procedure.
+        Admin.Sql("INSERT INTO HJGL_BS_Steel (STE_ID, STE_Code, STE_Name, MaterialType, MaterialGroup) VALUES (@i, @c, @c, @t, @g)",
+            ("@i", steel), ("@c", "S" + code), ("@t", "T" + code), ("@g", "G" + code));
+        // Choosing the steel shows its material type and group; they are stored with the procedure.
         var edit = await web.Open("HJGL/WeldingManage/WeldingProcedureEdit.aspx");
-        Assert.Contains("提交成功", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string>
-            { ["txtWeldingProcedureCode"] = code, ["drpSte_Name"] = steel, ["txtMaterialType"] = "T" + code, ["txtMaterialGroup"] = "G" + code })));
+        edit = await web.PostBack(edit, edit.NameOf("drpSte_Name"), "", new Dictionary<string, string> { [edit.NameOf("drpSte_Name")] = steel }.ToList());
+        Assert.Contains("提交成功", Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtWeldingProcedureCode"] = code })));
         Assert.Equal("T" + code, Admin.Sql("SELECT MaterialType FROM HJGL_PW_WeldingProcedure WHERE WeldingProcedureCode = @c", ("@c", code)));
     }
     [Fact]
