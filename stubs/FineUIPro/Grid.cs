@@ -1557,13 +1557,22 @@ namespace FineUIPro
                     int col;
                     if (parts.Length == 2 && int.TryParse(parts[1], out col))
                     {
+                        string[] vals = postCollection.GetValues(name);
+                        string value = vals.Length > 1 ? string.Join(",", vals) : vals[0];
+                        // Only modified cells count as posted: an unchanged cell would otherwise
+                        // overwrite, at CommitChanges, a value the page set on the server.
+                        int row;
+                        GridColumn column = LeafColumns.FirstOrDefault(c => c.ColumnIndex == col);
+                        if (int.TryParse(parts[0], out row) && row < Rows.Count && column != null && value == OriginalText(row, column))
+                        {
+                            continue;
+                        }
                         Dictionary<int, string> d;
                         if (!edit.Posted.TryGetValue(parts[0], out d))
                         {
                             edit.Posted[parts[0]] = d = new Dictionary<int, string>();
                         }
-                        string[] vals = postCollection.GetValues(name);
-                        d[col] = vals.Length > 1 ? string.Join(",", vals) : vals[0];
+                        d[col] = value;
                     }
                 }
             }
