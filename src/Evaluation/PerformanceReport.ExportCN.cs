@@ -49,12 +49,9 @@ namespace FineUIPro.Web.Evaluation
             {
                 Directory.CreateDirectory(text2);
             }
-            string text3 = text2;
-            string text4 = "承包商现场绩效评估报告";
-            DateTime now = DateTime.Now;
             // The file name reads DateTime.Now a second time, so its stamp can differ from the
             // folder name by a second.
-            string text5 = text3 + text4 + now.ToString("yyyyMMddhhmmss") + ".xlsx";
+            string text5 = text2 + "承包商现场绩效评估报告" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".xlsx";
             // The template is only read. Filled data goes to a new file, so the template stays
             // unchanged for the next export.
             NPOI.XSSF.UserModel.XSSFWorkbook xSSFWorkbook = new NPOI.XSSF.UserModel.XSSFWorkbook(new FileStream(text, FileMode.Open, FileAccess.Read), false);
@@ -263,9 +260,9 @@ namespace FineUIPro.Web.Evaluation
                     // with integer division. With 200 rows in all, row 50 gives 90*50/200 = 22,
                     // which beats a percent of 0, so percent becomes 100*50/200 = 25. The new
                     // value is never below the checked one, so percent only rises.
-                    if ((double)(90 * num3 / num2) > percent)
+                    if ((90 * num3 / num2) > percent)
                     {
-                        percent = (double)(100 * num3 / num2);
+                        percent = 100 * num3 / num2;
                     }
                     num3++;
                 }
@@ -368,9 +365,9 @@ namespace FineUIPro.Web.Evaluation
                     xSSFSheet2.GetRow(num4).GetCell(16).SetCellValue((!cm.UploadDate.HasValue) ? "" : cm.UploadDate.Value.ToString("yyyy/MM/dd"));
                     // Rows of earlier sheets are added to the index so progress keeps rising
                     // across sheets. With 40 penalty rows, the 10th row here counts as row 50.
-                    if ((double)(90 * (num4 + count) / num2) > percent)
+                    if ((90 * (num4 + count) / num2) > percent)
                     {
-                        percent = (double)(100 * (num4 + count) / num2);
+                        percent = 100 * (num4 + count) / num2;
                     }
                     num4++;
                 }
@@ -422,9 +419,9 @@ namespace FineUIPro.Web.Evaluation
                     }
                     xSSFSheet3.GetRow(num5).GetCell(6).SetCellValue((!contractor.Expire_Date.HasValue) ? "" : contractor.Expire_Date.Value.ToString("yyyy/MM/dd"));
                     // Progress offset covers all penalty and breach rows.
-                    if ((double)(90 * (num5 + count + count2) / num2) > percent)
+                    if ((90 * (num5 + count + count2) / num2) > percent)
                     {
-                        percent = (double)(100 * (num5 + count + count2) / num2);
+                        percent = 100 * (num5 + count + count2) / num2;
                     }
                     num5++;
                 }
@@ -546,11 +543,7 @@ namespace FineUIPro.Web.Evaluation
                     // missing ones counted as 0, e.g. 3.5 + null + 1.25 = 4.75. Each term is
                     // non-null after ??, so the sum always has a value. A sum of exactly 0,
                     // including all three null, is left blank.
-                    decimal? num7 = item.TotalAvgScore3 ?? 0m;
-                    decimal? num8 = item.CTSSAvgScore ?? 0m;
-                    decimal? num9 = num7 + num8;
-                    decimal? num10 = item.CTSCAvgScore ?? 0m;
-                    decimal? num11 = num9 + num10;
+                    decimal? num11 = (item.TotalAvgScore3 ?? 0m) + (item.CTSSAvgScore ?? 0m) + (item.CTSCAvgScore ?? 0m);
                     xSSFSheet4.GetRow(num6).GetCell(15).SetCellValue((num11.HasValue && num11.GetValueOrDefault() != 0m) ? num11.ToString() : "");
                     xSSFSheet4.GetRow(num6).GetCell(15).CellStyle = cellStyle;
                     if (xSSFSheet4.GetRow(num6).GetCell(16) == null)
@@ -608,9 +601,9 @@ namespace FineUIPro.Web.Evaluation
                     xSSFSheet4.GetRow(num6).GetCell(24).SetCellValue((!item.CTEDAvgScore.HasValue) ? "" : item.CTEDAvgScore.ToString());
                     xSSFSheet4.GetRow(num6).GetCell(24).CellStyle = cellStyle;
                     // Progress offset covers all penalty, breach and contractor rows.
-                    if ((double)(90 * (num6 + count + count2 + count3) / num2) > percent)
+                    if ((90 * (num6 + count + count2 + count3) / num2) > percent)
                     {
-                        percent = (double)(100 * (num6 + count + count2 + count3) / num2);
+                        percent = 100 * (num6 + count + count2 + count3) / num2;
                     }
                     num6++;
                 }
@@ -722,11 +715,7 @@ namespace FineUIPro.Web.Evaluation
                     {
                         xSSFSheet5.GetRow(num12).CreateCell(15);
                     }
-                    decimal? num13 = item2.TotalAvgScore3 ?? 0m;
-                    decimal? num14 = item2.CTSSAvgScore ?? 0m;
-                    decimal? num15 = num13 + num14;
-                    decimal? num16 = item2.CTSCAvgScore ?? 0m;
-                    decimal? num17 = num15 + num16;
+                    decimal? num17 = (item2.TotalAvgScore3 ?? 0m) + (item2.CTSSAvgScore ?? 0m) + (item2.CTSCAvgScore ?? 0m);
                     xSSFSheet5.GetRow(num12).GetCell(15).SetCellValue((num17.HasValue && num17.GetValueOrDefault() != 0m) ? num17.ToString() : "");
                     xSSFSheet5.GetRow(num12).GetCell(15).CellStyle = cellStyle;
                     if (xSSFSheet5.GetRow(num12).GetCell(16) == null)
@@ -778,9 +767,9 @@ namespace FineUIPro.Web.Evaluation
                     xSSFSheet5.GetRow(num12).GetCell(23).SetCellValue((!item2.CTEDAvgScore.HasValue) ? "" : item2.CTEDAvgScore.ToString());
                     xSSFSheet5.GetRow(num12).GetCell(23).CellStyle = cellStyle;
                     // Progress offset adds the regular performance rows.
-                    if ((double)(90 * (num12 + count + count2 + count3 + count4) / num2) > percent)
+                    if ((90 * (num12 + count + count2 + count3 + count4) / num2) > percent)
                     {
-                        percent = (double)(100 * (num12 + count + count2 + count3 + count4) / num2);
+                        percent = 100 * (num12 + count + count2 + count3 + count4) / num2;
                     }
                     num12++;
                 }
@@ -872,8 +861,7 @@ namespace FineUIPro.Web.Evaluation
                     if (item3.NotEvaluatedFoNo.Split('，').Length != 0)
                     {
                         int num20 = 0;
-                        string[] array = item3.NotEvaluatedFoNo.Split('，');
-                        foreach (string text7 in array)
+                        foreach (string text7 in item3.NotEvaluatedFoNo.Split('，'))
                         {
                             // The first 250 numbers go one per column from column 8 on. Each used
                             // column also gets the header 未评价合同号N in row 0, styled like header
@@ -917,9 +905,9 @@ namespace FineUIPro.Web.Evaluation
                     }
 
                     // Progress offset adds the regular and safety performance rows.
-                    if ((double)(90 * (num18 + count + count2 + count3 + count4 + count5) / num2) > percent)
+                    if ((90 * (num18 + count + count2 + count3 + count4 + count5) / num2) > percent)
                     {
-                        percent = (double)(100 * (num18 + count + count2 + count3 + count4 + count5) / num2);
+                        percent = 100 * (num18 + count + count2 + count3 + count4 + count5) / num2;
                     }
                     num18++;
                 }
@@ -977,9 +965,9 @@ namespace FineUIPro.Web.Evaluation
                     xSSFSheet7.GetRow(num21).GetCell(5).SetCellValue((item4.IsSafe == true) ? "安全" : "常规");
                     xSSFSheet7.GetRow(num21).GetCell(5).CellStyle = cellStyle4;
                     // Progress offset adds the not-evaluated rows.
-                    if ((double)(90 * (num21 + count + count2 + count3 + count4 + count5 + count6) / num2) > percent)
+                    if ((90 * (num21 + count + count2 + count3 + count4 + count5 + count6) / num2) > percent)
                     {
-                        percent = (double)(100 * (num21 + count + count2 + count3 + count4 + count5 + count6) / num2);
+                        percent = 100 * (num21 + count + count2 + count3 + count4 + count5 + count6) / num2;
                     }
                     num21++;
                 }
@@ -1030,9 +1018,9 @@ namespace FineUIPro.Web.Evaluation
                     xSSFSheet8.GetRow(num22).GetCell(4).CellStyle = cellStyle4;
                     // Participation rows are counted before settlement rows, following the sheet
                     // order rather than the order of the counts above.
-                    if ((double)(90 * (num22 + count + count2 + count3 + count4 + count5 + count6 + count8) / num2) > percent)
+                    if ((90 * (num22 + count + count2 + count3 + count4 + count5 + count6 + count8) / num2) > percent)
                     {
-                        percent = (double)(100 * (num22 + count + count2 + count3 + count4 + count5 + count6 + count8) / num2);
+                        percent = 100 * (num22 + count + count2 + count3 + count4 + count5 + count6 + count8) / num2;
                     }
                     num22++;
                 }
