@@ -158,8 +158,7 @@ namespace FineUIPro.Web.Evaluation
         /// <returns>数量</returns>
         private int GetYearPriceNum(string years, string price, string safetyPerformanceId)
         {
-            int num = BLL.Funs.DB.SafetyPerformance.Where(x => x.Years == years && x.YearPrize == price && x.SafetyPerformanceId != safetyPerformanceId).Count();
-            return num;
+            return BLL.Funs.DB.SafetyPerformance.Where(x => x.Years == years && x.YearPrize == price && x.SafetyPerformanceId != safetyPerformanceId).Count();
         }
         #endregion
 
