@@ -4,7 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head runat="server">
     <meta charset="utf-8" />
-    <title>PersonQualifiedProject.2</title>
+    <title>PersonQualifiedProjectEdit</title>
 </head>
 <body>
     <form id="form1" runat="server">
