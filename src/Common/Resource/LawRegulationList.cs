@@ -112,11 +112,11 @@ namespace FineUIPro.Web.common.Resource
             {
                 if (this.Grid1.SelectedRowIndexArray.Length != 0)
                 {
-                    foreach (int num in this.Grid1.SelectedRowIndexArray)
+                    foreach (int rowIndex in this.Grid1.SelectedRowIndexArray)
                     {
-                        string lawRegulationId = this.Grid1.DataKeys[num][0].ToString();
-                        Common_LawRegulation log = Common_LawRegulationService.GetLawRegulationByLawRegulationId(lawRegulationId);
-                        if ((log != null) && (log.IsModel != "1"))
+                        string lawRegulationId = this.Grid1.DataKeys[rowIndex][0].ToString();
+                        Common_LawRegulation lawRegulation = Common_LawRegulationService.GetLawRegulationByLawRegulationId(lawRegulationId);
+                        if ((lawRegulation != null) && (lawRegulation.IsModel != "1"))
                         {
                             AttachFileService.DeleteAttachFile(BLL.Funs.RootPath, lawRegulationId, "96DE448F-0629-40BC-2222-3E79686D3343");
                             Common_LawRegulationService.DeleteLawRegulation(lawRegulationId);
@@ -158,21 +158,21 @@ namespace FineUIPro.Web.common.Resource
 
         private bool FilterDataRowItemImplement(object sourceObj, string fillteredOperator, object fillteredObj, string column)
         {
-            bool flag = false;
+            bool match = false;
             if (column == "LawRegulationName")
             {
-                string str = sourceObj.ToString();
-                string str2 = fillteredObj.ToString();
-                if ((fillteredOperator == "equal") && (str == str2))
+                string lawRegulationName = sourceObj.ToString();
+                string filteredValue = fillteredObj.ToString();
+                if ((fillteredOperator == "equal") && (lawRegulationName == filteredValue))
                 {
-                    flag = true;
+                    match = true;
                 }
-                else if ((fillteredOperator == "contain") && str.Contains(str2))
+                else if ((fillteredOperator == "contain") && lawRegulationName.Contains(filteredValue))
                 {
-                    flag = true;
+                    match = true;
                 }
             }
-            return flag;
+            return match;
         }
 
         protected void tvType_NodeCommand(object sender, TreeCommandEventArgs e)
@@ -202,12 +202,12 @@ namespace FineUIPro.Web.common.Resource
         protected void Grid1_RowCommand(object sender, GridCommandEventArgs e)
         {
             string id = this.Grid1.DataKeys[e.RowIndex][0].ToString();
-            Common_LawRegulation log = Common_LawRegulationService.GetLawRegulationByLawRegulationId(id);
+            Common_LawRegulation lawRegulation = Common_LawRegulationService.GetLawRegulationByLawRegulationId(id);
             if (e.CommandName == "Delete")
             {
                 if (CommonService.GetAllButtonPowerList(base.CurrUser.LoginProjectId, base.CurrUser.UserId, "96DE448F-0629-40BC-2222-3E79686D3343", "删除"))
                 {
-                    if (log.IsModel == "1")
+                    if (lawRegulation.IsModel == "1")
                     {
                         ShowNotify("内置项无法删除");
                     }
@@ -226,8 +226,8 @@ namespace FineUIPro.Web.common.Resource
             }
             if (e.CommandName == "check")
             {
-                log.IsModel = "2";
-                Common_LawRegulationService.UpdateLawRegulation(log);
+                lawRegulation.IsModel = "2";
+                Common_LawRegulationService.UpdateLawRegulation(lawRegulation);
             }
             if ((this.tvType.SelectedNode != null) && (this.tvType.SelectedNodeID.Length > 1))
             {
@@ -242,22 +242,22 @@ namespace FineUIPro.Web.common.Resource
         protected void Grid1_RowDataBound(object sender, GridRowEventArgs e)
         {
             DataRowView dataItem = e.DataItem as DataRowView;
-            LinkButtonField field = this.Grid1.FindControl("lbtnCheck") as LinkButtonField;
-            RenderField field2 = this.Grid1.FindControl("ModelName") as RenderField;
+            LinkButtonField checkField = this.Grid1.FindControl("lbtnCheck") as LinkButtonField;
+            RenderField modelNameField = this.Grid1.FindControl("ModelName") as RenderField;
             if (dataItem["IsModel"].ToString() == "1")
             {
-                field.Hidden = true;
-                field2.Hidden = false;
+                checkField.Hidden = true;
+                modelNameField.Hidden = false;
             }
             else if (dataItem["IsModel"].ToString() == "2")
             {
-                field.Hidden = true;
-                field2.Hidden = false;
+                checkField.Hidden = true;
+                modelNameField.Hidden = false;
             }
             else
             {
-                field.Hidden = false;
-                field2.Hidden = true;
+                checkField.Hidden = false;
+                modelNameField.Hidden = true;
             }
         }
 
