@@ -52,8 +52,7 @@ namespace FineUIPro.Web.common.Resource
             DataTable table = SQLHelper.GetDataTableRunText(strSql, parameter);
             table = base.GetFilteredTable(this.Grid1.FilteredData, table);
             this.Grid1.RecordCount = table.Rows.Count;
-            DataTable table2 = base.GetPagedDataTable(this.Grid1, table);
-            this.Grid1.DataSource = table2;
+            this.Grid1.DataSource = base.GetPagedDataTable(this.Grid1, table);
             this.Grid1.DataBind();
         }
 
