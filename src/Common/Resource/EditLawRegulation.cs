@@ -91,9 +91,9 @@ namespace FineUIPro.Web.common.Resource
                     }
                     else
                     {
-                        Common_LawRegulation regulation2 = Common_LawRegulationService.GetLawRegulationByLawRegulationId(this.LawRegulationId);
+                        Common_LawRegulation oldRegulation = Common_LawRegulationService.GetLawRegulationByLawRegulationId(this.LawRegulationId);
                         regulation.LawRegulationId = this.LawRegulationId;
-                        regulation.IsModel = regulation2.IsModel;
+                        regulation.IsModel = oldRegulation.IsModel;
                         Common_LawRegulationService.UpdateLawRegulation(regulation);
                         Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改法律法规信息");
                         PageContext.RegisterStartupScript(this.ActiveWindow.GetHidePostBackReference());
@@ -149,19 +149,19 @@ namespace FineUIPro.Web.common.Resource
         protected void UploadAttach_Click(object sender, EventArgs e)
         {
             string values = "0";
-            string str2 = "";
+            string toKeyId = "";
             if (this.GetButtonPower("提交"))
             {
                 if (string.IsNullOrEmpty(this.LawRegulationId))
                 {
-                    str2 = this.NewLawRegulationId;
+                    toKeyId = this.NewLawRegulationId;
                 }
                 else
                 {
-                    str2 = this.LawRegulationId;
+                    toKeyId = this.LawRegulationId;
                 }
                 values = "1";
-                PageContext.RegisterStartupScript(this.WindowAtt.GetShowReference(string.Format("../../AttachFile/webuploader.aspx?toKeyId={0}&path=FileUpload/Common/LawRegulation&menuId={1}&edit={2}", str2, "96DE448F-0629-40BC-2222-3E79686D3343", values)));
+                PageContext.RegisterStartupScript(this.WindowAtt.GetShowReference(string.Format("../../AttachFile/webuploader.aspx?toKeyId={0}&path=FileUpload/Common/LawRegulation&menuId={1}&edit={2}", toKeyId, "96DE448F-0629-40BC-2222-3E79686D3343", values)));
             }
         }
 
