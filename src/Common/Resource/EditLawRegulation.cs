@@ -52,19 +52,19 @@ namespace FineUIPro.Web.common.Resource
                 }
                 if (!string.IsNullOrEmpty(this.txtAffectiveDate.Text))
                 {
-                    regulation.AffectiveDate = new DateTime?(Convert.ToDateTime(this.txtAffectiveDate.Text));
+                    regulation.AffectiveDate = Convert.ToDateTime(this.txtAffectiveDate.Text);
                 }
                 if (!string.IsNullOrEmpty(this.txtApproveDate.Text))
                 {
-                    regulation.ApproveDate = new DateTime?(Convert.ToDateTime(this.txtApproveDate.Text));
+                    regulation.ApproveDate = Convert.ToDateTime(this.txtApproveDate.Text);
                 }
                 if (!string.IsNullOrEmpty(this.txtImplementationDate.Text))
                 {
-                    regulation.ImplementationDate = new DateTime?(Convert.ToDateTime(this.txtImplementationDate.Text));
+                    regulation.ImplementationDate = Convert.ToDateTime(this.txtImplementationDate.Text);
                 }
                 if (!string.IsNullOrEmpty(this.txtRevisionDate.Text))
                 {
-                    regulation.RevisionDate = new DateTime?(Convert.ToDateTime(this.txtRevisionDate.Text));
+                    regulation.RevisionDate = Convert.ToDateTime(this.txtRevisionDate.Text);
                 }
                 regulation.AttentionItem = this.txtAttentionItem.Text;
                 regulation.Type = this.Type;
