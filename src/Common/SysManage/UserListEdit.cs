@@ -44,16 +44,16 @@ namespace FineUIPro.Web.common.SysManage
         {
             if (BLL.CommonService.GetAllButtonPowerList(base.CurrUser.LoginProjectId, base.CurrUser.UserId, "E6F0167E-B0FD-4A32-2222-25FB9E0FDC4E", "提交"))
             {
-                string str = this.Request.Params["userId"];
+                string userId = this.Request.Params["userId"];
                 if ((this.drpUnit.SelectedValue == "null") || string.IsNullOrEmpty(this.drpUnit.SelectedValue))
                 {
                     Alert.ShowInParent("请选择所属单位！");
                 }
-                else if (Sys_UserService.IsExistUserAccount(str, this.txtAccount.Text.Trim()))
+                else if (Sys_UserService.IsExistUserAccount(userId, this.txtAccount.Text.Trim()))
                 {
                     Alert.ShowInParent("用户账号已存在！");
                 }
-                else if (Sys_UserService.IsExistUserName(str, this.txtUserName.Text.Trim(), this.drpUnit.SelectedValue))
+                else if (Sys_UserService.IsExistUserName(userId, this.txtUserName.Text.Trim(), this.drpUnit.SelectedValue))
                 {
                     Alert.ShowInParent("该单位用户已存在！");
                 }
@@ -84,10 +84,10 @@ namespace FineUIPro.Web.common.SysManage
                         user.EmailPassword = this.txtEmailPassword.Text.Trim();
                     }
                     user.SignatureUrl = this.imgPhoto.ImageUrl;
-                    if (string.IsNullOrEmpty(str))
+                    if (string.IsNullOrEmpty(userId))
                     {
-                        string str2 = SQLHelper.GetNewID(typeof(Sys_User));
-                        user.UserId = str2;
+                        string newUserId = SQLHelper.GetNewID(typeof(Sys_User));
+                        user.UserId = newUserId;
                         user.Password = Sys_UserService.GetEncryptionPassword(user.UnitId, user.Phone);
                         Sys_UserService.AddUser(user);
                         Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "添加用户信息");
@@ -98,7 +98,7 @@ namespace FineUIPro.Web.common.SysManage
                             var bangz = new Weld_Storeman
                             {
                                 StoremanId = SQLHelper.GetNewID(typeof(Weld_Storeman)),
-                                UserId = str2,
+                                UserId = newUserId,
                                 StoreCode = user.UserCode,
                                 StoreName = user.UserName
                             };
@@ -107,20 +107,20 @@ namespace FineUIPro.Web.common.SysManage
                     }
                     else
                     {
-                        user.UserId = str;
+                        user.UserId = userId;
                         Sys_UserService.UpdateUser(user);
                         Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改用户信息");
                         ShowNotify("修改用户数据成功!（表格数据已重新绑定）");
 
                         if (user.RoleId == "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2")
                         {
-                            var bangz = StoremanInfoService.GetStoremanByUserId(str);
+                            var bangz = StoremanInfoService.GetStoremanByUserId(userId);
                             if (bangz == null)
                             {
                                 var saveBanz = new Weld_Storeman
                                 {
                                     StoremanId = SQLHelper.GetNewID(typeof(Weld_Storeman)),
-                                    UserId = str,
+                                    UserId = userId,
                                     StoreCode = user.UserCode,
                                     StoreName = user.UserName
                                 };
