@@ -75,7 +75,7 @@ namespace FineUIPro.Web.common.SysManage
                     {
                         user.RoleId = this.drpRole.SelectedValue;
                     }
-                    user.IsPost = new bool?(this.cbIsPost.Checked);
+                    user.IsPost = this.cbIsPost.Checked;
                     user.AllowLoginSystem = string.Join("|", this.DropDownBox1.Values);
                     user.Phone = this.txtPhone.Text.Trim();
                     user.Email = this.txtEmail.Text.Trim();
