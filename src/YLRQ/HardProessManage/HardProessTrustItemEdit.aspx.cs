@@ -193,25 +193,25 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
         {
             string[] SelectedRow = Grid1.SelectedRowIDArray;
             int count = 0;
-            int num2 = 0;
+            int rowCount = 0;
             // This holds one slot per selected row Id. Slots are filled with grid row positions in
             // grid order, and Distinct then drops repeated positions.
-            int[] numArray = new int[SelectedRow.Count()];
+            int[] rowList = new int[SelectedRow.Count()];
             foreach (GridRow row in Grid1.Rows)
             {
                 if (SelectedRow.Contains(row.DataKeys[0]))
                 {
-                    numArray[count] = num2;
+                    rowList[count] = rowCount;
                     count++;
                 }
-                num2++;
+                rowCount++;
             }
-            IEnumerable<int> enumerable = numArray.Distinct();
-            foreach (int num3 in enumerable)
+            IEnumerable<int> distinctRows = rowList.Distinct();
+            foreach (int rowIndex in distinctRows)
             {
-                string hotProessTrustItem_Id = Grid1.DataKeys[num3][0].ToString();
-                string weldingDaily_Id = Grid1.DataKeys[num3][1].ToString();
-                string pipeLines_Id = Grid1.DataKeys[num3][2].ToString();
+                string hotProessTrustItem_Id = Grid1.DataKeys[rowIndex][0].ToString();
+                string weldingDaily_Id = Grid1.DataKeys[rowIndex][1].ToString();
+                string pipeLines_Id = Grid1.DataKeys[rowIndex][2].ToString();
                 // Each entry is the item Id, followed by the daily and line Ids when present,
                 // joined by ',' and ended by '|'. For example, "A,B,C|" or just "A|" when the
                 // other keys are empty.
@@ -241,18 +241,18 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
             //施工号
             string[] SelectedRow = Grid1.SelectedRowIDArray;
             int count = 0;
-            int num2 = 0;
-            int[] numArray = new int[SelectedRow.Count()];
+            int rowCount = 0;
+            int[] rowList = new int[SelectedRow.Count()];
             foreach (GridRow row in Grid1.Rows)
             {
                 if (SelectedRow.Contains(row.DataKeys[0]))
                 {
-                    numArray[count] = num2;
+                    rowList[count] = rowCount;
                     count++;
                 }
-                num2++;
+                rowCount++;
             }
-            IEnumerable<int> enumerable = numArray.Distinct();
+            IEnumerable<int> distinctRows = rowList.Distinct();
 
             // The caller's existing Ids are copied first, each followed by '|', so the value
             // written back keeps them ahead of the new picks.
@@ -265,12 +265,12 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     newItemsString = newItemsString + item + "|";
                 }
             }
-            foreach (int num3 in enumerable)
+            foreach (int rowIndex in distinctRows)
             {
-                string hotProessTrustItem_Id = Grid1.DataKeys[num3][0].ToString();
-                string weldingDaily_Id = Grid1.DataKeys[num3][1].ToString();
-                string pipeConnectMonitorId = Grid1.DataKeys[num3][2].ToString();
-                string dailyHeatTreatId = Grid1.DataKeys[num3][3].ToString();
+                string hotProessTrustItem_Id = Grid1.DataKeys[rowIndex][0].ToString();
+                string weldingDaily_Id = Grid1.DataKeys[rowIndex][1].ToString();
+                string pipeConnectMonitorId = Grid1.DataKeys[rowIndex][2].ToString();
+                string dailyHeatTreatId = Grid1.DataKeys[rowIndex][3].ToString();
                 string nodeCodes = hotProessTrustItem_Id;
 
                 if (!string.IsNullOrEmpty(weldingDaily_Id))
