@@ -480,14 +480,14 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
 
                                 #region 底部
                                 #region 行
-                                // Footer starts one row after the last form row. num1 = p+pages+1
+                                // Footer starts one row after the last form row. footerRow = p+pages+1
                                 // falls outside the range ExcelCreateRow built, so these rows are
                                 // created here.
-                                int num1 = Int32.Parse((p + pages + 1).ToString());
-                                ws.CreateRow(num1); ws.GetRow(num1).HeightInPoints = 21.8f;
-                                ws.CreateRow(num1 + 1); ws.GetRow(num1 + 1).HeightInPoints = 21.8f;
-                                ws.CreateRow(num1 + 2); ws.GetRow(num1 + 2).HeightInPoints = 21.8f;
-                                ws.CreateRow(num1 + 3); ws.GetRow(num1 + 3).HeightInPoints = 21.8f;
+                                int footerRow = Int32.Parse((p + pages + 1).ToString());
+                                ws.CreateRow(footerRow); ws.GetRow(footerRow).HeightInPoints = 21.8f;
+                                ws.CreateRow(footerRow + 1); ws.GetRow(footerRow + 1).HeightInPoints = 21.8f;
+                                ws.CreateRow(footerRow + 2); ws.GetRow(footerRow + 2).HeightInPoints = 21.8f;
+                                ws.CreateRow(footerRow + 3); ws.GetRow(footerRow + 3).HeightInPoints = 21.8f;
                                 #endregion
 
                                 #region 样式
@@ -530,46 +530,46 @@ SS.VerticalAlignment.Center, SS.HorizontalAlignment.Left, 10.5, true, false, "�
                                 // rows GetCell would otherwise return null.
                                 for (int l = 0; l <= 6; l++)
                                 {
-                                    ws.GetRow(num1).CreateCell(l);
-                                    ws.GetRow(num1 + 1).CreateCell(l);
-                                    ws.GetRow(num1 + 2).CreateCell(l);
-                                    ws.GetRow(num1 + 3).CreateCell(l);
+                                    ws.GetRow(footerRow).CreateCell(l);
+                                    ws.GetRow(footerRow + 1).CreateCell(l);
+                                    ws.GetRow(footerRow + 2).CreateCell(l);
+                                    ws.GetRow(footerRow + 3).CreateCell(l);
                                 }
 
                                 #region 行1
-                                region7 = new CellRangeAddress(num1, num1, 0, 3);//合并列
+                                region7 = new CellRangeAddress(footerRow, footerRow, 0, 3);//合并列
                                 ws.AddMergedRegion(region7);
-                                region7 = new CellRangeAddress(num1, num1, 4, 6);//合并列
+                                region7 = new CellRangeAddress(footerRow, footerRow, 4, 6);//合并列
                                 ws.AddMergedRegion(region7);
-                                ICell hci1 = ws.GetRow(num1).GetCell(0);
-                                ICell hci2 = ws.GetRow(num1).GetCell(1);
-                                ICell hci3 = ws.GetRow(num1).GetCell(2);
-                                ICell hci4 = ws.GetRow(num1).GetCell(3);
-                                ICell hci5 = ws.GetRow(num1).GetCell(4);
-                                ICell hci6 = ws.GetRow(num1).GetCell(5);
-                                hci1.CellStyle = hci2.CellStyle = hci3.CellStyle = hci4.CellStyle = hci5.CellStyle = hci6.CellStyle = ws.GetRow(num1).GetCell(6).CellStyle = tableRowStyle11;
-                                ws.GetRow(num1).GetCell(0).SetCellValue("委托单位：");
-                                ws.GetRow(num1).GetCell(4).SetCellValue("委托人：");
+                                ICell hci1 = ws.GetRow(footerRow).GetCell(0);
+                                ICell hci2 = ws.GetRow(footerRow).GetCell(1);
+                                ICell hci3 = ws.GetRow(footerRow).GetCell(2);
+                                ICell hci4 = ws.GetRow(footerRow).GetCell(3);
+                                ICell hci5 = ws.GetRow(footerRow).GetCell(4);
+                                ICell hci6 = ws.GetRow(footerRow).GetCell(5);
+                                hci1.CellStyle = hci2.CellStyle = hci3.CellStyle = hci4.CellStyle = hci5.CellStyle = hci6.CellStyle = ws.GetRow(footerRow).GetCell(6).CellStyle = tableRowStyle11;
+                                ws.GetRow(footerRow).GetCell(0).SetCellValue("委托单位：");
+                                ws.GetRow(footerRow).GetCell(4).SetCellValue("委托人：");
                                 #endregion
 
                                 #region 行2
-                                region7 = new CellRangeAddress(num1 + 1, num1 + 1, 0, 3);//合并列
+                                region7 = new CellRangeAddress(footerRow + 1, footerRow + 1, 0, 3);//合并列
                                 ws.AddMergedRegion(region7);
-                                region7 = new CellRangeAddress(num1 + 1, num1 + 1, 4, 6);//合并列
+                                region7 = new CellRangeAddress(footerRow + 1, footerRow + 1, 4, 6);//合并列
                                 ws.AddMergedRegion(region7);
-                                ICell hci7 = ws.GetRow(num1 + 1).GetCell(0);
-                                ICell hci8 = ws.GetRow(num1 + 1).GetCell(1);
-                                ICell hci9 = ws.GetRow(num1 + 1).GetCell(2);
-                                ICell hci10 = ws.GetRow(num1 + 1).GetCell(3);
-                                ICell hci11 = ws.GetRow(num1 + 1).GetCell(4);
-                                ICell hci12 = ws.GetRow(num1 + 1).GetCell(5);
-                                hci7.CellStyle = hci8.CellStyle = hci9.CellStyle = hci10.CellStyle = hci11.CellStyle = hci12.CellStyle = ws.GetRow(num1 + 1).GetCell(6).CellStyle = tableRowStyle10;
-                                ws.GetRow(num1 + 1).GetCell(4).SetCellValue("日期：    年  月  日");
+                                ICell hci7 = ws.GetRow(footerRow + 1).GetCell(0);
+                                ICell hci8 = ws.GetRow(footerRow + 1).GetCell(1);
+                                ICell hci9 = ws.GetRow(footerRow + 1).GetCell(2);
+                                ICell hci10 = ws.GetRow(footerRow + 1).GetCell(3);
+                                ICell hci11 = ws.GetRow(footerRow + 1).GetCell(4);
+                                ICell hci12 = ws.GetRow(footerRow + 1).GetCell(5);
+                                hci7.CellStyle = hci8.CellStyle = hci9.CellStyle = hci10.CellStyle = hci11.CellStyle = hci12.CellStyle = ws.GetRow(footerRow + 1).GetCell(6).CellStyle = tableRowStyle10;
+                                ws.GetRow(footerRow + 1).GetCell(4).SetCellValue("日期：    年  月  日");
                                 #endregion
                                 #endregion
 
                                 // Moves the start row past this form's pages+1 body rows and its
-                                // four footer rows (num1 to num1+3), so the next form starts on
+                                // four footer rows (footerRow to footerRow+3), so the next form starts on
                                 // the row after the footer.
                                 p += (int)(pages + 5);
                                 #endregion
