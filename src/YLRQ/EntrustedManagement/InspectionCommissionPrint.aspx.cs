@@ -353,7 +353,7 @@ where 1=1 and a.EntrustId=@EntrustId";
                                 // 28-row steps, counting 10 extra rows for the header block.
                                 // Example: 19 welds gives Ceiling(29 / 28) * 28 = 56 rows, and 47
                                 // welds gives Ceiling(57 / 28) * 28 = 84.
-                                double num = (dt2.Rows.Count > 18) ? Math.Ceiling((double)(dt2.Rows.Count + 10) / 28f) * 28 : 28;//报告单数据行数
+                                double formRows = (dt2.Rows.Count > 18) ? Math.Ceiling((double)(dt2.Rows.Count + 10) / 28f) * 28 : 28;//报告单数据行数
 
                                 ICellStyle style = CommonPrint.SetExcelStyle(wb, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, VerticalAlignment.Center, NPOI.SS.UserModel.HorizontalAlignment.Center, 10.5, true, false, "宋体");//居中设置
                                 ICellStyle style1 = CommonPrint.SetExcelStyle(wb, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, VerticalAlignment.Center, NPOI.SS.UserModel.HorizontalAlignment.Left, 10.5, true, false, "宋体");//左对齐设置
@@ -363,7 +363,7 @@ where 1=1 and a.EntrustId=@EntrustId";
                                 ICellStyle style5 = CommonPrint.SetExcelStyle(wb, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, BorderStyle.Thin, VerticalAlignment.Center, NPOI.SS.UserModel.HorizontalAlignment.Center, 16, true, true, "宋体");
                                 #region 写入单
                                 //添加行
-                                ws = ExcelCreateRow(ws, wb, rowStart, int.Parse((rowStart + num).ToString()), style, 0, 6);
+                                ws = ExcelCreateRow(ws, wb, rowStart, int.Parse((rowStart + formRows).ToString()), style, 0, 6);
                                 //标准
                                 CellRangeAddress range = new CellRangeAddress(rowStart, rowStart + 2, 0, 1);
                                 ws.AddMergedRegion(range);
@@ -460,7 +460,7 @@ where 1=1 and a.EntrustId=@EntrustId";
                                 // Columns 0 and 1 are merged on every row from the table header to
                                 // the last body row. This keeps the batch number column one cell
                                 // wide, the same as the merged label cells above it.
-                                for (int m = row1; m <= rowStart + num; m++)
+                                for (int m = row1; m <= rowStart + formRows; m++)
                                 {
                                     range = new CellRangeAddress(m, m, 0, 1);
                                     ws.AddMergedRegion(range);//合并列
@@ -505,7 +505,7 @@ where 1=1 and a.EntrustId=@EntrustId";
 
                                 //备注
 
-                                int remarkRow = int.Parse((rowStart + num + 1).ToString());
+                                int remarkRow = int.Parse((rowStart + formRows + 1).ToString());
                                 // The remark rows are created again here even when ExcelCreateRow
                                 // already made them. CreateRow replaces an existing row, so the
                                 // cells below are recreated without the body style and get their
@@ -570,7 +570,7 @@ where 1=1 and a.EntrustId=@EntrustId";
 
                                 // The next form starts on the row after this one's remark block,
                                 // which writes up to remarkRow + 3, so no rows are shared.
-                                rowStart += int.Parse((num + 5).ToString());
+                                rowStart += int.Parse((formRows + 5).ToString());
                                 #endregion
                             }
                         }
