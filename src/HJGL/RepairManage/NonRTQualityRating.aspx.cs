@@ -302,7 +302,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 // order of Grid1. The grid is bound again only after every change has been saved,
                 // so the indexes stay valid for the whole loop.
                 string repairItemId = Grid1.DataKeys[rowIndex][0].ToString();
-                var cblCheckState = (RadioButtonList)(object)Grid1.Rows[rowIndex].FindControl("cblCheckState");
+                var cblCheckState = (RadioButtonList)Grid1.Rows[rowIndex].FindControl("cblCheckState");
                 string trustItem = cblCheckState.SelectedValue.Trim();
 
                 // The lookup result is used without a null check, so an ID with no matching repair
