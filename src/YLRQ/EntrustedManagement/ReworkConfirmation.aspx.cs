@@ -101,7 +101,7 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
                         state4.SetCheckedState(i, true);
                     }
                 }
-                var ddlDetectionTime = (DropDownList)((FineUIPro.Grid)Grid2).FindColumn("DetectionTimeId").FindControl("ddlDetectionTime");
+                var ddlDetectionTime = (DropDownList)Grid2.FindColumn("DetectionTimeId").FindControl("ddlDetectionTime");
                 ddlDetectionTime.DataTextField = "DetectionTime";
                 ddlDetectionTime.DataValueField = "Id";
                 ddlDetectionTime.DataSource = detectionTimes;
@@ -114,7 +114,7 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
                     pUList.Add(new Model.View_Common_Project_UserList() { ProjectUserId= admin.UserId, UserId= admin.UserId, ProjectId= this.drpProject.Value,RoleId=admin.RoleId, Account= admin.Account, UserName= admin.UserName, UserCode= admin.UserCode });  //如果超级管理员存在就加入
                 }
 
-                var ddlEntrustPeople = (DropDownList)((FineUIPro.Grid)Grid2).FindColumn("EntrustPeople").FindControl("ddlEntrustPeople");
+                var ddlEntrustPeople = (DropDownList)Grid2.FindColumn("EntrustPeople").FindControl("ddlEntrustPeople");
                 ddlEntrustPeople.DataTextField = "UserName";
                 ddlEntrustPeople.DataValueField = "UserId";
                 ddlEntrustPeople.DataSource = pUList;
