@@ -1455,10 +1455,10 @@ namespace FineUIPro.Web.Report
             newLycreatedRedFont.Color = 10;
 
             // newlyCreateCellStyle
-            ICellStyle newLycreatedRedCellStyle = (ICellStyle)sheet.Workbook.CreateCellStyle();
+            ICellStyle newLycreatedRedCellStyle = sheet.Workbook.CreateCellStyle();
             newLycreatedRedCellStyle.SetFont(newLycreatedRedFont);
 
-            ICellStyle newLycreatedBlackCellStyle = (ICellStyle)sheet.Workbook.CreateCellStyle();
+            ICellStyle newLycreatedBlackCellStyle = sheet.Workbook.CreateCellStyle();
             newLycreatedBlackCellStyle.SetFont(newLycreatedBlackFont);
 
 
