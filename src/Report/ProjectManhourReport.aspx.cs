@@ -472,7 +472,7 @@ namespace FineUIPro.Web.Report
                 // filters, while BindGrid leaves unset ones out. With SqlClient, a null Value (not
                 // DBNull.Value) makes the procedure use the parameter's default. Both paths
                 // therefore reach the procedure the same way.
-                listStr.Add(new SqlParameter("@JobStatus", (object)null));
+                listStr.Add(new SqlParameter("@JobStatus", null));
             }
             if (!string.IsNullOrEmpty(this.txtJobNo.Text.Trim()))
             {
@@ -480,7 +480,7 @@ namespace FineUIPro.Web.Report
             }
             else
             {
-                listStr.Add(new SqlParameter("@JobNo", (object)null));
+                listStr.Add(new SqlParameter("@JobNo", null));
             }
             if (!string.IsNullOrEmpty(this.txtAccount.Text.Trim()))
             {
@@ -488,7 +488,7 @@ namespace FineUIPro.Web.Report
             }
             else
             {
-                listStr.Add(new SqlParameter("@Account", (object)null));
+                listStr.Add(new SqlParameter("@Account", null));
             }
             if (this.drpName.SelectedValue != "null" && this.drpName.SelectedValue != null)
             {
@@ -497,7 +497,7 @@ namespace FineUIPro.Web.Report
             }
             else
             {
-                listStr.Add(new SqlParameter("@Name", (object)null));
+                listStr.Add(new SqlParameter("@Name", null));
             }
 
             SqlParameter[] parameter = listStr.ToArray();
