@@ -84,7 +84,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
             }
             else
             {
-                listStr.Add(new SqlParameter("@UsingPlanId", (object)null));
+                listStr.Add(new SqlParameter("@UsingPlanId", null));
             }
 
             SqlParameter[] parameter = listStr.ToArray();

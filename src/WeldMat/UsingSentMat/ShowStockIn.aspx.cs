@@ -87,7 +87,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
             }
             else
             {
-                listStr.Add(new SqlParameter("@WeldId", (object)null));
+                listStr.Add(new SqlParameter("@WeldId", null));
             }
 
             if (this.CurrUser.UnitId != null)
@@ -97,7 +97,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
             }
             else
             {
-                listStr.Add(new SqlParameter("@UnitId", (object)null));
+                listStr.Add(new SqlParameter("@UnitId", null));
             }
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
