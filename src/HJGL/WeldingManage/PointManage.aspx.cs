@@ -337,8 +337,8 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     TreeNode item1 = new TreeNode();
                     bool que = true;
 
-                    var batchdetail = (from x in Funs.DB.HJGL_BO_BatchDetail where x.BatchId == (item as Model.HJGL_BO_Batch).BatchId select x.BatchDetailId);
-                    var trustList = BLL.HJGL_TrustManageEditService.GetTrustByBatchId((item as Model.HJGL_BO_Batch).BatchId);
+                    var batchdetail = (from x in Funs.DB.HJGL_BO_BatchDetail where x.BatchId == item.BatchId select x.BatchDetailId);
+                    var trustList = BLL.HJGL_TrustManageEditService.GetTrustByBatchId(item.BatchId);
                     string jointTypeName = string.Empty;
                     Model.HJGL_BS_JointType joytType = BLL.HJGL_WeldService.GetJointTypeByID(item.JOTY_ID);
                     if (joytType != null && !string.IsNullOrEmpty(joytType.JOYT_ShortName))
