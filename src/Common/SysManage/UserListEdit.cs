@@ -216,7 +216,7 @@ namespace FineUIPro.Web.common.SysManage
             {
                 this.btnClose.OnClientClick = this.ActiveWindow.GetHideReference();
                 this.BindEnumrableToDropDownList();
-                string info = this.Request.Params["userId"];
+                string userId = this.Request.Params["userId"];
                 this.drpRole.DataTextField = "RoleName";
                 this.drpRole.DataValueField = "RoleId";
                 this.drpRole.DataSource = Sys_RoleService.GetRoleList();
@@ -232,9 +232,9 @@ namespace FineUIPro.Web.common.SysManage
                 {
                     this.drpUnit.SelectedValue = base.CurrUser.UnitId;
                 }
-                if (!string.IsNullOrEmpty(info))
+                if (!string.IsNullOrEmpty(userId))
                 {
-                    Sys_User usersByUserId = Sys_UserService.GetUsersByUserId(info);
+                    Sys_User usersByUserId = Sys_UserService.GetUsersByUserId(userId);
                     if (usersByUserId != null)
                     {
                         if (!string.IsNullOrEmpty(usersByUserId.UnitId))
