@@ -47,7 +47,7 @@ namespace FineUIPro.Web.ContractorQuality
 
             List<SqlParameter> listStr = new List<SqlParameter>();
             var role = Sys_RoleService.GetRole(this.CurrUser.RoleId);
-            if (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B" || role.RoleName.Contains("Contractor_Leader") || role.RoleName.Contains("CTE/D Manager"))
+            if (CurrUser.UserId == Const.sysglyUserId || role.RoleName.Contains("Contractor_Leader") || role.RoleName.Contains("CTE/D Manager"))
             {
                 this.rblState.Hidden = true;
             }
@@ -107,7 +107,7 @@ namespace FineUIPro.Web.ContractorQuality
             var punishment = BLL.PunishmentService.GetPunishmentById(punishmentId);
             if (punishment != null)
             {
-                if (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (CurrUser.UserId == Const.sysglyUserId)
                 {
                     if (punishment.States == Const.State_6)
                     {

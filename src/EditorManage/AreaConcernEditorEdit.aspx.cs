@@ -47,7 +47,7 @@ namespace FineUIPro.Web.EditorManage
                             this.drpCategoryCause.SelectedValue = model.CategoryCauseId;
                         }
                         this.txtRemark.Text = model.Remark;
-                        if (model.CreatedByName != this.CurrUser.UserName && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (model.CreatedByName != this.CurrUser.UserName && this.CurrUser.UserId != BLL.Const.sysglyUserId)
                         {
                             this.btnSave.Hidden = true;
                         }
@@ -97,7 +97,7 @@ namespace FineUIPro.Web.EditorManage
             if (!string.IsNullOrEmpty(areaConcernId))
             {
                 var oldModel = BLL.AreaConcernService.GetAreaConcernById(areaConcernId);
-                if (oldModel != null && oldModel.CreatedByName != this.CurrUser.UserName && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (oldModel != null && oldModel.CreatedByName != this.CurrUser.UserName && this.CurrUser.UserId != BLL.Const.sysglyUserId)
                 {
                     this.ShowAlert("该Arae Concern的Created By不是您，不能修改！", MessageBoxIcon.Warning);
                     return;

@@ -90,7 +90,7 @@ namespace FineUIPro.Web.EditorManage
                     var model= BLL.AreaConcernService.GetAreaConcernById(id);
                     if (model!=null)
                     {
-                        if (model.CreatedByName== this.CurrUser.UserName || this.CurrUser.UserId== "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (model.CreatedByName== this.CurrUser.UserName || this.CurrUser.UserId== BLL.Const.sysglyUserId)
                         {
                             if (judgementDelete(id, false))
                             {

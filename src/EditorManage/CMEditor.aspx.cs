@@ -57,7 +57,7 @@ namespace FineUIPro.Web.EditorManage
             List<SqlParameter> listStr = new List<SqlParameter>();
             // Unless the current user has exactly this user id or this role id, the list is
             // limited to projects whose construction manager is that user.
-            if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && CurrUser.RoleId != "39be6729-aecc-46cb-bfe2-08e6974c557f")
+            if (CurrUser.UserId != BLL.Const.sysglyUserId && CurrUser.RoleId != "39be6729-aecc-46cb-bfe2-08e6974c557f")
             {
                 strSql += " AND ProjectControl_ConstManagerId=@UserId ";
                 listStr.Add(new SqlParameter("@UserId", CurrUser.UserId));

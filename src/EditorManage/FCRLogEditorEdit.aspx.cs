@@ -95,7 +95,7 @@ namespace FineUIPro.Web.EditorManage
                         {
                             this.txtSchDay.Text = batch.SchDays.ToString();
                         }
-                        if (CurrUser.UserId != this.drpInitiator.SelectedValue && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (CurrUser.UserId != this.drpInitiator.SelectedValue && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != BLL.Const.sysglyUserId)
                         {
                             this.btnSave.Hidden = true;
                         }
@@ -165,7 +165,7 @@ namespace FineUIPro.Web.EditorManage
             if (!string.IsNullOrEmpty(batchId))
             {
                 Model.Editor_FCRLog oldBatch = BLL.FCRLogService.GetFCRLogById(batchId);
-                if (oldBatch != null && CurrUser.UserId != oldBatch.Initiator && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (oldBatch != null && CurrUser.UserId != oldBatch.Initiator && CurrUser.RoleId != "56f738a9-afeb-4639-8c51-6981d17e6cb3" && CurrUser.UserId != BLL.Const.sysglyUserId)
                 {
                     ShowAlert("You do not have permission to modify this record!", MessageBoxIcon.Warning);
                     return;

@@ -105,7 +105,7 @@ namespace FineUIPro.Web.EditorManage
                     Model.Editor_FCRLog batch = BLL.FCRLogService.GetFCRLogById(id);
                     if (batch != null)
                     {
-                        if (batch.InitiatorName == CurrUser.UserName || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (batch.InitiatorName == CurrUser.UserName || CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
                             if (judgementDelete(id, false))
                             {

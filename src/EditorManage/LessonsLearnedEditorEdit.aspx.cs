@@ -68,7 +68,7 @@ namespace FineUIPro.Web.EditorManage
                         this.txtDescription.Text = lessonsLearned.Description;
                         this.txtRootCause.Text = lessonsLearned.RootCause;
                         this.txtLessonLearned.Text = lessonsLearned.LessonLearned;
-                        if (this.CurrUser.UserId != this.drpPostBy.SelectedValue && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (this.CurrUser.UserId != this.drpPostBy.SelectedValue && this.CurrUser.UserId != BLL.Const.sysglyUserId)
                         {
                             btnSave.Hidden = true;
                         }
@@ -131,7 +131,7 @@ namespace FineUIPro.Web.EditorManage
             {
                 Model.Editor_LessonsLearned oldLessonsLearned = BLL.LessonsLearnedService.GetLessonsLearnedById(lessonsLearnedId);
                 Model.Sys_User oldPostByUser = (oldLessonsLearned != null && !string.IsNullOrEmpty(oldLessonsLearned.PostBy)) ? BLL.Sys_UserService.GetUserByUserName(oldLessonsLearned.PostBy) : null;
-                if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && (oldPostByUser == null || oldPostByUser.UserId != this.CurrUser.UserId))
+                if (this.CurrUser.UserId != BLL.Const.sysglyUserId && (oldPostByUser == null || oldPostByUser.UserId != this.CurrUser.UserId))
                 {
                     ShowNotify("You do not have permission to modify this record!", MessageBoxIcon.Warning);
                     return;

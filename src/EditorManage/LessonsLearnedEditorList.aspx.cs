@@ -131,7 +131,7 @@ namespace FineUIPro.Web.EditorManage
                     {
                         // A row may be deleted only by the user whose name matches PostBy, or by
                         // the single user whose id is given here.
-                        if (Lessons.PostBy == this.CurrUser.UserName || this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (Lessons.PostBy == this.CurrUser.UserName || this.CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
                             if (judgementDelete(rowID, false))
                             {

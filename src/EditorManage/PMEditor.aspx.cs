@@ -42,7 +42,7 @@ namespace FineUIPro.Web.EditorManage
                 Funs.FineUIPleaseSelectJobStatus(drpJobStatus);
                 ddlPageSize.SelectedValue = Grid1.PageSize.ToString();
                 this.BindGrid();
-                if (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (CurrUser.UserId == BLL.Const.sysglyUserId)
                 {
                     this.btnImport.Hidden = false;
                     this.fuAttachUrl.Hidden = false;
@@ -296,7 +296,7 @@ namespace FineUIPro.Web.EditorManage
                                WHERE 1=1 ";
             List<SqlParameter> listStr = new List<SqlParameter>();
 
-            if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B" && CurrUser.RoleId != "39be6729-aecc-46cb-bfe2-08e6974c557f")
+            if (CurrUser.UserId != BLL.Const.sysglyUserId && CurrUser.RoleId != "39be6729-aecc-46cb-bfe2-08e6974c557f")
             {
                 strSql += " AND (ProjectControl_ProjectManagerId = @UserId OR ProjectControl_EMManagerId = @UserId) ";
                 listStr.Add(new SqlParameter("@UserId", CurrUser.UserId));

@@ -242,7 +242,7 @@ namespace FineUIPro.Web.EditorManage
                 }
                 else
                 {
-                    if(CurrUser.RoleId!= "39be6729-aecc-46cb-bfe2-08e6974c557f" && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                    if(CurrUser.RoleId!= "39be6729-aecc-46cb-bfe2-08e6974c557f" && CurrUser.UserId != BLL.Const.sysglyUserId)
                     {
                         RenderField SchStart = this.Grid1.FindColumn("SchStart") as RenderField;
                         e.CellCssClasses[SchStart.ColumnIndex] = "f-grid-cell-uneditable";

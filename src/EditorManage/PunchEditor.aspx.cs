@@ -109,7 +109,7 @@ namespace FineUIPro.Web.EditorManage
                 // OnwerCheck 责任人ID
                 var OwnerChecker = from x in BLL.Funs.DB.Editor_Punch where x.EProjectId == eProjectId select x.OwnerCheckerId;
 
-                if (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B" || S_Engineer.Count() > 0 && S_Engineer.Distinct().Contains(CurrUser.UserId)
+                if (CurrUser.UserId == BLL.Const.sysglyUserId || S_Engineer.Count() > 0 && S_Engineer.Distinct().Contains(CurrUser.UserId)
                     || project.ProjectControl_ConstManagerId == CurrUser.UserId || CTEChecker.Count() > 0 && CTEChecker.Distinct().Contains(CurrUser.UserId)
                     || OwnerChecker.Count() > 0 && OwnerChecker.Distinct().Contains(CurrUser.UserId))
                 {

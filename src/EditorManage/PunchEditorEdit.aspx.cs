@@ -79,7 +79,7 @@ namespace FineUIPro.Web.EditorManage
                        
                         this.txtDescription.Text = punch.Description;
                         this.txtRemark.Text = punch.Remark;
-                        if (CurrUser.UserId != punch.ResiedById && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (CurrUser.UserId != punch.ResiedById && CurrUser.UserId != BLL.Const.sysglyUserId)
                         {
                             this.btnSave.Hidden = true;
                         }
@@ -202,7 +202,7 @@ namespace FineUIPro.Web.EditorManage
             if (!string.IsNullOrEmpty(punchId))
             {
                 Model.Editor_Punch oldPunch = BLL.PunchService.GetPunchById(punchId);
-                if (oldPunch == null || (CurrUser.UserId != oldPunch.ResiedById && CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+                if (oldPunch == null || (CurrUser.UserId != oldPunch.ResiedById && CurrUser.UserId != BLL.Const.sysglyUserId))
                 {
                     ShowNotify("No permission!", MessageBoxIcon.Warning);
                     return;

@@ -129,7 +129,7 @@ namespace FineUIPro.Web.EditorManage
                     var Punch = BLL.PunchService.GetPunchById(id);
                     if (Punch != null)
                     {
-                        if (this.CurrUser.UserName == Punch.ResiedByName || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (this.CurrUser.UserName == Punch.ResiedByName || CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
                             if (judgementDelete(id, false))
                             {

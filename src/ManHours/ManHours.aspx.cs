@@ -45,7 +45,7 @@ namespace FineUIPro.Web.ManHours
                 }
 
                 Model.Sys_User user = BLL.Sys_UserService.GetUsersByUserId(CurrUser.UserId);
-                if (user.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || user.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E" || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (user.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || user.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E" || CurrUser.UserId == BLL.Const.sysglyUserId)
                 {
                     this.MenuAdd.Hidden = false;
                     this.btnMenuDel.Hidden = false;

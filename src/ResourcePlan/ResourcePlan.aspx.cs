@@ -462,7 +462,7 @@ namespace FineUIPro.Web.ResourcePlan
             var role = BLL.Sys_RoleService.GetRole(user.RoleId);
             // A lead name containing "CTE", or this fixed user id, reveals add and edit only for
             // users in this one department.
-            if ((eProject.ProjectControl_LeadByName ?? string.Empty).Contains("CTE") || (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+            if ((eProject.ProjectControl_LeadByName ?? string.Empty).Contains("CTE") || (CurrUser.UserId == BLL.Const.sysglyUserId))
             {
                 if (user != null)
                 {
@@ -475,7 +475,7 @@ namespace FineUIPro.Web.ResourcePlan
                     }
                 }
             }
-            else if (role.RoleName == "PPE" && buttonList.Count() > 0 || (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+            else if (role.RoleName == "PPE" && buttonList.Count() > 0 || (CurrUser.UserId == BLL.Const.sysglyUserId))
             {
                 if (buttonList.Contains("Add"))
                 {
@@ -496,7 +496,7 @@ namespace FineUIPro.Web.ResourcePlan
             // This is not chained with else, so it runs after either branch above. The fixed user
             // id always passes, and a missing "Modify" here turns off double-click even where the
             // first branch enabled it.
-            if (buttonList.Count() > 0 && role.RoleName != "PPE" || (CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"))
+            if (buttonList.Count() > 0 && role.RoleName != "PPE" || (CurrUser.UserId == BLL.Const.sysglyUserId))
             {
                 if (buttonList.Contains("Add"))
                 {

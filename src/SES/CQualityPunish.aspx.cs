@@ -53,7 +53,7 @@ namespace FineUIPro.Web.SES
             // A user matching this fixed id, or any user with a button-power record, sees every
             // approved penalty; everyone else is limited to penalties where they hold one of the
             // four roles below.
-            if (this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B" || buttonForm != null)
+            if (this.CurrUser.UserId == BLL.Const.sysglyUserId || buttonForm != null)
             {
                 strSql = @"SELECT * FROM dbo.View_EMC_Que_Punishment WHERE Flag='2'  ";
             }
@@ -168,7 +168,7 @@ namespace FineUIPro.Web.SES
                          // data looked up by FO number, while other contracts use the
                          // requisitioner stored on the penalty itself.
                          FC_SESRelatedData relatedData= BLL.SESRelatedDataService.GetSESRelatedDataByFoNo(punishment.FO_NO);
-                        if (this.CurrUser.UserId == relatedData.Main_Coordinator || CurrUser.UserId == punishment.Violation_Inspector||this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (this.CurrUser.UserId == relatedData.Main_Coordinator || CurrUser.UserId == punishment.Violation_Inspector||this.CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
                             PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("CQualityPunishEdit.aspx?punishmentId={0}", id, "编辑 - ")));
                         }
@@ -180,7 +180,7 @@ namespace FineUIPro.Web.SES
                     }
                     else
                     {
-                        if (CurrUser.UserId == punishment.Requisitioner || CurrUser.UserId == punishment.Violation_Inspector || CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (CurrUser.UserId == punishment.Requisitioner || CurrUser.UserId == punishment.Violation_Inspector || CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
                             PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("CQualityPunishEdit.aspx?punishmentId={0}", id, "编辑 - ")));
                         }
@@ -238,9 +238,9 @@ namespace FineUIPro.Web.SES
                             auditMan = leaderId;
 
                         }
-                        else if (this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        else if (this.CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
-                            auditMan = "AF17168B-87BD-466E-1111-F0A0A1158F9B";
+                            auditMan = BLL.Const.sysglyUserId;
                         }
                         else
                         {
@@ -273,9 +273,9 @@ namespace FineUIPro.Web.SES
                             auditMan = leaderId;
 
                         }
-                        else if (this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        else if (this.CurrUser.UserId == BLL.Const.sysglyUserId)
                         {
-                            auditMan = "AF17168B-87BD-466E-1111-F0A0A1158F9B";
+                            auditMan = BLL.Const.sysglyUserId;
                         }
                         else
                         {
@@ -392,7 +392,7 @@ namespace FineUIPro.Web.SES
                         }
                         else
                         {
-                            if (this.CurrUser.UserId == relatedData.Main_Coordinator || this.CurrUser.UserId == punishment.Violation_Inspector||this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                            if (this.CurrUser.UserId == relatedData.Main_Coordinator || this.CurrUser.UserId == punishment.Violation_Inspector||this.CurrUser.UserId == BLL.Const.sysglyUserId)
                             {
                                 if (judgementDelete(id, false))
                                 {
@@ -426,7 +426,7 @@ namespace FineUIPro.Web.SES
                         }
                         else
                         {
-                            if (this.CurrUser.UserId == punishment.Requisitioner || this.CurrUser.UserId == punishment.Violation_Inspector || this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                            if (this.CurrUser.UserId == punishment.Requisitioner || this.CurrUser.UserId == punishment.Violation_Inspector || this.CurrUser.UserId == BLL.Const.sysglyUserId)
                             {
                                 if (judgementDelete(id, false))
                                 {

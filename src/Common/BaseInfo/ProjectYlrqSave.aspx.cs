@@ -139,7 +139,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     {
                         BLL.Base_ProjectService.AddProject(newProject);
                         #region  管理员除外
-                        if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        if (this.CurrUser.UserId != Const.sysglyUserId)
                         {
                             //增加项目与施工单位关系
                             Model.Project_Unit newUnit = new Model.Project_Unit();

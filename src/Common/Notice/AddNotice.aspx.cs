@@ -75,7 +75,7 @@ namespace FineUIPro.Web.common.Notice
                     this.drpSignMan.DataSource = from x in Funs.DB.Sys_User
                                                  join y in Funs.DB.Project_User
                                                  on x.UserId equals y.UserId
-                                                 where (x.IsPost == true && y.ProjectId == this.CurrUser.LoginProjectId) || x.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B"
+                                                 where (x.IsPost == true && y.ProjectId == this.CurrUser.LoginProjectId) || x.UserId == BLL.Const.sysglyUserId
                                                  orderby x.UserName
                                                  select x;
                 }

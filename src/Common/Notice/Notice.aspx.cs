@@ -243,7 +243,7 @@ namespace FineUIPro.Web.common.Notice
                             else
                             {
                                 Model.Common_NoticeSign noticeSign = BLL.Common_NoticeSignService.GetNoticeSignByNoticeId(noticeId);
-                                if (this.CurrUser.UserId == noticeSign.SignMan || this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                                if (this.CurrUser.UserId == noticeSign.SignMan || this.CurrUser.UserId == BLL.Const.sysglyUserId)
                                 {
                                     if (notice.State == "0")
                                     {

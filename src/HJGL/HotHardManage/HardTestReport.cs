@@ -384,7 +384,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     var getUserUnit = BLL.Sys_UserService.GetUsersByUserId(this.CurrUser.UserId);                    
                     // Only users of the listed unit, or the one listed user id, may open the edit
                     // window. Everyone else gets a warning even if they hold the button right.
-                    if (getUserUnit.UnitId != "26645a1f-3256-4962-9b27-d33d7dea087e" && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                    if (getUserUnit.UnitId != "26645a1f-3256-4962-9b27-d33d7dea087e" && this.CurrUser.UserId != BLL.Const.sysglyUserId)
                     {
                         ShowNotify("非甬安公司用户或管理员，无法修改！", MessageBoxIcon.Warning);
                     }

@@ -107,7 +107,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     this.txtProjectName.Text = project.ProjectName;
                     this.txtConstructionNo.Text = project.ProjectCode;
                 }
-                if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (this.CurrUser.UserId != BLL.Const.sysglyUserId)
                 {
                     this.drpTrustMan.SelectedValue = this.CurrUser.UserId;
                 }

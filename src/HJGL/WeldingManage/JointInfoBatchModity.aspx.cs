@@ -318,7 +318,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     Model.HJGL_BO_BatchDetail getBatchDetail = BLL.HJGL_BO_BatchDetailService.GetBatchDetailByJotId(itemJotId);
 
 
-                    if ((getBatchDetail != null || getHotProessTrustItem.Count > 0) && this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                    if ((getBatchDetail != null || getHotProessTrustItem.Count > 0) && this.CurrUser.UserId != BLL.Const.sysglyUserId)
                     {
                         joint.JOT_PrepareTemp = Funs.GetNewDecimal(this.txtPrepareTemp.Text);
                         joint.PressureTestPackageNo = this.txtPressureTestPackageNo.Text;

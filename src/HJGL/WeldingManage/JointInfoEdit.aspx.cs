@@ -234,7 +234,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // The fields are locked once the joint is in a batch or has been sent for heat
                 // treatment. The one hard-coded user id listed here is exempt from the lock.
                 if ((bd != null || bdi.Count() > 0)
-                    && CurrUser.UserId!= "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                    && CurrUser.UserId!= BLL.Const.sysglyUserId)
                 {
                     this.TextIsReadOnly(true);
                     if (bd != null)

@@ -167,7 +167,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             Funs.FineUIPleaseSelect(this.drpCHT_Tabler);
             // This user id is excluded from the default below, so its tabler stays at "please
             // select".
-            if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")  //不是超级管理员，则默认记录人是登陆人
+            if (this.CurrUser.UserId != BLL.Const.sysglyUserId)  //不是超级管理员，则默认记录人是登陆人
             {
                 this.drpCHT_Tabler.SelectedValue = this.CurrUser.UserId;
             }

@@ -85,7 +85,7 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
             BLL.Funs.FineUIPleaseSelect(ddlTabler);
             // For the user id in this comparison the preparer is not preselected and stays on the
             // "please select" entry.
-            if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+            if (CurrUser.UserId != Const.sysglyUserId)
             {
                 ddlTabler.SelectedValue = CurrUser.UserId;
             }

@@ -63,7 +63,7 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
         public void BindGrid1(string repairItemRecordId)
         {
             var detectionTimes = BLL.Funs.DB.PV_DetectionTime;
-            var admin = BLL.Funs.DB.Sys_User.FirstOrDefault(p => p.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B");
+            var admin = BLL.Funs.DB.Sys_User.FirstOrDefault(p => p.UserId == BLL.Const.sysglyUserId);
             string strSql = @"select a.ReworkId,a.NdtCode,a.RepairItemRecordId,a.WeldingId,a.EntrustStatus,a.FilmingLocation,a.Remarks,a.EntrustData,a.DetectionStatus,a.DetectionTimeId,b.DetectionTime,
                             c.UserId as EntrustPeople,c.UserName as EntrustPeopleName,d.ProjectId from PV_ReworkManagementMethod as a  left JOIN PV_DetectionTime as b ON a.DetectionTimeId =b. Id 
 							left join Sys_User as c on c.UserId=a.EntrustPeople left join PV_WeldInformation as d on d.WeldingId=a.WeldingId where 1=1 and a.RepairItemRecordId=@RepairItemRecordId ";

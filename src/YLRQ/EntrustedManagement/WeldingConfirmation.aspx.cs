@@ -108,7 +108,7 @@ namespace FineUIPro.Web.YLRQ.EntrustedManagement
         /// <param name="weldingId"></param>
         public void BindGrid1(string weldingId)
         {
-            var u = Funs.DB.Sys_User.FirstOrDefault(p => p.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B");
+            var u = Funs.DB.Sys_User.FirstOrDefault(p => p.UserId == Const.sysglyUserId);
 
             #region table
             var dr = Funs.DB.PV_DetectionTime;

@@ -128,7 +128,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     this.txtConstructionNo.Text = project.ProjectCode;
                 }
                 // This one fixed user id is not preselected as requester on a new request.
-                if (this.CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                if (this.CurrUser.UserId != Const.sysglyUserId)
                 {
                     this.drpTrustMan.SelectedValue = this.CurrUser.UserId;
                 }
