@@ -640,7 +640,7 @@ namespace FineUIPro.Web.Welder
         /// <returns>是否拥有该权限</returns>
         private bool GetButtonPower(string button)
         {
-            return CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "FEAF7FE7-528A-420F-B4C9-FD008B992293", button);
+            return CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, Const.WeldRecordIn_MenuId, button);
         }
     }
 }
