@@ -228,7 +228,7 @@ namespace FineUIPro.Web.ManHours
             {
                 if (CurrUser.Account == "gly" || user.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || user.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E")
                 {
-                    var departs = BLL.DepartService.GetDepartListBySupCheckItem("770DF268-7955-4E8E-9A47-95595B3E614C");
+                    var departs = BLL.DepartService.GetDepartListBySupCheckItem(BLL.Sys_UserService.CTEDepartId);
                     foreach (var item in departs)
                     {
                         TreeNode rootTN = new TreeNode();

@@ -50,9 +50,9 @@ namespace FineUIPro.Web.ManHours
                 // On first load hdId is still empty. BindGrid2 and WorkLoadData therefore resolve
                 // the department and user from an empty id, while BindGrid1 uses the id given
                 // here.
-                BindGrid1("770DF268-7955-4E8E-9A47-95595B3E614C");
-                BindGrid2("770DF268-7955-4E8E-9A47-95595B3E614C");
-                WorkLoadData("770DF268-7955-4E8E-9A47-95595B3E614C");
+                BindGrid1(Sys_UserService.CTEDepartId);
+                BindGrid2(Sys_UserService.CTEDepartId);
+                WorkLoadData(Sys_UserService.CTEDepartId);
             }
         }
         #endregion
@@ -72,7 +72,7 @@ namespace FineUIPro.Web.ManHours
             rootNode.NodeID = "D1@770DF268-7955-4E8E-9A47-95595B3E614C";
             rootNode.EnableClickEvent = true;
             this.tvControlItem.Nodes.Add(rootNode);
-            List<Model.Base_Depart> departs = BLL.DepartService.GetDepartListBySupCheckItem("770DF268-7955-4E8E-9A47-95595B3E614C");
+            List<Model.Base_Depart> departs = BLL.DepartService.GetDepartListBySupCheckItem(Sys_UserService.CTEDepartId);
             foreach (var item in departs)
             {
                 TreeNode tn = new TreeNode();

@@ -72,7 +72,7 @@ namespace FineUIPro.Web.Report
             var user = Sys_UserService.GetUsersByUserId(this.CurrUser.UserId);
             this.ddlDeptList.DataTextField = "DepartCode";
             this.ddlDeptList.DataValueField = "DepartId";
-            this.ddlDeptList.DataSource = DepartService.GetDepartListBySupCheckItem("770DF268-7955-4E8E-9A47-95595B3E614C");
+            this.ddlDeptList.DataSource = DepartService.GetDepartListBySupCheckItem(Sys_UserService.CTEDepartId);
             this.ddlDeptList.DataBind();
             Funs.FineUIPleaseSelect(this.ddlDeptList, "");
             // Restores the department chosen before the redirect. This must run before Page_Load
