@@ -53,7 +53,7 @@ namespace FineUIPro.Web
             }
             if (ret)
             {
-                BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "登陆成功！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "登陆成功！");
                 Response.Redirect("~/default.aspx");
             }
             else

@@ -86,7 +86,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             newAudiFlow.RoleId = null;
                             BLL.AudiFlowService.AddAuditFlow(newAudiFlow);
 
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加菜单流程信息");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加菜单流程信息");
                         }
                         else
                         {
@@ -99,7 +99,7 @@ namespace FineUIPro.Web.common.BaseInfo
                         {
                             BLL.AudiFlowService.AddAuditFlow(newAudiFlow);
 
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加菜单流程信息");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加菜单流程信息");
                         }
                         else
                         {
@@ -121,7 +121,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             newAudiFlow.RoleId = null;
                             BLL.AudiFlowService.UpdateAuditFlow(newAudiFlow);
 
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改菜单流程信息");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改菜单流程信息");
                         }
                     }
                     else
@@ -130,7 +130,7 @@ namespace FineUIPro.Web.common.BaseInfo
                         {
                             BLL.AudiFlowService.UpdateAuditFlow(newAudiFlow);
 
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改菜单流程信息");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改菜单流程信息");
                         }
                         else
                         {

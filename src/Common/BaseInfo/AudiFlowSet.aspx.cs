@@ -225,7 +225,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     }
                     BindGrid();
                     // One log entry is written per batch, not per deleted row.
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除审批流程信息");
+                    BLL.Sys_LogService.AddLog(Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除审批流程信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");
                 }
             }

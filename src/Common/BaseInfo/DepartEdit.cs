@@ -81,14 +81,14 @@ namespace FineUIPro.Web.common.BaseInfo
                     if (string.IsNullOrEmpty(departId))
                     {
                         BLL.Base_DepartService.AddDepart(newDepart);
-                        BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "添加部门信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "添加部门信息");
                         ShowNotify("增加部门数据成功!（表格数据已重新绑定）");
                     }
                     else
                     {
                         newDepart.DepartId = departId;
                         BLL.Base_DepartService.UpdateDepart(newDepart);
-                        BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "修改部门信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "修改部门信息");
                         ShowNotify("修改部门数据成功!（表格数据已重新绑定）");
                     }
                    

@@ -133,7 +133,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     }
 
                     BindGrid();
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除部门信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除部门信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");               
                 }
             }
@@ -163,7 +163,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     {
                         BLL.Base_DepartService.DeleteDepart(departId);                        
                         BindGrid();
-                        BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除部门信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除部门信息");
                         ShowNotify("删除数据成功!（表格数据已重新绑定）");
                     }
                 }

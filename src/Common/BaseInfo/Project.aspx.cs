@@ -253,7 +253,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     // The log entry and the success notice are written once per click, even when
                     // some selected rows, or all of them, were skipped as in use.
                     BindGrid();
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "删除项目信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "删除项目信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");
                 }
             }
@@ -282,7 +282,7 @@ namespace FineUIPro.Web.common.BaseInfo
                         // The grid is rebound after the delete so the removed row disappears and
                         // the page and record count are updated.
                         BindGrid();
-                        BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "删除项目信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "删除项目信息");
                         ShowNotify("删除数据成功!");
                     }
                     else

@@ -117,7 +117,7 @@ namespace FineUIPro.Web.common.BaseInfo
                         // 增加项目时同步设置系统设置
                         string sql = "insert into dbo.Sys_Set (SetId,SetName,IsAuto,SetValue,ProjectId) select SetId,SetName,IsAuto,SetValue,'" + newProjectId + "'  from dbo.Sys_Set where ProjectId='0'";
                         SQLHelper.ExecutSql(sql);
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "增加", newProjectId);
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "增加", newProjectId);
                     }
                     else
                     {
@@ -144,7 +144,7 @@ namespace FineUIPro.Web.common.BaseInfo
                         project.SecurePrincipal = id.SecurePrincipal;
                         project.TechnicalPrincipal = id.TechnicalPrincipal;
                         BLL.Base_ProjectService.UpdateProject(project);
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectId);
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectId);
                     }
                     else
                     {

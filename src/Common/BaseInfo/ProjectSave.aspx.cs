@@ -191,7 +191,7 @@ namespace FineUIPro.Web.common.BaseInfo
                                 BLL.Project_UserService.AddProject_User(newProjectUser);
                             }
                             #endregion
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "添加项目信息");
+                            BLL.Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, CurrUser.UserId, "添加项目信息");
                         }
                         else
                         {
@@ -212,7 +212,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             newProject.ConstructionPrincipal = newBase_Project.ConstructionPrincipal;
                             BLL.Base_ProjectService.UpdateProject(newProject);
 
-                            BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
+                            BLL.Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
                         }
                         else
                         {

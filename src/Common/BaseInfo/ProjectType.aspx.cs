@@ -187,7 +187,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             if (string.IsNullOrEmpty(isOut))
                             {
                                 BLL.Base_ProjectTypeService.DeleteProjectTypeById(rowID);
-                                BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "061C448D-345B-4E21-A088-5DC2283C3954", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "061C448D-345B-4E21-A088-5DC2283C3954", "删除", rowID);
                             }
                             else
                             {

@@ -72,7 +72,7 @@ namespace FineUIPro.Web.common.BaseInfo
                 {
                     newProject.ProjectTypeId = ProjectTypeId;
                     BLL.Base_ProjectTypeService.UpdateProjectType(newProject);
-                    Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectTypeId);
+                    Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "修改", ProjectTypeId);
                 }
                 else
                 {
@@ -81,7 +81,7 @@ namespace FineUIPro.Web.common.BaseInfo
                     ProjectTypeId = SQLHelper.GetNewID(typeof(Model.Base_ProjectType));
                     newProject.ProjectTypeId = ProjectTypeId;
                     BLL.Base_ProjectTypeService.AddProjectType(newProject);
-                    Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "增加", ProjectTypeId);
+                    Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, TitleId, "增加", ProjectTypeId);
                 }
                 ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
                 // Closes the dialog and posts back the parent so its list shows the change.

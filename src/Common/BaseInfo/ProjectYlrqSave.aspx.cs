@@ -156,7 +156,7 @@ namespace FineUIPro.Web.common.BaseInfo
                             BLL.Project_UserService.AddProject_User(newProjectUser);
                         }
                         #endregion
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "添加压力容器项目信息");
+                        BLL.Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, CurrUser.UserId, "添加压力容器项目信息");
                     }
                     else
                     {
@@ -176,7 +176,7 @@ namespace FineUIPro.Web.common.BaseInfo
 
                         BLL.Base_ProjectService.UpdateProject(newProject);
 
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
+                        BLL.Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, CurrUser.UserId, "修改项目信息");
                     }
                     else
                     {

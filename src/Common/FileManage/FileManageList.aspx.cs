@@ -118,7 +118,7 @@ namespace FineUIPro.Web.common.FileManage
                 }
                 this.BindGrid();
                 //写入操作日志
-                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除模板！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除模板！");
                 ShowNotify("删除数据成功!（表格数据已重新绑定）");
             }
         }
@@ -136,7 +136,7 @@ namespace FineUIPro.Web.common.FileManage
                 BLL.Common_FileManageService.DeleteFileTById(Convert.ToInt32(rowID));
                 this.BindGrid();
                 //写入操作日志
-                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除模板！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除模板！");
                 ShowNotify("删除数据成功!（表格数据已重新绑定）");
             }
         }

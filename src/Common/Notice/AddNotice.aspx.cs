@@ -42,7 +42,7 @@ namespace FineUIPro.Web.common.Notice
                         this.drpProjects.DataSource = Funs.DB.Base_Project.OrderBy(x => x.StartDate).ToList();
                         this.drpProjects.DataBind();
                         List<Model.Sys_System> systems = Funs.DB.Sys_System.Where(x => x.IsEnable == true).OrderBy(x => x.SorIndex).ToList();
-                        if (this.CurrUser.LoginSystemId != "1")
+                        if (this.CurrUser.LoginSystemId != BLL.Const.System_1)
                         {
                             // The paired project system is taken to be the next integer id, so
                             // login system "3" also shows system "4". Only system "1" sees every
@@ -319,7 +319,7 @@ namespace FineUIPro.Web.common.Notice
             // The menu id is set only for login system "1". For any other system it stays empty,
             // and the uploader's edit flag depends on that empty id.
             string menuId = string.Empty;
-            if (this.CurrUser.LoginSystemId == "1")
+            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 menuId = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
             }
@@ -341,7 +341,7 @@ namespace FineUIPro.Web.common.Notice
             // This is false for every login system except "1", so on any other system the save
             // button always shows the no-permission warning.
             bool sign = false;
-            if (this.CurrUser.LoginSystemId == "1")
+            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 sign = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
             }

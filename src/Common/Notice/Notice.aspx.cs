@@ -321,7 +321,7 @@ namespace FineUIPro.Web.common.Notice
                         path = path.Substring(0, path.Length - 1);
                         BLL.Common_NoticeSignService.DeleteNoticeSignByNoticeId(noticeId);
                         BLL.Common_NoticeService.DeleteNotice(noticeId);
-                        BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除通知");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除通知");
                         BindGrid();
                     }
                     else
@@ -378,7 +378,7 @@ namespace FineUIPro.Web.common.Notice
                     string noticeId = Grid1.DataKeys[rowIndex][0].ToString();
                     BLL.Common_NoticeSignService.DeleteNoticeSignByNoticeId(noticeId);
                     BLL.Common_NoticeService.DeleteNotice(noticeId);
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除通知");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除通知");
                 }
                 BindGrid();
             }
@@ -396,7 +396,7 @@ namespace FineUIPro.Web.common.Notice
         /// </summary>
         private void GetButtonPower()
         {
-            if (CurrUser.LoginSystemId == "1")
+            if (CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 if (!BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", "删除"))
                 {
@@ -418,7 +418,7 @@ namespace FineUIPro.Web.common.Notice
         private bool GetRolePowerBySystemMenuId(string btnType)
         {
             bool flag = false;
-            if (CurrUser.LoginSystemId == "1")
+            if (CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 flag = BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
             }

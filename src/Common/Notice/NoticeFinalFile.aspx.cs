@@ -132,7 +132,7 @@ namespace FineUIPro.Web.common.Notice
 
             //附件
             string menuId = string.Empty;
-            if (CurrUser.LoginSystemId == "1")
+            if (CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 menuId = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
             }

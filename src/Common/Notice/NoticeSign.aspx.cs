@@ -236,7 +236,7 @@ namespace FineUIPro.Web.common.Notice
                 this.SaveData(false);
             }
             string menuid = string.Empty;
-            if (this.CurrUser.LoginSystemId == "1")
+            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 menuid = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
             }
@@ -256,7 +256,7 @@ namespace FineUIPro.Web.common.Notice
         private bool GetRolePowerBySystemMenuId(string btnType)
         {
             bool isRolepower = false;
-            if (this.CurrUser.LoginSystemId == "1")
+            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 isRolepower = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
             }

@@ -85,7 +85,7 @@ namespace FineUIPro.Web.common.Notice
         protected void btnAttachUrl_Click(object sender, EventArgs e)
         {
             string menuid = string.Empty;
-            if (this.CurrUser.LoginSystemId == "1")
+            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
             {
                 menuid = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
             }

@@ -204,7 +204,7 @@ namespace FineUIPro.Web.common.ProjectSet
                         {
                             Grid1.Rows.RemoveAt(rowIndex);
                             BLL.Project_InstallationService.DeleteInstallation(Grid1.SelectedRowID);
-                            BLL.Sys_LogService.AddLog("1", this.trProjects.SelectedNodeID, this.CurrUser.UserId, "删除装置");
+                            BLL.Sys_LogService.AddLog(Const.System_1, this.trProjects.SelectedNodeID, this.CurrUser.UserId, "删除装置");
                         }
                     }
                     else

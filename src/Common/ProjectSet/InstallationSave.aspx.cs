@@ -80,13 +80,13 @@ namespace FineUIPro.Web.common.ProjectSet
                 {
                     installation.InstallationId = SQLHelper.GetNewID(typeof(Model.Project_Installation));
                     Project_InstallationService.AddInstallation(installation);
-                    BLL.Sys_LogService.AddLog("1", projectId, this.CurrUser.UserId, "添加装置信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, projectId, this.CurrUser.UserId, "添加装置信息");
                 }
                 else
                 {
                     installation.InstallationId = installationId;
                     Project_InstallationService.UpdateInstallation(installation);
-                    BLL.Sys_LogService.AddLog("1", projectId, this.CurrUser.UserId, "修改装置信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, projectId, this.CurrUser.UserId, "修改装置信息");
                 }
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             }

@@ -201,7 +201,7 @@ namespace FineUIPro.Web.common.ProjectSet
                             {
                                 BLL.Project_ProjectPictureService.DeleteProjectPictureById(rowID);
                                 // Each deleted row is logged separately under this page's menu id.
-                                BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "删除", rowID);
                             }
                             else
                             {

@@ -96,7 +96,7 @@ namespace FineUIPro.Web.common.ProjectSet
                 {
                     newProjectPicture.ProjectPictureId = ProjectPictureId;
                     BLL.Project_ProjectPictureService.UpdateProjectPicture(newProjectPicture);
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "修改", ProjectPictureId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "修改", ProjectPictureId);
                 }
                 else
                 {
@@ -106,7 +106,7 @@ namespace FineUIPro.Web.common.ProjectSet
                     newProjectPicture.ProjectPictureId = ProjectPictureId;
 
                     BLL.Project_ProjectPictureService.AddProjectPicture(newProjectPicture);
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "增加", ProjectPictureId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, this.CurrUser.UserId, "36B10E8B-3DBA-4244-9996-746C90B4B710", "增加", ProjectPictureId);
                 }
                 ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
                 // Hides the popup with a postback so the list page's Window1_Close rebinds the

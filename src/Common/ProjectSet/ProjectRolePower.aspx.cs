@@ -359,7 +359,7 @@ namespace FineUIPro.Web.common.ProjectSet
                     }
                 }
                 // The log entry is written only after every row is saved.
-                Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "提交项目角色菜单授权");
+                Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "提交项目角色菜单授权");
                 this.ShowNotify("提交成功！");
             }
             else

@@ -268,7 +268,7 @@ namespace FineUIPro.Web.common.ProjectSet
                             {
                                 BLL.Project_TestStandardService.DeleteProjectTestStandard(rowID);
                                 // Each deletion is logged under this page's menu id.
-                                BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "删除", rowID);
                             }
                             else
                             {

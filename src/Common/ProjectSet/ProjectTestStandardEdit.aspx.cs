@@ -120,13 +120,13 @@ namespace FineUIPro.Web.common.ProjectSet
                 {
                     newProjectTestStandard.ProjectTestStandardId = ProjectTestStandardId;
                     BLL.Project_TestStandardService.UpdateProjectTestStandard(newProjectTestStandard);
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "修改", ProjectTestStandardId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "修改", ProjectTestStandardId);
                 }
                 else
                 {
                     newProjectTestStandard.ProjectTestStandardId = SQLHelper.GetNewID(typeof(Model.Project_TestStandard)); ;
                     BLL.Project_TestStandardService.AddProjectTestStandard(newProjectTestStandard);
-                    BLL.Sys_LogService.AddLog("1", CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "增加", newProjectTestStandard.ProjectTestStandardId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, CurrUser.LoginProjectId, CurrUser.UserId, "2C7D5D5F-477D-46CF-A500-514708AD9F81", "增加", newProjectTestStandard.ProjectTestStandardId);
                 }
                 ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
                 // Hides the popup with a postback so the list's Window1_Close rebinds the grid.

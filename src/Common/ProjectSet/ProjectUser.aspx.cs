@@ -298,7 +298,7 @@ namespace FineUIPro.Web.common.ProjectSet
                     this.BindGrid();
                     // A single log entry is written for the whole batch, however many rows were
                     // deleted.
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除用户信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除用户信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");
                 }
             }

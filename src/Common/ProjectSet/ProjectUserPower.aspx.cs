@@ -366,7 +366,7 @@ namespace FineUIPro.Web.common.ProjectSet
                         }
                     }
 
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "提交项目用户菜单授权");
+                    BLL.Sys_LogService.AddLog(Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "提交项目用户菜单授权");
                     System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(string), "_alert", "alert('提交成功！')", true);
                 }
                 else

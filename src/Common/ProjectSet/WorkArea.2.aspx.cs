@@ -218,7 +218,7 @@ namespace FineUIPro.Web.Common.ProjectSet
                             if (string.IsNullOrEmpty(delResult))
                             {
                                 BLL.Project_WorkAreaService.DeleteProject_WorkAreaByWorkAreaId(rowID);
-                                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "删除", rowID);
                             }
                             else
                             {

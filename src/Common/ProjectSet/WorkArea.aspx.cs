@@ -263,7 +263,7 @@ namespace FineUIPro.Web.common.ProjectSet
                     {
                         BLL.Project_WorkAreaService.DeleteWorkArea(id);
                         // One log entry is written for each deleted row.
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除施工区域信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除施工区域信息");
                     }
                 }
                 Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);

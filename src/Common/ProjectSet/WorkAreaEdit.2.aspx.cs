@@ -146,13 +146,13 @@ namespace FineUIPro.Web.Common.ProjectSet
             {
                 newPipingArea.WorkAreaId = WorkAreaId;
                 BLL.Project_WorkAreaService.UpdateProject_WorkArea(newPipingArea);
-                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "修改", WorkAreaId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "修改", WorkAreaId);
             }
             else
             {
                 newPipingArea.WorkAreaId = newKeyID;               
                 BLL.Project_WorkAreaService.AddProject_WorkArea(newPipingArea);
-                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "增加", newKeyID);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "A4308F9A-0280-49C5-BEE4-FA858FE1CE24", "增加", newKeyID);
             }
            
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);

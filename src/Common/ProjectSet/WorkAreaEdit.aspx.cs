@@ -160,13 +160,13 @@ namespace FineUIPro.Web.common.ProjectSet
                 if (string.IsNullOrEmpty(this.WorkAreaId))
                 {
                     BLL.Project_WorkAreaService.AddWorkArea(newItem);
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "增加施工区域");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "增加施工区域");
                 }
                 else
                 {
                     newItem.WorkAreaId = this.WorkAreaId;
                     BLL.Project_WorkAreaService.updateWorkArea(newItem);
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改施工区域");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改施工区域");
                 }
                 Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
                 // This closes the dialog with a postback so that WorkArea's Window1_Close rebinds

@@ -79,7 +79,7 @@ namespace FineUIPro.Web.common.Resource
                         regulation.LawRegulationId = this.NewLawRegulationId;
                         regulation.IsModel = "0";
                         Common_LawRegulationService.AddLawRegulation(regulation);
-                        Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "添加法律法规信息");
+                        Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "添加法律法规信息");
                         PageContext.RegisterStartupScript(this.ActiveWindow.GetHidePostBackReference());
                     }
                 }
@@ -95,7 +95,7 @@ namespace FineUIPro.Web.common.Resource
                         regulation.LawRegulationId = this.LawRegulationId;
                         regulation.IsModel = oldRegulation.IsModel;
                         Common_LawRegulationService.UpdateLawRegulation(regulation);
-                        Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改法律法规信息");
+                        Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改法律法规信息");
                         PageContext.RegisterStartupScript(this.ActiveWindow.GetHidePostBackReference());
                     }
                 }

@@ -119,7 +119,7 @@ namespace FineUIPro.Web.common.Resource
                         {
                             AttachFileService.DeleteAttachFile(BLL.Funs.RootPath, lawRegulationId, "96DE448F-0629-40BC-2222-3E79686D3343");
                             Common_LawRegulationService.DeleteLawRegulation(lawRegulationId);
-                            Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "删除法律法规清单信息");
+                            Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "删除法律法规清单信息");
                             ShowNotify("删除数据成功!（表格数据已重新绑定）");
                         }
                         else
@@ -214,7 +214,7 @@ namespace FineUIPro.Web.common.Resource
                     {
                         AttachFileService.DeleteAttachFile(BLL.Funs.RootPath, id, "96DE448F-0629-40BC-2222-3E79686D3343");
                         Common_LawRegulationService.DeleteLawRegulation(id);
-                        Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "删除法律法规清单信息");
+                        Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "删除法律法规清单信息");
                         ShowNotify("删除数据成功!（表格数据已重新绑定）");
                     }
                 }

@@ -116,7 +116,7 @@ namespace FineUIPro.Web.common.SysManage
 
                     if (isDeleted)
                     {
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除角色信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除角色信息");
                         ShowNotify("删除数据成功!（表格数据已重新绑定）");
                     }
                     else

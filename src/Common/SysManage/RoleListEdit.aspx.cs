@@ -107,12 +107,12 @@ namespace FineUIPro.Web.common.SysManage
                 {
                     // New roles get type "1", so the "0" built-in checks never apply to them.
                     BLL.Sys_RoleService.AddRole(this.txtRoleName.Text.Trim(), this.txtDef.Text.Trim(), "1", isAudit, isAPPLeader);
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加角色信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加角色信息");
                 }
                 else
                 {
                     BLL.Sys_RoleService.UpdateRole(roleId, this.txtRoleName.Text.Trim(), this.txtDef.Text.Trim(), isAudit, isAPPLeader);
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改角色信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改角色信息");
                 }
 
                 // Hides the window with a postback, so RoleList's Window1_Close rebinds its grid.

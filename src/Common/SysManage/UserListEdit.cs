@@ -90,7 +90,7 @@ namespace FineUIPro.Web.common.SysManage
                         user.UserId = newUserId;
                         user.Password = Sys_UserService.GetEncryptionPassword(user.UnitId, user.Phone);
                         Sys_UserService.AddUser(user);
-                        Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "添加用户信息");
+                        Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "添加用户信息");
                         ShowNotify("增加用户数据成功!（表格数据已重新绑定）");
 
                         if (user.RoleId == "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2")
@@ -109,7 +109,7 @@ namespace FineUIPro.Web.common.SysManage
                     {
                         user.UserId = userId;
                         Sys_UserService.UpdateUser(user);
-                        Sys_LogService.AddLog("1", base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改用户信息");
+                        Sys_LogService.AddLog(Const.System_1, base.CurrUser.LoginProjectId, base.CurrUser.UserId, "修改用户信息");
                         ShowNotify("修改用户数据成功!（表格数据已重新绑定）");
 
                         if (user.RoleId == "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2")

@@ -211,7 +211,7 @@ namespace FineUIPro.Web.common.WelderManage
                     if (!BLL.WelderService.IsExisIdentityCard(welderId, this.txtIdentityCard.Text))
                     {
                         BLL.WelderService.UpdateWelder(newWelder);
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "修改", welderId);
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "修改", welderId);
                     }
                     else
                     {
@@ -236,7 +236,7 @@ namespace FineUIPro.Web.common.WelderManage
                     {
                         newWelder.WelderId = welderId;
                         BLL.WelderService.AddWelder(newWelder);
-                        BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "增加", welderId);
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "1908E4C9-4A63-4A6C-6666-DA4910C2A8C7", "增加", welderId);
                     }
                     else
                     {

@@ -203,7 +203,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                              }).ToList();
                     Grid2.DataSource = q;
                     Grid2.DataBind();
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修通知单信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修通知单信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");
                 }
 
@@ -831,7 +831,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 {
                     BLL.HJGL_BO_QualityRatingRepairService.DeleteQualityRatingRepairByQualityRatingRepairId(ID);
                     BindGrid();
-                    BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修质量评定信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修质量评定信息");
                     ShowNotify("删除数据成功!（表格数据已重新绑定）");
                 }
             }

@@ -74,7 +74,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                 }
 
                 BLL.Batch_BatchTrustItemService.UpdateIsCancelTrust(trustBatchItemId, isCancelTrust, this.txtCancelReason.Text.Trim(), this.txtRemark.Text.Trim());
-                BLL.Sys_LogService.AddLog("1", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "0CA58EC2-7934-49B3-A2C3-327FAD27C541", "取消委托", trustBatchItemId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_1, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "0CA58EC2-7934-49B3-A2C3-327FAD27C541", "取消委托", trustBatchItemId);
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             }
         }
