@@ -77,7 +77,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 image.JointImageId = newKeyId;
                 BLL.HJGL_JointImageService.UpdateJointImage(image);
 
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接接头简图");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接接头简图");
             }
             else
             {
@@ -87,7 +87,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 BLL.HJGL_JointImageService.AddJointImage(image);
                 ViewState["JointImageId"] = newKeyId;
 
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接接头简图");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接接头简图");
             }
         }
 

@@ -119,7 +119,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_JointImageItemService.DeleteJointImageItemById(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接接头简图明细");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接接头简图明细");
 
                     this.BindGrid();
                     // onNewButtonClick is a client-side script, and here it is expected to reset
@@ -170,7 +170,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_JointImageItemService.DeleteJointImageItemById(rowID);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接接头简图明细");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接接头简图明细");
 
                         // This success alert is raised once for every deleted row, and the last
                         // one raised is the one shown.
@@ -264,13 +264,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     newKeyId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingProcedure_JointImageItem));
                     jointImageItem.JointImageItemId = newKeyId;
                     BLL.HJGL_JointImageItemService.AddJointImageItem(jointImageItem);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接接头简图明细");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接接头简图明细");
                 }
                 else
                 {
                     jointImageItem.JointImageItemId = newKeyId;
                     BLL.HJGL_JointImageItemService.UpdateJointImageItem(jointImageItem);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接接头简图明细");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接接头简图明细");
                 }
 
                 this.BindGrid();

@@ -189,7 +189,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_MaterialService.DeleteSteel(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材质信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材质信息");
 
                     this.BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
@@ -236,7 +236,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_MaterialService.DeleteSteel(rowID);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材质信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材质信息");
 
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -349,13 +349,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 {
                     // No STE_ID is set on insert, so the key must be assigned inside AddSteel.
                     BLL.HJGL_MaterialService.AddSteel(steel);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加材质信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加材质信息");
                 }
                 else
                 {
                     steel.STE_ID = newKeyId;
                     BLL.HJGL_MaterialService.UpdateSteel(steel);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改材质信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改材质信息");
                 }
 
                 this.BindGrid();

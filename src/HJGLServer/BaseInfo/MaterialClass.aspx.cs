@@ -124,7 +124,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(hfFormID.Text, true))
                 {
                     BLL.HJGL_MaterialClassService.DeleteMaterialClassById(hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质类别");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质类别");
                     BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -170,7 +170,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_MaterialClassService.DeleteMaterialClassById(rowID);
-                        BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质类别");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质类别");
                         // The success alert is raised once for every deleted row.
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -255,13 +255,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     // A new key is generated here, before the insert.
                     newItem.MaterialClassId = SQLHelper.GetNewID(typeof(Model.HJGL_BS_MaterialClass));
                     BLL.HJGL_MaterialClassService.AddMaterialClass(newItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "添加焊评材质类别");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "添加焊评材质类别");
                 }
                 else                                    // 修改 
                 {
                     newItem.MaterialClassId = id;
                     BLL.HJGL_MaterialClassService.UpdateMaterialClass(newItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "修改焊评材质类别");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "修改焊评材质类别");
                 }
 
                 BindGrid();

@@ -154,7 +154,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(hfFormID.Text, true))
                 {
                     HJGL_MaterialCompareService.DeleteMaterialCompare(hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除材质焊材对照信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除材质焊材对照信息");
                     BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -200,7 +200,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_MaterialCompareService.DeleteMaterialCompare(rowID);
-                        BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除材质焊材对照信息");
+                        BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除材质焊材对照信息");
                         // The success alert is raised once for each deleted row.
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -318,14 +318,14 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (string.IsNullOrEmpty(id))
                 {
                     BLL.HJGL_MaterialCompareService.AddMaterialCompare(mainItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "添加材质焊材对照信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "添加材质焊材对照信息");
                 }
                 else
                 {
                     // For an update the existing id is kept so the service writes to the same row.
                     mainItem.MaterialCompareId = id;
                     BLL.HJGL_MaterialCompareService.updateMaterialCompare(mainItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "修改材质焊材对照信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "修改材质焊材对照信息");
                 }
                 BindGrid();
                 Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

@@ -128,7 +128,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(hfFormID.Text, true))
                 {
                     BLL.HJGL_MaterialGroupService.DeleteMaterialGroupById(hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质组别");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质组别");
                     BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -172,7 +172,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_MaterialGroupService.DeleteMaterialGroupById(rowID);
-                        BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质组别");
+                        BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊评材质组别");
                         // The success alert repeats once per deleted group.
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -266,13 +266,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     // The new key is generated before the insert.
                     newItem.MaterialGroupId = SQLHelper.GetNewID(typeof(Model.HJGL_BS_MaterialGroup));
                     BLL.HJGL_MaterialGroupService.AddMaterialGroup(newItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "添加焊评材质组别");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "添加焊评材质组别");
                 }
                 else                                    // 修改 
                 {
                     newItem.MaterialGroupId = id;
                     BLL.HJGL_MaterialGroupService.UpdateMaterialGroup(newItem);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "修改焊评材质组别");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "修改焊评材质组别");
                 }
 
                 BindGrid();

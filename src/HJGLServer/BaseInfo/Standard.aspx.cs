@@ -121,7 +121,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (this.judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_StandardService.DeleteStandardById(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊评标准");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊评标准");
                     this.BindGrid();
                     // Resets the client-side form to a blank new entry, so hfFormID no longer
                     // points at the deleted record.
@@ -177,7 +177,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (this.judgementDelete(id, isShow))
                     {
                         BLL.HJGL_StandardService.DeleteStandardById(id);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊评标准");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊评标准");
                         // This shows once for each row that was actually deleted.
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -262,13 +262,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (string.IsNullOrEmpty(id))
                     {
                         BLL.HJGL_StandardService.AddStandard(standard);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊评标准");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊评标准");
                     }
                     else
                     {
                         standard.StandardId = id;
                         BLL.HJGL_StandardService.UpdateStandard(standard);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊评标准");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊评标准");
                     }
                     this.BindGrid();
                     Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

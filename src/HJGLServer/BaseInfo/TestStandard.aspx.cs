@@ -112,7 +112,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (this.judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_TestStandardService.DeleteTestStandard(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测标准信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测标准信息");
                     this.BindGrid();
                     // Resets the client form so hfFormID no longer holds the deleted id.
                     PageContext.RegisterStartupScript("onNewButtonClick();");
@@ -164,7 +164,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (this.judgementDelete(id, isShow))
                     {
                         BLL.HJGL_TestStandardService.DeleteTestStandard(id);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测标准信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测标准信息");
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -246,13 +246,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (string.IsNullOrEmpty(id))
                     {
                         BLL.HJGL_TestStandardService.AddTestStandard(testStandard);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测标准信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测标准信息");
                     }
                     else
                     {
                         testStandard.TestStandardId = id;
                         BLL.HJGL_TestStandardService.UpdateTestStandard(testStandard);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测标准信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测标准信息");
                     }
                     this.BindGrid();
                     Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

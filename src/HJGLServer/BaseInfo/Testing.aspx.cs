@@ -121,7 +121,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (this.judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_TestingService.DeleteTesting(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除探伤类型信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除探伤类型信息");
                     this.BindGrid();
                     // Resets the client form to a blank new entry after the delete.
                     PageContext.RegisterStartupScript("onNewButtonClick();");
@@ -173,7 +173,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (this.judgementDelete(id, isShow))
                     {
                         BLL.HJGL_TestingService.DeleteTesting(id);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除探伤类型信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除探伤类型信息");
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -281,13 +281,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (string.IsNullOrEmpty(id))
                     {
                         BLL.HJGL_TestingService.AddTesting(testing);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加探伤类型信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加探伤类型信息");
                     }
                     else
                     {
                         testing.NDT_ID = id;
                         BLL.HJGL_TestingService.UpdateTesting(testing);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改探伤类型信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改探伤类型信息");
                     }
                     this.BindGrid();
                     Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

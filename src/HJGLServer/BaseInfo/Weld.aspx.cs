@@ -147,7 +147,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(hfFormID.Text, true))
                 {
                     BLL.HJGL_WeldService.DeleteJointType(hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝类型信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝类型信息");
                     this.BindGrid();
                     // Runs the client-side new-button script after the delete, which is expected
                     // to clear the form.
@@ -197,7 +197,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(id, returnflag))
                     {
                         BLL.HJGL_WeldService.DeleteJointType(id);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝类型信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝类型信息");
                         // The success alert is raised once per deleted row inside the loop.
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
@@ -292,13 +292,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (string.IsNullOrEmpty(id))
                 {
                     BLL.HJGL_WeldService.AddJointType(newJointType);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝类型信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝类型信息");
                 }
                 else
                 {
                     newJointType.JOTY_ID = id;
                     BLL.HJGL_WeldService.UpdateJointType(newJointType);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝类型信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝类型信息");
                 }
                 BindGrid();
 

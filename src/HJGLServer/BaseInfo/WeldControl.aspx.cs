@@ -192,7 +192,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (judgementDelete(hfFormID.Text, true))
                 {
                     BLL.HJGL_WeldControlService.DeleteWeldControlById(hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝检测比例对照表");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝检测比例对照表");
                     this.BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -238,7 +238,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (judgementDelete(id, returnflag))
                     {
                         BLL.HJGL_WeldControlService.DeleteWeldControlById(id);
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝检测比例对照表");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊缝检测比例对照表");
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -384,7 +384,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 {
                     weldControl.WeldControlId = id;
                     BLL.HJGL_WeldControlService.UpdateWeldControl(weldControl);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝检测比例对照表");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝检测比例对照表");
                 }
                 else
                 {
@@ -392,7 +392,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     // differs from the joint type page, where the id is left to AddJointType.
                     weldControl.WeldControlId = BLL.SQLHelper.GetNewID(typeof(Model.HJGL_BS_WeldControl));
                     BLL.HJGL_WeldControlService.AddWeldControl(weldControl);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝检测比例对照表");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝检测比例对照表");
                 }
                 BindGrid();
 

@@ -112,7 +112,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (this.judgementDelete(this.hfFormID.Text, true))
                 {
                     HJGL_WeldingMethodService.DeleteWeldMethod(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接方法信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接方法信息");
                     BindGrid();
 
                     PageContext.RegisterStartupScript("onNewButtonClick();");
@@ -160,7 +160,7 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                     if (this.judgementDelete(id, isShow))
                     {
                         HJGL_WeldingMethodService.DeleteWeldMethod(id);
-                        BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接方法信息");
+                        BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接方法信息");
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -241,13 +241,13 @@ namespace FineUIPro.Web.HJGLServer.BaseInfo
                 if (string.IsNullOrEmpty(id))// 新增
                 {                  
                     HJGL_WeldingMethodService.AddWeldMethod(weldMethod);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接方法信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接方法信息");
                 }
                 else  // 修改             
                 {
                     weldMethod.WME_ID = id;
                     HJGL_WeldingMethodService.UpdateWeldMethod(weldMethod);
-                    BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接方法信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接方法信息");
                 }
 
                 BindGrid();

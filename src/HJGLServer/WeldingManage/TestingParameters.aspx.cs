@@ -215,7 +215,7 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
                     {
                         BLL.HJGL_TestingParametersService.DeleteTestingParametersById(rowID);
                         ////删除操作日志
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测工艺参数");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测工艺参数");
                     }
                 }
                 BindGrid();

@@ -124,14 +124,14 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
             {
                 newItem.TestingParametersId = this.TestingParametersId;
                 BLL.HJGL_TestingParametersService.UpdateTestingParameters(newItem);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测工艺参数");
+                BLL.Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测工艺参数");
             }
             else
             {
                 this.TestingParametersId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingManage_TestingParameters));
                 newItem.TestingParametersId = this.TestingParametersId;
                 BLL.HJGL_TestingParametersService.AddTestingParameters(newItem);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测工艺参数");
+                BLL.Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测工艺参数");
             }
            
             ShowNotify("提交成功！", MessageBoxIcon.Success);

@@ -210,7 +210,7 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
                     {
                         BLL.HJGL_WeldingManage_WeldingProcedureService.DeleteWeldingProcedureById(rowID);
                         ////删除操作日志
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺评定台账");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺评定台账");
                     }
                 }
                 BindGrid();

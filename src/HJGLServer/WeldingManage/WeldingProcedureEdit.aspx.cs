@@ -274,7 +274,7 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
             {
                 newWeldingProcedure.WeldingProcedureId = WeldingProcedureId;
                 BLL.HJGL_WeldingManage_WeldingProcedureService.UpdateWeldingProcedure(newWeldingProcedure);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺评定台账");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺评定台账");
             }
             else
             {
@@ -284,7 +284,7 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
                 WeldingProcedureId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingProcedure_WeldingProcedure));
                 newWeldingProcedure.WeldingProcedureId = WeldingProcedureId;
                 BLL.HJGL_WeldingManage_WeldingProcedureService.AddWeldingProcedure(newWeldingProcedure);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接工艺评定台账");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接工艺评定台账");
             }
         }
 

@@ -114,7 +114,7 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
                     errorInfos += "第" + (i + 1) + "行：" + errorInfo + "</br>";
                 }
             }
-            BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "导入焊接工艺评定台账");
+            BLL.Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "导入焊接工艺评定台账");
             if (!string.IsNullOrEmpty(errorInfos))
             {
                 Alert.ShowInTop("导入" + count + "条；" + errorInfos, MessageBoxIcon.Warning);

@@ -217,7 +217,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                             if (string.IsNullOrEmpty(strResult))
                             {                                
                                 BLL.Base_ComponentsService.DeleteComponentsByComponentsId(id);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "删除", id);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "删除", id);
                             }
                             else
                             {

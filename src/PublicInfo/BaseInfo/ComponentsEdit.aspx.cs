@@ -55,13 +55,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newComponents.ComponentsId = componentsId;
                 BLL.Base_ComponentsService.UpdateComponents(newComponents);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "修改", componentsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "修改", componentsId);
             }
             else
             {
                 newComponents.ComponentsId = BLL.SQLHelper.GetNewID(typeof(Model.Base_Components));
                 BLL.Base_ComponentsService.AddComponents(newComponents);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "增加", newComponents.ComponentsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", "增加", newComponents.ComponentsId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -172,7 +172,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                                 Base_DNCompareService.DeleteDNCompareByDNCompareId(id);
                                 // The same menu id as in GetButtonPower, so the log entry matches
                                 // the permission it was checked against.
-                                Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "删除", id);
+                                Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "删除", id);
                             }
                             else
                             {

@@ -58,13 +58,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newDNCompare.DNCompareId = dNCompareId;
                 BLL.Base_DNCompareService.UpdateDNCompare(newDNCompare);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "修改", dNCompareId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "修改", dNCompareId);
             }
             else
             {
                 newDNCompare.DNCompareId = BLL.SQLHelper.GetNewID(typeof(Model.Base_DNCompare));
                 BLL.Base_DNCompareService.AddDNCompare(newDNCompare);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "增加", newDNCompare.DNCompareId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", "增加", newDNCompare.DNCompareId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -170,7 +170,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                             if (string.IsNullOrEmpty(errorInfo))
                             {
                                 Base_DefectService.DeleteDefectByDefectId(id);
-                                Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "删除", id);
+                                Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "删除", id);
                             }
                             else
                             {

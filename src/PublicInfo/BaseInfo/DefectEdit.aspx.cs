@@ -53,13 +53,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newDefect.DefectId = defectId;
                 BLL.Base_DefectService.UpdateDefect(newDefect);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "修改", defectId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "修改", defectId);
             }
             else
             {
                 newDefect.DefectId = BLL.SQLHelper.GetNewID(typeof(Model.Base_Defect));
                 BLL.Base_DefectService.AddDefect(newDefect);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "增加", newDefect.DefectId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", "增加", newDefect.DefectId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -58,13 +58,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newDetectionRate.DetectionRateId = detectionRateId;
                 BLL.Base_DetectionRateService.UpdateDetectionRate(newDetectionRate);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0007", "修改", detectionRateId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0007", "修改", detectionRateId);
             }
             else
             {
                 newDetectionRate.DetectionRateId = BLL.SQLHelper.GetNewID(typeof(Model.Base_DetectionRate));
                 BLL.Base_DetectionRateService.AddDetectionRate(newDetectionRate);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0007", "增加", newDetectionRate.DetectionRateId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0007", "增加", newDetectionRate.DetectionRateId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

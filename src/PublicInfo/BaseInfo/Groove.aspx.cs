@@ -202,7 +202,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                                 BLL.Base_GrooveTypeService.DeleteGrooveTypeByGrooveTypeId(id);
                                 // This log uses the same menu identifier as the rights check in
                                 // GetButtonPower.
-                                BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "删除", id);//删除日志
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "删除", id);//删除日志
                             }
                             else
                             {

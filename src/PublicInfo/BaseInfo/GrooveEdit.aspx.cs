@@ -55,13 +55,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newGrooveType.GrooveTypeId = grooveTypeId;
                 BLL.Base_GrooveTypeService.UpdateGrooveType(newGrooveType);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "修改", grooveTypeId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "修改", grooveTypeId);
             }
             else
             {
                 newGrooveType.GrooveTypeId = BLL.SQLHelper.GetNewID(typeof(Model.Base_GrooveType));
                 BLL.Base_GrooveTypeService.AddGrooveType(newGrooveType);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "增加", newGrooveType.GrooveTypeId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", "增加", newGrooveType.GrooveTypeId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -182,7 +182,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                             if (string.IsNullOrEmpty(result))
                             {
                                 BLL.Base_PipingClassService.DeletePipingClassByPipingClassId(id);
-                                BLL.Sys_LogService.AddLog("2", CurrUser.LoginProjectId, CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "删除", id);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, CurrUser.LoginProjectId, CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "删除", id);
                             }
                             else
                             {

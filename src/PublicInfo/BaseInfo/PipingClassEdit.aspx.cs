@@ -57,13 +57,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newPipingClass.PipingClassId = pipingClassId;
                 BLL.Base_PipingClassService.UpdatePipingClass(newPipingClass);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "修改", pipingClassId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "修改", pipingClassId);
             }
             else
             {
                 newPipingClass.PipingClassId = BLL.SQLHelper.GetNewID(typeof(Model.Base_PipingClass));
                 BLL.Base_PipingClassService.AddPipingClass(newPipingClass);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "增加", newPipingClass.PipingClassId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", "增加", newPipingClass.PipingClassId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

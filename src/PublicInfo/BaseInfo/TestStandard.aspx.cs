@@ -155,7 +155,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                             if (string.IsNullOrEmpty(strInfo))
                             {
                                 BLL.Base_TestStandardService.DeleteTestStandardById(id);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "删除", id);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "删除", id);
                             }
                             else
                             {

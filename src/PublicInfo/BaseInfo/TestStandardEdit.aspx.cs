@@ -50,13 +50,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                 {
                     newtestStandard.TestStandardId = testStandardId;
                     BLL.Base_TestStandardService.UpdateTestStandard(newtestStandard);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "修改", testStandardId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "修改", testStandardId);
                 }
                 else
                 {
                     newtestStandard.TestStandardId = BLL.SQLHelper.GetNewID(typeof(Model.Base_TestStandard));
                     BLL.Base_TestStandardService.AddTestStandard(newtestStandard);
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "增加", newtestStandard.TestStandardId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", "增加", newtestStandard.TestStandardId);
                 }
                 ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

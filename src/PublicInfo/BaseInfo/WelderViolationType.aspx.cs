@@ -157,7 +157,7 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                             if (string.IsNullOrEmpty(strInfo))
                             {
                                 BLL.WelderViolationTypeService.DeleteWelderViolationType(id);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "删除", id);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "删除", id);
                             }
                             else
                             {

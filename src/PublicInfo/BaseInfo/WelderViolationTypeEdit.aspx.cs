@@ -79,14 +79,14 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newItem.WelderViolationTypeId = WelderViolationTypeId;
                 BLL.WelderViolationTypeService.UpdateWelderViolationType(newItem);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "修改", newItem.WelderViolationTypeId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "修改", newItem.WelderViolationTypeId);
             }
             else
             {
                 newItem.WelderViolationTypeId = SQLHelper.GetNewID(typeof(Model.Base_WelderViolationType));
                 WelderViolationTypeId = newItem.WelderViolationTypeId;
                 BLL.WelderViolationTypeService.AddWelderViolationType(newItem);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "增加", newItem.WelderViolationTypeId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", "增加", newItem.WelderViolationTypeId);
             }
 
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);

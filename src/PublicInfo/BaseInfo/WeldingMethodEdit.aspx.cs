@@ -69,13 +69,13 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
             {
                 newWeldingMethod.WeldingMethodId = weldingMethodId;
                 BLL.Base_WeldingMethodService.UpdateWeldingMethod(newWeldingMethod);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0010", "修改", weldingMethodId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0010", "修改", weldingMethodId);
             }
             else
             {
                 newWeldingMethod.WeldingMethodId = BLL.SQLHelper.GetNewID(typeof(Model.Base_WeldingMethod));
                 BLL.Base_WeldingMethodService.AddWeldingMethod(newWeldingMethod);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0010", "增加", newWeldingMethod.WeldingMethodId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0010", "增加", newWeldingMethod.WeldingMethodId);
             }
             ShowNotify(Resources.Lan.SaveSuccessfully, MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -219,7 +219,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                             if (string.IsNullOrEmpty(res))
                             {
                                 BLL.FileControl_CompanyStandardsService.DeleteCompanyStandardsById(rowID);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "删除", rowID);
                             }
                             else
                             {

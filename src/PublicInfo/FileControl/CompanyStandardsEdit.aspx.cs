@@ -134,7 +134,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
             {
                 newCompanyStandards.CompanyStandardsId = CompanyStandardsId;
                 BLL.FileControl_CompanyStandardsService.UpdateCompanyStandards(newCompanyStandards);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "修改", newCompanyStandards.CompanyStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "修改", newCompanyStandards.CompanyStandardsId);
             }
             else
             {
@@ -143,7 +143,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                 CompanyStandardsId = SQLHelper.GetNewID(typeof(Model.FileControl_CompanyStandards));
                 newCompanyStandards.CompanyStandardsId = CompanyStandardsId;
                 BLL.FileControl_CompanyStandardsService.AddCompanyStandards(newCompanyStandards);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "增加", newCompanyStandards.CompanyStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "6C2AB5BD-7285-4EA7-B3C3-94746E9FFDB3", "增加", newCompanyStandards.CompanyStandardsId);
             }
             // State "1" closes the window with a postback so the list refreshes. State "0" keeps
             // it open, as the attachment upload does.

@@ -218,7 +218,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                             if (string.IsNullOrEmpty(res))
                             {
                                 BLL.FileControl_DomesticLawsRegulationsService.DeleteDomesticLawsRegulationsById(rowID);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "删除", rowID);
                             }
                             else
                             {

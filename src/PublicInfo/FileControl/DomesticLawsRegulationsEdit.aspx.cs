@@ -134,7 +134,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
             {
                 newDomesticLawsRegulations.DomesticLawsRegulationsId = DomesticLawsRegulationsId;
                 BLL.FileControl_DomesticLawsRegulationsService.UpdateDomesticLawsRegulations(newDomesticLawsRegulations);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "修改", newDomesticLawsRegulations.DomesticLawsRegulationsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "修改", newDomesticLawsRegulations.DomesticLawsRegulationsId);
             }
             else
             {
@@ -143,7 +143,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                 DomesticLawsRegulationsId = SQLHelper.GetNewID(typeof(Model.FileControl_DomesticLawsRegulations));
                 newDomesticLawsRegulations.DomesticLawsRegulationsId = DomesticLawsRegulationsId;
                 BLL.FileControl_DomesticLawsRegulationsService.AddDomesticLawsRegulations(newDomesticLawsRegulations);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "增加", newDomesticLawsRegulations.DomesticLawsRegulationsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E968A3B0-8BEF-4584-9589-4DF32F46A757", "增加", newDomesticLawsRegulations.DomesticLawsRegulationsId);
             }
             // State "1" closes the window with a postback so the list refreshes. State "0" keeps
             // it open, as the attachment upload does.

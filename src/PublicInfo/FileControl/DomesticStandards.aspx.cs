@@ -217,7 +217,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                             if (string.IsNullOrEmpty(strInfo))
                             {
                                 BLL.FileControl_DomesticStandardsService.DeleteDomesticStandardsById(rowID);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "删除", rowID);
                             }
                             else
                             {

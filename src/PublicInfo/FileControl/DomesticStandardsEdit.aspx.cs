@@ -139,7 +139,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
             {
                 newDomesticStandards.DomesticStandardsId = this.DomesticStandardsId;
                 BLL.FileControl_DomesticStandardsService.UpdateDomesticStandards(newDomesticStandards);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "修改", newDomesticStandards.DomesticStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "修改", newDomesticStandards.DomesticStandardsId);
             }
             else
             {
@@ -148,7 +148,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                 this.DomesticStandardsId = SQLHelper.GetNewID(typeof(Model.FileControl_DomesticStandards));
                 newDomesticStandards.DomesticStandardsId = this.DomesticStandardsId;
                 BLL.FileControl_DomesticStandardsService.AddDomesticStandards(newDomesticStandards);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "增加", newDomesticStandards.DomesticStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "44141764-C129-4E0B-A548-BB30748FB28A", "增加", newDomesticStandards.DomesticStandardsId);
             }
             // State "0" is the silent save used before attaching. It skips the notice and keeps
             // the window open so the uploader can show.

@@ -204,7 +204,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                             if (string.IsNullOrEmpty(strInfo))
                             {
                                 BLL.FileControl_ForeignStandardsService.DeleteForeignStandards(rowID);
-                                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "删除", rowID);
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "删除", rowID);
                             }
                             else
                             {

@@ -130,7 +130,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
             {
                 newForeignStandardsId.ForeignStandardsId = this.ForeignStandardsId;
                 BLL.FileControl_ForeignStandardsService.UpdateForeignStandards(newForeignStandardsId);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "修改", newForeignStandardsId.ForeignStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "修改", newForeignStandardsId.ForeignStandardsId);
             }
             else
             {
@@ -139,7 +139,7 @@ namespace FineUIPro.Web.PublicInfo.FileControl
                 this.ForeignStandardsId = SQLHelper.GetNewID(typeof(Model.FileControl_ForeignStandards));
                 newForeignStandardsId.ForeignStandardsId = this.ForeignStandardsId;
                 BLL.FileControl_ForeignStandardsService.AddForeignStandards(newForeignStandardsId);
-                BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "增加", newForeignStandardsId.ForeignStandardsId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "49F3E237-B051-41A3-8842-7309F11E4BF8", "增加", newForeignStandardsId.ForeignStandardsId);
             }
             if (state == "1")
             {

@@ -229,7 +229,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                     newDetectionTime.ProjectSoft = this.CurrUser.LoginSystemId;
                     Funs.DB.PV_DetectionTime.InsertOnSubmit(newDetectionTime);
                     Funs.DB.SubmitChanges();
-                    BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测时机信息");
+                    BLL.Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测时机信息");
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                         upDetectionTime.Remark = this.txtRemark.Text.Trim();
                         upDetectionTime.ProjectSoft = this.CurrUser.LoginSystemId;
                         Funs.DB.SubmitChanges();
-                        BLL.Sys_LogService.AddLog("2", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测时机信息");
+                        BLL.Sys_LogService.AddLog(Const.System_2, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改检测时机信息");
                     }
                 }
 
