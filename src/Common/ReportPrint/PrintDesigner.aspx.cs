@@ -48,7 +48,7 @@ namespace FineUIPro.Web.common.ReportPrint
         {
             if (CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8FA7237E-DB0C-436C-6666-8C3A560EE688", "提交"))
             {
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.drpPrintReport.SelectedItem.Text);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.drpPrintReport.SelectedItem.Text);
                 Response.Redirect("ExPrintSet.aspx?reportId=" + this.drpPrintReport.SelectedValue + "&reportName=" + this.drpPrintReport.SelectedItem.Text + "&projectId=" + 0);
             }
             else

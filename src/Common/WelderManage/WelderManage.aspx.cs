@@ -203,7 +203,7 @@ namespace FineUIPro.Web.common.WelderManage
                         BLL.HJGL_WelderQualifiedProjectService.DeleteWelderQualifiedProjectByWED_ID(WED_ID);
                         BLL.HJGL_PersonManageService.DeleteBSWelder(WED_ID);
                         ////// 增加操作履历信息
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊工信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊工信息");
                         isDeleted = true;
                     }
                     else

@@ -191,13 +191,13 @@ namespace FineUIPro.Web.common.WelderManage
             if (string.IsNullOrEmpty(WED_ID))
             {
                 BLL.HJGL_PersonManageService.AddBSWelder(person);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加人员信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加人员信息");
             }
             else
             {
                 person.WED_ID = WED_ID;
                 BLL.HJGL_PersonManageService.UpdateBSWelder(person);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改人员信息！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改人员信息！");
             }
         }
         #endregion

@@ -511,13 +511,13 @@ namespace FineUIPro.Web.HJGL.CheckManage
                 this.TestingReportPrintId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_TestingReportPrint));
                 reportPrint.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.AddTestingReportPrint(reportPrint);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId , this.CurrUser.UserId, "添加磁粉检测报告");
+                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId , this.CurrUser.UserId, "添加磁粉检测报告");
             }
             else
             {
                 reportPrint.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.UpdateTestingReportPrint(reportPrint);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId , this.CurrUser.UserId, "修改磁粉检测报告");
+                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId , this.CurrUser.UserId, "修改磁粉检测报告");
             }
 
             ShowNotify("提交成功！", MessageBoxIcon.Success);

@@ -383,13 +383,13 @@ namespace FineUIPro.Web.HJGL.CheckManage
                 this.TestingReportPrintId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_TestingReportPrint));
                 rt.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.AddTestingReportPrint(rt);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加渗透检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加渗透检测报告");
             }
             else
             {
                 rt.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.UpdateTestingReportPrint(rt);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改渗透检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改渗透检测报告");
             }
           
             ShowNotify("提交成功！", MessageBoxIcon.Success);

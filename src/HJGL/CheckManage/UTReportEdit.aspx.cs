@@ -523,13 +523,13 @@ namespace FineUIPro.Web.HJGL.CheckManage
                 this.TestingReportPrintId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_TestingReportPrint));
                 newReport.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.AddTestingReportPrint(newReport);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝超声检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊缝超声检测报告");
             }
             else
             {
                 newReport.TestingReportPrintId = this.TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.UpdateTestingReportPrint(newReport);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝超声检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝超声检测报告");
             }
             // After saving, the notification is shown and the hosting window is hidden.
             ShowNotify("提交成功！", MessageBoxIcon.Success);

@@ -558,13 +558,13 @@ namespace FineUIPro.Web.HJGL.CheckManage
                 TestingReportPrintId = SQLHelper.GetNewID(typeof(Model.HJGL_CH_TestingReportPrint));
                 testingReportPrint.TestingReportPrintId = TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.AddTestingReportPrint(testingReportPrint);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加射线检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加射线检测报告");
             }
             else
             {
                 testingReportPrint.TestingReportPrintId = TestingReportPrintId;
                 BLL.HJGL_TestingReportPrintService.UpdateTestingReportPrint(testingReportPrint);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改射线检测报告");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改射线检测报告");
             }
             ShowNotify("提交成功！", MessageBoxIcon.Success);
             // Closes the hosting dialog once the save is done.

@@ -266,7 +266,7 @@ namespace FineUIPro.Web.HJGL.DataIn
                 {
                     string rowID = Grid1.DataKeys[rowIndex][0].ToString();
                     BLL.DataInTempService.DeleteDataInTempByDataInTempID(rowID);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除导入信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除导入信息");
                 }
 
                 Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);

@@ -65,7 +65,7 @@ namespace FineUIPro.Web.HJGL.DataIn
                 // The row is corrected: its error notes go until the next 保存 checks it again.
                 getDataInTemp.ToopValue = null;
                 Funs.DB.SubmitChanges();
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改导入信息");
+                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改导入信息");
             }
             ShowNotify("保存成功！", MessageBoxIcon.Success);
             PageContext.RegisterStartupScript(ActiveWindow.GetHideRefreshReference());

@@ -242,7 +242,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     }
                     BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(report);
                 }
-                BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "生成硬度检测报告！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "生成硬度检测报告！");
                 ShowNotify("成功生成硬度检测报告！", MessageBoxIcon.Success);
                 BindGrid();
             }

@@ -433,7 +433,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         }
                     }
                     BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportByCH_HardTestReportID(this.HardTestReportId);
-                    BLL.Sys_LogService.AddLog("3", check.ProjectId, this.CurrUser.UserId, "撤消硬度检测报告");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, check.ProjectId, this.CurrUser.UserId, "撤消硬度检测报告");
                     Alert.ShowInTop("撤消成功！", MessageBoxIcon.Success);
                     this.InitTreeMenu();//加载树
                     this.Grid1.DataSource = null;
@@ -490,7 +490,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                         BLL.HJGL_CH_HardTestResultService.DeleteHardTestResultsyHardTestReportId(this.HardTestReportId);
                         BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportItemByCH_HardTestReportID(this.HardTestReportId);
                         BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportByCH_HardTestReportID(this.HardTestReportId);
-                        BLL.Sys_LogService.AddLog("3", projectId, this.CurrUser.UserId, "删除硬度检测报告");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, projectId, this.CurrUser.UserId, "删除硬度检测报告");
                         Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                         this.InitTreeMenu();//加载树
                         this.Grid1.DataSource = null;

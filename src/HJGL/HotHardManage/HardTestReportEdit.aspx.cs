@@ -317,7 +317,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     ch_hardTestReport.TestCount = Funs.GetNewIntOrZero(this.txtTestCount.Text.Trim());
                     ch_hardTestReport.ExecStandard = this.txtExecStandard.Text.Trim();
                     BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(ch_hardTestReport);
-                    BLL.Sys_LogService.AddLog("3", ch_hardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度检测报告信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, ch_hardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度检测报告信息");
                 }
 
                 this.CollectGridJointInfo();

@@ -482,7 +482,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     }
                     BLL.HJGL_CH_HardTestResultService.DeleteHardTestResultsyHardTestReportId(this.HardTestReportId);
                     BLL.HJGL_CH_HardTestReportService.DeleteCH_HardTestReportByCH_HardTestReportID(this.HardTestReportId);
-                    BLL.Sys_LogService.AddLog("3", strProjectId, this.CurrUser.UserId, "删除硬度委托");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, strProjectId, this.CurrUser.UserId, "删除硬度委托");
                     Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                     this.InitTreeMenu();
                     this.Grid1.DataSource = null;

@@ -232,12 +232,12 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     {
                         BLL.HJGL_CH_HardTestReportService.AddCH_HardTestReport(CH_HardTestReport);
                         this.HardTestReportId = CH_HardTestReport.HardTestReportId;
-                        BLL.Sys_LogService.AddLog("3", CH_HardTestReport.ProjectId, this.CurrUser.UserId, "添加硬度委托信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CH_HardTestReport.ProjectId, this.CurrUser.UserId, "添加硬度委托信息");
                     }
                     else
                     {
                         BLL.HJGL_CH_HardTestReportService.UpdateCH_HardTestReport(CH_HardTestReport);
-                        BLL.Sys_LogService.AddLog("3", CH_HardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CH_HardTestReport.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
                     }
                 }
                 ShowNotify("提交成功！", MessageBoxIcon.Success);

@@ -543,7 +543,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 }
                 // The log entry and the success message are written even when every selected pair
                 // was skipped as already reported.
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId,this.CurrUser.UserId, "生成硬度检测记录！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId,this.CurrUser.UserId, "生成硬度检测记录！");
                 ShowNotify("成功生成硬度检测记录！", MessageBoxIcon.Success);
                 BindGrid();
             }

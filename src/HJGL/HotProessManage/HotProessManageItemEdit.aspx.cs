@@ -327,7 +327,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     // grid below, so rows removed in the grid are dropped from the database too.
                     BLL.HJGL_HotProessManageEditService.DeleteHotProessItemByHotProessId(this.HotProessId);
 
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改热处理单信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改热处理单信息");
                 }
                 else
                 {
@@ -336,7 +336,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     // use the same id instead of inserting a second record.
                     this.HotProessId = newHotProess.HotProessId;
                     BLL.HJGL_HotProessManageEditService.AddHotProess(newHotProess);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加热处理单信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加热处理单信息");
                 }
                 // The grid is read only after the header is saved, because each item needs
                 // this.HotProessId, which a new record only gets here.

@@ -507,7 +507,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     //热处理委托
                     HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustItemByCH_HotProessTrustID(this.HotProessTrustId);
                     HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustByCH_HotProessTrustID(this.HotProessTrustId);
-                    BLL.Sys_LogService.AddLog("3", TrustInfo.ProjectId, this.CurrUser.UserId, "删除热处理委托");
+                    BLL.Sys_LogService.AddLog(Const.System_3, TrustInfo.ProjectId, this.CurrUser.UserId, "删除热处理委托");
                     Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                     this.InitTreeMenu();
                     this.SetTextTemp();

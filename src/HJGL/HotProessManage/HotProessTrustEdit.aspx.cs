@@ -275,7 +275,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 {
                     model.HotProessTrustId = this.HotProessTrustId;
                     BLL.HJGL_CH_HotProessTrustService.UpdateCH_HotProessTrust(model);
-                    BLL.Sys_LogService.AddLog("3", this.ProjectId, this.CurrUser.UserId, "修改热处理委托信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.ProjectId, this.CurrUser.UserId, "修改热处理委托信息");
                 }
                 else
                 {
@@ -283,7 +283,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     model.HotProessTrustId = this.HotProessTrustId;
                     model.TrustType = "1";
                     BLL.HJGL_CH_HotProessTrustService.AddCH_HotProessTrust(model);
-                    BLL.Sys_LogService.AddLog("3", this.ProjectId, this.CurrUser.UserId, "添加热处理委托信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.ProjectId, this.CurrUser.UserId, "添加热处理委托信息");
                 }
 
                 BLL.HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustItemByCH_HotProessTrustID(this.HotProessTrustId);

@@ -379,7 +379,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     BLL.HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustByCH_HotProessTrustID(this.HotProessTrustId);
                     // Log type "3" is written with the login project, not the deleted order's
                     // project.
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修热处理委托");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修热处理委托");
                     Alert.ShowInTop("删除成功！", MessageBoxIcon.Information);
                     // The tree is rebuilt so the deleted order's node disappears. The grid is
                     // emptied directly instead of requerying.

@@ -246,7 +246,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 {
                     newHotProessTrust.HotProessTrustId = HotProessTrustId;
                     BLL.HJGL_CH_HotProessTrustService.UpdateCH_HotProessTrust(newHotProessTrust);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修热处理委托信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修热处理委托信息");
                 }
                 else
                 {
@@ -254,7 +254,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                     newHotProessTrust.HotProessTrustId = HotProessTrustId;
                     newHotProessTrust.TrustType = "2";
                     BLL.HJGL_CH_HotProessTrustService.AddCH_HotProessTrust(newHotProessTrust);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加返修热处理委托信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加返修热处理委托信息");
                 }
                 //删除原来的焊口信息
                 HJGL_CH_HotProessTrustService.DeleteCH_HotProessTrustItemByCH_HotProessTrustID(HotProessTrustId);               

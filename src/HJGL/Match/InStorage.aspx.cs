@@ -187,7 +187,7 @@ namespace FineUIPro.Web.HJGL.Match
                         string id = Grid1.DataKeys[index][0].ToString();
                         BLL.HJGL_Match_InStorageItemService.DelInStorageItemByInStorageId(id);
                         BLL.HJGL_Match_InStorageService.DeleteHJGL_Match_InStorage(id);
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "删除进料单信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "删除进料单信息");
                     }
                     BindGrid();
                     ShowNotify("删除数据成功!");

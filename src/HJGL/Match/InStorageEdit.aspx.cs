@@ -224,7 +224,7 @@ namespace FineUIPro.Web.HJGL.Match
             {
                 this.InStorageId = InStorage.InStorageId = SQLHelper.GetNewID(typeof(Model.HJGL_Match_InStorage));
                 BLL.HJGL_Match_InStorageService.AddHJGL_Match_InStorage(InStorage);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
             }
             else
             {
@@ -248,7 +248,7 @@ namespace FineUIPro.Web.HJGL.Match
                 BLL.HJGL_Match_InStorageService.UpdateHJGL_Match_InStorage(InStorage);
 
                 BLL.HJGL_Match_InStorageItemService.DelInStorageItemByInStorageId(this.InStorageId);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
             }
 
             foreach (JObject mergedRow in Grid1.GetMergedData())

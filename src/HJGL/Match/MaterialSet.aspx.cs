@@ -199,7 +199,7 @@ namespace FineUIPro.Web.HJGL.Match
                     {
                         string MaterialId = Grid1.DataKeys[rowIndex][0].ToString();
                         HJGL_Match_MaterialService.DeleteMaterial(MaterialId);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管道组成件信息信息");
+                        BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管道组成件信息信息");
                     }
                     this.BindGrid();
                     ShowNotify("删除数据成功!");

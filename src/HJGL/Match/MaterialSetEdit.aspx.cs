@@ -96,13 +96,13 @@ namespace FineUIPro.Web.HJGL.Match
             {
                 this.MaterialId = newMaterial.MaterialId = SQLHelper.GetNewID(typeof(Model.HJGL_Match_Material));
                 BLL.HJGL_Match_MaterialService.AddMaterial(newMaterial);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
             }
             else
             {
                 newMaterial.MaterialId = this.MaterialId;
                 BLL.HJGL_Match_MaterialService.UpdateMaterial(newMaterial);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
             }
         }
         #endregion

@@ -398,7 +398,7 @@ namespace FineUIPro.Web.HJGL.Match
                     {
                         BLL.HJGL_Match_PipeMaterialService.DeleteHJGL_Match_PipeMaterial(id);
                         // One log entry is written per deleted row.
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管线组成件对应表");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管线组成件对应表");
                     }
                 }
                 ShowNotify("删除成功！", MessageBoxIcon.Success);

@@ -128,13 +128,13 @@ namespace FineUIPro.Web.HJGL.Match
                 {
                     MaterialPipe.NeedCount = MaterialPipe.NeedCount + newMaterial.NeedCount;
                     BLL.HJGL_Match_PipeMaterialService.UpdateHJGL_Match_PipeMaterial(MaterialPipe);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管道组成件信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管道组成件信息");
                 }
                 else
                 {
                     newMaterial.PipeMaterialId = BLL.SQLHelper.GetNewID(typeof(Model.HJGL_Match_PipeMaterial));
                     BLL.HJGL_Match_PipeMaterialService.AddHJGL_Match_PipeMaterial(newMaterial);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加管道组成件信息");
                 }
             }
             else
@@ -146,7 +146,7 @@ namespace FineUIPro.Web.HJGL.Match
                     newMaterial.ISO_ID = oldMaterialPipe.ISO_ID;
                     newMaterial.UsedCount = oldMaterialPipe.UsedCount;
                     BLL.HJGL_Match_PipeMaterialService.UpdateHJGL_Match_PipeMaterial(newMaterial);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管道组成件信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管道组成件信息");
                 }
             }
         }

@@ -118,7 +118,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                         // parent.
                         BLL.HJGL_EMaterialRegistService.DeleteEMaterialRegistItem(this.CurrUser.LoginProjectId, id);
                         BLL.HJGL_EMaterialRegistService.DeleteEMaterialRegist(id);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
                     }
                     BindGrid();
                 }

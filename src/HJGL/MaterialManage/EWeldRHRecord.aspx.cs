@@ -119,7 +119,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                         string rowID = Grid1.DataKeys[index][0].ToString();
                         HJGL_EWeldRHRecordService.DeleteEWeldRHRecordItem(rowID);
                         HJGL_EWeldRHRecordService.DeleteEWeldRHRecord(rowID);
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "删除焊丝烘烤记录！");
+                        BLL.Sys_LogService.AddLog(Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "删除焊丝烘烤记录！");
                     }
                     BindGrid();
                 }

@@ -142,13 +142,13 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 {
                     BLL.HJGL_EWeldRHRecordService.DeleteEWeldRHRecordItem(this.EWeldRHRecordId);
                 }
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材库温湿度记录！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材库温湿度记录！");
             }
             else
             {
                 newModel.EWeldRHRecordId = SQLHelper.GetNewID(typeof(Model.HJGL_EWeldRHRecord));
                 BLL.HJGL_EWeldRHRecordService.AddEWeldRHRecord(newModel);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材库温湿度记录！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材库温湿度记录！");
             }
 
             #region 明细

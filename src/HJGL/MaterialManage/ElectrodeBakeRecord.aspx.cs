@@ -116,7 +116,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                         // The grid is rebound and a log entry written once for each deleted
                         // record, inside the loop.
                         BindGrid();
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
                     }
                 }
             }

@@ -188,7 +188,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 // On update all existing detail rows are deleted before the grid rows are inserted
                 // again under new IDs.
                 BLL.ElectrodeBakeService.DeleteElectrodeBakeItem(electrodeBake.ElectrodeID);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊丝烘烤记录！");
+                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊丝烘烤记录！");
             }
             else
             {
@@ -197,7 +197,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 electrodeBake.EType = "1";
                 electrodeBake.ElectrodeID = SQLHelper.GetNewID(typeof(Model.HJGL_ElectrodeBake));
                 BLL.ElectrodeBakeService.AddElectrodeBake(electrodeBake);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
+                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
             }
             // Every row left in the grid is inserted, changed or not; on an update the detail
             // rows have already been deleted above.

@@ -139,7 +139,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                         // left pointing at a removed header.
                         BLL.HJGL_ElectrodeRecoveryService.DeleteElectrodeRecoveryItem(this.CurrUser.LoginProjectId, id);
                         BLL.HJGL_ElectrodeRecoveryService.DeleteElectrodeRecovery(id);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
                     }
                     // The grid is rebound once after all selected rows are processed, not once per
                     // row.

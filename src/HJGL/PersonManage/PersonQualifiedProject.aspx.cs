@@ -137,7 +137,7 @@ namespace FineUIPro.Web.HJGL.PersonManage
                     BLL.HJGL_WelderQualifiedProjectService.DeleteWelderQualifiedProjectByWelderQualifiedProjectId(id);
                     // One log entry is written per deleted row, so deleting three rows adds three
                     // entries.
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工合格项目信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工合格项目信息");
                 }
 
                 // The welder id is read from the request again on this postback, so the list keeps

@@ -142,7 +142,7 @@ namespace FineUIPro.Web.HJGL.PersonManage
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.HJGL_WelderScoreService.DeleteWelderScore(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工业绩信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工业绩信息");
                     BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -191,7 +191,7 @@ namespace FineUIPro.Web.HJGL.PersonManage
                     if (judgementDelete(rowID, isShow))
                     {
                         BLL.HJGL_WelderScoreService.DeleteWelderScore(rowID);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工业绩信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工业绩信息");
                         Alert.ShowInTop("删除完成！", MessageBoxIcon.Success);
                     }
 
@@ -273,13 +273,13 @@ namespace FineUIPro.Web.HJGL.PersonManage
                 {
                     welderScore.WelderScoreId = BLL.SQLHelper.GetNewID(typeof(Model.HJGL_BS_WelderScore));
                     BLL.HJGL_WelderScoreService.AddWelderScore(welderScore);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工业绩信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工业绩信息");
                 }
                 else
                 {
                     welderScore.WelderScoreId = id;
                     BLL.HJGL_WelderScoreService.UpdateWelderScore(welderScore);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工业绩信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工业绩信息");
                 }
                 BindGrid();
                 Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

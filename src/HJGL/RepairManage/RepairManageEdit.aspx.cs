@@ -448,7 +448,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                     BLL.HJGL_RepairItemService.DeleteCH_RepairItemByCH_RepairID(this.CH_RepairID);
                     ////删除委托单
                     BLL.HJGL_RepairService.DeleteRepairByCH_RepairID(this.CH_RepairID);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修委托");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修委托");
 
                     this.ShowNotify("删除成功！", MessageBoxIcon.Success);
                     this.InitTreeMenu();

@@ -287,7 +287,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
 
                 BLL.HJGL_RepairService.UpdateCH_Trust(repair);
 
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修委托单信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修委托单信息");
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
                 // Hands the repair id back to the opening window, then closes this one and posts
                 // back the parent so its list refreshes.

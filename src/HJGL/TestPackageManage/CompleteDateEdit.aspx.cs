@@ -81,7 +81,7 @@ namespace FineUIPro.Web.HJGL.TestPackageManage
                         batch.SubmitAskDate = DateTime.Now.Date;
                         BLL.HJGL_BO_BatchService.UpdateBatch(batch);
                         ShowNotify("提交成功！", MessageBoxIcon.Success);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "录入要求完成日期");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "录入要求完成日期");
                         // This hides the dialog with a postback so the parent page can reload the
                         // batch.
                         PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -483,7 +483,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
                         BLL.HJGL_TrustManageEditService.DeleteCH_TrustItemByCH_TrustID(this.CH_TrustID);
                         BLL.HJGL_TrustManageEditService.DeleteCH_TrustByCH_TrustID(this.CH_TrustID);
                         // A log entry is written only after both deletes run.
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除无损委托");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除无损委托");
                         ShowNotify("删除成功！", MessageBoxIcon.Success);
                         this.InitTreeMenu();
                         // The deleted order is let go: the id, the fields and its items grid are

@@ -382,7 +382,7 @@ namespace FineUIPro.Web.HJGL.TrustManage
                 {
                     newHJGL_CH_Trust.CH_TrustID = CH_TrustID;
                     HJGL_TrustManageEditService.UpdateCH_Trust(newHJGL_CH_Trust);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改委托单信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改委托单信息");
 
                     // Each merged row is matched to its record by position: row i uses
                     // Grid1.DataKeys[i]. This assumes the merged data lists the rows of the

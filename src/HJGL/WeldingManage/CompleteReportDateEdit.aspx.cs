@@ -64,7 +64,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         batch.ReportFeedback = Convert.ToDateTime(this.txtReportFeedback.Text);
                         BLL.HJGL_BO_BatchService.UpdateBatchReportFeedback(batch);
                         ShowNotify("提交成功！", MessageBoxIcon.Success);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "录入完成报告反馈时间");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "录入完成报告反馈时间");
                         PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
                     }
                 }

@@ -86,7 +86,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 batchDetail.BatchDetailId = this.BatchDetailId;
                 BLL.HJGL_BO_BatchDetailService.UpdateBatchDetail(batchDetail);
 
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "探伤点口！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "探伤点口！");
                 Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
             }
             PageContext.RegisterStartupScript(ActiveWindow.GetHideRefreshReference());

@@ -453,7 +453,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             BLL.SQLHelper.ExecutSql(UpdateEX);
 
                             // One log entry is written per joint added.
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊口信息！");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊口信息！");
                         }
                         catch
                         {

@@ -767,7 +767,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             jointInfo.JOT_ID = SQLHelper.GetNewID(typeof(Model.HJGL_PW_JointInfo));
                             this.JOT_ID = jointInfo.JOT_ID;
                             BLL.HJGL_PW_JointInfoService.AddJointInfo(jointInfo);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊口信息！");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊口信息！");
                         }
                         catch
                         {
@@ -831,7 +831,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             BLL.HJGL_PW_JointInfoService.UpdateJointNoAddG(JOT_ID, this.ddlJointAttribute.SelectedValue,"Add");
                         }
 
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊口信息！");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊口信息！");
                     }
 
                     // The Sort1–Sort5 columns are recomputed from the joint number after every

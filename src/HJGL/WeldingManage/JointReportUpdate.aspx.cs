@@ -112,7 +112,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             }
             jot.Jot_WeldingDate = Convert.ToDateTime(this.txtWeldingDate.Text.Trim());
             BLL.Funs.DB.SubmitChanges();
-            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "更新日报信息！");
+            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "更新日报信息！");
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             Alert.ShowInTop("日报信息更新成功！", MessageBoxIcon.Success);
         }

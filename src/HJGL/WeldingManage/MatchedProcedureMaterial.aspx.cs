@@ -187,7 +187,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             if (mm != null && (string.IsNullOrEmpty(mm.WeldingProcedureId)))
                             {
                                 BLL.HJGL_MatchedProcedureMaterialService.DeleteMatchedProcedureMaterialById(rowID);
-                                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材料匹配工艺评定");
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除材料匹配工艺评定");
                             }
                             else
                             {

@@ -194,7 +194,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         if (judgementDelete(rowID, isShow))
                         {
                             BLL.HJGL_PW_IsoInfoService.DeleteIsoInfo(rowID);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管线信息");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除管线信息");
                             Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                         }
 

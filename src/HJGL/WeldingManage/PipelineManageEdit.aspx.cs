@@ -620,7 +620,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     newIsoInfo.ISO_ID = SQLHelper.GetNewID(typeof(Model.HJGL_PW_IsoInfo));
                     BLL.HJGL_PW_IsoInfoService.AddIsoInfo(newIsoInfo);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "增加管线信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "增加管线信息");
                 }
                 else
                 {
@@ -683,7 +683,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     // UpdateIsoInfo takes a newly built object carrying the old ISO_ID, so every
                     // field the form sets is taken from the current form values.
                     BLL.HJGL_PW_IsoInfoService.UpdateIsoInfo(newIsoInfo);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管线信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改管线信息");
                 }
                 ShowNotify("提交成功！", MessageBoxIcon.Success);
                 // Closes the hosting window and posts back to the parent so it can refresh.

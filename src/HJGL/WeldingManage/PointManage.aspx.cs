@@ -641,7 +641,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                         // 记录日志
 
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "批关闭");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "批关闭");
                         ShowNotify("批关闭成功！", MessageBoxIcon.Success);
                         this.PageInfoLoad();
                     }
@@ -690,7 +690,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         BLL.HJGL_BO_BatchService.UpdateBatchIsClosed(batch);
 
                         // 记录日志
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "批打开");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "批打开");
                         ShowNotify("批打开成功！", MessageBoxIcon.Success);
                         this.PageInfoLoad();
                     }
@@ -943,7 +943,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     }
                 }
                 //记录日志
-                BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "点口确定！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "点口确定！");
                 ShowNotify("点口成功！", MessageBoxIcon.Success);
             }
             else     //取消时
@@ -963,7 +963,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
 
                 }
                 //记录日志
-                BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "点口确定！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "点口确定！");
                 ShowNotify("取消点口！", MessageBoxIcon.Success);
             }
         }
@@ -1189,7 +1189,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 }
                             }
                             //记录日志
-                            BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "生成委托单！");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "生成委托单！");
                             ShowNotify("成功生成委托单！", MessageBoxIcon.Warning);
                         }
                         else
@@ -1350,7 +1350,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             }
                         }
                     }
-                    BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "再委托！");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "再委托！");
                     ShowNotify("成功再委托！", MessageBoxIcon.Warning);
                     this.BindGrid();
                 }
@@ -1375,7 +1375,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // The batch is deleted by the selected tree node id. Afterwards the tree is
                 // rebuilt.
                 BLL.HJGL_BO_BatchService.DeleteBatch(this.tvControlItem.SelectedNodeID);
-                BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "检验批删除");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "检验批删除");
                 ShowNotify("检验批删除成功！", MessageBoxIcon.Success);
                 this.InitTreeMenu();
                 this.PageInfoLoad();
@@ -1495,7 +1495,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 }
                 this.BindGrid();
                 //记录日志
-                BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "取消委托成功");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "取消委托成功");
                 ShowNotify("取消委托成功！", MessageBoxIcon.Success);
             }
             else

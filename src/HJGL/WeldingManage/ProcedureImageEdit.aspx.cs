@@ -247,13 +247,13 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     {
                         imageinfo.ImageId = BLL.SQLHelper.GetNewID(typeof(Model.HJGL_PW_ProcedureImageManage));
                         BLL.HJGL_ProcedureImageService.AddProcedureImage(imageinfo);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加图片信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加图片信息");
                     }
                     else
                     {
                         imageinfo.ImageId = this.ImageId;
                         BLL.HJGL_ProcedureImageService.UpdateProcedureImage(imageinfo);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改图片信息！");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改图片信息！");
                     }
                     Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
                     PageContext.RegisterStartupScript(ActiveWindow.GetHideRefreshReference());

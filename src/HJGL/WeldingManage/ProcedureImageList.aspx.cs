@@ -213,7 +213,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             System.IO.File.Delete(path1);
                         }
                         BLL.HJGL_ProcedureImageService.DeleteProcedureImage(id);
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, this.CurrUser.UserId, "删除工艺评定图片信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, CurrUser.LoginProjectId, this.CurrUser.UserId, "删除工艺评定图片信息");
                     }
                 }
                 Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);

@@ -539,7 +539,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             // Rebinds so the IsTrust markers reflect the cleared links.
             this.BindGrid();
             
-            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "取消委托成功");
+            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "取消委托成功");
             ShowNotify("取消委托成功！", MessageBoxIcon.Success);
         }
         #endregion

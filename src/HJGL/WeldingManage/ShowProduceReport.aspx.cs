@@ -194,7 +194,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     newWeldingProcedure.WeldingProcedureId = this.WeldingProcedureId;
                     BLL.HJGL_WeldingProcedureService.UpdateWeldProcedure(newWeldingProcedure);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺！");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺！");
                     Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
                     // Closes the hosting window and refreshes its parent so the edited values show
                     // up in the list.

@@ -185,7 +185,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         {
                             BLL.AttachFileService.DeleteAttachFile(BLL.Funs.RootPath, rowID, "552FBD3C-E0FF-458A-BD94-34492504E9FA");
                             BLL.HJGL_WeldHotProcessCardService.DeleteWeldHotProcessCardById(rowID);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除热处理工艺卡");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除热处理工艺卡");
                         }
                     }
                     BindGrid();

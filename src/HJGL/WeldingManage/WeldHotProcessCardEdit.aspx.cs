@@ -196,14 +196,14 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 newHotProcessCard.WeldHpcId = this.WeldHpcId;
                 BLL.HJGL_WeldHotProcessCardService.UpdateWeldHotProcessCard(newHotProcessCard);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改热处理工艺卡");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改热处理工艺卡");
             }
             else
             {
                 this.WeldHpcId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingProcedure_WeldHotProcessCard));
                 newHotProcessCard.WeldHpcId = this.WeldHpcId;
                 BLL.HJGL_WeldHotProcessCardService.AddWeldHotProcessCard(newHotProcessCard);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加热处理工艺卡");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加热处理工艺卡");
             }
 
             Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);

@@ -205,7 +205,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             BLL.AttachFileService.DeleteAttachFile(Funs.RootPath, id, "1A466D4D-EF2A-45F0-8926-8A185EBC6DFF");
                             BLL.HJGL_WeldRepairCardService.DeleteWeldRepairCardById(id);
                             // One log entry is written for each deleted card.
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修工艺卡");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除返修工艺卡");
                         }
                     }
                     this.BindGrid();

@@ -308,7 +308,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // The update runs before the log entry is written. If the update throws, no log
                 // line and no success message are produced.
                 BLL.HJGL_WeldRepairCardService.UpdateWeldRepairCard(weldRepairCard);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修工艺卡！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改返修工艺卡！");
                 Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
                 // After a successful save, this script closes the dialog window and refreshes the
                 // page that opened it.

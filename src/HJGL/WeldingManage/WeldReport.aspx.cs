@@ -539,7 +539,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                         }
                         // The report row is removed only after its joints no longer point to it.
                         BLL.HJGL_WeldReportService.DeleteWeldReportByDReportID(DReportID);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接日报");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接日报");
 
                         Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                         this.InitTreeMenu();  //重新加载树

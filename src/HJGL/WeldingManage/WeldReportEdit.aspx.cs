@@ -711,7 +711,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     newWeldReport.DReportID = this.DReportID;
                     BLL.HJGL_WeldReportService.UpdateWeldReport(newWeldReport);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接日报信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接日报信息");
                 }
                 else
                 {
@@ -720,7 +720,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     this.DReportID = SQLHelper.GetNewID(typeof(Model.HJGL_BO_WeldReportMain));
                     newWeldReport.DReportID = this.DReportID;
                     BLL.HJGL_WeldReportService.AddWeldReport(newWeldReport);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接日报信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接日报信息");
                 }
 
                 List<Model.HJGL_SpRpWeldReportItem> repitems = CollectGridJointInfo();

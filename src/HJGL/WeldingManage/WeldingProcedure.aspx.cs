@@ -219,7 +219,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     BLL.HJGL_WeldingManage_WeldingProcedureService.DeleteWeldingProcedureById(rowID);
                     // A log entry is written for each deleted row, not once per batch.
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺评定台账");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺评定台账");
                 }
             }
             BindGrid();

@@ -150,13 +150,13 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             {
                 newWeldingProcedure.IsAdd = true;
                 BLL.HJGL_WeldingProcedureService.AddWeldProcedure(newWeldingProcedure);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加图片信息");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加图片信息");
             }
             else
             {
                 newWeldingProcedure.WeldingProcedureId = this.WeldingProcedureId;
                 BLL.HJGL_WeldingProcedureService.UpdateWeldProcedure(newWeldingProcedure);
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改图片信息！");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改图片信息！");
             }
             Alert.ShowInTop("提交成功！", MessageBoxIcon.Success);
             // This hides the dialog and refreshes its parent, which rebinds the list through

@@ -325,7 +325,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 BLL.AttachFileService.DeleteAttachFile(Funs.RootPath, rowID, "F9F110BD-C417-4B4C-B61B-14046644521F");
                                 BLL.HJGL_MatchedProcedureMaterialService.DeleteMatchedProcedureMaterialById(rowID);
 
-                                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺卡");
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊接工艺卡");
                             }
                         }
                     }

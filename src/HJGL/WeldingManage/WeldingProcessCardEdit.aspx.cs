@@ -455,14 +455,14 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 {
                     newWeldingProcessCard.WeldingProcessCardId = WeldingProcessCardId;
                     BLL.HJGL_WeldingProcessCardService.UpdateWeldingProcessCard(newWeldingProcessCard);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺卡");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊接工艺卡");
                 }
                 else
                 {
                     WeldingProcessCardId = SQLHelper.GetNewID(typeof(Model.HJGL_WeldingProcedure_WeldingProcessCard));
                     newWeldingProcessCard.WeldingProcessCardId = WeldingProcessCardId;
                     BLL.HJGL_WeldingProcessCardService.AddWeldingProcessCard(newWeldingProcessCard);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接工艺卡");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊接工艺卡");
                 }
 
                 // The match is relinked on every save. This keeps the match pointing at the card,

@@ -448,14 +448,14 @@ namespace FineUIPro.Web.WeldingProcess.CheckManage
                         {
                             nDE.NDEID = this.NDEID;
                             BLL.Batch_NDEService.UpdateNDE(nDE);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "CDECC461-1897-4D88-BD13-0824E540F565", "保存", this.NDEID);
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "CDECC461-1897-4D88-BD13-0824E540F565", "保存", this.NDEID);
                         }
                         else
                         {
                             this.NDEID = BLL.SQLHelper.GetNewID(typeof(Model.Batch_NDE));
                             nDE.NDEID = this.NDEID;
                             BLL.Batch_NDEService.AddNDE(nDE);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "CDECC461-1897-4D88-BD13-0824E540F565", "保存", this.NDEID);
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "CDECC461-1897-4D88-BD13-0824E540F565", "保存", this.NDEID);
                         }
                         // Only checked rows are collected. Unchecked rows that are already stored
                         // are neither changed nor deleted.

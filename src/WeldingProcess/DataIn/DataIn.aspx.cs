@@ -199,7 +199,7 @@ Value21,Value22,Value23,Value24,Value25,Value26,Value27,Value28,Value29,Value30 
                     string tempId = Grid1.DataKeys[rowIndex][0].ToString();
                     DataInTempService.DeleteDataInTempByDataInTempID(tempId);
                     // One log entry is written per deleted row, with no record id in its details.
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "ERDXV53M-09B1-6UIO-3EFM-5DVZDF329001", "删除", string.Empty);
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "ERDXV53M-09B1-6UIO-3EFM-5DVZDF329001", "删除", string.Empty);
                 }
                 ShowNotify(Resources.Lan.DeletedSuccessfully, MessageBoxIcon.Success);
                 // Rebinding refreshes both the grid and the red-row count after the deletions.
@@ -954,7 +954,7 @@ Value21,Value22,Value23,Value24,Value25,Value26,Value27,Value28,Value29,Value30 
                                         BLL.Pipeline_PipelineDetectionTypeService.AddPipelineDetectionType(newDetection);
                                     }
                                 }
-                                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-6UIO-3EFM-5TGED48F0001", "增加", newPipeline.PipelineId);
+                                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-6UIO-3EFM-5TGED48F0001", "增加", newPipeline.PipelineId);
                             }
 
 
@@ -964,7 +964,7 @@ Value21,Value22,Value23,Value24,Value25,Value26,Value27,Value28,Value29,Value30 
                             if (getJoint1 == null)
                             {
                                 BLL.Pipeline_WeldJointService.AddWeldJoint(newJoint);
-                                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "增加", string.Empty);
+                                BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "增加", string.Empty);
                             }
                             else if (string.IsNullOrEmpty(getJoint1.WeldingDailyId))
                             {

@@ -647,7 +647,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                     BLL.Batch_PointBatchService.UpdatePointBatchClearDate(this.PointBatchId, DateTime.Now);
                     this.txtClearDate.Text = pointBatch.ClearDate.Value.ToShortDateString();
                     this.txtClearState.Text = "批结束";
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "手动结束批", this.PointBatchId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "手动结束批", this.PointBatchId);
                 }
                 Alert.ShowInTop(ShowNotify);
             }
@@ -712,7 +712,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                             Alert.ShowInTop("所属单位点口已全部生成委托单！", MessageBoxIcon.Warning);
                         }
                     }
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "生成", null);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "生成", null);
                     this.InitTreeMenu();
                     this.BindGrid();
                 }

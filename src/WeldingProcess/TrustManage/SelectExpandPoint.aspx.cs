@@ -288,7 +288,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
             }
 
             //添加日志
-            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "重新选择扩口", this.PointBatchId);
+            BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "重新选择扩口", this.PointBatchId);
 
             // Closes the dialog and posts back to the parent page so it reloads.
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

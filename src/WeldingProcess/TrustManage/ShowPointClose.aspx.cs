@@ -77,7 +77,7 @@ namespace FineUIPro.Web.WeldingProcess.TrustManage
                 Batch_PointBatchService.UpdatePointBatch(this.PointBatchId, DateTime.Now.Date);
                 
                 //添加日志
-                BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "手动点口关闭", this.PointBatchId);
+                BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "3ACE25CE-C5CE-4CEC-AD27-0D5CF1DF2F01", "手动点口关闭", this.PointBatchId);
             }
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
 

@@ -410,7 +410,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                         {
                             Pipeline_WeldJointService.DeleteWeldJointById(id);
 
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "删除", id);
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "删除", id);
                         }
                     }
                     ShowNotify(Resources.Lan.DeletedSuccessfully, MessageBoxIcon.Success);
@@ -444,7 +444,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
             BLL.Batch_NDEItemService.DeleteAllNDEInfoToWeldJoint(id);
             BLL.Pipeline_WeldJointService.DeleteWeldJointById(id);
 
-            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "删除", id);
+            BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", "删除", id);
 
             ShowNotify(Resources.Lan.DeletedSuccessfully, MessageBoxIcon.Success);
             this.BindGrid();

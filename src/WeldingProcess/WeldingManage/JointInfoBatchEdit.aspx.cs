@@ -249,7 +249,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                         {
                             Pipeline_WeldJointService.AddWeldJoint(newJoint);
                             // One log entry is written for each joint actually added.
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnAdd, string.Empty);
+                            BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnAdd, string.Empty);
 
                         }
                     }

@@ -380,7 +380,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                     if (string.IsNullOrEmpty(this.WeldJointId))
                     {
                         Pipeline_WeldJointService.AddWeldJoint(newJoint);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnAdd, string.Empty);
+                        BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnAdd, string.Empty);
                     }
                     else
                     {
@@ -402,7 +402,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                             // on "please select" are written as null.
                             newJoint.WeldJointId = this.WeldJointId;
                             Pipeline_WeldJointService.UpdateWeldJoint(newJoint);
-                            BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnModify, newJoint.WeldJointId);
+                            BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "32F5CC8C-E0F4-456C-AB88-77E36269FA50", BLL.Const.BtnModify, newJoint.WeldJointId);
                         }
                     }
                     // This closes the dialog and posts back to the parent window so its grid

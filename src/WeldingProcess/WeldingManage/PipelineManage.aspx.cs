@@ -440,7 +440,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                     if (this.judgementDelete(id, isShow))
                     {
                         Pipeline_PipelineService.DeletePipeline(id);
-                        BLL.Sys_LogService.AddLog("3", CurrUser.LoginProjectId, CurrUser.UserId, "8IDKGJE2-09B1-6UIO-3EFM-5TGED48F0001", "删除", id);
+                        BLL.Sys_LogService.AddLog(Const.System_3, CurrUser.LoginProjectId, CurrUser.UserId, "8IDKGJE2-09B1-6UIO-3EFM-5TGED48F0001", "删除", id);
                         // This notice appears once for each deleted row. Nothing reports rows that
                         // were refused.
                         ShowNotify(Resources.Lan.DeletedSuccessfully, MessageBoxIcon.Success);

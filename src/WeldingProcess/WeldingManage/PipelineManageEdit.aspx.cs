@@ -325,7 +325,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                 BLL.Pipeline_PipelineService.UpdatePipeline(newPipeline);
                 if (b)
                 {
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.MenuId, "修改", this.PipelineId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.MenuId, "修改", this.PipelineId);
                 }
             }
             else
@@ -340,7 +340,7 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                 BLL.Pipeline_PipelineService.AddPipeline(newPipeline);
                 if (b)
                 {
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.MenuId, "增加", this.PipelineId);
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, this.MenuId, "增加", this.PipelineId);
                 }
             }
         }

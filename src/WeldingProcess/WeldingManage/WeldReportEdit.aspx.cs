@@ -495,14 +495,14 @@ namespace FineUIPro.Web.WeldingProcess.WeldingManage
                     {
                         newDaily.WeldingDailyId = WeldingDailyId;
                         Pipeline_WeldingDailyService.UpdatePipeline_WeldingDaily(newDaily);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "5TYHMD2F-2582-4DEB-905E-6E9DCFEFBGHO", "修改", WeldingDailyId);
+                        BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "5TYHMD2F-2582-4DEB-905E-6E9DCFEFBGHO", "修改", WeldingDailyId);
                     }
                     else
                     {
                         WeldingDailyId = SQLHelper.GetNewID(typeof(Model.Pipeline_WeldingDaily));
                         newDaily.WeldingDailyId = WeldingDailyId;
                         Pipeline_WeldingDailyService.AddPipeline_WeldingDaily(newDaily);
-                        BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "5TYHMD2F-2582-4DEB-905E-6E9DCFEFBGHO", "增加", WeldingDailyId);
+                        BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "5TYHMD2F-2582-4DEB-905E-6E9DCFEFBGHO", "增加", WeldingDailyId);
                     }
                     #endregion
 
