@@ -318,7 +318,7 @@ namespace FineUIPro.Web.YLRQ
                     {
                         hotProessTrust.HotProessTrustId = this.HotProessTrustId;
                         Funs.DB.SubmitChanges();
-                        BLL.Sys_LogService.AddLog("4", this.ProjectId, this.CurrUser.UserId, "修改热处理委托信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.ProjectId, this.CurrUser.UserId, "修改热处理委托信息");
                     }
                     else
                     {
@@ -326,7 +326,7 @@ namespace FineUIPro.Web.YLRQ
                         hotProessTrust.HotProessTrustId = this.HotProessTrustId;
                         Funs.DB.PV_CH_HotProessTrust.InsertOnSubmit(hotProessTrust);
                         Funs.DB.SubmitChanges();
-                        BLL.Sys_LogService.AddLog("4", this.ProjectId, this.CurrUser.UserId, "添加热处理委托信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.ProjectId, this.CurrUser.UserId, "添加热处理委托信息");
                     }
 
 

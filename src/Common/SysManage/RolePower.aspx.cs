@@ -260,7 +260,7 @@ namespace FineUIPro.Web.common.SysManage
         {
             this.MenuModuleId = tvSystem.SelectedNode.NodeID;
             this.lbSystemName.Text = "     系统：" + tvSystem.SelectedNode.Text.Trim();
-            if (MenuModuleId == "4")
+            if (MenuModuleId == Const.System_4)
             {
                 this.lbSystemName.Text += "(暂未开放！)";
             }

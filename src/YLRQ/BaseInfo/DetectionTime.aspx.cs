@@ -110,7 +110,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                         Funs.DB.PV_DetectionTime.DeleteOnSubmit(deleteDetectionTime);
                         Funs.DB.SubmitChanges();
                     }
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测时机信息");
+                    BLL.Sys_LogService.AddLog(Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测时机信息");
                     this.BindGrid();
                     PageContext.RegisterStartupScript("onNewButtonClick();");
                 }
@@ -151,7 +151,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                     {
                         Funs.DB.PV_DetectionTime.DeleteOnSubmit(q);
                         Funs.DB.SubmitChanges();
-                        BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测时机信息");
+                        BLL.Sys_LogService.AddLog(Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测时机信息");
                         Alert.ShowInTop("删除完成！", FineUIPro.MessageBoxIcon.Success);
                     }
 

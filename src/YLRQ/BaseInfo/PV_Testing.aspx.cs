@@ -112,7 +112,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                 BLL.Funs.DB.PV_TestMethod.DeleteOnSubmit(Q);
                 BLL.Funs.DB.SubmitChanges();
             }
-            BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测方法信息");
+            BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测方法信息");
             this.BindGrid();
             PageContext.RegisterStartupScript("onNewButtonClick();");
 
@@ -142,7 +142,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                         BLL.Funs.DB.PV_TestMethod.DeleteOnSubmit(q);
                         BLL.Funs.DB.SubmitChanges();
                     }
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测方法信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除检测方法信息");
                     Alert.ShowInTop("删除完成！", FineUIPro.MessageBoxIcon.Success);
                 }
 
@@ -219,7 +219,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                     newDetectionTime.Ndt_Id = System.Guid.NewGuid().ToString();
                     BLL.Funs.DB.PV_TestMethod.InsertOnSubmit(newDetectionTime);
                     BLL.Funs.DB.SubmitChanges();
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测方法信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加检测方法信息");
                 }
                 else
                 {
@@ -241,7 +241,7 @@ namespace FineUIPro.Web.YLRQ.BaseInfo
                     upDetectionTime.Ndt_Remarks = this.txtRemark.Text.Trim();
                     upDetectionTime.Ndt_ProjectSoft = this.CurrUser.LoginSystemId;
                     Funs.DB.SubmitChanges();
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改探伤类型信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_4, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改探伤类型信息");
                 }
 
                 this.BindGrid();

@@ -178,7 +178,7 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                 }
                 Funs.DB.PV_WeldInformation.InsertAllOnSubmit(woldInfos);
                 Funs.DB.SubmitChanges();
-                 BLL.Sys_LogService.AddLog("4", this.CurrUser.Account, this.CurrUser.UserId, ("批量添加焊缝信息！"));
+                 BLL.Sys_LogService.AddLog(Const.System_4, this.CurrUser.Account, this.CurrUser.UserId, ("批量添加焊缝信息！"));
 
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
                 ShowNotify("提交成功！", MessageBoxIcon.Success);

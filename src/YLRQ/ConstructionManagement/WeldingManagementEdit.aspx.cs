@@ -219,12 +219,12 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
                     weldInfo.WeldingId =  Guid.NewGuid().ToString();
                     Funs.DB.PV_WeldInformation.InsertOnSubmit(weldInfo);
                     Funs.DB.SubmitChanges();
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.Account, this.CurrUser.UserId, ("添加焊缝信息！"));
+                    BLL.Sys_LogService.AddLog(Const.System_4, this.CurrUser.Account, this.CurrUser.UserId, ("添加焊缝信息！"));
                 }
                 else
                 {
                     Funs.DB.SubmitChanges();
-                    BLL.Sys_LogService.AddLog("4", this.CurrUser.Account, this.CurrUser.UserId, ("修改焊缝信息！"));
+                    BLL.Sys_LogService.AddLog(Const.System_4, this.CurrUser.Account, this.CurrUser.UserId, ("修改焊缝信息！"));
                 }
 
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());

@@ -199,7 +199,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                 {
                     newHardProessTrust.HardProessTrustId = this.HardProessTrustId;
                     Funs.DB.SubmitChanges();
-                    Sys_LogService.AddLog("4", this.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
+                    Sys_LogService.AddLog(Const.System_4, this.ProjectId, this.CurrUser.UserId, "修改硬度委托信息");
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     newHardProessTrust.CreateDate = newHardProessTrust.CreateTime = DateTime.Now;
                     Funs.DB.PV_CH_HardProessTrust.InsertOnSubmit(newHardProessTrust);
                     Funs.DB.SubmitChanges();
-                    Sys_LogService.AddLog("4", this.ProjectId, this.CurrUser.UserId, "添加硬度委托信息");
+                    Sys_LogService.AddLog(Const.System_4, this.ProjectId, this.CurrUser.UserId, "添加硬度委托信息");
                 }
                 //删除子表数据
                 var hardProessItems = (from x in Funs.DB.PV_HardProessItem where x.HardProessTrustId == this.HardProessTrustId select x);

@@ -482,7 +482,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
                 // heat-treatment check.
                 Funs.DB.PV_CH_HardProessTrust.InsertOnSubmit(newHotInfo);
                 Funs.DB.SubmitChanges();
-                BLL.Sys_LogService.AddLog("4", projectId, this.CurrUser.UserId, "添加硬度委托信息");
+                BLL.Sys_LogService.AddLog(Const.System_4, projectId, this.CurrUser.UserId, "添加硬度委托信息");
 
                 int[] rowIndexs = Grid1.SelectedRowIndexArray;
                 foreach (int rowIndex in rowIndexs)
