@@ -248,7 +248,7 @@ namespace FineUIPro.Web.Welder
                 if (judgementDelete(id, isShow))
                 {
                     BLL.HJGL_WelderQualifiedProjectService.DeleteWelderQualifiedProjectByWelderQualifiedProjectId(id);
-                    BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除合格项目焊工");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除合格项目焊工");
                 }
             }
             // The success notice is shown whenever the loop finishes, even if some rows were

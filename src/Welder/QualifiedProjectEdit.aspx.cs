@@ -125,7 +125,7 @@ namespace FineUIPro.Web.Welder
                     BLL.HJGL_WelderQualifiedProjectService.UpdateWelderQualifiedProject(newWelder);
                     // Every change writes a log entry of type "6" under the current project and
                     // user.
-                    BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工合格项目信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工合格项目信息");
                 }
                 else        // 增加数据
                 {
@@ -134,7 +134,7 @@ namespace FineUIPro.Web.Welder
                     // record instead of adding another.
                     this.WelderQualifiedProjectId = newWelder.WelderQualifiedProjectId;
                     BLL.HJGL_WelderQualifiedProjectService.AddWelderQualifiedProject(newWelder);
-                    BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工合格项目信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工合格项目信息");
                 }
             }
             else

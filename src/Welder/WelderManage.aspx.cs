@@ -304,7 +304,7 @@ namespace FineUIPro.Web.Welder
 
             int countQ = insertQCount + insertCountQ;
             int countQ1 = updateQCount + updateCountQ;
-            BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "同步焊工及其合格项目信息");
+            BLL.Sys_LogService.AddLog(Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "同步焊工及其合格项目信息");
             ShowNotify("插入焊工记录" + insertCount.ToString() + "条，更新焊工记录" + updateCount.ToString() + "条，插入焊工合格项" + countQ.ToString() + "条,更新焊工合格项" + countQ1.ToString() + "条", MessageBoxIcon.Success);
 
         }
@@ -489,7 +489,7 @@ namespace FineUIPro.Web.Welder
                 {
                     HJGL_WelderQualifiedProjectService.DeleteWelderQualifiedProjectByWED_ID(id);
                     HJGL_PersonManageService.DeleteBSWelder(id);
-                    BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工信息");
+                    BLL.Sys_LogService.AddLog(Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊工信息");
                     isDeleted = true;
                 }
                 else

@@ -67,7 +67,7 @@ namespace FineUIPro.Web.Welder
             newtable.Remark = this.txtRemark.Text.Trim();
             newtable.RateId = Request.Params["RateId"];
             BLL.WelderOKRateStatisticsService.UpdateWelderOKRateStatistics(newtable);
-            BLL.Sys_LogService.AddLog("6", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改持证焊工焊接合格率月汇总表信息");
+            BLL.Sys_LogService.AddLog(BLL.Const.System_6, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改持证焊工焊接合格率月汇总表信息");
             PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
         }
         #endregion
