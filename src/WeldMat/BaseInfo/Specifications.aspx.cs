@@ -162,7 +162,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.SpecificationsService.DeleteSpecificationsById(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除规格");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除规格");
                     this.BindGrid();
                     // After the grid refresh, the page's client-side onNewButtonClick script is
                     // run.
@@ -214,7 +214,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     if (this.judgementDelete(rowID, isShow))
                     {
                         BLL.SpecificationsService.DeleteSpecificationsById(rowID);
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除规格设置");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除规格设置");
                         // One notification is shown per deleted row.
                         ShowNotify("删除完成！", MessageBoxIcon.Success);
                     }
@@ -329,14 +329,14 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     newSpecifications.SpecificationsId = id;
                     newSpecifications.CreateMan = this.CurrUser.UserId;
                     BLL.SpecificationsService.AddSpecifications(newSpecifications);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加规格设置");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加规格设置");
                 }
                 else
                 {
                     newSpecifications.SpecificationsId = id;
                     newSpecifications.ModifyMan = this.CurrUser.UserId;
                     BLL.SpecificationsService.UpdateSpecifications(newSpecifications);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改规格设置");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改规格设置");
                 }
 
                 this.BindGrid();

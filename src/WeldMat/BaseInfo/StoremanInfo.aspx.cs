@@ -127,7 +127,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.StoremanInfoService.DeleteStoreManById(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除保管员信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除保管员信息");
                     this.BindGrid();
                 }
             }
@@ -176,7 +176,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     if (this.judgementDelete(rowID, isShow))
                     {
                         BLL.StoremanInfoService.DeleteStoreManById(rowID);
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除保管员信息");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除保管员信息");
                         ShowNotify("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -277,7 +277,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 {
                     newStoreman.StoremanId = id;
                     BLL.StoremanInfoService.UpdateStoreMan(newStoreman);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改保管员信息");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改保管员信息");
                 }
                 else
                 {

@@ -145,7 +145,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
             if (this.judgementDelete(this.hfFormID.Text, true))
             {
                 WeldInfoService.DeleteWeldInfoById(this.hfFormID.Text);
-                Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId,"删除焊材信息设置");
+                Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId,"删除焊材信息设置");
                 this.BindGrid();
                 PageContext.RegisterStartupScript("onNewButtonClick();");              
             }
@@ -188,7 +188,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     if (this.judgementDelete(rowID, isShow))
                     {
                         BLL.WeldInfoService.DeleteWeldInfoById(rowID);
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材信息设置");
+                        BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材信息设置");
                         ShowNotify("删除完成！", MessageBoxIcon.Success);
                     }
                 }
@@ -366,14 +366,14 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 newWeld.WeldId = weldId;
                 newWeld.CreateMan = CurrUser.UserId;
                 BLL.WeldInfoService.AddWeldInfo(newWeld);
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId,"添加焊材信息");
+                BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId,"添加焊材信息");
             }
             else
             {
                 newWeld.WeldId = weldId;
                 newWeld.ModifyMan = CurrUser.UserId;
                 WeldInfoService.UpdateWeldInfo(newWeld);
-                Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材信息");
+                Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材信息");
             }
             this.BindGrid();
             ShowNotify("保存成功！", MessageBoxIcon.Success);

@@ -129,7 +129,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 if (judgementDelete(this.hfFormID.Text, true))
                 {
                     BLL.WeldTypeService.DeleteWeldTypeById(this.hfFormID.Text);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材类型");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材类型");
                     this.BindGrid();
                     // Client script resets the form once the record is gone, so the deleted id is
                     // not left in hfFormID.
@@ -180,7 +180,7 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     if (this.judgementDelete(id, isShow))
                     {
                         BLL.WeldTypeService.DeleteWeldTypeById(id);
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材类型");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材类型");
                         // Shown once for each row actually deleted.
                         ShowNotify("删除完成！", MessageBoxIcon.Success);
                     }
@@ -270,13 +270,13 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                     id = SQLHelper.GetNewID(typeof(Model.Weld_WeldType));
                     weldType.WeldTypeId = id;
                     BLL.WeldTypeService.AddWeldType(weldType);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材类型");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材类型");
                 }
                 else
                 {
                     weldType.WeldTypeId = id;
                     BLL.WeldTypeService.UpdateWeldType(weldType);
-                    BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材类型");
+                    BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材类型");
                 }
 
                 this.BindGrid();

@@ -121,7 +121,7 @@ LEFT JOIN Base_Project AS Project ON ElectrodeBake.ProjectId=Project.ProjectId W
                         ElectrodeBakeService.DeleteElectrodeBakeItem(id);
                         ElectrodeBakeService.DeleteElectrodeBake(id);
                         this.BindGrid();
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
+                        BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊丝烘烤记录！");
                     }
                 }
             }

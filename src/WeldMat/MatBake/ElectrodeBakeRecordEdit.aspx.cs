@@ -160,14 +160,14 @@ namespace FineUIPro.Web.WeldMat.MatBake
                 newData.ElectrodeID = this.ElectrodeID;
                 BLL.ElectrodeBakeService.UpdateElectrodeBake(newData);
                 BLL.ElectrodeBakeService.DeleteElectrodeBakeItem(ElectrodeID);    
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊丝烘烤记录！");
+                BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊丝烘烤记录！");
             }
             else
             {
                 newData.EType = "2";
                 newData.ElectrodeID = SQLHelper.GetNewID(typeof(Model.HJGL_ElectrodeBake));
                 BLL.ElectrodeBakeService.AddElectrodeBake(newData);
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
+                BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊丝烘烤记录！");
             }
             if (this.Grid1.GetMergedData().Count > 0)
             {

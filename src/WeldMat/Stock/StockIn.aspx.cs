@@ -222,7 +222,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                                 }
                                 this.BindGrid();
                                 ShowNotify("质保书自编号确认成功!", MessageBoxIcon.Success);
-                                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "质保书自编号确认");
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "质保书自编号确认");
                             }
                             else
                             {
@@ -326,7 +326,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                     if (judgementDelete(rowID))
                     {
                         BLL.StockInService.DeleteStockInById(rowID);
-                        BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材入库录入");
+                        BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除焊材入库录入");
                     }
                 }
                 else

@@ -118,7 +118,7 @@ namespace FineUIPro.Web.WeldMat.Stock
             {
                 newStockIn.StockInId = StockInId;
                 BLL.StockInService.UpdateStockInCheck(newStockIn);
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材入库复验");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材入库复验");
             }
         }
 

@@ -185,7 +185,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                     BLL.StockInService.UpdateStockIn(newItem);
                 }
 
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材入库录入");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊材入库录入");
             }
             else
             {
@@ -200,7 +200,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                     BLL.StockInService.UpdateAttachFile(this.StockInId, q.First().AttachUrl);
                 }
 
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材入库录入");
+                BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊材入库录入");
             }
         }
         #endregion

@@ -252,7 +252,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                                 BindGrid();
                                 ShowNotify("质保书自编号确认成功!", MessageBoxIcon.Success);
 
-                                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "质保书自编号确认");
+                                BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "质保书自编号确认");
                             }
                             else
                             {
@@ -303,7 +303,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                         if (judgementDelete(rowID, isShow))
                         {
                             BLL.StockInService.DeleteStockInById(rowID);
-                            BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除库存初始化");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除库存初始化");
                         }
                     }
                     BindGrid();

@@ -204,7 +204,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                     BLL.StockInService.UpdateStockIn(newStockIn);
                 }
                 #endregion
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改库存初始化");
+                BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改库存初始化");
             }
             else
             {
@@ -220,7 +220,7 @@ namespace FineUIPro.Web.WeldMat.Stock
                 {
                     BLL.StockInService.UpdateAttachFile(StockInId, fiLES.First().AttachUrl);
                 }
-                BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加库存初始化");
+                BLL.Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加库存初始化");
             }
         }
 

@@ -480,7 +480,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
                             BLL.UsingPlanService.DeleteUsingPlanById(id);
 
                             // One log entry is written per deleted plan.
-                            BLL.Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除领料计划录入");
+                            BLL.Sys_LogService.AddLog(BLL.Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "删除领料计划录入");
                         }
                     }
                     // The success notice is shown even if every row was refused by

@@ -434,7 +434,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
                     usingPlan.UsingPlanId = this.UsingPlanId;
                     BLL.UsingPlanService.UpdateUsingPlan(usingPlan);
 
-                    BLL.Sys_LogService.AddLog("7", CurrUser.LoginProjectId, CurrUser.UserId, "修改领料计划录入");
+                    BLL.Sys_LogService.AddLog(Const.System_7, CurrUser.LoginProjectId, CurrUser.UserId, "修改领料计划录入");
 
                     // After an update the dialog closes and posts back to the parent so its list
                     // refreshes; after an add it stays open for further entries.
@@ -450,7 +450,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
                     this.UsingPlanId = SQLHelper.GetNewID(typeof(Model.Weld_UsingPlan));
                     usingPlan.UsingPlanId = this.UsingPlanId;
                     BLL.UsingPlanService.AddUsingPlan(usingPlan);
-                    BLL.Sys_LogService.AddLog("7", CurrUser.LoginProjectId, CurrUser.UserId, "添加领料计划录入");
+                    BLL.Sys_LogService.AddLog(Const.System_7, CurrUser.LoginProjectId, CurrUser.UserId, "添加领料计划录入");
                     this.UsingPlanId = string.Empty;
                     this.txtAmount.Text = string.Empty;
                     this.txtWeldName.Text = string.Empty;

@@ -54,7 +54,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                     recycleMat.UsePosition = this.txtWeldJoint.Text.Trim(); ;
                 }
                 db.SubmitChanges();
-                Sys_LogService.AddLog("7", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝号");
+                Sys_LogService.AddLog(Const.System_7, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊缝号");
                 ShowNotify("修改成功！", MessageBoxIcon.Success);
                 PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             }
