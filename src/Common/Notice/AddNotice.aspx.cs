@@ -260,7 +260,7 @@ namespace FineUIPro.Web.common.Notice
                 // Only the pre-update copy fetched above is checked here, so the state test sees
                 // the notice as it was stored before this save. When that state is "0", the
                 // existing approval entry is stamped with the current time and marked agreed.
-                if (puss.State == "0")
+                if (puss.State == BLL.Const.Common_Notice_Compile)
                 {
                     Model.Common_NoticeSign theNoticeSign = Common_NoticeSignService.GetNoticeSignByNoticeId(this.NoticeId);
                     theNoticeSign.SinaDate = System.DateTime.Now;

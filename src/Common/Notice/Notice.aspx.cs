@@ -245,7 +245,7 @@ namespace FineUIPro.Web.common.Notice
                                 Model.Common_NoticeSign noticeSign = BLL.Common_NoticeSignService.GetNoticeSignByNoticeId(noticeId);
                                 if (this.CurrUser.UserId == noticeSign.SignMan || this.CurrUser.UserId == BLL.Const.sysglyUserId)
                                 {
-                                    if (notice.State == "0")
+                                    if (notice.State == BLL.Const.Common_Notice_Compile)
                                     {
                                         PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("AddNotice.aspx?noticeId={0}", noticeId, "编辑 - ")));
                                     }
