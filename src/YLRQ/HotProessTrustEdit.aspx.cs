@@ -63,7 +63,7 @@ namespace FineUIPro.Web.YLRQ
                     ProjectId = getHotProessTrust.ProjectId;
                 }
                 // 单位(施工)                  
-                var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.ProjectId, "4");
+                var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.ProjectId, BLL.Const.ProjectUnitType_4);
                 if (units != null)
                 {
                     this.drpUnit.DataTextField = "UnitName";

@@ -67,7 +67,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                     ProjectId = HardTestReport.ProjectId;
                 }
 
-                List<Model.Base_Unit> units = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, "4");
+                List<Model.Base_Unit> units = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, BLL.Const.ProjectUnitType_4);
                 if (units != null)
                 {
                     drpUnit.DataTextField = "UnitName";

@@ -49,7 +49,7 @@ namespace FineUIPro.Web.HJGL.HotHardManage
                 {
                     this.ProjectId = this.CurrUser.LoginProjectId;
                 }
-                var unitList = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, "4");
+                var unitList = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, BLL.Const.ProjectUnitType_4);
                 if (unitList != null)
                 {
                     this.drpUnit.DataTextField = "UnitName";

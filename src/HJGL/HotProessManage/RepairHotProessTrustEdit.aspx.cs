@@ -52,7 +52,7 @@ namespace FineUIPro.Web.HJGL.HotProessManage
                 {
                   ProjectId=trust.ProjectId;
                 }
-                List<Model.Base_Unit> unitLists = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, "4");
+                List<Model.Base_Unit> unitLists = BLL.Base_UnitService.GetUnitsByProjectUnitType(ProjectId, BLL.Const.ProjectUnitType_4);
                 if (unitLists != null)
                 {
                     drpUnit.DataTextField = "UnitName";

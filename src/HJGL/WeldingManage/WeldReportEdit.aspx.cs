@@ -185,7 +185,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
             this.drpFloorWelderCode.DataBind();
 
             this.drpUnit.Items.Clear();
-            var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.drpProjectId.SelectedValue, "4");
+            var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.drpProjectId.SelectedValue, BLL.Const.ProjectUnitType_4);
             if (units != null)
             {
                 this.drpUnit.DataTextField = "UnitName";

@@ -127,7 +127,7 @@ namespace FineUIPro.Web.YLRQ.ConstructionManagement
             #endregion
             #region 单位
             this.drpUnit.Items.Clear();
-            var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(ddlProjectId.SelectedValue, "4");
+            var units = BLL.Base_UnitService.GetUnitsByProjectUnitType(ddlProjectId.SelectedValue, Const.ProjectUnitType_4);
             if (units != null)
             {
                 this.drpUnit.DataTextField = "UnitName";

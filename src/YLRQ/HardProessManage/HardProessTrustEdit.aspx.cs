@@ -65,7 +65,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                     this.ProjectId = hardProessTrust.ProjectId;
                 }
                 //获取施工单位
-                var projectUnit = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.ProjectId, "4");
+                var projectUnit = BLL.Base_UnitService.GetUnitsByProjectUnitType(this.ProjectId, Const.ProjectUnitType_4);
                 if (projectUnit != null)
                 {
                     this.drpUnit.DataTextField = "UnitName";

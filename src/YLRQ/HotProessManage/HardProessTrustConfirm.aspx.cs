@@ -65,7 +65,7 @@ namespace FineUIPro.Web.YLRQ.HotProessManage
         /// </summary>
         public void BridHardTrust(string projectId)
         {
-            List<Model.Base_Unit> units = BLL.Base_UnitService.GetUnitsByProjectUnitType(projectId, "4");
+            List<Model.Base_Unit> units = BLL.Base_UnitService.GetUnitsByProjectUnitType(projectId, Const.ProjectUnitType_4);
             if (units != null)
             {
                 drpUnit.DataTextField = "UnitName";
