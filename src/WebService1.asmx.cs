@@ -851,7 +851,7 @@ namespace FineUIPro.Web
                                 newRepair1.DefectNature = updateView.DefectNature;
                                 // 片号
                                 newRepair1.FilmNum = updateView.FilmNum;
-                                newRepair1.States = "1";
+                                newRepair1.States = Const.State_1;
                                 //成批数据扩大标识 
                                 //得到检测批信息
                                 var batchDetail = HJGL_BO_BatchDetailService.GetBatchDetailByJotId(updateView.JOT_ID);

@@ -40,7 +40,7 @@ namespace FineUIPro.Web.ContractorQuality
                 {
                     if (pun.States == "2")
                     {
-                        pun.States = "1";
+                        pun.States = Const.State_1;
                         var result = BLL.PunishmentAuditService.GetAuditByAuditMan(punishmentId, this.CurrUser.UserId);
                         if (result != null)
                         {

@@ -498,7 +498,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 newRepairItem.FilmNum = qualityRatingData.FilmNum;
                                 // New repair items always start in state "1". The status columns
                                 // treat "2" as inspected.
-                                newRepairItem.States = "1";
+                                newRepairItem.States = BLL.Const.State_1;
                                 // ExtendedNum is taken from the rendered label, which
                                 // ConvertExtendedNum fills with "K" or leaves empty. It is not
                                 // read from the posted values.
@@ -527,7 +527,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                                 newRepairItem.JOT_ID = qualityRatingData.JOT_ID;
                                 newRepairItem.DefectNature = qualityRatingData.DefectNature;
                                 newRepairItem.FilmNum = qualityRatingData.FilmNum;
-                                newRepairItem.States = "1";
+                                newRepairItem.States = BLL.Const.State_1;
                                 System.Web.UI.WebControls.Label lbExtendedNum = (System.Web.UI.WebControls.Label)Grid1.Rows[rowIndex].FindControl("lbExtendedNum");
                                 newRepairItem.ExtendedNum = lbExtendedNum.Text;
                                 newRepairItem.CheckPlace = values.Value<string>("CheckPlace");
