@@ -52,7 +52,7 @@ namespace BLL
             Model.SGGLDB db = Funs.DB;
             foreach (var item in db.HJGL_CH_RepairItem.Where(x => x.RepairItemRecordId == repairItemRecordId))
             {
-                item.States = "2";
+                item.States = Const.State_2;
             }
             db.SubmitChanges();
         }

@@ -38,7 +38,7 @@ namespace FineUIPro.Web.ContractorQuality
                 var pun = BLL.PunishmentService.GetPunishmentById(punishmentId);
                 if (pun != null)
                 {
-                    if (pun.States == "2")
+                    if (pun.States == Const.State_2)
                     {
                         pun.States = Const.State_1;
                         var result = BLL.PunishmentAuditService.GetAuditByAuditMan(punishmentId, this.CurrUser.UserId);

@@ -434,7 +434,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 }
                 else if (isPass == true)
                 {
-                    repairItem.States = "2";
+                    repairItem.States = BLL.Const.State_2;
                     //处理流转流程
                     BLL.HJGL_RepairItemService.UpdateAllStates(repairItem.RepairItemRecordId);
                     Model.HJGL_CH_RepairItemRecord repairItemRecord = BLL.HJGL_CH_RepairItemRecordService.GetRepairItemRecordById(repairItem.RepairItemRecordId);

@@ -274,7 +274,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 Model.HJGL_CH_RepairItem repairItem =BLL.HJGL_RepairItemService.GetRepairItemByID(repairItemId);
                 // Only state "2" is written; any other choice leaves the stored state unchanged,
                 // so a row cannot be moved off "2" here.
-                if (States == "2")
+                if (States == BLL.Const.State_2)
                 {
                     repairItem.States = States;
                 }

@@ -197,7 +197,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     }
                     else if (repairItem != null)
                     {
-                        if (repairItem.States != "2")
+                        if (repairItem.States != BLL.Const.State_2)
                         {
                             Grid1.Rows[i].Values[17] = "True";
                         }
