@@ -884,7 +884,7 @@ namespace FineUIPro.Web
                                 // 片号
                                 newRepair1.FilmNum = updateView.FilmNum;
 
-                                newRepair1.States = "3";
+                                newRepair1.States = Const.State_3;
                                 //成批数据扩大标识 
                                 //得到检测批信息
                                 var batchDetail = HJGL_BO_BatchDetailService.GetBatchDetailByJotId(updateView.JOT_ID);

@@ -430,7 +430,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 // else, which includes both failed and unrated rows.
                 if (isRemake)
                 {
-                    repairItem.States = "3"; //重拍下次检测单需生成
+                    repairItem.States = BLL.Const.State_3; //重拍下次检测单需生成
                 }
                 else if (isPass == true)
                 {
