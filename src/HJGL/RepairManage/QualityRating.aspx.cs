@@ -442,7 +442,7 @@ namespace FineUIPro.Web.HJGL.RepairManage
                 }
                 else
                 {
-                    repairItem.States = "4";
+                    repairItem.States = BLL.Const.State_4;
                 }
                 #endregion
                 repairItem.FeedbackMan = this.CurrUser.UserName;
