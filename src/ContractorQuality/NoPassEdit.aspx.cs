@@ -41,7 +41,7 @@ namespace FineUIPro.Web.ContractorQuality
                 pun.IsPass = false;
                 pun.AuditMan = this.CurrUser.UserId;
                 pun.AuditResult = this.txtContents.Text.Trim();
-                pun.States = "7";
+                pun.States = Const.State_7;
                 PunishmentService.UpdatePunishment(pun);
                 var resultTow = PunishmentAuditService.GetAuditByAuditMan(rect, this.CurrUser.UserId);
                 if (resultTow != null)
