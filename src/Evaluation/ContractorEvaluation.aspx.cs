@@ -138,7 +138,7 @@ namespace FineUIPro.Web.Evaluation
                     // Editing is allowed for one fixed user id, for the contract's main
                     // coordinator or buyer, or for users whose department code contains "CT/K".
                     // Everyone else loses both the Edit button and row double-click.
-                    if (this.CurrUser.UserId == "AF17168B-87BD-466E-1111-F0A0A1158F9B" || (this.CurrUser.UserId == sesData.Main_Coordinator || this.CurrUser.UserId == sesData.BuyerId || (unit != null && unit.DepartCode.Contains("CT/K"))))
+                    if (this.CurrUser.UserId == Const.sysglyUserId || (this.CurrUser.UserId == sesData.Main_Coordinator || this.CurrUser.UserId == sesData.BuyerId || (unit != null && unit.DepartCode.Contains("CT/K"))))
                     {
                         btnEdit.Hidden = false;
                         Grid1.EnableRowDoubleClickEvent = true;

@@ -31,7 +31,7 @@ namespace FineUIPro.Web.Evaluation
                 if (foview.Count() > 0)
                 {
                     #region State control
-                    if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                    if (CurrUser.UserId != Const.sysglyUserId)
                     {
                         this.txtReviewOfFC.Enabled = false;
                         this.lbPriceEvaluation.Enabled = false;
@@ -421,7 +421,7 @@ namespace FineUIPro.Web.Evaluation
             {
                 var evalView = Funs.DB.View_Contractor_Evaluation.FirstOrDefault(x => x.FO_NO == foNo);
                 var curRole = Sys_RoleService.GetRole(CurrUser.RoleId);
-                if (CurrUser.UserId != "AF17168B-87BD-466E-1111-F0A0A1158F9B"
+                if (CurrUser.UserId != Const.sysglyUserId
                     && (evalView == null || (evalView.BuyerId != CurrUser.UserId && evalView.Contract_Admin != CurrUser.UserId && evalView.Main_CoordinatorId != CurrUser.UserId))
                     && !(curRole != null && curRole.RoleName.Contains("CTS/S")))
                 {

@@ -800,7 +800,7 @@ namespace FineUIPro.Web.SES
                     if ((!string.IsNullOrEmpty(fIXIEMS_ConMgt.User_Representative) && fIXIEMS_ConMgt.User_Representative.Contains(userId)) ||
                         (!string.IsNullOrEmpty(fIXIEMS_ConMgt.Main_Coordinator) && fIXIEMS_ConMgt.Main_Coordinator.Contains(userId)) ||
                         (userArray != null && userArray.Contains(userId)) ||
-                        userId == "AF17168B-87BD-466E-1111-F0A0A1158F9B")
+                        userId == Const.sysglyUserId)
                     {
                         // 合同总览
                         this.TabSigned.Hidden = false;

@@ -99,14 +99,14 @@ namespace FineUIPro.Web.HJGL.PersonManage
                 {
                     welderQualifiedProject.WelderQualifiedProjectId = this.WelderQualifiedProjectId;
                     BLL.HJGL_WelderQualifiedProjectService.UpdateWelderQualifiedProject(welderQualifiedProject);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工合格项目信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "修改焊工合格项目信息");
                 }
                 else
                 {
                     welderQualifiedProject.WelderQualifiedProjectId = SQLHelper.GetNewID(typeof(Model.HJGL_BS_WelderQualifiedProject));
                     this.WelderQualifiedProjectId = welderQualifiedProject.WelderQualifiedProjectId;
                     BLL.HJGL_WelderQualifiedProjectService.AddWelderQualifiedProject(welderQualifiedProject);
-                    BLL.Sys_LogService.AddLog("3", this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工合格项目信息");
+                    BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工合格项目信息");
                 }
             }
             else
