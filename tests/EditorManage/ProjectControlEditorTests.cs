@@ -5,7 +5,7 @@ namespace Sggl.Tests.EditorManage;
 
 /// <summary>The project editors, part 2: project control (the projects themselves), lessons learned, PM, permits,
 /// punch items, SQIB and TDC.</summary>
-public class Editor2Tests
+public class ProjectControlEditorTests
 {
     static async Task<WebClient> LogIn()
     {
