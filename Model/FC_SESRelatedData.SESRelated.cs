@@ -4,7 +4,7 @@ using System.Data.Linq.Mapping;
 namespace Model
 {
     /// <summary>
-    /// The rest of a contract's columns: those SES part 2 (SESRelatedData, its edit and contract management windows) reads and writes.
+    /// The rest of a contract's columns: those SESRelatedData, its edit and contract management windows read and write.
     /// </summary>
     public partial class FC_SESRelatedData
     {

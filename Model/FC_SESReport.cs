@@ -4,7 +4,7 @@ using System.Data.Linq.Mapping;
 namespace Model
 {
     /// <summary>
-    /// A service entry sheet (SES) of a contract (FO): the columns the mail pages and SES part 1 read.
+    /// A service entry sheet (SES) of a contract (FO): the columns the mail pages and the SSR, contract and punishment pages of SES read.
     /// </summary>
     [Table(Name = "dbo.FC_SESReport")]
     public partial class FC_SESReport

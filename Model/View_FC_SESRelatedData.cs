@@ -4,7 +4,7 @@ using System.Data.Linq.Mapping;
 namespace Model
 {
     /// <summary>
-    /// The framework contracts with the names of their contractor, discipline and people (the part SES part 1 reads).
+    /// The framework contracts with the names of their contractor, discipline and people (the part the FC list, contract, template, SSR and punishment pages read).
     /// </summary>
     [Table(Name = "dbo.View_FC_SESRelatedData")]
     public partial class View_FC_SESRelatedData

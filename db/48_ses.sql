@@ -1,4 +1,4 @@
--- SES part 1 (src/SES: FCList, one-time and CT sales contracts, standard templates, SSR, contractor punishments)
+-- src/SES's FCList, one-time and CT sales contracts, standard templates, SSR and contractor punishments
 -- and AttachFile/webuploader3. Mapped by Model/FC_List.cs, EMC_*.cs, StandardTemplate.cs, SSR.cs, View_*.cs,
 -- FC_SESRelatedData.SES.cs, FC_SESReport.cs and EMC_Punishment.SES.cs.
 -- The framework contract list kept per FO number (FCListEdit).
@@ -220,7 +220,7 @@ CREATE TABLE dbo.SSR (
     CONSTRAINT PK_SSR PRIMARY KEY (SSRId)
 )
 GO
--- FC_SESRelatedData and FC_SESReport (41_mail.sql) get the columns SES part 1 reads.
+-- FC_SESRelatedData and FC_SESReport (41_mail.sql) get the columns these pages read.
 ALTER TABLE dbo.FC_SESRelatedData ADD Contract_Title NVARCHAR(500) NULL, DisciplineId NVARCHAR(50) NULL,
     Contract_Admin NVARCHAR(50) NULL, Buyer NVARCHAR(500) NULL, Pricing_Scheme NVARCHAR(500) NULL, Item NVARCHAR(500) NULL,
     Material_Group NVARCHAR(500) NULL, Purchase_Group NVARCHAR(500) NULL, Cost_Element NVARCHAR(500) NULL,

@@ -1,4 +1,4 @@
--- SES part 2 (SESRelatedData and its contract management windows, SESReport), CPT and CCP.
+-- SES related data (SESRelatedData and its contract management windows), SES reports (SESReport), CPT and CCP.
 -- Mapped by Model/FC_SESRelatedData.SESRelated.cs, FC_SESReport.SESReport.cs, FC_ContractManagement.SESRelated.cs,
 -- View_FC_SESRelatedData.SESRelated.cs, View_FC_ContractManagementLists.cs, View_FC_Report.cs, SESList.cs, CPTList.cs,
 -- FC_SESReportToCPT.cs, CCP_List.cs, CCP_SESList.cs and FilesManagement.cs.
@@ -104,7 +104,7 @@ CREATE TABLE dbo.FilesManagement (
     CONSTRAINT PK_FilesManagement PRIMARY KEY (FileId)
 )
 GO
--- The framework contracts with the names of their contractor, discipline, people and codes (SES part 1's columns first).
+-- The framework contracts with the names of their contractor, discipline, people and codes (the columns of db/48_ses.sql's view first).
 DROP VIEW dbo.View_FC_SESRelatedData
 GO
 CREATE VIEW dbo.View_FC_SESRelatedData

@@ -1,5 +1,5 @@
--- EditorManage (part 1): the columns of Editor_EProject its pages use, the editors' tables (mapped by Model/Editor.cs),
--- the key quantity list procedure
+-- EditorManage (area concerns, CM, cost reports, FCR log, key quantities, project detail): the columns of
+-- Editor_EProject its pages use, the editors' tables (mapped by Model/Editor.cs), the key quantity list procedure
 ALTER TABLE dbo.Editor_EProject ADD CAPEXPlanNo NVARCHAR(500) NULL
 GO
 ALTER TABLE dbo.Editor_EProject ADD CM_CC_RevisedEndIsAct BIT NULL

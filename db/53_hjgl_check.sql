@@ -1,4 +1,4 @@
--- HJGL testing (#14): trusts, check results, quality ratings, reports, test packages
+-- HJGL testing: trusts, check results, quality ratings, reports, test packages
 
 ALTER TABLE dbo.HJGL_BO_QualityRating ADD CH_TrustItemID NVARCHAR(200) NULL;
 ALTER TABLE dbo.HJGL_BO_QualityRating ADD JOT_ID NVARCHAR(200) NULL;

@@ -1,4 +1,4 @@
--- HJGL materials and matching, weld material records, welder scores, data import, weld inspection reports (issue #16).
+-- HJGL materials and matching, weld material records, welder scores, data import, weld inspection reports.
 
 -- Pipe components (管道组成件) of a project.
 CREATE TABLE dbo.HJGL_Match_Material (

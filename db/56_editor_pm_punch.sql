@@ -1,4 +1,4 @@
--- Project editors, part 2 (lessons learned, PM, permits, project control, punch, SQIB, TDC).
+-- EditorManage (lessons learned, PM, permits, project control, punch, SQIB, TDC): the PM columns and the punch view.
 
 ALTER TABLE dbo.Editor_PM ADD RevisedStartIsAct BIT NULL;
 GO

@@ -1,4 +1,4 @@
--- HJGL repairs, hardness tests and heat treatment (issue 15): the columns, views and procedures their pages use.
+-- HJGL repairs, hardness tests and heat treatment: the columns, views and procedures their pages use.
 
 ALTER TABLE dbo.HJGL_CH_HardTestReport ADD ProjectId NVARCHAR(50) NULL
 GO

@@ -1,4 +1,4 @@
--- Contractor evaluation, second part: the score report's averages (Report/ReportPrint report 4), the safety variants of
+-- Contractor evaluation, beside db/57_evaluation.sql: the score report's averages (Report/ReportPrint report 4), the safety variants of
 -- the reports, the department evaluation and participation rates, the evaluating users and the evaluation interface.
 
 -- One contract's averaged scores between two dates (ReportPrint report 4, ScoreReport.rdlc data set ScoreDC): the six

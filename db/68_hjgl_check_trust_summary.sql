@@ -1,4 +1,4 @@
--- HJGL testing, third part (issue 14): the view of CheckManage/CheckQuantityStatistics.
+-- HJGL testing: the view of CheckManage/CheckQuantityStatistics.
 
 -- Per pipeline and installation: its joints, how many of them are in a testing request, passed and failed.
 CREATE VIEW dbo.HJGL_View_TrustNumSummary AS

@@ -1,4 +1,4 @@
--- SES part 2: the choice lists the SES related data pages read (Sys_Const groups YesOrNo and FC_Status),
+-- The choice lists the SES related data pages read (Sys_Const groups YesOrNo and FC_Status),
 -- and the menu row of SES related data, which named one of the page's pieces, points at the page.
 INSERT INTO dbo.Sys_Const (ConstId, ConstValue, ConstText, GroupId, SortIndex) VALUES
     (N'SES2-YesOrNo-Y', N'Y', N'Yes', N'YesOrNo', 1),

@@ -3,7 +3,7 @@ using System.Linq;
 namespace BLL
 {
     /// <summary>
-    /// The service entry sheets (FC_SESReport), as far as SES part 1 reads them.
+    /// The service entry sheets (FC_SESReport), as far as SSREdit reads them.
     /// </summary>
     public static partial class SESReportService
     {

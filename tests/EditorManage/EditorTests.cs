@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Sggl.Tests.EditorManage;
 
-/// <summary>The project editors (EditorManage part 1): area concerns, FCR log, key quantities, CM, cost reports and the
-/// project detail, on an engineering project (Editor_EProject, whose own editor comes with part 2).</summary>
+/// <summary>The project editors: area concerns, FCR log, key quantities, CM, cost reports and the project detail, on an
+/// engineering project (Editor_EProject, whose own editor ProjectControlEditor is tested in ProjectControlEditorTests).</summary>
 public class EditorTests
 {
     static async Task<WebClient> LogIn()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Sggl.Tests.EditorManage;
 
-/// <summary>The project editors, part 2: project control (the projects themselves), lessons learned, PM, permits,
+/// <summary>The project editors of project control (the projects themselves), lessons learned, PM, permits,
 /// punch items, SQIB and TDC.</summary>
 public class ProjectControlEditorTests
 {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Sggl.Tests.SES;
 
-/// <summary>SES part 2: the contracts' related data (SESRelatedData and its windows), SES reports, CPT and CCP.</summary>
+/// <summary>SES: the contracts' related data (SESRelatedData and its windows), SES reports, CPT and CCP.</summary>
 public class SesRelatedDataTests
 {
     static readonly string[] Pages =

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Sggl.Tests.SES;
 
-/// <summary>SES part 1: the FC list, one-time and CT sales contracts, standard templates, SSR, contractor punishments,
+/// <summary>SES: the FC list, one-time and CT sales contracts, standard templates, SSR, contractor punishments,
 /// and the upload window AttachFile/webuploader3.</summary>
 public class SesTests
 {
@@ -40,7 +40,7 @@ public class SesTests
 
     static Dictionary<string, string> F(params (string Key, string Value)[] kv) => kv.ToDictionary(x => x.Key, x => x.Value);
 
-    /// <summary>A contractor, a framework contract (FC_SESRelatedData, written by SES part 2's pages) of it; returns the ID.</summary>
+    /// <summary>A contractor, a framework contract (FC_SESRelatedData, written by the SES related data pages) of it; returns the ID.</summary>
     static int NewFc(string fo, string contractorId)
     {
         int id = Random.Shared.Next(100000, int.MaxValue);

@@ -5,7 +5,7 @@ using Sggl.Tests.BaseInfo;
 namespace Sggl.Tests.WeldMat;
 
 /// <summary>Weld materials store: base data, a material stocked in, planned, issued and returned with the stock
-/// after each step, the use statistics, and every page of the issue.</summary>
+/// after each step, the use statistics, and every page of the store.</summary>
 public class WeldMatTests
 {
     const string StoremanRole = "B1FA72CD-09E7-4BAA-B8ED-F16A6ACCB1E2";

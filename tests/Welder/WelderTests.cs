@@ -5,7 +5,7 @@ using Sggl.Tests.SysManage;
 
 namespace Sggl.Tests.Welder;
 
-/// <summary>Welders: records with their checks, QR codes, qualified projects, fingerprints, and every page of the issue.</summary>
+/// <summary>Welders: records with their checks, QR codes, qualified projects, fingerprints, and every welder page.</summary>
 public class WelderTests
 {
     const string List = "Common/WelderManage/WelderManage.aspx";
