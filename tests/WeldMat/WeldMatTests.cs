@@ -323,7 +323,7 @@ public class WeldMatTests
     }
 
     [Fact]
-    public async Task EveryPageOfTheIssueOpens()
+    public async Task EveryPageOpens()
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();

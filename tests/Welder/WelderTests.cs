@@ -300,7 +300,7 @@ public class WelderTests
     }
 
     [Fact]
-    public async Task EveryPageOfTheIssueOpens()
+    public async Task EveryPageOpens()
     {
         using var web = new WebClient();
         await web.LogInAsAdmin();
