@@ -154,6 +154,38 @@ public class EvaluationTests
     }
 
     [Fact]
+    public async Task OnlyTheAdministratorUndoesAndAutoEvaluates()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO"), other = Admin.Unique("FO");
+        string account = await NewContract(admin, fo);
+        await NewContract(admin, other);
+        var user = Admin.Sql("SELECT UserId FROM Sys_User WHERE Account = @a", ("@a", account))!.ToString()!;
+        Admin.Sql("INSERT INTO FC_Score (Contract_No, Score1, Score2, Score3, Score4, Score5, Score6, UserId, UserName, Role, DateIn) " +
+                  "VALUES (@fo, 6, 6, 6, 6, 6, 6, @u, @a, 'User', @d)", ("@fo", fo), ("@u", user), ("@a", account), ("@d", FirstOfMonth));
+        int Scores(string no) => Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_Score WHERE Contract_No = @fo", ("@fo", no)));
+
+        // Another user posting the hidden buttons: the score stays, and no automatic score is added (from the 12th on).
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        foreach (var name in new[] { "Evaluation/Evaluation.aspx", "Evaluation/SafetyEvaluation.aspx" })
+        {
+            var page = await web.Open(name);
+            var pick = F(("drpUser", user), ("drpUser$shown", "1"), ("drpContractNo", fo), ("drpContractNo$shown", "1"));
+            await web.PostBack(page, "btnUndo", "", pick);
+            await web.PostBack(page, "btnAutoEvaluation", "", pick);
+        }
+        Assert.Equal(1, Scores(fo));
+        Assert.Equal(0, Scores(other));
+
+        // The administrator undoes it.
+        var undo = await admin.PostBack(await admin.Open("Evaluation/Evaluation.aspx"), "drpUser", "", F(("drpUser", user)));
+        undo = await admin.PostBack(undo, "btnUndo", "", F(("drpContractNo", fo)));
+        Assert.Contains("Already Undo Evaluation", Admin.Script(undo));
+        Assert.Equal(0, Scores(fo));
+    }
+
+    [Fact]
     public async Task ProposalWarningIsStoredOnceOverSaves()
     {
         using var admin = await LogIn();
