@@ -26,7 +26,7 @@
                     </f:Panel>
                     <f:Panel ID="Panel1" runat="server" ShowHeader="false" ShowBorder="false">
                         <Items>
-                            <f:CheckBox ID="savemessgae" runat="server" Text="记住密码" />
+                            <f:CheckBox ID="savemessgae" runat="server" Text="记住账号" />
                         </Items>
                     </f:Panel>
                     <f:Panel ID="Panel2" runat="server" ShowHeader="false" ShowBorder="false">

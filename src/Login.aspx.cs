@@ -25,10 +25,6 @@ namespace FineUIPro.Web
                     {
                         this.tbxUserName.Text = Request.Cookies["UserInfo"]["username"].ToString();
                     }
-                    if (Request.Cookies["UserInfo"]["password"] != null)
-                    {
-                        this.tbxPassword.Text = Request.Cookies["UserInfo"]["password"].ToString();
-                    }
                     this.savemessgae.Checked = true;
                 }
             }

@@ -21,9 +21,12 @@ public sealed class WebClient : IDisposable
 
     readonly HttpClient http;
 
+    /// <summary>The cookies the program has given this client.</summary>
+    public CookieContainer Cookies { get; } = new();
+
     public WebClient()
     {
-        var handler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true };
+        var handler = new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true };
         http = new HttpClient(handler) { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromSeconds(120) };
     }
 

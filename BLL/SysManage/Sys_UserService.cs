@@ -16,7 +16,7 @@ namespace BLL
         #region 登录
         /// <summary>
         /// Checks account and password. On success the user goes into Session["CurrUser"], and when
-        /// rememberMe is set the account and password go into the "UserInfo" cookie the login page reads.
+        /// rememberMe is set the account (never the password) goes into the "UserInfo" cookie the login page reads.
         /// </summary>
         public static bool UserLogOn(string account, string password, bool rememberMe, Page page)
         {
@@ -35,7 +35,6 @@ namespace BLL
             {
                 HttpCookie cookie = new HttpCookie("UserInfo");
                 cookie["username"] = account;
-                cookie["password"] = password;
                 cookie.Expires = DateTime.Now.AddDays(7);
                 page.Response.Cookies.Add(cookie);
             }

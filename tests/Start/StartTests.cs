@@ -3,7 +3,8 @@ using Xunit;
 namespace Sggl.Tests.Start;
 
 /// <summary>The start of the program: the login page, the shell with each module's menu, a page opened from
-/// the menu, log off; a wrong password; single sign-on through the sign-in stand-in and the login API.</summary>
+/// the menu, log off; a wrong password; a remembered login; single sign-on through the sign-in stand-in and the
+/// login API.</summary>
 public class StartTests
 {
     [Fact]
@@ -76,6 +77,25 @@ public class StartTests
         var page = await web.LogIn(WebClient.AdminAccount, "wrong");
         Assert.EndsWith("/Login.aspx", page.Url.AbsolutePath);
         Assert.Contains("账户与密码不匹配", page.Html);
+    }
+
+    [Fact]
+    public async Task RememberedLoginKeepsTheAccountButNotThePassword()
+    {
+        using var web = new WebClient();
+        var login = await web.Open("Login.aspx");
+        await web.PostBack(login, login.NameOf("btnLogin"), "", new Dictionary<string, string>
+        {
+            [login.NameOf("tbxUserName")] = WebClient.AdminAccount,
+            [login.NameOf("tbxPassword")] = WebClient.AdminPassword,
+            [login.NameOf("savemessgae")] = "on",
+        });
+        var cookie = web.Cookies.GetCookies(new Uri(WebClient.BaseUrl))["UserInfo"];
+        Assert.NotNull(cookie);
+        Assert.DoesNotContain(WebClient.AdminPassword, Uri.UnescapeDataString(cookie.Value));
+        var again = await web.Open("Login.aspx");
+        Assert.Equal(WebClient.AdminAccount, again.Value("tbxUserName"));
+        Assert.True(string.IsNullOrEmpty(again.Value("tbxPassword")));
     }
 
     [Fact]
