@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace FineUIPro.Web.RLSB
 {
-    public partial class CheckConfirm : System.Web.UI.Page
+    public partial class CheckConfirm : PageBase
     {
         protected string flag = "";
         protected string keyId = "";

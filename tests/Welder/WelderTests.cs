@@ -152,6 +152,9 @@ public class WelderTests
         Assert.Contains("人脸采集成功", await PostPicture(web, "RNSB/UploadImageTrain.aspx", face, $"<input name='label' value='{card}'/>"));
         Assert.StartsWith(card + "#", await PostPicture(web, "RNSB/UploadImageCheck.aspx", face));
         Assert.Contains("焊工已确认", (await web.Open($"RLSB/CheckConfirm.aspx?keyId=&flag=1&grid=1&identityCard={card}")).Html);
+        // Without a login the confirmation goes to the login page, as the fingerprint's does.
+        using var stranger = new WebClient();
+        Assert.DoesNotContain("焊工已确认", (await stranger.Open($"RLSB/CheckConfirm.aspx?keyId=&flag=1&grid=1&identityCard={card}")).Html);
     }
 
     [Fact]
