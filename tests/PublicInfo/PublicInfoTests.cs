@@ -121,6 +121,21 @@ public class PublicInfoBaseListTests
     }
 
     [Fact]
+    public async Task TestStandardEditSavesWithTheListsAddOrModifyRightOnly()
+    {
+        // A user holding the list's 增加 only: a new standard is saved, an existing one is not changed.
+        using var web = new WebClient();
+        await web.LogIn(Admin.NewUserWithButtons(("E89298B1-10C7-4265-94E5-BE814B5C324F", "增加")).Account, WebClient.AdminPassword);
+        string name = Admin.Unique("GB/T 9443-");
+        var edit = await web.Open("PublicInfo/BaseInfo/TestStandardEdit.aspx");
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = name })));
+        string id = (string)Admin.Sql("SELECT TestStandardId FROM Base_TestStandard WHERE TestStandardName = @n", ("@n", name))!;
+        edit = await web.Open("PublicInfo/BaseInfo/TestStandardEdit.aspx?testStandardId=" + id);
+        Assert.Contains("您没有这个权限", Admin.Script(await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtTestStandardName"] = name + "A" })));
+        Assert.Equal(name, Admin.Sql("SELECT TestStandardName FROM Base_TestStandard WHERE TestStandardId = @id", ("@id", id)));
+    }
+
+    [Fact]
     public async Task WelderViolationTypeAddedEditedFromTheListAndDuplicateRefused()
     {
         using var web = new WebClient();

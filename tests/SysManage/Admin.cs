@@ -133,6 +133,20 @@ internal static class Admin
         Assert.Contains("提交成功", Script(page));
     }
 
+    /// <summary>A user (gly's password) of a new role holding only these buttons (menu id, button name), not an
+    /// administrator; returns its id and account.</summary>
+    public static (string Id, string Account) NewUserWithButtons(params (string Menu, string Button)[] buttons)
+    {
+        string role = Guid.NewGuid().ToString(), id = Guid.NewGuid().ToString(), account = Unique("r");
+        Sql("INSERT INTO Sys_Role (RoleId, RoleName) VALUES (@r, @r)", ("@r", role));
+        Sql("INSERT INTO Sys_User (UserId, Account, UserName, IsPost, RoleId, Password) SELECT @id, @a, @a, 1, @r, Password FROM Sys_User WHERE Account = 'gly'",
+            ("@id", id), ("@a", account), ("@r", role));
+        foreach (var (menu, button) in buttons)
+            Sql("INSERT INTO Sys_ButtonPower (ButtonPowerId, RoleId, MenuId, ButtonToMenuId) SELECT @id, @r, MenuId, ButtonToMenuId FROM ButtonToMenu WHERE MenuId = @m AND ButtonName = @b",
+                ("@id", Guid.NewGuid().ToString()), ("@r", role), ("@m", menu), ("@b", button));
+        return (id, account);
+    }
+
     /// <summary>Creates a user through UserList's editor, with the role and unit. The initial password is the
     /// unit code followed by the phone's last four digits.</summary>
     public static async Task NewUser(WebClient web, string account, string name, string roleId, string unitId, string phone)

@@ -40,6 +40,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string componentsId = Request.Params["ComponentsId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0009", string.IsNullOrEmpty(componentsId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_ComponentsService.IsExistComponentsCode(this.txtComponentsCode.Text.Trim(), componentsId))
             {
                 Alert.ShowInTop("组件代号已存在！", MessageBoxIcon.Warning);

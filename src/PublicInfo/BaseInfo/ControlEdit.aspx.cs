@@ -43,6 +43,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string dNCompareId = Request.Params["DNCompareId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0011", string.IsNullOrEmpty(dNCompareId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_DNCompareService.IsExistPipeSize(this.txtPipeSize.Text.Trim(), dNCompareId))
             {
                 Alert.ShowInTop("公称直径已存在！", MessageBoxIcon.Warning);

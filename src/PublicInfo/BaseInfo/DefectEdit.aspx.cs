@@ -39,6 +39,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string defectId = Request.Params["DefectId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "D68AE881-7472-4C48-953D-E13C46D6E2A4", string.IsNullOrEmpty(defectId) ? "增加" : "编辑"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_DefectService.IsExistDefectName(this.txtDefectName.Text.Trim(), defectId))
             {
                 Alert.ShowInTop("缺陷名称已存在！", MessageBoxIcon.Warning);

@@ -43,6 +43,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string detectionRateId = Request.Params["DetectionRateId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0007", string.IsNullOrEmpty(detectionRateId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_DetectionRateService.IsExistDetectionRateCode(this.txtDetectionRateCode.Text.Trim(), detectionRateId))
             {
                 Alert.ShowInTop("探伤比例代号已存在！", MessageBoxIcon.Warning);

@@ -40,6 +40,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string grooveTypeId = Request.Params["GrooveTypeId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0012", string.IsNullOrEmpty(grooveTypeId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_GrooveTypeService.IsExistGrooveTypeCode(this.txtGrooveTypeCode.Text.Trim(), grooveTypeId))
             {
                 Alert.ShowInTop("坡口代号已存在！", MessageBoxIcon.Warning);

@@ -101,6 +101,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
                 return;
             }
             string id = Request.Params["PipingClassDetailId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", string.IsNullOrEmpty(id) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             Model.Base_PipingClassDetail newDetail = new Model.Base_PipingClassDetail();
             newDetail.PipingClassId = hdPipingClassId.Text;
             if (this.drpWeldTypeId.SelectedValue != "null")

@@ -41,6 +41,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string pipingClassId = Request.Params["PipingClassId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-1234-VC6D-865CE48F0005", string.IsNullOrEmpty(pipingClassId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_PipingClassService.IsExistPipingClassCode(this.txtPipingClassCode.Text.Trim(), pipingClassId))
             {
                 Alert.ShowInTop("管道等级代号已存在！", MessageBoxIcon.Warning);

@@ -34,6 +34,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string testStandardId = Request.Params["testStandardId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "E89298B1-10C7-4265-94E5-BE814B5C324F", string.IsNullOrEmpty(testStandardId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             var qua = BLL.Funs.DB.Base_TestStandard.FirstOrDefault(x => x.TestStandardName == this.txtTestStandardName.Text.Trim() && (testStandardId == null || x.TestStandardId != testStandardId));
             if (qua != null)
             {

@@ -62,6 +62,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         #region 数据保存
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "680BBC56-1A10-4BCB-A861-4D71A45BABF9", string.IsNullOrEmpty(WelderViolationTypeId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             var getModel = Funs.DB.Base_WelderViolationType.FirstOrDefault(x => x.WelderViolationType == this.txtWelderViolationType.Text.Trim() && x.Flag == this.drpFlag.SelectedValue && (this.WelderViolationTypeId == null || x.WelderViolationTypeId != this.WelderViolationTypeId));
             if (getModel != null)
             {

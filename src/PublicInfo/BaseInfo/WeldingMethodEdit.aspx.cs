@@ -44,6 +44,11 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string weldingMethodId = Request.Params["WeldingMethodId"];
+            if (!BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "8IDKGJE2-09B1-4607-BC6D-865CE48F0010", string.IsNullOrEmpty(weldingMethodId) ? "增加" : "修改"))
+            {
+                Alert.ShowInTop(Resources.Lan.NoPrivilegePrompt, MessageBoxIcon.Warning);
+                return;
+            }
             if (BLL.Base_WeldingMethodService.IsExistWeldingMethodCode(this.txtWeldingMethodCode.Text.Trim(), weldingMethodId))
             {
                 Alert.ShowInTop("焊接方法代号已存在！", MessageBoxIcon.Warning);
