@@ -117,6 +117,24 @@ public class HJGLServerTests
     }
 
     [Fact]
+    public async Task TestingParametersAreAddedWithTheListsAddRightOnly()
+    {
+        string spec = Admin.Unique("Φ");
+        string Count() => Admin.Sql("SELECT COUNT(*) FROM HJGL_WeldingManage_TestingParameters WHERE WeldSpecification = @s", ("@s", spec))!.ToString()!;
+        using var web = new WebClient();
+        await web.LogIn(Admin.NewUserWithButtons().Account, WebClient.AdminPassword);
+        var edit = await web.Open("HJGLServer/WeldingManage/TestingParametersEdit.aspx");
+        Assert.Contains("您没有这个权限", Admin.Script(await Save(web, edit, new() { ["txtWeldSpecification"] = spec })));
+        Assert.Equal("0", Count());
+
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        edit = await admin.Open("HJGLServer/WeldingManage/TestingParametersEdit.aspx");
+        Assert.Contains("F.activeHide('postback'", Admin.Script(await Save(admin, edit, new() { ["txtWeldSpecification"] = spec })));
+        Assert.Equal("1", Count());
+    }
+
+    [Fact]
     public async Task WeldingProceduresAreImported()
     {
         using var web = new WebClient();

@@ -96,6 +96,11 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrEmpty(this.TestingParametersId) && !BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "C3D3402A-B7B2-4887-97B0-6211D21469DC", "增加"))
+            {
+                Alert.ShowInTop("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
+                return;
+            }
             Model.HJGL_WeldingManage_TestingParameters newItem = new Model.HJGL_WeldingManage_TestingParameters();
             newItem.WeldSpecification = this.txtWeldSpecification.Text.Trim();
             if (this.drpSTE_ID.SelectedValue != "null")

@@ -196,6 +196,11 @@ namespace FineUIPro.Web.HJGLServer.WeldingManage
         /// <param name="e"></param>
         protected void btnSave_Click(object sender, EventArgs e)
         {
+            if (string.IsNullOrEmpty(WeldingProcedureId) && !BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "63CD1C52-1A87-4946-9CA7-8C3C2CB0CA2E", "增加"))
+            {
+                Alert.ShowInTop("您没有这个权限，请与管理员联系！", MessageBoxIcon.Warning);
+                return;
+            }
             // "null" is the value of the placeholder item that Funs.FineUIPleaseSelect adds.
             // Material 1 is the only required drop-down. The others are simply left unset when the
             // placeholder is chosen.
