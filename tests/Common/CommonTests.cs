@@ -212,6 +212,29 @@ public class CommonTests
         Assert.Equal(name + 2, Admin.Sql("SELECT LawRegulationName FROM Common_LawRegulation WHERE LawRegulationName LIKE @n", ("@n", name + "%")));
     }
 
+    /// <summary>A law regulation's 审核 link marks it checked for a user with the list's 修改 right, not for one without.</summary>
+    [Fact]
+    public async Task LawRegulationIsCheckedOnlyWithTheModifyRight()
+    {
+        string id = Guid.NewGuid().ToString(), name = Admin.Unique("法规");
+        Admin.Sql("INSERT INTO Common_LawRegulation (LawRegulationId, LawRegulationCode, LawRegulationName, Type, IsModel) VALUES (@id, @c, @n, '1', '0')",
+            ("@id", id), ("@c", -Random.Shared.Next(1000000, 9000000)), ("@n", name));
+        async Task Check(WebClient web)
+        {
+            var list = await web.PostBack(await web.Open("Common/Resource/LawRegulationList.aspx"), "tvType", "Command$10");
+            var link = list.Document.QuerySelectorAll($"[id$='Grid1_t'] tr.f-row[data-index='{Admin.RowIndexOf(list, name)}'] a.f-link").First(a => a.TextContent.Trim() == "审核");
+            await web.PostBack(list, list.Document.QuerySelector("[id$='Grid1_t']")!.GetAttribute("data-uid")!, Regex.Match(link.GetAttribute("onclick")!, "Command\\$\\d+\\$\\d+").Value);
+        }
+        using var user = new WebClient();
+        await user.LogIn(Admin.NewUserWithButtons(("96DE448F-0629-40BC-2222-3E79686D3343", "删除")).Account, WebClient.AdminPassword);
+        await Check(user);
+        Assert.Equal("0", Admin.Sql("SELECT IsModel FROM Common_LawRegulation WHERE LawRegulationId = @id", ("@id", id)));
+        using var editor = new WebClient();
+        await editor.LogIn(Admin.NewUserWithButtons(("96DE448F-0629-40BC-2222-3E79686D3343", "修改")).Account, WebClient.AdminPassword);
+        await Check(editor);
+        Assert.Equal("2", Admin.Sql("SELECT IsModel FROM Common_LawRegulation WHERE LawRegulationId = @id", ("@id", id)));
+    }
+
     [Fact]
     public async Task AttachmentsAreUploadedListedDownloadedAndDeleted()
     {

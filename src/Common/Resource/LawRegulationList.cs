@@ -225,8 +225,15 @@ namespace FineUIPro.Web.common.Resource
             }
             if (e.CommandName == "check")
             {
-                lawRegulation.IsModel = "2";
-                Common_LawRegulationService.UpdateLawRegulation(lawRegulation);
+                if (CommonService.GetAllButtonPowerList(base.CurrUser.LoginProjectId, base.CurrUser.UserId, "96DE448F-0629-40BC-2222-3E79686D3343", "修改"))
+                {
+                    lawRegulation.IsModel = "2";
+                    Common_LawRegulationService.UpdateLawRegulation(lawRegulation);
+                }
+                else
+                {
+                    ShowNotify("您没有这个权限，请与管理员联系！");
+                }
             }
             if ((this.tvType.SelectedNode != null) && (this.tvType.SelectedNodeID.Length > 1))
             {
