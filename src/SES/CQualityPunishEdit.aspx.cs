@@ -387,10 +387,20 @@ namespace FineUIPro.Web.SES
             else
             {
                  var  ps = BLL.PunishmentService.GetPunishmentById(punishmentId);
+                // As the list's Audit decides: the main coordinator (framework) or the requisitioner,
+                // that person's department leader, or the administrator.
+                string auditId = ps.IsFrame == true ? BLL.SESRelatedDataService.GetSESRelatedDataByFoNo(ps.FO_NO).Main_Coordinator : ps.Requisitioner;
+                Model.Sys_User auditUser = BLL.Sys_UserService.GetUsersByUserId(auditId);
+                Model.Base_Depart auditDepart = auditUser != null ? BLL.DepartService.GetDepartById(auditUser.DepartId) : null;
+                if (this.CurrUser.UserId != auditId && (auditDepart == null || this.CurrUser.UserId != auditDepart.DepartLeader) && this.CurrUser.UserId != BLL.Const.sysglyUserId)
+                {
+                    ShowNotify("您没有审核权限，请与管理员联系！", MessageBoxIcon.Warning);
+                    return;
+                }
                 if (ps.AuditEmailIsSend == null || ps.AuditEmailIsSend == false)
                 {
                     string createMan = ps.Violation_Inspector;
-                    string auditMan = Request.Params["auditMan"];
+                    string auditMan = this.CurrUser.UserId;
                     ps.AuditMan= auditMan;
                     ps.IsAudit = true;
                     if (rbIsPass.SelectedValue == "1")

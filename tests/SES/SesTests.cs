@@ -286,6 +286,37 @@ public class SesTests
     }
 
     [Fact]
+    public async Task QualityPunishmentIsAuditedByItsRequisitionerNotByAnotherUser()
+    {
+        using var web = await LogIn();
+        string top = Guid.NewGuid().ToString(), clause = Guid.NewGuid().ToString(), fo = Admin.Unique("QA"), description = Admin.Unique("Undercut ");
+        Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, SortIndex) VALUES (@t, '0', N'Quality', 1)", ("@t", top));
+        Admin.Sql("INSERT INTO EMC_ViolationClause (ViolationClauseId, SupViolationClause, ClauseDef, DeductionComPany1, DeductionIndividual1, DeductionComPany2, DeductionComPany3, SortIndex) " +
+                  "VALUES (@c, @t, @d, 200, 0, 0, 0, 2)", ("@c", clause), ("@t", top), ("@d", description));
+        var save = ("5308E9CC-FD36-42C6-871B-F4B3C11EABC6", "Save");
+        var requisitioner = Admin.NewUserWithButtons(save);
+        var other = Admin.NewUserWithButtons(save);
+        var page = await Admin.Click(web, await web.Open("SES/CQualityPunishEdit.aspx"), "txtFO_No", F(("txtFO_No", fo)));
+        await Admin.Click(web, page, "btnSave", F(("txtFO_No", fo), ("txtPunishDate", "2026-02-06"), ("txtPunishTime", "09:00"), ("txtContractor", "Sub C"),
+            ("txtDescription", description), ("drpViolationClause", clause), ("drpRequisitioner", requisitioner.Id)));
+        string id = (string)Admin.Sql("SELECT PunishmentId FROM EMC_Punishment WHERE Description = @d", ("@d", description))!;
+
+        // Another user opening the audit window by its address (naming the requisitioner as auditor) is refused.
+        string url = $"SES/CQualityPunishEdit.aspx?punishmentId={id}&auditMan={requisitioner.Id}&audit=audit";
+        using var stranger = new WebClient();
+        await stranger.LogIn(other.Account, WebClient.AdminPassword);
+        Assert.Contains("您没有审核权限", Admin.Script(await Admin.Click(stranger, await stranger.Open(url), "btnSave", F(("rbIsPass", "1")))));
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT IsAudit FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", id)));
+
+        // The requisitioner audits; the auditor recorded is the requisitioner, whatever the address says.
+        using var auditor = new WebClient();
+        await auditor.LogIn(requisitioner.Account, WebClient.AdminPassword);
+        await Admin.Click(auditor, await auditor.Open($"SES/CQualityPunishEdit.aspx?punishmentId={id}&auditMan={other.Id}&audit=audit"), "btnSave", F(("rbIsPass", "1")));
+        Assert.Equal(true, Admin.Sql("SELECT IsAudit FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", id)));
+        Assert.Equal(requisitioner.Id, Admin.Sql("SELECT AuditMan FROM EMC_Punishment WHERE PunishmentId = @id", ("@id", id)));
+    }
+
+    [Fact]
     public async Task PassedQualityPunishmentOfAFrameworkContractAsksTheByCRuLeaderForItsSes()
     {
         using var web = await LogIn();
