@@ -132,6 +132,29 @@ public class ManHoursTests
         Assert.Contains("\"json1\":[{", json.Html);
         Assert.Contains(DateTime.Now.ToString("yyyyMM"), json.Html);
         Assert.Contains("7.5", json.Html);
+        using var anonymous = new WebClient();
+        Assert.DoesNotContain("7.5", (await anonymous.Open("Common/MainHandler.ashx?sId=" + projectId)).Html);
+    }
+
+    [Fact]
+    public async Task ManHoursHandlerGivesAPlainUserHisOwnPlans()
+    {
+        var (mine, myJobNo) = NewProject();
+        var (theirs, theirJobNo) = NewProject();
+        string me = NewEngineer(), other = NewEngineer();
+        NewPlan(mine, me, 40);
+        NewPlan(theirs, other, 80);
+
+        // An engineer (not the administrator, the man-hours role or department) asking for another's plans gets his own.
+        using var web = new WebClient();
+        await web.LogIn((string)Admin.Sql("SELECT Account FROM Sys_User WHERE UserId=@u", ("@u", me))!, WebClient.AdminPassword);
+        var json = (await web.Open("ManHours/ManHoursHandler.ashx?UserId=" + other)).Html;
+        Assert.Contains(myJobNo, json);
+        Assert.DoesNotContain(theirJobNo, json);
+
+        // The administrator gets the plans of the user asked for.
+        using var admin = await LogIn();
+        Assert.Contains(theirJobNo, (await admin.Open("ManHours/ManHoursHandler.ashx?UserId=" + other)).Html);
     }
 
     [Fact]
