@@ -11,6 +11,12 @@ namespace FineUIPro.Web.common
         public void ProcessRequest(HttpContext context)
         {
             string eprojectId = context.Request["sId"].ToString();
+            // Signed-in users only, as the cost report and man-hour pages that show this data (PageBase).
+            if (context.Session["CurrUser"] == null)
+            {
+                context.Response.StatusCode = 400;
+                return;
+            }
 
             try
             {
