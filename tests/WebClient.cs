@@ -100,6 +100,13 @@ public sealed class WebClient : IDisposable
         return (int)response.StatusCode;
     }
 
+    /// <summary>Posts a form (e.g. multipart/form-data with a file) to url in this client's session; returns the page that follows.</summary>
+    public async Task<Page> Post(string url, HttpContent content)
+    {
+        using var response = await http.PostAsync(url, content);
+        return Current = await Read(response);
+    }
+
     /// <summary>Posts the page back as multipart/form-data with one file in the file field fileId (an import button).</summary>
     public async Task<Page> PostBackFile(Page page, string eventTarget, string fileId, string fileName, byte[] content,
         IDictionary<string, string>? fields = null)

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 
 namespace FineUIPro.Web.FileManage
 {
-    public class SaveCAD : System.Web.UI.Page
+    public class SaveCAD : PageBase
     {
         public string txtIsoCode;//管线
         public string txtIsoId;//管线Id
@@ -54,7 +54,7 @@ namespace FineUIPro.Web.FileManage
                         baseDir += System.IO.Path.DirectorySeparatorChar;
                     }
                     string fullPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseDir, filename));
-                    if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+                    if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase) || !System.IO.Path.GetExtension(fullPath).Equals(".dwg", StringComparison.OrdinalIgnoreCase))
                     {
                         response.Write("文件名无效!");
                         continue;

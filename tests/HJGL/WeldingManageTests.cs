@@ -225,15 +225,24 @@ public class WeldingManageTests
         using var web = await Enter(s);
         await SavePipeline(web, s, "CAD-" + s.Code);
         string isoId = IsoId(s, "CAD-" + s.Code), name = s.Code + ".dwg";
-        // The form the CAD control would post to SaveCAD: editCAD's fields and the drawing.
+        // The form the CAD control would post to SaveCAD in the user's session: editCAD's fields and the drawing.
         var cad = await web.Open("FileManage/editCAD.aspx?url=" + isoId);
-        using var form = new MultipartFormDataContent();
-        foreach (var kv in cad.Fields.Where(f => f.Key.StartsWith("txt")))
-            form.Add(new StringContent(kv.Value), kv.Key);
-        form.Add(new StringContent(name), "filename");
-        form.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("AC1015 drawing")), "ntkofile", name);
+        MultipartFormDataContent Form(string file)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var kv in cad.Fields.Where(f => f.Key.StartsWith("txt")))
+                form.Add(new StringContent(kv.Value), kv.Key);
+            form.Add(new StringContent(file), "filename");
+            form.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("AC1015 drawing")), "ntkofile", file);
+            return form;
+        }
+        // Nothing is saved without a login, nor a file other than a drawing.
         using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
-        Assert.Contains("成功", await (await http.PostAsync("FileManage/SaveCAD.aspx", form)).Content.ReadAsStringAsync());
+        object? before = Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId));
+        await http.PostAsync("FileManage/SaveCAD.aspx", Form(name));
+        Assert.DoesNotContain("成功", (await web.Post("FileManage/SaveCAD.aspx", Form(s.Code + ".txt"))).Html);
+        Assert.Equal(before, Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
+        Assert.Contains("成功", (await web.Post("FileManage/SaveCAD.aspx", Form(name))).Html);
         Assert.Equal(name, Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
         Assert.Equal("AC1015 drawing", await http.GetStringAsync("FileManage/uploadCADFile/" + name));
     }
@@ -278,8 +287,7 @@ public class WeldingManageTests
         foreach (var kv in cad.Fields.Where(f => f.Key.StartsWith("txt")))
             form.Add(new StringContent(kv.Value), kv.Key);
         form.Add(new ByteArrayContent(System.Text.Encoding.ASCII.GetBytes("AC1015")), "ntkofile", "x.dwg");
-        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
-        await http.PostAsync("FileManage/SaveCAD.aspx", form);
+        await web.Post("FileManage/SaveCAD.aspx", form);
         Assert.Equal($"(A1)A1-{s.Code}.dwg", Admin.Sql("SELECT FileName FROM HJGL_PW_IsoInfo WHERE ISO_ID = @i", ("@i", isoId)));
     }
 
