@@ -17,6 +17,12 @@ namespace FineUIPro.Web.ManHours
         /// <param name="sender"></param>
         /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e) {
+            // As ManHours' Edit/New: the administrator, the man-hours role and department open any user's time sheet, others only their own.
+            if (Request.Params["UserId"] != CurrUser.UserId && !(CurrUser.Account == "gly" || CurrUser.RoleId == "39be6729-aecc-46cb-bfe2-08e6974c557f" || CurrUser.DepartId == "01ED3DA9-589A-494C-9188-94BFD6DC761E"))
+            {
+                Response.StatusCode = 400;
+                Response.End();
+            }
             if(!IsPostBack) {
                 GetButtonPower();
                 btnClose.OnClientClick = ActiveWindow.GetHideReference();

@@ -151,6 +151,10 @@ public class ManHoursTests
         var json = (await web.Open("ManHours/ManHoursHandler.ashx?UserId=" + other)).Html;
         Assert.Contains(myJobNo, json);
         Assert.DoesNotContain(theirJobNo, json);
+        // His own plans open; another's plans and time sheet are refused.
+        Assert.True(Admin.RowIndexOf(await web.Open("ManHours/ManHoursPlanEditNew.aspx?UserId=" + me), myJobNo) >= 0);
+        Assert.Equal(400, (await web.Open("ManHours/ManHoursActual.aspx?UserId=" + other)).Status);
+        Assert.Equal(400, (await web.Open("ManHours/ManHoursPlanEditNew.aspx?UserId=" + other)).Status);
 
         // The administrator gets the plans of the user asked for.
         using var admin = await LogIn();
