@@ -28,7 +28,7 @@
                             DataKeyNames="ProjectUnitId" DataIDField="ProjectUnitId"
                             AllowSorting="true" SortField="UnitCode" SortDirection="ASC" OnSort="Grid1_Sort"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange"
-                            EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" OnFilterChange="Grid1_FilterChange">
+                            EnableRowDoubleClickEvent="true" OnRowDoubleClick="Grid1_RowDoubleClick" AllowFilters="true" OnFilterChange="Grid1_FilterChange">
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                     <Items>
@@ -40,8 +40,8 @@
                             </Toolbars>
                             <Columns>
                                 <f:RowNumberField />
-                                <f:RenderField ColumnID="UnitCode" DataField="UnitCode" SortField="UnitCode" HeaderText="单位代码" Width="120px" />
-                                <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位名称" ExpandUnusedSpace="true" />
+                                <f:RenderField ColumnID="UnitCode" DataField="UnitCode" SortField="UnitCode" HeaderText="单位代码" Width="120px" EnableFilter="true" />
+                                <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位名称" ExpandUnusedSpace="true" EnableFilter="true" />
                                 <f:RenderField ColumnID="UnitType" DataField="UnitType" HeaderText="单位类型" Width="90px" />
                                 <f:RenderField ColumnID="InTime" DataField="InTime" HeaderText="进场日期" Width="110px" Renderer="Date" FieldType="Date" />
                                 <f:RenderField ColumnID="OutTime" DataField="OutTime" HeaderText="出场日期" Width="110px" Renderer="Date" FieldType="Date" />

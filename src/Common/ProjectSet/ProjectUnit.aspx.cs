@@ -56,12 +56,10 @@ namespace FineUIPro.Web.common.ProjectSet
             // the query simply returns no rows.
             listStr.Add(new System.Data.SqlClient.SqlParameter("@ProjectId", this.tvProject.SelectedNodeID));
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, listStr.ToArray());
-            // RecordCount is taken before filtering, so the pager counts every unit of the project
-            // even when a filter hides some of them.
-            this.Grid1.RecordCount = tb.Rows.Count;
             // Filtering must run before paging; the other way round, a page would be cut from
             // unfiltered rows and could come out short or empty.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            this.Grid1.RecordCount = tb.Rows.Count;
 
             // GetPagedDataTable uses Grid1's PageIndex, PageSize, SortField and SortDirection, so
             // the event handlers set those before they call BindGrid.
