@@ -28,7 +28,7 @@
                             DataKeyNames="ProjectUserId" DataIDField="ProjectUserId" EnableCheckBoxSelect="true" EnableMultiSelect="true"
                             AllowSorting="true" SortField="UserName" SortDirection="ASC" OnSort="Grid1_Sort"
                             AllowPaging="true" IsDatabasePaging="true" PageSize="15" OnPageIndexChange="Grid1_PageIndexChange"
-                            OnFilterChange="Grid1_FilterChange">
+                            AllowFilters="true" OnFilterChange="Grid1_FilterChange">
                             <Toolbars>
                                 <f:Toolbar ID="Toolbar2" Position="Top" runat="server">
                                     <Items>
@@ -41,9 +41,9 @@
                             <Columns>
                                 <f:RowNumberField />
                                 <f:RenderField ColumnID="UserCode" DataField="UserCode" HeaderText="编号" Width="80px" />
-                                <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="姓名" Width="140px" />
+                                <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="姓名" Width="140px" EnableFilter="true" />
                                 <f:RenderField ColumnID="Account" DataField="Account" HeaderText="账号" Width="120px" />
-                                <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位" ExpandUnusedSpace="true" />
+                                <f:RenderField ColumnID="UnitName" DataField="UnitName" SortField="UnitName" HeaderText="单位" ExpandUnusedSpace="true" EnableFilter="true" />
                                 <f:RenderField ColumnID="RoleName" DataField="RoleName" HeaderText="项目角色" Width="140px" />
                                 <f:CheckBoxField ColumnID="IsPost" DataField="IsPost" RenderAsStaticField="true" HeaderText="在岗" Width="60px" />
                             </Columns>

@@ -49,11 +49,9 @@ namespace FineUIPro.Web.common.ProjectSet
             List<System.Data.SqlClient.SqlParameter> listStr = new List<System.Data.SqlClient.SqlParameter>();
             listStr.Add(new System.Data.SqlClient.SqlParameter("@ProjectId", this.tvProject.SelectedNodeID));
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, listStr.ToArray());
-            // The pager total counts every user of the project, before the column filters are
-            // applied.
-            this.Grid1.RecordCount = tb.Rows.Count;
             // Filtering comes before paging so that each page is cut from rows that already match.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            this.Grid1.RecordCount = tb.Rows.Count;
             
             // Paging and sorting read their state from Grid1, so the event handlers set that state
             // before they rebind.
