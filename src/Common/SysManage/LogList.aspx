@@ -14,13 +14,13 @@
                     DataKeyNames="LogId" DataIDField="LogId"
                     AllowSorting="true" SortField="OperationTime" SortDirection="DESC" OnSort="Grid1_Sort"
                     AllowPaging="true" IsDatabasePaging="true" PageSize="20" OnPageIndexChange="Grid1_PageIndexChange"
-                    OnFilterChange="Grid1_FilterChange">
+                    AllowFilters="true" OnFilterChange="Grid1_FilterChange">
                     <Columns>
                         <f:RowNumberField EnablePagingNumber="true" />
                         <f:RenderField ColumnID="OperationTime" DataField="OperationTime" SortField="OperationTime" HeaderText="操作时间" Width="150px" RendererArgument="yyyy-MM-dd HH:mm:ss" FieldType="Date" Renderer="Date" />
-                        <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="操作人" Width="120px" />
-                        <f:RenderField ColumnID="SystemName" DataField="SystemName" SortField="SystemName" HeaderText="系统" Width="130px" />
-                        <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="项目" Width="160px" />
+                        <f:RenderField ColumnID="UserName" DataField="UserName" SortField="UserName" HeaderText="操作人" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="SystemName" DataField="SystemName" SortField="SystemName" HeaderText="系统" Width="130px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectName" DataField="ProjectName" SortField="ProjectName" HeaderText="项目" Width="160px" EnableFilter="true" />
                         <f:RenderField ColumnID="OperationLog" DataField="OperationLog" HeaderText="操作内容" ExpandUnusedSpace="true" />
                         <f:RenderField ColumnID="Ip" DataField="Ip" HeaderText="IP" Width="110px" />
                     </Columns>

@@ -39,9 +39,9 @@ namespace FineUIPro.Web.common.SysManage
                               left join Sys_System s on s.SystemId=o.SystemId
                               order by o.OperationTime desc ,o.ProjectId";
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, null);
-            this.Grid1.RecordCount = tb.Rows.Count;
             // Filtering runs before paging, so the page index counts filtered rows.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            this.Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
