@@ -86,12 +86,10 @@ namespace FineUIPro.Web.EditorManage
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            // The pager total is taken from the query result before the header filters below are
-            // applied.
-            Grid1.RecordCount = tb.Rows.Count;
 
             // Header filters apply to the whole result before it is cut down to the current page.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             var table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
