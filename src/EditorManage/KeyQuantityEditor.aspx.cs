@@ -76,10 +76,10 @@ namespace FineUIPro.Web.EditorManage
             SqlParameter[] parameter = listStr.ToArray();
 
             DataTable table = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = table.Rows.Count;
             // Column filters are applied before paging, so the page is cut from the filtered rows
             // and not from the full result.
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             DataTable tb = GetPagedDataTable(Grid1, table);
             Grid1.DataSource = tb;
             Grid1.DataBind();

@@ -162,6 +162,23 @@ public class EditorTests
         Assert.Equal(-1, Admin.RowIndexOf(after, description));
     }
 
+    /// <summary>The key quantity editor's project list filtered on the job number: the pager counts the rows shown.</summary>
+    [Fact]
+    public async Task KeyQuantityProjectsFilteredByJobNoArePagedAsFiltered()
+    {
+        var (_, jobNo) = NewProject();
+        NewProject();
+        using var web = await LogIn();
+        var page = await web.Open("EditorManage/KeyQuantityEditor.aspx");
+        var grid = page.Document.QuerySelector("[id$='Grid1_t']")!;
+        string uid = grid.GetAttribute("data-uid")!;
+        page = await web.PostBack(page, uid, "Filter", new Dictionary<string, string> { [uid + "$filter$ProjectControl_JobNo"] = jobNo });
+        Assert.True(Admin.RowIndexOf(page, jobNo) >= 0, page.Text);
+        var pager = page.Document.QuerySelector("[id$='Grid1_t']")!.ParentElement!.NextElementSibling!;
+        Assert.Equal("1", pager.QuerySelector(".f-total")!.TextContent);
+        Assert.Equal("1 / 1", pager.QuerySelector(".f-pageinfo")!.TextContent);
+    }
+
     [Fact]
     public async Task CostReportEntryGivesTheProjectItsCostFigures()
     {
