@@ -32,13 +32,13 @@
                         </f:Toolbar>
                     </Toolbars>
                     <Columns>
-                        <f:RenderField ColumnID="ProjectControl_JobNo" DataField="ProjectControl_JobNo" SortField="ProjectControl_JobNo" HeaderText="Project Control Job No" Width="120px" />
-                        <f:RenderField ColumnID="ProjectControl_JobType" DataField="ProjectControl_JobType" SortField="ProjectControl_JobType" HeaderText="Project Control Job Type" Width="120px" />
-                        <f:RenderField ColumnID="ProjectControl_JobStatus" DataField="ProjectControl_JobStatus" SortField="ProjectControl_JobStatus" HeaderText="Project Control Job Status" Width="120px" />
-                        <f:RenderField ColumnID="ProjectControl_JobTitle" DataField="ProjectControl_JobTitle" SortField="ProjectControl_JobTitle" HeaderText="Project Control Job Title" Width="120px" />
-                        <f:RenderField ColumnID="ProjectControl_BUCode" DataField="ProjectControl_BUCode" SortField="ProjectControl_BUCode" HeaderText="Project Control BUCode" Width="120px" />
-                        <f:RenderField ColumnID="PM_General_Priority" DataField="PM_General_Priority" SortField="PM_General_Priority" HeaderText="PM General Priority" Width="120px" />
-                        <f:RenderField ColumnID="PM_General_Category" DataField="PM_General_Category" SortField="PM_General_Category" HeaderText="PM General Category" Width="120px" />
+                        <f:RenderField ColumnID="ProjectControl_JobNo" DataField="ProjectControl_JobNo" SortField="ProjectControl_JobNo" HeaderText="Project Control Job No" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectControl_JobType" DataField="ProjectControl_JobType" SortField="ProjectControl_JobType" HeaderText="Project Control Job Type" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectControl_JobStatus" DataField="ProjectControl_JobStatus" SortField="ProjectControl_JobStatus" HeaderText="Project Control Job Status" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectControl_JobTitle" DataField="ProjectControl_JobTitle" SortField="ProjectControl_JobTitle" HeaderText="Project Control Job Title" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="ProjectControl_BUCode" DataField="ProjectControl_BUCode" SortField="ProjectControl_BUCode" HeaderText="Project Control BUCode" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="PM_General_Priority" DataField="PM_General_Priority" SortField="PM_General_Priority" HeaderText="PM General Priority" Width="120px" EnableFilter="true" />
+                        <f:RenderField ColumnID="PM_General_Category" DataField="PM_General_Category" SortField="PM_General_Category" HeaderText="PM General Category" Width="120px" EnableFilter="true" />
                     </Columns>
                     <PageItems>
                         <f:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />

@@ -315,10 +315,10 @@ namespace FineUIPro.Web.EditorManage
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable table = SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = table.Rows.Count;
             // Column filters from the grid header are applied in memory after the SQL filters and
             // before paging.
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             DataTable tb = GetPagedDataTable(Grid1, table);
             Grid1.DataSource = tb;
             Grid1.DataBind();
