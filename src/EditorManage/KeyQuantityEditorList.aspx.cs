@@ -90,10 +90,16 @@ namespace FineUIPro.Web.EditorManage
             // allows it. Every deletion is logged and notified on its own.
             if (Grid1.SelectedRowIndexArray.Length > 0)
             {
+                // All ids are read first: BindGrid rebinds the grid after each delete, and the
+                // selected indexes would then point at other rows.
+                var ids = new System.Collections.Generic.List<string>();
                 foreach (int rowIndex in Grid1.SelectedRowIndexArray)
                 {
                     // The row's first data key is the record id.
-                    string keyQuantityId = Grid1.DataKeys[rowIndex][0].ToString();
+                    ids.Add(Grid1.DataKeys[rowIndex][0].ToString());
+                }
+                foreach (string keyQuantityId in ids)
+                {
                     var q = KeyQuantityService.GetKeyQuantityById(keyQuantityId);
                     if (q != null && judgementDelete(keyQuantityId, false))
                     {

@@ -162,6 +162,23 @@ public class EditorTests
         Assert.Equal(-1, Admin.RowIndexOf(after, description));
     }
 
+    /// <summary>Key quantities selected together and deleted are the ones deleted.</summary>
+    [Fact]
+    public async Task KeyQuantitiesSelectedTogetherAreTheOnesDeleted()
+    {
+        var (id, _) = NewProject();
+        string identifier = Admin.Unique("K");
+        // listed by identifier: row i shows identifier + i
+        for (int i = 0; i < 3; i++)
+            Admin.Sql("INSERT INTO Editor_KeyQuantity (KeyQuantityId, EProjectId, Identifier) VALUES (@k, @p, @i)",
+                ("@k", Guid.NewGuid().ToString()), ("@p", id), ("@i", identifier + i));
+        using var web = await LogIn();
+        var list = await web.Open("EditorManage/KeyQuantityEditorList.aspx?eProjectId=" + id);
+        await web.PostBack(list, list.NameOf("btnDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, identifier + 0)), Admin.Select(list, Admin.RowIndexOf(list, identifier + 1)) });
+        Assert.Equal(identifier + 2, Admin.Sql("SELECT Identifier FROM Editor_KeyQuantity WHERE EProjectId=@p", ("@p", id)));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM Editor_KeyQuantity WHERE EProjectId=@p", ("@p", id))));
+    }
+
     /// <summary>The key quantity editor's project list filtered on the job number: the pager counts the rows shown.</summary>
     [Fact]
     public async Task KeyQuantityProjectsFilteredByJobNoArePagedAsFiltered()
