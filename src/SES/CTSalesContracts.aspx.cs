@@ -100,11 +100,10 @@ namespace FineUIPro.Web.SES
             }
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            // RecordCount is set from the row count returned by the query.
-            Grid1.RecordCount = tb.Rows.Count;
             // The filter runs on the full result before paging, so page slices come from the rows
             // that survived the filter.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             // Paging must come last. Paging before filtering would drop matches that sit on other
             // pages.
             DataTable table = this.GetPagedDataTable(Grid1, tb);

@@ -58,9 +58,9 @@ namespace FineUIPro.Web.SES
             }
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = tb.Rows.Count;
 
             DataTable table = this.GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = table.Rows.Count;
             DataTable newtable = GetPagedDataTable(Grid1, table);
 
             Grid1.DataSource = newtable;

@@ -138,12 +138,10 @@ namespace FineUIPro.Web.SES
 
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            // RecordCount is set from the SQL result before the grid filters are applied, so the
-            // pager counts rows that the column filters may later hide.
-            Grid1.RecordCount = tb.Rows.Count;
             // Column filters run in memory on the SQL result through FilterDataRowItemImplement.
             // Paging comes after filtering, so a page holds only rows that pass.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
 
             DataTable table = GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
