@@ -325,11 +325,9 @@ namespace FineUIPro.Web.YLRQ.TestDataManagement
 
                 SqlParameter[] parameter = listStr.ToArray();
                 DataTable dt = SQLHelper.GetDataTableRunProc("PV_spTestingReportPrint", parameter);
-                // RecordCount is set from the full result before the grid filter runs, so it
-                // counts rows the filter later hides.
-                Grid1.RecordCount = dt.Rows.Count;
 
                 dt = this.GetFilteredTable(Grid1.FilteredData, dt);
+                Grid1.RecordCount = dt.Rows.Count;
                 DataTable source = GetPagedDataTable(Grid1, dt);
                 Grid1.DataSource = source;
                 Grid1.DataBind();
