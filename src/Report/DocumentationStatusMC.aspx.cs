@@ -127,11 +127,10 @@ namespace FineUIPro.Web.Report
 
             SqlParameter[] parameter = listStr.ToArray();
             var table = SQLHelper.GetDataTableRunText(sub, parameter);
-            // RecordCount is taken from the SQL result before the column filters run.
-            Grid1.RecordCount = table.Rows.Count;
             // Column filters are applied before the page is cut, so a page is taken from rows that
             // passed them.
             var newtable = this.GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = newtable.Rows.Count;
             // GetPagedDataTable receives Grid1. The event handlers therefore store PageIndex,
             // PageSize and the sort settings on the grid before calling BindGrid.
             var newtable1 = this.GetPagedDataTable(Grid1, newtable);

@@ -119,11 +119,9 @@ namespace FineUIPro.Web.Report
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            // RecordCount is taken before the column filters run. The pager therefore counts every
-            // row the query returned, even when filters remove some.
-            Grid1.RecordCount = tb.Rows.Count;
             // Filtering happens before paging, so each page is cut from the already filtered rows.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();

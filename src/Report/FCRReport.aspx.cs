@@ -95,11 +95,11 @@ namespace FineUIPro.Web.Report
 
             var table = SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            Grid1.RecordCount = table.Rows.Count;
 
 
             // Column filters run before paging, so each page is cut from the filtered rows.
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             var tb = GetPagedDataTable(Grid1, table);
 
             Grid1.DataSource = tb;

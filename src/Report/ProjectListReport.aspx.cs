@@ -81,12 +81,12 @@ namespace FineUIPro.Web.Report
             // Every row matching the conditions is loaded. Paging happens in memory afterwards, so
             // each bind reads the full filtered result from the database.
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            //分页
-            Grid1.RecordCount = tb.Rows.Count;
             // Column filters run on the whole result before paging. If paging came first, the
             // filter would see only the rows of the current page, and matches on other pages would
             // be lost.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            //分页
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
