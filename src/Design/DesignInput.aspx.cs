@@ -83,13 +83,11 @@ namespace FineUIPro.Web.Design
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            // RecordCount is taken before the column filters run, so it counts every row the query
-            // returned.
-            Grid1.RecordCount = tb.Rows.Count;
 
             // Column filtering happens in memory on the full query result, and Grid1 is paged only
             // after that.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             var table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
@@ -512,9 +510,9 @@ namespace FineUIPro.Web.Design
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            Grid2.RecordCount = tb.Rows.Count;
 
             tb = GetFilteredTable(Grid2.FilteredData, tb);
+            Grid2.RecordCount = tb.Rows.Count;
 
             // Grid2 is not paged here, so every matching row is bound.
             Grid2.DataSource = tb;
@@ -567,9 +565,9 @@ namespace FineUIPro.Web.Design
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
 
-            Grid3.RecordCount = tb.Rows.Count;
 
             tb = GetFilteredTable(Grid3.FilteredData, tb);
+            Grid3.RecordCount = tb.Rows.Count;
 
             // Grid3 is not paged here, so every matching row is bound.
             Grid3.DataSource = tb;
