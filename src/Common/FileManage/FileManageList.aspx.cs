@@ -41,9 +41,9 @@ namespace FineUIPro.Web.common.FileManage
                              u.UserName as FileCreate
                              from dbo.Common_FileManage f left join dbo.Common_FileManageType t on t.FileCode=f.BigType left join Sys_User u on u.UserId=f.FileCreate  order by t.SortIndex,f.BigType";
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, null);
-            Grid1.RecordCount = tb.Rows.Count;
 
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             // 2.获取当前分页数据
             DataTable table = GetPagedDataTable(Grid1, tb);
 
