@@ -43,8 +43,8 @@ namespace FineUIPro.Web.SysManage
                               order by OperationTime desc";
             DataTable table = SQLHelper.GetDataTableRunText(strSql);
 
-            Grid1.RecordCount = table.Rows.Count;
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             DataTable newtable = GetPagedDataTable(Grid1, table);
             Grid1.DataSource = newtable;
             Grid1.DataBind();
