@@ -120,11 +120,9 @@ namespace FineUIPro.Web.EditorManage
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            // RecordCount is set before the header filters run, so the pager counts rows matching
-            // only the SQL conditions.
-            Grid1.RecordCount = tb.Rows.Count;
 
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
 
             DataTable table = this.GetPagedDataTable(Grid1, tb);            
             Grid1.DataSource = table;

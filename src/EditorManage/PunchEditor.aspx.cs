@@ -84,8 +84,8 @@ namespace FineUIPro.Web.EditorManage
             }
             SqlParameter[] parameter = listStr.ToArray();
             DataTable table = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = table.Rows.Count;
             table = GetFilteredTable(Grid1.FilteredData, table);
+            Grid1.RecordCount = table.Rows.Count;
             var tb = GetPagedDataTable(Grid1, table);
             Grid1.DataSource = tb;
             Grid1.DataBind();

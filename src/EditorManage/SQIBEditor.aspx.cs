@@ -301,9 +301,9 @@ namespace FineUIPro.Web.EditorManage
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = tb.Rows.Count;
 
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
 
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;

@@ -186,13 +186,11 @@ namespace FineUIPro.Web.EditorManage
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            // The record count is taken from the SQL result before the in-memory column filters
-            // below are applied.
-            Grid1.RecordCount = tb.Rows.Count;
 
             // Column filters run in memory on rows that already passed the toolbar filters in the
             // SQL.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable table = this.GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = table;
             Grid1.DataBind();
