@@ -32,10 +32,9 @@ from Email_SendLog Order BY CreateTime DESC";
 
             DataTable tb = SQLHelper.GetDataTableRunText(sql, null);
 
-            Grid1.RecordCount = tb.Rows.Count;
-
             // 过滤
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             // 分页
             tb = GetPagedDataTable(Grid1, tb);
 

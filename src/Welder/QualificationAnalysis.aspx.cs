@@ -61,10 +61,8 @@ namespace FineUIPro.Web.Welder
 
             SqlParameter[] parameter = listStr.ToArray();
             DataTable tb = SQLHelper.GetDataTableRunText(strSql, parameter);
-            Grid1.RecordCount = tb.Rows.Count;
-
-            // Column filters apply after RecordCount, so the pager counts all unexpired rows.
             tb = GetFilteredTable(Grid1.FilteredData, tb);
+            Grid1.RecordCount = tb.Rows.Count;
             DataTable newtb = GetPagedDataTable(Grid1, tb);
             Grid1.DataSource = newtb;
             Grid1.DataBind();
