@@ -249,6 +249,7 @@ public class RepairHotTests
         var list = await web.PostBack(await web.Open("HJGL/RepairManage/NonRTQualityRating.aspx"), "tvControlItem", "Command$" + s.ProjectId);
         int row = Admin.RowIndexOf(list, "UT" + s.Code);
         Assert.True(row >= 0, list.Text);
+        Assert.DoesNotContain("btnSave", list.Text); // its designer has no 保存: the handler reads another grid's rows
         string window = Admin.WindowUrl(await Admin.Click(web, list, "btnEdit", new Dictionary<string, string>(new[] { Admin.Select(list, row) })));
         Assert.Equal($"QualityRating.aspx?BatchId={batchId}&ISO_ID={isoId}&NDT={ut}", System.Net.WebUtility.HtmlDecode(window));
         var rating = await web.Open("HJGL/RepairManage/" + System.Net.WebUtility.HtmlDecode(window));

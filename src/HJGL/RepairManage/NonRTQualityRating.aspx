@@ -36,7 +36,6 @@
                 <f:ToolbarSeparator ID="ToolbarSeparator2" runat="server" />
                 <f:ToolbarText ID="ToolbarText2" runat="server" />
                 <f:DropDownList ID="ddlPageSize" Label="每页记录数" runat="server" OnSelectedIndexChanged="ddlPageSize_SelectedIndexChanged" AutoPostBack="true"><f:ListItem Text="10" Value="10" /><f:ListItem Text="15" Value="15" /><f:ListItem Text="20" Value="20" /><f:ListItem Text="50" Value="50" /></f:DropDownList>
-                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                 <f:Button ID="btnSee" Text="查看" OnClick="btnSee_Click" runat="server" />
             </Items>
         </f:Panel>

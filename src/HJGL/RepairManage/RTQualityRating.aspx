@@ -30,7 +30,6 @@
                 <f:TextBox ID="txtBatchCode" Label="批号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:TextBox ID="txtIsoNo" Label="管线号" runat="server" OnTextChanged="TextBox_TextChanged" AutoPostBack="true" />
                 <f:Button ID="btnEdit" Text="评定" OnClick="btnEdit_Click" runat="server" />
-                <f:Button ID="btnSave" Text="保存" OnClick="btnSave_Click" runat="server" />
                 <f:Button ID="btnSee" Text="查看" OnClick="btnSee_Click" runat="server" />
             </Items>
         </f:Panel>
