@@ -278,8 +278,14 @@ public class WeldingManageTests
         list = await web.PostBack(list, "tvControlItem", "Command$" + isoId);
         var edit = await web.Open("HJGL/Match/" + Admin.WindowUrl(await Admin.Click(web, list, "btnNew")));
         await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpMaterial"] = Admin.Option(edit, "drpMaterial", "C" + s.Code), ["txtNeedCount"] = "3" });
+        // A2's pipeline gets it too: A1's node lists A1's only, the search text A2's only.
+        edit = await web.Open($"HJGL/Match/PipeMaterialEdit.aspx?ISO_ID={IsoId(s, "A2-" + s.Code)}");
+        await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["drpMaterial"] = Admin.Option(edit, "drpMaterial", "C" + s.Code), ["txtNeedCount"] = "2" });
         list = await web.PostBack(list, "tvControlItem", "Command$" + isoId);
         Assert.Contains("C" + s.Code, list.Document.QuerySelectorAll("tr.f-row")[Admin.RowIndexOf(list, "A1-" + s.Code)].TextContent);
+        Assert.Equal(-1, Admin.RowIndexOf(list, "A2-" + s.Code));
+        list = await web.PostBack(list, list.NameOf("txtIsono"), "", new Dictionary<string, string> { [list.NameOf("txtIsono")] = "A2-" + s.Code });
+        Assert.True(Admin.RowIndexOf(list, "A2-" + s.Code) >= 0 && Admin.RowIndexOf(list, "A1-" + s.Code) < 0, list.Text);
 
         // editCAD gives SaveCAD the area and pipeline, which name a drawing saved without a name.
         var cad = await web.Open("FileManage/editCAD.aspx?url=" + isoId);

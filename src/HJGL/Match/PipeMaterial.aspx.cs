@@ -249,6 +249,17 @@ namespace FineUIPro.Web.HJGL.Match
             {
                 new System.Data.SqlClient.SqlParameter("@ProjectId", this.CurrUser.LoginProjectId)
             };
+            // A pipeline node selected in the tree lists that pipeline's materials only.
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.ToolTip == "管线(页数)【焊口数】")
+            {
+                strSql += " AND ISO_ID = @ISO_ID";
+                listStr.Add(new System.Data.SqlClient.SqlParameter("@ISO_ID", this.tvControlItem.SelectedNodeID));
+            }
+            if (!string.IsNullOrEmpty(this.txtIsono.Text.Trim()))
+            {
+                strSql += " AND ISO_IsoNo LIKE @ISO_IsoNo";
+                listStr.Add(new System.Data.SqlClient.SqlParameter("@ISO_IsoNo", "%" + this.txtIsono.Text.Trim() + "%"));
+            }
             System.Data.SqlClient.SqlParameter[] parameter = listStr.ToArray();
             System.Data.DataTable tb = BLL.SQLHelper.GetDataTableRunText(strSql, parameter);
             // RecordCount is taken from the unfiltered row count, before GetFilteredTable runs.
