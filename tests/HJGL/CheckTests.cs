@@ -213,4 +213,21 @@ public class CheckTests
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, date, "btnSave", new Dictionary<string, string> { ["txtAskCompleteDate"] = "2026-12-31" })));
         Assert.Equal(new DateTime(2026, 12, 31), Admin.Sql("SELECT AskCompleteDate FROM HJGL_BO_Batch WHERE BatchId = @b", ("@b", batch)));
     }
+
+    /// <summary>A package with no record yet, chosen after one saved with its NDT box ticked, is saved as a record of its
+    /// own, unticked; the first keeps its record.</summary>
+    [Fact]
+    public async Task TestPackageWithoutRecordSavedAsItsOwn()
+    {
+        var s = WeldingManageTests.NewSite();
+        using var web = await WeldingManageTests.Enter(s);
+        foreach (var no in new[] { "TA-" + s.Code, "TB-" + s.Code })
+            Admin.Sql("INSERT INTO HJGL_PW_IsoInfo (ISO_ID, ProjectId, ISO_IsoNo, PressureTestPackageNo) VALUES (@i, @p, @n, @t)",
+                ("@i", Guid.NewGuid().ToString()), ("@p", s.ProjectId), ("@n", "ISO-" + no), ("@t", no));
+        var audit = await web.PostBack(await web.Open("HJGL/TestPackageManage/TestPackageManageAudit.aspx"), "tvControlItem", "Command$TA-" + s.Code);
+        audit = await Admin.Click(web, audit, "btnSave", new Dictionary<string, string> { ["cbNDTConform"] = "on" });
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, await web.PostBack(audit, "tvControlItem", "Command$TB-" + s.Code), "btnSave")));
+        Assert.Equal("1", Admin.Sql("SELECT NDTConform FROM HJGL_TP_TestPackage WHERE PTP_TestPackageNo = @n", ("@n", "TA-" + s.Code)));
+        Assert.Equal(DBNull.Value, Admin.Sql("SELECT NDTConform FROM HJGL_TP_TestPackage WHERE PTP_TestPackageNo = @n", ("@n", "TB-" + s.Code)));
+    }
 }
