@@ -309,6 +309,19 @@ public class YLRQTests
     }
 
     [Fact]
+    public async Task HardnessRequestListListsTheProjectChosen()
+    {
+        var (web, p, code, _, _) = await HardnessRequest();
+        using var _w = web;
+        // Logged in to another project, the seam's project chosen in the project box and its node clicked: its seam is listed.
+        await web.Open($"default.aspx?menuModule=5&projectId={NewVesselProject().Project}");
+        var list = await web.Open("YLRQ/HardProessManage/HardProessTrust.aspx");
+        list = await web.PostBack(list, list.NameOf("drpProject"), "", new Dictionary<string, string> { [list.NameOf("drpProject") + "$value"] = p.Project });
+        list = await web.PostBack(list, "tvControlItem", "Command$" + p.Project);
+        Assert.True(Admin.RowIndexOf(list, code) >= 0, list.Text);
+    }
+
+    [Fact]
     public async Task SeamDeletedFromAWeldReportLeavesIt()
     {
         using var web = new WebClient();

@@ -242,8 +242,8 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                 else if (this.tvControlItem.SelectedNode.CommandName == "项目名称")
                 {
                     strSql = @"SELECT * FROM dbo.PV_View_CH_HardProessTrustItem AS Trust WHERE Trust.ProjectId= @ProjectId and Trust.HardProessTrustId is not null and IsNeedHardTest=1";
-                    var trust = Funs.DB.PV_CH_HardProessTrust.FirstOrDefault(e => e.HardProessTrustId == this.HardProessTrustId);
-                    listStr.Add(new SqlParameter("@ProjectId", trust != null ? trust.ProjectId : this.CurrUser.LoginProjectId));
+                    //项目Id
+                    listStr.Add(new SqlParameter("@ProjectId", this.tvControlItem.SelectedNodeID));
                 }
                 else
                 {//默认显示项目下所有
