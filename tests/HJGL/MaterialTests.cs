@@ -159,6 +159,17 @@ public class MaterialTests
     }
 
     [Fact]
+    public async Task IssueRecordKeepsItsDeliveryMan()
+    {
+        var (pid, code) = Admin.NewProject();
+        using var web = await Enter(pid);
+        await Admin.Click(web, await web.Open("HJGL/MaterialManage/EMaterialRegistEdit.aspx"), "btnSave",
+            new Dictionary<string, string> { ["txtEMaterialRegistCode"] = "FF-" + code, ["txtDeliveryMan"] = "发放人" + code });
+        var list = await web.Open("HJGL/MaterialManage/EMaterialRegist.aspx");
+        Assert.Contains("发放人" + code, list.Document.QuerySelectorAll("tr.f-row")[Admin.RowIndexOf(list, "FF-" + code)].TextContent);
+    }
+
+    [Fact]
     public async Task WeldDataImportedInBothLayouts()
     {
         var s = WeldingManageTests.NewSite();

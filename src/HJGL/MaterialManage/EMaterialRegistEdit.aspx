@@ -35,7 +35,7 @@
                 </f:FormRow>
                 <f:FormRow runat="server">
                     <Items>
-                        <f:TextBox ID="txtDeliveryMan" Label="发放日期" runat="server" />
+                        <f:TextBox ID="txtDeliveryMan" Label="发放人" runat="server" />
                     </Items>
                 </f:FormRow>
                 <f:FormRow runat="server">

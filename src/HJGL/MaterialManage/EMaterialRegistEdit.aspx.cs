@@ -41,7 +41,7 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                         this.txtUnitName.Text = eMaterialRegist.UnitName;
                         this.txtEMaterialRegistCode.Text = eMaterialRegist.EMaterialRegistCode;
                         this.txtEMaterialRegistDate.Text = string.Format("{0:yyyy-MM-dd}", eMaterialRegist.EMaterialRegistDate);
-                        this.txtDeliveryMan.Text = string.Format("{0:yyyy-MM-dd}", eMaterialRegist.CompileDate);
+                        this.txtDeliveryMan.Text = eMaterialRegist.DeliveryMan;
                     }
                 }
                 else
@@ -150,8 +150,9 @@ namespace FineUIPro.Web.HJGL.MaterialManage
                 EMaterialRegistCode = this.txtEMaterialRegistCode.Text,
                 EMaterialRegistDate = Funs.GetNewDateTime(this.txtEMaterialRegistDate.Text),
                 ProjectId = this.CurrUser.LoginProjectId,
+                DeliveryMan = this.txtDeliveryMan.Text,
                 CompileMan = this.CurrUser.UserId,
-                CompileDate = Funs.GetNewDateTime(this.txtDeliveryMan.Text)
+                CompileDate = DateTime.Now
             };
 
             if (!string.IsNullOrEmpty(this.EMaterialRegistId))
