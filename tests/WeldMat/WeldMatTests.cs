@@ -261,6 +261,23 @@ public class WeldMatTests
         Assert.Equal(12, Convert.ToInt32(Admin.Sql("SELECT ElectrodeCount FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @v", ("@v", bakeId))));
     }
 
+    [Fact]
+    public async Task FingerprintButtonForAStoremanDeletedMeanwhileOpensNothing()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        var (storeman, userId) = await NewUser(admin, StoremanRole, Admin.NewProject().Id);
+        storeman.Dispose();
+        string name = Id("SELECT StoreName FROM Weld_Storeman WHERE UserId = @v", userId);
+        // The list open twice: the storeman deleted from one, then 指纹登记 clicked for his row in the other.
+        var page = await Admin.Click(admin, await admin.Open("WeldMat/BaseInfo/StoremanInfo.aspx"), "txtName", F(("txtName", name)));
+        await admin.PostBack(page, page.NameOf("btnMenuDelete"), "", new[] { Admin.Select(page, 0) });
+        Assert.Null(Admin.Sql("SELECT StoremanId FROM Weld_Storeman WHERE UserId = @v", ("@v", userId)));
+        var clicked = await admin.PostBack(page, page.NameOf("lbWelderRead"), "", new[] { Admin.Select(page, 0) });
+        Assert.True(clicked.Status == 200 && !clicked.Html.Contains("OperationError") && !clicked.Url.ToString().Contains("OperationError"), clicked.Text);
+        Assert.DoesNotContain("RegisterFinger", Admin.Script(clicked));
+    }
+
     /// <summary>The import window a list's button opens, and the template its 下载模板 sends (after its confirm).</summary>
     static async Task<(Page Page, byte[] Template)> ImportWindow(WebClient web, string list, string button)
     {

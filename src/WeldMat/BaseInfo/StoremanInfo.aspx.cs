@@ -316,11 +316,10 @@ namespace FineUIPro.Web.WeldMat.BaseInfo
                 if (storeman != null)
                 {
                     identityCard = storeman.IdentityCard;
+                    // The registration page gets the storeman's StoremanId as userId and opens in
+                    // Window1 at 560 by 500; a storeman no longer there opens nothing.
+                    PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("~/FingerMark/RegisterFinger.aspx?userId={0}&flag=2", storeman.StoremanId), "登记指纹", 560, 500));
                 }
-                // The registration page gets the storeman's StoremanId as userId and opens in
-                // Window1 at 560 by 500.
-                PageContext.RegisterStartupScript(Window1.GetShowReference(string.Format("~/FingerMark/RegisterFinger.aspx?userId={0}&flag=2", storeman.StoremanId), "登记指纹", 560, 500));
-
             }
         }
         #endregion
