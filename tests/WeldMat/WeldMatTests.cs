@@ -278,6 +278,20 @@ public class WeldMatTests
         Assert.DoesNotContain("RegisterFinger", Admin.Script(clicked));
     }
 
+    [Fact]
+    public async Task BakeRecordsChosenTogetherAreTheOnesDeleted()
+    {
+        using var web = new WebClient();
+        await web.LogInAsAdmin();
+        string code = Admin.Unique("HD");
+        foreach (var n in new[] { "1", "2", "3" })
+            await Admin.Click(web, await web.Open("WeldMat/MatBake/ElectrodeBakeRecordEdit.aspx"), "btnSave", F(("txtEletrodeCode", code + n)));
+        var list = await Admin.Click(web, await web.Open("WeldMat/MatBake/ElectrodeBakeRecord.aspx"), "txtElectrodeCode", F(("txtElectrodeCode", code)));
+        await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, code + "1")), Admin.Select(list, Admin.RowIndexOf(list, code + "2")) });
+        Assert.Equal(1, Admin.Sql("SELECT COUNT(*) FROM HJGL_ElectrodeBake WHERE ElectrodeCode LIKE @v", ("@v", code + "%")));
+        Assert.NotNull(Admin.Sql("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @v", ("@v", code + "3")));
+    }
+
     /// <summary>The import window a list's button opens, and the template its 下载模板 sends (after its confirm).</summary>
     static async Task<(Page Page, byte[] Template)> ImportWindow(WebClient web, string list, string button)
     {

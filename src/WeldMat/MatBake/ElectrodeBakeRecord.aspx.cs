@@ -115,9 +115,15 @@ LEFT JOIN Base_Project AS Project ON ElectrodeBake.ProjectId=Project.ProjectId W
             {
                 if (this.Grid1.SelectedRowIndexArray.Length > 0)
                 {
+                    // All ids are read first: BindGrid rebinds the grid after each delete, and the
+                    // selected indexes would then point at other rows.
+                    var ids = new List<string>();
                     foreach (int rowIndex in this.Grid1.SelectedRowIndexArray)
                     {
-                        string id = Grid1.DataKeys[rowIndex][0].ToString();
+                        ids.Add(Grid1.DataKeys[rowIndex][0].ToString());
+                    }
+                    foreach (string id in ids)
+                    {
                         ElectrodeBakeService.DeleteElectrodeBakeItem(id);
                         ElectrodeBakeService.DeleteElectrodeBake(id);
                         this.BindGrid();
