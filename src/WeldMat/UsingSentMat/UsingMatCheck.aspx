@@ -11,7 +11,7 @@
             window.location.href = 'CodeConfirm.aspx?keyId=' + encodeURIComponent(keyId) + '&flag=' + flag + '&grid=' + grid;
         }
         function FingerConfirm(keyId, flag, grid) {
-            window.location.href = '../../FingerMark/CheckConfirm.aspx?keyId=' + encodeURIComponent(keyId) + '&flag=' + flag + '&grid=' + grid;
+            window.location.href = '../../FingerMark/FingerConfirm.aspx?keyId=' + encodeURIComponent(keyId) + '&flag=' + flag + '&grid=' + grid;
         }
         function FaceConfirm(keyId, flag, grid) {
             window.location.href = '../../RLSB/FaceConfirm.aspx?keyId=' + encodeURIComponent(keyId) + '&flag=' + flag + '&grid=' + grid;

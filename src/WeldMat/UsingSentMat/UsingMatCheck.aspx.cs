@@ -249,6 +249,7 @@ namespace FineUIPro.Web.WeldMat.UsingSentMat
                     }
                     else 
                     {
+                        RecycleMatService.StoreManConfirm(getTuiHuiItem.RecycleMatId, true);
                         //回填物资台账
                         if (!string.IsNullOrEmpty(getUsingMatItem.StockInId))
                         {
