@@ -106,6 +106,34 @@ namespace FineUIPro.Web.FingerMark
                     msg = "请选中要确认的退料记录";
                 }
             }
+            if (grid == "3")
+            {
+                Model.Weld_RecycleMatTop recycleTop = BLL.Funs.DB.Weld_RecycleMatTop.FirstOrDefault(x => x.RecycleMatTopId == keyId);
+                if (recycleTop != null)
+                {
+                    if (flag == "1")//表示进行焊工指纹对比
+                    {
+                        figers = GetMyFinger(recycleTop.RecycleMan, "1");
+                    }
+                    else
+                    {
+                        figers = GetMyFinger(recycleTop.StockMan, "2");
+                    }
+                }
+            }
+            if (grid == "4")//计划完成：与各保管员登记的指纹对比，对上的保管员即确认人
+            {
+                foreach (var item in BLL.StoremanInfoService.GetStoremanList())
+                {
+                    string myFinger = GetMyFinger(item.Value, "2");
+                    if (!string.IsNullOrEmpty(myFinger) && myFinger.Split('@').Any(f => RefComm.process(f.Substring(0, f.IndexOf('#')), VerifyTemplate) == 1))
+                    {
+                        stockMan = item.Value;
+                        figers = myFinger;
+                        break;
+                    }
+                }
+            }
             if (figers != null && figers != "")
             {
                 string[] fingers = figers.Split('@');

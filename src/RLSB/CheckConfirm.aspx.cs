@@ -93,8 +93,9 @@ namespace FineUIPro.Web.RLSB
                     Response.Write("人脸对比成功，保管员已确认！");
                 }
             }
-            if (grid == "4")
+            if (grid == "4" && cardType == "2")
             {
+                stockMan = storMan.StoremanId;
                 BLL.UsingPlanService.UpdateIsFinish(keyId, stockMan);
                 var stockManMan = BLL.StoremanInfoService.GetStoremanById(stockMan);
                 Response.Write("保管员:" + stockManMan.StoreName +"确认此计划完成");

@@ -292,6 +292,35 @@ public class WeldMatTests
         Assert.NotNull(Admin.Sql("SELECT ElectrodeID FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @v", ("@v", code + "3")));
     }
 
+    [Fact]
+    public async Task PlanIsConfirmedFinishedWithAStoremansFingerprint()
+    {
+        using var admin = new WebClient();
+        await admin.LogInAsAdmin();
+        var (_, weldId, _) = await NewMaterial(admin);
+        var (project, _, welderId, team, steel, _) = await PlanSite(admin);
+        var plan = await admin.Open("WeldMat/UsingPlan/UsingPlanEdit.aspx");
+        plan = await admin.PostBack(plan, plan.NameOf("drpProjectId"), "", new[] { KeyValuePair.Create(plan.NameOf("drpProjectId"), project.Id) });
+        plan = await admin.PostBack(plan, plan.NameOf("drpUsingUnit"), "", new[] { KeyValuePair.Create(plan.NameOf("drpUsingUnit"), Admin.Builder.Id) });
+        Assert.Contains("提交成功", Admin.Script(await Admin.Click(admin, plan, "btnSubmit", F(("hdWeldId", weldId), ("hdUsingMan1", welderId),
+            ("drpUsePosition", "管廊"), ("drpTeamGroup", team), ("drpSheet", steel), ("txtAmount", "5"), ("drpOrderTime", "上午")))));
+        string planId = Id("SELECT UsingPlanId FROM Weld_UsingPlan WHERE UsingManOne = @v", welderId);
+
+        // A storeman's finger is registered (the reader posts its template); 确认完结 opens the reader's page, which posts it.
+        var (storeman, userId) = await NewUser(admin, StoremanRole, project.Id);
+        storeman.Dispose();
+        string storemanId = Id("SELECT StoremanId FROM Weld_Storeman WHERE UserId = @v", userId), finger = Admin.Unique("TPL");
+        var add = new Page(new Uri(new Uri(WebClient.BaseUrl), "FingerMark/AddFinger.aspx"), 200, "<html></html>");
+        Assert.Contains("指纹已成功保存到服务器", (await admin.PostBack(add, "", "", F(("userId", storemanId), ("flag", "2"), ("hiddenObj", finger), ("finghidden", "1")))).Text);
+        var list = await Admin.Click(admin, await admin.Open("WeldMat/UsingPlan/UsingPlan.aspx"), "drpProjectId", F(("drpProjectId", project.Id)));
+        int row = Admin.RowIndexOf(list, "管廊");
+        var opened = await admin.PostBack(list, "Grid1", Command(list, "Grid1", row, "确认完结"), new[] { Admin.Select(list, row) });
+        var reader = await admin.Open("WeldMat/UsingPlan/" + Admin.WindowUrl(opened));
+        var done = await admin.PostBack(new Page(new Uri(reader.Url, "CheckConfirm.aspx"), 200, reader.Html), "", "", F(("VerifyTemplate", finger)));
+        Assert.Contains("确认此计划完成", done.Text);
+        Assert.Equal(storemanId, Admin.Sql("SELECT FinishMan FROM Weld_UsingPlan WHERE UsingPlanId = @v AND IsFinish = 1", ("@v", planId)));
+    }
+
     /// <summary>The import window a list's button opens, and the template its 下载模板 sends (after its confirm).</summary>
     static async Task<(Page Page, byte[] Template)> ImportWindow(WebClient web, string list, string button)
     {
