@@ -23,32 +23,38 @@ namespace FineUIPro.Web.Report
     {
         #region 定义项
         /// <summary>
-        /// 定义当前导出进度百分值，[0-100]
+        /// 定义当前导出进度百分值，[0-100]，存在导出用户自己的会话里
         /// </summary>
-        public static int percent { get; set; }
+        public int percent { get { return Convert.ToInt32(ExportSession["DocumentationStatusMC_percent"]); } set { ExportSession["DocumentationStatusMC_percent"] = value; } }
         /// <summary>
-        /// 生成文件存放路径
+        /// 生成文件存放路径，存在导出用户自己的会话里
         /// </summary>
-        public static string url { get; set; }
+        public string url { get { return Convert.ToString(ExportSession["DocumentationStatusMC_url"]); } set { ExportSession["DocumentationStatusMC_url"] = value; } }
+        /// <summary>
+        /// The export thread still writes after the request has ended, so the session is taken
+        /// once while the request runs and kept for it.
+        /// </summary>
+        private System.Web.SessionState.HttpSessionState exportSession;
+        private System.Web.SessionState.HttpSessionState ExportSession { get { return exportSession ?? (exportSession = Session); } }
         /// <summary>
         /// 返回导出进度
         /// </summary>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static int getPercent()
         {
             // Polled by the client progress script. The value climbs while Export fills rows and
             // becomes 100 only after the workbook has been written to disk.
-            return percent;
+            return Convert.ToInt32(HttpContext.Current.Session["DocumentationStatusMC_percent"]);
         }
         /// <summary>
         /// Returns the saved workbook's path relative to the application root, or an empty string
-        /// until Export assigns it.
+        /// until Export assigns it in this user's session.
         /// </summary>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static string getUrl()
         {
-            return url;
+            return Convert.ToString(HttpContext.Current.Session["DocumentationStatusMC_url"]);
         }
         #endregion
 

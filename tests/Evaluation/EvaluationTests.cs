@@ -212,19 +212,19 @@ public class EvaluationTests
     static readonly DateTime FirstOfMonth = new(DateTime.Today.Year, DateTime.Today.Month, 1);
 
     /// <summary>A web method of a page (the progress the export and extraction scripts poll).</summary>
-    static async Task<string> PageMethod(string page, string name, string json = "{}")
+    /// <summary>Calls a web method of the page in web's session, as the page's polling script does.</summary>
+    internal static async Task<string> PageMethod(WebClient web, string page, string name, string json = "{}")
     {
-        using var http = new HttpClient { BaseAddress = new Uri(WebClient.BaseUrl) };
-        var r = await http.PostAsync(page + "/" + name, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-        return System.Text.Json.JsonDocument.Parse(await r.Content.ReadAsStringAsync()).RootElement.GetProperty("d").ToString();
+        var r = await web.Post(page + "/" + name, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+        return System.Text.Json.JsonDocument.Parse(r.Html).RootElement.GetProperty("d").ToString();
     }
 
-    /// <summary>Waits for the export thread of a page and returns the file it wrote (its url comes from getUrl).</summary>
-    internal static async Task<byte[]> ExportedFile(string page)
+    /// <summary>Waits for the export thread of a page that web started and returns the file it wrote (its url comes from getUrl).</summary>
+    internal static async Task<byte[]> ExportedFile(WebClient web, string page)
     {
         for (int i = 0; i < 60; i++)
         {
-            string url = await PageMethod(page, "getUrl");
+            string url = await PageMethod(web, page, "getUrl");
             if (url != "")
                 return await new HttpClient().GetByteArrayAsync(new Uri(new Uri(WebClient.BaseUrl), url.Replace('\\', '/')));
             await Task.Delay(1000);
@@ -297,9 +297,9 @@ public class EvaluationTests
         ce = await admin.PostBack(ce, "btnSearch", "", F(("txtFO_NO", fo)));
         Assert.Contains(fo, XlsxText(await admin.PostBackForBytes(await admin.PostBack(ce, "Grid1", "RowSelect$0", new[] { Admin.Select(ce, 0) }), "btnExport", "")));
         await admin.PostBack(await admin.Open("Evaluation/EvaluationReport.aspx"), "btnExport", "", F(("txtStartTime", LastMonth)));
-        Assert.Contains(fo, XlsxText(await ExportedFile("Evaluation/EvaluationReport.aspx")));
+        Assert.Contains(fo, XlsxText(await ExportedFile(admin, "Evaluation/EvaluationReport.aspx")));
         await admin.PostBack(await admin.Open("Evaluation/PerformanceReport.aspx"), "btnExportCN");
-        Assert.Contains(fo, XlsxText(await ExportedFile("Evaluation/PerformanceReport.aspx")));
+        Assert.Contains(fo, XlsxText(await ExportedFile(admin, "Evaluation/PerformanceReport.aspx")));
     }
 
     [Fact]

@@ -211,8 +211,23 @@ public class ReportTests
         var clicked = await Admin.Click(web, await web.Open("Report/OverviewReport.aspx"), "btnExport");
         Assert.Contains("showProcessBar()", Admin.Script(clicked));
         Assert.Contains("function showProcessBar", clicked.Html);
-        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await Evaluation.EvaluationTests.ExportedFile("Report/OverviewReport.aspx")));
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await Evaluation.EvaluationTests.ExportedFile(web, "Report/OverviewReport.aspx")));
         Assert.Contains("sheet name=\"Overview\"", new StreamReader(zip.GetEntry("xl/workbook.xml")!.Open()).ReadToEnd());
+    }
+
+    [Fact]
+    public async Task ExportProgressAndFileAreTheExportingUsersOwn()
+    {
+        using var web = await LogIn();
+        using var other = await LogIn();
+        foreach (var report in new[] { "Report/DocumentationStatusMC.aspx", "Report/OverviewReport.aspx", "Report/RolesReport.aspx" })
+        {
+            await Admin.Click(web, await web.Open(report), "btnExport");
+            await Evaluation.EvaluationTests.ExportedFile(web, report);
+            // Another session that started no export is offered no file and no progress.
+            Assert.Equal("", await Evaluation.EvaluationTests.PageMethod(other, report, "getUrl"));
+            Assert.Equal("0", await Evaluation.EvaluationTests.PageMethod(other, report, "getPercent"));
+        }
     }
 
     [Fact]
