@@ -22,33 +22,39 @@ namespace FineUIPro.Web.Report
     public partial class OverviewReport : PageBase
     {
         /// <summary>
-        /// 百分比
+        /// 百分比，存在导出用户自己的会话里
         /// </summary>
-        public static int percent { get; set; }
+        public int percent { get { return Convert.ToInt32(ExportSession["OverviewReport_percent"]); } set { ExportSession["OverviewReport_percent"] = value; } }
         /// <summary>
-        /// 下载路径
+        /// 下载路径，存在导出用户自己的会话里
         /// </summary>
-        public static string url { get; set; }
+        public string url { get { return Convert.ToString(ExportSession["OverviewReport_url"]); } set { ExportSession["OverviewReport_url"] = value; } }
+        /// <summary>
+        /// The export thread still writes after the request has ended, so the session is taken
+        /// once while the request runs and kept for it.
+        /// </summary>
+        private System.Web.SessionState.HttpSessionState exportSession;
+        private System.Web.SessionState.HttpSessionState ExportSession { get { return exportSession ?? (exportSession = Session); } }
         #region 拿到进度百分比
         /// <summary>
         /// 拿到进度百分比
         /// </summary>
         /// <returns></returns>
         /// 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static int getPercent()
         {
-            // Static, so every request in the application reads the same value. The export thread
-            // raises it, and the page polls it while the thread runs.
-            return percent;
+            // Read from the caller's session, so each user sees the progress of the export they
+            // started. The export thread raises it, and the page polls it while the thread runs.
+            return Convert.ToInt32(HttpContext.Current.Session["OverviewReport_percent"]);
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static string getUrl()
         {
-            // Stays empty until the export thread has written the workbook. It then holds the path
-            // relative to the site root.
-            return url;
+            // Stays empty until the export thread has written this user's workbook. It then holds
+            // the path relative to the site root.
+            return Convert.ToString(HttpContext.Current.Session["OverviewReport_url"]);
         }
         #endregion
         #region Page_Load
@@ -64,7 +70,7 @@ namespace FineUIPro.Web.Report
             InitGrid();
             if (!IsPostBack)
             {
-                // Resets the shared progress on first load so the page does not start from an
+                // Resets the user's progress on first load so the page does not start from an
                 // earlier export's values.
                 percent = 0;
                 url = "";
