@@ -35,33 +35,39 @@ namespace FineUIPro.Web.Report
         protected System.Web.UI.ScriptManager ScriptManager2;
 
         /// <summary>
-        /// 进度
+        /// 进度，存在导出用户自己的会话里
         /// </summary>
-        public static int percent { get; set; }
+        public int percent { get { return Convert.ToInt32(ExportSession["RolesReport_percent"]); } set { ExportSession["RolesReport_percent"] = value; } }
         /// <summary>
-        /// 文件url
+        /// 文件url，存在导出用户自己的会话里
         /// </summary>
-        public static string url { get; set; }
+        public string url { get { return Convert.ToString(ExportSession["RolesReport_url"]); } set { ExportSession["RolesReport_url"] = value; } }
+        /// <summary>
+        /// The export thread still writes after the request has ended, so the session is taken
+        /// once while the request runs and kept for it.
+        /// </summary>
+        private System.Web.SessionState.HttpSessionState exportSession;
+        private System.Web.SessionState.HttpSessionState ExportSession { get { return exportSession ?? (exportSession = Session); } }
         /// <summary>
         /// 获取进度
         /// </summary>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static int getPercent()
         {
-            // Called by the page's progress polling. It returns 0 to 100.
-            return percent;
+            // Called by the page's progress polling. It returns 0 to 100 for the caller's session.
+            return Convert.ToInt32(HttpContext.Current.Session["RolesReport_percent"]);
         }
         /// <summary>
         /// 获取文件url
         /// </summary>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static string getUrl()
         {
-            // Stays "" until Export has written the file, and is then the file path relative to
-            // the site root.
-            return url;
+            // Stays "" until Export has written this user's file, and is then the file path
+            // relative to the site root.
+            return Convert.ToString(HttpContext.Current.Session["RolesReport_url"]);
         }
         /// <summary>
         /// 加载页面
