@@ -64,7 +64,7 @@ namespace FineUIPro.Web.Evaluation
             string filePath = Server.MapPath("~/") + "File\\Excel\\";
             string excelTemplate = filePath + "EvaluationReport.xlsx";
             //创建导出文件夹
-            string newFileName = filePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string newFileName = filePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(newFileName))
             {
                 Directory.CreateDirectory(newFileName);

@@ -64,7 +64,7 @@ namespace FineUIPro.Web.Evaluation
             string newModelExcelPath = filePath + "SafeyEvaluationReport.xlsx";
             string newOutputPath = string.Empty;
             //导出路径
-            newOutputPath = filePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            newOutputPath = filePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(newOutputPath))
             {
                 Directory.CreateDirectory(newOutputPath);

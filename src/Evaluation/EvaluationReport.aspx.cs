@@ -51,23 +51,29 @@ namespace FineUIPro.Web.Evaluation
 
         #region Property
         /// <summary>
-        /// These statics are shared by every request and user in the application domain, not kept
-        /// per session. The two page methods below return whatever was stored last.
+        /// Export progress and file url are kept in the exporting user's session. The two page
+        /// methods below return what was stored last in the caller's session.
         /// </summary>
-        public static int percent { get; set; }
-        public static String url { get; set; }
+        public int percent { get { return Convert.ToInt32(ExportSession["EvaluationReport_percent"]); } set { ExportSession["EvaluationReport_percent"] = value; } }
+        public String url { get { return Convert.ToString(ExportSession["EvaluationReport_url"]); } set { ExportSession["EvaluationReport_url"] = value; } }
+        /// <summary>
+        /// The export thread still writes after the request has ended, so the session is taken
+        /// once while the request runs and kept for it.
+        /// </summary>
+        private System.Web.SessionState.HttpSessionState exportSession;
+        private System.Web.SessionState.HttpSessionState ExportSession { get { return exportSession ?? (exportSession = Session); } }
         #endregion
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static int getPercent()
         {
-            return percent;
+            return Convert.ToInt32(System.Web.HttpContext.Current.Session["EvaluationReport_percent"]);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static String getUrl()
         {
-            return url;
+            return Convert.ToString(System.Web.HttpContext.Current.Session["EvaluationReport_url"]);
         }
 
         private const string GRID_COLUMN_HEADER = "GRID_COLUMN_HEADER";
