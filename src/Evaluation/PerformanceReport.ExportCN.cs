@@ -42,9 +42,9 @@ namespace FineUIPro.Web.Evaluation
             int totalRows = punishCount + cmCount + conCount + overviewCount + safeOverviewCount + noEvaluatedCount + participationRateCount + sesReportCount;
             string filePath = Server.MapPath("~/") + "File\\Excel\\";
             string templatePath = filePath + "Performance Report_CN.xlsx";
-            // Each export gets its own folder named to the second, so repeated exports land in
-            // separate folders. Two exports started in the same second share one.
-            string saveFolder = filePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            // Each export gets its own folder named to the second and a unique suffix, so
+            // repeated exports, even in the same second, land in separate folders.
+            string saveFolder = filePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(saveFolder))
             {
                 Directory.CreateDirectory(saveFolder);
@@ -1042,7 +1042,7 @@ namespace FineUIPro.Web.Evaluation
             // whenever the last update rounds down.
             percent = 100.0;
             // Strips the physical site root, leaving a path relative to it with backslashes, e.g.
-            // File\Excel\<stamp>\承包商现场绩效评估报告<stamp>.xlsx.
+            // File\Excel\<stamp>_<guid>\承包商现场绩效评估报告<stamp>.xlsx.
             url = exportPath.Replace(Server.MapPath("~/"), "");
         }
     }

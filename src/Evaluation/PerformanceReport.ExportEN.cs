@@ -55,7 +55,7 @@ namespace FineUIPro.Web.Evaluation
             string strFile = Server.MapPath("~/") + "File\\Excel\\" + "Performance Report_EN.xlsx";//模板
             string savePath = Server.MapPath("~/") + "File\\Excel\\";//保存路径
             string filePath;
-            savePath = savePath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            savePath = savePath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(savePath))
             {
                 Directory.CreateDirectory(savePath);

@@ -16,10 +16,10 @@ namespace FineUIPro.Web.Evaluation
         /// </summary>
         protected void btnExportEN_Click(object sender, EventArgs e)
         {
-            // percent and url are static, so every request and user shares one progress state, and
-            // a second export resets it.
-            PerformanceReport.percent = 0;
-            PerformanceReport.url = "";
+            // percent and url are kept in the user's session; a second export of the same user
+            // resets them.
+            percent = 0;
+            url = "";
             // All lists are read here on the request thread, before the thread starts, so the
             // worker gets finished data.
             List<Model.View_EMC_Punishment> punishList = Funs.DB.View_EMC_Punishment.Where(x => x.Flag == "1").ToList();

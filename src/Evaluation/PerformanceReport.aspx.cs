@@ -61,27 +61,33 @@ namespace FineUIPro.Web.Evaluation
             }
         }
         /// <summary>
-        /// 导出进度
+        /// 导出进度，存在导出用户自己的会话里
         /// </summary>
-        public static double percent
+        public double percent
         {
-            get;
-            set;
+            get { return Convert.ToDouble(ExportSession["PerformanceReport_percent"]); }
+            set { ExportSession["PerformanceReport_percent"] = value; }
         }
-        public static string url
+        public string url
         {
-            get;
-            set;
+            get { return Convert.ToString(ExportSession["PerformanceReport_url"]); }
+            set { ExportSession["PerformanceReport_url"] = value; }
         }
-        [WebMethod]
+        /// <summary>
+        /// The export thread still writes after the request has ended, so the session is taken
+        /// once while the request runs and kept for it.
+        /// </summary>
+        private System.Web.SessionState.HttpSessionState exportSession;
+        private System.Web.SessionState.HttpSessionState ExportSession { get { return exportSession ?? (exportSession = Session); } }
+        [WebMethod(EnableSession = true)]
         public static int getPercent()
         {
-            return (int)percent;
+            return (int)Convert.ToDouble(HttpContext.Current.Session["PerformanceReport_percent"]);
         }
-               [WebMethod]
+               [WebMethod(EnableSession = true)]
         public static string getUrl()
         {
-            return url;
+            return Convert.ToString(HttpContext.Current.Session["PerformanceReport_url"]);
         }
         #endregion
 
