@@ -81,10 +81,10 @@ namespace FineUIPro.Web.SES
             string oldFileUrl = rootPath + "File\\Excel\\" + "FC_List.xlsx";
 
             //模板新路径
-            string newTemplatePath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string newTemplatePath = rootPath + "File\\Excel\\" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             #region
-            // The folder name comes from the current time to the second, so exports in the same
-            // second share one folder and out.xlsx.
+            // The folder name comes from the current time to the second and a unique suffix, so
+            // each export has its own folder and out.xlsx.
             if (!Directory.Exists(newTemplatePath))
             {
                 Directory.CreateDirectory(newTemplatePath);
@@ -447,8 +447,7 @@ namespace FineUIPro.Web.SES
             // Makes Excel recalculate any template formulas on opening so they take in the new
             // rows.
             sheet.ForceFormulaRecalculation = true;
-            // OpenWrite does not truncate an existing file, so a shorter workbook written over an
-            // older out.xlsx from the same second can leave old trailing bytes.
+            // OpenWrite does not truncate an existing file; the folder is new, so out.xlsx is too.
             using (FileStream fss = File.OpenWrite(fileUrl))
             {
                 workbook.Write(fss);//向打开的这个Excel文件中写入表单并保存。

@@ -12,12 +12,11 @@ namespace FineUIPro.Web.SES
         protected void btnNCRExport_Click(object sender, EventArgs e)
         {
             // Exports go under File\Excel\ in the site root, each in its own folder named by the
-            // current time, so the fixed file name "out1.xlsx" only repeats within one folder.
+            // current time and a unique suffix, so the fixed file name "out1.xlsx" never repeats
+            // within one folder.
             string fileDic = Server.MapPath("~/") + "File\\Excel\\";
             //创建文件夹
-            string path = fileDic + System.DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
-            // CreateDirectory is only attempted when the folder is missing, so a second export
-            // within the same second reuses the existing folder.
+            string path = fileDic + System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);

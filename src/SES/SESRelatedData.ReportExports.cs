@@ -23,7 +23,7 @@ namespace FineUIPro.Web.SES
 
             string rootPath = Server.MapPath("~/") + "File\\Excel\\";
             string initTemplatePath = rootPath + "FC_Contractor_Contact_Person_List.xlsx";
-            string uploadfilepath = rootPath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string uploadfilepath = rootPath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(uploadfilepath))
             {
                 Directory.CreateDirectory(uploadfilepath);
@@ -253,7 +253,7 @@ namespace FineUIPro.Web.SES
 
             string rootPath = Server.MapPath("~/") + "File\\Excel\\";
             string initTemplatePath = rootPath + "FO Report.xlsx";
-            string uploadfilepath = rootPath + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
+            string uploadfilepath = rootPath + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + Guid.NewGuid().ToString("N") + "\\";
             if (!Directory.Exists(uploadfilepath))
             {
                 Directory.CreateDirectory(uploadfilepath);

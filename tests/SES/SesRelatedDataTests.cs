@@ -292,6 +292,18 @@ public class SesRelatedDataTests
     }
 
     [Fact]
+    public async Task ExportsClickedInOneSecondEachSendTheirOwnWorkbook()
+    {
+        using var web = await LogIn();
+        var list = await web.Open("SES/SESRelatedData.aspx");
+        // The contact list right after the FC list, within the same second: a whole workbook of its own.
+        await web.PostBackForBytes(list, list.NameOf("btnExport"), "");
+        using var book = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackForBytes(list, list.NameOf("btnExport1"), "")));
+        foreach (var entry in book.Entries)
+            entry.Open().CopyTo(Stream.Null);
+    }
+
+    [Fact]
     public async Task ContractsAreFilteredByTheHeaderFilterAndTheirManagementFilesListedPerContract()
     {
         using var web = await LogIn();
