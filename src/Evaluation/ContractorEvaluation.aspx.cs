@@ -235,7 +235,8 @@ namespace FineUIPro.Web.Evaluation
                     #endregion
                     string resultMsg = "";
 
-                    var discipline = BLL.DisciplineService.GetDisciplineById(fo.DisciplineId);
+                    // A contract with no or an unknown discipline is reminded with an empty discipline name.
+                    var discipline = BLL.DisciplineService.GetDisciplineById(fo.DisciplineId) ?? new Base_Discipline { Discipline = string.Empty };
 
                     var coordinator1 = Funs.DB.Sys_User.Where(x => x.UserId == fo.Contract_Admin && x.Email != null && x.Email != "");
                     if (coordinator1.Count() > 0)

@@ -63,10 +63,14 @@ public class EvaluationTests
         using var admin = await LogIn();
         string fo = Admin.Unique("FO");
         string account = await NewContract(admin, fo);
+        // A contract without a discipline is reminded too, and stops no other's reminder.
+        string bare = Admin.Unique("FO"), bareAccount = await NewContract(admin, bare);
+        Admin.Sql("UPDATE FC_SESRelatedData SET DisciplineId = NULL WHERE FO_NO = @fo", ("@fo", bare));
 
         // Started: the notice of the evaluation reaches the contract's people.
         var start = await Admin.Click(admin, await admin.Open("Evaluation/ContractorEvaluation.aspx"), "btnSendEmail");
         Assert.True(Directory.GetFiles(MailDir, "*.eml").Any(f => File.ReadAllText(f).Contains(account + "@example.com")), Admin.Script(start));
+        Assert.True(Directory.GetFiles(MailDir, "*.eml").Any(f => File.ReadAllText(f).Contains(bareAccount + "@example.com")), Admin.Script(start));
 
         // Scored by the user representative: a score above five stars is refused, three stars each is saved (stored doubled).
         using var web = new WebClient();
