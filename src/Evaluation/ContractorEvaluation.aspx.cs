@@ -194,6 +194,11 @@ namespace FineUIPro.Web.Evaluation
             }
 
             var eva = BLL.SESRelatedDataService.GetSESRelatedDataById(Grid1.SelectedRowID);
+            if (eva == null)
+            {
+                Alert.ShowInParent("The record does not exist!");
+                return;
+            }
             PageContext.RegisterStartupScript(Window1.GetShowReference(String.Format("ContractorEvaluationEdit.aspx?foNo={0}", eva.FO_NO, "编辑 - ")));
         }
         /// <summary>

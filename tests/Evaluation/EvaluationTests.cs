@@ -329,4 +329,17 @@ public class EvaluationTests
         Assert.True(Admin.RowIndexOf(files, "ncr.txt") >= 0, files.Text);
         Assert.Equal("NCR 1"u8.ToArray(), await admin.PostBackForBytes(files, "Grid1", "RowDoubleClick$0"));
     }
+
+    [Fact]
+    public async Task EditOfAContractDeletedMeanwhileIsRefused()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        await NewContract(admin, fo);
+        var ce = await admin.PostBack(await admin.Open("Evaluation/ContractorEvaluation.aspx"), "btnSearch", "", F(("txtFO_NO", fo)));
+        Admin.Sql("DELETE FROM FC_SESRelatedData WHERE FO_NO = @fo", ("@fo", fo));
+        var edit = await admin.PostBack(ce, ce.NameOf("btnEdit"), "", new[] { Admin.Select(ce, 0) });
+        Assert.False(Failed(edit), edit.Text);
+        Assert.Contains("does not exist", Admin.Script(edit));
+    }
 }
