@@ -458,6 +458,8 @@ namespace FineUIPro.Web.Evaluation
 
                         if (lstEmailUserLeaderViews.Count(p => p.FO_NO == foNo) > 0 && evaluateType == "Dep")
                         {
+                            // The user view hides the fourth score; the leader view scores it (user representative).
+                            score4.Hidden = false;
                             if (lstEmailUserLeaderViews.Count(p => p.FO_NO == foNo && p.UserType == 5) > 0)
                             {
                                 hidDep1.Text = "1";

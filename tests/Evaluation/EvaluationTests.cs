@@ -342,4 +342,19 @@ public class EvaluationTests
         Assert.False(Failed(edit), edit.Text);
         Assert.Contains("does not exist", Admin.Script(edit));
     }
+
+    [Fact]
+    public async Task LeaderViewShowsTheUserRepresentativeScore()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FOS");
+        string account = await NewContract(admin, fo, SafetyDiscipline);
+        Admin.Sql("UPDATE FC_SESRelatedData SET Main_Coordinator = User_Representative WHERE FO_NO = @fo", ("@fo", fo));
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        var page = await web.Open("Evaluation/SafetyEvaluation.aspx");
+        Assert.DoesNotContain("User Representative", page.Text);
+        page = await web.PostBack(page, page.NameOf("rdbUserType"), "", F((page.NameOf("rdbUserType"), "2")));
+        Assert.Contains("User Representative", page.Text);
+    }
 }
