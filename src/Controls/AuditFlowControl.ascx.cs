@@ -88,7 +88,7 @@ namespace FineUIPro.Web.Controls
             {
                 this.FlowModule = this.MenuId;
                 this.AudiFlowStep = this.Step;
-                if (BLL.AudiFlowService.GetFristAuditFlowStep(this.FlowModule).AudiFlowStep == this.AudiFlowStep)
+                if (BLL.AudiFlowService.GetFristAuditFlowStep(this.FlowModule)?.AudiFlowStep == this.AudiFlowStep)
                 {
                     this.txtOpinions.Hidden = true;
                     this.rblIsAgree.Hidden = true;
@@ -101,7 +101,7 @@ namespace FineUIPro.Web.Controls
                 this.drpType.Items.Clear();
                 this.drpType.DataTextField = "AuditFlowName";
                 this.drpType.DataValueField = "AudiFlowStep";
-                if (BLL.AudiFlowService.GetEndAuditFlowStep(this.FlowModule).AudiFlowStep != this.AudiFlowStep)
+                if (BLL.AudiFlowService.GetEndAuditFlowStep(this.FlowModule)?.AudiFlowStep != this.AudiFlowStep)
                 {
                     this.drpType.DataSource = AudiFlowService.GetNextAuditFlowStep(this.FlowModule, this.AudiFlowStep);
                 }
@@ -128,7 +128,7 @@ namespace FineUIPro.Web.Controls
         }
         protected void drpType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (drpType.SelectedValue == BLL.AudiFlowService.GetEndAuditFlowStep(this.FlowModule).AudiFlowStep.ToString())
+            if (drpType.SelectedValue == BLL.AudiFlowService.GetEndAuditFlowStep(this.FlowModule)?.AudiFlowStep.ToString())
             {
                 this.drpPerson.Items.Clear();
                 this.drpPerson.Hidden = true;

@@ -395,4 +395,13 @@ public class CommonTests
             Assert.True(page.Status == 200 && !page.Html.Contains("OperationError") && page.Html.Contains("<form"), url + "\n" + page.Text);
         }
     }
+
+    /// <summary>The approval flow control of a module without flow steps (the welding process card opened without its match).</summary>
+    [Fact]
+    public async Task ApprovalFlowControlOpensForAModuleWithoutSteps()
+    {
+        using var web = await LogIn();
+        var page = await web.Open("HJGL/WeldingManage/WeldingProcessCardEdit.aspx");
+        Assert.True(page.Status == 200 && !page.Html.Contains("OperationError"), page.Text);
+    }
 }
