@@ -404,4 +404,21 @@ public class CommonTests
         var page = await web.Open("HJGL/WeldingManage/WeldingProcessCardEdit.aspx");
         Assert.True(page.Status == 200 && !page.Html.Contains("OperationError"), page.Text);
     }
+
+    /// <summary>A user with the notice menu's 提交, logged into another system than 综合平台, attaches files to a notice
+    /// and saves it for that system.</summary>
+    [Fact]
+    public async Task NoticeIsSavedOnAnotherSystem()
+    {
+        var (id, account) = Admin.NewUserWithButtons((NoticeMenu, "提交"));
+        using var web = new WebClient();
+        await web.LogIn(account, WebClient.AdminPassword);
+        await web.Open("default.aspx?menuModule=3");
+        string code = Admin.Unique("TZ");
+        var fields = new Dictionary<string, string> { ["txtNoticeCode"] = code, ["txtNoticeTitle"] = "焊接通知", ["drpClearUpMan"] = id, ["drpSignMan"] = id, ["txtMainContent"] = "内容" };
+        var add = await Admin.Click(web, await web.Open("Common/Notice/AddNotice.aspx"), "btnAttachUrl", fields);
+        Assert.Contains("edit=1", Admin.WindowUrl(add));
+        Assert.Contains("F.activeHide('postback'", Saved(await Admin.Click(web, add, "btnSave", fields)));
+        Assert.Equal("3", Admin.Sql("SELECT SystemId FROM Common_Notice WHERE NoticeCode = @c", ("@c", code)));
+    }
 }

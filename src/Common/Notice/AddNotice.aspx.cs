@@ -316,13 +316,8 @@ namespace FineUIPro.Web.common.Notice
             {
                 SaveData(false);
             }
-            // The menu id is set only for login system "1". For any other system it stays empty,
-            // and the uploader's edit flag depends on that empty id.
-            string menuId = string.Empty;
-            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
-            {
-                menuId = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
-            }
+            // The notice menu on every login system, as for saving: the uploader's edit flag depends on it.
+            string menuId = "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5";
             string edit = "0";
             if (CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, this.CurrUser.UserId, menuId, "提交"))
             {
@@ -338,13 +333,8 @@ namespace FineUIPro.Web.common.Notice
         /// </summary>
         private bool GetRolePowerBySystemMenuId(string btnType)
         {
-            // This is false for every login system except "1", so on any other system the save
-            // button always shows the no-permission warning.
-            bool sign = false;
-            if (this.CurrUser.LoginSystemId == BLL.Const.System_1)
-            {
-                sign = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
-            }
+            // The notice menu's button power holds on every login system: notices are kept per system.
+            bool sign = BLL.CommonService.GetAllButtonPowerList(this.CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
             return sign;
         }
         #endregion
