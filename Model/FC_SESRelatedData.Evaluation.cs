@@ -20,6 +20,12 @@ namespace Model
         [Column] public string ReviewOfFC { get; set; }
         [Column] public string SafetyBonus { get; set; }
         [Column] public string TechnicalBonus { get; set; }
+        [Column] public string RectificationTimes { get; set; }
+        [Column] public string GreenTimes { get; set; }
+        [Column] public string YellowGreenTimes { get; set; }
+        [Column] public string YellowTimes { get; set; }
+        [Column] public string RedYellowTimes { get; set; }
+        [Column] public string RedTimes { get; set; }
     }
 
     /// <summary>

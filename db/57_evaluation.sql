@@ -108,7 +108,8 @@ GO
 ALTER TABLE dbo.FC_SESRelatedData ADD Enumeration NVARCHAR(500) NULL, Forecasted DECIMAL(18,2) NULL, InquiryNum INT NULL,
     NCRReviewNum INT NULL, OthersNum INT NULL, PriceEvaluation1 NVARCHAR(500) NULL, PriceEvaluation2 NVARCHAR(500) NULL,
     PriceLevel NVARCHAR(50) NULL, Proposed NVARCHAR(500) NULL, ReviewOfFC NVARCHAR(500) NULL, SafetyBonus NVARCHAR(500) NULL,
-    TechnicalBonus NVARCHAR(500) NULL
+    TechnicalBonus NVARCHAR(500) NULL, RectificationTimes NVARCHAR(50) NULL, GreenTimes NVARCHAR(50) NULL, YellowGreenTimes NVARCHAR(50) NULL,
+    YellowTimes NVARCHAR(50) NULL, RedYellowTimes NVARCHAR(50) NULL, RedTimes NVARCHAR(50) NULL
 GO
 ALTER TABLE dbo.EMC_Punishment ADD IsUserEvaluated BIT NULL, IsUserEvaluatedTime DATETIME NULL, IsDepEvaluated BIT NULL,
     IsDepEvaluatedTime DATETIME NULL

@@ -320,10 +320,10 @@ DROP VIEW dbo.View_Contractor_Evaluation
 GO
 CREATE VIEW dbo.View_Contractor_Evaluation
 AS
-SELECT fo.ID, fo.NCRReviewNum AS NCRTimes, CAST(N'0' AS NVARCHAR(50)) AS RectificationTimes, CAST(N'0' AS NVARCHAR(50)) AS GreenTimes,
-       CAST(N'0' AS NVARCHAR(50)) AS YellowGreenTimes, CAST(N'0' AS NVARCHAR(50)) AS YellowTimes, CAST(N'0' AS NVARCHAR(50)) AS RedYellowTimes,
-       CAST(N'0' AS NVARCHAR(50)) AS RedTimes, CAST(NULL AS NVARCHAR(50)) AS NotAudit, ISNULL(CAST(fo.OthersNum AS NVARCHAR(50)), N'0') AS OthersNum,
-       CAST(NULL AS DECIMAL(18,2)) AS TechnicalBonusMalus, fo.Proposed, d.Discipline, fo.FO_NO, fo.Validate_Date, fo.Expire_Date,
+SELECT fo.ID, fo.NCRReviewNum AS NCRTimes, ISNULL(fo.RectificationTimes, N'0') AS RectificationTimes, ISNULL(fo.GreenTimes, N'0') AS GreenTimes,
+       ISNULL(fo.YellowGreenTimes, N'0') AS YellowGreenTimes, ISNULL(fo.YellowTimes, N'0') AS YellowTimes, ISNULL(fo.RedYellowTimes, N'0') AS RedYellowTimes,
+       ISNULL(fo.RedTimes, N'0') AS RedTimes, CAST(NULL AS NVARCHAR(50)) AS NotAudit, ISNULL(CAST(fo.OthersNum AS NVARCHAR(50)), N'0') AS OthersNum,
+       CAST(NULLIF(fo.TechnicalBonus, N'') AS DECIMAL(18,2)) AS TechnicalBonusMalus, fo.Proposed, d.Discipline, fo.FO_NO, fo.Validate_Date, fo.Expire_Date,
        c.Contractor, CAST(NULL AS NVARCHAR(50)) AS VolumeAllocation,
        ISNULL((SELECT CAST(SUM(r.SSR_Actual_cost) AS NVARCHAR(50)) FROM dbo.FC_SESReport AS r WHERE r.FO = fo.FO_NO), N'0') AS Spending_commitment,
        ISNULL(CAST(fo.Forecasted AS NVARCHAR(50)), N'') AS Forecasted, CAST(NULL AS DECIMAL(18,2)) AS Total,

@@ -451,6 +451,12 @@ namespace FineUIPro.Web.Evaluation
                 {
                     FC_SESRelatedData.OthersNum = Convert.ToInt32(this.numOthers.Text);
                 }
+                FC_SESRelatedData.RectificationTimes = this.numWorkRe.Text.Trim();
+                FC_SESRelatedData.GreenTimes = this.txtGreenTimes.Text.Trim();
+                FC_SESRelatedData.YellowGreenTimes = this.txtYellowGreenTimes.Text.Trim();
+                FC_SESRelatedData.YellowTimes = this.txtYellowTimes.Text.Trim();
+                FC_SESRelatedData.RedYellowTimes = this.txtRedYellowTimes.Text.Trim();
+                FC_SESRelatedData.RedTimes = this.txtRedTimes.Text.Trim();
 
                 FC_SESRelatedData.TechnicalBonus = this.txtTechnicalBonus.Text.Trim();
                 var role = Sys_RoleService.GetRole(CurrUser.RoleId);

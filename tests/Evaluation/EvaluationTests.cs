@@ -202,6 +202,19 @@ public class EvaluationTests
     }
 
     [Fact]
+    public async Task AuditCountsAndTechnicalBonusAreSavedAndShownAgain()
+    {
+        using var admin = await LogIn();
+        string fo = Admin.Unique("FO");
+        await NewContract(admin, fo);
+        string url = "Evaluation/ContractorEvaluationEdit.aspx?foNo=" + fo;
+        Assert.Contains("Save successfully", Admin.Script(await Admin.Click(admin, await admin.Open(url), "btnSave",
+            F(("numWorkRe", "2"), ("txtGreenTimes", "1"), ("txtRedTimes", "3"), ("txtTechnicalBonus", "5")))));
+        var again = await admin.Open(url);
+        Assert.Equal(new[] { "2", "1", "3", "5.00" }, new[] { "numWorkRe", "txtGreenTimes", "txtRedTimes", "txtTechnicalBonus" }.Select(again.Value));
+    }
+
+    [Fact]
     public async Task WebServiceListsTheContracts()
     {
         using var admin = await LogIn();
