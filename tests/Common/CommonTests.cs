@@ -410,10 +410,11 @@ public class CommonTests
     [Fact]
     public async Task NoticeIsSavedOnAnotherSystem()
     {
-        var (id, account) = Admin.NewUserWithButtons((NoticeMenu, "提交"));
+        var (id, account) = Admin.NewUserWithButtons((NoticeMenu, "提交"), (NoticeMenu, "编制"));
         using var web = new WebClient();
         await web.LogIn(account, WebClient.AdminPassword);
         await web.Open("default.aspx?menuModule=3");
+        Assert.Contains("AddNotice.aspx", Admin.WindowUrl(await Admin.Click(web, await web.Open("Common/Notice/Notice.aspx"), "btnNew")));
         string code = Admin.Unique("TZ");
         var fields = new Dictionary<string, string> { ["txtNoticeCode"] = code, ["txtNoticeTitle"] = "焊接通知", ["drpClearUpMan"] = id, ["drpSignMan"] = id, ["txtMainContent"] = "内容" };
         var add = await Admin.Click(web, await web.Open("Common/Notice/AddNotice.aspx"), "btnAttachUrl", fields);

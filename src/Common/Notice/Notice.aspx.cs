@@ -417,11 +417,7 @@ namespace FineUIPro.Web.common.Notice
         /// <returns></returns>
         private bool GetRolePowerBySystemMenuId(string btnType)
         {
-            bool flag = false;
-            if (CurrUser.LoginSystemId == BLL.Const.System_1)
-            {
-                flag = BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
-            }
+            bool flag = BLL.CommonService.GetAllButtonPowerList(CurrUser.LoginProjectId, this.CurrUser.UserId, "7A07FD8A-18FC-44D4-ACDC-E4F80C6122B5", btnType);
             return flag;
         }
         #endregion
