@@ -255,6 +255,13 @@ public class YLRQTests
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
         Assert.Equal(2L, Convert.ToInt64(Admin.Sql("SELECT COUNT(*) FROM PV_HardProessItem WHERE HardProessTrustId = @t AND HotId IN (@a, @b)",
             ("@t", trust), ("@a", weldingId), ("@b", ticked.Id))));
+
+        // In the request list (全部) the request shows under its project; the ticked seam deleted by its row's 删除: the other stays listed.
+        var list = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessTrust.aspx"), "tvControlItem", "Expand$" + p.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + trust);
+        int del = Admin.RowIndexOf(list, ticked.Code);
+        list = await web.PostBack(list, "Grid1", $"Command${del}$6", new Dictionary<string, string> { [Admin.Select(list, del).Key] = del.ToString() });
+        Assert.True(Admin.RowIndexOf(list, code) >= 0 && Admin.RowIndexOf(list, ticked.Code) < 0, list.Text);
     }
 
     [Fact]

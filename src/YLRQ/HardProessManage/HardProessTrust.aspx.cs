@@ -563,7 +563,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
                         hotProject.CompleteDate = null;
                     }
                     Funs.DB.SubmitChanges();
-                    Grid1.DataBind();
+                    BindGrid();
                     Alert.ShowInTop("删除成功！", MessageBoxIcon.Success);
                 }
             }
