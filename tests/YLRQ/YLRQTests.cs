@@ -262,6 +262,10 @@ public class YLRQTests
         int del = Admin.RowIndexOf(list, ticked.Code);
         list = await web.PostBack(list, "Grid1", $"Command${del}$6", new Dictionary<string, string> { [Admin.Select(list, del).Key] = del.ToString() });
         Assert.True(Admin.RowIndexOf(list, code) >= 0 && Admin.RowIndexOf(list, ticked.Code) < 0, list.Text);
+        // The print filter changed (the tree built again, no node selected), then 已打印 ticked: the page answers.
+        list = await web.PostBack(list, list.NameOf("rblPrint"), "", new Dictionary<string, string> { [list.NameOf("rblPrint")] = "1" });
+        list = await web.PostBack(list, list.NameOf("cbIsPrint"), "", new Dictionary<string, string> { [list.NameOf("cbIsPrint")] = "on" });
+        Assert.True(list.Status == 200 && !list.Html.Contains("OperationError"), list.Text);
     }
 
     [Fact]

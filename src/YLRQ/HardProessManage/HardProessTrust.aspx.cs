@@ -518,7 +518,7 @@ namespace FineUIPro.Web.YLRQ.HardProessManage
 
         protected void cbIsPrint_CheckedChanged(object sender, CheckedEventArgs e)
         {
-            if (this.tvControlItem.SelectedNode.CommandName == "委托单号")
+            if (this.tvControlItem.SelectedNode != null && this.tvControlItem.SelectedNode.CommandName == "委托单号")
             {
                 Model.PV_CH_HardProessTrust trust = Funs.DB.PV_CH_HardProessTrust.FirstOrDefault(p => p.HardProessTrustId == this.HardProessTrustId);
                 if (trust != null)
