@@ -266,6 +266,13 @@ public class YLRQTests
         list = await web.PostBack(list, list.NameOf("rblPrint"), "", new Dictionary<string, string> { [list.NameOf("rblPrint")] = "1" });
         list = await web.PostBack(list, list.NameOf("cbIsPrint"), "", new Dictionary<string, string> { [list.NameOf("cbIsPrint")] = "on" });
         Assert.True(list.Status == 200 && !list.Html.Contains("OperationError"), list.Text);
+        // The request marked printed (its node chosen, 已打印 ticked): the list opened again (全部) still shows it.
+        list = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessTrust.aspx"), "tvControlItem", "Expand$" + p.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + trust);
+        await web.PostBack(list, list.NameOf("cbIsPrint"), "", new Dictionary<string, string> { [list.NameOf("cbIsPrint")] = "on" });
+        Assert.Equal(true, Admin.Sql("SELECT IsPrint FROM PV_CH_HardProessTrust WHERE HardProessTrustId = @t", ("@t", trust)));
+        list = await web.PostBack(await web.Open("YLRQ/HardProessManage/HardProessTrust.aspx"), "tvControlItem", "Expand$" + p.Project);
+        Assert.Contains($"data-id=\"{trust}\"", list.Html);
     }
 
     [Fact]
