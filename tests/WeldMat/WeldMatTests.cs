@@ -367,19 +367,25 @@ public class WeldMatTests
         var (project, welderCode, _, _, _, steelCode) = await PlanSite(web);
         string unit = Id("SELECT UnitName FROM Base_Unit WHERE UnitId = @v", Admin.Builder.Id);
         var (page, template) = await ImportWindow(web, "WeldMat/UsingPlan/UsingPlan.aspx", "btnImport");
-        object?[] Row(string welder, string position) =>
-            new object?[] { project.Code, name, "3.2", unit, position, "否", "一班", welder, 5.0, "上午", steelCode };
+        object?[] Row(string welder, string position, string team = "一班") =>
+            new object?[] { project.Code, name, "3.2", unit, position, "否", team, welder, 5.0, "上午", steelCode };
+        // The unit has a second team group: a row takes the team its cell names.
+        string team2 = Guid.NewGuid().ToString();
+        Admin.Sql("INSERT INTO Base_TeamGroup (TeamGroupId, ProjectId, UnitId, TeamGroupCode, TeamGroupName) VALUES (@t, @p, @u, 'T2', '二班')",
+            ("@t", team2), ("@p", project.Id), ("@u", Admin.Builder.Id));
 
-        var refused = await web.PostBackFile(page, page.NameOf("btnImport"), "fuAttachUrl", "plan.xlsx", Xlsx.Fill(template, Row("无此焊工", "管廊")));
+        var refused = await web.PostBackFile(page, page.NameOf("btnImport"), "fuAttachUrl", "plan.xlsx", Xlsx.Fill(template, Row("无此焊工", "管廊", "无此班组")));
         Assert.Contains("2行, [领料人] 不存在", Admin.Script(refused));
+        Assert.Contains("2行, [焊工班组] 不存在", Admin.Script(refused));
         Assert.Equal(0, Admin.Sql("SELECT COUNT(*) FROM Weld_UsingPlan WHERE ProjectId = @v", ("@v", project.Id)));
 
         var imported = await web.PostBackFile(page, page.NameOf("btnImport"), "fuAttachUrl", "plan.xlsx",
-            Xlsx.Fill(template, Row("焊工" + welderCode, "管廊"), Row("焊工" + welderCode, "塔区")));
+            Xlsx.Fill(template, Row("焊工" + welderCode, "管廊"), Row("焊工" + welderCode, "塔区", "二班")));
         Assert.Contains("导入成功", Admin.Script(imported));
         var list = await Admin.Click(web, await web.Open("WeldMat/UsingPlan/UsingPlan.aspx"), "drpProjectId", F(("drpProjectId", project.Id)));
         Assert.True(Admin.RowIndexOf(list, "管廊") >= 0 && Admin.RowIndexOf(list, "塔区") >= 0, list.Text);
         Assert.Equal(2, Admin.Sql("SELECT COUNT(*) FROM Weld_UsingPlan WHERE ProjectId = @v AND WeldId = @w", ("@v", project.Id), ("@w", weldId)));
+        Assert.Equal(team2, Admin.Sql("SELECT TeamGroupId FROM Weld_UsingPlan WHERE ProjectId = @v AND UsePosition = '塔区'", ("@v", project.Id)));
     }
 
     [Fact]

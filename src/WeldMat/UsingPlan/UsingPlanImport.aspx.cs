@@ -275,7 +275,7 @@ namespace FineUIPro.Web.WeldMat.UsingPlan
                         if (userDs.Tables[0].Rows[i]["焊工班组"] != null && !string.IsNullOrEmpty(userDs.Tables[0].Rows[i]["焊工班组"].ToString()))
                         {
                             var team = from x in Funs.DB.Base_TeamGroup
-                                       where x.ProjectId == projectId && x.UnitId == unitId
+                                       where x.ProjectId == projectId && x.UnitId == unitId && x.TeamGroupName == userDs.Tables[0].Rows[i]["焊工班组"].ToString()
                                        select x;
                             if (team.Count() > 0)
                             {
