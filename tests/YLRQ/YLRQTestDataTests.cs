@@ -114,11 +114,15 @@ public class YLRQRatingTests
         // The RT result: film A of the seam rated IV with a crack, not passed.
         var rating = await RatingWindow(web, "RTQualityRating", s.Project, s.Code);
         Assert.True(Admin.RowIndexOf(rating, s.Code) == 0, rating.Url + rating.Html);
-        rating = await Admin.Click(web, rating, "btnSave", new Dictionary<string, string>
+        var rated = new Dictionary<string, string>
         {
-            ["Grid1$e$0$10"] = "True", ["Grid1$e$0$21"] = "裂纹", ["Grid1$e$0$30"] = "IV", ["Grid1$e$0$31"] = "不合格",
-        });
+            ["Grid1$e$0$9"] = "True", ["Grid1$e$0$10"] = "True", ["Grid1$e$0$21"] = "裂纹", ["Grid1$e$0$30"] = "IV", ["Grid1$e$0$31"] = "不合格",
+        };
+        rating = await Admin.Click(web, rating, "btnSave", rated);
         Assert.Contains("提交成功", Admin.Script(rating));
+        // Saved again: its base-metal repair (母材) is counted once.
+        rating = await Admin.Click(web, rating, "btnSave", rated);
+        Assert.Equal(1, Admin.Sql("SELECT R_Material FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
         Assert.Equal("不合格", Admin.Sql("SELECT IsPass FROM PV_BO_QualityRating WHERE WeldingId = @w AND FilmNum = 'A'", ("@w", s.WeldingId)));
         Assert.Equal("待返修", Admin.Sql("SELECT RT_States FROM PV_WeldInformation WHERE WeldingId = @w", ("@w", s.WeldingId)));
         var view = await web.Open($"YLRQ/TestDataManagement/QualityRatingView.aspx?methodId={Admin.Sql("SELECT MethodId FROM PV_BO_QualityRating WHERE WeldingId = @w", ("@w", s.WeldingId))}&ndtId={Admin.Sql("SELECT NdtId FROM PV_ManagementMethod WHERE WeldingId = @w", ("@w", s.WeldingId))}");
