@@ -309,6 +309,13 @@ public class YLRQTests
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, edit, "btnSave")));
         // The result fed back (合格) is still the request item's.
         Assert.Equal(1L, Convert.ToInt64(Admin.Sql("SELECT IsOK FROM PV_View_CH_HotProessTrustItem WHERE HotId = @w AND HotProessTrustId = @t", ("@w", weldingId), ("@t", hot))));
+        // Marked printed (its node chosen, 已打印 ticked): the list opened again (全部) still shows the request.
+        var list = await web.PostBack(await web.Open("YLRQ/HotProessManage/HotProessTrust.aspx"), "tvControlItem", "Expand$" + p.Project);
+        list = await web.PostBack(list, "tvControlItem", "Command$" + hot);
+        await web.PostBack(list, list.NameOf("cbIsPrint"), "", new Dictionary<string, string> { [list.NameOf("cbIsPrint")] = "on" });
+        Assert.Equal(true, Admin.Sql("SELECT IsPrint FROM PV_CH_HotProessTrust WHERE HotProessTrustId = @t", ("@t", hot)));
+        list = await web.PostBack(await web.Open("YLRQ/HotProessManage/HotProessTrust.aspx"), "tvControlItem", "Expand$" + p.Project);
+        Assert.Contains($"data-id=\"{hot}\"", list.Html);
     }
 
     [Fact]

@@ -35,9 +35,9 @@
                         <f:Toolbar ID="Toolbar4" Position="Top" runat="server">
                             <Items>
                                 <f:RadioButtonList ID="rblPrint" runat="server" AutoPostBack="true" OnSelectedIndexChanged="rblPrint_SelectedIndexChanged">
-                                    <f:RadioItem Text="全部" Value="0" Selected="true" />
+                                    <f:RadioItem Text="全部" Value="2" Selected="true" />
                                     <f:RadioItem Text="已打印" Value="1" />
-                                    <f:RadioItem Text="未打印" Value="2" />
+                                    <f:RadioItem Text="未打印" Value="0" />
                                 </f:RadioButtonList>
                             </Items>
                         </f:Toolbar>
