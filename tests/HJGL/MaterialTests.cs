@@ -120,6 +120,13 @@ public class MaterialTests
         edit = await web.Open($"HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx?ElectrodeID={id}");
         await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = "HK2-" + code });
         Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+        // Three more records; the two of them chosen together are the ones deleted.
+        foreach (var n in new[] { "HK3-", "HK4-", "HK5-" })
+            await Admin.Click(web, await web.Open("HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = n + code });
+        list = await web.Open("HJGL/MaterialManage/ElectrodeBakeRecord.aspx");
+        await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new[] { Admin.Select(list, Admin.RowIndexOf(list, "HK3-" + code)), Admin.Select(list, Admin.RowIndexOf(list, "HK4-" + code)) });
+        Assert.Equal(0, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_ElectrodeBake WHERE ElectrodeCode IN (@a, @b)", ("@a", "HK3-" + code), ("@b", "HK4-" + code))));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM HJGL_ElectrodeBake WHERE ElectrodeCode = @c", ("@c", "HK5-" + code))));
     }
 
     [Fact]

@@ -106,10 +106,15 @@ namespace FineUIPro.Web.HJGL.MaterialManage
             {
                 if (Grid1.SelectedRowIndexArray.Length > 0)
                 {
+                    // All ids are read first: BindGrid rebinds the grid after each delete, and the
+                    // selected indexes would then point at other rows.
+                    var ids = new List<string>();
                     foreach (int rowIndex in Grid1.SelectedRowIndexArray)
                     {
-
-                        string id = Grid1.DataKeys[rowIndex][0].ToString();
+                        ids.Add(Grid1.DataKeys[rowIndex][0].ToString());
+                    }
+                    foreach (string id in ids)
+                    {
                         // Detail rows are deleted before the header record that owns them.
                         BLL.ElectrodeBakeService.DeleteElectrodeBakeItem(id);
                         BLL.ElectrodeBakeService.DeleteElectrodeBake(id);
