@@ -258,4 +258,16 @@ public class MaterialTests
         stats = await Admin.Click(web, stats, "BtnAnalyse", new Dictionary<string, string> { ["drpProject"] = s.ProjectId, ["drpWelded"] = "1" });
         Assert.Equal(1, stats.Document.QuerySelectorAll("tr.f-row").Count(r => r.TextContent.Contains(isoNo)));
     }
+
+    /// <summary>A user without the 提交 right who saves a welder's qualified item is warned, and the window stays open.</summary>
+    [Fact]
+    public async Task QualifiedItemSavedWithoutTheRightWarnsAndStaysOpen()
+    {
+        using var web = new WebClient();
+        await web.LogIn(Admin.NewUserWithButtons().Account, WebClient.AdminPassword);
+        var saved = await Admin.Click(web, await web.Open("HJGL/PersonManage/PersonQualifiedProjectEdit.aspx?WED_ID=" + Guid.NewGuid()), "btnSave",
+            new Dictionary<string, string> { ["txtQualifiedProjectCode"] = "GTAW-FeⅠ" });
+        Assert.Contains("您没有这个权限", Admin.Script(saved));
+        Assert.DoesNotContain("F.activeHide", Admin.Script(saved));
+    }
 }

@@ -79,7 +79,6 @@ namespace FineUIPro.Web.HJGL.PersonManage
         protected void btnSave_Click(object sender, EventArgs e)
         {
             this.SaveData();           
-            PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
         }
 
         /// <summary>
@@ -108,6 +107,7 @@ namespace FineUIPro.Web.HJGL.PersonManage
                     BLL.HJGL_WelderQualifiedProjectService.AddWelderQualifiedProject(welderQualifiedProject);
                     BLL.Sys_LogService.AddLog(Const.System_3, this.CurrUser.LoginProjectId, this.CurrUser.UserId, "添加焊工合格项目信息");
                 }
+                PageContext.RegisterStartupScript(ActiveWindow.GetHidePostBackReference());
             }
             else
             {
