@@ -212,6 +212,13 @@ public class CheckTests
         var date = await web.Open($"HJGL/TestPackageManage/CompleteDateEdit.aspx?batchId={batch}");
         Assert.Contains("提交成功", Admin.Script(await Admin.Click(web, date, "btnSave", new Dictionary<string, string> { ["txtAskCompleteDate"] = "2026-12-31" })));
         Assert.Equal(new DateTime(2026, 12, 31), Admin.Sql("SELECT AskCompleteDate FROM HJGL_BO_Batch WHERE BatchId = @b", ("@b", batch)));
+
+        // A package of another project of the tree lists that project's pipelines.
+        var (other, _) = Admin.NewProject();
+        Admin.Sql("INSERT INTO HJGL_PW_IsoInfo (ISO_ID, ProjectId, ISO_IsoNo, PressureTestPackageNo) VALUES (@i, @p, @n, @t)",
+            ("@i", Guid.NewGuid().ToString()), ("@p", other), ("@n", "ISO2-" + s.Code), ("@t", "TQ-" + s.Code));
+        audit = await web.PostBack(await web.Open("HJGL/TestPackageManage/TestPackageManageAudit.aspx"), "tvControlItem", "Command$TQ-" + s.Code);
+        Assert.True(Admin.RowIndexOf(audit, "ISO2-" + s.Code) >= 0, audit.Text);
     }
 
     /// <summary>A package with no record yet, chosen after one saved with its NDT box ticked, is saved as a record of its
