@@ -118,6 +118,9 @@ public class WebServiceTests
         // The field client's record of the weld (its welders and data; InsertPreWeldReportMain records only the joint).
         Admin.Sql("UPDATE HJGL_BO_PreWeldReportMain SET JOT_CellWelderID = @w, JOT_FloorWelderID = @w, WLO_CodeID = 'S', JOT_Sch = 6, WME_ID = @m WHERE JOT_ID IN (@j, @k)",
             ("@w", s.Welder), ("@m", s.Method), ("@j", jot1), ("@k", jot2));
+        // Joint 2's cell welder is another welder: the joint goes into that welder's own daily report.
+        string welder2 = WeldingManageTests.SyncedWelder("W2" + s.Code, s.ProjectId);
+        Admin.Sql("UPDATE HJGL_BO_PreWeldReportMain SET JOT_CellWelderID = @w WHERE JOT_ID = @j", ("@w", welder2), ("@j", jot2));
 
         var page = await web.Open("HJGL/WeldingManage/PreWeldReportMain.aspx");
         page = await web.PostBack(page, "tvControlItem", "Command$" + isoId);
@@ -130,5 +133,6 @@ public class WebServiceTests
         Assert.NotNull(Admin.Sql("SELECT AuditDate FROM HJGL_BO_PreWeldReportMain WHERE JOT_ID = @j", ("@j", jot2)) as DateTime?);
         Assert.Equal(s.Welder, Admin.Sql("SELECT j.JOT_CellWelder FROM HJGL_PW_JointInfo j JOIN HJGL_BO_WeldReportMain r ON r.DReportID = j.DReportID WHERE j.JOT_ID = @j", ("@j", jot1)));
         Assert.NotNull(Admin.Sql("SELECT BatchDetailId FROM HJGL_BO_BatchDetail WHERE JOT_ID = @j", ("@j", jot1)));
+        Assert.StartsWith(s.Code + "-W2" + s.Code + "-", (string)Admin.Sql("SELECT r.JOT_DailyReportNo FROM HJGL_PW_JointInfo j JOIN HJGL_BO_WeldReportMain r ON r.DReportID = j.DReportID WHERE j.JOT_ID = @j", ("@j", jot2))!);
     }
 }

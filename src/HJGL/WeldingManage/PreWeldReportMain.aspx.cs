@@ -271,175 +271,181 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                     ShowNotify("请至少选择一条记录！", MessageBoxIcon.Warning);
                     return;
                 }
-                // The welder and the record whose audit fields are set below both come from the
-                // first selected row only. Other selected rows go into that welder's daily report
-                // even if their own cell welder differs.
+                // The record whose audit fields are set below comes from the first selected row. Each
+                // cell welder of the selected rows gets its rows' joints in a daily report of its own.
                 var getPreWeldReport = BLL.HJGL_BO_PreWeldReportMainService.GetPreWeldReportMainById(ids[0]);
-                var weldId = getPreWeldReport.JOT_CellWelderID;
-                var selectProject = this.drpProject.SelectedValue;
-                // The date is read from the selected node's parent, so this assumes a pipeline
-                // leaf is selected. Its parent text is the yyyy-MM-dd date.
-                var selectDate = this.tvControlItem.SelectedNode.ParentNode.Text;
-                var iso = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(this.IsoId);
-                var welder = BLL.HJGL_PersonManageService.GetWelderByWenId(weldId);
-                var projectCode = BLL.Base_ProjectService.GetProjectCode(selectProject);
-
-                string newReportId = string.Empty;
-
-                // One daily report is kept per welder and date. An existing report id is reused,
-                // otherwise a new report is created.
-                var getWeldReport = BLL.HJGL_WeldReportService.GetDailyReportByWelder(weldId, Convert.ToDateTime(selectDate), selectProject);
-                if (string.IsNullOrEmpty(getWeldReport))
+                foreach (var weldId in ids.Select(x => BLL.HJGL_BO_PreWeldReportMainService.GetPreWeldReportMainById(x).JOT_CellWelderID).Distinct().ToList())
                 {
-                    HJGL_BO_WeldReportMain newReport = new HJGL_BO_WeldReportMain();
-                    newReport.ProjectId = selectProject;
-                    // The report number is project code, then welder code, then a sequence from
-                    // the stored procedure. For example "P01-W12-" followed by the next number.
-                    string prefix = projectCode + "-" + welder.WED_Code + "-";
-                    string code = SQLHelper.RunProcNewIdByProjectId("SpGetNewCodeByProjectId", "dbo.HJGL_BO_WeldReportMain", "JOT_DailyReportNo",  selectProject, prefix);
-                    newReport.JOT_DailyReportNo = code;
-                    if (!string.IsNullOrEmpty(iso.BSU_ID))
+                    var selectProject = this.drpProject.SelectedValue;
+                    // The date is read from the selected node's parent, so this assumes a pipeline
+                    // leaf is selected. Its parent text is the yyyy-MM-dd date.
+                    var selectDate = this.tvControlItem.SelectedNode.ParentNode.Text;
+                    var iso = BLL.HJGL_PW_IsoInfoService.GetIsoInfoByIsoInfoId(this.IsoId);
+                    var welder = BLL.HJGL_PersonManageService.GetWelderByWenId(weldId);
+                    var projectCode = BLL.Base_ProjectService.GetProjectCode(selectProject);
+
+                    string newReportId = string.Empty;
+
+                    // One daily report is kept per welder and date. An existing report id is reused,
+                    // otherwise a new report is created.
+                    var getWeldReport = BLL.HJGL_WeldReportService.GetDailyReportByWelder(weldId, Convert.ToDateTime(selectDate), selectProject);
+                    if (string.IsNullOrEmpty(getWeldReport))
                     {
-                        newReport.BSU_ID = iso.BSU_ID;
-                    }
-                    // If the date text cannot be parsed, the report falls back to today's date.
-                    DateTime? date = Funs.GetNewDateTime(selectDate);
-                    if (date.HasValue)
-                    {
-                        newReport.JOT_WeldDate = date.Value;
+                        HJGL_BO_WeldReportMain newReport = new HJGL_BO_WeldReportMain();
+                        newReport.ProjectId = selectProject;
+                        // The report number is project code, then welder code, then a sequence from
+                        // the stored procedure. For example "P01-W12-" followed by the next number.
+                        string prefix = projectCode + "-" + welder.WED_Code + "-";
+                        string code = SQLHelper.RunProcNewIdByProjectId("SpGetNewCodeByProjectId", "dbo.HJGL_BO_WeldReportMain", "JOT_DailyReportNo",  selectProject, prefix);
+                        newReport.JOT_DailyReportNo = code;
+                        if (!string.IsNullOrEmpty(iso.BSU_ID))
+                        {
+                            newReport.BSU_ID = iso.BSU_ID;
+                        }
+                        // If the date text cannot be parsed, the report falls back to today's date.
+                        DateTime? date = Funs.GetNewDateTime(selectDate);
+                        if (date.HasValue)
+                        {
+                            newReport.JOT_WeldDate = date.Value;
+                        }
+                        else
+                        {
+                            newReport.JOT_WeldDate = DateTime.Now;
+                        }
+                        newReport.CHT_Tabler = this.CurrUser.UserId;
+                        newReport.CHT_TableDate = DateTime.Now;
+                        newReportId = SQLHelper.GetNewID(typeof(HJGL_BO_WeldReportMain));
+                        newReport.DReportID = newReportId;
+                        BLL.HJGL_WeldReportService.AddWeldReport(newReport);
                     }
                     else
                     {
-                        newReport.JOT_WeldDate = DateTime.Now;
+                        newReportId = getWeldReport;
                     }
-                    newReport.CHT_Tabler = this.CurrUser.UserId;
-                    newReport.CHT_TableDate = DateTime.Now;
-                    newReportId = SQLHelper.GetNewID(typeof(HJGL_BO_WeldReportMain));
-                    newReport.DReportID = newReportId;
-                    BLL.HJGL_WeldReportService.AddWeldReport(newReport);
-                }
-                else
-                {
-                    newReportId = getWeldReport;
-                }
                 
-                // Only rows on the current grid page are visited. Selected ids on other pages are
-                // not processed.
-                for (int i = 0; i < Grid1.Rows.Count; i++)
-                {
-                    //获取焊口信息
-                    string id = Grid1.Rows[i].DataKeys[0].ToString();
-                    if (ids.Contains(id))
+                    // Only rows on the current grid page are visited. Selected ids on other pages are
+                    // not processed.
+                    for (int i = 0; i < Grid1.Rows.Count; i++)
                     {
-                        var getPrweldInfo = BLL.HJGL_BO_PreWeldReportMainService.GetPreWeldReportMainById(id);
-                        var oldJointInfo = BLL.HJGL_PW_JointInfoService.GetJointInfoByJotID(getPrweldInfo.JOT_ID);
+                        //获取焊口信息
+                        string id = Grid1.Rows[i].DataKeys[0].ToString();
+                        if (ids.Contains(id))
+                        {
+                            var getPrweldInfo = BLL.HJGL_BO_PreWeldReportMainService.GetPreWeldReportMainById(id);
+                            // A row of another welder goes into that welder's report.
+                            if (getPrweldInfo.JOT_CellWelderID != weldId)
+                            {
+                                continue;
+                            }
+                            var oldJointInfo = BLL.HJGL_PW_JointInfoService.GetJointInfoByJotID(getPrweldInfo.JOT_ID);
 
-                        oldJointInfo.DReportID = newReportId;
-                        // Status "100" marks the joint as entered in a daily report.
-                        oldJointInfo.JOT_JointStatus = "100";
-                        oldJointInfo.JOT_CellWelder = getPrweldInfo.JOT_CellWelderID;
-                        oldJointInfo.JOT_FloorWelder = getPrweldInfo.JOT_FloorWelderID;
-                        oldJointInfo.WLO_Code = getPrweldInfo.WLO_CodeID;
-                        oldJointInfo.JOT_DoneDin = getPrweldInfo.JOT_Dia;
-                        oldJointInfo.JOT_JointAttribute = getPrweldInfo.JOT_JointAttribute;
-                        oldJointInfo.JOT_Location = getPrweldInfo.JOT_Location;
-                        if (getPrweldInfo.JOT_Sch.HasValue)
-                        {
-                            oldJointInfo.JOT_Sch = getPrweldInfo.JOT_Sch.Value.ToString();
-                        }
-                        oldJointInfo.WME_ID = getPrweldInfo.WME_ID;
-                        if (!string.IsNullOrEmpty(getPrweldInfo.JOT_WeldMat))
-                        {
-                            oldJointInfo.JOT_WeldMat = getPrweldInfo.JOT_WeldMat;
-                        }
-                        if (!string.IsNullOrEmpty(getPrweldInfo.JOT_WeldSilk))
-                        {
-                            oldJointInfo.JOT_WeldSilk = getPrweldInfo.JOT_WeldSilk;
-                        }
-                        // The size comes from a lookup by diameter and overwrites JOT_DoneDin,
-                        // which was set from the pre-weld diameter above. When no size is found,
-                        // DoneDin keeps that diameter.
-                        if (oldJointInfo.JOT_Dia != null)
-                        {
-                            decimal? size = HJGL_ControlService.GetSizeByDia((decimal)oldJointInfo.JOT_Dia);
-                            if (size != null)
+                            oldJointInfo.DReportID = newReportId;
+                            // Status "100" marks the joint as entered in a daily report.
+                            oldJointInfo.JOT_JointStatus = "100";
+                            oldJointInfo.JOT_CellWelder = getPrweldInfo.JOT_CellWelderID;
+                            oldJointInfo.JOT_FloorWelder = getPrweldInfo.JOT_FloorWelderID;
+                            oldJointInfo.WLO_Code = getPrweldInfo.WLO_CodeID;
+                            oldJointInfo.JOT_DoneDin = getPrweldInfo.JOT_Dia;
+                            oldJointInfo.JOT_JointAttribute = getPrweldInfo.JOT_JointAttribute;
+                            oldJointInfo.JOT_Location = getPrweldInfo.JOT_Location;
+                            if (getPrweldInfo.JOT_Sch.HasValue)
                             {
-                                oldJointInfo.JOT_Size = size;
-                                oldJointInfo.JOT_DoneDin = size;
+                                oldJointInfo.JOT_Sch = getPrweldInfo.JOT_Sch.Value.ToString();
                             }
-                        }
-                        if (oldJointInfo.JOT_Dia != null && !string.IsNullOrEmpty(oldJointInfo.JOT_Sch))
-                        {
-                            // The description has the form Φ{dia}×{sch}. For example, dia 114 and
-                            // sch 40 give "Φ114×40".
-                            oldJointInfo.JOT_JointDesc = "Φ" + oldJointInfo.JOT_Dia.Value.ToString() + "×" + oldJointInfo.JOT_Sch;
-                        }
-                        BLL.HJGL_PW_JointInfoService.UpdateJointInfoByDReport(oldJointInfo);
-                        BLL.HJGL_PW_JointInfoService.UpdateJointNoAddG(oldJointInfo.JOT_ID, oldJointInfo.JOT_JointAttribute, "增加");
-                        getPrweldInfo.AuditDate = DateTime.Now;
-                        getPrweldInfo.AuditMan = this.CurrUser.UserId;
-                        BLL.HJGL_BO_PreWeldReportMainService.UpdatePreWeldReport(getPrweldInfo);
+                            oldJointInfo.WME_ID = getPrweldInfo.WME_ID;
+                            if (!string.IsNullOrEmpty(getPrweldInfo.JOT_WeldMat))
+                            {
+                                oldJointInfo.JOT_WeldMat = getPrweldInfo.JOT_WeldMat;
+                            }
+                            if (!string.IsNullOrEmpty(getPrweldInfo.JOT_WeldSilk))
+                            {
+                                oldJointInfo.JOT_WeldSilk = getPrweldInfo.JOT_WeldSilk;
+                            }
+                            // The size comes from a lookup by diameter and overwrites JOT_DoneDin,
+                            // which was set from the pre-weld diameter above. When no size is found,
+                            // DoneDin keeps that diameter.
+                            if (oldJointInfo.JOT_Dia != null)
+                            {
+                                decimal? size = HJGL_ControlService.GetSizeByDia((decimal)oldJointInfo.JOT_Dia);
+                                if (size != null)
+                                {
+                                    oldJointInfo.JOT_Size = size;
+                                    oldJointInfo.JOT_DoneDin = size;
+                                }
+                            }
+                            if (oldJointInfo.JOT_Dia != null && !string.IsNullOrEmpty(oldJointInfo.JOT_Sch))
+                            {
+                                // The description has the form Φ{dia}×{sch}. For example, dia 114 and
+                                // sch 40 give "Φ114×40".
+                                oldJointInfo.JOT_JointDesc = "Φ" + oldJointInfo.JOT_Dia.Value.ToString() + "×" + oldJointInfo.JOT_Sch;
+                            }
+                            BLL.HJGL_PW_JointInfoService.UpdateJointInfoByDReport(oldJointInfo);
+                            BLL.HJGL_PW_JointInfoService.UpdateJointNoAddG(oldJointInfo.JOT_ID, oldJointInfo.JOT_JointAttribute, "增加");
+                            getPrweldInfo.AuditDate = DateTime.Now;
+                            getPrweldInfo.AuditMan = this.CurrUser.UserId;
+                            BLL.HJGL_BO_PreWeldReportMainService.UpdatePreWeldReport(getPrweldInfo);
 
-                        #region 生成批号
-                        // A batch is only assigned when every key field of the batch is present. A
-                        // joint missing any of them is reported but stays unbatched.
-                        if (oldJointInfo != null
-                                && !string.IsNullOrEmpty(oldJointInfo.InstallationId)
-                                && !string.IsNullOrEmpty(getPrweldInfo.JOT_CellWelderID)
-                                && !string.IsNullOrEmpty(getPrweldInfo.JOT_FloorWelderID)
-                                && !string.IsNullOrEmpty(iso.ISC_ID)
-                                && !string.IsNullOrEmpty(oldJointInfo.NDTR_ID)
-                                && !string.IsNullOrEmpty(iso.ISO_Executive)
-                                && !string.IsNullOrEmpty(oldJointInfo.JOTY_ID)
-                                && !string.IsNullOrEmpty(iso.STE_ID))
-                        {
-                            // An open batch (not closed, or null) is matched on project,
-                            // installation, ISC, STE, executive standard, joint type, NDT rate and
-                            // the special flag. A new batch is made when none matches.
-                            var batch = from x in Funs.DB.HJGL_BO_Batch
-                                        where x.ProjectId == iso.ProjectId && x.InstallationId == oldJointInfo.InstallationId
-                                        && x.ISC_ID == iso.ISC_ID && x.STE_ID == iso.STE_ID && x.ExecStandardId == iso.ISO_Executive
-                                        && x.JOTY_ID == oldJointInfo.JOTY_ID && x.NDTR_ID == oldJointInfo.NDTR_ID && x.IsSpecial == oldJointInfo.IsSpecial
-                                        && (x.BatchIsClosed == null || x.BatchIsClosed == false)
-                                        select x;
-                            string newBatchId = string.Empty;
-                            if (batch.Count() == 0)
+                            #region 生成批号
+                            // A batch is only assigned when every key field of the batch is present. A
+                            // joint missing any of them is reported but stays unbatched.
+                            if (oldJointInfo != null
+                                    && !string.IsNullOrEmpty(oldJointInfo.InstallationId)
+                                    && !string.IsNullOrEmpty(getPrweldInfo.JOT_CellWelderID)
+                                    && !string.IsNullOrEmpty(getPrweldInfo.JOT_FloorWelderID)
+                                    && !string.IsNullOrEmpty(iso.ISC_ID)
+                                    && !string.IsNullOrEmpty(oldJointInfo.NDTR_ID)
+                                    && !string.IsNullOrEmpty(iso.ISO_Executive)
+                                    && !string.IsNullOrEmpty(oldJointInfo.JOTY_ID)
+                                    && !string.IsNullOrEmpty(iso.STE_ID))
                             {
-                                HJGL_BO_Batch newBatch = new HJGL_BO_Batch();
-                                newBatch.BatchId = SQLHelper.GetNewID(typeof(HJGL_BO_Batch));
-                                newBatchId = newBatch.BatchId;
-                                newBatch.BatchCode = SQLHelper.RunProcFlowCode("SpGetFlowCode", "dbo.HJGL_BO_Batch", "BatchCode", iso.ProjectId);
-                                newBatch.ProjectId = iso.ProjectId;
-                                newBatch.InstallationId = oldJointInfo.InstallationId;
-                                newBatch.ISC_ID = iso.ISC_ID;
-                                newBatch.STE_ID = iso.STE_ID;
-                                newBatch.ExecStandardId = iso.ISO_Executive;
-                                newBatch.JOTY_ID = oldJointInfo.JOTY_ID;
-                                newBatch.NDTR_ID = oldJointInfo.NDTR_ID;
-                                newBatch.IsSpecial = oldJointInfo.IsSpecial;
-                                newBatch.BatchStartDate = DateTime.Now.Date;
-                                BLL.HJGL_BO_BatchService.AddBatch(newBatch);
-                            }
-                            else
-                            {
-                                newBatchId = batch.First().BatchId;
-                            }
+                                // An open batch (not closed, or null) is matched on project,
+                                // installation, ISC, STE, executive standard, joint type, NDT rate and
+                                // the special flag. A new batch is made when none matches.
+                                var batch = from x in Funs.DB.HJGL_BO_Batch
+                                            where x.ProjectId == iso.ProjectId && x.InstallationId == oldJointInfo.InstallationId
+                                            && x.ISC_ID == iso.ISC_ID && x.STE_ID == iso.STE_ID && x.ExecStandardId == iso.ISO_Executive
+                                            && x.JOTY_ID == oldJointInfo.JOTY_ID && x.NDTR_ID == oldJointInfo.NDTR_ID && x.IsSpecial == oldJointInfo.IsSpecial
+                                            && (x.BatchIsClosed == null || x.BatchIsClosed == false)
+                                            select x;
+                                string newBatchId = string.Empty;
+                                if (batch.Count() == 0)
+                                {
+                                    HJGL_BO_Batch newBatch = new HJGL_BO_Batch();
+                                    newBatch.BatchId = SQLHelper.GetNewID(typeof(HJGL_BO_Batch));
+                                    newBatchId = newBatch.BatchId;
+                                    newBatch.BatchCode = SQLHelper.RunProcFlowCode("SpGetFlowCode", "dbo.HJGL_BO_Batch", "BatchCode", iso.ProjectId);
+                                    newBatch.ProjectId = iso.ProjectId;
+                                    newBatch.InstallationId = oldJointInfo.InstallationId;
+                                    newBatch.ISC_ID = iso.ISC_ID;
+                                    newBatch.STE_ID = iso.STE_ID;
+                                    newBatch.ExecStandardId = iso.ISO_Executive;
+                                    newBatch.JOTY_ID = oldJointInfo.JOTY_ID;
+                                    newBatch.NDTR_ID = oldJointInfo.NDTR_ID;
+                                    newBatch.IsSpecial = oldJointInfo.IsSpecial;
+                                    newBatch.BatchStartDate = DateTime.Now.Date;
+                                    BLL.HJGL_BO_BatchService.AddBatch(newBatch);
+                                }
+                                else
+                                {
+                                    newBatchId = batch.First().BatchId;
+                                }
 
-                            // A joint already in any batch is not added again, so repeating the
-                            // audit does not duplicate detail rows.
-                            var BatchDetail = BLL.HJGL_BO_BatchDetailService.GetBatchDetailByJotId(getPrweldInfo.JOT_ID);
-                            if (BatchDetail == null)
-                            {
-                                HJGL_BO_BatchDetail newBatchDetail = new HJGL_BO_BatchDetail();
-                                newBatchDetail.BatchDetailId = SQLHelper.GetNewID(typeof(HJGL_BO_BatchDetail));
-                                newBatchDetail.BatchId = newBatchId;
-                                newBatchDetail.ISO_ID = oldJointInfo.ISO_ID;
-                                newBatchDetail.JOT_ID = getPrweldInfo.JOT_ID;
-                                Funs.DB.HJGL_BO_BatchDetail.InsertOnSubmit(newBatchDetail);
-                                Funs.DB.SubmitChanges();
+                                // A joint already in any batch is not added again, so repeating the
+                                // audit does not duplicate detail rows.
+                                var BatchDetail = BLL.HJGL_BO_BatchDetailService.GetBatchDetailByJotId(getPrweldInfo.JOT_ID);
+                                if (BatchDetail == null)
+                                {
+                                    HJGL_BO_BatchDetail newBatchDetail = new HJGL_BO_BatchDetail();
+                                    newBatchDetail.BatchDetailId = SQLHelper.GetNewID(typeof(HJGL_BO_BatchDetail));
+                                    newBatchDetail.BatchId = newBatchId;
+                                    newBatchDetail.ISO_ID = oldJointInfo.ISO_ID;
+                                    newBatchDetail.JOT_ID = getPrweldInfo.JOT_ID;
+                                    Funs.DB.HJGL_BO_BatchDetail.InsertOnSubmit(newBatchDetail);
+                                    Funs.DB.SubmitChanges();
+                                }
                             }
+                            #endregion
                         }
-                        #endregion
                     }
                 }
                 // Each processed pre-weld record gets AuditDate and AuditMan. The tree
