@@ -403,6 +403,9 @@ public class CommonTests
         using var web = await LogIn();
         var page = await web.Open("HJGL/WeldingManage/WeldingProcessCardEdit.aspx");
         Assert.True(page.Status == 200 && !page.Html.Contains("OperationError"), page.Text);
+        var list = await web.Open("HJGL/WeldingManage/WeldingProcessCard.aspx");
+        list = await web.PostBack(list, list.NameOf("rblState"), "", new Dictionary<string, string> { [list.NameOf("rblState")] = "2" });
+        Assert.True(list.Status == 200 && !list.Html.Contains("OperationError"), list.Text);
     }
 
     /// <summary>A user with the notice menu's 提交, logged into another system than 综合平台, attaches files to a notice

@@ -41,7 +41,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                 // The last approval step of this menu's flow marks a card as fully approved. Any
                 // state other than "1" is treated either as in approval or as finished, depending
                 // on whether it equals that step.
-                string endMenuAuditFlowStep = BLL.AudiFlowService.GetEndAuditFlowStep("F9F110BD-C417-4B4C-B61B-14046644521F").AudiFlowStep.ToString();
+                string endMenuAuditFlowStep = BLL.AudiFlowService.GetEndAuditFlowStep("F9F110BD-C417-4B4C-B61B-14046644521F")?.AudiFlowStep.ToString();
                 // If the end step yields an empty string, no state filter is added and every row
                 // shows.
                 if (!string.IsNullOrEmpty(endMenuAuditFlowStep))

@@ -220,7 +220,7 @@ namespace FineUIPro.Web.HJGL.WeldingManage
                             // step is turned into a string before the comparison. For example,
                             // with an end step of 3, a card whose State is "3" hides both buttons
                             // and the audit form.
-                            int endStep = BLL.AudiFlowService.GetEndAuditFlowStep("F9F110BD-C417-4B4C-B61B-14046644521F").AudiFlowStep;
+                            int? endStep = BLL.AudiFlowService.GetEndAuditFlowStep("F9F110BD-C417-4B4C-B61B-14046644521F")?.AudiFlowStep;
                             if (newWeldingProcessCard.State == endStep.ToString())
                             {
                                 btnSave.Hidden = true;
