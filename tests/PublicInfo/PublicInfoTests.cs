@@ -204,6 +204,14 @@ public class PublicInfoBaseListTests
         list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, free)) });
         Assert.Contains("删除成功", Admin.Script(list));
         Assert.Equal(-1, Admin.RowIndexOf(list, free));
+
+        // A defect that an inspection item lists among its defects is kept as well.
+        string defect = Admin.Unique("D");
+        Admin.Sql("INSERT INTO Base_Defect (DefectId, DefectName) VALUES (@id, @id)", ("@id", defect));
+        Admin.Sql("INSERT INTO Batch_NDEItem (NDEItemID, CheckDefects) VALUES (@id, @d)", ("@id", Guid.NewGuid().ToString()), ("@d", "x," + defect));
+        list = await Admin.Click(web, await web.Open("PublicInfo/BaseInfo/Defect.aspx"), "btnQuery", new Dictionary<string, string> { ["txtDefectName"] = defect });
+        list = await web.PostBack(list, list.NameOf("btnMenuDelete"), "", new List<KeyValuePair<string, string>> { Admin.Select(list, Admin.RowIndexOf(list, defect)) });
+        Assert.Contains("已在【检测信息】中使用", Admin.Script(list));
     }
 }
 

@@ -207,9 +207,9 @@ namespace FineUIPro.Web.PublicInfo.BaseInfo
         private string judgementDelete(string id)
         {
             string msgInfo = string.Empty;
-            // One Batch_NDEItem row whose DetectionTypeId equals this id is enough to block
-            // deletion.
-            if (Funs.DB.Batch_NDEItem.FirstOrDefault(x => x.DetectionTypeId == id) != null)
+            // One Batch_NDEItem row whose CheckDefects (defect ids joined by commas) names this
+            // id is enough to block deletion.
+            if (Funs.DB.Batch_NDEItem.FirstOrDefault(x => ("," + x.CheckDefects + ",").Contains("," + id + ",")) != null)
             {
                 msgInfo += "已在【检测信息】中使用，不能删除！";
             }
