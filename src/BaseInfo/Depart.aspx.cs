@@ -47,7 +47,7 @@ namespace FineUIPro.Web.BaseInfo
             myDataTable.Columns.Add(dc4);
             foreach (Model.Base_Depart item in lists)
             {
-                List<Model.Base_Depart> departLists = BLL.DepartService.GetDepartListBySupCheckItem(item.SupCheckItem);
+                List<Model.Base_Depart> departLists = BLL.DepartService.GetDepartListBySupCheckItem(item.DepartId);
                 DataRow newRow = myDataTable.NewRow();
                 newRow[0] = item.DepartId;
                 newRow[1] = item.DepartCode;
