@@ -16,6 +16,7 @@ namespace Model
         [Column] public string Detail_Eng_Mech_EI_Sch_Start { get; set; }
         [Column] public string Detail_Eng_Mech_EI_Sch_End { get; set; }
         [Column] public string PROJ_DE_ME_SCH_END_DATE { get; set; }
+        [Column] public string PROJ_DE_ME_ACU_START_DATE { get; set; }
         [Column] public string PROJ_DE_ME_ACU_END_DATE { get; set; }
         [Column] public string ProjectControl_LP_SchStart { get; set; }
         [Column] public string ProjectControl_LP_SchEnd { get; set; }

@@ -1031,9 +1031,9 @@ namespace FineUIPro.Web.Report
 
                     if (sheet.GetRow(rowIndex).GetCell(44) == null)
                     { sheet.GetRow(rowIndex).CreateCell(44); }
-                    if (!string.IsNullOrEmpty(item.PROJ_DE_ME_SCH_END_DATE))
+                    if (!string.IsNullOrEmpty(item.PROJ_DE_ME_ACU_START_DATE))
                     {
-                        sheet.GetRow(rowIndex).GetCell(44).SetCellValue(Convert.ToDateTime(item.PROJ_DE_ME_SCH_END_DATE)); //CE_MechanicalStart
+                        sheet.GetRow(rowIndex).GetCell(44).SetCellValue(Convert.ToDateTime(item.PROJ_DE_ME_ACU_START_DATE)); //CE_MechanicalStart
                         sheet.GetRow(rowIndex).GetCell(44).CellStyle = dataStyleDate;
                     }
 

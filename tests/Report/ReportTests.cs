@@ -243,4 +243,18 @@ public class ReportTests
         Assert.Contains("<td>Month</td><td>Hours</td>", table.Html);
         Assert.DoesNotContain("<td>Name</td>", table.Html);
     }
+
+    [Fact]
+    public async Task ProjectListExportWritesTheMechanicalActualStart()
+    {
+        var (id, jobNo) = ManHoursTests.NewProject();
+        Admin.Sql(@"INSERT INTO Editor_PM (PMId, EProjectId, DisciplinesWBSName, SchStart, SchEnd, RevisedStart, RevisedEnd)
+                    VALUES (@id, @p, 'Piping', '2026-01-05', '2026-03-31', '2026-01-12', '2026-04-15')", ("@id", Guid.NewGuid().ToString()), ("@p", id));
+        using var web = await LogIn();
+        var report = await Admin.Click(web, await web.Open("Report/ProjectListReport.aspx"), "btnSearch", new Dictionary<string, string> { ["txtJobNo"] = jobNo });
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(await web.PostBackForBytes(report, report.NameOf("btnExport"), "")));
+        string sheet = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml")!.Open()).ReadToEnd();
+        // Column AS (CE_MechanicalStart) holds the mechanical actual (revised) start.
+        Assert.Equal(new DateTime(2026, 1, 12).ToOADate().ToString(), System.Text.RegularExpressions.Regex.Match(sheet, "<c r=\"AS2\"[^>]*><v>([^<]*)</v>").Groups[1].Value);
+    }
 }
