@@ -199,10 +199,10 @@ namespace FineUIPro.Web.ResourcePlan
                 row["WorkorderOper"] = dr1[i]["WorkorderOper"].ToString();
                 row["DepartId"] = dr1[i]["DepartId"].ToString();
                 row["DepartName"] = dr1[i]["DepartName"].ToString();
-                // Only the row named exactly "Construction Mngmnt" is pre-filled from the
+                // Only the row named exactly "Construction Management" is pre-filled from the
                 // project's construction manager. The project is fetched again for that row. If
                 // the project or its manager is missing, Designer stays DBNull.
-                if (dr1[i]["DisciplinesWBSName"].ToString() == "Construction Mngmnt")
+                if (dr1[i]["DisciplinesWBSName"].ToString() == "Construction Management")
                 {
                     Editor_EProject eProject = BLL.EProjectService.GeteProjectById(Request.Params["eProjectId"]);
 

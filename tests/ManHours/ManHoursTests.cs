@@ -343,4 +343,21 @@ public class ManHoursTests
         list = await web.PostBack(list, "Window3", "Close$");
         Assert.Equal(-1, Admin.RowIndexOf(list, account));
     }
+
+    /// <summary>The resource plan's Construction Management row starts with the project's construction manager, who is saved on it.</summary>
+    [Fact]
+    public async Task ResourcePlanConstructionManagementRowTakesTheProjectsConstructionManager()
+    {
+        var (projectId, jobNo) = NewProject();
+        string manager = NewEngineer(), wbs = Guid.NewGuid().ToString();
+        Admin.Sql("UPDATE Editor_EProject SET ProjectControl_ConstManagerId = @m WHERE EProjectId = @p", ("@m", manager), ("@p", projectId));
+        Admin.Sql(@"INSERT INTO Base_DisciplinesWBS (DisciplinesWBSId, DisciplinesWBSCode, DisciplinesWBSName, WBS, NetworkOper, WorkorderOper, Roles, Type)
+                    VALUES (@id, @c, 'Construction Management', 'WBS-2', '0030', '0030', 'CM', '2')", ("@id", wbs), ("@c", Admin.Unique("M")));
+        using var web = await LogIn();
+        var add = await web.Open("ResourcePlan/ResourcePlanAdd.aspx?eProjectId=" + projectId);
+        var saved = await Admin.Click(web, add, "btnSave", new Dictionary<string, string> { ["txtWO"] = "WO-" + jobNo, ["checkPhase"] = "Study" });
+        Assert.True(Admin.Script(saved).Contains("Save Successfully"), Admin.Script(saved));
+        Assert.Equal(manager, Admin.Sql("SELECT DesignersId FROM Resource_PlanDetail WHERE EProjectId = @p AND DisciplinesWBSId = @w", ("@p", projectId), ("@w", wbs)));
+    }
+
 }
