@@ -1131,13 +1131,11 @@ namespace FineUIPro.Web.ResourcePlan
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(this.DatePicker5.Text) || !string.IsNullOrEmpty(this.DatePicker6.Text))
+                    if (!string.IsNullOrEmpty(this.DatePicker5.Text) && !string.IsNullOrEmpty(this.DatePicker6.Text))
                     {
                         DateTime NowDate = DateTime.Now;
-                        // Both construction civil dates must be filled. The block runs when either
-                        // one is, and Convert.ToDateTime on an empty string throws a
-                        // FormatException. That ends the save in the catch before EditTran is
-                        // reached.
+                        // Both construction civil dates are needed; a single date updates neither
+                        // the project dates nor the progress.
                         updateEproject.ProjectControl_CC_SchStart = Convert.ToDateTime(this.DatePicker5.Text.Trim());
                         updateEproject.ProjectControl_CC_SchEnd = Convert.ToDateTime(this.DatePicker6.Text.Trim());
 
@@ -1153,11 +1151,11 @@ namespace FineUIPro.Web.ResourcePlan
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(this.DatePicker7.Text) || !string.IsNullOrEmpty(this.DatePicker8.Text))
+                    if (!string.IsNullOrEmpty(this.DatePicker7.Text) && !string.IsNullOrEmpty(this.DatePicker8.Text))
                     {
                         DateTime NowDate = DateTime.Now;
-                        // Both dates are required here as well; an empty one throws a
-                        // FormatException and ends the save before anything is written.
+                        // Both dates are needed here as well; a single date updates neither the
+                        // project dates nor the progress.
                         updateEproject.ProjectControl_CM_SchStart = Convert.ToDateTime(this.DatePicker7.Text.Trim());
                         updateEproject.ProjectControl_CM_SchEnd = Convert.ToDateTime(this.DatePicker8.Text.Trim());
 

@@ -360,4 +360,18 @@ public class ManHoursTests
         Assert.Equal(manager, Admin.Sql("SELECT DesignersId FROM Resource_PlanDetail WHERE EProjectId = @p AND DisciplinesWBSId = @w", ("@p", projectId), ("@w", wbs)));
     }
 
+    /// <summary>Editing a resource plan with only the start of the construction civil schedule filled saves it.</summary>
+    [Fact]
+    public async Task ResourcePlanEditSavesASingleConstructionCivilDate()
+    {
+        var (projectId, jobNo) = NewProject();
+        using var web = await LogIn();
+        var add = await web.Open("ResourcePlan/ResourcePlanAdd.aspx?eProjectId=" + projectId);
+        Assert.Contains("Save Successfully", Admin.Script(await Admin.Click(web, add, "btnSave", new Dictionary<string, string> { ["txtWO"] = "WO-" + jobNo, ["checkPhase"] = "Study" })));
+        string planId = (string)Admin.Sql("SELECT ResourcePlanId FROM Resource_Plan WHERE EProjectId=@p", ("@p", projectId))!;
+        var edit = await web.Open($"ResourcePlan/ResourcePlanEdit.aspx?ResourcePlanId={planId}&eProjectId={projectId}");
+        var saved = await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["DatePicker5"] = "2026-12-01" });
+        Assert.True(Admin.Script(saved).Contains("Save Successfully"), Admin.Script(saved));
+        Assert.Equal(new DateTime(2026, 12, 1), Admin.Sql("SELECT Const_Civil_Sch_Start FROM Resource_Plan WHERE ResourcePlanId=@r", ("@r", planId)));
+    }
 }
