@@ -18,13 +18,15 @@ namespace BLL
 
         /// <summary>
         /// Inserts the rows of list into their table (tableName, the table T is mapped to) over conn;
-        /// answers the number of rows written.
+        /// answers the number of rows written. Given a transaction of conn, the rows are written in it
+        /// and conn stays open for the caller to commit.
         /// </summary>
-        public static int BulkInsert<T>(SqlConnection conn, string tableName, List<T> list) where T : class
+        public static int BulkInsert<T>(SqlConnection conn, string tableName, List<T> list, SqlTransaction transaction = null) where T : class
         {
-            using (conn)
+            using (transaction == null ? conn : null)
             using (var db = new Model.SGGLDB(conn))
             {
+                db.Transaction = transaction;
                 db.GetTable<T>().InsertAllOnSubmit(list);
                 db.SubmitChanges();
             }

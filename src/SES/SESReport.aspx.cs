@@ -1652,14 +1652,24 @@ namespace FineUIPro.Web.SES
                     {//Excel数据导入成功，执行相关操作
                         // The table is emptied and refilled, so an import replaces all existing
                         // records rather than merging with them. This step is reached only when
-                        // every row was valid and at least one row was read.
-                        SQLHelper.ExecutSql("truncate table FC_SESReport");
-                        // The grid is rebound only when the insert reports rows written. The
-                        // success notice below is shown either way once the insert returns.
-                        if (SqlBulkHelper.BulkInsert(SqlBulkHelper.GetCon(), "FC_SESReport", fcSesList.ToList()) > 0)
+                        // every row was valid and at least one row was read. Both run in one
+                        // transaction: a failed insert leaves the existing records as they were.
+                        using (SqlConnection con = SqlBulkHelper.GetCon())
                         {
-                            this.ddlPageSize.SelectedValue = this.Grid1.PageSize.ToString();
-                            this.BindGrid();
+                            con.Open();
+                            using (SqlTransaction tran = con.BeginTransaction())
+                            {
+                                new SqlCommand("truncate table FC_SESReport", con, tran).ExecuteNonQuery();
+                                int count = SqlBulkHelper.BulkInsert(con, "FC_SESReport", fcSesList.ToList(), tran);
+                                tran.Commit();
+                                // The grid is rebound only when the insert reports rows written. The
+                                // success notice below is shown either way once the insert returns.
+                                if (count > 0)
+                                {
+                                    this.ddlPageSize.SelectedValue = this.Grid1.PageSize.ToString();
+                                    this.BindGrid();
+                                }
+                            }
                         }
                         ShowNotify("Import success!", MessageBoxIcon.Success);
                     }

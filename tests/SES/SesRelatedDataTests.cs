@@ -333,4 +333,17 @@ public class SesRelatedDataTests
         tab = await web.PostBack(list, "TabStrip2", "Tab$0", new[] { Admin.Select(list, Admin.RowIndexOf(list, other)) });
         Assert.Equal(-1, Admin.RowIndexOf(tab, "Renewal " + fo, "Grid3"));
     }
+
+    [Fact]
+    public async Task SesReportImportThatFailsKeepsTheRecordsItWouldReplace()
+    {
+        using var web = await LogIn();
+        string ses = Admin.Unique("S");
+        Admin.Sql("INSERT INTO FC_SESReport (SES_No, FO) VALUES (@s, @fo)", ("@s", ses), ("@fo", Admin.Unique("FO")));
+        // An FO longer than its column fails the insert of the imported rows.
+        var report = await web.Open("SES/SESReport.aspx");
+        report = await web.PostBackFile(report, report.NameOf("btnAudit"), "fuAttachUrl", "ses.xlsx", SesSheet(F(("SES No.", Admin.Unique("S")), ("FO", new string('F', 60)))));
+        Assert.DoesNotContain("Import success", Admin.Script(report));
+        Assert.Equal(1, Convert.ToInt32(Admin.Sql("SELECT COUNT(*) FROM FC_SESReport WHERE SES_No = @s", ("@s", ses))));
+    }
 }
