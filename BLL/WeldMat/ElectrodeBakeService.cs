@@ -37,7 +37,7 @@ namespace BLL
                 old.ElectrodeDate = bake.ElectrodeDate;
                 old.CompileMan = bake.CompileMan;
                 old.CompileDate = bake.CompileDate;
-                old.EType = bake.EType;
+                old.EType = bake.EType ?? old.EType;
                 db.SubmitChanges();
             }
         }

@@ -120,6 +120,7 @@ public class MaterialTests
         edit = await web.Open($"HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx?ElectrodeID={id}");
         await Admin.Click(web, edit, "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = "HK2-" + code });
         Assert.Equal(350, Convert.ToInt32(Admin.Sql("SELECT OvenElectricTemperature FROM HJGL_ElectrodeBakeItem WHERE ElectrodeID = @i AND ElectrodeModel = 'E4315'", ("@i", id))));
+        Assert.True(Admin.RowIndexOf(await web.Open("HJGL/MaterialManage/ElectrodeBakeRecord.aspx"), "HK2-" + code) >= 0);
         // Three more records; the two of them chosen together are the ones deleted.
         foreach (var n in new[] { "HK3-", "HK4-", "HK5-" })
             await Admin.Click(web, await web.Open("HJGL/MaterialManage/ElectrodeBakeRecordEdit.aspx"), "btnSave", new Dictionary<string, string> { ["txtEletrodeCode"] = n + code });
